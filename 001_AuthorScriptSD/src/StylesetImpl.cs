@@ -1,0 +1,83 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace AuthorScript.SD
+{
+    /// <summary>
+    /// Styleset Holds the details for a styleset member in a <see cref="Project"/>. 
+    /// You do not normally instantiate this directly, use the appropriate overload of the
+    /// <see cref="Project.CreateStyleset"/> method.
+    /// </summary>
+    internal class StylesetImpl : Styleset, IDisposable
+    {
+        [ComVisible(false)]
+        private Project m_Project;
+
+        /// <summary>
+        /// Owned by this wrapper and released with FreeHGlobal, so it must come from AllocHGlobal.
+        /// </summary>
+        [ComVisible(false)]
+        private unsafe AS_Styleset* m_Styleset;
+
+        [ComVisible(false)]
+        private unsafe void Finalize()
+        {
+            // Frees the native styleset; Dispose(true) also ends up here.
+            Marshal.FreeHGlobal((IntPtr)m_Styleset);
+        }
+
+        /// <summary>
+        /// Gets the project this object is a member of.
+        /// </summary>
+        public virtual Project get_Project()
+        {
+            return m_Project;
+        }
+
+        /// <summary>
+        /// Gets the AS_Styleset object associated with this object.
+        /// </summary>
+        public virtual unsafe AS_Styleset* get_AS_Styleset()
+        {
+            // Raw native pointer; it must not be used after Dispose.
+            return m_Styleset;
+        }
+        /// <summary>
+        /// Gets the Styleset's styles.
+        /// </summary>
+        public virtual StyleCollection Styles
+        {
+            get
+            {
+            // A new collection on every get, so repeated reads give distinct objects.
+            return new StyleCollection(m_Project,this);
+            }
+        }
+        [ComVisible(false)]
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool Dispose)
+        {
+            // Explicit disposal frees through Finalize.
+            if (Dispose)
+            {
+                // Dispose.
+                Finalize();
+            }
+        }
+        /// <summary>
+        /// Destroys the styleset.
+        /// </summary>
+        public void Dispose()
+        {
+            // Do not make this method virtual.
+            // A derived class should not be able to override this method.
+            Dispose(true);
+            // This object will be cleaned up by the Dispose method.
+            // Therefore, you should call GC.SupressFinalize to
+            // take this object off the finalization queue
+            // and prevent finalization code for this object
+            // from executing a second time.
+            GC.SuppressFinalize(this);
+        }
+
+    }
+}

@@ -1,0 +1,26 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace AuthorScript.SD
+{
+    /// <summary>
+    /// Text block; SetText stores text under the byte identifier idcd.
+    /// </summary>
+    [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
+    public interface TextData
+    {
+        /// <summary>
+        /// Values are fixed codes passed to the engine; do not renumber.
+        /// </summary>
+        enum Charset
+        {
+            ISO_646 = 1,
+            JIS_Roman = 16,
+            ISO_8859_1 = 17,
+            Shift_JIS_Kanji = 18,
+        }
+
+        void Delete();
+        void SetText(Byte idcd, String text);
+    }
+}

@@ -1,0 +1,7 @@
+namespace Lorvolin.PRIVATRA.ICV.FE.UI
+{
+    /// <summary>
+    /// SetColorDelegate
+    /// </summary>
+    public delegate void SetColorDelegate();
+}

@@ -1,0 +1,13 @@
+namespace Lorvolin.PRIVATRA.ICV.FESDK
+{
+    using System.Runtime.CompilerServices;
+
+    /// <summary>
+    /// Which application is running, back end or front end.
+    /// </summary>
+    public enum AppliName
+    {
+        BE,
+        FE
+    }
+}

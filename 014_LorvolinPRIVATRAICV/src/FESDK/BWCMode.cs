@@ -1,0 +1,13 @@
+namespace Lorvolin.PRIVATRA.ICV.FESDK
+{
+    using System.Runtime.CompilerServices;
+
+    /// <summary>
+    /// Mode of the BWC.
+    /// </summary>
+    public enum BWCMode
+    {
+        BWC,
+        CTB
+    }
+}

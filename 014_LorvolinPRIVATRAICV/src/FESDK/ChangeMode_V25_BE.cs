@@ -1,0 +1,26 @@
+using Lorvolin.PRIVATRA.ICV.BESDK;
+using Lorvolin.PRIVATRA.ICV.BESDK.AvailableSpaceItems;
+using Lorvolin.PRIVATRA.ICV.BESDK.ConfigurationItems;
+using Lorvolin.PRIVATRA.ICV.BESDK.ToolObjects;
+using Lorvolin.PRIVATRA.ICV.FESDK;
+using Lorvolin.PRIVATRA.ICV.FESDK.ConfigurationItems;
+using Lorvolin.PRIVATRA.ICV.FESDK.LinkageInterfaces;
+using Lorvolin.PRIVATRA.ICV.FESDK.ToolObjects;
+
+namespace Lorvolin.PRIVATRA.ICV.FESDK
+{
+    /// <summary>
+    /// モード変更クラス(V25)(BE)
+    /// </summary>
+    internal class ChangeMode_V25_BE : ChangeMode_V20_BE
+    {
+        /// <summary>
+        /// インスタンス作成
+        /// </summary>
+        /// <param name="vpu"></param>
+        public ChangeMode_V25_BE(IVpuControl vpu)
+            : base(vpu)
+        {
+        }
+    }
+}

@@ -1,0 +1,107 @@
+using System;
+using System.Collections.Generic;
+
+using Lorvolin.PRIVATRA.ICV.Client;
+using Lorvolin.PRIVATRA.ICV.SDK;
+using Lorvolin.PRIVATRA.ICV.FESDK;
+using Lorvolin.PRIVATRA.ICV.FESDK.DVD;
+using Lorvolin.PRIVATRA.ICV.FESDK.TinyBes;
+
+namespace Lorvolin.PRIVATRA.ICV.FESDK.DVD
+{
+    /// <summary>
+    /// Wraps a VideoConverter for the OSD overlay calls only; every other IVideoConverter member
+    /// throws NotSupportedException.
+    /// </summary>
+    public class VideoConverterWrapper : IDisposable, IVideoConverter
+    {
+        /// <summary>
+        /// Created in the constructor and released only by Dispose, so every call after Dispose
+        /// reaches a disposed converter.
+        /// </summary>
+        private VideoConverter converter;
+
+        public VideoConverterWrapper()
+        {
+            converter = new VideoConverter();
+        }
+
+        public BesErrorID StartOSDWH(OSDInfoWH infoWH)
+        {
+            return converter.StartOSDWH( infoWH );
+        }
+        /// <summary>
+        /// Both arguments are passed through unchanged; their meaning and range are left to
+        /// VideoConverter.
+        /// </summary>
+        public BesErrorID ChangeVideo(int select, bool UpdateVideo)
+        {
+            return converter.ChangeVideo( select , UpdateVideo );
+        }
+        public BesErrorID SetOsdPosition(OSDPosition pos, bool updateView)
+        {
+            return converter.SetOsdPosition(pos, updateView);
+        }
+        public BesErrorID SetOsdDataInfo(List<OSDDataInfo> osddatalist)
+        {
+            return converter.SetOsdDataInfo(osddatalist);
+        }
+        public BesErrorID StopOSD()
+        {
+            return converter.StopOSD();
+        }
+        /// <summary>
+        /// Disposes the wrapped converter; a second call disposes it again rather than being
+        /// ignored.
+        /// </summary>
+        public void Dispose()
+        {
+            converter.Dispose();
+        }
+
+        #region IVideoConverter メンバー
+
+        /// <summary>
+        /// The IVideoConverter members below always throw, so callers must use only the OSD methods
+        /// on this type.
+        /// </summary>
+        public bool IsActive
+        {
+            get { throw new NotSupportedException(); }
+        }
+
+        public int Progress
+        {
+            set
+            {
+                throw new NotSupportedException();
+            }
+            get { throw new NotSupportedException(); }
+        }
+
+        public BesErrorID StartConvertFromAvToWMV(WMVInfo info, ManagerWorkingProgressHandler working)
+        {
+            throw new NotSupportedException();
+        }
+
+        public BesErrorID StopConvert()
+        {
+            throw new NotSupportedException();
+        }
+
+        public BesErrorID StartOSD(OSDInfo info)
+        {
+            throw new NotSupportedException();
+        }
+
+        /// <summary>
+        /// Throws as well, so window messages cannot be forwarded through this wrapper.
+        /// </summary>
+        public void NotifyOwnerMessage(int hwnd, int uMsg, int wParam, int lParam)
+        {
+            throw new NotSupportedException();
+        }
+
+        #endregion
+    }
+}

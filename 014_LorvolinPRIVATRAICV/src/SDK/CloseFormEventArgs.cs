@@ -1,0 +1,7 @@
+namespace Lorvolin.PRIVATRA.ICV.SDK
+{
+    /// <summary>
+    /// Form閉じられるときのイベントのデリゲート
+    /// </summary>
+	public delegate void ICVAppTermEventHandler();
+}

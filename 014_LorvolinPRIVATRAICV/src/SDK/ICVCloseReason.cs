@@ -1,0 +1,14 @@
+namespace Lorvolin.PRIVATRA.ICV.SDK
+{
+    /// <summary>
+    /// フォームが閉じられる理由のEnum定義
+    /// </summary>
+    /// <remarks>
+    /// System.Windows.Forms.CloseReasonのコピー。
+    /// </remarks>
+    public enum ICVCloseReason 
+    {
+        None,
+        UserClosing = 3,
+    }
+}

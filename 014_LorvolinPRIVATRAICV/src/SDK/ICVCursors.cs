@@ -1,0 +1,34 @@
+namespace Lorvolin.PRIVATRA.ICV.SDK
+{
+    public enum ICVCursors
+    {
+        AppStarting,
+        Arrow,
+        Cross,
+        Default,
+        Hand,
+        Help,
+        HSplit,
+        IBeam,
+        No,
+        NoMove2D,
+        NoMoveHoriz,
+        NoMoveVert,
+        PanEast,
+        PanNE,
+        PanNorth,
+        PanNW,
+        PanSE,
+        PanSouth,
+        PanSW,
+        PanWest,
+        SizeAll,
+        SizeNESW,
+        SizeNS,
+        SizeNWSE,
+        SizeWE,
+        UpArrow,
+        VSplit,
+        WaitCursor
+    }
+}
