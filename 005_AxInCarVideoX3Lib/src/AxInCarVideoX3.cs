@@ -1041,6 +1041,23 @@ namespace AxInCarVideoX3Lib
         #endregion
 
         /// <summary>
+        /// Without COM (Mono off Windows) AxHost refuses to create the ActiveX window; the
+        /// control is then attached and its events sunk here, with no window of its own.
+        /// </summary>
+        protected override void CreateHandle()
+        {
+            try
+            {
+                base.CreateHandle();
+            }
+            catch (System.NotSupportedException)
+            {
+                this.AttachInterfaces();
+                this.CreateSink();
+            }
+        }
+
+        /// <summary>
         /// Called by AxHost after AttachInterfaces, so ocx is normally already set when the sink is
         /// connected.
         /// </summary>
@@ -1053,6 +1070,8 @@ namespace AxInCarVideoX3Lib
                 // The multicaster is created before the cookie, so it already exists when the
                 // connection point starts calling it.
                 this.eventMulticaster = new AxInCarVideoX3EventMulticaster(this);
+                // The stand-in control (no COM here) calls the multicaster itself.
+                (this.ocx as InCarVideoControls.InCarVideoX3Control)?.Advise(this.eventMulticaster);
                 // Subscribes the multicaster to the control's _DInCarVideoX3Events connection
                 // point. The cookie must be kept, because DetachSink needs it to unsubscribe. If
                 // ocx is still null here, the constructor throws, the catch swallows it, and no
@@ -1097,7 +1116,7 @@ namespace AxInCarVideoX3Lib
                 // If the cast or GetOcx fails, the exception is swallowed and ocx stays null, so
                 // every wrapper below throws InvalidActiveXStateException instead of a COM or cast
                 // error.
-                this.ocx =((InCarVideoX3Lib._DInCarVideoX3)(this.GetOcx()));
+                this.ocx =((InCarVideoX3Lib._DInCarVideoX3)(this.GetOcx() ?? new InCarVideoControls.InCarVideoX3Control()));
             } catch (System.Exception)
             {
             }

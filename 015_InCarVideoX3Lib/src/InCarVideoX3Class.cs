@@ -14,7 +14,7 @@ namespace InCarVideoX3Lib {
 	[TypeLibType(TypeLibTypeFlags.FControl | TypeLibTypeFlags.FCanCreate)]
 	[ComSourceInterfaces("InCarVideoX3Lib._DInCarVideoX3Events\0\0")]
 	[ComImport()]
-	public class InCarVideoX3Class : _DInCarVideoX3, InCarVideoX3, _DInCarVideoX3Events_Event {
+	public partial class InCarVideoX3Class : _DInCarVideoX3, InCarVideoX3, _DInCarVideoX3Events_Event {
 		
 		/// <summary>
 		/// -552 is the standard dispatch id for an ActiveX "About" box. Every DispId below must

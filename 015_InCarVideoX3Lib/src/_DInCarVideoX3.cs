@@ -115,6 +115,8 @@ namespace InCarVideoX3Lib
         [DispId(45)]
         [return: MarshalAs(UnmanagedType.Struct)]
         object GetHwnd();
+        [DispId(46)]
+        object VpuEv { [return: MarshalAs(UnmanagedType.IDispatch)] get; }
         [DispId(47)]
         bool FsReopen(int fd, [MarshalAs(UnmanagedType.BStr)] string url, int OpenFlags, [MarshalAs(UnmanagedType.BStr)] string charset);
         [DispId(48)]

@@ -14,7 +14,7 @@ namespace InCarVideoXSLib
     [ClassInterface(ClassInterfaceType.None)]
     [ComSourceInterfaces("InCarVideoXSLib._DInCarVideoXSEvents\0\0")]
     [TypeLibType(TypeLibTypeFlags.FCanCreate | TypeLibTypeFlags.FControl)]
-    public class InCarVideoXSClass : _DInCarVideoXS, InCarVideoXS, _DInCarVideoXSEvents_Event
+    public partial class InCarVideoXSClass : _DInCarVideoXS, InCarVideoXS, _DInCarVideoXSEvents_Event
     {
         
         /// <summary>
