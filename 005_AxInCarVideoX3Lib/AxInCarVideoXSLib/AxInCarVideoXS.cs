@@ -8,7 +8,7 @@ namespace AxInCarVideoXSLib
     [System.ComponentModel.DesignTimeVisible(true)]
     [System.ComponentModel.DefaultEvent("OnFlagsChanged")]
     [System.Windows.Forms.AxHost.ClsidAttribute("{a1e8cc83-0670-402d-a6a2-c6c2b08bd853}")]
-    public class AxInCarVideoXS : System.Windows.Forms.AxHost
+    public class AxInCarVideoXS : System.Windows.Forms.AxHost, System.ComponentModel.ISupportInitialize
     {
         private InCarVideoXSLib._DInCarVideoXS ocx = null;
         private AxInCarVideoXSEventMulticaster eventMulticaster;
@@ -1101,8 +1101,24 @@ namespace AxInCarVideoXSLib
             }
             catch (System.NotSupportedException)
             {
-                this.AttachInterfaces();
-                this.CreateSink();
+                if ((this.ocx == null))
+                {
+                    this.AttachInterfaces();
+                    this.CreateSink();
+                }
+            }
+        }
+
+        /// <summary>
+        /// AxHost creates the control at EndInit once it has a parent, even a hidden one; Mono's
+        /// AxHost leaves that out, so it is done here.
+        /// </summary>
+        public new void EndInit()
+        {
+            base.EndInit();
+            if ((this.ocx == null) && (this.Parent != null))
+            {
+                this.CreateHandle();
             }
         }
 
@@ -1112,7 +1128,7 @@ namespace AxInCarVideoXSLib
             {
                 this.eventMulticaster = new AxInCarVideoXSEventMulticaster(this);
                 // The stand-in control (no COM here) calls the multicaster itself.
-                (this.ocx as InCarVideoControls.InCarVideoXSControl)?.Advise(this.eventMulticaster);
+                (this.ocx as InCarVideoControls.InCarVideoXSControl)?.Advise(this, this.eventMulticaster);
                 this.cookie = new System.Windows.Forms.AxHost.ConnectionPointCookie(this.ocx, this.eventMulticaster, typeof(InCarVideoXSLib._DInCarVideoXSEvents));
             }
             catch (System.Exception)

@@ -7,7 +7,7 @@ namespace AxInCarVideoX3Lib
     [System.ComponentModel.DesignTimeVisible(true)]
     [System.ComponentModel.DefaultEvent("OnConnect")]
     [System.Windows.Forms.AxHost.ClsidAttribute("{272f568d-bb35-4992-bdd0-2bdd149fa951}")]
-    public class AxInCarVideoX3 : System.Windows.Forms.AxHost
+    public class AxInCarVideoX3 : System.Windows.Forms.AxHost, System.ComponentModel.ISupportInitialize
     {
         /// <summary>
         /// Stays null until AttachInterfaces succeeds. Every member checks it first and throws
@@ -1052,8 +1052,24 @@ namespace AxInCarVideoX3Lib
             }
             catch (System.NotSupportedException)
             {
-                this.AttachInterfaces();
-                this.CreateSink();
+                if ((this.ocx == null))
+                {
+                    this.AttachInterfaces();
+                    this.CreateSink();
+                }
+            }
+        }
+
+        /// <summary>
+        /// AxHost creates the control at EndInit once it has a parent, even a hidden one; Mono's
+        /// AxHost leaves that out, so it is done here.
+        /// </summary>
+        public new void EndInit()
+        {
+            base.EndInit();
+            if ((this.ocx == null) && (this.Parent != null))
+            {
+                this.CreateHandle();
             }
         }
 
@@ -1071,7 +1087,7 @@ namespace AxInCarVideoX3Lib
                 // connection point starts calling it.
                 this.eventMulticaster = new AxInCarVideoX3EventMulticaster(this);
                 // The stand-in control (no COM here) calls the multicaster itself.
-                (this.ocx as InCarVideoControls.InCarVideoX3Control)?.Advise(this.eventMulticaster);
+                (this.ocx as InCarVideoControls.InCarVideoX3Control)?.Advise(this, this.eventMulticaster);
                 // Subscribes the multicaster to the control's _DInCarVideoX3Events connection
                 // point. The cookie must be kept, because DetachSink needs it to unsubscribe. If
                 // ocx is still null here, the constructor throws, the catch swallows it, and no

@@ -28,7 +28,7 @@ namespace InCarVideoXSLib
         event _DInCarVideoXSEvents_MouseUpEventHandler _DInCarVideoXSEvents_Event.MouseUp { add { add_MouseUp(value); } remove { remove_MouseUp(value); } }
 
         /// <summary>
-        /// Unadvises every sink still held and releases the connection point and its container.
+        /// Unadvises every sink still held and releases the connection point.
         /// </summary>
 #pragma warning disable 0465
         private void Finalize()

@@ -34,10 +34,18 @@ namespace InCarVideoControls
             timer.Tick += (sender, e) => Advance(timer.Interval * speed);
         }
 
-        /// <summary>Connects an event sink, as the control's connection point does.</summary>
-        public void Advise(_DInCarVideoX3Events sink)
+        /// <summary>
+        /// Connects an event sink, as the control's connection point does. The control lives as
+        /// long as its host: when the host is disposed, play stops and no more events are sent.
+        /// </summary>
+        public void Advise(System.ComponentModel.Component host, _DInCarVideoX3Events sink)
         {
             sinks.Add(sink);
+            host.Disposed += (sender, e) =>
+            {
+                Close();
+                sinks.Clear();
+            };
         }
 
         /// <summary>Moves the position by the given time and reports the frame reached.</summary>

@@ -26,6 +26,8 @@ namespace InCarVideoControls
         {
             public readonly SortedDictionary<int, KeyValuePair<string, DateTime>> PlayList = new SortedDictionary<int, KeyValuePair<string, DateTime>>();
             public bool Mp4;
+            /// <summary>Whether the files of the play list were read (reported once, when play first starts).</summary>
+            public bool Read;
             public bool Playing;
             public double Speed = 1;
             public DateTime Position;
@@ -52,10 +54,18 @@ namespace InCarVideoControls
             };
         }
 
-        /// <summary>Connects an event sink, as the control's connection point does.</summary>
-        public void Advise(_DInCarVideoXSEvents sink)
+        /// <summary>
+        /// Connects an event sink, as the control's connection point does. The control lives as
+        /// long as its host: when the host is disposed, play stops and no more events are sent.
+        /// </summary>
+        public void Advise(System.ComponentModel.Component host, _DInCarVideoXSEvents sink)
         {
             sinks.Add(sink);
+            host.Disposed += (sender, e) =>
+            {
+                Close();
+                sinks.Clear();
+            };
         }
 
         private static bool TryParseTime(string text, out DateTime time)
@@ -92,8 +102,9 @@ namespace InCarVideoControls
         {
             Instance instance = Find(instance_id);
             if (instance == null || instance.PlayList.Count == 0) return false;
-            if (!instance.Playing)
+            if (!instance.Read)
             {
+                instance.Read = true;
                 int readed = 0;
                 foreach (KeyValuePair<string, DateTime> file in instance.PlayList.Values)
                 {
@@ -123,6 +134,7 @@ namespace InCarVideoControls
             if (instance == null || !File.Exists(filepath) || !TryParseTime(file_start, out start)) return false;
             instance.PlayList[file_no] = new KeyValuePair<string, DateTime>(filepath, start);
             instance.Mp4 = mp4;
+            instance.Read = false;
             instance.Position = instance.RangeStart ?? instance.PlayList.Values.First().Value;
             return true;
         }
@@ -156,7 +168,7 @@ namespace InCarVideoControls
         {
             Instance instance = Find(instance_id);
             if (instance == null) return false;
-            instance.Playing = false;
+            instance.Playing = instance.Read = false;
             instance.PlayList.Clear();
             return true;
         }

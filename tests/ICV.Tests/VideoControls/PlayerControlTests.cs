@@ -12,8 +12,10 @@ using Xunit;
 namespace ICV.Tests.VideoControls
 {
     /// <summary>
-    /// The player host controls as the ActiveX process uses them: created inside BeginInit/EndInit
-    /// on a shown form, a file opened and played, and the player's events back at the handlers.
+    /// The player host controls as the ActiveX process (ActXInterface._createInstance) uses them:
+    /// handlers attached between BeginInit and EndInit, the control added to a hidden host control
+    /// before EndInit and the host put on the main window; then a file opened and played, and the
+    /// player's events back at the handlers.
     /// </summary>
     public class PlayerControlTests
     {
@@ -37,15 +39,19 @@ namespace ICV.Tests.VideoControls
             using (var form = new Form())
             using (var ax = new AxInCarVideoX3())
             {
+                form.Show();
+                var axCtrl = new Control { Visible = false };
                 ((ISupportInitialize)ax).BeginInit();
                 ax.OnFrameReceived += (sender, e) => frames.Add(e.timestamp);
                 ax.OnUTCChanged += (sender, e) => times.Add(e.timestamp);
-                form.Controls.Add(ax);
+                axCtrl.Controls.Add(ax);
                 ((ISupportInitialize)ax).EndInit();
-                form.Show();
+                form.Controls.Add(axCtrl);
 
                 Assert.True(ax.OpenFile(file, start));
                 Assert.True(ax.Play());
+                // Shown as when the main window is visible: the control already attached stays.
+                axCtrl.Visible = true;
                 PumpUntil(() => times.Count >= 2);
                 ax.Pause();
 
@@ -76,12 +82,14 @@ namespace ICV.Tests.VideoControls
             using (var form = new Form())
             using (var ax = new AxInCarVideoXS())
             {
+                form.Show();
+                var axCtrl = new Control { Visible = false };
                 ((ISupportInitialize)ax).BeginInit();
                 ax.OnReadFile += (sender, e) => read.Add(e.instance_id + " " + e.strFileName + " " + e.readedFileNum + "/" + e.totalFileNum);
                 ax.OnUTCChanged += (sender, e) => times.Add(e.object_num + " " + e.time_stamp);
-                form.Controls.Add(ax);
+                axCtrl.Controls.Add(ax);
                 ((ISupportInitialize)ax).EndInit();
-                form.Show();
+                form.Controls.Add(axCtrl);
 
                 int id = ax.AddPlayModule(0, 1);
                 Assert.True(ax.AddPlayList(id, 1, file, "2020/01/02 03:04:05:000"));
