@@ -4,7 +4,6 @@ using System.ServiceModel.Channels;
 using System.Threading;
 using System.IO;
 using log4net;
-using Lorvolin.PRIVATRA.ICV.APFW.Controller;
 using Lorvolin.PRIVATRA.ICV.APFW.Log;
 
 namespace Lorvolin.PRIVATRA.ICV.APFW.Core

@@ -575,6 +575,14 @@ namespace Lorvolin.PRIVATRA.ICV.APFW.Log
         }
 
         /// <summary>
+        /// Traceレベルで呼び出し元の通過を記録(メッセージなし、呼び出し元はログのロケーション情報に出る)
+        /// </summary>
+        public void Trace()
+        {
+            Trace(string.Empty);
+        }
+
+        /// <summary>
         /// 指定したログレベルに等しい、または大きいときは、Traceレベルでメッセージをログに記録
         /// </summary>
         /// <param name="msg">記録するメッセージ</param>
