@@ -104,7 +104,6 @@ namespace AuthorScript.SD
             /// <summary>
             /// Create a new PCM instance from a stream.
             /// </summary>
-            [ComVisible(false)]
             public unsafe PCM(AS_Project* project, AS_Audio* asaudio, AS_Stream* stream)
             {
                 // Pointers are stored as given, with no null check and no copy of the native data.
@@ -118,7 +117,6 @@ namespace AuthorScript.SD
             /// <summary>
             /// Create a new PCM instance.
             /// </summary>
-            [ComVisible(false)]
             public unsafe PCM(AS_Project* project, AS_Audio* asaudio)
             {
                 // Leaves m_Stream null and m_bIsStream false.
@@ -261,7 +259,6 @@ namespace AuthorScript.SD
             /// <summary>
             /// Create a new AC3 instance from a stream.
             /// </summary>
-            [ComVisible(false)]
             public unsafe AC3(AS_Project* project, AS_Audio* asaudio, AS_Stream* stream)
             {
                 m_AC3_Audio = asaudio;
@@ -275,12 +272,27 @@ namespace AuthorScript.SD
             /// <summary>
             /// Create a new AC3 instance.
             /// </summary>
-            [ComVisible(false)]
             public unsafe AC3(AS_Project* project, AS_Audio* asaudio)
             {
                 // Leaves m_Stream null and m_bIsStream false.
                 m_AC3_Audio = asaudio;
                 m_Project = project;
+            }
+
+            /// <summary>
+            /// Gets or sets the bitrate.
+            /// </summary>
+            public unsafe Bitrate AudioBitrate
+            {
+                get
+                {
+                    return (Bitrate)m_AC3_Audio->Bitrate;
+                }
+                set
+                {
+                    m_AC3_Audio->Bitrate = (int)value;
+                    Audio.Apply(m_Project, m_Stream, m_bIsStream, m_AC3_Audio);
+                }
             }
 
             [ComVisible(false)]
@@ -365,7 +377,6 @@ namespace AuthorScript.SD
             /// <summary>
             /// Create a new MPG instance from a stream.
             /// </summary>
-            [ComVisible(false)]
             public unsafe MPG(AS_Project* project, AS_Audio* asaudio, AS_Stream* stream)
             {
                 m_MPG_Audio = asaudio;
@@ -378,7 +389,6 @@ namespace AuthorScript.SD
             /// <summary>
             /// Create a new MPG instance.
             /// </summary>
-            [ComVisible(false)]
             public unsafe MPG(AS_Project* project, AS_Audio* asaudio)
             {
                 // Leaves m_Stream null and m_bIsStream false.
@@ -505,7 +515,6 @@ namespace AuthorScript.SD
         /// <summary>
         /// Create a new Audio instance from a stream.
         /// </summary>
-        [ComVisible(false)]
         public unsafe Audio(AS_Project* project, AS_Stream* stream)
         {
             // m_Stream is set before the three views are built because they receive it. m_Project
@@ -527,7 +536,6 @@ namespace AuthorScript.SD
         /// <summary>
         /// Create a new Audio instance.
         /// </summary>
-        [ComVisible(false)]
         public unsafe Audio(AS_Project* project)
         {
             // m_Project must be assigned before the views below read it.
@@ -582,6 +590,46 @@ namespace AuthorScript.SD
             // and prevent finalization code for this object
             // from executing a second time.
             GC.SuppressFinalize(this);
+        }
+
+        /// <summary>
+        /// Gets or sets the compression format.
+        /// </summary>
+        public unsafe Format AudioFormat
+        {
+            get
+            {
+                return (Format)m_Audio->Format;
+            }
+            set
+            {
+                m_Audio->Format = (int)value;
+                Apply(m_Project, m_Stream, m_bIsStream, m_Audio);
+            }
+        }
+
+        /// <summary>
+        /// Gets or sets the number of channels.
+        /// </summary>
+        public unsafe int Channels
+        {
+            get
+            {
+                return m_Audio->Channels;
+            }
+            set
+            {
+                m_Audio->Channels = value;
+                Apply(m_Project, m_Stream, m_bIsStream, m_Audio);
+            }
+        }
+
+        /// <summary>
+        /// Passes changed settings on to the stream, or for project audio to the project.
+        /// </summary>
+        private static unsafe void Apply(AS_Project* project, AS_Stream* stream, bool isStream, AS_Audio* audio)
+        {
+            AuthorScriptException.Check(isStream ? Module1.AS_Stream_SetAudio(stream, audio) : Module1.AS_Project_SetAudio(project, audio, true));
         }
     }
 }

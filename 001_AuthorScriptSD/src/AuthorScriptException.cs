@@ -69,5 +69,18 @@ namespace AuthorScript.SD
 			info.AddValue( "ErrorCode", ErrorCode );
 			info.AddValue( "ErrorString", ErrorMessage );
 		}
+
+		/// <summary>
+		/// Throws the engine's last error when an engine call returned a failure code (nonzero).
+		/// </summary>
+		internal static unsafe void Check( int error )
+		{
+			if( error != 0 )
+			{
+				AS_String message;
+				Module1.AS_GetErrorMessage( &message );
+				throw new AuthorScriptException( error, MarshalUtilities.ASString.ToManaged( &message ) );
+			}
+		}
 	}
 }

@@ -25,6 +25,16 @@ namespace AuthorScript.SD
 			}
 		}
 
+		public unsafe int Count
+		{
+			get
+			{
+				uint count;
+				AuthorScriptException.Check(Module1.AS_Menu_GetButtonCount(((MenuImpl)m_Menu).AS_Menu, &count));
+				return (int)count;
+			}
+		}
+
 		public virtual IEnumerator GetEnumerator()
 		{
 			return new ButtonCollectionEnumerator(this);

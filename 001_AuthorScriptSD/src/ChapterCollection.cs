@@ -25,6 +25,16 @@ namespace AuthorScript.SD
 			}
 		}
 
+		public unsafe int Count
+		{
+			get
+			{
+				uint count;
+				AuthorScriptException.Check(Module1.AS_Movie_GetChapterCount(((MovieImpl)m_Movie).AS_Movie, &count));
+				return (int)count;
+			}
+		}
+
 		public virtual IEnumerator GetEnumerator()
 		{
 			return new ChapterCollectionEnumerator(this);

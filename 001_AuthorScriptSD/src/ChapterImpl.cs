@@ -24,6 +24,47 @@ namespace AuthorScript.SD
 		/// <summary>A reference to an object that manages this chapter as a program</summary>
 		private ProgramImpl m_ProgramImpl;
 
+		/// <summary>Adds a chapter to movie at time.</summary>
+		public unsafe ChapterImpl( Project project, Movie movie, Time time )
+		{
+			m_Chapter = Module1.New<AS_Chapter>();
+			AuthorScriptException.Check( Module1.AS_Movie_AddChapter( ((MovieImpl)movie).AS_Movie, time.get_AS_Time(), m_Chapter ) );
+			Bind( project );
+		}
+
+		/// <summary>Wraps the movie's chapter at index.</summary>
+		public unsafe ChapterImpl( Project project, Movie movie, int index )
+		{
+			m_Chapter = Module1.New<AS_Chapter>();
+			AuthorScriptException.Check( Module1.AS_Movie_GetChapter( ((MovieImpl)movie).AS_Movie, (uint)index, m_Chapter ) );
+			Bind( project );
+		}
+
+		private unsafe void Bind( Project project )
+		{
+			m_Project = project;
+			AS_Program* program = Module1.New<AS_Program>();
+			program->Id = m_Chapter->Id;
+			m_ProgramImpl = new ProgramImpl( project, program );
+		}
+
+		public override Project Project { get { return m_Project; } }
+
+		public unsafe void Delete()
+		{
+			AuthorScriptException.Check( Module1.AS_Chapter_Delete( m_Chapter ) );
+		}
+
+		public unsafe Time Time
+		{
+			get
+			{
+				AS_Time* time = Module1.New<AS_Time>();
+				AuthorScriptException.Check( Module1.AS_Chapter_GetTime( m_Chapter, time ) );
+				return new Time( time );
+			}
+		}
+
 		/// <summary>
 		/// Release resources from unmanaged code.
 		/// </summary>

@@ -15,6 +15,19 @@ namespace AuthorScript.SD
 			m_Index = index;
 		}
 
+		/// <summary>
+		/// The language's name, as the engine lists it (for example "English").
+		/// </summary>
+		public unsafe string Name
+		{
+			get
+			{
+				AS_String name;
+				AuthorScriptException.Check(Module1.AS_GetErrorLanguageName((uint)m_Index, &name));
+				return MarshalUtilities.ASString.ToManaged(&name);
+			}
+		}
+
 	}
 	/// <summary>
 	/// Each lookup builds a new ErrorLanguage, and any int is accepted without a check.
@@ -26,6 +39,16 @@ namespace AuthorScript.SD
 			get
 			{
 				return new ErrorLanguage(index);
+			}
+		}
+
+		public unsafe int Count
+		{
+			get
+			{
+				uint count;
+				AuthorScriptException.Check(Module1.AS_GetErrorLanguageCount(&count));
+				return (int)count;
 			}
 		}
 

@@ -30,6 +30,16 @@ namespace AuthorScript.SD
 			}
 		}
 
+		public unsafe int Count
+		{
+			get
+			{
+				uint count;
+				AuthorScriptException.Check(Module1.AS_GetLanguageCount(&count));
+				return (int)count;
+			}
+		}
+
 		public virtual IEnumerator GetEnumerator()
 		{
 			return new LanguageCollectionEnumerator(this);

@@ -52,7 +52,7 @@ namespace AuthorScript.SD
 		{
 			// The 40-byte block holds font size at 4, font style at 8, alignment at 28, and
 			// index/alpha byte pairs at 32-33 (back), 34-35 (body) and 36-37 (outline).
-			void *layout = NativeHeap.New(40u);
+			void *layout = Module1.@new(40u);
 			// Defaults written next: uint index 7 is byte 28, set to alignment 2 (Center). Size is
 			// 0x14 = 20, style is 0 (Normal), back alpha is 0, and body and outline alpha are 15.
 			// The colour index bytes 32, 34 and 36 are not written.
@@ -198,7 +198,7 @@ namespace AuthorScript.SD
 			if (disposing)
 			{
 				// Clean up unmanaged objects
-				NativeHeap.Delete((void*)m_Layout);
+				Module1.delete((void*)m_Layout);
 			}
 		}		
 		

@@ -269,6 +269,178 @@ namespace AuthorScript.SD
      	public Project m_Project;
     	public unsafe AS_Metadata *m_Metadata; 
 
+		/// <summary> Gets the metadata of a program. </summary>
+		public unsafe MetadataImpl( Program program )
+		{
+			m_Project = ((ProgramImpl)program).Project;
+			m_Metadata = Module1.New<AS_Metadata>();
+			AuthorScriptException.Check( Module1.AS_Program_GetMetadata( ((ProgramImpl)program).AS_Program, m_Metadata ) );
+		}
+
+		/// <summary> Gets the metadata of a stream. </summary>
+		public unsafe MetadataImpl( Project project, Stream stream )
+		{
+			m_Project = project;
+			m_Metadata = Module1.New<AS_Metadata>();
+			AuthorScriptException.Check( Module1.AS_Stream_GetMetadata( ((StreamImpl)stream).get_AS_Stream(), m_Metadata ) );
+		}
+
+		/// <summary> The engine takes metadata names as null-terminated 8-bit strings. </summary>
+		private static sbyte[] Ansi( string name )
+		{
+			return (sbyte[])(object)System.Text.Encoding.Default.GetBytes( name + "\0" );
+		}
+
+		/// <summary> search also looks in the parent objects when the name is not set here. </summary>
+		public virtual unsafe bool GetBool( string name, bool search )
+		{
+			bool value;
+			fixed( sbyte* n = Ansi( name ) )
+				AuthorScriptException.Check( Module1.AS_Metadata_GetBool( m_Metadata, n, &value, search ) );
+			return value;
+		}
+
+		public virtual unsafe void SetBool( string name, bool value )
+		{
+			fixed( sbyte* n = Ansi( name ) )
+				AuthorScriptException.Check( Module1.AS_Metadata_SetBool( m_Metadata, n, value ) );
+		}
+
+		public virtual unsafe MetadataDate GetDate( string name, bool search )
+		{
+			AS_Metadata.Date date;
+			fixed( sbyte* n = Ansi( name ) )
+				AuthorScriptException.Check( Module1.AS_Metadata_GetDate( m_Metadata, n, &date, search ) );
+			return new MetadataDateImpl( date.Year, date.Month, date.Day );
+		}
+
+		public virtual unsafe void SetDate( string name, MetadataDate value )
+		{
+			AS_Metadata.Date date = ToDate( value.Year, value.Month, value.Day );
+			fixed( sbyte* n = Ansi( name ) )
+				AuthorScriptException.Check( Module1.AS_Metadata_SetDate( m_Metadata, n, &date ) );
+		}
+
+		public virtual unsafe double GetFloat( string name, bool search )
+		{
+			double value;
+			fixed( sbyte* n = Ansi( name ) )
+				AuthorScriptException.Check( Module1.AS_Metadata_GetFloat( m_Metadata, n, &value, search ) );
+			return value;
+		}
+
+		public virtual unsafe void SetFloat( string name, double value )
+		{
+			fixed( sbyte* n = Ansi( name ) )
+				AuthorScriptException.Check( Module1.AS_Metadata_SetFloat( m_Metadata, n, value ) );
+		}
+
+		public virtual unsafe int GetInteger( string name, bool search )
+		{
+			int value;
+			fixed( sbyte* n = Ansi( name ) )
+				AuthorScriptException.Check( Module1.AS_Metadata_GetInteger( m_Metadata, n, &value, search ) );
+			return value;
+		}
+
+		public virtual unsafe void SetInteger( string name, int value )
+		{
+			fixed( sbyte* n = Ansi( name ) )
+				AuthorScriptException.Check( Module1.AS_Metadata_SetInteger( m_Metadata, n, value ) );
+		}
+
+		public virtual unsafe string GetString( string name, bool search )
+		{
+			AS_String value;
+			fixed( sbyte* n = Ansi( name ) )
+				AuthorScriptException.Check( Module1.AS_Metadata_GetString( m_Metadata, n, &value, search ) );
+			return MarshalUtilities.ASString.ToManaged( &value );
+		}
+
+		public virtual unsafe void SetString( string name, string value )
+		{
+			fixed( sbyte* n = Ansi( name ) )
+			fixed( char* chars = value )
+			{
+				AS_String asvalue = MarshalUtilities.ASString.From( chars, value );
+				AuthorScriptException.Check( Module1.AS_Metadata_SetString( m_Metadata, n, &asvalue ) );
+			}
+		}
+
+		public virtual unsafe string GetStringset( string name, bool search )
+		{
+			AS_String value;
+			fixed( sbyte* n = Ansi( name ) )
+				AuthorScriptException.Check( Module1.AS_Metadata_GetStringset( m_Metadata, n, &value, search ) );
+			return MarshalUtilities.ASString.ToManaged( &value );
+		}
+
+		public virtual unsafe void SetStringset( string name, string value )
+		{
+			fixed( sbyte* n = Ansi( name ) )
+			fixed( char* chars = value )
+			{
+				AS_String asvalue = MarshalUtilities.ASString.From( chars, value );
+				AuthorScriptException.Check( Module1.AS_Metadata_SetStringset( m_Metadata, n, &asvalue ) );
+			}
+		}
+
+		public virtual unsafe MetadataTime GetTime( string name, bool search )
+		{
+			AS_Metadata.Time time;
+			fixed( sbyte* n = Ansi( name ) )
+				AuthorScriptException.Check( Module1.AS_Metadata_GetTime( m_Metadata, n, &time, search ) );
+			return new MetadataTimeImpl( time.Hour, time.Minute, time.Second, time.Ticks );
+		}
+
+		public virtual unsafe void SetTime( string name, MetadataTime value )
+		{
+			AS_Metadata.Time time = ToTime( value.Hour, value.Minute, value.Second, value.Ticks );
+			fixed( sbyte* n = Ansi( name ) )
+				AuthorScriptException.Check( Module1.AS_Metadata_SetTime( m_Metadata, n, &time ) );
+		}
+
+		public virtual unsafe MetadataTimeDate GetTimeDate( string name, bool search )
+		{
+			AS_Metadata.TimeDate td;
+			fixed( sbyte* n = Ansi( name ) )
+				AuthorScriptException.Check( Module1.AS_Metadata_GetTimeDate( m_Metadata, n, &td, search ) );
+			return new MetadataTimeDateImpl( td.Time.Hour, td.Time.Minute, td.Time.Second, td.Time.Ticks, td.Date.Year, td.Date.Month, td.Date.Day,
+											td.HoursLaterThanGMT, td.MinutesLaterThanGMT, td.West, td.Dst );
+		}
+
+		public virtual unsafe void SetTimeDate( string name, MetadataTimeDate value )
+		{
+			AS_Metadata.TimeDate td;
+			td.Time = ToTime( value.Hour, value.Minute, value.Second, value.Ticks );
+			td.Date = ToDate( value.Year, value.Month, value.Day );
+			td.HoursLaterThanGMT = value.HoursLaterThanGMT;
+			td.MinutesLaterThanGMT = value.MinutesLaterThanGMT;
+			td.West = value.West;
+			td.Dst = value.Dst;
+			fixed( sbyte* n = Ansi( name ) )
+				AuthorScriptException.Check( Module1.AS_Metadata_SetTimeDate( m_Metadata, n, &td ) );
+		}
+
+		private static AS_Metadata.Date ToDate( short year, byte month, byte day )
+		{
+			AS_Metadata.Date date;
+			date.Year = year;
+			date.Month = month;
+			date.Day = day;
+			return date;
+		}
+
+		private static AS_Metadata.Time ToTime( byte hour, byte minute, byte second, byte ticks )
+		{
+			AS_Metadata.Time time;
+			time.Hour = hour;
+			time.Minute = minute;
+			time.Second = second;
+			time.Ticks = ticks;
+			return time;
+		}
+
 		#region IDisposable Members
 		/// <summary>
 		/// m_Metadata is not deleted on either path.

@@ -24,6 +24,16 @@ namespace AuthorScript.SD
 			}
 		}
 
+		public unsafe int Count
+		{
+			get
+			{
+				uint count;
+				AuthorScriptException.Check(Module1.AS_Project_GetMovieCount(((ProjectImpl)m_Project).get_AS_Project(), &count));
+				return (int)count;
+			}
+		}
+
 		public virtual IEnumerator GetEnumerator()
 		{
 			return new MovieCollectionEnumerator(this);

@@ -2,15 +2,8 @@ using System;
 
 using System.Runtime.CompilerServices;//required for unsafe modifier
 
-using BClockType = AuthorScript.SD.Slideshow.SlideshowClock.Type;
-using GClockType = AuthorScript.SD.GeneralClock.Type;
-using BackgroundMethod = AuthorScript.SD.Project.BackgroundMethod;
-using GammaType = AuthorScript.SD.Project.Gamma;
-using PatternColorSetType = AuthorScript.SD.Project.PatternColorSet.Type;
 using ASType = AuthorScript.SD.Program.Type;
 using MenuColorType = AuthorScript.SD.Menu.Colorset.Type;
-using RemotePersistence = AuthorScript.SD.Remote.PersistenceMode;
-using WarningType = AuthorScript.SD.StyleMenu.Style.WarningType;
 
 namespace AuthorScript.SD
 {
@@ -41,6 +34,65 @@ namespace AuthorScript.SD
 		
 		/// <summary>An object containing the collection of subpicture tracks in this movie.</summary>
 		private SubpictureTrackCollection m_SubpictureTracks;
+
+		/// <summary>Creates a new movie in project.</summary>
+		public unsafe MovieImpl( Project project )
+		{
+			m_Movie = Module1.New<AS_Movie>();
+			AuthorScriptException.Check( Module1.AS_Project_CreateMovie( ((ProjectImpl)project).get_AS_Project(), m_Movie ) );
+			Bind( project );
+		}
+
+		/// <summary>Wraps the project's movie at index.</summary>
+		public unsafe MovieImpl( Project project, int index )
+		{
+			m_Movie = Module1.New<AS_Movie>();
+			AuthorScriptException.Check( Module1.AS_Project_GetMovie( ((ProjectImpl)project).get_AS_Project(), (uint)index, m_Movie ) );
+			Bind( project );
+		}
+
+		/// <summary>The movie is also the engine program with the same ID.</summary>
+		private unsafe void Bind( Project project )
+		{
+			m_Project = project;
+			AS_Program* program = Module1.New<AS_Program>();
+			program->Id = m_Movie->Id;
+			m_ProgramImpl = new ProgramImpl( project, program );
+			m_Chapters = new ChapterCollection( project, this );
+			m_AudioTracks = new AudioTrackCollection( project, this );
+			m_SubpictureTracks = new SubpictureTrackCollection( project, this );
+		}
+
+		/// <summary>Adds a break between the segments; addChapter also places a chapter there.</summary>
+		public unsafe void AddSeamyBreak( bool addChapter )
+		{
+			AuthorScriptException.Check( Module1.AS_Movie_AddSeamyBreak( m_Movie, addChapter ) );
+		}
+
+		public unsafe void SetLine21Data( String firstField, String secondField )
+		{
+			fixed( char* first = firstField, second = secondField )
+			{
+				AS_String asfirst = MarshalUtilities.ASString.From( first, firstField );
+				AS_String assecond = MarshalUtilities.ASString.From( second, secondField );
+				AuthorScriptException.Check( Module1.AS_Movie_SetLine21Data( m_Movie, &asfirst, &assecond ) );
+			}
+		}
+
+		public unsafe void Delete()
+		{
+			AuthorScriptException.Check( Module1.AS_Movie_Delete( m_Movie ) );
+		}
+
+		public unsafe Time Duration
+		{
+			get
+			{
+				AS_Time* time = Module1.New<AS_Time>();
+				AuthorScriptException.Check( Module1.AS_Movie_GetDuration( m_Movie, time ) );
+				return new Time( time );
+			}
+		}
 
 		/// <summary>
 		/// Release resources from unmanaged code.

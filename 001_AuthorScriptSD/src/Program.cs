@@ -32,6 +32,10 @@ namespace AuthorScript.SD
         [return: MarshalAs(UnmanagedType.U1)] bool Compare(Program program);
 
         Type ProgramType { get; }
+        /// <summary>
+        /// PostLink names what plays after this program ends.
+        /// </summary>
+        Program PostLink { get; set; }
         Metadata Metadata { get; }
     }
 }

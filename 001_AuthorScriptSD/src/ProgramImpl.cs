@@ -24,7 +24,6 @@ namespace AuthorScript.SD
         /// <summary>
         /// Creates a program wrapper for an existing AS_Program.
         /// </summary>
-        [ComVisible(false)]
         public unsafe ProgramImpl(Project project, AS_Program* program)
         {
             m_Project = project;
@@ -33,10 +32,9 @@ namespace AuthorScript.SD
         }
 
         /// <summary>
-        /// Leaves m_Project and m_Program null; Metadata and get_AS_Program then work against a
+        /// Leaves m_Project and m_Program null; Metadata and AS_Program then work against a
         /// null native program.
         /// </summary>
-        [ComVisible(false)]
         public ProgramImpl()
         {
         }
@@ -51,17 +49,17 @@ namespace AuthorScript.SD
         /// <summary>
         /// Gets the AS_Program object associated with this object.  (only for internal use)
         /// </summary>
-        public virtual unsafe AS_Program* get_AS_Program()
+        public virtual unsafe AS_Program* AS_Program
         {
-            return m_Program;
+            get { return m_Program; }
         }
 
         /// <summary>
         /// Gets the project this object is a member of.
         /// </summary>
-        public virtual Project get_Project()
+        public virtual Project Project
         {
-            return m_Project;
+            get { return m_Project; }
         }
 
         /// <summary>
@@ -102,6 +100,69 @@ namespace AuthorScript.SD
             // and prevent finalization code for this object
             // from executing a second time.
             GC.SuppressFinalize(this);
+        }
+
+        /// <summary>
+        /// Compares two programs based on type and ID value.
+        /// </summary>
+        public virtual unsafe bool Compare(Program program)
+        {
+            bool same = false;
+            AuthorScriptException.Check(Module1.AS_Program_Compare(AS_Program, ((ProgramImpl)program).AS_Program, &same));
+            return same;
+        }
+
+        /// <summary>
+        /// Gets the type of the program.
+        /// </summary>
+        public virtual unsafe Program.Type ProgramType
+        {
+            get
+            {
+                AS_Program.Type type;
+                AuthorScriptException.Check(Module1.AS_Program_GetType(AS_Program, &type));
+                return (Program.Type)type;
+            }
+        }
+
+        /// <summary>
+        /// Gets or sets the program that plays after this one.
+        /// </summary>
+        public virtual unsafe Program PostLink
+        {
+            get
+            {
+                AS_Program* link = Module1.New<AS_Program>();
+                AuthorScriptException.Check(Module1.AS_Program_GetPostLink(AS_Program, link));
+                return new ProgramImpl(Project, link);
+            }
+            set
+            {
+                AuthorScriptException.Check(Module1.AS_Program_SetPostLink(AS_Program, ((ProgramImpl)value).AS_Program));
+            }
+        }
+
+        /// <summary>
+        /// Sets a palette entry of the program.
+        /// </summary>
+        public virtual unsafe void SetColor(Byte index, System.Drawing.Color color)
+        {
+            AS_Color ascolor;
+            ascolor.Red = color.R;
+            ascolor.Green = color.G;
+            ascolor.Blue = color.B;
+            ascolor.Alpha = color.A;
+            AuthorScriptException.Check(Module1.AS_Program_SetColor(AS_Program, index, &ascolor));
+        }
+
+        /// <summary>
+        /// Gets a palette entry of the program.
+        /// </summary>
+        public virtual unsafe System.Drawing.Color GetColor(Byte index)
+        {
+            AS_Color ascolor;
+            AuthorScriptException.Check(Module1.AS_Program_GetColor(AS_Program, index, &ascolor));
+            return System.Drawing.Color.FromArgb(ascolor.Alpha, ascolor.Red, ascolor.Green, ascolor.Blue);
         }
     }
 }

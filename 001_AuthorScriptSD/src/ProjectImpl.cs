@@ -48,6 +48,45 @@ namespace AuthorScript.SD
         [ComVisible(false)]
 		public static ProgressHandler m_ProgressHandler;
 
+        /// <summary>
+        /// Creates a new project whose work files go to tempPath.
+        /// </summary>
+        public unsafe ProjectImpl(String tempPath, Project.Type type, Project.TV tv)
+        {
+            m_Project = Module1.New<AS_Project>();
+            fixed (char* temp = tempPath)
+            {
+                AS_String astemp = MarshalUtilities.ASString.From(temp, tempPath);
+                AuthorScriptException.Check(Module1.AS_CreateProject(&astemp, (AS_Project.Type)type, (AS_Project.TV)tv, m_Project));
+            }
+            CreateCollections();
+        }
+
+        /// <summary>
+        /// Opens the project saved at projectPath.
+        /// </summary>
+        public unsafe ProjectImpl(String tempPath, String projectPath)
+        {
+            m_Project = Module1.New<AS_Project>();
+            fixed (char* temp = tempPath, path = projectPath)
+            {
+                AS_String astemp = MarshalUtilities.ASString.From(temp, tempPath);
+                AS_String aspath = MarshalUtilities.ASString.From(path, projectPath);
+                AuthorScriptException.Check(Module1.AS_OpenProject(&astemp, &aspath, m_Project));
+            }
+            CreateCollections();
+        }
+
+        private void CreateCollections()
+        {
+            m_Movies = new MovieCollection(this);
+            m_Slideshows = new SlideshowCollection(this);
+            m_StyleMenus = new StyleMenuCollection(this);
+            m_Stylesets = new StylesetCollection(this);
+            m_Menus = new MenuCollection(this);
+            m_Sessions = new SessionCollection(this);
+        }
+
         [ComVisible(false)]
         private unsafe void Finalize()
         {
@@ -260,7 +299,7 @@ namespace AuthorScript.SD
             get
             {
                 // Reads the native error state of this project.
-                return AS_Project.AS_Project_GetError(m_Project);
+                return Module1.AS_Project_GetError(m_Project);
             }
         }
 
@@ -369,6 +408,224 @@ namespace AuthorScript.SD
             GC.SuppressFinalize(this);
         }
 
+
+        /// <summary>
+        /// Saves the project as name in path.
+        /// </summary>
+        public virtual unsafe void Save(String path, String name, bool overwrite)
+        {
+            fixed (char* p = path, n = name)
+            {
+                AS_String aspath = MarshalUtilities.ASString.From(p, path);
+                AS_String asname = MarshalUtilities.ASString.From(n, name);
+                AuthorScriptException.Check(Module1.AS_Project_Save(m_Project, &aspath, &asname, overwrite));
+            }
+        }
+
+        /// <summary>
+        /// Deletes the project's work files.
+        /// </summary>
+        public virtual unsafe void CleanUp()
+        {
+            AuthorScriptException.Check(Module1.AS_Project_Cleanup(m_Project));
+        }
+
+        public virtual unsafe void Close(bool erase)
+        {
+            AuthorScriptException.Check(Module1.AS_Project_Close(m_Project, erase));
+        }
+
+        public virtual unsafe void LoadStylesets(String stylesetFolder)
+        {
+            fixed (char* folder = stylesetFolder)
+            {
+                AS_String asfolder = MarshalUtilities.ASString.From(folder, stylesetFolder);
+                AuthorScriptException.Check(Module1.AS_Project_LoadStylesets(m_Project, &asfolder));
+            }
+        }
+
+        public virtual unsafe Program GetNullProgram()
+        {
+            AS_Program* program = Module1.New<AS_Program>();
+            AuthorScriptException.Check(Module1.AS_Project_GetNullProgram(m_Project, program));
+            return new ProgramImpl(this, program);
+        }
+
+        public virtual unsafe Stream GetNullStream()
+        {
+            AS_Stream* stream = Module1.New<AS_Stream>();
+            AuthorScriptException.Check(Module1.AS_Project_GetNullStream(m_Project, stream));
+            return new StreamImpl(this, stream);
+        }
+
+        public virtual unsafe Segment GetNullSegment()
+        {
+            AS_Segment* segment = Module1.New<AS_Segment>();
+            AuthorScriptException.Check(Module1.AS_Project_GetNullSegment(m_Project, segment));
+            return new SegmentImpl(segment);
+        }
+
+        /// <summary>
+        /// Sets the aspect ratio and display mode of the menus.
+        /// </summary>
+        public virtual unsafe void SetMenuAspect(Menu.Aspect aspectratio, Menu.DisplayMode displaymode)
+        {
+            AuthorScriptException.Check(Module1.AS_Project_SetMenuAspect(m_Project, (AS_Menu.Aspect)aspectratio, (AS_Menu.DisplayMode)displaymode));
+        }
+
+        /// <summary>
+        /// Builds the disc into a folder.
+        /// </summary>
+        public virtual unsafe void BuildToFolder(String folder, String volname)
+        {
+            AS_LayerPlan plan = new AS_LayerPlan();
+            fixed (char* f = folder, v = volname)
+            {
+                AS_String asfolder = MarshalUtilities.ASString.From(f, folder);
+                AS_String asvolname = MarshalUtilities.ASString.From(v, volname);
+                AuthorScriptException.Check(Module1.AS_Project_BuildToFolder(m_Project, &asfolder, &asvolname, &plan));
+            }
+        }
+
+        /// <summary>
+        /// Builds the disc into an image file.
+        /// </summary>
+        public virtual unsafe void BuildToFile(String file, String volname)
+        {
+            AS_LayerPlan plan = new AS_LayerPlan();
+            fixed (char* f = file, v = volname)
+            {
+                AS_String asfile = MarshalUtilities.ASString.From(f, file);
+                AS_String asvolname = MarshalUtilities.ASString.From(v, volname);
+                AuthorScriptException.Check(Module1.AS_Project_BuildToFile(m_Project, &asfile, &asvolname, &plan));
+            }
+        }
+
+        /// <summary>
+        /// Builds the disc onto the media in device.
+        /// </summary>
+        public virtual unsafe void BuildToDevice(Device device, String discname)
+        {
+            fixed (char* d = discname)
+            {
+                AS_String asdiscname = MarshalUtilities.ASString.From(d, discname);
+                AuthorScriptException.Check(Module1.AS_Project_BuildToDevice(m_Project, ((DeviceImpl)device).get_AS_Device(), &asdiscname));
+            }
+        }
+
+        public virtual unsafe void SetJacketPicture(Stream stream)
+        {
+            AuthorScriptException.Check(Module1.AS_Project_SetJacketPicture(m_Project, ((StreamImpl)stream).get_AS_Stream()));
+        }
+
+        public virtual unsafe void SetLanguageCode(UInt16 code)
+        {
+            AuthorScriptException.Check(Module1.AS_Project_SetLanguageCode(m_Project, code));
+        }
+
+        /// <summary>
+        /// Sets the handler the engine reports build progress to.
+        /// </summary>
+        public virtual void SetProgressHandler(ProgressHandler handler)
+        {
+            m_ProgressHandler = handler;
+        }
+
+        public virtual unsafe Project.TV TVSystem
+        {
+            get
+            {
+                AS_Project.TV tv;
+                AuthorScriptException.Check(Module1.AS_Project_GetTV(m_Project, &tv));
+                return (Project.TV)tv;
+            }
+        }
+
+        /// <summary>
+        /// Gets or sets the program that plays when the disc is inserted.
+        /// </summary>
+        public virtual unsafe Program FirstPlay
+        {
+            get
+            {
+                AS_Program* program = Module1.New<AS_Program>();
+                AuthorScriptException.Check(Module1.AS_Project_GetFirstPlay(m_Project, program));
+                return new ProgramImpl(this, program);
+            }
+            set
+            {
+                AuthorScriptException.Check(Module1.AS_Project_SetFirstPlay(m_Project, ((ProgramImpl)value).AS_Program));
+            }
+        }
+
+        public virtual unsafe String ErrorMessage
+        {
+            get
+            {
+                AS_String message;
+                Module1.AS_Project_GetErrorMessage(m_Project, &message);
+                return MarshalUtilities.ASString.ToManaged(&message);
+            }
+        }
+
+        /// <summary>
+        /// Gets the size in bytes the disc would have if built now.
+        /// </summary>
+        public virtual unsafe ulong EstimatedSize
+        {
+            get
+            {
+                ulong size;
+                AuthorScriptException.Check(Module1.AS_Project_EstimateSize(m_Project, &size));
+                return size;
+            }
+        }
+
+        public virtual unsafe Project.Type ProjectType
+        {
+            get
+            {
+                AS_Project.Type type;
+                AuthorScriptException.Check(Module1.AS_Project_GetType(m_Project, &type));
+                return (Project.Type)type;
+            }
+        }
+
+        /// <summary>
+        /// Gets the project's video settings; a change made through them is passed on to the project.
+        /// </summary>
+        public virtual unsafe Video Video
+        {
+            get
+            {
+                bool enabled;
+                Video video = new Video(m_Project);
+                AuthorScriptException.Check(Module1.AS_Project_GetVideo(m_Project, video.get_AS_Video(), &enabled));
+                return video;
+            }
+            set
+            {
+                AuthorScriptException.Check(Module1.AS_Project_SetVideo(m_Project, value.get_AS_Video(), true));
+            }
+        }
+
+        /// <summary>
+        /// Gets the project's audio settings; a change made through them is passed on to the project.
+        /// </summary>
+        public virtual unsafe Audio Audio
+        {
+            get
+            {
+                bool enabled;
+                Audio audio = new Audio(m_Project);
+                AuthorScriptException.Check(Module1.AS_Project_GetAudio(m_Project, audio.get_AS_Audio(), &enabled));
+                return audio;
+            }
+            set
+            {
+                AuthorScriptException.Check(Module1.AS_Project_SetAudio(m_Project, value.get_AS_Audio(), true));
+            }
+        }
     }
 
 }

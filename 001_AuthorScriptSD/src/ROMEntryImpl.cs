@@ -18,6 +18,14 @@ namespace AuthorScript.SD
         }
         #endregion
 
+        public ROMEntryImpl(string path, string romPath, ulong size, bool folder)
+        {
+            this.path = path;
+            this.romPath = romPath;
+            this.size = size;
+            this.folder = folder;
+        }
+
         public virtual string Path
         {
             get

@@ -24,6 +24,16 @@ namespace AuthorScript.SD
 			}
 		}
 
+		public unsafe int Count
+		{
+			get
+			{
+				uint count;
+				AuthorScriptException.Check(Module1.AS_PlusVR_GetRecordingCount(m_PlusVR, &count));
+				return (int)count;
+			}
+		}
+
 		public virtual IEnumerator GetEnumerator()
 		{
 			return new RecordingCollectionEnumerator(this);

@@ -10,6 +10,12 @@ namespace AuthorScript.SD {
 			unsafe	public	Seconds( AS_Seconds* time ) : base( (AS_Time*)time ) {
 			}
 
+			/// <summary>
+			///		Creates a time of the given number of seconds (zero by default).
+			///</summary>
+			public	Seconds( double seconds = 0d ) : base( seconds ) {
+			}
+
 					/// <value>current number of seconds occupied by this scaled time unit</value>
 					unsafe	public	double	seconds {
 									get {

@@ -25,7 +25,7 @@ namespace AuthorScript.SD
 			if (disposing)
 			{
 				// Clean up unmanaged objects
-				NativeHeap.Delete((void*)m_Segment);
+				Module1.delete((void*)m_Segment);
 			}
 		}		
 		

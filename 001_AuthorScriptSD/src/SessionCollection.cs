@@ -22,6 +22,16 @@ namespace AuthorScript.SD
 			}
 		}
 
+		public unsafe int Count
+		{
+			get
+			{
+				uint count;
+				AuthorScriptException.Check(Module1.AS_Project_GetSessionCount(((ProjectImpl)m_Project).get_AS_Project(), &count));
+				return (int)count;
+			}
+		}
+
 		public virtual IEnumerator GetEnumerator()
 		{
 			return new SessionCollectionEnumerator(this);

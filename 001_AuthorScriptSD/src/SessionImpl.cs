@@ -26,6 +26,45 @@ namespace AuthorScript.SD
             Marshal.FreeHGlobal((IntPtr)m_Session);
         }
 
+        /// <summary>
+        /// Imports the media file at filepath into project.
+        /// </summary>
+        public unsafe SessionImpl(Project project, String filepath)
+        {
+            m_Project = project;
+            m_Session = Module1.New<AS_Session>();
+            fixed (char* chars = filepath)
+            {
+                AS_String asfile = MarshalUtilities.ASString.From(chars, filepath);
+                AuthorScriptException.Check(Module1.AS_Project_ImportMedia(((ProjectImpl)project).get_AS_Project(), &asfile, m_Session));
+            }
+        }
+
+        /// <summary>
+        /// Wraps the project's session at index.
+        /// </summary>
+        public unsafe SessionImpl(Project project, int index)
+        {
+            m_Project = project;
+            m_Session = Module1.New<AS_Session>();
+            AuthorScriptException.Check(Module1.AS_Project_GetSession(((ProjectImpl)project).get_AS_Project(), (uint)index, m_Session));
+        }
+
+        public virtual unsafe void Delete()
+        {
+            AuthorScriptException.Check(Module1.AS_Session_Delete(m_Session));
+        }
+
+        public virtual unsafe String File
+        {
+            get
+            {
+                AS_String file;
+                AuthorScriptException.Check(Module1.AS_Session_GetFile(m_Session, &file));
+                return MarshalUtilities.ASString.ToManaged(&file);
+            }
+        }
+
 	/// <summary>
         /// Gets the AS_Session object associated with this object.
         /// </summary>

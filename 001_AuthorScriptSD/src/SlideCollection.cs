@@ -25,6 +25,16 @@ namespace AuthorScript.SD
 			}
 		}
 
+		public unsafe int Count
+		{
+			get
+			{
+				uint count;
+				AuthorScriptException.Check(Module1.AS_Slideshow_GetSlideCount(((SlideshowImpl)m_Slideshow).AS_Slideshow, &count));
+				return (int)count;
+			}
+		}
+
 		public virtual IEnumerator GetEnumerator()
 		{
 			return new SlideCollectionEnumerator(this);

@@ -3,11 +3,6 @@ using System;
 using System.Runtime.CompilerServices;//required for unsafe modifier
 using System.IO;
 
-using BClockType = AuthorScript.SD.Slideshow.SlideshowClock.Type;
-using GClockType = AuthorScript.SD.GeneralClock.Type;
-using RemotePersistence = AuthorScript.SD.Remote.PersistenceMode;
-using SlideImageType = AuthorScript.SD.Slideshow.Slide.ImageType;
-using SlideType = AuthorScript.SD.Slideshow.Slide.Type;
 using ASType = AuthorScript.SD.Program.Type;
 
 namespace AuthorScript.SD
@@ -40,6 +35,52 @@ namespace AuthorScript.SD
 		
 		/// <summary>A collection of subpicture track objects for this slideshow.</summary>
 		private SubpictureTrackCollection m_SubpictureTracks;
+
+		/// <summary>Creates a new slideshow in project.</summary>
+		public unsafe SlideshowImpl( Project project )
+		{
+			m_Slideshow = Module1.New<AS_Slideshow>();
+			AuthorScriptException.Check( Module1.AS_Project_CreateSlideshow( ((ProjectImpl)project).get_AS_Project(), m_Slideshow ) );
+			Bind( project );
+		}
+
+		/// <summary>Wraps the project's slideshow at index.</summary>
+		public unsafe SlideshowImpl( Project project, int index )
+		{
+			m_Slideshow = Module1.New<AS_Slideshow>();
+			AuthorScriptException.Check( Module1.AS_Project_GetSlideshow( ((ProjectImpl)project).get_AS_Project(), (uint)index, m_Slideshow ) );
+			Bind( project );
+		}
+
+		private unsafe void Bind( Project project )
+		{
+			m_Project = project;
+			AS_Program* program = Module1.New<AS_Program>();
+			program->Id = m_Slideshow->Id;
+			m_ProgramImpl = new ProgramImpl( project, program );
+			m_Slides = new SlideCollection( project, this );
+			m_AudioTracks = new AudioTrackCollection( project, this );
+			m_SubpictureTracks = new SubpictureTrackCollection( project, this );
+		}
+
+		public unsafe void Delete()
+		{
+			AuthorScriptException.Check( Module1.AS_Slideshow_Delete( m_Slideshow ) );
+		}
+
+		public unsafe Time Duration
+		{
+			get
+			{
+				AS_Time* time = Module1.New<AS_Time>();
+				AuthorScriptException.Check( Module1.AS_Slideshow_GetDuration( m_Slideshow, time ) );
+				return new Time( time );
+			}
+			set
+			{
+				AuthorScriptException.Check( Module1.AS_Slideshow_SetDuration( m_Slideshow, value.get_AS_Time() ) );
+			}
+		}
 
 		/// <summary>
 		/// Release resources from unmanaged code.

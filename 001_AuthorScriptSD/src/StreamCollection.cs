@@ -24,6 +24,16 @@ namespace AuthorScript.SD
 			}
 		}
 
+		public unsafe int Count
+		{
+			get
+			{
+				uint count;
+				AuthorScriptException.Check(Module1.AS_Session_GetStreamCount(((SessionImpl)m_Session).get_AS_Session(), &count));
+				return (int)count;
+			}
+		}
+
 		public virtual IEnumerator GetEnumerator()
 		{
 			return new StreamCollectionEnumerator(this);

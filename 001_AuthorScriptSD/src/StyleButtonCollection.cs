@@ -25,6 +25,16 @@ namespace AuthorScript.SD
 			}
 		}
 
+		public unsafe int Count
+		{
+			get
+			{
+				uint count;
+				AuthorScriptException.Check(Module1.AS_Stylemenu_GetButtonCount(((StyleMenuImpl)m_StyleMenu).AS_Stylemenu, &count));
+				return (int)count;
+			}
+		}
+
 		public virtual IEnumerator GetEnumerator()
 		{
 			return new StyleButtonCollectionEnumerator(this);

@@ -24,6 +24,16 @@ namespace AuthorScript.SD
 			}
 		}
 
+		public unsafe int Count
+		{
+			get
+			{
+				uint count;
+				AuthorScriptException.Check(Module1.AS_Styleset_GetStyleCount(((StylesetImpl)m_Styleset).get_AS_Styleset(), &count));
+				return (int)count;
+			}
+		}
+
 		public virtual IEnumerator GetEnumerator()
 		{
 			return new StyleCollectionEnumerator(this);

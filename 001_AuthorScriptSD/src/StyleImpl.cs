@@ -10,6 +10,32 @@ namespace AuthorScript.SD
     {
 		private Project m_Project;
 		private unsafe AS_Style *m_Style;
+
+		/// <summary> Wraps the style of a style menu. </summary>
+		public unsafe StyleImpl( Project project, StyleMenu stylemenu )
+		{
+			m_Project = project;
+			m_Style = Module1.New<AS_Style>();
+			AuthorScriptException.Check( Module1.AS_Stylemenu_GetStyle( ((StyleMenuImpl)stylemenu).AS_Stylemenu, m_Style ) );
+		}
+
+		/// <summary> Wraps the styleset's style at index. </summary>
+		public unsafe StyleImpl( Project project, Styleset styleset, int index )
+		{
+			m_Project = project;
+			m_Style = Module1.New<AS_Style>();
+			AuthorScriptException.Check( Module1.AS_Styleset_GetStyle( ((StylesetImpl)styleset).get_AS_Styleset(), (uint)index, m_Style ) );
+		}
+
+		public virtual unsafe String Name
+		{
+			get
+			{
+				AS_String name;
+				AuthorScriptException.Check( Module1.AS_Style_GetName( m_Style, &name ) );
+				return MarshalUtilities.ASString.ToManaged( &name );
+			}
+		}
 		
 		#region IDisposable Members
 		protected unsafe virtual void Dispose( [MarshalAs(UnmanagedType.U1)] bool disposing ) 
@@ -17,7 +43,7 @@ namespace AuthorScript.SD
 			if (disposing)
 			{	// Clean up unmanaged objects
 				// m_Style is freed only on the disposing path. m_Project is not touched.
-				NativeHeap.Delete((void*)m_Style);
+				Module1.delete((void*)m_Style);
 			}
 		}		
 		

@@ -2,7 +2,6 @@ using System;
 
 using System.Runtime.CompilerServices;//required for unsafe modifier
 
-using WarningType = AuthorScript.SD.StyleMenu.Style.WarningType;
 using ASType = AuthorScript.SD.Program.Type;
 
 namespace AuthorScript.SD
@@ -27,6 +26,126 @@ namespace AuthorScript.SD
 		
 		/// <summary>A reference to an object that manages this object as a program</summary>
 		private ProgramImpl m_ProgramImpl;
+
+		/// <summary>Creates a new menu in project based on style.</summary>
+		public unsafe StyleMenuImpl( Project project, Style style )
+		{
+			m_StyleMenu = Module1.New<AS_Stylemenu>();
+			AuthorScriptException.Check( Module1.AS_Project_CreateStylemenu( ((ProjectImpl)project).get_AS_Project(), ((StyleImpl)style).get_AS_Style(), m_StyleMenu ) );
+			Bind( project );
+		}
+
+		/// <summary>Wraps the project's style menu at index.</summary>
+		public unsafe StyleMenuImpl( Project project, int index )
+		{
+			m_StyleMenu = Module1.New<AS_Stylemenu>();
+			AuthorScriptException.Check( Module1.AS_Project_GetStylemenu( ((ProjectImpl)project).get_AS_Project(), (uint)index, m_StyleMenu ) );
+			Bind( project );
+		}
+
+		private unsafe void Bind( Project project )
+		{
+			m_Project = project;
+			AS_Program* program = Module1.New<AS_Program>();
+			program->Id = m_StyleMenu->Id;
+			m_ProgramImpl = new ProgramImpl( project, program );
+		}
+
+		public override Project Project { get { return m_Project; } }
+
+		/// <summary>Adds a button linking to program.</summary>
+		public unsafe StyleButton LinkProgram( Program program )
+		{
+			uint index;
+			AuthorScriptException.Check( Module1.AS_Stylemenu_LinkProgram( m_StyleMenu, ((ProgramImpl)program).AS_Program, &index ) );
+			return new StyleButton( m_Project, this, (int)index );
+		}
+
+		public unsafe void SetBackground( Stream stream )
+		{
+			AuthorScriptException.Check( Module1.AS_Stylemenu_SetBackground( m_StyleMenu, ((StreamImpl)stream).get_AS_Stream() ) );
+		}
+
+		public unsafe void Delete()
+		{
+			AuthorScriptException.Check( Module1.AS_Stylemenu_Delete( m_StyleMenu ) );
+		}
+
+		public unsafe String Title
+		{
+			get
+			{
+				AS_String title;
+				AuthorScriptException.Check( Module1.AS_Stylemenu_GetTitle( m_StyleMenu, &title ) );
+				return MarshalUtilities.ASString.ToManaged( &title );
+			}
+			set
+			{
+				fixed( char* chars = value )
+				{
+					AS_String title = MarshalUtilities.ASString.From( chars, value );
+					AuthorScriptException.Check( Module1.AS_Stylemenu_SetTitle( m_StyleMenu, &title ) );
+				}
+			}
+		}
+
+		/// <summary>Reads the motion settings: duration, motion background, motion thumbnails.</summary>
+		private unsafe AS_Time* GetMotion( out bool background, out bool thumbnails )
+		{
+			bool bg, thumbs;
+			AS_Time* duration = Module1.New<AS_Time>();
+			AuthorScriptException.Check( Module1.AS_Stylemenu_GetMotion( m_StyleMenu, duration, &bg, &thumbs ) );
+			background = bg;
+			thumbnails = thumbs;
+			return duration;
+		}
+
+		public unsafe Time MotionDuration
+		{
+			get
+			{
+				bool background, thumbnails;
+				return new Time( GetMotion( out background, out thumbnails ) );
+			}
+			set
+			{
+				bool background, thumbnails;
+				GetMotion( out background, out thumbnails );
+				AuthorScriptException.Check( Module1.AS_Stylemenu_SetMotion( m_StyleMenu, value.get_AS_Time(), background, thumbnails ) );
+			}
+		}
+
+		public unsafe bool MotionBackground
+		{
+			get
+			{
+				bool background, thumbnails;
+				GetMotion( out background, out thumbnails );
+				return background;
+			}
+			set
+			{
+				bool background, thumbnails;
+				AS_Time* duration = GetMotion( out background, out thumbnails );
+				AuthorScriptException.Check( Module1.AS_Stylemenu_SetMotion( m_StyleMenu, duration, value, thumbnails ) );
+			}
+		}
+
+		public unsafe bool MotionThumbnails
+		{
+			get
+			{
+				bool background, thumbnails;
+				GetMotion( out background, out thumbnails );
+				return thumbnails;
+			}
+			set
+			{
+				bool background, thumbnails;
+				AS_Time* duration = GetMotion( out background, out thumbnails );
+				AuthorScriptException.Check( Module1.AS_Stylemenu_SetMotion( m_StyleMenu, duration, background, value ) );
+			}
+		}
 
 		/// <summary>
 		/// Release resources from unmanaged code.
@@ -76,7 +195,7 @@ namespace AuthorScript.SD
 		public override Metadata Metadata { get { return new MetadataImpl( (Program)this ); } }
 
 		/// <summary>Styles are collections of properties that define aspects of a rendered stylemenu.</summary>
-        public Style Style
+        public unsafe Style Style
 		{
 			get
 			{
@@ -85,6 +204,10 @@ namespace AuthorScript.SD
 				StyleImpl styleImpl = new StyleImpl( m_Project, this );
 				return (Style)styleImpl;
 			}	
+			set
+			{
+				AuthorScriptException.Check( Module1.AS_Stylemenu_SetStyle( m_StyleMenu, ((StyleImpl)value).get_AS_Style() ) );
+			}
 		}
 
 		#region IDisposable Members

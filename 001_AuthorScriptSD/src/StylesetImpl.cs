@@ -27,6 +27,38 @@ namespace AuthorScript.SD
         }
 
         /// <summary>
+        /// Wraps the project's styleset at index.
+        /// </summary>
+        public unsafe StylesetImpl(Project project, int index)
+        {
+            m_Project = project;
+            m_Styleset = Module1.New<AS_Styleset>();
+            AuthorScriptException.Check(Module1.AS_Project_GetStyleset(((ProjectImpl)project).get_AS_Project(), (uint)index, m_Styleset));
+        }
+
+        /// <summary>
+        /// Installs the styleset file into the project.
+        /// </summary>
+        public virtual unsafe void Install(String file)
+        {
+            fixed (char* chars = file)
+            {
+                AS_String asfile = MarshalUtilities.ASString.From(chars, file);
+                AuthorScriptException.Check(Module1.AS_Styleset_Install(m_Styleset, &asfile));
+            }
+        }
+
+        public virtual unsafe String Name
+        {
+            get
+            {
+                AS_String name;
+                AuthorScriptException.Check(Module1.AS_Styleset_GetName(m_Styleset, &name));
+                return MarshalUtilities.ASString.ToManaged(&name);
+            }
+        }
+
+        /// <summary>
         /// Gets the project this object is a member of.
         /// </summary>
         public virtual Project get_Project()

@@ -25,6 +25,16 @@ namespace AuthorScript.SD
 			}
 		}
 
+		public unsafe int Count
+		{
+			get
+			{
+				uint count;
+				AuthorScriptException.Check(Module1.AS_Program_GetTrackCount(((ProgramImpl)m_Program).AS_Program, AS_Track.Type.AS_TRACK_TYPE_SUBPICTURE, &count));
+				return (int)count;
+			}
+		}
+
 		public virtual IEnumerator GetEnumerator()
 		{
 			return new SubpictureTrackCollectionEnumerator(this);

@@ -18,6 +18,9 @@ namespace AuthorScript.SD
             JIS_Roman = 16,
             ISO_8859_1 = 17,
             Shift_JIS_Kanji = 18,
+            // The engine's own character sets, as TextDataImpl converts them.
+            ASCII, ALBANIAN, BULGARIAN, CROATIAN, DUTCH, GERMAN, GREEK, HUNGARIAN, PORTUGUESE,
+            ROMAN, ROMANIAN, RUSSIAN, SERBIAN, SLOVENIAN, SPANISH, UTF16, UTF16BE, UTF8,
         }
 
         void Delete();

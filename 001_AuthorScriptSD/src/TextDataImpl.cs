@@ -84,6 +84,40 @@ namespace AuthorScript.SD
         }
 
         /// <summary>
+        /// Gets the movie's text data for code and charset; the engine creates it when missing.
+        /// </summary>
+        public unsafe TextDataImpl(Movie movie, UInt16 code, TextData.Charset charset)
+        {
+            m_Project = ((MovieImpl)movie).Project;
+            m_Textdata = Module1.New<AS_Textdata>();
+            AuthorScriptException.Check(Module1.AS_Movie_GetTextdata(((MovieImpl)movie).AS_Movie, code, ConvertCharset(charset), m_Textdata));
+        }
+
+        /// <summary>
+        /// Gets the track's text data for code and charset; the engine creates it when missing.
+        /// </summary>
+        public unsafe TextDataImpl(Project project, Track track, UInt16 code, TextData.Charset charset)
+        {
+            m_Project = project;
+            m_Textdata = Module1.New<AS_Textdata>();
+            AuthorScriptException.Check(Module1.AS_Track_GetTextdata(((TrackImpl)track).get_AS_Track(), code, ConvertCharset(charset), m_Textdata));
+        }
+
+        public virtual unsafe void Delete()
+        {
+            AuthorScriptException.Check(Module1.AS_Textdata_Delete(m_Textdata));
+        }
+
+        public virtual unsafe void SetText(Byte idcd, String text)
+        {
+            fixed (char* chars = text)
+            {
+                AS_String astext = MarshalUtilities.ASString.From(chars, text);
+                AuthorScriptException.Check(Module1.AS_Textdata_SetText(m_Textdata, idcd, &astext));
+            }
+        }
+
+        /// <summary>
         /// Gets the textdata
         /// </summary>
         [ComVisible(false)]

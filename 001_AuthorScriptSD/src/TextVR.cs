@@ -25,7 +25,7 @@ namespace AuthorScript.SD
 			// The 132-byte block holds the charset int at 0, a 64-byte Latin buffer at 4 and a
 			// 64-byte buffer at 0x44 (4 + 64 + 64 + 4 = 132). The constructor writes none of these
 			// fields.
-			m_Text = (AS_PlusVR.Text*) NativeHeap.New(132u);
+			m_Text = (AS_PlusVR.Text*) Module1.@new(132u);
 		}
 
 		#region IDisposable Members
@@ -34,7 +34,7 @@ namespace AuthorScript.SD
 			if (disposing)
 			{
 				// Clean up unmanaged objects
-				NativeHeap.Delete((void*)m_Text);
+				Module1.delete((void*)m_Text);
 			}
 		}		
 		

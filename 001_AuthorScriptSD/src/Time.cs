@@ -39,7 +39,7 @@ namespace AuthorScript.SD
 		{
 			// Allocates a 16-byte native block with a unit tag int at offset 0 and the value at
 			// offset 8. Tag 0 marks frames, and the frame count is stored as a long.
-			AS_Frames* frames2 = (AS_Frames*) NativeHeap.New(16u);
+			AS_Frames* frames2 = (AS_Frames*) Module1.@new(16u);
 			// If the allocation returns null, no fields are written and m_Time is left null.
 			if (frames2 != null)
 			{
@@ -56,7 +56,7 @@ namespace AuthorScript.SD
 		{
 			// Uses the same 16-byte layout as the frames constructor. Tag 1 marks seconds, and the
 			// value is stored as a double at offset 8.
-			AS_Seconds* seconds2 = (AS_Seconds*) NativeHeap.New(16u);
+			AS_Seconds* seconds2 = (AS_Seconds*) Module1.@new(16u);
 			if (seconds2 != null)
 			{
 				*(int*)seconds2 = 1;

@@ -27,7 +27,7 @@ namespace AuthorScript.SD
 			// second and zone bytes at 2 to 7, and flag bytes at 8, 9 and 10. Byte 11 is never
 			// read. This class has no setters, so the fields are filled only through
 			// Get_AS_PlusVR_Time.
-			m_Time = (AS_PlusVR.Time*) NativeHeap.New(12u);
+			m_Time = (AS_PlusVR.Time*) Module1.@new(12u);
 		}
 		
 		#region IDisposable Members
@@ -37,7 +37,7 @@ namespace AuthorScript.SD
 			if (disposing)
 			{
 				// Clean up unmanaged objects
-				NativeHeap.Delete((void*)m_Time);
+				Module1.delete((void*)m_Time);
 			}
 		}		
 		

@@ -29,6 +29,100 @@ namespace AuthorScript.SD
         }
 
         /// <summary>
+        /// Creates a new track of type in program.
+        /// </summary>
+        public unsafe TrackImpl(Program program, Track.Type type)
+        {
+            m_Project = ((ProgramImpl)program).Project;
+            m_Track = Module1.New<AS_Track>();
+            AuthorScriptException.Check(Module1.AS_Program_CreateTrack(((ProgramImpl)program).AS_Program, ConvertTrackType(type), m_Track));
+        }
+
+        /// <summary>
+        /// Wraps the program's track of type at index.
+        /// </summary>
+        public unsafe TrackImpl(Program program, Track.Type type, int index)
+        {
+            m_Project = ((ProgramImpl)program).Project;
+            m_Track = Module1.New<AS_Track>();
+            AuthorScriptException.Check(Module1.AS_Program_GetTrack(((ProgramImpl)program).AS_Program, ConvertTrackType(type), (uint)index, m_Track));
+        }
+
+        public virtual unsafe void Delete()
+        {
+            AuthorScriptException.Check(Module1.AS_Track_Delete(m_Track));
+        }
+
+        /// <summary>
+        /// Appends segment to the end of the track.
+        /// </summary>
+        public virtual unsafe void AppendSegment(Segment segment)
+        {
+            AuthorScriptException.Check(Module1.AS_Track_AppendSegment(m_Track, ((SegmentImpl)segment).get_AS_Segment()));
+        }
+
+        public virtual unsafe void InsertSubtitle(Layout layout, string text, Time start, Time duration, bool forceDisplay)
+        {
+            fixed (char* chars = text)
+            {
+                AS_String astext = MarshalUtilities.ASString.From(chars, text);
+                AuthorScriptException.Check(Module1.AS_Track_InsertSubtitle(m_Track, layout.get_AS_Layout(), &astext, start.get_AS_Time(), duration.get_AS_Time(), forceDisplay));
+            }
+        }
+
+        public virtual unsafe void SetSubtitleDisplayMode(Track.DisplayMode displaymode)
+        {
+            AuthorScriptException.Check(Module1.AS_Track_SetSubtitleDisplayMode(m_Track, (AS_Track.DisplayMode)displaymode));
+        }
+
+        public virtual unsafe Track.Type TrackType
+        {
+            get
+            {
+                AS_Track.Type type;
+                AuthorScriptException.Check(Module1.AS_Track_GetType(m_Track, &type));
+                switch (type)
+                {
+                    case AS_Track.Type.AS_TRACK_TYPE_VIDEO:
+                        return Track.Type.Video;
+                    case AS_Track.Type.AS_TRACK_TYPE_SUBPICTURE:
+                        return Track.Type.Subpicture;
+                    case AS_Track.Type.AS_TRACK_TYPE_AUDIO:
+                        return Track.Type.Audio;
+                }
+                return Track.Type.Unknown;
+            }
+        }
+
+        public virtual unsafe Time Duration
+        {
+            get
+            {
+                AS_Time* time = Module1.New<AS_Time>();
+                AuthorScriptException.Check(Module1.AS_Track_GetDuration(m_Track, time));
+                return new Time(time);
+            }
+            set
+            {
+                AuthorScriptException.Check(Module1.AS_Track_SetDuration(m_Track, value.get_AS_Time()));
+            }
+        }
+
+        public virtual unsafe UInt16 LanguageCode
+        {
+            get
+            {
+                ushort code;
+                AuthorScriptException.Check(Module1.AS_Track_GetLanguageCode(m_Track, &code));
+                return code;
+            }
+            set
+            {
+                AuthorScriptException.Check(Module1.AS_Track_SetLanguageCode(m_Track, value));
+            }
+        }
+
+        /// <summary>
         /// Gets the underlying AS_Track object. (only for internal use)
         /// </summary>
         public unsafe AS_Track* get_AS_Track()

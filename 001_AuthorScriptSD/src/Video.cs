@@ -43,6 +43,18 @@ namespace AuthorScript.SD
             m_Video = (AS_Video*)Module1.@new(12);
             m_Project = project;
         }
+
+        /// <summary>
+        /// Wraps the video settings of a stream; a change made through them is passed on to the stream.
+        /// </summary>
+        unsafe public Video(AS_Project* project, AS_Stream* stream)
+        {
+            m_Video = (AS_Video*)Module1.@new(12);
+            m_Project = project;
+            m_Stream = stream;
+            m_bIsStream = true;
+            AuthorScriptException.Check(Module1.AS_Stream_GetVideo(stream, m_Video));
+        }
         #endregion
         #region New Delete
         unsafe private void delete()
@@ -54,6 +66,22 @@ namespace AuthorScript.SD
         unsafe public AS_Video* get_AS_Video()
         {
             return this.m_Video;
+        }
+
+        /// <summary>
+        /// Gets or sets the video bitrate in bits per second (Bitrate.Min to Bitrate.Max).
+        /// </summary>
+        unsafe public int VideoBitrate
+        {
+            get
+            {
+                return m_Video->Bitrate;
+            }
+            set
+            {
+                m_Video->Bitrate = value;
+                AuthorScriptException.Check(m_bIsStream ? Module1.AS_Stream_SetVideo(m_Stream, m_Video) : Module1.AS_Project_SetVideo(m_Project, m_Video, true));
+            }
         }
 
         /// <summary>
