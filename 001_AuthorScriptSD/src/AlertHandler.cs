@@ -20,6 +20,8 @@ namespace AuthorScript.SD
             Cancel = 4,
             Retry = 2,
             Ok = 1,
+            // The name 014's DVDConverter uses.
+            OK = Ok,
         }
 
         enum Level

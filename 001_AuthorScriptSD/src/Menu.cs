@@ -164,6 +164,11 @@ namespace AuthorScript.SD
 		{
 			Aspect_4x3 = 1,
 			Aspect_16x9 = 2,
+			// Names the DVDConverters use.
+			Standard = Aspect_4x3,
+			Ratio4x3 = Aspect_4x3,
+			Wide = Aspect_16x9,
+			Ratio16x9 = Aspect_16x9,
 		}
 
 		/// <summary>
@@ -175,6 +180,11 @@ namespace AuthorScript.SD
 			DisplayMode_Letterbox = 2,
 			DisplayMode_PanScan = 3,
 			DisplayMode_PanScanLetterbox = 4,
+			// Names the DVDConverters use; wide is 4 as in Track.DisplayMode.DisplayMode_Wide.
+			Standard = DisplayMode_4x3,
+			Normal = DisplayMode_4x3,
+			Wide = DisplayMode_PanScanLetterbox,
+			DisplayWide = DisplayMode_PanScanLetterbox,
 		}
 	}
 }

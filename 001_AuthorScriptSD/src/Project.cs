@@ -20,6 +20,9 @@ namespace AuthorScript.SD
             DVD = 1,
             VCD = 2,
             SVCD = 3,
+            // Names the DVDConverters use.
+            Video = DVD,
+            VideoDVD = DVD,
         }
 
         /// <summary>

@@ -17,6 +17,10 @@ namespace AuthorScript.SD
             StillVideo = 3,
             Subpicture = 4,
             Unknown = 5,
+            // Names the DVDConverters use.
+            Video = MotionVideo,
+            VideoOnly = MotionVideo,
+            AudioOnly = Audio,
         }
 
         Segment GetStreamSegment();

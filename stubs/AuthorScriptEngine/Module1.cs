@@ -115,7 +115,7 @@ internal unsafe partial class Module1
         text->Type = 3;
         text->Length = (uint)value.Length + 1;
         text->Buffer = (char*)Marshal.StringToHGlobalUni(value);
-        return Ok();
+        return 0;
     }
 
     /// <summary>Frames are counted at the NTSC rate.</summary>
@@ -200,6 +200,7 @@ internal unsafe partial class Module1
         return Ok();
     }
 
+    /// <summary>Deletes the project's work files; the stand-in writes none.</summary>
     public static int AS_Project_Cleanup(AS_Project* p0) { return Ok(); }
 
     public static int AS_Project_Close(AS_Project* p0, bool p1) { Log("close project " + p0->Id); return Delete(p0->Id); }

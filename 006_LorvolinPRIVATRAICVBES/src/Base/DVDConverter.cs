@@ -724,7 +724,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
         {
             AuthorScript.SD.Movie movie = project.CreateMovie();
 
-            Streams streams = project.ImportMedia(movieInfo.srcPath).Streams;
+            StreamCollection streams = project.ImportMedia(movieInfo.srcPath).Streams;
 
             foreach (AuthorScript.SD.Stream ilist in streams)
             {
@@ -805,7 +805,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                 }
                  
                 AuthorScript.SD.AuthorScriptSD.Initialize(applicationName);
-                AuthorScript.SD.AuthorScriptSD.SetAlertHandler(alert);
+                AuthorScript.SD.AuthorScriptSD.Handler = alert;
                 try
                 {
                     string language = "English";
@@ -899,7 +899,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
 
                         AuthorScript.SD.Movie movie = project.CreateMovie();
 
-                        Streams streams = project.ImportMedia(move.srcPath).Streams;
+                        StreamCollection streams = project.ImportMedia(move.srcPath).Streams;
 
                         foreach (AuthorScript.SD.Stream ilist in streams)
                         {
@@ -957,9 +957,9 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                     isoName = @"ICVDVD";
 
                 // Audio is always encoded as 2-channel AC-3 at 128 kbps, whatever the source.
-                project.Audio.AudioFormat = AuthorScript.SD.Audio.Format.Dolby_Digital_Stereo;
+                project.Audio.AudioFormat = AuthorScript.SD.Audio.Format.AC3;
                 project.Audio.Channels = 2;
-                project.Audio.Ac3.AudioBitrate = AuthorScript.SD.Audio.AC3.Bitrate.Constant_Stereo_128kbps;
+                project.Audio.Ac3.AudioBitrate = AuthorScript.SD.Audio.AC3.Bitrate.Bitrate_128Kbps;
 
                 createdDVDVideoFolderPath = Path.Combine(aCreatingPath, isoName);
 

@@ -999,7 +999,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK.DVD
 
                 // プロジェクト生成
                 AuthorScript.SD.AuthorScriptSD.Initialize(applicationName);
-                AuthorScript.SD.AuthorScriptSD.SetAlertHandler(alert);
+                AuthorScript.SD.AuthorScriptSD.Handler = alert;
                 try
                 {
                     String langWord = "English";
@@ -1128,7 +1128,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK.DVD
                 }
                 _project.Audio.AudioFormat = AuthorScript.SD.Audio.Format.AC3;
                 _project.Audio.Channels = 2;
-                _project.Audio.Ac3.AudioBitrate = AuthorScript.SD.Audio.AC3.Bitrate.AC3_128k;
+                _project.Audio.Ac3.AudioBitrate = AuthorScript.SD.Audio.AC3.Bitrate.Bitrate_128Kbps;
                 isoPath = System.IO.Path.Combine(projectPath, dVDTitle);
                 _project.BuildToFile(isoPath, dVDTitle);
             }
