@@ -8,7 +8,6 @@ using System.Reflection;
 using System.ServiceProcess;
 using System.Threading;
 using Lorvolin.PRIVATRA.ICV.APFW.Log;
-using Lorvolin.PRIVATRA.ICV.APFW.Resource;
 
 namespace Lorvolin.PRIVATRA.ICV.APFW.Core
 {
@@ -109,8 +108,6 @@ namespace Lorvolin.PRIVATRA.ICV.APFW.Core
             }
             Thread.CurrentThread.CurrentCulture = this.AppCultureInfo;
             Thread.CurrentThread.CurrentUICulture = this.AppCultureInfo;
-            ICVResource._AppName = AppName();
-            ICVResource.ChangeLanguage(this.AppCultureInfo.Name);
 
             // 子プロセス引数: exe uniqueID pSyncLog|{null} priority portRangeIndex parentUniqueID parentAddress parentAddressNTF
             String managerType = ConfigurationManager.AppSettings["ProcessServiceManagerType"];
@@ -295,7 +292,7 @@ namespace Lorvolin.PRIVATRA.ICV.APFW.Core
                 {
                     stubType = new[] { typeof(T).Assembly }.Concat(AppDomain.CurrentDomain.GetAssemblies())
                         .SelectMany(a => GetLoadableTypes(a))
-                        .FirstOrDefault(t => !t.IsAbstract && typeof(ICVAPISender).IsAssignableFrom(t) && typeof(T).IsAssignableFrom(t)
+                        .FirstOrDefault(t => IsConcreteSubclass(t, typeof(ICVAPISender)) && typeof(T).IsAssignableFrom(t)
                                             && t.GetInterfaces().Length == 1);
                     if (stubType == null)
                     {
@@ -548,7 +545,7 @@ namespace Lorvolin.PRIVATRA.ICV.APFW.Core
             }
             foreach (Type t in AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => GetLoadableTypes(a)))
             {
-                if (t.IsAbstract || !typeof(ICVAPIReceiver).IsAssignableFrom(t) || t.GetConstructor(Type.EmptyTypes) == null)
+                if (!IsConcreteSubclass(t, typeof(ICVAPIReceiver)) || t.GetConstructor(Type.EmptyTypes) == null)
                 {
                     continue;
                 }
@@ -566,6 +563,21 @@ namespace Lorvolin.PRIVATRA.ICV.APFW.Core
                     }
                     this.AppLogger.Debug("RegisterReceivers : {0} -> {1}", apiIf.Name, t.FullName);
                 }
+            }
+        }
+
+        /// <summary>
+        /// baseTypeを継承した具象クラスか否か(型を読み込めないものはfalse)
+        /// </summary>
+        private static bool IsConcreteSubclass(Type t, Type baseType)
+        {
+            try
+            {
+                return !t.IsAbstract && t.IsSubclassOf(baseType);
+            }
+            catch (Exception)
+            {
+                return false;
             }
         }
 

@@ -320,7 +320,7 @@ namespace Lorvolin.PRIVATRA.ICV.APFW.Core
                 // StopService dispose of it and set it to null.
                 if (this.svcChFactory == null)
                 {
-                    this.svcChFactory = new ChannelFactory<IICVServiceContract>();
+                    this.svcChFactory = new ChannelFactory<IICVServiceContract>(new System.ServiceModel.Description.ServiceEndpoint(System.ServiceModel.Description.ContractDescription.GetContract(typeof(IICVServiceContract))));
                 }
 
                 // The binding is chosen by address prefix. Any other scheme leaves the default

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
+using System.ServiceModel.Description;
 
 namespace Lorvolin.PRIVATRA.ICV.APFW.Core
 {
@@ -42,6 +43,13 @@ namespace Lorvolin.PRIVATRA.ICV.APFW.Core
             this.host = new ServiceHost(this);
             ServiceBehaviorAttribute behavior = this.host.Description.Behaviors.Find<ServiceBehaviorAttribute>();
             behavior.ConcurrencyMode = multiple ? ConcurrencyMode.Multiple : ConcurrencyMode.Single;
+            // The endpoint is the only listener: no help page on a default address.
+            ServiceDebugBehavior debug = this.host.Description.Behaviors.Find<ServiceDebugBehavior>();
+            if (debug != null)
+            {
+                debug.HttpHelpPageEnabled = false;
+                debug.HttpsHelpPageEnabled = false;
+            }
             this.host.AddServiceEndpoint(typeof(IICVServiceContract), CreateBinding(this.ServiceAddress), this.ServiceAddress);
             this.host.Open();
         }

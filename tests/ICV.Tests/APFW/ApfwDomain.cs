@@ -1,0 +1,186 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Security;
+using System.Threading;
+using Lorvolin.PRIVATRA.ICV.APFW.Core;
+
+namespace ICV.Tests.APFW
+{
+    /// <summary>
+    /// Runs an application through ICVApplicationContext inside its own AppDomain, whose
+    /// configuration file holds the given appSettings (as the program's .exe.config would).
+    /// </summary>
+    public sealed class ApfwDomain : IDisposable
+    {
+        public readonly string Dir;
+        private readonly AppDomain domain;
+        public readonly ApfwDomainRunner Runner;
+
+        public ApfwDomain(IDictionary<string, string> settings)
+        {
+            Dir = Path.Combine(Path.GetTempPath(), "icvapfw_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Dir);
+            string logConfig = Path.Combine(Dir, "log4net.config");
+            File.WriteAllText(logConfig,
+                "<log4net><appender name=\"A\" type=\"Lorvolin.PRIVATRA.ICV.APFW.Log.Appender.ICVDateFolderRollingFileAppender, ICVAPFW\">" +
+                "<DirBase value=\"" + SecurityElement.Escape(Path.Combine(Dir, "Log")) + "\" /><FilePrefix value=\"APFWLog_\" />" +
+                "<layout type=\"log4net.Layout.PatternLayout\"><conversionPattern value=\"%date %-5level %message%newline%exception\" /></layout>" +
+                "</appender><root><level value=\"ALL\" /><appender-ref ref=\"A\" /></root></log4net>");
+            var all = new Dictionary<string, string>(settings);
+            all["ApplicatonClassTypeFullName"] = typeof(TestApfwApp).FullName;
+            all["LogConfigPath"] = logConfig;
+            string config = Path.Combine(Dir, "app.config");
+            File.WriteAllText(config, "<?xml version=\"1.0\" encoding=\"utf-8\"?><configuration><appSettings>" +
+                string.Concat(all.Select(kv => "<add key=\"" + SecurityElement.Escape(kv.Key) + "\" value=\"" + SecurityElement.Escape(kv.Value) + "\" />")) +
+                "</appSettings></configuration>");
+
+            var setup = new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = config };
+            domain = AppDomain.CreateDomain("apfw" + Guid.NewGuid().ToString("N"), null, setup);
+            Runner = (ApfwDomainRunner)domain.CreateInstanceAndUnwrap(typeof(ApfwDomainRunner).Assembly.FullName, typeof(ApfwDomainRunner).FullName);
+        }
+
+        public string LogText()
+        {
+            return string.Concat(Directory.GetFiles(Path.Combine(Dir, "Log"), "*.log", SearchOption.AllDirectories)
+                .Select(f => { using (var r = new StreamReader(new FileStream(f, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))) return r.ReadToEnd(); }));
+        }
+
+        public static int FreePort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        public void Dispose()
+        {
+            try
+            {
+                Runner.Term();
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
+    }
+
+    /// <summary>
+    /// The part of a test that runs inside the application's AppDomain.
+    /// </summary>
+    public class ApfwDomainRunner : MarshalByRefObject
+    {
+        private ICVApplicationContext ctx;
+        private Thread thread;
+        private ICVAppExitCode exitCode;
+        private string error;
+
+        public void Start()
+        {
+            ctx = new ICVApplicationContext();
+            ICVApplication.AppCtx = ctx;
+            thread = new Thread(() =>
+            {
+                try
+                {
+                    exitCode = ctx.ApfwAppStart(false, null);
+                }
+                catch (Exception e)
+                {
+                    error = e.ToString();
+                }
+            });
+            thread.Start();
+        }
+
+        /// <summary>Waits until AppMain runs or the start ends; true when AppMain runs.</summary>
+        public bool WaitAppMain(int timeoutMs)
+        {
+            var limit = DateTime.Now.AddMilliseconds(timeoutMs);
+            while (DateTime.Now < limit && thread.IsAlive && !TestApfwApp.Calls.Contains("AppMain"))
+            {
+                Thread.Sleep(20);
+            }
+            return TestApfwApp.Calls.Contains("AppMain");
+        }
+
+        public ICVAppExitCode Join(int timeoutMs)
+        {
+            if (!thread.Join(timeoutMs))
+            {
+                throw new TimeoutException("ApfwAppStart did not return.");
+            }
+            if (error != null)
+            {
+                throw new InvalidOperationException(error);
+            }
+            return exitCode;
+        }
+
+        /// <summary>The exception that ended the start, if any.</summary>
+        public string Error()
+        {
+            return error;
+        }
+
+        public string[] Calls()
+        {
+            return TestApfwApp.Calls.ToArray();
+        }
+
+        public void AppExit()
+        {
+            ctx.AppExit();
+        }
+
+        public void Term()
+        {
+            if (ctx != null)
+            {
+                ctx.ApfwAppTerm();
+            }
+        }
+
+        public bool IsConnected(string processId)
+        {
+            return ctx.GetICVProcessService(processId).isProcessServiceStarted();
+        }
+
+        public KeyValuePair<string, int>[] ExitedChildren()
+        {
+            lock (TestApfwApp.ExitedChildren)
+            {
+                return TestApfwApp.ExitedChildren.ToArray();
+            }
+        }
+
+        public string Divide(string processId, int a, int b)
+        {
+            try
+            {
+                int remainder;
+                string text;
+                int q = ICVApplication.GetApi<ITestCalcAPI>(processId).Divide(a, b, out remainder, out text);
+                return string.Format("{0} {1} {2}", q, remainder, text);
+            }
+            catch (Exception e)
+            {
+                return e.GetType().Name + ": " + e.Message + "\n" + e;
+            }
+        }
+
+        public string RememberAndRecall(string processId, string value)
+        {
+            ITestCalcAPI api = ICVApplication.GetApi<ITestCalcAPI>(processId);
+            api.Remember(value);
+            TestCalcAPIImpl.Remembered.WaitOne(10000);
+            return api.Recall();
+        }
+    }
+}
