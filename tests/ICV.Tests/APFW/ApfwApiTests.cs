@@ -20,6 +20,7 @@ namespace ICV.Tests.APFW
                 { "ProcessServiceUniqueID", id },
                 { "ProcessServiceProtocol", "HTTP" },
                 { "ProcessServicePort", port.ToString() },
+                { "ProcessServiceNTFPort", ApfwDomain.FreePort().ToString() },
                 { "ICVService." + id, "http://localhost:" + port + "/" + id },
             });
             app.Runner.Start();

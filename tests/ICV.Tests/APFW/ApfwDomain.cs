@@ -58,16 +58,13 @@ namespace ICV.Tests.APFW
             return port;
         }
 
+        /// <summary>
+        /// Ends the application. The domain is not unloaded: under Mono, unloading a domain that
+        /// ran System.ServiceModel makes the next domain's WCF calls crash the runtime.
+        /// </summary>
         public void Dispose()
         {
-            try
-            {
-                Runner.Term();
-            }
-            finally
-            {
-                AppDomain.Unload(domain);
-            }
+            Runner.Term();
         }
     }
 
