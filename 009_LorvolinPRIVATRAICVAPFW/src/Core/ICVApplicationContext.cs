@@ -527,7 +527,7 @@ namespace Lorvolin.PRIVATRA.ICV.APFW.Core
         }
 
         /// <summary>
-        /// Skeleton(ICVAPIReceiverの派生クラス)を生成し、[ICVApplicationAPI]インタフェース名で登録します。
+        /// Skeleton(ICVAPIReceiverの派生クラス)を[ICVApplicationAPI]インタフェース名で登録します(生成は最初の呼び出し時)。
         /// アプリケーションのアセンブリが参照するアセンブリも読み込んで探します。
         /// </summary>
         private void RegisterReceivers(Assembly appAssembly)
@@ -549,17 +549,15 @@ namespace Lorvolin.PRIVATRA.ICV.APFW.Core
                 {
                     continue;
                 }
-                ICVAPIReceiver receiver = null;
                 foreach (Type apiIf in t.GetInterfaces().Where(i => i.IsDefined(typeof(ICVApplicationAPIAttribute), false)))
                 {
-                    lock (ICVApplicationHandlerParent.Receivers)
+                    lock (ICVApplicationHandlerParent.ReceiverTypes)
                     {
-                        if (ICVApplicationHandlerParent.Receivers.ContainsKey(apiIf.Name))
+                        if (ICVApplicationHandlerParent.ReceiverTypes.ContainsKey(apiIf.Name))
                         {
                             continue;
                         }
-                        receiver = receiver ?? (ICVAPIReceiver)Activator.CreateInstance(t);
-                        ICVApplicationHandlerParent.Receivers[apiIf.Name] = receiver;
+                        ICVApplicationHandlerParent.ReceiverTypes[apiIf.Name] = t;
                     }
                     this.AppLogger.Debug("RegisterReceivers : {0} -> {1}", apiIf.Name, t.FullName);
                 }

@@ -9,9 +9,14 @@ namespace Lorvolin.PRIVATRA.ICV.APFW.Core
     class ICVApplicationHandlerParent
     {
         /// <summary>
-        /// API定義インタフェース名 → Skeletonインスタンス (起動時にICVApplicationContextが登録)
+        /// API定義インタフェース名 → Skeletonクラス (起動時にICVApplicationContextが登録)
         /// </summary>
-        internal static Dictionary<String, ICVAPIReceiver> Receivers = new Dictionary<String, ICVAPIReceiver>();
+        internal static Dictionary<String, Type> ReceiverTypes = new Dictionary<String, Type>();
+
+        /// <summary>
+        /// Skeletonクラス → インスタンス (最初の呼び出しで生成)
+        /// </summary>
+        private static Dictionary<Type, ICVAPIReceiver> receivers = new Dictionary<Type, ICVAPIReceiver>();
 
         /// <summary>
         /// サービス呼び出し(ユーザーデータ)を処理し、応答をargs.ResponseDataに入れます。
@@ -22,10 +27,15 @@ namespace Lorvolin.PRIVATRA.ICV.APFW.Core
             {
                 return;
             }
-            ICVAPIReceiver receiver;
-            lock (Receivers)
+            ICVAPIReceiver receiver = null;
+            lock (ReceiverTypes)
             {
-                Receivers.TryGetValue(args.AppIFName, out receiver);
+                Type receiverType;
+                if (ReceiverTypes.TryGetValue(args.AppIFName, out receiverType) && !receivers.TryGetValue(receiverType, out receiver))
+                {
+                    receiver = (ICVAPIReceiver)Activator.CreateInstance(receiverType);
+                    receivers[receiverType] = receiver;
+                }
             }
             if (receiver == null)
             {
