@@ -101,6 +101,8 @@ namespace Lorvolin.PRIVATRA.ICV.APFW.Core
                 tcpBinding.ListenBacklog = 100;
                 tcpBinding.MaxConnections = 100;
                 tcpBinding.ReliableSession.Enabled = true;
+                // The host listens only on the address's own host name (localhost), not on every address.
+                tcpBinding.HostNameComparisonMode = HostNameComparisonMode.Exact;
                 return tcpBinding;
             }
             BasicHttpBinding httpBinding = new BasicHttpBinding();
@@ -112,6 +114,7 @@ namespace Lorvolin.PRIVATRA.ICV.APFW.Core
             httpBinding.ReaderQuotas.MaxArrayLength = 1073741824;
             httpBinding.ReaderQuotas.MaxBytesPerRead = 1073741824;
             httpBinding.ReaderQuotas.MaxNameTableCharCount = 1073741824;
+            httpBinding.HostNameComparisonMode = HostNameComparisonMode.Exact;
             if (address.StartsWith("https://"))
             {
                 httpBinding.Security.Mode = BasicHttpSecurityMode.Transport;
