@@ -1,6 +1,6 @@
 using Lorvolin.PRIVATRA.ICV.FESDK;
 
-using AVVDef = Lorvolin.PRIVATRA.ICV.AVViewer.CTRL.AVVDef;
+using AVVDef = Lorvolin.PRIVATRA.ICV.SDK.AVVDef;
 
 namespace Lorvolin.PRIVATRA.ICV.SDK
 {

@@ -124,7 +124,17 @@ namespace RemoteObjectWCam
             SetCameraSetting,                               // カメラ設定情報の更新
             SetUserId,                                      // カメラ使用者の更新
             SetSubnetSetting,                               // サブネットアドレス情報の更新
-            SetCameraLED                                    //LED点灯の更新
+            SetCameraLED,                                   //LED点灯の更新
+            // The names the back-end server uses for the same requests
+            WCTYPE_GETINFO = GetCameraStatus,
+            WCTYPE_GETSTATUS = GetCameraUploadStatus,
+            WCTYPE_GETENABLESTATUS = GetCameraSetting,
+            WCTYPE_GETSUBNET = GetSubnetSetting,
+            WCTYPE_GETLICENSE = GetWearableCameraLicense,
+            WCTYPE_SETWCAMINFO = SetCameraSetting,
+            WCTYPE_SETOFFICERID = SetUserId,
+            WCTYPE_SETSUBNETMASK = SetSubnetSetting,
+            WCTYPE_SETLED = SetCameraLED
         }
     }
 

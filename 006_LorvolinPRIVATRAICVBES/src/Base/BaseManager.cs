@@ -14,8 +14,6 @@ using Lorvolin.PRIVATRA.ICV.NETWORK.Base;
 using Lorvolin.PRIVATRA.ICV.COMMON;
 using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
 using Lorvolin.PRIVATRA.ICV.BES.Utility;
-using Lorvolin.PRIVATRA.ICV.BES.Crypto;
-using Lorvolin.PRIVATRA.ICV.BES.Inner;
 
 
 namespace Lorvolin.PRIVATRA.ICV.BES.Base

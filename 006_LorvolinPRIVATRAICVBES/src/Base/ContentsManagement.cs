@@ -4,10 +4,6 @@ using System.Reflection;
 using System.Runtime.Serialization;
 using System.Data.SqlClient;
 using System.Runtime.InteropServices;
-using ICVXML;
-using Utility;
-using BESComm;
-using ProcessUtility;
 
 ///////////////////////////////////////////////////////////////////////////////
 namespace Lorvolin.PRIVATRA.ICV.BES.Base

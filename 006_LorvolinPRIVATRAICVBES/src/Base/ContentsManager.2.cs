@@ -2,17 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Threading;
 
-using Lorvolin.PRIVATRA.ICV.BES.LocalLogic;
 using Lorvolin.PRIVATRA.ICV.BES.Local;
-using Lorvolin.PRIVATRA.ICV.BES.Define;
 using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
-using Lorvolin.PRIVATRA.ICV.BES.IF;
 
 using Lorvolin.PRIVATRA.ICV.BES.Base;
-using NWDBInfo;
-using ICVAXProcXML;
-using ICVVERIFY;
-using ICV_NWINfo.MetaInfoInterface;
 
 namespace Lorvolin.PRIVATRA.ICV.BES.Base
 {

@@ -5,7 +5,6 @@ using System.Threading;
 using System.Security;
 using System.Security.Cryptography.X509Certificates;
 
-using Lorvolin.PRIVATRA.ICV.IF;
 using Lorvolin.PRIVATRA.ICV.BES.Local;
 using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
 using Lorvolin.PRIVATRA.ICV.Utility;
@@ -15,10 +14,6 @@ using Microsoft.Azure.Storage;                      //NuGetからDLL取得
 using Microsoft.Azure.Storage.Blob;                 //NuGetからDLL取得
 using Microsoft.Azure.Storage.Auth;
 using Microsoft.Azure.Storage.DataMovement;         //NuGetからDLL取得
-using Lorvolin.PRIVATRA.ICV.CMS.Utility;
-using Lorvolin.EventPath.Logger;
-using Lorvolin.PRIVATRA.ICV.BES.Year_Service_Process;
-using Lorvolin.PRIVATRA.ICV.BES.Year_Service_Process.Common;
 using System.Runtime.CompilerServices;
 using Lorvolin.PRIVATRA.ICV.BES.Base;
 
@@ -26,7 +21,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
 {
     internal partial class ContentsManager : BaseManager, IContentsManager
     {
-        public ErrorID.BesErrorID SendMagazineMail(IF.ContentsSendMail param)
+        public ErrorID.BesErrorID SendMagazineMail(ContentsSendMail param)
         {
             DBErrorInfo err = new DBErrorInfo();
             ThrowDisposeExcept();

@@ -2,13 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Lorvolin.PRIVATRA.ICV.BES.Utility;
-using Lorvolin.PRIVATRA.ICV.BES.Local.lib.AccessDB;
 using Lorvolin.PRIVATRA.ICV.BES.Local;
 using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
-using Lorvolin.PRIVATRA.ICV.BES.Local.lib.DBConfig;
 using System.Xml;
-using Lorvolin.PRIVATRA.ICV.BES.Local.lib.CSV;
-using Lorvolin.PRIVATRA.ICV.BES.Local.lib.Oritest;
 namespace Lorvolin.PRIVATRA.ICV.BES.Base
 {
 	/// <summary>

@@ -3,11 +3,8 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 
-using Lorvolin.PRIVATRA.ICV.BES.BEC;
-using Lorvolin.PRIVATRA.ICV.BES.BED;
 using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
 using Lorvolin.PRIVATRA.ICV.BES.Local;
-using Lorvolin.PRIVATRA.ICV.BES.Local.SQL;
 using Lorvolin.PRIVATRA.ICV.BES.Utility;
 
 namespace Lorvolin.PRIVATRA.ICV.BES.Base

@@ -5,11 +5,9 @@ using System.Data;
 using System.Data.SqlClient;
 using System.IO;
 using System.Xml.Serialization;
-using Lorvolin.PRIVATRA.ICV.EventLog;
 using Lorvolin.PRIVATRA.ICV.BES.Utility;
 using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
 using Lorvolin.PRIVATRA.ICV.BES.Local;
-using Lorvolin.PRIVATRA.ICV.ClientLicense.SDKLicenseBES;
 
 
 namespace Lorvolin.PRIVATRA.ICV.BES.Base

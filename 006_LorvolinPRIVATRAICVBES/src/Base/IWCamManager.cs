@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
-using RemoteObjectWCam.WearableCameraInfo;
+using static RemoteObjectWCam.WearableCameraInfo;
 
 namespace Lorvolin.PRIVATRA.ICV.BES.Base
 {

@@ -10,9 +10,7 @@ using System.Threading;
 using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
 using Lorvolin.PRIVATRA.ICV.BES.Local;
 using Lorvolin.PRIVATRA.ICV.COMMON;
-using Lorvolin.PRIVATRA.ICV.IngestCheck;
 using Lorvolin.PRIVATRA.ICV.Utility;
-using WcamAgentWrap;
 
 namespace Lorvolin.PRIVATRA.ICV.BES.Base
 {

@@ -7,8 +7,6 @@ using System.Xml.Serialization;
 using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
 using Lorvolin.PRIVATRA.ICV.BES.Utility;
 using Lorvolin.PRIVATRA.ICV.BES.Local;
-using Lorvolin.PRIVATRA.ICV.BES.Contents;
-using Lorvolin.PRIVATRA.ICV.BES.Management;
 
 using Lorvolin.PRIVATRA.ICV.COMMON;
 

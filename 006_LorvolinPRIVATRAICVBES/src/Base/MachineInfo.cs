@@ -4,6 +4,7 @@ using System.Linq;
 using System.Text;
 using System.Runtime.Serialization;
 using Lorvolin.PRIVATRA.ICV.FESDK;
+using Lorvolin.PRIVATRA.ICV.NETWORK.Base;
 
 namespace Lorvolin.PRIVATRA.ICV.BES.Base
 {

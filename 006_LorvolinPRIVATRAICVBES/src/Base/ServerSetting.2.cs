@@ -9,7 +9,6 @@ using System.Net;
 
 using Lorvolin.PRIVATRA.ICV.COMMON;
 using Lorvolin.PRIVATRA.ICV.BES.Base;
-using Lorvolin.PRIVATRA.ICV.BES.QueryFile;
 
 namespace Lorvolin.PRIVATRA.ICV.BES.Base
 {

@@ -4,19 +4,15 @@ using System.Data.SqlClient;
 using System.Data.Common;
 
 
-using Utility;
 
 using Lorvolin.PRIVATRA.ICV.BES.Base;
-using Lorvolin.PRIVATRA.ICV.BES.Error;
 using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
 
 using Lorvolin.PRIVATRA.ICV.BES.Utility;
 using Lorvolin.PRIVATRA.ICV.BES.Local;
-using Lorvolin.PRIVATRA.ICV.ENC;
 using Microsoft.Win32;
 using System.IO;
 using System.Runtime.Serialization.Json;
-using Lorvolin.PRIVATRA.ICV.Admin.Interop;
 using System.Security.Principal;
 
 namespace Lorvolin.PRIVATRA.ICV.BES.Base

@@ -4,7 +4,6 @@ using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
 using Lorvolin.PRIVATRA.ICV.BES.Local;
 using Lorvolin.PRIVATRA.ICV.BES.Utility;
 using Lorvolin.PRIVATRA.ICV.COMMON;
-using Lorvolin.PRIVATRA.ICV.DEFINE;
 using System.Runtime.CompilerServices;
 using System.Data.SqlClient;
 using System.IO;
@@ -438,7 +437,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
         // 戻り値  BesErrorID ステータス
         //
         ///////////////////////////////////////////////////////
-        protected ErrorID.BesErrorID CommonPublicAction(Lorvolin.PRIVATRA.ICV.DEFINE.ProcID pID, string errMsg,
+        protected ErrorID.BesErrorID CommonPublicAction(ProcID pID, string errMsg,
              ref BaseManager.ProcInfo info, out DBErrorInfo err)
         {
             err = new DBErrorInfo();
@@ -508,7 +507,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
         // 戻り値  BesErrorID ステータス
         //
         ///////////////////////////////////////////////////////
-        protected ErrorID.BesErrorID ActionParam(Lorvolin.PRIVATRA.ICV.DEFINE.ProcID pID, ref BaseManager.ProcInfo info)
+        protected ErrorID.BesErrorID ActionParam(ProcID pID, ref BaseManager.ProcInfo info)
         {
             // An unlisted pID does nothing and reports success.
             BesErrorID ret = BesErrorID.ErrorSuccess;

@@ -1,8 +1,5 @@
 using System.Collections.Generic;
-using Lorvolin.PRIVATRA.ICV.BES.Transferdatatype;
-using Lorvolin.PRIVATRA.ICV.BES.Enum;
 using Lorvolin.PRIVATRA.ICV.BES.Utility;
-using Lorvolin.PRIVATRA.ICV.BES.Interface;
 
 namespace Lorvolin.PRIVATRA.ICV.BES.Base
 {

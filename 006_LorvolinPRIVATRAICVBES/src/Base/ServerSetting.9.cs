@@ -4,7 +4,6 @@ using System;
 using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
 using Lorvolin.PRIVATRA.ICV.BES.Local;
 using Lorvolin.PRIVATRA.ICV.BES.Utility;
-using Lorvolin.PRIVATRA.ICV.BES.Setting;
 using Lorvolin.PRIVATRA.ICV.Encryptions;
 using Lorvolin.PRIVATRA.ICV.Authentication;
 

@@ -1,10 +1,8 @@
 using System;
 using System.Data;
 
-using Lorvolin.PRIVATRA.ICV.BES.Common;
 using Lorvolin.PRIVATRA.ICV.BES.Utility;
 using Lorvolin.PRIVATRA.ICV.BES.Local;
-using Lorvolin.PRIVATRA.ICV.BES.Components;
 using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
 
 namespace Lorvolin.PRIVATRA.ICV.BES.Base

@@ -8,7 +8,6 @@ using System.Runtime.InteropServices;
 using System.Xml;
 using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
 using Lorvolin.PRIVATRA.ICV.BES.Local;
-using Lorvolin.PRIVATRA.ICV.BES.SDK;
 using Lorvolin.PRIVATRA.ICV.BES.Utility;
 using Lorvolin.PRIVATRA.ICV.COMMON;
 using Lorvolin.PRIVATRA.ICV.NETWORK.Base;
@@ -1604,7 +1603,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             return true;
         }
 
-        protected override bool GetQuery(object sender, ref BaseManager.GetQueryArgs e)
+        protected override bool GetQuery(object sender, ref GetQueryArgs e)
         {
             e.Query = null;
             if (e.ID == ProcID.UserAdd)
@@ -1679,7 +1678,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             return true;
         }
 
-        protected void AddUserQuery(ref BaseManager.GetQueryArgs e)
+        protected void AddUserQuery(ref GetQueryArgs e)
         {
             BaseManager.QueryParameter item = new BaseManager.QueryParameter();
             List<BaseManager.QueryParameter> list = new List<BaseManager.QueryParameter>();
@@ -1774,7 +1773,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             e.Query = list;
         }
 
-        protected void LoginUserQuery(ref BaseManager.GetQueryArgs e)
+        protected void LoginUserQuery(ref GetQueryArgs e)
         {
             BaseManager.QueryParameter item = new BaseManager.QueryParameter();
             List<BaseManager.QueryParameter> list = new List<BaseManager.QueryParameter>();
@@ -1815,7 +1814,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             e.Query = list;
         }
 
-        protected void ChangeInfoQuery(ref BaseManager.GetQueryArgs e)
+        protected void ChangeInfoQuery(ref GetQueryArgs e)
         {
             BaseManager.QueryParameter item = new BaseManager.QueryParameter();
             List<BaseManager.QueryParameter> list = new List<BaseManager.QueryParameter>();
@@ -1912,7 +1911,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             e.Query = list;
         }
 
-        protected void GetUserDetailInfoQuery(ref BaseManager.GetQueryArgs e)
+        protected void GetUserDetailInfoQuery(ref GetQueryArgs e)
         {
             BaseManager.QueryParameter item = new BaseManager.QueryParameter();
             List<BaseManager.QueryParameter> list = new List<BaseManager.QueryParameter>();
@@ -1943,7 +1942,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             e.Query = list;
         }
 
-        protected void DeleteUserQuery(ref BaseManager.GetQueryArgs e)
+        protected void DeleteUserQuery(ref GetQueryArgs e)
         {
             BaseManager.QueryParameter item = new BaseManager.QueryParameter();
             List<BaseManager.QueryParameter> list = new List<BaseManager.QueryParameter>();
@@ -1974,7 +1973,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             e.Query = list;
         }
 
-        protected void GetUpdateTimeQuery(ref BaseManager.GetQueryArgs e)
+        protected void GetUpdateTimeQuery(ref GetQueryArgs e)
         {
             BaseManager.QueryParameter item = new BaseManager.QueryParameter();
             List<BaseManager.QueryParameter> list = new List<BaseManager.QueryParameter>();
@@ -1996,7 +1995,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             e.Query = list;
         }
 
-        protected void SearchUserQuery(ref BaseManager.GetQueryArgs e)
+        protected void SearchUserQuery(ref GetQueryArgs e)
         {
             BaseManager.QueryParameter item = new BaseManager.QueryParameter();
             List<BaseManager.QueryParameter> list = new List<BaseManager.QueryParameter>();
@@ -2069,7 +2068,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             e.Query = list;
         }
 
-        protected void SearchUserDetailQuery(ref BaseManager.GetQueryArgs e)
+        protected void SearchUserDetailQuery(ref GetQueryArgs e)
         {
             BaseManager.QueryParameter item = new BaseManager.QueryParameter();
             List<BaseManager.QueryParameter> list = new List<BaseManager.QueryParameter>();
@@ -2142,7 +2141,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             e.Query = list;
         }
 
-        protected void AddVideoSearchParamQuery(ref BaseManager.GetQueryArgs e)
+        protected void AddVideoSearchParamQuery(ref GetQueryArgs e)
         {
             BaseManager.QueryParameter item = new BaseManager.QueryParameter();
             List<BaseManager.QueryParameter> list = new List<BaseManager.QueryParameter>();
@@ -2198,7 +2197,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             e.Query = list;
         }
 
-        protected void ChangeVideoSearchParamQuery(ref BaseManager.GetQueryArgs e)
+        protected void ChangeVideoSearchParamQuery(ref GetQueryArgs e)
         {
             BaseManager.QueryParameter item = new BaseManager.QueryParameter();
             List<BaseManager.QueryParameter> list = new List<BaseManager.QueryParameter>();
@@ -2247,7 +2246,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             e.Query = list;
         }
 
-        protected void DeleteVideoSearchParamQuery(ref BaseManager.GetQueryArgs e)
+        protected void DeleteVideoSearchParamQuery(ref GetQueryArgs e)
         {
             BaseManager.QueryParameter item = new BaseManager.QueryParameter();
             List<BaseManager.QueryParameter> list = new List<BaseManager.QueryParameter>();
@@ -2279,7 +2278,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             e.Query = list;
         }
 
-        protected void SearchVideoSearchParamQuery(ref BaseManager.GetQueryArgs e)
+        protected void SearchVideoSearchParamQuery(ref GetQueryArgs e)
         {
             BaseManager.QueryParameter item = new BaseManager.QueryParameter();
             List<BaseManager.QueryParameter> list = new List<BaseManager.QueryParameter>();
@@ -2323,7 +2322,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             e.Query = list;
         }
 
-        private void BelongGroupQuery(ref BaseManager.GetQueryArgs e)
+        private void BelongGroupQuery(ref GetQueryArgs e)
         {
             BaseManager.QueryParameter item = new BaseManager.QueryParameter();
             List<BaseManager.QueryParameter> list = new List<BaseManager.QueryParameter>();
@@ -2358,7 +2357,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             e.Query = list;
         }
 
-        private void SearchGroupQuery(ref BaseManager.GetQueryArgs e)
+        private void SearchGroupQuery(ref GetQueryArgs e)
         {
             BaseManager.QueryParameter item = new BaseManager.QueryParameter();
             List<BaseManager.QueryParameter> list = new List<BaseManager.QueryParameter>();

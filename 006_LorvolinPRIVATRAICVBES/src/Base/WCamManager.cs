@@ -6,7 +6,7 @@ using System.Xml.Serialization;
 using Lorvolin.PRIVATRA.ICV.COMMON;
 using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
 using Lorvolin.PRIVATRA.ICV.BES.Local;
-using Lorvolin.PRIVATRA.ICV.BES.Base.Impl;
+using Lorvolin.PRIVATRA.ICV.BES.Utility;
 
 using RemoteObjectWCam;
 
@@ -17,7 +17,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
     /// WCAM管理クラス
     /// </summary>
     /// --------------------------------------------------------------------------
-    class WCamManager : BaseManager, IWCamManager
+    partial class WCamManager : BaseManager, IWCamManager
     {
         //! コンストラクタ
         public WCamManager(bool useInfo)

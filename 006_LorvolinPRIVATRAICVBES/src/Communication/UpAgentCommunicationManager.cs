@@ -5,9 +5,7 @@ using Lorvolin.PRIVATRA.ICV.FESDK;
 using Lorvolin.PRIVATRA.ICV.UpAgentInterface;
 using Lorvolin.PRIVATRA.ICV.UpAgentInterface.Data.Request;
 using Lorvolin.PRIVATRA.ICV.UpAgentInterface.Data.Response;
-using Lorvolin.PRIVATRA.ICV.WcfCommon;
 using Lorvolin.PRIVATRA.ICV.Authentication;
-using Lorvolin.PRIVATRA.ICV.Common;
 
 namespace Lorvolin.PRIVATRA.ICV.BES.Communication
 {
@@ -889,6 +887,84 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Communication
                 };
             UploadControlResponse response = callUpAgent("FormatSD", request);
 
+            return response.ControlResult;
+        }
+
+        public InternalMode GetMode(string ipAddress)
+        {
+            VpuControlRequest request = new VpuControlRequest()
+            {
+                IpAddress = ipAddress
+            };
+            GetModeResponse response = (GetModeResponse)callVpuControl("GetMode", request);
+            return response.Mode;
+        }
+
+        public VpuType GetVpuVersion(string ipAddress)
+        {
+            VpuControlRequest request = new VpuControlRequest()
+            {
+                IpAddress = ipAddress
+            };
+            GetVpuVersionResponse response = (GetVpuVersionResponse)callVpuControl("GetVpuVersion", request);
+            return response.VpuVersion;
+        }
+
+        public long CalculateCapacity(string folderPath, string ipAddress)
+        {
+            CalculateCapacityRequest request = new CalculateCapacityRequest()
+            {
+                FolderPath = folderPath,
+                IpAddress = ipAddress
+            };
+            GetFileSizeResponse response = (GetFileSizeResponse)callVpuControl("CalculateCapacity", request);
+            return response.Size;
+        }
+
+        public UploadControlResult StartDownloadContents(string ipAddress, Contents contents, string saveFolderPath, string fileExtension)
+        {
+            DownloadContentsRequest request = new DownloadContentsRequest()
+            {
+                IpAddress = ipAddress,
+                Contents = contents,
+                SaveFolderPath = saveFolderPath,
+                FileExtension = fileExtension
+            };
+            UploadControlResponse response = callUpAgent("StartDownloadContents", request);
+            return response.ControlResult;
+        }
+
+        public UploadControlResult StopDownloadContents(string ipAddress, Contents contents)
+        {
+            ContentsRequest request = new ContentsRequest()
+            {
+                IpAddress = ipAddress,
+                Contents = contents
+            };
+            UploadControlResponse response = callUpAgent("StopDownloadContents", request);
+            return response.ControlResult;
+        }
+
+        public UploadControlResult DeleteContents(string ipAddress, Contents contents)
+        {
+            ContentsRequest request = new ContentsRequest()
+            {
+                IpAddress = ipAddress,
+                Contents = contents
+            };
+            UploadControlResponse response = callUpAgent("DeleteContents", request);
+            return response.ControlResult;
+        }
+
+        public UploadControlResult UploadProgress(string ipAddress, string phase, int count)
+        {
+            UploadProgressRequest request = new UploadProgressRequest()
+            {
+                IpAddress = ipAddress,
+                Phase = phase,
+                Count = count
+            };
+            UploadControlResponse response = callUpAgent("UploadProgress", request);
             return response.ControlResult;
         }
     }

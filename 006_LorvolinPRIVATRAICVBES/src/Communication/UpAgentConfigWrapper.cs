@@ -1,5 +1,6 @@
 using System;
 using Lorvolin.PRIVATRA.ICV.FESDK;
+using Lorvolin.PRIVATRA.ICV.COMMON;
 
 namespace Lorvolin.PRIVATRA.ICV.BES.Communication
 {
@@ -531,6 +532,19 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Communication
         public ResultCode GetVpuInfo(out VPUSettingData vpuData, bool vpuGetFlag, bool feGetFlag)
         {
             throw new NotImplementedException();
+        }
+
+        public ResultCode GetVpuInfo(out VPUSettingData vpuData, bool vpuGetFlag, bool feGetFlag, bool forceGet)
+        {
+            throw new NotImplementedException();
+        }
+
+        /// <summary>
+        /// The agent has no lid notification to skip, so skipLidNotify changes nothing.
+        /// </summary>
+        public ResultCode StartRemoteUpdate(string path, AppliName aplName, bool skipLidNotify)
+        {
+            return StartRemoteUpdate(path, aplName);
         }
 
         public ResultCode SetVpuInfo(object[] eachInfo, ConfigApplication configData)

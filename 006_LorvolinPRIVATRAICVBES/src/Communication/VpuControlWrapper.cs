@@ -10,7 +10,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Communication
     /// Adapts the recorder SDK's control object to this layer's IVpuControl by forwarding most
     /// calls to the object held in _vpuControl.
     /// </summary>
-    internal class VpuControlWrapper : IVpuControl, IView, IDisposable
+    internal partial class VpuControlWrapper : IVpuControl, IView, IDisposable
     {
         /// <summary>
         /// Set only by the public constructors and cleared by Dispose; any forwarding call made

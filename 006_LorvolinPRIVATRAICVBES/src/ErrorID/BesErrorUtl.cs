@@ -1,6 +1,4 @@
 using Lorvolin.PRIVATRA.ICV.NETWORK.ErrorID;
-using Lorvolin.PRIVATRA.ICV.HDR.ErrorID;
-using Lorvolin.PRIVATRA.ICV.VPU.ErrorID;
 
 namespace Lorvolin.PRIVATRA.ICV.BES.ErrorID
 {

@@ -7,7 +7,6 @@ using Lorvolin.PRIVATRA.ICV.EventPathLib;
 using Lorvolin.PRIVATRA.ICV.FESDK;
 using Lorvolin.PRIVATRA.ICV.NETWORK.Base;
 using Lorvolin.PRIVATRA.ICV.NETWORK.ErrorID;
-using Lorvolin.PRIVATRA.ICV.NETWORK.FileSend;
 using Lorvolin.PRIVATRA.ICV.Utility;
 using System;
 using System.Collections.Generic;

@@ -8,10 +8,8 @@ using System.Runtime.Serialization.Formatters;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Xml.Serialization;
 using System.Drawing.Imaging;
-using Lorvolin.PRIVATRA.ICV.GUCommon;
 using Lorvolin.PRIVATRA.ICV.FESDK;
 using Lorvolin.PRIVATRA.ICV.COMMON;
-using Lorvolin.PRIVATRA.ICV.HWControl;
 using Lorvolin.PRIVATRA.ICV.NETWORK.Base;
 using Lorvolin.PRIVATRA.ICV.NETWORK.ErrorID;
 using Lorvolin.PRIVATRA.ICV.BES;
@@ -19,12 +17,8 @@ using Lorvolin.PRIVATRA.ICV.BES.Base;
 using Lorvolin.PRIVATRA.ICV.BES.Local;
 using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
 using Lorvolin.PRIVATRA.ICV.BES.Utility;
-using Lorvolin.PRIVATRA.ICV.TransferCtrl;
-using Lorvolin.PRIVATRA.ICV.UploadAgent.Interface;
 using Lorvolin.PRIVATRA.ICV.Utility;
 using Lorvolin.DORBENEX.License;
-using Lorvolin.DORBENEX.Logger;
-using Lorvolin.DORBENEX.Encryption;
 
 
 namespace Lorvolin.PRIVATRA.ICV.BES.Extend

@@ -1,6 +1,5 @@
 using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
 using Lorvolin.PRIVATRA.ICV.BES.Local;
-using Lorvolin.PRIVATRA.ICV.BES.SharedMemory;
 using Lorvolin.PRIVATRA.ICV.BES.Utility;
 using Lorvolin.PRIVATRA.ICV.NETWORK.Base;
 using Lorvolin.PRIVATRA.ICV.NETWORK.ErrorID;

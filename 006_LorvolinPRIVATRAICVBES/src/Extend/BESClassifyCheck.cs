@@ -6,7 +6,6 @@ using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
 using Lorvolin.PRIVATRA.ICV.BES.Base;
 using Lorvolin.PRIVATRA.ICV.BES.Utility;
 using Lorvolin.PRIVATRA.ICV.BES.Local;
-using Lorvolin.PRIVATRA.ICV.COMMON.Logger;
 
 namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 {

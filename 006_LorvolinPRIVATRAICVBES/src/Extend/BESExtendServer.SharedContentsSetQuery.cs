@@ -5,21 +5,14 @@ using Lorvolin.PRIVATRA.ICV.NETWORK.Base;
 using Lorvolin.PRIVATRA.ICV.BES.Base;
 using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
 using Lorvolin.PRIVATRA.ICV.BES.Utility;
-using MP= AS_Storage_Managed_w32;
 
 using System.Windows;
 
 using System.Drawing.Imaging;
-using UPI.IPR;
 
 using System.ServiceProcess;
 using Microsoft.Azure.Storage.Blob;
-using BESNL = Lorvolin.PRIVATRA.ICV.BES.Local.BesOutputLogNearLine;
-using static Lorvolin.PRIVATRA.ICV.BES.Base.ICVAXNearLineConst;
-using Lorvolin.PRIVATRA.ICV.BES.Base.ContentsDetailInfo;
 using Microsoft.Azure.Storage.DataMovement;
-using ICV.Common.Util;
-using ICVMQ.Interface.Const;
 
 
 namespace Lorvolin.PRIVATRA.ICV.BES.Extend
@@ -234,11 +227,6 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             retPack = new SendDataPack(1, (int)pID, e);
         }
 
-        private class ThreadArgs
-        {
-            public ITcpCom com;
-            public ReceiveNetEventArgs e;
-        }
         private class DummyPackectThreadInfo
         {
             public ITcpCom com;

@@ -21,14 +21,6 @@ using Lorvolin.PRIVATRA.ICV.Authentication;
 namespace Lorvolin.PRIVATRA.ICV.BES.Extend {
 
     #region インターフェース定義(Local)
-    interface IRemoteUpdateVPU {
-        BesErrorID Init(UploadUpdateInfoDirectRecorder info, BERemoteHandler remotehandler, FileUploadUpdateHandler uploadhandler);
-        BesErrorID Start(List<IPAddressRange> range, int port);
-        BesErrorID Stop();
-        BesErrorID Stop(string address);
-        BesErrorID StopForStreaming(string address);
-        bool IsActive { get; }
-    }
     #endregion
 
     #region 基底クラス

@@ -10,27 +10,17 @@ using Lorvolin.PRIVATRA.ICV.BES.Local;
 using Lorvolin.PRIVATRA.ICV.BES.Base;
 using Lorvolin.PRIVATRA.ICV.BES.Utility;
 using Lorvolin.PRIVATRA.ICV.Utility;
-using Lorvolin.PRIVATRA.ICV.BES.Management;
 using System.ServiceProcess;
-using Lorvolin.PRIVATRA.ICV.Logger;
-using Lorvolin.IncCore.Json;
 using Lorvolin.PRIVATRA.ICV.BES.Communication;
-using Lorvolin.PRIVATRA.ICV.Bwc2SettingLibrary.Common;
-using Lorvolin.PRIVATRA.ICV.UpAgentInterface.Result;
 using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
 using Lorvolin.PRIVATRA.ICV.NETWORK.Base;
 using Lorvolin.PRIVATRA.ICV.FESDK;
 using Lorvolin.PRIVATRA.ICV.UpAgentInterface.Data.Request;
 using Lorvolin.PRIVATRA.ICV.UpAgentInterface.Data.Response;
-using Lorvolin.PRIVATRA.ICV.BES.Upload.AS;
 using Lorvolin.PRIVATRA.ICV.BES.Local;
-using Lorvolin.PRIVATRA.ICV.Bwc2SettingLibrary.Com;
-using Lorvolin.PRIVATRA.ICV.Bwc2SettingLibrary.Serialize;
 using Lorvolin.PRIVATRA.ICV.UpAgentInterface;
 using Lorvolin.PRIVATRA.ICV.UpAgentInterface.Data.Request;
 using Lorvolin.PRIVATRA.ICV.UpAgentInterface.Data.Response;
-using Lorvolin.PRIVATRA.ICV.Common.Encryptions;
-using Lorvolin.PRIVATRA.ICV.BES.Upload.AS;
 
 namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 {

@@ -91,7 +91,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             /// is read from the unit with GetOfficerInfo. Any exception, including a failed officer
             /// query, becomes ErrorGenericElse.
             /// </summary>
-            public BesErrorID UpdateHardwareInfo(FESDK.SystemInfo sysInfo, FESDK.OfficerInfo offInfo)
+            public BesErrorID UpdateHardwareInfo(FESDK.SystemInfo sysInfo, COMMON.OfficerInfo offInfo)
             {
                 try
                 {
@@ -107,7 +107,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                             {
                                 throw new Exception("VPU Configuration : Error get officer infomation. / " + (int)ret);
                             }
-                            offInfo = ((FESDK.OfficerInfo)tmp[1]);
+                            offInfo = ((COMMON.OfficerInfo)tmp[1]);
                         }
 
                         FESDK.VpuType ver = VPUControl.GetVpuVersion();
@@ -499,7 +499,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             /// <summary>
             /// オフィサー名の結合
             /// </summary>
-            private string CombineOfficerName(FESDK.OfficerNameInfo info)
+            private string CombineOfficerName(COMMON.OfficerNameInfo info)
             {
                 try
                 {

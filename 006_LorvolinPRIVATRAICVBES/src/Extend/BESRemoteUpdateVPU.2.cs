@@ -8,15 +8,9 @@ using Lorvolin.PRIVATRA.ICV.NETWORK.Base;
 using Lorvolin.PRIVATRA.ICV.COMMON;
 using Lorvolin.PRIVATRA.ICV.NETWORK.ErrorID;
 using ICVErrorID = Lorvolin.PRIVATRA.ICV.BES.ErrorID;
-using NetCtrl = Lorvolin.PRIVATRA.ICV.COMMON.NetWorkControl;
-using ICVCommon = Lorvolin.PRIVATRA.ICV.BES.Common;
 using ICVUtility = Lorvolin.PRIVATRA.ICV.Utility;
 using ICVNetwork = Lorvolin.PRIVATRA.ICV.NETWORK;
-using ICVGeneral = Lorvolin.PRIVATRA.ICV.GENERAL;
-using LOG = Lorvolin.PRIVATRA.ICV.BES.Local.LogRoot.TRACE;
-using BESMessageForPCProtocol;
 using Lorvolin.PRIVATRA.ICV.BES.Utility;
-using Lorvolin.PRIVATRA.ICV.BES.Databind;
 using Lorvolin.PRIVATRA.ICV.BES.Base;
 using Lorvolin.PRIVATRA.ICV.BES.Local;
 

@@ -10,17 +10,7 @@ using System.Net.NetworkInformation;
 using Lorvolin.PRIVATRA.ICV.BES.Local;
 using Lorvolin.PRIVATRA.ICV.BES.Utility;
 using FE_SDK = Lorvolin.PRIVATRA.ICV.FESDK;
-using ICV_NWINfo = Lorvolin.PRIVATRA.ICV.NetworkInfo;
-using ASSMANAGED = Lorvolin.PRIVATRA.ICV.AuthorScriptManaged;
 
-using ARC_IPROCESS_VERIFY_CLIENT_W = Lorvolin.PRIVATRA.ICVAXProcesserXML.iproevverify_w.ARC_IPROCESS_VERIFY_CLIENT_W;
-using CWIPROESVERIFY = Lorvolin.PRIVATRA.ICVAXProcesserXML.iproevverify_w.CWIPROESVERIFY;
-using IPROESVERIFY = Lorvolin.PRIVATRA.ICVAXProcesserXML.iproevverify_w.IPROESVERIFY;
-using IPROESVERIFYSETTINGDATA = Lorvolin.PRIVATRA.ICVAXProcesserXML.iproevverify_w.IPROESVERIFYSETTINGDATA;
-using IPROESVERIFYLIST = Lorvolin.PRIVATRA.ICVAXProcesserXML.iproevverify_w.IPROESVERIFYLIST;
-using IPROESVERIFYOUTPUT = Lorvolin.PRIVATRA.ICVAXProcesserXML.iproevverify_w.IPROESVERIFYOUTPUT;
-using USC_RET_CODE_VERIFY = Lorvolin.PRIVATRA.ICVAXProcesserXML.iproevverify_w.USC_RET_CODE_VERIFY;
-using WV_BITRATE_MODE_VERIFY = Lorvolin.PRIVATRA.ICVAXProcesserXML.iproevverify_w.WV_BITRATE_MODE_VERIFY;
 
 namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 {

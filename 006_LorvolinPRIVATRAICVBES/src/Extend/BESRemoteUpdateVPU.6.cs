@@ -3,17 +3,14 @@ using System.Text;
 using System.IO;
 using Lorvolin.PRIVATRA.ICV.BES.Base;
 using Lorvolin.PRIVATRA.ICV.BES.Local;
-using Lorvolin.PRIVATRA.ICV.BES.Server;
 using Lorvolin.PRIVATRA.ICV.FESDK;
 using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
 using Lorvolin.PRIVATRA.ICV.NETWORK;
 using Lorvolin.PRIVATRA.ICV.NETWORK.Base;
 using Lorvolin.PRIVATRA.ICV.COMMON;
 using Lorvolin.PRIVATRA.ICV.Utility;
-using Lorvolin.PRIVATRA.ICV.BES.Tables;
 using Lorvolin.PRIVATRA.ICV.OFFLOAD;
 using Lorvolin.PRIVATRA.ICV.NETWORK.ErrorID;
-using Lorvolin.PRIVATRA.ICV.COMMON.Result;
 
 namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 {

@@ -5,28 +5,12 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
     using System.IO;
     using System.ServiceProcess;
 
-    using Lorvolin.PRIVATRA.ICV.Auth;
-    using Lorvolin.PRIVATRA.ICV.AuthClient;
     using Lorvolin.PRIVATRA.ICV.FESDK;
     using Lorvolin.PRIVATRA.ICV.BES.Local;
-    using Lorvolin.PRIVATRA.ICV.NETWORK.Authority;
     using Lorvolin.PRIVATRA.ICV.NETWORK.ErrorID;
-    using Lorvolin.PRIVATRA.ICV.NETWORK.Setting;
-    using Lorvolin.PRIVATRA.ICV.NETWORK.Utility;
-    using Lorvolin.PRIVATRA.ICV.NETWORK.Service;
     using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
-    using Lorvolin.PRIVATRA.ICV.BES.Extern;
-    using Lorvolin.PRIVATRA.ICV.AXProcesserXML;
-    using Lorvolin.PRIVATRA.ICV.BES.Logger;
-    using Lorvolin.PRIVATRA.ICV.BES.Remote;
     using Lorvolin.PRIVATRA.ICV.BES.Utility;
-    using Lorvolin.PRIVATRA.ICV.FEConnector;
-    using Lorvolin.PRIVATRA.ICV.Base.Common;
-    using Lorvolin.PRIVATRA.ICV.Logger.Setting;
-    using Lorvolin.PRIVATRA.ICV.BES.Mk3.Common;
 
-    using ICVUploadAgentInterface;
-    using Lorvolin.PRIVATRA.ICV.CommonUtility;
 
     using Lorvolin.PRIVATRA.ICV.BES.Base;
 

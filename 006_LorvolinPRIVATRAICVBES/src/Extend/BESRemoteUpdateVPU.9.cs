@@ -1,24 +1,18 @@
 namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 {
-    using CommonExcuteResult;
     using FESDK;
     using File = System.IO.File;
     using Lorvolin.PRIVATRA.ICV.BES;
-    using Lorvolin.PRIVATRA.ICV.BES.Diagnosis;
     using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
-    using Lorvolin.PRIVATRA.ICV.BES.Features.Settings;
     using Lorvolin.PRIVATRA.ICV.BES.Local;
-    using Lorvolin.PRIVATRA.ICV.BES.Shared;
     using Lorvolin.PRIVATRA.ICV.BES.Utility;
     using Lorvolin.PRIVATRA.ICV.COMMON;
-    using Lorvolin.PRIVATRA.ICV.COMMONFE;
     using Lorvolin.PRIVATRA.ICV.EventPathLib;
     using Lorvolin.PRIVATRA.ICV.NETWORK;
     using Lorvolin.PRIVATRA.ICV.NETWORK.Base;
     using Lorvolin.PRIVATRA.ICV.NETWORK.ErrorID;
     using Lorvolin.PRIVATRA.ICV.OFFLOAD;
     using Lorvolin.PRIVATRA.ICV.Utility;
-    using Lorvolin.PRIVATRA.TAA.Common;
     using System;
     using System.Collections.Generic;
     using System.IO;

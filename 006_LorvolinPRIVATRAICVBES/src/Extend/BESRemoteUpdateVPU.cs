@@ -6,37 +6,22 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 {
     using Form = System.Windows.Forms.Form;
     using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
-    using Lorvolin.PRIVATRA.ICV.BES.ContentsList.XmlClass;
     using Lorvolin.PRIVATRA.ICV.BES.Communication;
     using Lorvolin.PRIVATRA.ICV.BES.Base;
     using Lorvolin.PRIVATRA.ICV.BES.Utility;
-    using Lorvolin.PRIVATRA.ICV.BES.ASException;
     using Lorvolin.PRIVATRA.ICV.BES.Local;
-    using KickManagement;
-    using Lorvolin.PRIVATRA.ICV.ConnectionBase;
-    using Lorvolin.PRIVATRA.ICV.ConnectionLib;
-    using Lorvolin.PRIVATRA.ICV.ConnectionBase.Enum;
-    using Lorvolin.PRIVATRA.ICV.CarCheckLib;
-    using Lorvolin.PRIVATRA.ICV.CarCheckBase;
-    using Lorvolin.PRIVATRA.ICV.CommonUtil;
     using PRIVATRA.ICV.NETWORK.ErrorID;
     using PRIVATRA.ICV.NETWORK;
     using EventPathLib;
     using Lorvolin.PRIVATRA.ICV.FESDK;
     using System.Security.Cryptography;
     using Lorvolin.PRIVATRA.ICV.NETWORK.Base;
-    using Lorvolin.PRIVATRA.ICV.BES.Log;
-    using Lorvolin.PRIVATRA.ICV.BES.Quartz;
     using Lorvolin.PRIVATRA.ICV.Utility;
-    using Storage;
     using System.Security.Cryptography.X509Certificates;
-    using NWINivn;
     using Microsoft.Azure.Storage.Auth;
     using Microsoft.Azure.Storage.Blob;
     using System.Threading;
     using Microsoft.Azure.Storage;
-    using Lorvolin.PRIVATRA.ICV.QueueBase.Managers;
-    using Lorvolin.PRIVATRA.ICV.QueueLib.Managers;
 
     #region -RemoteUpdateVPU-
     /// <summary>
@@ -326,8 +311,6 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
         [System.Reflection.Obfuscation(Exclude = false, Feature = "-constants")]
         private partial class VPUUploadUpdateProcess : IUploadUpdateProcess
         {
-            public static BERemoteHandler remotehandler;
-            public static FileUploadUpdateHandler uploadhandler;
 
             public ManualResetEvent initEvent = new ManualResetEvent(false);
 

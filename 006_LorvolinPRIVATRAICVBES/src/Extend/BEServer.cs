@@ -5,7 +5,6 @@ using Microsoft.Win32;
 using System.IO;
 using System.Diagnostics;
 using System.Reflection;
-using Lorvolin.PRIVATRA.ICV.Utility.Diagnostics;
 using Lorvolin.PRIVATRA.ICV.BES.Base;
 using Lorvolin.PRIVATRA.ICV.BES.Local;
 using Lorvolin.PRIVATRA.ICV.BES.ErrorID;

@@ -1,5 +1,4 @@
 using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
-using Lorvolin.PRIVATRA.ICV.BES.SharedMemory;
 using Lorvolin.PRIVATRA.ICV.NETWORK.ErrorID;
 
 namespace Lorvolin.PRIVATRA.ICV.BES.Extend

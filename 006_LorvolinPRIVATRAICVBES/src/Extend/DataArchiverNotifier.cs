@@ -5,7 +5,6 @@ using System.Net.Mail;
 using Lorvolin.PRIVATRA.ICV.BES.Base;
 using Lorvolin.PRIVATRA.ICV.BES.Local;
 using Lorvolin.PRIVATRA.ICV.Utility;
-using Lorvolin.PRIVATRA.ICV.Utility.Collections;
 
 namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 {

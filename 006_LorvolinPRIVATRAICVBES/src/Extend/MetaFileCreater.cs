@@ -2,7 +2,6 @@ using System;
 using System.Xml;
 using System.Text;
 using System.Collections.Generic;
-using Lorvolin.PRIVATRA.ICV.BES.ImportService;
 using Lorvolin.PRIVATRA.ICV.BES.Utility;
 
 namespace Lorvolin.PRIVATRA.ICV.BES.Extend

@@ -1,5 +1,6 @@
 using System;
 using Lorvolin.PRIVATRA.ICV.FESDK;
+using Lorvolin.PRIVATRA.ICV.COMMON;
 using Lorvolin.PRIVATRA.ICV.NETWORK.Base;
 using Lorvolin.PRIVATRA.ICV.BES.Extend;
 

@@ -9,7 +9,6 @@ using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
 using Lorvolin.PRIVATRA.ICV.NETWORK;
 using Lorvolin.PRIVATRA.ICV.NETWORK.Base;
 using Lorvolin.PRIVATRA.ICV.NETWORK.ErrorID;
-using Lorvolin.PRIVATRA.ICV.NETWORK.Util;
 using Lorvolin.PRIVATRA.ICV.COMMON;
 namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 {

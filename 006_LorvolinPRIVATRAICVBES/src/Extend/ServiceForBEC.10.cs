@@ -6,7 +6,6 @@ using Lorvolin.PRIVATRA.ICV.NETWORK.Base;
 using Lorvolin.PRIVATRA.ICV.BES.Base;
 using System.Threading;
 using Lorvolin.PRIVATRA.ICV.BES.Utility;
-using Lorvolin.PRIVATRA.ICV.ICVAXMK3;
 using System.Web;
 using System.IO;
 using Lorvolin.PRIVATRA.ICV.NETWORK;
@@ -28,7 +27,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 args.IsSuccess = false;
                 args.ErrorErrID = DBErrorID.ErrorInServer;
-                retPack = new SendDataPack((int)SendPacketType.NoticeDataCmd, (int)pID, args);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, args);
                 return;
             }
 
@@ -56,7 +55,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 BesOutputLog.OutputError(ex.Message);
             }
 
-            retPack = new SendDataPack((int)SendPacketType.NoticeDataCmd, (int)pID, args);
+            retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, args);
         }
 
 
@@ -71,14 +70,14 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 args.IsSuccess = false;
                 args.ErrorErrID = DBErrorID.ErrorInServer;
-                retPack = new SendDataPack((int)SendPacketType.NoticeDataCmd, (int)pID, args);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, args);
                 return;
             }
             if (param == null)
             {
                 args.IsSuccess = false;
                 args.ErrorErrID = DBErrorID.InvalidParam;
-                retPack = new SendDataPack((int)SendPacketType.NoticeDataCmd, (int)pID, args);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, args);
                 return;
             }
 
@@ -107,7 +106,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 BesOutputLog.OutputError(ex.Message);
             }
 
-            retPack = new SendDataPack((int)SendPacketType.NoticeDataCmd, (int)pID, args);
+            retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, args);
         }
 
 
@@ -122,7 +121,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 args.IsSuccess = false;
                 args.ErrorErrID = DBErrorID.ErrorInServer;
-                retPack = new SendDataPack((int)SendPacketType.NoticeDataCmd, (int)pID, args);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, args);
                 return;
             }
             // reqInfo is read for the priority in both log messages, so it must be present before
@@ -131,7 +130,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 args.IsSuccess = false;
                 args.ErrorErrID = DBErrorID.InvalidParam;
-                retPack = new SendDataPack((int)SendPacketType.NoticeDataCmd, (int)pID, args);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, args);
                 return;
             }
 
@@ -168,7 +167,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 BesOutputLog.OutputError(ex.Message);
             }
 
-            retPack = new SendDataPack((int)SendPacketType.NoticeDataCmd, (int)pID, args);
+            retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, args);
         }
 
 
@@ -183,7 +182,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 args.IsSuccess = false;
                 args.ErrorErrID = DBErrorID.ErrorInServer;
-                retPack = new SendDataPack((int)SendPacketType.NoticeDataCmd, (int)pID, args);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, args);
                 return;
             }
             // The request must carry at least a new lock or an update lock. && binds tighter than
@@ -192,7 +191,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 args.IsSuccess = false;
                 args.ErrorErrID = DBErrorID.InvalidParam;
-                retPack = new SendDataPack((int)SendPacketType.NoticeDataCmd, (int)pID, args);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, args);
                 return;
             }
 
@@ -227,7 +226,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 BesOutputLog.OutputError(ex.Message);
             }
 
-            retPack = new SendDataPack((int)SendPacketType.NoticeDataCmd, (int)pID, args);
+            retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, args);
         }
 
 
@@ -242,14 +241,14 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 args.IsSuccess = false;
                 args.ErrorErrID = DBErrorID.ErrorInServer;
-                retPack = new SendDataPack((int)SendPacketType.NoticeDataCmd, (int)pID, args);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, args);
                 return;
             }
             if (param == null)
             {
                 args.IsSuccess = false;
                 args.ErrorErrID = DBErrorID.InvalidParam;
-                retPack = new SendDataPack((int)SendPacketType.NoticeDataCmd, (int)pID, args);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, args);
                 return;
             }
 
@@ -272,7 +271,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 BesOutputLog.OutputError(ex.Message);
             }
 
-            retPack = new SendDataPack((int)SendPacketType.NoticeDataCmd, (int)pID, args);
+            retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, args);
         }
 
 
@@ -287,14 +286,14 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 args.IsSuccess = false;
                 args.ErrorErrID = DBErrorID.ErrorInServer;
-                retPack = new SendDataPack((int)SendPacketType.NoticeDataCmd, (int)pID, args);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, args);
                 return;
             }
             if (param == null)
             {
                 args.IsSuccess = false;
                 args.ErrorErrID = DBErrorID.InvalidParam;
-                retPack = new SendDataPack((int)SendPacketType.NoticeDataCmd, (int)pID, args);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, args);
                 return;
             }
 
@@ -455,7 +454,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 // retPack is built in finally, so every return after the parameter checks,
                 // including the lock and permission failures, sends a reply.
-                retPack = new SendDataPack((int)SendPacketType.NoticeDataCmd, (int)pID, args); //No.81.No.84
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, args); //No.81.No.84
             }
         }
 

@@ -4,10 +4,8 @@ using System.Threading;
 using Lorvolin.PRIVATRA.ICV.BES.Base;
 using Lorvolin.PRIVATRA.ICV.NETWORK.Base;
 using Lorvolin.PRIVATRA.ICV.BES.Local;
-using INFOCOM.swallowCORE.Common.Utility;
 using System.IO;
 using System.Net;
-using Lorvolin.PRIVATRA.ICV.BES.Handler;
 using Lorvolin.PRIVATRA.ICV.BES.Utility;
 using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
 
@@ -41,21 +39,21 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 args.IsSuccess = false;
                 args.ErrorErrID = DBErrorID.ErrorInServer;
-                retPack = new SendDataPack((int)SendDataMethod.Method.Contents, (int)pID, args);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, args);
                 return false;
             }
             if (param == null || detail == null)
             {
                 args.IsSuccess = false;
                 args.ErrorErrID = DBErrorID.InvalidParam;
-                retPack = new SendDataPack((int)SendDataMethod.Method.Contents, (int)pID, args);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, args);
                 return false;
             }
             if (detail.drive == null || detail.drive.Count == 0)
             {
                 args.IsSuccess = false;
                 args.ErrorErrID = DBErrorID.InvalidFilePath;
-                retPack = new SendDataPack((int)SendDataMethod.Method.Contents, (int)pID, args);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, args);
                 return false;
             }
 
@@ -207,9 +205,9 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             // The file path is attached to the packet only on success. Every failure sends args
             // alone.
             if (args.IsSuccess)
-                retPack = new SendDataPack((int)SendDataMethod.Method.Contents, (int)pID, args, filePath, 0, 0);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, args, filePath, 0, 0);
             else
-                retPack = new SendDataPack((int)SendDataMethod.Method.Contents, (int)pID, args);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, args);
             return args.IsSuccess;
         }
 
@@ -369,14 +367,14 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 args.IsSuccess = false;
                 args.ErrorErrID = DBErrorID.ErrorInServer;
-                retPack = new SendDataPack((int)SendDataMethod.Method.Contents, (int)pID, args);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, args);
                 return false;
             }
             if (param == null || param.srcFileName == null)
             {
                 args.IsSuccess = false;
                 args.ErrorErrID = DBErrorID.InvalidParam;
-                retPack = new SendDataPack((int)SendDataMethod.Method.Contents, (int)pID, args);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, args);
                 return false;
             }
 
@@ -397,7 +395,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     args.IsSuccess = false;
                     args.Error = err;
 
-                    retPack = new SendDataPack((int)SendDataMethod.Method.Contents, (int)pID, args);
+                    retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, args);
                     return false;
                 }
 
@@ -420,7 +418,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     args.IsSuccess = false;
                     args.Error = err;
 
-                    retPack = new SendDataPack((int)SendDataMethod.Method.Contents, (int)pID, args);
+                    retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, args);
                     return false;
                 }
 
@@ -479,7 +477,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                         args.IsSuccess = false;
                         args.Error = err;
 
-                        retPack = new SendDataPack((int)SendDataMethod.Method.Contents, (int)pID, args);
+                        retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, args);
                         return false;
                     }
 
@@ -545,7 +543,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     args.UserData = localPathCheck;
                 
                    // BES内でダウンロードしたファイルをClientへと転送する
-                    retPack = new SendDataPack((int)SendDataMethod.Method.Contents, (int)pID, args,
+                    retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, args,
                     Path.Combine(localPathCheck, Path.GetFileName((param.srcFileName))),
                     0, param.startByte, param.endByte);
                 }
@@ -553,11 +551,11 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 {
                     // For other protocols, srcFileName is sent directly with the requested byte
                     // range.
-                    retPack = new SendDataPack((int)SendDataMethod.Method.Contents, (int)pID, args, param.srcFileName, 0, param.startByte, param.endByte);
+                    retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, args, param.srcFileName, 0, param.startByte, param.endByte);
                 }
             }
             else
-                retPack = new SendDataPack((int)SendDataMethod.Method.Contents, (int)pID, args);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, args);
             return args.IsSuccess;
         }
 

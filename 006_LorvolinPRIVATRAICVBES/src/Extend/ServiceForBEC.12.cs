@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Threading;
 using Lorvolin.PRIVATRA.ICV.BES.Base;
-using Lorvolin.PRIVATRA.ICV.BES.Containers.DbProvider;
 using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
 using Lorvolin.PRIVATRA.ICV.BES.Local;
 using Lorvolin.PRIVATRA.ICV.BES.Utility;

@@ -174,7 +174,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 // retPack is assigned here for every path inside the try, so the early returns
                 // there do not set it themselves. Only the two guard checks above return before
                 // the try and build their own reply.
-                retPack = new SendDataPack((int)MessageType.Response, (int)pID, ret);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, ret);
 
             }
         }
@@ -196,7 +196,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 ret.IsSuccess = false;
                 ret.ErrorErrID = DBErrorID.ErrorInServer;
-                retPack = new SendDataPack((int)MessageType.Response, (int)pID, ret);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, ret);
                 return;
             }
             List<ContentsPublishRuleInfoDetail> list = null;
@@ -210,7 +210,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 ret.IsSuccess = true;
                 ret.UserData = list;
             }
-            retPack = new SendDataPack((int)MessageType.Response, (int)pID, ret);
+            retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, ret);
         }
 
         /// <summary>
@@ -233,14 +233,14 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 ret.IsSuccess = false;
                 ret.ErrorErrID = DBErrorID.ErrorInServer;
-                retPack = new SendDataPack((int)MessageType.Response, (int)pID, ret);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, ret);
                 return;
             }
             if (param == null)
             {
                 ret.IsSuccess = false;
                 ret.ErrorErrID = DBErrorID.InvalidParam;
-                retPack = new SendDataPack((int)MessageType.Response, (int)pID, ret);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, ret);
                 return;
             }
 
@@ -361,7 +361,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     unlock.lockID = lockID;
                     vManager.UnlockContents(unlock, out ee);
                 }
-                retPack = new SendDataPack((int)MessageType.Response, (int)pID, ret);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, ret);
 
             }
         }
@@ -386,14 +386,14 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 ret.IsSuccess = false;
                 ret.ErrorErrID = DBErrorID.ErrorInServer;
-                retPack = new SendDataPack((int)MessageType.Response, (int)pID, ret);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, ret);
                 return;
             }
             if (param == null)
             {
                 ret.IsSuccess = false;
                 ret.ErrorErrID = DBErrorID.InvalidParam;
-                retPack = new SendDataPack((int)MessageType.Response, (int)pID, ret);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, ret);
                 return;
             }
 
@@ -413,7 +413,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 ret.IsSuccess = true;
                 ret.UserData = result;
             }
-            retPack = new SendDataPack((int)MessageType.Response, (int)pID, ret);
+            retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, ret);
         }
 
         /// <summary>
@@ -429,7 +429,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
         {
             // retPack is given a reply with no data here so that it is always assigned. The guard
             // checks and the finally block below overwrite it.
-            retPack = new SendDataPack((int)MessageType.Response, (int)pID, null);
+            retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, null);
             ContentsEventArgs ret = new ContentsEventArgs(pID);
             DBErrorInfo ee = new DBErrorInfo();
 
@@ -440,14 +440,14 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 ret.IsSuccess = false;
                 ret.ErrorErrID = DBErrorID.ErrorInServer;
-                retPack = new SendDataPack((int)MessageType.Response, (int)pID, ret);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, ret);
                 return;
             }
             if (param == null || param.reqInfo == null)
             {
                 ret.IsSuccess = false;
                 ret.ErrorErrID = DBErrorID.InvalidParam;
-                retPack = new SendDataPack((int)MessageType.Response, (int)pID, ret);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, ret);
                 return;
             }
 
@@ -600,7 +600,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     unlock.lockID = lockID;
                     vManager.UnlockContents(unlock, out ee);
                 }
-                retPack = new SendDataPack((int)MessageType.Response, (int)pID, ret);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, ret);
             }
 
         }

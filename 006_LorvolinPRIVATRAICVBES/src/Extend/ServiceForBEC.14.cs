@@ -4,13 +4,10 @@ using System.Data.OleDb;
 using System.IO;
 using System.Threading;
 using Lorvolin.PRIVATRA.ICV.BES.Base;
-using Lorvolin.PRIVATRA.ICV.BES.BaseProperty;
 using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
 using Lorvolin.PRIVATRA.ICV.BES.Local;
-using Lorvolin.PRIVATRA.ICV.BES.Local.AuthorScript;
 using Lorvolin.PRIVATRA.ICV.BES.Utility;
 using Lorvolin.PRIVATRA.ICV.NETWORK.Base;
-using Lorvolin.PRIVATRA.ICV.Plugin.ContentsComponents;
 using Lorvolin.PRIVATRA.ICV.Utility;
 
 namespace Lorvolin.PRIVATRA.ICV.BES.Extend
@@ -49,7 +46,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 ret.IsSuccess = false;
                 ret.ErrorErrID = DBErrorID.ErrorInServer;
-                retPack = new SendDataPack((int)BaseCommand.Response, (int)pID, ret);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, ret);
                 return;
             }
 
@@ -57,7 +54,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 ret.IsSuccess = false;
                 ret.ErrorErrID = DBErrorID.InvalidParam;
-                retPack = new SendDataPack((int)BaseCommand.Response, (int)pID, ret);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, ret);
                 return;
             }
 
@@ -196,7 +193,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 
                 // Built in finally so that every path, including exceptions, returns a response
                 // packet carrying ret.
-                retPack = new SendDataPack((int)BaseCommand.Response, (int)pID, ret);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, ret);
             }
         }
         /// <summary>

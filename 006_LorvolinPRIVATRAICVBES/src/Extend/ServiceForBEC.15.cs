@@ -8,7 +8,6 @@ using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
 using Lorvolin.PRIVATRA.ICV.BES.Local;
 using Lorvolin.PRIVATRA.ICV.BES.Utility;
 using Lorvolin.PRIVATRA.ICV.NETWORK.Base;
-using Lorvolin.PRIVATRA.ICV.EVENT.Arg;
 
 namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 {
@@ -28,14 +27,14 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 ret.IsSuccess = false;
                 ret.ErrorErrID = DBErrorID.ErrorInServer;
-                retPack = new SendDataPack(BesPackDataType.ContentsEventArgs, (int)pID, ret);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, ret);
                 return;
             }
             if (param == null)
             {
                 ret.IsSuccess = false;
                 ret.ErrorErrID = DBErrorID.InvalidParam;
-                retPack = new SendDataPack(BesPackDataType.ContentsEventArgs, (int)pID, ret);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, ret);
                 return;
             }
             var getInfo = new ContentsGetInfomation();
@@ -108,7 +107,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     ret.IsSuccess = false;
                     ret.Error.errID = DBErrorID.ContentsNoPermit;
                     //部分的に削除処理を実施しないように権限チェックを実施する
-                    retPack = new SendDataPack(BesPackDataType.ContentsEventArgs, (int)pID, ret);
+                    retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, ret);
                     return;
                 }
                 // 状態を「Deletion Proc.」
@@ -324,7 +323,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 }
                 // The pack is built here, so every path through the try, including its early
                 // returns and the catch, sends the final state of ret.
-                retPack = new SendDataPack(BesPackDataType.ContentsEventArgs, (int)pID, ret);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, ret);
             }
         }
 
@@ -341,7 +340,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 ret.IsSuccess = false;
                 ret.ErrorErrID = DBErrorID.ErrorInServer;
-                retPack = new SendDataPack(BesPackDataType.ContentsEventArgs, (int)pID, ret);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, ret);
                 return;
             }
             try
@@ -371,7 +370,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 }), false);
                 BesOutputLog.OutputError(ex.Message);
             }
-            retPack = new SendDataPack(BesPackDataType.ContentsEventArgs, (int)pID, ret);
+            retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, ret);
         }
 
         /// <summary>
@@ -389,14 +388,14 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 ret.IsSuccess = false;
                 ret.ErrorErrID = DBErrorID.ErrorInServer;
-                retPack = new SendDataPack(BesPackDataType.ContentsEventArgs, (int)pID, ret);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, ret);
                 return;
             }
             if (param == null)
             {
                 ret.IsSuccess = false;
                 ret.ErrorErrID = DBErrorID.InvalidParam;
-                retPack = new SendDataPack(BesPackDataType.ContentsEventArgs, (int)pID, ret);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, ret);
                 return;
             }
             ContentsDetailInfo pInfo;
@@ -459,12 +458,12 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             }
             if (retPack != null)
             {
-                retPack = new SendDataPack(BesPackDataType.ContentsEventArgs, (int)pID, ret,
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, ret,
                     retPack.FilePath, 0, 0);
             }
             else
             {
-                retPack = new SendDataPack(BesPackDataType.ContentsEventArgs, (int)pID, ret);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, ret);
             }
         }
         /// <summary>
@@ -519,14 +518,14 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 ret.IsSuccess = false;
                 ret.ErrorErrID = DBErrorID.ErrorInServer;
-                retPack = new SendDataPack(BesPackDataType.ContentsEventArgs, (int)pID, ret);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, ret);
                 return;
             }
             if (param == null)
             {
                 ret.IsSuccess = false;
                 ret.ErrorErrID = DBErrorID.InvalidParam;
-                retPack = new SendDataPack(BesPackDataType.ContentsEventArgs, (int)pID, ret);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, ret);
                 return;
             }
 
@@ -548,7 +547,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 ret.IsSuccess = true;
                 ret.UserData = pResult;
             }
-            retPack = new SendDataPack(BesPackDataType.ContentsEventArgs, (int)pID, ret);
+            retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, ret);
         }
 
         /// <summary>
@@ -564,14 +563,14 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 ret.IsSuccess = false;
                 ret.ErrorErrID = DBErrorID.ErrorInServer;
-                retPack = new SendDataPack(BesPackDataType.ContentsEventArgs, (int)pID, ret);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, ret);
                 return;
             }
             if (param == null || param.reqInfo == null || param.reqEntity == null)
             {
                 ret.IsSuccess = false;
                 ret.ErrorErrID = DBErrorID.InvalidParam;
-                retPack = new SendDataPack(BesPackDataType.ContentsEventArgs, (int)pID, ret);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, ret);
                 return;
             }
             try
@@ -611,7 +610,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 }), false);
                 BesOutputLog.OutputError(ex.Message);
             }
-            retPack = new SendDataPack(BesPackDataType.ContentsEventArgs, (int)pID, ret);
+            retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, ret);
         }
     }
 }

@@ -5,7 +5,6 @@ using Lorvolin.PRIVATRA.ICV.BES.Base;
 using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
 using Lorvolin.PRIVATRA.ICV.BES.Local;
 using Lorvolin.PRIVATRA.ICV.NETWORK.Base;
-using Lorvolin.PRIVATRA.ICV.XML;
 using System.IO;
 using Lorvolin.PRIVATRA.ICV.FESDK;
 namespace Lorvolin.PRIVATRA.ICV.BES.Extend

@@ -8,10 +8,7 @@ using Lorvolin.PRIVATRA.ICV.BES.Base;
 using Lorvolin.PRIVATRA.ICV.BES.Local;
 using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
 using Lorvolin.PRIVATRA.ICV.BES.Utility;
-using Lorvolin.PRIVATRA.ICV.BES.DBManager;
-using Lorvolin.PRIVATRA.ICV.BES.UploadSDK;
 using Lorvolin.PRIVATRA.ICV.NETWORK.Base;
-using Lorvolin.PRIVATRA.ICV.NETWORK.Utility;
 #endregion
 
 namespace Lorvolin.PRIVATRA.ICV.BES.Extend

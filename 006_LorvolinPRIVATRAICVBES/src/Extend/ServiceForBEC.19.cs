@@ -16,7 +16,6 @@ using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
 
 namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 {
-    using ProcessEventHandler = ProcessExEventHandler;
 
     /// <summary>
     /// Service proxy for back end client
@@ -218,7 +217,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                         retData.End = true;
                         retData.IsSuccess = false;
                         retData.ErrorErrID = DBErrorID.Nosupport;
-                        retPack = new SendDataPack(SendPackEvent.ThisPack, (int)procOn, retData);
+                        retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)procOn, retData);
                         break;
                 }
 
@@ -234,7 +233,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 retData.ErrorErrID = DBErrorID.ErrorInServer;
                 retData.ErrorErr = e.Message;
                 retData.IsSuccess = false;
-                retPack = new SendDataPack(SendPackEvent.ThisPack, (int)procOn, retData);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)procOn, retData);
 
                 if (retPack != null && SendResult(ref com, ref retPack) != BesErrorID.Success)
                 {
@@ -262,7 +261,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             var uManager = CreateBaseInstance.CreateUserManager(supportManageObject: true);
             retData.IsSuccess = true;
             retData.End = true;
-            retPack = new SendDataPack(SendPackEvent.ThisPack, (int)pID, retData);
+            retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, retData);
 
             try
             {
@@ -325,7 +324,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 retData.IsSuccess = false;
                 retData.ErrorErrID = DBErrorID.ErrorInServer;
-                retPack = new SendDataPack(SendPackEvent.ThisPack, (int)pID, retData);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, retData);
                 return;
             }
 
@@ -333,7 +332,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 retData.IsSuccess = false;
                 retData.ErrorErrID = DBErrorID.InvalidParam;
-                retPack = new SendDataPack(SendPackEvent.ThisPack, (int)pID, retData);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, retData);
                 return;
             }
 
@@ -360,7 +359,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 BesOutputLog.OutputError(e.Message);
             }
 
-            retPack = new SendDataPack(SendPackEvent.ThisPack, (int)pID, retData);
+            retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, retData);
         }
 
         /// <summary>
@@ -381,7 +380,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 retData.IsSuccess = false;
                 retData.ErrorErrID = DBErrorID.ErrorInServer;
-                retPack = new SendDataPack(SendPackEvent.ThisPack, (int)pID, retData);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, retData);
                 return;
             }
 
@@ -389,7 +388,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 retData.IsSuccess = false;
                 retData.ErrorErrID = DBErrorID.InvalidParam;
-                retPack = new SendDataPack(SendPackEvent.ThisPack, (int)pID, retData);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, retData);
                 return;
             }
 
@@ -417,7 +416,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 BesOutputLog.OutputError(e.Message);
             }
 
-            retPack = new SendDataPack(SendPackEvent.ThisPack, (int)pID, retData);
+            retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, retData);
         }
 
         /// <summary>
@@ -438,7 +437,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 retData.IsSuccess = false;
                 retData.ErrorErrID = DBErrorID.ErrorInServer;
-                retPack = new SendDataPack(SendPackEvent.ThisPack, (int)pID, retData);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, retData);
                 return;
             }
 
@@ -446,7 +445,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 retData.IsSuccess = false;
                 retData.ErrorErrID = DBErrorID.InvalidParam;
-                retPack = new SendDataPack(SendPackEvent.ThisPack, (int)pID, retData);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, retData);
                 return;
             }
 
@@ -473,7 +472,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 BesOutputLog.OutputError(e.Message);
             }
 
-            retPack = new SendDataPack(SendPackEvent.ThisPack, (int)pID, retData);
+            retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, retData);
         }
 
         /// <summary>
@@ -494,7 +493,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 retData.IsSuccess = false;
                 retData.ErrorErrID = DBErrorID.ErrorInServer;
-                retPack = new SendDataPack(SendPackEvent.ThisPack, (int)pID, retData);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, retData);
                 return;
             }
 
@@ -502,7 +501,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 retData.IsSuccess = false;
                 retData.ErrorErrID = DBErrorID.InvalidParam;
-                retPack = new SendDataPack(SendPackEvent.ThisPack, (int)pID, retData);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, retData);
                 return;
             }
 
@@ -532,7 +531,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 BesOutputLog.OutputError(e.Message);
             }
 
-            retPack = new SendDataPack(SendPackEvent.ThisPack, (int)pID, retData);
+            retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, retData);
         }
     }
 }

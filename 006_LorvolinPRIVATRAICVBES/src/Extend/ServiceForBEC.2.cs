@@ -7,17 +7,15 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
     using Lorvolin.PRIVATRA.ICV.BES.Communication;
     using Lorvolin.PRIVATRA.ICV.NETWORK.Base;
     using Lorvolin.PRIVATRA.ICV.UpAgentInterface.Data.Response;
-    using RemoteObjectWCam.WearableCameraInfo;
-    using BESRemoteFunctionResultData = Lorvolin.PRIVATRA.ICV.BES.Base.BESRemoteFunctionResultData;
+    using static RemoteObjectWCam.WearableCameraInfo;
+    using BESRemoteFunctionResultData = Lorvolin.PRIVATRA.ICV.BES.Utility.BESRemoteFunctionResultData;
     using System.ServiceProcess;
-    using RemoteObjectWCam.WearableCameraInfo.LicenseInfo;
+    using static RemoteObjectWCam.WearableCameraInfo.LicenseInfo;
     using System.Globalization;
-    using RemoteObjectWCam.WearableCameraEnumInfo;
+    using static RemoteObjectWCam.WearableCameraEnumInfo;
 
-    internal class ServiceForBEC : BesDisposable, IServiceForBEC
+    internal partial class ServiceForBEC : BesDisposable, IServiceForBEC
     {
-        protected ServiceForBECInfo info;
-        protected BERemoteClassWCam wcam;
 
         /// <summary>
         /// Handles one body-worn camera request and always answers on com. It first maps the packet

@@ -16,7 +16,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
     /// settings manager and always sets retPack. The SendDataPack is built with the request's
     /// ProcID, so the reply can be matched to its request.
     /// </summary>
-    internal class ServiceForBEC : BesDisposable, IServiceForBEC
+    internal partial class ServiceForBEC : BesDisposable, IServiceForBEC
     {
 
         protected void AllAdd(ref ISettingsManager sSetting, ProcID pID, ref ServerSettingAll param, out SendDataPack retPack)

@@ -7,21 +7,12 @@ using System.Web.Hosting;
 using System.Runtime.Remoting;
 
 // ICV independent library
-using Lorvolin.PRIVATRA.ICV.WcfCommon.Base;
 
 // ICV server
 using Lorvolin.PRIVATRA.ICV.NETWORK.Base;
 using Lorvolin.PRIVATRA.ICV.BES.Base;
-using Lorvolin.PRIVATRA.ICV.BES.Wcf;
 using Lorvolin.PRIVATRA.ICV.BES.Local;
-using Lorvolin.PRIVATRA.ICV.BES.Server;
-using Lorvolin.PRIVATRA.ICV.BES.NetworkWin;
-using Lorvolin.PRIVATRA.ICV.BES.ScriptWin;
-using Lorvolin.PRIVATRA.ICV.BES.Extend.ScriptWin;
 using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
-using Lorvolin.PRIVATRA.ICV.BES.Agent.UploadAgentWin;
-using Lorvolin.PRIVATRA.ICV.BES.Server.Log;
-using Lorvolin.PRIVATRA.ICV.BES.DB;
 
 namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 {

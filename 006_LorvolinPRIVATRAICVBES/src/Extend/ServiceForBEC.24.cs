@@ -1,6 +1,6 @@
 using System;
 
-using EventPathLib;
+using Lorvolin.PRIVATRA.ICV.EventPathLib;
 
 using System.Windows.Forms;
 
@@ -11,7 +11,6 @@ using Lorvolin.PRIVATRA.ICV.BES;
 using Lorvolin.PRIVATRA.ICV.BES.Local;
 using Lorvolin.PRIVATRA.ICV.BES.Utility;
 using Lorvolin.PRIVATRA.ICV.NETWORK.Base;
-using Lorvolin.PRIVATRA.ICV.UTILITY.General;
 
 namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 {

@@ -4,11 +4,8 @@ using System.Net.Sockets;
 using System.IO;
 
 using Lorvolin.PRIVATRA.ICV.NETWORK.Base;
-using Lorvolin.PRIVATRA.ICV.NETWORK.Utl;
 using Lorvolin.PRIVATRA.ICV.BES;
 using Lorvolin.PRIVATRA.ICV.BES.Base;
-using Lorvolin.PRIVATRA.ICV.BES.Extend.Base;
-using Lorvolin.PRIVATRA.ICV.BES.DataBaseServerClass;
 using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
 using Lorvolin.PRIVATRA.ICV.BES.Local;
 using Lorvolin.PRIVATRA.ICV.BES.Utility;

@@ -1,11 +1,6 @@
 using System;
 using System.Runtime.Remoting;
 using Lorvolin.PRIVATRA.ICV.BES.Base;
-using Lorvolin.PRIVATRA.ICV.BES.Base.BECData;
-using Lorvolin.PRIVATRA.ICV.BES.Base.BECData.BEC19;
-using Lorvolin.PRIVATRA.ICV.BES.Common;
-using Lorvolin.PRIVATRA.ICV.BES.Control;
-using Lorvolin.PRIVATRA.ICV.BES.ControlManager;
 using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
 using Lorvolin.PRIVATRA.ICV.BES.Local;
 using Lorvolin.PRIVATRA.ICV.NETWORK.Base;
@@ -29,7 +24,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             ret.Error     = new DBErrorInfo();
             ret.ErrorErrID = DBErrorID.Nosupport;
 
-            retPack = new SendDataPack((uint)DataPackID.BECResult, (int)pID, ret);
+            retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, ret);
             return;
         }
         /// <summary>
@@ -44,7 +39,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             ret.Error     = new DBErrorInfo();
             ret.ErrorErrID = DBErrorID.Nosupport;
 
-            retPack = new SendDataPack((uint)DataPackID.BECResult, (int)pID, ret);
+            retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, ret);
             return;
         }
         /// <summary>
@@ -59,7 +54,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             ret.Error     = new DBErrorInfo();
             ret.ErrorErrID = DBErrorID.Nosupport;
 
-            retPack = new SendDataPack((uint)DataPackID.BECResult, (int)pID, ret);
+            retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, ret);
             return;
         }
         /// <summary>
@@ -75,7 +70,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             ret.Error     = new DBErrorInfo();
             ret.ErrorErrID = DBErrorID.Nosupport;
 
-            retPack = new SendDataPack((uint)DataPackID.BECResult, (int)pID, ret);
+            retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, ret);
             return;
         }
         /// <summary>
@@ -90,7 +85,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             ret.Error     = new DBErrorInfo();
             ret.ErrorErrID = DBErrorID.Nosupport;
 
-            retPack = new SendDataPack((uint)DataPackID.BECResult, (int)pID, ret);
+            retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, ret);
             return;
         }
         /// <summary>
@@ -105,7 +100,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             ret.Error     = new DBErrorInfo();
             ret.ErrorErrID = DBErrorID.Nosupport;
 
-            retPack = new SendDataPack((uint)DataPackID.BECResult, (int)pID, ret);
+            retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, ret);
             return;
         }
         /// <summary>
@@ -127,7 +122,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 // after the manager call.
                 ret.IsSuccess  = false;
                 ret.ErrorErrID = DBErrorID.ErrorInServer;
-                retPack = new SendDataPack((uint)DataPackID.BECResult, (int)pID, ret);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, ret);
 
                 return;
             }
@@ -135,7 +130,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 ret.IsSuccess  = false;
                 ret.ErrorErrID = DBErrorID.InvalidParam;
-                retPack = new SendDataPack((uint)DataPackID.BECResult, (int)pID, ret);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, ret);
 
                 return;
             }
@@ -155,7 +150,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 ret.UserData  = list;
             }
 
-            retPack = new SendDataPack((uint)DataPackID.BECResult, (int)pID, ret);
+            retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, ret);
 
             return;
         }
@@ -173,7 +168,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 ret.IsSuccess  = false;
                 ret.ErrorErrID = DBErrorID.ErrorInServer;
-                retPack = new SendDataPack((uint)DataPackID.BECResult, (int)pID, ret);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, ret);
 
                 return;
             }
@@ -182,7 +177,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 ret.IsSuccess  = false;
                 ret.ErrorErrID = DBErrorID.InvalidParam;
-                retPack = new SendDataPack((uint)DataPackID.BECResult, (int)pID, ret);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, ret);
 
                 return;
             }
@@ -199,7 +194,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 BesOutputLog.OutputBECEventLog(BesOutputLog.StringFormat("<RES>BESExtendServerClass.ForBEC.CanChangeClassify", param.reqInfo.classifyID), true);
             }
 
-            retPack = new SendDataPack((uint)DataPackID.BECResult, (int)pID, ret);
+            retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, ret);
             return;
         }
         /// <summary>
@@ -216,7 +211,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 ret.IsSuccess  = false;
                 ret.ErrorErrID = DBErrorID.ErrorInServer;
-                retPack = new SendDataPack((uint)DataPackID.BECResult, (int)pID, ret);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, ret);
 
                 return;
             }
@@ -224,7 +219,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 ret.IsSuccess  = false;
                 ret.ErrorErrID = DBErrorID.InvalidParam;
-                retPack = new SendDataPack((uint)DataPackID.BECResult, (int)pID, ret);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, ret);
 
                 return;
             }
@@ -241,7 +236,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 BesOutputLog.OutputBECEventLog(BesOutputLog.StringFormat("<RES>BESExtendServerClass.ForBEC.CanDeleteClassify", param.classifyID), true);
             }
 
-            retPack = new SendDataPack((uint)DataPackID.BECResult, (int)pID, ret);
+            retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, ret);
 
             return;
         }
@@ -259,7 +254,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 ret.IsSuccess  = false;
                 ret.ErrorErrID = DBErrorID.ErrorInServer;
-                retPack = new SendDataPack((uint)DataPackID.BECResult, (int)pID, ret);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, ret);
 
                 return;
             }
@@ -269,7 +264,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 ret.IsSuccess  = false;
                 ret.ErrorErrID = DBErrorID.InvalidParam;
-                retPack = new SendDataPack((uint)DataPackID.BECResult, (int)pID, ret);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, ret);
 
                 return;
             }
@@ -290,7 +285,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 BesOutputLog.OutputBECEventLog(BesOutputLog.StringFormat("<RES>BESExtendServerClass.ForBEC.CanAddClassify", param.reqInfo.name), true);
             }
 
-            retPack = new SendDataPack((uint)DataPackID.BECResult, (int)pID, ret);
+            retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, ret);
 
             return;
         }
@@ -306,7 +301,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             ret.Error     = new DBErrorInfo();
             ret.ErrorErrID = DBErrorID.Nosupport;
 
-            retPack = new SendDataPack((uint)DataPackID.BECResult, (int)pID, ret);
+            retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, ret);
             return;
         }
         #endregion
@@ -360,7 +355,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     ps.End           = true;
                     ps.ErrorErrID    = DBErrorID.Nosupport;
                     ps.IsSuccess     = false;
-                    rp = new SendDataPack((uint)DataPackID.BECResult, (int)pID, ps);
+                    rp = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, ps);
                 }
 
                 // rp is always set by this point on the paths shown, because each branch either
@@ -385,7 +380,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 ps.ErrorErrID = DBErrorID.ErrorInServer;
                 ps.ErrorErr = ex.Message;
                 ps.IsSuccess = false;
-                rp = new SendDataPack((uint)DataPackID.BECResult, (int)pID, ps);
+                rp = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, ps);
 
                 if (rp != null)
                 {
@@ -424,7 +419,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 ret.IsSuccess  = false;
                 ret.ErrorErrID = DBErrorID.ErrorInServer;
-                retPack = new SendDataPack((uint)DataPackID.BECResult, (int)pID, ret);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, ret);
 
                 return;
             }
@@ -432,7 +427,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 ret.IsSuccess  = false;
                 ret.ErrorErrID = DBErrorID.InvalidParam;
-                retPack = new SendDataPack((uint)DataPackID.BECResult, (int)pID, ret);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, ret);
 
                 return;
             }
@@ -450,7 +445,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 ret.UserData = list;
             }
 
-            retPack = new SendDataPack((uint)DataPackID.BECResult, (int)pID, ret);
+            retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, ret);
 
             return;
         }
@@ -468,7 +463,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 ret.IsSuccess  = false;
                 ret.ErrorErrID = DBErrorID.ErrorInServer;
-                retPack = new SendDataPack((uint)DataPackID.BECResult, (int)pID, ret);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, ret);
 
                 return;
             }
@@ -476,7 +471,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 ret.IsSuccess = false;
                 ret.ErrorErrID = DBErrorID.InvalidParam;
-                retPack = new SendDataPack((uint)DataPackID.BECResult, (int)pID, ret);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, ret);
 
                 return;
             }
@@ -520,7 +515,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 BesOutputLog.OutputBECEventLog(strLog, true);
             }
 
-            retPack = new SendDataPack((uint)DataPackID.BECResult, (int)pID, ret);
+            retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, ret);
 
             return;
         }
@@ -575,7 +570,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     ps.End = true;
                     ps.ErrorErrID = DBErrorID.Nosupport;
                     ps.IsSuccess = false;
-                    rp = new SendDataPack((uint)DataPackID.BECResult, (int)pID, ps);
+                    rp = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, ps);
                 }
 
                 if (rp != null)
@@ -597,7 +592,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 ps.ErrorErrID = DBErrorID.ErrorInServer;
                 ps.ErrorErr = ex.Message;
                 ps.IsSuccess = false;
-                rp = new SendDataPack((uint)DataPackID.BECResult, (int)pID, ps);
+                rp = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, ps);
 
                 if (rp != null)
                 {
@@ -631,7 +626,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 ret.IsSuccess  = false;
                 ret.ErrorErrID = DBErrorID.ErrorInServer;
-                retPack = new SendDataPack((uint)DataPackID.BECResult, (int)pID, ret);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, ret);
 
                 return;
             }
@@ -639,7 +634,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 ret.IsSuccess  = false;
                 ret.ErrorErrID = DBErrorID.InvalidParam;
-                retPack = new SendDataPack((uint)DataPackID.BECResult, (int)pID, ret);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, ret);
 
                 return;
             }
@@ -656,7 +651,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 ret.IsSuccess = true;
             }
 
-            retPack = new SendDataPack((uint)DataPackID.BECResult, (int)pID, ret);
+            retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, ret);
 
             return;
         }

@@ -4,18 +4,11 @@ using System.Threading;
 using System.ServiceProcess;
 using System.Management;
 
-using Lorvolin.PRIVATRA.ICV.WCAM.BESDK;
-using Lorvolin.PRIVATRA.ICV.WPF.UploadAgentInterface;
 using Lorvolin.PRIVATRA.ICV.NETWORK.Base;
 using Lorvolin.PRIVATRA.ICV.BES.Base;
 using Lorvolin.PRIVATRA.ICV.BES.Local;
-using Lorvolin.PRIVATRA.ICV.BES.Accessor;
-using Lorvolin.PRIVATRA.ICV.StdSaveNetowrkBridge.Base;
 using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
 
-using StandardBridge = Lorvolin.PRIVATRA.ICV.StdSaveNetowrkBridge.Base.IStdSaveNetowrkBridge;
-using Lorvolin.PRIVATRA.ICV.CTI.Common;
-using BESLicense;
 
 namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 {

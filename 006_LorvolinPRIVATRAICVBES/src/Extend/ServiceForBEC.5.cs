@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using System.Runtime.Remoting;
 using System.Runtime.CompilerServices;
-using Lorvolin.PRIVATRA.ICV.OS2.Threading;
 using Lorvolin.PRIVATRA.ICV.BES.Base;
 using Lorvolin.PRIVATRA.ICV.NETWORK;
 using Lorvolin.PRIVATRA.ICV.NETWORK.Base;
@@ -22,11 +21,9 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
         /// <summary>
         /// 処理対象からの入力情報
         /// </summary>
-        protected ServiceForBECInfo info;
         /// <summary>
         /// 最大保持年限
         /// </summary>
-        private const int RETENTION_MAX = 65535;
 
         #region グループ
         /// <summary>
@@ -50,7 +47,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 e.IsSuccess = false;
                 e.ErrorErrID = DBErrorID.ErrorInServer;
-                retPack = new SendDataPack((int)DataDir.Notice, (int)pID, e);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, e);
                 return;
             }
 
@@ -60,7 +57,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 e.IsSuccess = false;
                 e.ErrorErrID = DBErrorID.InvalidParam;
-                retPack = new SendDataPack((int)DataDir.Notice, (int)pID, e);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, e);
                 return;
             }
 
@@ -102,7 +99,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 
             // Every path that reaches this point sends a Notice reply, whether it succeeded,
             // failed or was caught as an exception.
-            retPack = new SendDataPack((int)DataDir.Notice, (int)pID, e);
+            retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, e);
         }
         #endregion
 
@@ -173,7 +170,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                         e.End = true;
                         e.ErrorErrID = DBErrorID.Nosupport;
                         e.IsSuccess = false;
-                        retPack = new SendDataPack((int)DataDir.Notice, (int)pID, e);
+                        retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, e);
                         break;
                 }
 
@@ -200,7 +197,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 e.ErrorErrID = DBErrorID.ErrorInServer;
                 e.ErrorErr = ex.Message;
                 e.IsSuccess = false;
-                retPack = new SendDataPack((int)DataDir.Notice, (int)pID, e);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, e);
                 if (retPack != null)
                 {
                     // 応答データを送信する
@@ -233,7 +230,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 e.IsSuccess = false;
                 e.ErrorErrID = DBErrorID.ErrorInServer;
-                retPack = new SendDataPack((int)DataDir.Notice, (int)pID, e);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, e);
                 return;
             }
 
@@ -242,7 +239,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 e.IsSuccess = false;
                 e.ErrorErrID = DBErrorID.InvalidParam;
-                retPack = new SendDataPack((int)DataDir.Notice, (int)pID, e);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, e);
                 return;
             }
 
@@ -280,7 +277,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 BesOutputLog.OutputError(ex.Message);
             }
 
-            retPack = new SendDataPack((int)DataDir.Notice, (int)pID, e);
+            retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, e);
         }
 
         /// <summary>
@@ -301,7 +298,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 e.IsSuccess = false;
                 e.ErrorErrID = DBErrorID.ErrorInServer;
-                retPack = new SendDataPack((int)DataDir.Notice, (int)pID, e);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, e);
                 return;
             }
 
@@ -310,7 +307,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 e.IsSuccess = false;
                 e.ErrorErrID = DBErrorID.InvalidParam;
-                retPack = new SendDataPack((int)DataDir.Notice, (int)pID, e);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, e);
                 return;
             }
 
@@ -349,7 +346,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 BesOutputLog.OutputError(ex.Message);
             }
 
-            retPack = new SendDataPack((int)DataDir.Notice, (int)pID, e);
+            retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, e);
         }
 
         /// <summary>
@@ -370,7 +367,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 e.IsSuccess = false;
                 e.ErrorErrID = DBErrorID.ErrorInServer;
-                retPack = new SendDataPack((int)DataDir.Notice, (int)pID, e);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, e);
                 return;
             }
 
@@ -379,7 +376,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 e.IsSuccess = false;
                 e.ErrorErrID = DBErrorID.InvalidParam;
-                retPack = new SendDataPack((int)DataDir.Notice, (int)pID, e);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, e);
                 return;
             }
 
@@ -415,7 +412,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 BesOutputLog.OutputError(ex.Message);
             }
 
-            retPack = new SendDataPack((int)DataDir.Notice, (int)pID, e);
+            retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, e);
         }
 
         /// <summary>
@@ -437,7 +434,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 e.IsSuccess = false;
                 e.ErrorErrID = DBErrorID.ErrorInServer;
-                retPack = new SendDataPack((int)DataDir.Notice, (int)pID, e);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, e);
                 return;
             }
 
@@ -445,7 +442,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 e.IsSuccess = false;
                 e.ErrorErrID = DBErrorID.InvalidParam;
-                retPack = new SendDataPack((int)DataDir.Notice, (int)pID, e);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, e);
                 return;
             }
 
@@ -478,7 +475,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 
                         // This early return sends the error reply right away and skips the reply
                         // built at the end of the method.
-                        retPack = new SendDataPack((int)DataDir.Notice, (int)pID, e);
+                        retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, e);
                         return;
                     }
 
@@ -509,7 +506,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                                         err.err
                                     }), false);
 
-                                retPack = new SendDataPack((int)DataDir.Notice, (int)pID, e);
+                                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, e);
                                 return;
                             }
 
@@ -578,7 +575,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 BesOutputLog.OutputError(ex.Message);
             }
 
-            retPack = new SendDataPack((int)DataDir.Notice, (int)pID, e);
+            retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, e);
         }
 
         /// <summary>
@@ -658,7 +655,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 e.IsSuccess = false;
                 e.ErrorErrID = DBErrorID.ErrorInServer;
-                retPack = new SendDataPack((int)DataDir.Notice, (int)pID, e);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, e);
                 return;
             }
 
@@ -666,7 +663,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 e.IsSuccess = false;
                 e.ErrorErrID = DBErrorID.InvalidParam;
-                retPack = new SendDataPack((int)DataDir.Notice, (int)pID, e);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, e);
                 return;
             }
 
@@ -704,7 +701,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 BesOutputLog.OutputError(ex.Message);
             }
 
-            retPack = new SendDataPack((int)DataDir.Notice, (int)pID, e);
+            retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, e);
         }
         #endregion
     }

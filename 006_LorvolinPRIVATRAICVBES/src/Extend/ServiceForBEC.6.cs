@@ -9,14 +9,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend {
     using System.Net.NetworkInformation;
     using Lorvolin.PRIVATRA.ICV.BES.Utility;
     using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
-    using Lorvolin.PRIVATRA.ICV.BES.Interface;
     using Lorvolin.PRIVATRA.ICV.Utility;
-    using Lorvolin.PRIVATRA.ICV.BES.Utility.Database;
-    using Lorvolin.PRIVATRA.ICV.BES.Extend.Database;
-    using Lorvolin.PRIVATRA.ICV.BES.Database;
-    using Lorvolin.PRIVATRA.ICV.Common;
-    using Lorvolin.PRIVATRA.ICV.BES.Base.Utility;
-    using Lorvolin.PRIVATRA.ICV.VSASTB;
 
 
     internal partial class ServiceForBEC : BesDisposable, IServiceForBEC {

@@ -36,7 +36,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 args.IsSuccess = false;
                 args.ErrorErrID = DBErrorID.InvalidParam;
-                retPack = new SendDataPack(NetworkDataKind.ReturnEvent, (UInt32)pID, args);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, args);
                 return;
             }
 
@@ -44,7 +44,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 args.IsSuccess = false;
                 args.ErrorErrID = DBErrorID.NotFindFile;
-                retPack = new SendDataPack(NetworkDataKind.ReturnEvent, (UInt32)pID, args);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, args);
                 return;
             }
 
@@ -52,7 +52,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 args.IsSuccess = false;
                 args.ErrorErrID = DBErrorID.InvalidParam;
-                retPack = new SendDataPack(NetworkDataKind.ReturnEvent, (UInt32)pID, args);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, args);
                 return;
             }
 
@@ -478,7 +478,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 // success path, so this puts back only the files still left in oldFile/copyFile,
                 // which are the ones from a failed or interrupted copy.
                 restoreOldFile(ref oldFile, ref copyFile, ref clustered, ref copyStatus);
-                retPack = new SendDataPack(NetworkDataKind.ReturnEvent, (UInt32)pID, args);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, args);
             }
         }
 

@@ -3,11 +3,9 @@ using System.Collections.Generic;
 using System.Threading;
 using Lorvolin.PRIVATRA.ICV.BES.Base;
 using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
-using Lorvolin.PRIVATRA.ICV.BES.ErrorID.Base;
 using Lorvolin.PRIVATRA.ICV.BES.Local;
 using Lorvolin.PRIVATRA.ICV.BES.Utility;
 using Lorvolin.PRIVATRA.ICV.NETWORK.Base;
-using Lorvolin.PRIVATRA.ICV.NETWORK.Utility;
 
 namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 {
@@ -212,14 +210,14 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 			{
 				e.IsSuccess = false;
 				e.ErrorErrID = DBErrorID.ErrorInServer;
-				retPack = new SendDataPack(TARGET.CONTENTS, (int)pID, e);
+				retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, e);
 				return;
 			}
 			if (param == null)
 			{
 				e.IsSuccess = false;
 				e.ErrorErrID = DBErrorID.InvalidParam;
-				retPack = new SendDataPack(TARGET.CONTENTS, (int)pID, e);
+				retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, e);
 				return;
 			}
 
@@ -250,7 +248,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 					BesOutputLog.OutputBECEventLog(BesOutputLog.StringList(BesOutputLog.StringFormat("<RES>BESExtendServerClass.ForBEC.LockedContents", param.entityID, pID, err.errID), err.err),false );
 					e.IsSuccess = false;
 					e.Error = err;
-					retPack = new SendDataPack(TARGET.CONTENTS, (int)pID, e);
+					retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, e);
 					return;
 				}
 
@@ -275,7 +273,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 					BesOutputLog.OutputBECEventLog(BesOutputLog.StringList(BesOutputLog.StringFormat("<RES>BESExtendServerClass.ForBEC.CannotGetContInfoForProcess", param.entityID, pID, err.errID), err.err),false );
 					e.IsSuccess = false;
 					e.Error = err;
-					retPack = new SendDataPack(TARGET.CONTENTS, (int)pID, e);
+					retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, e);
 					return;
 				}
 				if (detail.isUserPermission.archive == false)
@@ -284,7 +282,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 					BesOutputLog.OutputBECEventLog(BesOutputLog.StringFormat("<RES>BESExtendServerClass.Basic.NotPermission", vManager.ProcessUserID, pID), false);
 					e.IsSuccess = false;
 					e.Error.errID = DBErrorID.ContentsNoPermit;
-					retPack = new SendDataPack(TARGET.CONTENTS, (int)pID, e);
+					retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, e);
 					return;
 				}
 
@@ -295,7 +293,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 					BesOutputLog.OutputBECEventLog(BesOutputLog.StringFormat("<RES>BESExtendServerClass.ForBEC.NotMatchContStatus", pID), false);
 					e.IsSuccess = false;
 					e.Error.errID = DBErrorID.ContentsArcvStatusErr;
-					retPack = new SendDataPack(TARGET.CONTENTS, (int)pID, e);
+					retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, e);
 					return;
 				}
 
@@ -315,7 +313,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 					BesOutputLog.OutputBECEventLog(BesOutputLog.StringFormat("<RES>BESExtendServerClass.ForBEC.CannotRestoreArchive", param.entityID, err.errID), false);
 					e.IsSuccess = false;
 					e.Error.errID = DBErrorID.ContentsArcvStatusErr;
-					retPack = new SendDataPack(TARGET.CONTENTS, (int)pID, e);
+					retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, e);
 					return;
 				}
 				wrkInfo.entityID = param.entityID;
@@ -375,7 +373,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 				}
 
 				// 送信用情報
-				retPack = new SendDataPack(TARGET.CONTENTS, (int)pID, e);
+				retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, e);
 			}
 		}
 		/// --------------------------------------------------
@@ -400,7 +398,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 			{
 				e.IsSuccess = false;
 				e.ErrorErrID = DBErrorID.ErrorInServer;
-				retPack = new SendDataPack(TARGET.CONTENTS, (int)pID, e);
+				retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, e);
 				return;
 			}
 			// reqInfo is checked too, because evidenceID for the log is read from it.
@@ -408,7 +406,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 			{
 				e.IsSuccess = false;
 				e.ErrorErrID = DBErrorID.InvalidParam;
-				retPack = new SendDataPack(TARGET.CONTENTS, (int)pID, e);
+				retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, e);
 				return;
 			}
 
@@ -444,7 +442,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 			}
 
 			// 送信用情報
-			retPack = new SendDataPack(TARGET.CONTENTS, (int)pID, e);
+			retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, e);
 		}
 
 		/// --------------------------------------------------
@@ -469,14 +467,14 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 			{
 				e.IsSuccess = false;
 				e.ErrorErrID = DBErrorID.ErrorInServer;
-				retPack = new SendDataPack(TARGET.CONTENTS, (int)pID, e);
+				retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, e);
 				return;
 			}
 			if (param == null)
 			{
 				e.IsSuccess = false;
 				e.ErrorErrID = DBErrorID.InvalidParam;
-				retPack = new SendDataPack(TARGET.CONTENTS, (int)pID, e);
+				retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, e);
 				return;
 			}
 
@@ -512,7 +510,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 			}
 
 			// 送信用情報
-			retPack = new SendDataPack(TARGET.CONTENTS, (int)pID, e);
+			retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, e);
 		}
 
 		/// --------------------------------------------------
@@ -534,14 +532,14 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 			{
 				e.IsSuccess = false;
 				e.ErrorErrID = DBErrorID.ErrorInServer;
-				retPack = new SendDataPack(TARGET.CONTENTS, (int)pID, e);
+				retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, e);
 				return;
 			}
 			if (param == null)
 			{
 				e.IsSuccess = false;
 				e.ErrorErrID = DBErrorID.InvalidParam;
-				retPack = new SendDataPack(TARGET.CONTENTS, (int)pID, e);
+				retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, e);
 				return;
 			}
 
@@ -559,7 +557,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 			}
 
 			// 送信用情報
-			retPack = new SendDataPack(TARGET.CONTENTS, (int)pID, e);
+			retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, e);
 		}
 	}
 }

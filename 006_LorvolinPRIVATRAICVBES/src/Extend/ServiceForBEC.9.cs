@@ -32,13 +32,13 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             if (cManager == null) {
                 retEventArgs.IsSuccess    = false;
                 retEventArgs.ErrorErrID   = DBErrorID.ErrorInServer;
-                retPack                   = new SendDataPack(SendTo.CLIENT, (int)pID, retEventArgs);
+                retPack                   = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, retEventArgs);
                 return;
             }
             if (param == null) {
                 retEventArgs.IsSuccess    = false;
                 retEventArgs.ErrorErrID   = DBErrorID.InvalidParam;
-                retPack                   = new SendDataPack(SendTo.CLIENT, (int)pID, retEventArgs);
+                retPack                   = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, retEventArgs);
                 return;
             }
             // On failure the whole DBErrorInfo goes back to the client, not just an error ID, so
@@ -53,7 +53,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 BesOutputLog.OutputBECEventLog(BesOutputLog.StringList(new string[] { BesOutputLog.StringFormat("<RES>BESExtendServerClass.ForBEC.CannotChangeOfficerField", param.entityID, resError.errID), resError.err }),
                                     false);
             }
-            retPack                       = new SendDataPack(SendTo.CLIENT, (int)pID, retEventArgs);
+            retPack                       = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, retEventArgs);
         }
         /// <summary>
         /// Archives a content item together with its linked MP4 items. The steps are lock, search
@@ -74,14 +74,14 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 retEventArgs.IsSuccess          = false;
                 retEventArgs.ErrorErrID         = DBErrorID.ErrorInServer;
-                retPack                         = new SendDataPack(SendTo.CLIENT, (int)pID, retEventArgs);
+                retPack                         = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, retEventArgs);
                 return;
             }
             if (param == null)
             {
                 retEventArgs.IsSuccess          = false;
                 retEventArgs.ErrorErrID         = DBErrorID.InvalidParam;
-                retPack                         = new SendDataPack(SendTo.CLIENT, (int)pID, retEventArgs);
+                retPack                         = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, retEventArgs);
                 return;
             }
             ContentsGetInfomation   pInfo           = new ContentsGetInfomation();
@@ -104,7 +104,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                                     false);
                     retEventArgs.IsSuccess    = false;
                     retEventArgs.Error        = resError;
-                    retPack                   = new SendDataPack(SendTo.CLIENT, (int)pID, retEventArgs);
+                    retPack                   = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, retEventArgs);
                     return;
                 }                
                 // Once LockContents succeeds, the lock is addressed by the returned lockID. The
@@ -141,7 +141,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                                     false);                    
                     retEventArgs.IsSuccess = false;
                     retEventArgs.Error     = resError;
-                    retPack                = new SendDataPack(SendTo.CLIENT, (int)pID, retEventArgs);
+                    retPack                = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, retEventArgs);
                     return;
                 }
                 // A null result or a null list means there are no linked items. The parent is
@@ -191,7 +191,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                         false);
                         retEventArgs.IsSuccess = false;
                         retEventArgs.Error = resError;
-                        retPack = new SendDataPack(SendTo.CLIENT, (int)pID, retEventArgs);
+                        retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, retEventArgs);
                         return;
                     }
                     // A single item without archive permission stops the whole run, including the
@@ -201,7 +201,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                         BesOutputLog.OutputBECEventLog(BesOutputLog.StringFormat("<RES>BESExtendServerClass.Basic.NotPermission", vManager.ProcessUserID, pID), false);
                         retEventArgs.IsSuccess = false;
                         retEventArgs.Error.errID = DBErrorID.ContentsNoPermit;
-                        retPack = new SendDataPack(SendTo.CLIENT, (int)pID, retEventArgs);
+                        retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, retEventArgs);
                         return;
                     }
                     if (contDetailInfo.entity.status != ContentsStatus.NormalArea && contDetailInfo.entity.status != ContentsStatus.NormalArea)
@@ -209,7 +209,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                         BesOutputLog.OutputBECEventLog(BesOutputLog.StringFormat("<RES>BESExtendServerClass.ForBEC.NotMatchContStatus", pID), false);
                         retEventArgs.IsSuccess = false;
                         retEventArgs.Error.errID = DBErrorID.ContentsArcvStatusErr;
-                        retPack = new SendDataPack(SendTo.CLIENT, (int)pID, retEventArgs);
+                        retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, retEventArgs);
                         return;
                     }
                     // registPath is the location stored in the database. path is the folder that
@@ -418,7 +418,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     settingChange.Dispose();
                     settingChange        = null;
                 }
-                retPack                  = new SendDataPack(SendTo.CLIENT, (int)pID, retEventArgs);
+                retPack                  = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, retEventArgs);
             }
         }
 
@@ -461,7 +461,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 retEventArgs.IsSuccess          = false;
                 retEventArgs.ErrorErrID         = DBErrorID.ErrorInServer;
-                retPack                         = new SendDataPack(SendTo.CLIENT, (int)pID, retEventArgs);                
+                retPack                         = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, retEventArgs);                
                 return;
             }
             // A request with no reqInfo is treated the same as a missing request.
@@ -469,7 +469,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 retEventArgs.IsSuccess          = false;
                 retEventArgs.ErrorErrID         = DBErrorID.InvalidParam;
-                retPack                         = new SendDataPack(SendTo.CLIENT, (int)pID, retEventArgs);
+                retPack                         = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, retEventArgs);
                 return;
             }
             try
@@ -496,7 +496,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                                                false);
                 BesOutputLog.OutputError(e.Message);
             }
-            retPack                         = new SendDataPack(SendTo.CLIENT, (int)pID, retEventArgs);           
+            retPack                         = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, retEventArgs);           
         }
         /// <summary>
         /// Reads a retention period. On success the int result goes to the client in UserData.
@@ -511,14 +511,14 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 retEventArgs.IsSuccess          = false;
                 retEventArgs.ErrorErrID         = DBErrorID.ErrorInServer;
-                retPack                         = new SendDataPack(SendTo.CLIENT, (int)pID, retEventArgs);
+                retPack                         = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, retEventArgs);
                 return;
             }
             if (param == null)
             {
                 retEventArgs.IsSuccess          = false;
                 retEventArgs.ErrorErrID         = DBErrorID.InvalidParam;
-                retPack                         = new SendDataPack(SendTo.CLIENT, (int)pID, retEventArgs);
+                retPack                         = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, retEventArgs);
                 return;
             }
             try
@@ -541,7 +541,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 retEventArgs.ErrorErrID = DBErrorID.ErrorInServer;
                 BesOutputLog.OutputError(e.Message);
             }
-            retPack                         = new SendDataPack(SendTo.CLIENT, (int)pID, retEventArgs);           
+            retPack                         = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, retEventArgs);           
         }
         /// <summary>
         /// Reads the remaining retention for the item through the manager and returns it the same
@@ -556,14 +556,14 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 retEventArgs.IsSuccess          = false;
                 retEventArgs.ErrorErrID         = DBErrorID.ErrorInServer;
-                retPack                         = new SendDataPack(SendTo.CLIENT, (int)pID, retEventArgs);
+                retPack                         = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, retEventArgs);
                 return;
             }
             if (param == null)
             {
                 retEventArgs.IsSuccess          = false;
                 retEventArgs.ErrorErrID         = DBErrorID.InvalidParam;
-                retPack                         = new SendDataPack(SendTo.CLIENT, (int)pID, retEventArgs);
+                retPack                         = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, retEventArgs);
                 return;
             }
             try
@@ -586,7 +586,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 retEventArgs.ErrorErrID = DBErrorID.ErrorInServer;
                 BesOutputLog.OutputError(e.Message);
             }
-            retPack                         = new SendDataPack(SendTo.CLIENT, (int)pID, retEventArgs);           
+            retPack                         = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, retEventArgs);           
         }
         #endregion
     }

@@ -217,6 +217,15 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             }
             return BesErrorID.ErrorSuccess;
         }
+
+        protected override bool Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                Stop();
+            }
+            return true;
+        }
         #endregion
 
         #region << TCPの受信処理 >>

@@ -5,8 +5,8 @@ using System.Threading;
 using System.Windows.Forms;
 using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
 using Lorvolin.PRIVATRA.ICV.BES.Local;
-using Lorvolin.PRIVATRA.ICV.BES.Param;
 using Lorvolin.PRIVATRA.ICV.FESDK;
+using Lorvolin.PRIVATRA.ICV.COMMON;
 
 namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 {

@@ -6,11 +6,8 @@ using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
 using System.Threading;
 using System.Net;
 using System.ServiceProcess;
-using Lorvolin.PRIVATRA.ICV.BES.Contents;
 using System.Management;
-using Lorvolin.PRIVATRA.ICV.BES.Channel;
 using Lorvolin.PRIVATRA.ICV.BES.Base;
-using CMS.ICVWebServerAccess;
 
 namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 {

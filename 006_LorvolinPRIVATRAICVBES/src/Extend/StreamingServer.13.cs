@@ -6,13 +6,9 @@ using System.Net.Sockets;
 using System.Threading;
 using Lorvolin.PRIVATRA.ICV.BES.Local;
 using Lorvolin.PRIVATRA.ICV.FESDK;
-using Lorvolin.PRIVATRA.ICV.CommonParam;
 using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
 using System.Xml.Serialization;
 using System.Linq;
-using Lorvolin.PRIVATRA.ICV.BES.Server.FEControl;
-using Lorvolin.PRIVATRA.ICV.BES.Server.BESControl;
-using Lorvolin.PRIVATRA.ICV.BES.Control;
 
 namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 {

@@ -2,7 +2,6 @@ using System;
 using System.Reflection;
 using System.Collections.Generic;
 using System.Xml.Serialization;
-using ICVNWI = Lorvolin.PRIVATRA.ICV.NWINFO;
 using Lorvolin.PRIVATRA.ICV.BES.Local;
 using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
 using Lorvolin.PRIVATRA.ICV.COMMON;
@@ -315,7 +314,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             /// +	2012.XX.XX	Ver 2.6		新規作成
             /// -	2017.10.XX	Ver 2.9		過去バージョンより移管
             /// </history>
-            public static StrmOfficerInfo[] ConvertFEData(FESDK.OfficerInfo data, out string[] fieldName, out string[] fieldValue)
+            public static StrmOfficerInfo[] ConvertFEData(COMMON.OfficerInfo data, out string[] fieldName, out string[] fieldValue)
             {
                 fieldName = null;
                 fieldValue = null;

@@ -1,5 +1,4 @@
 using System;
-using Lorvolin.PRIVATRA.ICV.BES.Remote;
 using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
 using Lorvolin.PRIVATRA.ICV.BES.Local;
 using System.Xml;

@@ -3,14 +3,8 @@ using System.Collections.Generic;
 using System.Xml;
 using Lorvolin.PRIVATRA.ICV.NETWORK.Base;
 using Lorvolin.PRIVATRA.ICV.NETWORK.ErrorID;
-using Lorvolin.PRIVATRA.ICV.BES.VPUControl;
-using Lorvolin.PRIVATRA.ICV.BES.VPUWrap.Mk25;
 using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
 using Lorvolin.PRIVATRA.ICV.BES.Local;
-using Lorvolin.PRIVATRA.ICV.BES.LocalObject;
-using Lorvolin.PRIVATRA.ICV.BES.RemotingObject;
-using Lorvolin.PRIVATRA.ICV.BES.WcfClient;
-using Lorvolin.PRIVATRA.ICV.BES.FTPClient;
 
 namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 {

@@ -8,8 +8,6 @@ using System.Diagnostics;
 using Lorvolin.PRIVATRA.ICV.BES.Local;
 using Lorvolin.PRIVATRA.ICV.COMMON;
 using Lorvolin.PRIVATRA.ICV.NETWORK.Base;
-using Lorvolin.PRIVATRA.ICV.NETWORK.Base.Types;
-using Lorvolin.PRIVATRA.ICV.NETWORK.Common;
 using Lorvolin.PRIVATRA.ICV.NETWORK.ErrorID;
 using Lorvolin.PRIVATRA.ICV.NETWORK.Local;
 namespace Lorvolin.PRIVATRA.ICV.BES.Extend

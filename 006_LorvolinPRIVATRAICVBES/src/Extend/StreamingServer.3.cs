@@ -8,11 +8,6 @@ using Lorvolin.PRIVATRA.ICV.BES;
 using Lorvolin.PRIVATRA.ICV.BES.Local;
 using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
 using Lorvolin.PRIVATRA.ICV.NETWORK.Base;
-using Lorvolin.PRIVATRA.ICV.NETWORK.Base.Command;
-using Lorvolin.PRIVATRA.ICV.NETWORK.StreamingControl;
-using Lorvolin.PRIVATRA.ICV.CLIENT;
-using Lorvolin.PRIVATRA.ICV.LICENSE;
-using Lorvolin.PRIVATRA.ICV.COMMON.ENCRYPTION;
 
 using System.Linq;
 

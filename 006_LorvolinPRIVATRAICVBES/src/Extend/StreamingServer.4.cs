@@ -8,7 +8,6 @@ using Lorvolin.PRIVATRA.ICV.COMMON;
 using Lorvolin.PRIVATRA.ICV.BES.Base;
 using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
 using Lorvolin.PRIVATRA.ICV.BES.Local;
-using Lorvolin.PRIVATRA.ICV.NETWORK.Config;
 using Lorvolin.PRIVATRA.ICV.NETWORK.Base;
 
 namespace Lorvolin.PRIVATRA.ICV.BES.Extend

@@ -5,8 +5,6 @@ using Lorvolin.PRIVATRA.ICV.NETWORK.Base;
 using Lorvolin.PRIVATRA.ICV.BES.Base;
 using Lorvolin.PRIVATRA.ICV.BES.Local;
 using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
-using BBC_L = Lorvolin.DORMEVEX.CRUISE.BBC2.BBC_L;
-using BBC_R = Lorvolin.DORMEVEX.CRUISE.BBC2.BBC_R;
 
 namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 {
@@ -17,19 +15,6 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
         /// </summary>
         protected partial class StreamingEventCommon : StreamingEventBase
         {
-            /// <summary>
-            /// Port, command and keep-alive settings shared by streaming events; the units of the
-            /// interval fields are not fixed here.
-            /// </summary>
-            public struct ParameterCOM
-            {
-                public int ctrlPort;
-                public int strmCommandForFE;
-                public int keepAliveGuestInterval;
-                public int keepAliveTargetInterval;
-                public int chkKeepAliveInterval;
-            }
-
             /// <summary>
             /// 通知プロセス 初期設定完了
             /// </summary>

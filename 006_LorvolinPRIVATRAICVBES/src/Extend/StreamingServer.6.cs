@@ -4,10 +4,7 @@ using System.Net;
 using System.ServiceProcess;
 
 using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
-using Lorvolin.PRIVATRA.ICV.BES.Common;
 using Lorvolin.PRIVATRA.ICV.BES.Local;
-using Lorvolin.PRIVATRA.ICV.BES.IF;
-using Lorvolin.PRIVATRA.ICV.BES.IF.TransferData;
 using Lorvolin.PRIVATRA.ICV.COMMON;
 using Lorvolin.PRIVATRA.ICV.FESDK;
 

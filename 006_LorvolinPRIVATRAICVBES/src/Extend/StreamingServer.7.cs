@@ -7,7 +7,6 @@ using Lorvolin.PRIVATRA.ICV.BES.Local;
 using Lorvolin.PRIVATRA.ICV.NETWORK.Base;
 using Lorvolin.PRIVATRA.ICV.NETWORK.ErrorID;
 using Lorvolin.PRIVATRA.ICV.FESDK;
-using Lorvolin.PRIVATRA.ICV.Utils;
 using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
 using Lorvolin.PRIVATRA.ICV.BES.Extend;
 

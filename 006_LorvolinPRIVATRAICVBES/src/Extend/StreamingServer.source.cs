@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
-using Lorvolin.PRIVATRA.ICV.BES.IF;
 using Lorvolin.PRIVATRA.ICV.BES.Local;
 using ResultCode = Lorvolin.PRIVATRA.ICV.FESDK.ResultCode;
 
@@ -575,7 +574,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 
                         // ConvertFEData yields the officer list and fills the field names and
                         // values through its out parameters.
-                        info = VPUCommand.ConvertFEData((FESDK.OfficerInfo) ret[1], out fieldName, out fieldValue);
+                        info = VPUCommand.ConvertFEData((COMMON.OfficerInfo) ret[1], out fieldName, out fieldValue);
 
                         // HardwareInfo 更新
                         try
@@ -586,7 +585,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                             // readers from seeing a mix of old and new officer data.
                             lock (lockHdInfo)
                             {
-                                FESDK.OfficerInfo off = (FESDK.OfficerInfo) ret[1];
+                                COMMON.OfficerInfo off = (COMMON.OfficerInfo) ret[1];
                                 // Officer 1 and officer 2 are each taken only if the name list
                                 // exists and is long enough. Otherwise the slot is cleared to
                                 // null, so a shorter list removes a stale name.

@@ -1,7 +1,5 @@
 using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
 using Lorvolin.PRIVATRA.ICV.BES.Local;
-using Lorvolin.PRIVATRA.ICV.BES.Streaming;
-using Lorvolin.PRIVATRA.ICV.BES.Target;
 using Lorvolin.PRIVATRA.ICV.FESDK;
 using Lorvolin.PRIVATRA.ICV.NETWORK.ErrorID;
 using System;

@@ -4,10 +4,6 @@ using Lorvolin.PRIVATRA.ICV.BES.Local;
 using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
 using Lorvolin.PRIVATRA.ICV.NETWORK.Base;
 using Lorvolin.PRIVATRA.ICV.NETWORK.ErrorID;
-using Lorvolin.PRIVATRA.ICV.NETWORK.FEBase;
-using Lorvolin.PRIVATRA.ICV.BES.ExternalAccessBase;
-using Lorvolin.PRIVATRA.ICV.BES.ExternalAccessBase.CMStatusBase;
-using Lorvolin.PRIVATRA.ICV.BES.ExternalAccessBase.CMStatusBase.FEStatus;
 
 namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 {

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Threading;
 using System.Xml.Serialization;
 
-using Lorvolin.PRIVATRA.ICV.HWControl;
 using Lorvolin.PRIVATRA.ICV.NETWORK.Base;
 using Lorvolin.PRIVATRA.ICV.NETWORK.ErrorID;
 using Lorvolin.PRIVATRA.ICV.Utility;

@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
 using Lorvolin.PRIVATRA.ICV.BES.Base;
-using Lorvolin.PRIVATRA.ICV.BES.Logger;
 using Lorvolin.PRIVATRA.ICV.BES.Extend;
 using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
-using Lorvolin.PRIVATRA.P2PC.Base;
 using Lorvolin.PRIVATRA.ICV.Utility;
 using Lorvolin.PRIVATRA.ICV.NETWORK.Base;
 using Lorvolin.PRIVATRA.ICV.NETWORK.ErrorID;

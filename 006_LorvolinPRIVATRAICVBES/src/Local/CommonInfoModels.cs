@@ -1,6 +1,4 @@
 using Lorvolin.PRIVATRA.ICV.NETWORK.Base;
-using Lorvolin.PRIVATRA.ICV.Interface;
-using Lorvolin.PRIVATRA.ICV.BES.DataBase;
 
 namespace Lorvolin.PRIVATRA.ICV.BES.Local
 {

@@ -6,14 +6,11 @@ using System.Windows.Forms;
 using System.Security.Cryptography;
 
 using Lorvolin.PRIVATRA.ICV.Utility;
-using Lorvolin.PRIVATRA.ICV.Utility.GarbageListFile;
 using Lorvolin.PRIVATRA.ICV.NETWORK.ErrorID;
 using Lorvolin.PRIVATRA.ICV.NETWORK;
 using Lorvolin.PRIVATRA.ICV.BES.Utility;
 using Lorvolin.PRIVATRA.ICV.BES.Base;
 using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
-using Lorvolin.PRIVATRA.ICV.Logger.AS1010;
-using Lorvolin.PRIVATRA.ICV.Logger.LogClasses;
 using System.Diagnostics.Eventing;
 
 namespace Lorvolin.PRIVATRA.ICV.BES.Local

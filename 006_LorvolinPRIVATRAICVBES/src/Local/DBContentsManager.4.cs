@@ -5,19 +5,14 @@ using System.IO;
 using Lorvolin.PRIVATRA.ICV.BES.Base;
 using UL = Lorvolin.PRIVATRA.ICV.NETWORK.ErrorID;
 using BE = Lorvolin.PRIVATRA.ICV.BES.ErrorID;
-using Lorvolin.PRIVATRA.ICV.BES.Base.Common;
-using Lorvolin.PRIVATRA.ICV.BES.Base.ML;
 using System.Data.SqlTypes;
 using Lorvolin.PRIVATRA.ICV.BES.Utility;
-using BesSdkException;
 using Lorvolin.PRIVATRA.ICV.NETWORK.ErrorID;
-using AS_MULTI_COMP;
 using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
 using Lorvolin.PRIVATRA.ICV.Utility;
 
 namespace Lorvolin.PRIVATRA.ICV.BES.Local
 {
-    using Lorvolin.PRIVATRA.ICV.NETWORK.Utility;
 
     /// <summary>
     /// SAP内部で使用する様に、既に検証メソッドとして定義されているメソッドに対して、検証メソッド内の変更を極力抑えるためのメソッド定義クラス

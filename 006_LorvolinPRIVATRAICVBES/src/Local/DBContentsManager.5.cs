@@ -5,7 +5,6 @@ using System.Text;
 using System.IO;
 
 using Lorvolin.PRIVATRA.ICV.Utility;
-using Lorvolin.PRIVATRA.ICV.Utility.ErrorID;
 using Lorvolin.PRIVATRA.ICV.COMMON;
 using Lorvolin.PRIVATRA.ICV.FESDK;
 using Lorvolin.PRIVATRA.ICV.BES.Base;

@@ -9,27 +9,11 @@ using Lorvolin.PRIVATRA.ICV.BES.Utility;
 using Lorvolin.PRIVATRA.ICV.BES.Base;
 using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
 using ULErr = Lorvolin.PRIVATRA.ICV.NETWORK.ErrorID.ULErrorID;
-using Lorvolin.PRIVATRA.ICV.BEC.Accessor;
-using Lorvolin.PRIVATRA.ICV.BES.Include;
-using Lorvolin.PRIVATRA.ICV.AX;
-using Lorvolin.PRIVATRA.ICV.DB.Operator;
-using Lorvolin.PRIVATRA.ICV.DB.Operator.Manager;
-using Lorvolin.PRIVATRA.ICV.DB.Operator.Table;
-using Lorvolin.PRIVATRA.ICV.DB.Utility;
-using APath = Lorvolin.PRIVATRA.ICV.AX.Path;
-using APath_W = Lorvolin.PRIVATRA.ICV.AX.Path_W;
-using Lorvolin.PRIVATRA.ICV.FEWrapperManaged;
 using Lorvolin.PRIVATRA.ICV.COMMON;
-using Lorvolin.PRIVATRA.ICV.COMMON.Log;
-using Lorvolin.PRIVATRA.ICV.Include;
 using Lorvolin.PRIVATRA.ICV.NETWORK.Base;
-using Lorvolin.PRIVATRA.ICV.COMMON.AntiVirus;
 using Lorvolin.PRIVATRA.ICV.EventPathLib;
-using Lorvolin.PRIVATRA.ICV.COMMON.ICV_XML_Parser;
-using Lorvolin.PRIVATRA.ICV.COMMON.CodeConvertTable;
-using Lorvolin.PRIVATRA.ICV.COMMON.GpsData;
+using static Lorvolin.PRIVATRA.ICV.COMMON.ICV_XML_Parser;
 using Lorvolin.PRIVATRA.ICV.Utility;
-using LCM = Lorvolin.PRIVATRA.ICV.License;
 using Lorvolin.PRIVATRA.ICV.NETWORK.ErrorID;
 
 

@@ -7,13 +7,11 @@ using System.Text.RegularExpressions;
 namespace Lorvolin.PRIVATRA.ICV.BES.Local
 {
     using Lorvolin.PRIVATRA.ICV.BES.Base;
-    using Lorvolin.PRIVATRA.ICV.BES.ContentsManage;
     using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
     using Lorvolin.PRIVATRA.ICV.BES.Utility;
     using Lorvolin.PRIVATRA.ICV.COMMON;
     using Lorvolin.PRIVATRA.ICV.EventPathLib;
     using Lorvolin.PRIVATRA.ICV.NETWORK.ErrorID;
-    using Lorvolin.UISG.DSG1.Misc.DatabaseCommon;
 
     internal partial class DBContentsManager
     {

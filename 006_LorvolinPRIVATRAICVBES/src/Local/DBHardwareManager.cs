@@ -14,7 +14,6 @@ using Lorvolin.PRIVATRA.ICV.COMMON;
 using Lorvolin.PRIVATRA.ICV.FESDK;
 using Lorvolin.PRIVATRA.ICV.Encryptions;
 using Lorvolin.PRIVATRA.ICV.BES.Utility;
-using Lorvolin.PRIVATRA.ICV.Bwc2SettingLibrary;
 
 namespace Lorvolin.PRIVATRA.ICV.BES.Local
 {

@@ -3,7 +3,6 @@ using System.IO;
 using ULNW=Lorvolin.PRIVATRA.ICV.NETWORK;
 using ULErrID=Lorvolin.PRIVATRA.ICV.NETWORK.ErrorID.ULErrorID;
 using ULErrUtl=Lorvolin.PRIVATRA.ICV.NETWORK.ErrorID.ULErrorUtl;
-using BESDC=Lorvolin.PRIVATRA.ICV.BES.Database;
 
 
 namespace Lorvolin.PRIVATRA.ICV.BES.Local

@@ -10,10 +10,7 @@ using System.IO;
 using System.Runtime.Remoting;
 using System.Security.AccessControl;
 using System.Runtime.InteropServices;
-using Lorvolin.PRIVATRA.ICV.BES.DataBase;
 using Lorvolin.PRIVATRA.ICV.BES.Utility;
-using Lorvolin.PRIVATRA.ICV.BES.CoreComponents;
-using Lorvolin.PRIVATRA.ICV.Interface;
 
 namespace Lorvolin.PRIVATRA.ICV.BES.Local{
     /// <summary>

@@ -4,11 +4,7 @@ using System.Runtime.Remoting;
 using Lorvolin.PRIVATRA.ICV.BES.Base;
 using Lorvolin.PRIVATRA.ICV.BES.Utility;
 using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
-using Lorvolin.PRIVATRA.ICV.BES.DataAccess.SQL;
-using Lorvolin.PRIVATRA.ICV.BES.Configuration;
-using Lorvolin.PRIVATRA.ICV.BES.RemoteProxy.AWS;
 using Lorvolin.PRIVATRA.ICV.BES.RemoteProxy;
-using Lorvolin.PRIVATRA.ICV.BES.ObjectResource;
 
 namespace Lorvolin.PRIVATRA.ICV.BES.Local
 {

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using Lorvolin.PRIVATRA.ICV.BES.Base;
 using Lorvolin.PRIVATRA.ICV.BES.Utility;
-using Lorvolin.PRIVATRA.ICV.MPEG2ACTIVEX;
 
 namespace Lorvolin.PRIVATRA.ICV.BES.Local
 {

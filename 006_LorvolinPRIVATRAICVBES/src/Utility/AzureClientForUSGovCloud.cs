@@ -1,7 +1,6 @@
 using Microsoft.Azure.Storage;
 using Microsoft.Azure.Storage.Blob;
 using Lorvolin.PRIVATRA.ICV.BES.Local;
-using Lorvolin.PRIVATRA.ICV.Common.Net;
 using Lorvolin.PRIVATRA.ICV.Encryptions;
 using Lorvolin.PRIVATRA.ICV.Utility;
 

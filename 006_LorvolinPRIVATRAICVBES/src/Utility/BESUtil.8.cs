@@ -5,22 +5,10 @@ using System.ServiceProcess;
 using System.Xml;
 using System.Globalization;
 using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
-using Lorvolin.PRIVATRA.ICV.BES.ErrorLog;
-using Lorvolin.PRIVATRA.ICV.SETTING_XML;
 using System.DirectoryServices.AccountManagement;
 using Lorvolin.PRIVATRA.ICV.COMMON;
-using Lorvolin.PRIVATRA.ICV.BES.ErrorID.Utility;
 using Lorvolin.PRIVATRA.ICV.BES.Base;
-using Lorvolin.PRIVATRA.ICV.BES.Base.ContentsAddInfo;
-using Lorvolin.PRIVATRA.ICV.BES.ContentsAccess;
-using Lorvolin.PRIVATRA.ICV.BES.Base.ContentsBookmark;
-using Lorvolin.PRIVATRA.ICV.BES.SDKUtility;
-using Lorvolin.PRIVATRA.ICV.BES.Base.ContentsInfo;
 using System.Web;
-using Lorvolin.PRIVATRA.ICV.BES.ManipulateSetting;
-using Lorvolin.PRIVATRA.ICV.UTILITY;
-using Lorvolin.PRIVATRA.ICV.NW_INTERFACE;
-using Lorvolin.PRIVATRA.ICV.BES.RandomString;
 
 namespace Lorvolin.PRIVATRA.ICV.BES.Utility
 {

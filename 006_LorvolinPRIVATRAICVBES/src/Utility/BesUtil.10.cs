@@ -8,17 +8,11 @@ using Lorvolin.PRIVATRA.ICV.BES.Base;
 using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
 using System.ServiceProcess;
 using Lorvolin.PRIVATRA.ICV.BES.Local;
-using Lorvolin.PRIVATRA.ICV.BES.SecurityAccess;
-using OSDateLib;
 using System.Linq;
 using Lorvolin.PRIVATRA.ICV.FE;
 using System.Security.Cryptography;
 using Microsoft.Azure.Storage.Blob.Protocol;
 using System.Security;
-using Lorvolin.PRIVATRA.ICV.BES.UploadAgent;
-using Lorvolin.PRIVATRA.ICV.BES.DataManagement;
-using ICVNW_Info;
-using Lorvolin.PRIVATRA.ICV.NWINFO;
 
 namespace Lorvolin.PRIVATRA.ICV.BES.Utility
 {

@@ -7,14 +7,9 @@ using System.Windows;
 using System.Net;
 
 using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
-using C2L = Lorvolin.PRIVATRA.ICV.COMMON.LanguageMasterL;
 using Lorvolin.PRIVATRA.ICV.BES.Base;
 using Lorvolin.PRIVATRA.ICV.COMMON;
 using Lorvolin.PRIVATRA.ICV.BES.Local;
-using Lorvolin.PRIVATRA.ICV.SMD.Base.SalesInfo;
-using PACSMS5.Phys;
-using Bwc2GWEEPREXRLib;
-using Lorvolin.PRIVATRA.ICV.BES.Database;
 using Microsoft.Azure.Storage.DataMovement;
 using Microsoft.Azure.Storage.Blob;
 using Microsoft.Azure.Storage;

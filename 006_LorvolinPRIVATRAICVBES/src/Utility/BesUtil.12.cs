@@ -3,21 +3,15 @@ using System.Collections.Generic;
 using System.IO;
 using System.Security.AccessControl;
 using System.Security.Principal;
-using Lorvolin.PRIVATRA.ICV.AddonService;
 using Lorvolin.PRIVATRA.ICV.BES.Base;
 using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
 using Lorvolin.PRIVATRA.ICV.BES.Local;
-using Lorvolin.PRIVATRA.ICV.ParserXML;
-using Lorvolin.PRIVATRA.ICV.Auth;
-using Utl = Lorvolin.PRIVATRA.ICV.Util;
-using Lorvolin.PRIVATRA.ICV.iC2Encryptions;
 using System.Windows.Forms;
 using System.ServiceProcess;
 using System.Xml.Schema;
 using Microsoft.Azure.Storage;
 using Microsoft.Azure.Storage.Auth;
 using Microsoft.Azure.Storage.Blob;
-using STORAGE = Lorvolin.PRIVATRA.ICV.BES.Storage;
 using Microsoft.Azure.Storage.DataMovement;
 
 namespace Lorvolin.PRIVATRA.ICV.BES.Utility

@@ -6,14 +6,9 @@ using Microsoft.Win32;
 
 using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
 using Lorvolin.PRIVATRA.ICV.BES.Base;
-using Lorvolin.PRIVATRA.ICV.BES.Info;
-using Lorvolin.PRIVATRA.ICV.RObject;
-using Lorvolin.PRIVATRA.ICV.BES.Protocol.Authority;
 using Lorvolin.PRIVATRA.ICV.Utility;
 using Lorvolin.PRIVATRA.ICV.BES.Local;
 using System.Windows.Forms;
-using Lorvolin.PRIVATRA.ICV.License;
-using Lorvolin.PRIVATRA.ICV.BES.Resource;
 
 namespace Lorvolin.PRIVATRA.ICV.BES.Utility
 {

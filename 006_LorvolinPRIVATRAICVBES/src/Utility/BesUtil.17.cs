@@ -4,7 +4,6 @@ using System.Linq;
 using System.IO;
 using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
 using System.Net;
-using SettingStruct;
 using Lorvolin.PRIVATRA.ICV.BES.Local;
 using Lorvolin.PRIVATRA.ICV.BES.Base;
 

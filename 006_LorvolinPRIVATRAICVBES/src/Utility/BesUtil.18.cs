@@ -11,7 +11,7 @@ using System.Runtime.InteropServices;
 
 namespace Lorvolin.PRIVATRA.ICV.BES.Utility
 {
-    static partial class BesUtil
+    internal partial class BesUtil
     {
         /// <summary>
         /// Synchronized locks the whole type, so two threads cannot both find the ID empty and each

@@ -1,8 +1,6 @@
 using System;
 using System.Security.Permissions;
-using Lorvolin.PRIVATRA.ICV.COMMON.Logger;
 using System.IO;
-using Lorvolin.PRIVATRA.ICV.COMMON.OleDBAccess;
 using Lorvolin.PRIVATRA.ICV.BES.Local;
 using Lorvolin.PRIVATRA.ICV.BES.Extend;
 using Lorvolin.PRIVATRA.ICV.BES.Base;

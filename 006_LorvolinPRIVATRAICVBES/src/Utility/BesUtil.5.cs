@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Lorvolin.PRIVATRA.ICV.BES.Base;
 using System.IO;
 using Lorvolin.PRIVATRA.ICV.BES.Local;
-using Lorvolin.PRIVATRA.ICV.BES.AccessDBDefine;
 using Lorvolin.PRIVATRA.ICV.COMMON;
 
 namespace Lorvolin.PRIVATRA.ICV.BES.Utility

@@ -4,17 +4,12 @@ using System.Windows.Forms;
 using System.IO;
 using System.Net.Sockets;
 using System.Linq;
-using Lorvolin.PRIVATRA.ICV.MMS.Localize;
 using Lorvolin.PRIVATRA.ICV.BES.Base;
 using Lorvolin.PRIVATRA.ICV.BES.Local;
 using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
-using Lorvolin.PRIVATRA.ICV.BES.Encryptor;
-using Bwc2SettingLibrary;
 using System.Net.NetworkInformation;
 using System.Collections.Generic;
-using WcamAgentWrap;
 using System.Security.Authentication;
-using ICVMpegConvertTool;
 using System.Text;
 
 namespace Lorvolin.PRIVATRA.ICV.BES.Utility

@@ -1,7 +1,6 @@
 using Lorvolin.PRIVATRA.ICV.BES.Base;
 using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
 using Lorvolin.PRIVATRA.ICV.BES.Local;
-using Lorvolin.PRIVATRA.ICV.COMMON.Logger;
 using Lorvolin.PRIVATRA.ICV.Utility;
 using System;
 using System.Collections.Generic;
@@ -9,8 +8,6 @@ using System.DirectoryServices.AccountManagement;
 using System.IO;
 using System.Security.Principal;
 using System.Xml;
-using Accreditation = Lorvolin.PRIVATRA.ICV.BES.Base.DataContracts.Accreditation;
-using NWDataRec = Lorvolin.PRIVATRA.ICV.RemoteHostViewClass.NWDataRec;
 
 namespace Lorvolin.PRIVATRA.ICV.BES.Utility
 {

@@ -1,4 +1,3 @@
-using Lorvolin.PRIVATRA.ICV.BES.COMMON;
 using Lorvolin.PRIVATRA.ICV.COMMON;
 using System;
 using System.Collections.Generic;
@@ -9,9 +8,7 @@ using System.IO;
 using Lorvolin.PRIVATRA.ICV.BES.Base;
 using System.Windows.Forms;
 using Lorvolin.PRIVATRA.ICV.BES.Local;
-using Lorvolin.PRIVATRA.ICV.BES.BaseDB;
 using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
-using Lorvolin.PRIVATRA.ICV.BES.Configration;
 
 namespace Lorvolin.PRIVATRA.ICV.BES.Utility
 {
@@ -53,45 +50,11 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
             ref int resume_handle
         );
 
-        [StructLayout(LayoutKind.Sequential)]
-        public struct NETRESOURCE
-        {
-            public int dwScope;
-            public int dwType;
-            public int dwDisplayType;
-            public int dwUsage;
-            public string lpLocalName;
-            public string lpRemoteName;
-            public string lpComment;
-            public string lpProvider;
-        }
-
         [DllImport("mpr.dll", CharSet = CharSet.Unicode)]
         static extern int WNetAddConnection2(ref NETRESOURCE lpNetResource, string lpPassword, string lpUsername, int dwFlags);
 
         [DllImport("mpr.dll", CharSet = CharSet.Unicode)]
         static extern int WNetCancelConnection2(string lpName, uint dwFlags, bool fForce);
-
-        /*
-         * サーバー情報構造体
-         */
-        [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
-        private struct SERVER_INFO_100
-        {
-            public int sv100_platform_id;
-            public IntPtr sv100_name;
-        }
-
-        /*
-         * 共有フォルダー情報構造体
-         */
-        [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
-        private struct SHARE_INFO_1
-        {
-            public IntPtr shi1_netname;
-            public uint shi1_type;
-            public IntPtr shi1_remark;
-        }
 
         [DllImport("kernel32.dll", CharSet = CharSet.Unicode)]
         static extern int GetDiskFreeSpaceEx(string dirName, out ulong available, out ulong total, ref ulong free);

@@ -17,17 +17,11 @@ using Microsoft.Win32.SafeHandles;
 
 using Lorvolin.PRIVATRA.ICV.BES.Base;
 using Lorvolin.PRIVATRA.ICV.BES.Local;
-using Lorvolin.PRIVATRA.ICV.BES.Wrapper;
 using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
-using Lorvolin.PRIVATRA.ICV.BES.RemoteObject;
-using Lorvolin.PRIVATRA.ICV.BES.Read;
-using Lorvolin.PRIVATRA.ICV.BESDK;
 using Lorvolin.PRIVATRA.ICV.BES.License;
-using Lorvolin.PRIVATRA.ICV.Encryptions.Encryption;
 using Lorvolin.PRIVATRA.ICV.Utility;
 
 using Lorvolin.PRIVATRA.ICV.COMMON;
-using Lorvolin.PRIVATRA.ICV.CHECK_HASH;
 using Microsoft.Azure.Storage;
 using Microsoft.Azure.Storage.DataMovement;
 using Microsoft.Azure.Storage.Blob;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-using Sm = SchemaMetaData;
 using Lorvolin.PRIVATRA.ICV.BES.Utility;
 
 namespace Lorvolin.PRIVATRA.ICV.BES.Utility

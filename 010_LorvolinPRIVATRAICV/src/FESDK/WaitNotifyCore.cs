@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
-using Utility;
 using System.Reflection;
 using System.Reflection.Emit;
 using Lorvolin.PRIVATRA.ICV.APFW.Core;

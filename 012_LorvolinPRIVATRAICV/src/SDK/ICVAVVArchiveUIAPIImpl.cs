@@ -3,11 +3,8 @@ using System.Windows.Threading;
 
 using Lorvolin.PRIVATRA.ICV.SDK;
 using Lorvolin.PRIVATRA.ICV.APFW.Core;
-using PEV.Common.EventAdapter;
 using Lorvolin.PRIVATRA.ICV.AVViewer.UI;
-using Lorvolin.PRIVATRA.ICV.AVViewer.left.viewmodel;
-using Lorvolin.PRIVATRA.ICV.AVViewer.left.common;
-using Lorvolin.PRIVATRA.ICV.FE.Error;
+using static Lorvolin.PRIVATRA.ICV.FE.Error;
 using Lorvolin.PRIVATRA.ICV.FESDK;
 
 namespace Lorvolin.PRIVATRA.ICV.SDK

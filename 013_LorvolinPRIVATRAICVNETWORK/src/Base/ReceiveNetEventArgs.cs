@@ -4,9 +4,6 @@ using System.Net;
 using Lorvolin.PRIVATRA.ICV.COMMON.Local;
 using Lorvolin.PRIVATRA.ICV.NETWORK.ErrorID;
 using Lorvolin.PRIVATRA.ICV.NETWORK.LOG;
-using Lorvolin.PRIVATRA.ICV.NETWORK.IPaPacket;
-using Lorvolin.PRIVATRA.ICV.NETWORK.IPaPacket.Header;
-using Lorvolin.PRIVATRA.ICV.NETWORK.IPaPacket.Payload;
 
 namespace Lorvolin.PRIVATRA.ICV.NETWORK.Base
 {

@@ -4,12 +4,6 @@ using System.Net.Sockets;
 using Lorvolin.PRIVATRA.ICV.COMMON.Local;
 using Lorvolin.PRIVATRA.ICV.NETWORK.LOG;
 using Lorvolin.PRIVATRA.ICV.NETWORK.ErrorID;
-using Lorvolin.PRIVATRA.ICV.NETWORK.IPaPacket;
-using Lorvolin.PRIVATRA.ICV.NETWORK.IPaPacket.Header;
-using Lorvolin.PRIVATRA.ICV.NETWORK.IPaPacket.Payload;
-using Lorvolin.PRIVATRA.ICV.OPERATIONBASE.Payload;
-using Lorvolin.PRIVATRA.ICV.OPERATIONBASE.DBMessage;
-using Lorvolin.PRIVATRA.ICV.COMMON.Framework.Packets;
 
 namespace Lorvolin.PRIVATRA.ICV.NETWORK.Base
 {

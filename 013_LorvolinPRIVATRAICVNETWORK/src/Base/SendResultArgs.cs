@@ -1,9 +1,6 @@
 using Lorvolin.PRIVATRA.ICV.COMMON.Local;
 using Lorvolin.PRIVATRA.ICV.NETWORK.ErrorID;
 using Lorvolin.PRIVATRA.ICV.NETWORK.LOG;
-using Lorvolin.PRIVATRA.ICV.NETWORK.IPaPacket;
-using Lorvolin.PRIVATRA.ICV.NETWORK.IPaPacket.Header;
-using Lorvolin.PRIVATRA.ICV.NETWORK.IPaPacket.Payload;
 
 
 namespace Lorvolin.PRIVATRA.ICV.NETWORK.Base

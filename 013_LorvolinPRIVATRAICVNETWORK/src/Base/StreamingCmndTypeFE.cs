@@ -1,4 +1,3 @@
-using Lorvolin.PRIVATRA.ICV.BASIC.Local;
 using Lorvolin.PRIVATRA.ICV.NETWORK.ErrorID;
 
 namespace Lorvolin.PRIVATRA.ICV.NETWORK.Base {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Utility;
 using Lorvolin.PRIVATRA.ICV.NETWORK.ErrorID;
 
 namespace Lorvolin.PRIVATRA.ICV.NETWORK.Base

@@ -5,12 +5,6 @@ using System.Windows.Forms;
 using Lorvolin.PRIVATRA.ICV.COMMON.Local;
 using Lorvolin.PRIVATRA.ICV.NETWORK.ErrorID;
 using Lorvolin.PRIVATRA.ICV.NETWORK.LOG;
-using Lorvolin.PRIVATRA.ICV.NETWORK.TCP;
-using Lorvolin.PRIVATRA.ICV.NETWORK.IPaPacket.Header;
-using Lorvolin.PRIVATRA.ICV.NETWORK.IPaPacket.Payload;
-using Lorvolin.PRIVATRA.ICV.OPERATIONBASE.Payload;
-using Lorvolin.PRIVATRA.ICV.COMMON.Config;
-using Lorvolin.PRIVATRA.ICV.COMMON.Framework.FileData;
 
 namespace Lorvolin.PRIVATRA.ICV.NETWORK.Base
 {

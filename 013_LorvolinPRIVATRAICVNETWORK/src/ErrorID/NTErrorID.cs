@@ -101,11 +101,101 @@ namespace Lorvolin.PRIVATRA.ICV.NETWORK.ErrorID
         NotInit                 = 0x00000001, //!< 未初期化
 
         /// <summary>
-        /// The top byte holds the error kind and the lower three bytes hold the detail ID. For
-        /// example, ConnectionError 0x10000008 has kind 0x10 and ID 0x000008.
+        /// The top twelve bits hold the error kind (0xFFF00000 of the network codes below, which
+        /// also covers the top byte of the codes above); the rest holds the detail ID. For
+        /// example, ConnectionError 0x10000008 has kind 0x100 and ErrorNetConnect 0x00400002 has
+        /// kind 0x004.
         /// </summary>
-        ErrorKindMask           = 0xFF000000, //!< エラー種別アドレス
+        ErrorKindMask           = 0xFFF00000, //!< エラー種別マスク
         ErrorIDMask             = 0x00FFFFFF, //!< エラーIDアドレス
+
+        #region ネットワークエラー
+        /// <summary>成功</summary>
+        ErrorSuccess = 0x00000000,
+        /// <summary>成功</summary>
+        ErrorSuccessOK = 0x00000000,
+        /// <summary>成功(変更なし）</summary>
+        ErrorSuccessNoChg = 0x00000001,
+        /// <summary>成功(既に）</summary>
+        ErrorSuccessAlready = 0x00000002,
+        /// <summary>成功(不要のため実施しない)</summary>
+        ErrorSuccessNoNeed = 0x00000003,
+        /// <summary>成功(キャンセル)</summary>
+        ErrorSuccessCancel = 0x00000004,
+
+        /// <summary>正常以外のエラー</summary>
+        ErrorGeneric = 0x00100000,
+        /// <summary>生成エラー</summary>
+        ErrorGenericCreate = 0x00100001,
+        /// <summary>指定パラメータの誤り</summary>
+        ErrorGenericParam = 0x00100002,
+        /// <summary>何かしら要配置であるもの(例初期化、接続)が済んでいないためため失敗</summary>
+        ErrorGenericCntChg = 0x00100003,
+        /// <summary>別の処理が実行中のため失敗</summary>
+        ErrorGenericBusy = 0x00100004,
+        /// <summary>サポート外要求(例　複数コネクションサポート)のため失敗</summary>
+        ErrorGenericSupport = 0x00100005,
+        /// <summary>処理待機中</summary>
+        ErrorGenericStandby = 0x00100006,
+        /// <summary>タイムアウト</summary>
+        ErrorGenericTimeout = 0x00100007,
+        /// <summary>キャンセル</summary>
+        ErrorGenericCancel = 0x00100008,
+        /// <summary>その他エラー</summary>
+        ErrorGenericElse = 0x00100009,
+
+        /// <summary>ファイルエラー</summary>
+        ErrorFile = 0x00200000,
+        /// <summary>ファイル作成エラー</summary>
+        ErrorFileCreate = 0x00200001,
+        /// <summary>ファイルエラー(使用中) </summary>
+        ErrorFileStandby = 0x00200002,
+        /// <summary>ファイル書込みエラー</summary>
+        ErrorFileWrite = 0x00200003,
+        /// <summary>ファイル読込みエラー</summary>
+        ErrorFileRead = 0x00200004,
+        /// <summary>コピー済(存在しない）</summary>
+        ErrorCopySrcFile = 0x00200005,
+        /// <summary>コピー済(存在してる) エラー</summary>
+        ErrorCopyFileExists = 0x00200006,
+
+        /// <summary>出力エラー</summary>
+        ErrorOutput = 0x00300000,
+        /// <summary>出力対象受信なし</summary>
+        ErrorOutputNothing = 0x00300001,
+
+        /// <summary>ネットワークエラー</summary>
+        ErrorNet = 0x00400000,
+        /// <summary>ソケット生成エラー</summary>
+        ErrorNetCreateSock = 0x00400001,
+        /// <summary>接続不可</summary>
+        ErrorNetConnect = 0x00400002,
+        /// <summary>書込み失敗</summary>
+        ErrorNetWrite = 0x00400003,
+        /// <summary>書込みエラー</summary>
+        ErrorNetWriteErr = 0x00400004,
+        /// <summary>コネクションなし</summary>
+        ErrorNetNoConnection = 0x00400005,
+        #endregion
+
+        #region 呼び出し側の別名
+        /// <summary>成功 (ErrorSuccess)</summary>
+        NTErrNone = ErrorSuccess,
+        /// <summary>成功 (ErrorSuccess)</summary>
+        ERROR_NETWORK_NON = ErrorSuccess,
+        /// <summary>既に初期化済み (ErrorSuccessAlready)</summary>
+        ERROR_NETWORK_DOUBLE_INSTRUCTION = ErrorSuccessAlready,
+        /// <summary>パラメータ誤り (ErrorGenericParam)</summary>
+        ERROR_NETWORK_INVALID_PARAM = ErrorGenericParam,
+        /// <summary>アップロード対象なし (ErrorOutputNothing)</summary>
+        ERROR_NETWORK_NO_UP_OBJ = ErrorOutputNothing,
+        /// <summary>ソケット生成エラー (ErrorNetCreateSock)</summary>
+        ERROR_NETWORK_SOCKET = ErrorNetCreateSock,
+        /// <summary>受信開始エラー (ErrorNet)</summary>
+        ERROR_NETWORK_INVALID_RECEIVE_START = ErrorNet,
+        /// <summary>ストリーム送信で送信データが得られない (ErrorGenericTimeout)</summary>
+        InvalidTransferDataInfo = ErrorGenericTimeout,
+        #endregion
 
 
     }
@@ -131,9 +221,10 @@ namespace Lorvolin.PRIVATRA.ICV.NETWORK.ErrorID
         /// <returns>処理が成功したかどうか</returns>
         public static bool IsSuccess(NTErrorID err)
         {
-            // Only the kind byte decides success, so values with a zero top byte count as success.
-            // That includes NotInits, FailureTx, FailureRx, TimeOut, Busy and both overflow codes,
-            // while Failure (0x22000000) and ErrorDB (0x02000000) do not.
+            // Only the kind bits decide success, so values with zero kind bits count as success.
+            // That includes the ErrorSuccess* codes, NotInits, FailureTx, FailureRx, TimeOut, Busy
+            // and both overflow codes, while Failure (0x22000000), ErrorDB (0x02000000) and the
+            // ErrorGeneric/File/Output/Net codes do not.
             if ((err & NTErrorID.ErrorKindMask) == 0) return true;
             return false;
         }

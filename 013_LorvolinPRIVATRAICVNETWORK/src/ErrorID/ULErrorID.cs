@@ -109,6 +109,184 @@ namespace Lorvolin.PRIVATRA.ICV.NETWORK.ErrorID
         /// </summary>
         ErrorSendDataInvalid                = 1007,		//!< 扱えないコンテンツのフォーマットを発見
 
+        #region ULErrorID.2 の項目
+        // Unknown (0) shares its value with Success.
+        /// <summary>不明</summary>
+        Unknown = 0,
+        /// <summary>１ファイル転送開始</summary>
+        StartOneFileTransfer = 3,
+        /// <summary>１ファイル転送終了</summary>
+        EndOneFileTransfer = 4,
+        /// <summary>全プロセス終了</summary>
+        AllProcessFinished = 6,
+
+        /// <summary>DBエラー系始まり</summary>
+        __StartDBError = 100,
+        /// <summary>DBClass異常終了</summary>
+        DB = 101,
+        /// <summary>クエリ最大数異常終了</summary>
+        DBMaxCountOver = 102,
+        /// <summary>DBConnection異常終了</summary>
+        DBConnection = 103,
+        /// <summary>DB引数不正</summary>
+        DBInvalidArgs = 104,
+        /// <summary>DBエラー系終わり</summary>
+        __EndDBError = 105,
+
+        /// <summary>通信エラー始まり</summary>
+        __StartNTError = 200,
+        /// <summary>通信処理異常終了</summary>
+        NTConnection = 201,
+        /// <summary>Connectされていない</summary>
+        NotConnect = 202,
+        /// <summary>通信エラー終わり</summary>
+        __EndNTError = 203,
+
+        /// <summary>IC処理エラー始まり</summary>
+        __StartICError = 300,
+        /// <summary>IC処理異常終了</summary>
+        IC = 301,
+        /// <summary>IC処理エラー終わり</summary>
+        __EndICError = 302,
+
+        /// <summary>その他エラー</summary>
+        __StartElseError = 1000,
+        /// <summary>記憶容量オーバー</summary>
+        Capacity = 1001,
+        /// <summary>使用中</summary>
+        Busy = 1002,
+        /// <summary>エラー</summary>
+        Error = 1003,
+        /// <summary>キャンセル</summary>
+        Cancel = 1004,
+        /// <summary>非正常系処理により継続不可</summary>
+        ErrorNotContinue = 1005,
+        /// <summary>ファイル操作エラー</summary>
+        FileOperation = 1006,
+        /// <summary>他エラー</summary>
+        __EndElseError = 1007,
+        #endregion
+
+        #region 呼び出し側の別名
+        // 成功を表す名前 (Success と同値)
+        ERROR_SUCCESS = Success,
+        ErrorSuccess = Success,
+        SUCCESS = Success,
+        Sucess = Success,
+        Succeed = Success,
+        NoError = Success,
+        ERR_SUCCESS = Success,
+        ERR_NONE = Success,
+        NONE = Success,
+        None = Success,
+        ULNothing = Success,
+        UL_SUCCESS = Success,
+        ULERR_UL_OK = Success,
+        SV_SUCCESS = Success,
+        SCREX_SUCCESS = Success,
+        ULAccountSuccess = Success,
+        EncodeOK = Success,
+        // その他の結果 (2000 から一意の値)
+        ALREADY_EXISTS = 2000,
+        ANRStoreExeError = 2001,
+        ARGUMENT_IS_INVALID = 2002,
+        AlreadyExist = 2003,
+        AlreadyExists = 2004,
+        AlreadyImported = 2005,
+        AuthenticationError = 2006,
+        BESInternalError = 2007,
+        BESSERVER_NOT_CONNECTED = 2008,
+        CONTENTS_DELETED = 2009,
+        CONTENTS_EXIT = 2010,
+        CONTENTS_TL_EXIT = 2011,
+        Completed = 2012,
+        CompletedButOtherProcess = 2013,
+        DBOperationFailed = 2014,
+        DataTransfder_5 = 2015,
+        Disconnect = 2016,
+        DisconnectByConnectError = 2017,
+        DiskFull = 2018,
+        ERROR_FILE_UPDATE_ERROR = 2019,
+        ERROR_UL_STOP = 2020,
+        ERR_CTRL_FILE_NOT_FOUND = 2021,
+        ERR_DB_NO_CHANGED = 2022,
+        ERR_DISCONNECT = 2023,
+        ERR_ERROR = 2024,
+        ERR_OUTPUTCAPACITY = 2025,
+        E_NETWORK_COM_TO_REMOTE_FAIL = 2026,
+        ErrorAddContents = 2027,
+        ErrorGenericElse = 2028,
+        ErrorListener = 2029,
+        ErrorMasterCreate = 2030,
+        ErrorMountFailed = 2031,
+        ErrorSuccessIntegrityCheckError = 2032,
+        ErrorUnknown = 2033,
+        ErrorUpdateOrDownloading = 2034,
+        Error_ContentsDirCreateFailed = 2035,
+        Exception_ENCOUNTERED = 2036,
+        ExportCompleted = 2037,
+        ExportInProgress = 2038,
+        FE_NET_RESULTFILE_PROCTIMEOUT = 2039,
+        FT_CRITICAL = 2040,
+        FT_CRITICAL_BY_NO_FILE = 2041,
+        FT_CRITICAL_BY_STOP_LOAD = 2042,
+        FT_CRITICAL_BY_STOP_UP = 2043,
+        Failed = 2044,
+        FileDownloadError = 2045,
+        FirmwareUpdated = 2046,
+        General = 2047,
+        GenericErr = 2048,
+        IntegrityCheckError = 2049,
+        IntegrityCheckFailure = 2050,
+        IntegrityCheckRerr = 2051,
+        Internal = 2052,
+        InvalidUpdateFile = 2053,
+        IrregularEnd = 2054,
+        LOG_EXIT = 2055,
+        MasterBinBlankFile = 2056,
+        NOSHORTVERSION = 2057,
+        NetworkError = 2058,
+        NoAdvancedFileSys = 2059,
+        NoLicense = 2060,
+        NoNeedToSend = 2061,
+        NonUpdatedPack = 2062,
+        NoneOperation = 2063,
+        NotFoundMachineInfo = 2064,
+        ParameterError = 2065,
+        Prepare = 2066,
+        RecorderSoftwareError = 2067,
+        RecvCmdError = 2068,
+        RecvCmdTimeout = 2069,
+        RegistByServer = 2070,
+        RequestOfInformation = 2071,
+        ResponseError_1003 = 2072,
+        ResultFailGetServerInformation = 2073,
+        ResultFailUpdate = 2074,
+        SCREX_DB_SETPARAM_NG = 2075,
+        SCREX_FILESIZE_NG = 2076,
+        SCREX_NG = 2077,
+        SCREX_NO_ENTITY = 2078,
+        SCREX_UPLOAD_ERROR = 2079,
+        SCREX_WRAP_COPYFILE_NG = 2080,
+        SamaVersion = 2081,
+        SameSendFile = 2082,
+        Send = 2083,
+        ServerFileIntegrityComparingError = 2084,
+        ServerIsBusy = 2085,
+        ServerStorageError = 2086,
+        StopUploadByUser = 2087,
+        SystemError = 2088,
+        TooManyResults = 2089,
+        TrashContentsOver = 2090,
+        ULAccountErrorNotRegistered = 2091,
+        ULNotLogin = 2092,
+        ULStorageErrorFileMoveFailure = 2093,
+        UPDATDBFALSE = 2094,
+        UploadCapacity = 2095,
+        VersionLateAlready = 2096,
+        VersionUpSuccess = 2097,
+        #endregion
+
 
     }
 

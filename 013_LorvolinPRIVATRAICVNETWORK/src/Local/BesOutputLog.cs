@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 
+using Lorvolin.PRIVATRA.ICV.BES.Local;
+using Lorvolin.PRIVATRA.ICV.COMMON;
 using Lorvolin.PRIVATRA.ICV.COMMON.Local;
 using Lorvolin.PRIVATRA.ICV.NETWORK.LOG;
 using Lorvolin.PRIVATRA.ICV.NETWORK.Base;
@@ -84,7 +86,7 @@ namespace Lorvolin.PRIVATRA.ICV.NETWORK.Local
             messages.Add(mesRes);
             // The success flag chooses only between Information and Error. The event ID is always
             // EventID.Nothing.
-            WriteEventLogEntry(EventTaskCategory.NetWork, success ? System.Diagnostics.EventLogEntryType.Information : System.Diagnostics.EventLogEntryType.Error, EventID.Nothing, ref messages);
+            WriteEventLogEntry(EventTaskCategory.Network, success ? System.Diagnostics.EventLogEntryType.Information : System.Diagnostics.EventLogEntryType.Error, EventID.Nothing, ref messages);
         }
 
         /// <summary>
@@ -94,7 +96,7 @@ namespace Lorvolin.PRIVATRA.ICV.NETWORK.Local
         /// <param name="success">成功の場合はTrue失敗の場合はFalse</param>
         public static void OutputNetworkEventLog(List<string> mesRes, bool success)
         {
-            WriteEventLogEntry(EventTaskCategory.NetWork, success ? System.Diagnostics.EventLogEntryType.Information : System.Diagnostics.EventLogEntryType.Error, EventID.Nothing, ref mesRes);
+            WriteEventLogEntry(EventTaskCategory.Network, success ? System.Diagnostics.EventLogEntryType.Information : System.Diagnostics.EventLogEntryType.Error, EventID.Nothing, ref mesRes);
         }
 
 

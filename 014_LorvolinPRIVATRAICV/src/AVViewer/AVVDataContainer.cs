@@ -8,7 +8,7 @@ using System.Security.Cryptography;
 using System.Linq;
 using System.Windows;
 using Lorvolin.PRIVATRA.ICV.SDK;
-using Lorvolin.PRIVATRA.ICV.SDK.FEDef;
+using static Lorvolin.PRIVATRA.ICV.SDK.FEDef;
 using Lorvolin.PRIVATRA.ICV.FE;
 using Lorvolin.PRIVATRA.ICV.FESDK;
 using Lorvolin.PRIVATRA.ICV.APFW;

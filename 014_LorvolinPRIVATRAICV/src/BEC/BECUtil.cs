@@ -18,8 +18,7 @@ namespace Lorvolin.PRIVATRA.ICV.BEC {
 	using Lorvolin.PRIVATRA.ICV.BES.Base;
     using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
 	using Lorvolin.PRIVATRA.ICV.SDK;
-	using Lorvolin.PRIVATRA.ICV.SDK.Domain;
-	using Lorvolin.PRIVATRA.ICV.SDK.FEBase;
+	using static Lorvolin.PRIVATRA.ICV.SDK.FEBase;
 
 	/// <summary>
 	/// 検索画面に関する共通関数クラス

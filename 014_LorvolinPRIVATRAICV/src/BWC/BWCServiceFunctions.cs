@@ -1,6 +1,5 @@
 using SC = System.Collections;
 using System.Windows.Forms;
-using Lorvolin.PRIVATRA.ICV.DS.BWC;
 
 namespace Lorvolin.PRIVATRA.ICV.BWC
 {

@@ -1,10 +1,8 @@
-using ICVSDK_Data.Setting;
 using Lorvolin.PRIVATRA.ICV.APFW.Core;
 using Lorvolin.PRIVATRA.ICV.APFW.Resource;
 using Lorvolin.PRIVATRA.ICV.FESDK;
 using Lorvolin.PRIVATRA.ICV.SDK;
-using Lorvolin.PRIVATRA.ICV.SDK.FEBase;
-using Lorvolin.PRIVATRA.ICV.SDK.FEDef;
+using static Lorvolin.PRIVATRA.ICV.SDK.FEDef;
 using System;
 using System.Collections.Generic;
 using System.IO;

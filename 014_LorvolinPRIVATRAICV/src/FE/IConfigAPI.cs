@@ -1,5 +1,4 @@
 using Lorvolin.PRIVATRA.ICV.FESDK;
-using Lorvolin.PRIVATRA.ICV.FESDK.Internal;
 
 namespace Lorvolin.PRIVATRA.ICV.FE
 {

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using Lorvolin.PRIVATRA.ICV.FESDK;
-using Lorvolin.PRIVATRA.ICV.SDK.FEDef;
+using static Lorvolin.PRIVATRA.ICV.SDK.FEDef;
 using Lorvolin.PRIVATRA.ICV.COMMON;
 using System;
 

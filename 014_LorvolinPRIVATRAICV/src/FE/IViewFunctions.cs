@@ -550,7 +550,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE
         /// <summary>
         /// Starts the overlay for a width by height frame.
         /// </summary>
-        ResultCode dvdStartOSDWH(FESDK.DVD.OSDInfo info, int width, int height);
+        ResultCode dvdStartOSDWH(BES.Base.OSDInfo info, int width, int height);
         /// <summary>
         /// select picks the video; updateView redraws the preview straight away.
         /// </summary>
@@ -558,11 +558,11 @@ namespace Lorvolin.PRIVATRA.ICV.FE
         /// <summary>
         /// updateView redraws the preview straight away.
         /// </summary>
-        ResultCode dvdSetOsdPosition(FESDK.DVD.OSDPosition pos, bool updateView);
+        ResultCode dvdSetOsdPosition(BES.Base.OSDPosition pos, bool updateView);
         /// <summary>
         /// Replaces the overlay data list.
         /// </summary>
-        ResultCode dvdSetOsdDataInfo(List<FESDK.DVD.OSDDataInfo> osddatalist);
+        ResultCode dvdSetOsdDataInfo(List<BES.Base.OSDDataInfo> osddatalist);
         /// <summary>
         /// The burn runs against sender; dvd returns the handle for that burn.
         /// </summary>

@@ -4,13 +4,9 @@ namespace Lorvolin.PRIVATRA.ICV.FE
     using System.Linq;
     using System.Windows;
     using Lorvolin.PRIVATRA.ICV.SDK;
-    using Lorvolin.PRIVATRA.ICV.UISDK;
-    using Lorvolin.PRIVATRA.ICV.UISDKExtend;
-    using Lorvolin.PRIVATRA.ICV.ServiceInterfaces;
     using System.ServiceModel;
     using System.Net.NetworkInformation;
     using Lorvolin.PRIVATRA.ICV.FESDK;
-    using Lorvolin.PRIVATRA.ICV.SDK.MWEventLogManager;
 
     /// <summary>
     /// Vpu data container ver2.5

@@ -9,25 +9,12 @@ using System.Windows.Forms;
 using System.Security.AccessControl;
 using System.Runtime.CompilerServices;
 
-using EventPath;
-using DashboardSchema;
-using APSharingUtil;
 
 using Microsoft.Win32;
 
 using AuthorScript;
-using AS_Data;
 
-using Lorvolin.PRIVATRA.ICV.APFW.Def;
 using Lorvolin.PRIVATRA.ICV.APFW.Core;
-using Lorvolin.PRIVATRA.ICV.APFW.Core.Util.Net;
-using Lorvolin.PRIVATRA.ICV.APFW.Core.Util;
-using Lorvolin.PRIVATRA.ICV.APFW.App;
-using Lorvolin.PRIVATRA.ICV.APFW.Base;
-using Lorvolin.PRIVATRA.ICV.APFW.Def.Notify;
-using Lorvolin.PRIVATRA.ICV.APFW.Def.MetaInfo;
-using Lorvolin.PRIVATRA.ICV.APFW.Interface;
-using Lorvolin.PRIVATRA.ICV.APFW.NetWork;
 
 using Lorvolin.PRIVATRA.ICV.BESDK.Def;
 using Lorvolin.PRIVATRA.ICV.BESDK.NetWork;
@@ -37,21 +24,16 @@ using Lorvolin.PRIVATRA.ICV.NETWORK.ErrorID;
 using Lorvolin.PRIVATRA.ICV.NETWORK.Base;
 
 using Lorvolin.PRIVATRA.ICV.SDK;
-using Lorvolin.PRIVATRA.ICV.SDK.Def;
 
 using Lorvolin.PRIVATRA.ICV.Utility;
 using Lorvolin.PRIVATRA.ICV.Utility.LogUtil;
 using Lorvolin.PRIVATRA.ICV.Utility.LogUtil.LogState;
-using Lorvolin.PRIVATRA.ICV.Utility.Generic.Status;
 using Lorvolin.PRIVATRA.ICV.Utility.Def;
 using Lorvolin.PRIVATRA.ICV.Utility.Storage;
 using Lorvolin.PRIVATRA.ICV.Utility.Timer;
 using Lorvolin.PRIVATRA.ICV.Utility.Encoding;
 
-using Lorvolin.PRIVATRA.ICV.MM.Contract;
 
-using Lorvolin.PRIVATRA.ICV.FESDK.App;
-using Lorvolin.PRIVATRA.ICV.FESDK.Def;
 using System.CodeDom.Compiler;
 
 namespace Lorvolin.PRIVATRA.ICV.FESDK

@@ -1,15 +1,6 @@
 using Lorvolin.PRIVATRA.ICV.APFW.Core;
-using Lorvolin.PRIVATRA.ICV.APFW.Server;
-using Lorvolin.PRIVATRA.ICV.DATA.ConfigData;
-using Lorvolin.PRIVATRA.ICV.DATA.FileData;
-using Lorvolin.PRIVATRA.ICV.DATA.RecordData;
-using Lorvolin.PRIVATRA.ICV.DIFDB;
-using Lorvolin.PRIVATRA.ICV.DIFDB.RetrievedList;
-using Lorvolin.PRIVATRA.ICV.DOMAIN.WaveOfficerlist;
-using Lorvolin.PRIVATRA.ICV.EventPath;
 using Lorvolin.PRIVATRA.ICV.NETWORK.Base;
 using Lorvolin.PRIVATRA.ICV.NETWORK.ErrorID;
-using Lorvolin.PRIVATRA.ICV.NETWORK.Server;
 using Lorvolin.PRIVATRA.ICV.SDK;
 using Lorvolin.PRIVATRA.ICV.Utility;
 using Lorvolin.PRIVATRA.ICV.VpuSettingLib.NetworkSettingLib;

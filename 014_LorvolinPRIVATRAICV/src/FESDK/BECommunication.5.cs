@@ -13,14 +13,10 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
     using System.ServiceModel.Description;
     using System.Windows.Forms;
     using Lorvolin.PRIVATRA.ICV.APFW.Core;
-    using Lorvolin.PRIVATRA.ICV.APFW.Logging;
     using Lorvolin.PRIVATRA.ICV.NETWORK;
     using Lorvolin.PRIVATRA.ICV.NETWORK.Base;
-    using Lorvolin.PRIVATRA.ICV.NETWORK.Communication;
     using Lorvolin.PRIVATRA.ICV.NETWORK.ErrorID;
     using Lorvolin.PRIVATRA.ICV.SDK;
-    using Lorvolin.PRIVATRA.ICV.SDK.Duration;
-    using Lorvolin.PRIVATRA.ICV.SDK.Move;
     using Lorvolin.PRIVATRA.ICV.Utility;
 
     /// <summary>

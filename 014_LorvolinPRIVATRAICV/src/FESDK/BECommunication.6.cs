@@ -7,7 +7,6 @@ using Lorvolin.PRIVATRA.ICV.BESDK.Nodes;
 using System.Net;
 using Lorvolin.PRIVATRA.ICV.APFW.Core;
 using att = System.Reflection.ObfuscationAttribute;
-using Lorvolin.PRIVATRA.ICV.APFW.Encryption;
 using System.Xml;
 
 using System.Management;
@@ -19,9 +18,6 @@ using System.ServiceModel;
 
 using System.Security.Cryptography;
 
-using BWC = Lorvolin.PRIVATRA.ICV.APFW.BWC;
-using ICV.Data;
-using Lorvolin.PRIVATRA.ICV.MULTIMEDIA.CONTRACT;
 namespace Lorvolin.PRIVATRA.ICV.FESDK
 {
     public partial class BECommunication : FEDisposable ,IBECommunication

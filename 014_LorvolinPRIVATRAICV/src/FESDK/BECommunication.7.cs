@@ -1,14 +1,9 @@
 using Lorvolin.PRIVATRA.ICV.APFW.Core;
-using Lorvolin.PRIVATRA.ICV.APFW.Storage;
 using Lorvolin.PRIVATRA.ICV.COMMON;
 using Lorvolin.PRIVATRA.ICV.Encryptions;
-using Lorvolin.PRIVATRA.ICV.FEIF.IPA.Lib;
-using Lorvolin.PRIVATRA.ICV.LOGGING;
 using Lorvolin.PRIVATRA.ICV.MultimediaContract;
 using Lorvolin.PRIVATRA.ICV.NETWORK;
 using Lorvolin.PRIVATRA.ICV.NETWORK.Base;
-using Lorvolin.PRIVATRA.ICV.NETWORK.Server;
-using Lorvolin.PRIVATRA.ICV.NWINFO;
 using Lorvolin.PRIVATRA.ICV.VpuSettingLib;
 using SAL.Common;
 using SAL.Core;
@@ -1246,7 +1241,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 
                     // 非アクティブで呼ばれる可能性があるので、
                     // スレッド完了前にメインスレッドが死んでしまうので、そのときははスレッドを殺す
-                    while (updateFileListThread.IsAlive && this.vpuControl.GetMode() != MultimediaContract.Mode.Init)
+                    while (updateFileListThread.IsAlive && this.vpuControl.GetMode() != InternalMode.DISCONNECT_MODE)
                     {
                         // The 1 ms sleep keeps the wait loop from spinning a core at full load
                         // between DoEvents calls.

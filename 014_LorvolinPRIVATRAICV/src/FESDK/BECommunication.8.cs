@@ -11,14 +11,7 @@ using Lorvolin.PRIVATRA.ICV.NETWORK;
 using Lorvolin.PRIVATRA.ICV.NETWORK.Base;
 using Lorvolin.PRIVATRA.ICV.NETWORK.ErrorID;
 using Lorvolin.PRIVATRA.ICV.APFW.Core;
-using Lorvolin.PRIVATRA.ICV.FESDK.SearchFEClient;
-using Lorvolin.PRIVATRA.ICV.FESDK.GetLogClient;
-using Lorvolin.PRIVATRA.ICV.FESDK.VPUCommandClient;
 using Lorvolin.PRIVATRA.ICV.VPURouteUpdateFE;
-using Lorvolin.PRIVATRA.ICV.FESDK.VpuStatus.VpuRouteUpdateStatus;
-using Lorvolin.PRIVATRA.ICV.FESDK.VpuStatus.VoiceSettingsStatus;
-using Lorvolin.PRIVATRA.ICV.FESDK.VpuStatus.LastModified;
-using Lorvolin.PRIVATRA.ICV.FESDK.VpuStatus;
 
 using BESDK.Utility;
 using Lorvolin.PRIVATRA.ICV.Encryptions;
@@ -27,7 +20,6 @@ using Lorvolin.PRIVATRA.ICV.Utility;
 namespace Lorvolin.PRIVATRA.ICV.FESDK
 {
     using Marshal = System.Runtime.InteropServices.Marshal;
-    using ICVSDK_Data;
 
     public partial class BECommunication
         : FEDisposable

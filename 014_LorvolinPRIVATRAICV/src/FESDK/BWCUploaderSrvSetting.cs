@@ -1,4 +1,3 @@
-using Lorvolin.PRIVATRA.UTILITY;
 using System;
 
 namespace Lorvolin.PRIVATRA.ICV.FESDK

@@ -3,9 +3,6 @@ using Lorvolin.PRIVATRA.ICV.BESDK.AvailableSpaceItems;
 using Lorvolin.PRIVATRA.ICV.BESDK.ConfigurationItems;
 using Lorvolin.PRIVATRA.ICV.BESDK.ToolObjects;
 using Lorvolin.PRIVATRA.ICV.FESDK;
-using Lorvolin.PRIVATRA.ICV.FESDK.ConfigurationItems;
-using Lorvolin.PRIVATRA.ICV.FESDK.LinkageInterfaces;
-using Lorvolin.PRIVATRA.ICV.FESDK.ToolObjects;
 
 namespace Lorvolin.PRIVATRA.ICV.FESDK
 {

@@ -1,7 +1,7 @@
 using System.Reflection;
 using Lorvolin.PRIVATRA.ICV.COMMON;
 using Lorvolin.PRIVATRA.ICV.SDK;
-using Lorvolin.PRIVATRA.ICV.SDK.UpdateVersion_Parser;
+using static Lorvolin.PRIVATRA.ICV.SDK.UpdateVersion_Parser;
 using Lorvolin.PRIVATRA.ICV.Utility;
 using System;
 using System.Collections.Generic;

@@ -15,10 +15,8 @@ using Lorvolin.PRIVATRA.ICV.APFW.Core;
 using Lorvolin.PRIVATRA.ICV.COMMON;
 using Lorvolin.PRIVATRA.ICV.SDK;
 using Lorvolin.PRIVATRA.ICV.Encryptions;
-using Lorvolin.PRIVATRA.ICV.FESDK.Properties;
 using Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary;
 using Lorvolin.PRIVATRA.ICV.Utility;
-using Lorvolin.PRIVATRA.ICV.ICVSDK_Data;
 
 namespace Lorvolin.PRIVATRA.ICV.FESDK
 {

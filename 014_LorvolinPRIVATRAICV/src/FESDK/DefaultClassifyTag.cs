@@ -1,5 +1,4 @@
 using System;
-using Lorvolin.PRIVATRA.ICV.FESDK.FactorySetting;
 using Encryptions;
 using System.Xml.Serialization;
 using System.Reflection;

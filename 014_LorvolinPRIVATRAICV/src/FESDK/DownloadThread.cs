@@ -5,7 +5,6 @@ using System.IO;
 using System.Collections.Generic;
 
 using Lorvolin.PRIVATRA.ICV.SDK;
-using Lorvolin.PRIVATRA.ICV.NETWORK.Imp;
 using Lorvolin.PRIVATRA.ICV.NETWORK.Base;
 
 namespace Lorvolin.PRIVATRA.ICV.FESDK

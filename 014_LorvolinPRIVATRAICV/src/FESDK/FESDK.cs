@@ -1,7 +1,6 @@
 using System;
 using System.Threading;
 
-using Lorvolin.PRIVATRA.ICV.Logging;
 using Lorvolin.PRIVATRA.ICV.SDK;
 using Lorvolin.PRIVATRA.ICV.APFW.Core;
 using Lorvolin.PRIVATRA.ICV.Authentication;

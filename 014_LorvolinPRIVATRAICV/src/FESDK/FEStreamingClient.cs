@@ -8,8 +8,6 @@ using System.Diagnostics;
 using System.Reflection;
 using Lorvolin.PRIVATRA.ICV.NETWORK.Base;
 using Lorvolin.PRIVATRA.ICV.COMMON;
-using Lorvolin.PRIVATRA.ICV.SDK.COM.Control;
-using Lorvolin.PRIVATRA.ICV.COMMON.ICVSetting;
 using Lorvolin.PRIVATRA.ICV.NETWORK;
 using Lorvolin.PRIVATRA.ICV.APFW.Core;
 

@@ -1,4 +1,3 @@
-using Lorvolin.PRIVATRA.ICV.FESDK.FactorySetting;
 using System;
 
 namespace Lorvolin.PRIVATRA.ICV.FESDK

@@ -4,7 +4,6 @@ using Lorvolin.PRIVATRA.ICV.FESDK.DVD;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Xml.Serialization;
-using ICVSDK_Data;
 
 namespace Lorvolin.PRIVATRA.ICV.FESDK {
 	/// <summary>

@@ -1,10 +1,6 @@
 using Lorvolin.PRIVATRA.ICV.COMMON;
 using Lorvolin.PRIVATRA.ICV.SDK;
-using Lorvolin.PRIVATRA.ICV.SDK.FEDef;
-using Lorvolin.PRIVATRA.ICV.SDK.ProxySDK;
-using Lorvolin.PRIVATRA.ICV.SDK.Control;
-using Lorvolin.PRIVATRA.ICV.SDK.UpdateVersion;
-using Lorvolin.PRIVATRA.ICV.SDK.Utility;
+using static Lorvolin.PRIVATRA.ICV.SDK.FEDef;
 using System;
 
 namespace Lorvolin.PRIVATRA.ICV.FESDK

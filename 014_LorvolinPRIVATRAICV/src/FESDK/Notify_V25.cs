@@ -1,8 +1,5 @@
 using System;
 using Lorvolin.PRIVATRA.ICV.APFW.Core;
-using Lorvolin.PRIVATRA.ICV.BE_SDK.Process.Notify;
-using Lorvolin.PRIVATRA.ICV.BE_SDK.Process.VPUControl;
-using Lorvolin.PRIVATRA.ICV.BE_SDK.Struct;
 
 namespace Lorvolin.PRIVATRA.ICV.FESDK
 {

@@ -7,8 +7,6 @@ using System.Net;
 using System.Net.Sockets;
 using System.Net.NetworkInformation;
 using System.Xml.Serialization;
-using Lorvolin.PRIVATRA.Utility.SettingsUtility;
-using Lorvolin.PRIVATRA.Encryptions;
 
 namespace Lorvolin.PRIVATRA.ICV.FESDK
 {

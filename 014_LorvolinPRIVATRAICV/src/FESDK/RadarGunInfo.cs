@@ -1,5 +1,4 @@
 using System;
-using Lorvolin.PRIVATRA.ICV.FESDK.FactorySetting;
 using System.Reflection;
 
 namespace Lorvolin.PRIVATRA.ICV.FESDK

@@ -10,7 +10,6 @@ using Lorvolin.PRIVATRA.ICV.COMMON;
 using Lorvolin.PRIVATRA.ICV.FESDK;
 using Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary;
 using BESDK.UHFSelect;
-using Lorvolin.PRIVATRA.ICV.BE;
 namespace Lorvolin.PRIVATRA.ICV.FESDK {
     /// <summary>
     /// VPU設定ファイルのMk2.5→Mk3の変換クラスです(VideoProcess用)

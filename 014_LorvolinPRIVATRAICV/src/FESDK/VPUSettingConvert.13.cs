@@ -1,5 +1,4 @@
 using System;
-using Lorvolin.PRIVATRA.ICV.CustomControl;
 using Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary;
 
 namespace Lorvolin.PRIVATRA.ICV.FESDK

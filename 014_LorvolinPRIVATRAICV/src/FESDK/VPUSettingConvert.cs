@@ -2,7 +2,6 @@ using System;
 using System.Reflection;
 using Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary;
 using Lorvolin.PRIVATRA.ICV.COMMON;
-using MkXVpuSettingLibrary = Lorvolin.PRIVATRA.ICV.MkXVpuSettingLibrary;
 using System.Text.RegularExpressions;
 
 namespace Lorvolin.PRIVATRA.ICV.FESDK

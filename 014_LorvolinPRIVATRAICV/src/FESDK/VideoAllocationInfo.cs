@@ -11,6 +11,15 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 	public class VideoAllocationInfo
     {
         /// <summary>
+        /// ストリーム番号（SetQuality／GetQualityのstreamNo）
+        /// </summary>
+        public static class Stream
+        {
+            public const int MainStream = 0;
+            public const int SubStream = 1;
+        }
+
+        /// <summary>
         /// One screen layout. Each camera array holds panel indexes for a stream, and index 0
         /// decides the recording mode.
         /// </summary>

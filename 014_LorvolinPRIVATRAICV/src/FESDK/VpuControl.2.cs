@@ -3,7 +3,6 @@ using System. Xml;
 using Bwc2SettingLibrary;
 using Lorvolin.PRIVATRA.ICV.APFW.Core;
 using Lorvolin.PRIVATRA.ICV.COMMON;
-using Lorvolin.PRIVATRA.ICV.COMMON.DataTypes;
 
 namespace Lorvolin.PRIVATRA.ICV.FESDK
 {

@@ -5,22 +5,8 @@ using System.Windows;
 using System.Security.AccessControl;
 using System.Security.Principal;
 
-using Lorvolin.PRIVATRA.ICV.DataSourceAccess;
 using Lorvolin.PRIVATRA.ICV.APFW.Core;
 using Lorvolin.PRIVATRA.ICV.APFW.Log;
-using Lorvolin.PRIVATRA.ICV.ActiveXCtrls;
-using Lorvolin.PRIVATRA.ICV.ARMachine;
-using Lorvolin.PRIVATRA.ICV.AUDIO;
-using Lorvolin.PRIVATRA.ICV.CommonObject.ConfigData.Common;
-using Lorvolin.PRIVATRA.ICV.FESDK.Common;
-using Lorvolin.PRIVATRA.ICV.FESDK.Data.FileList;
-using Lorvolin.PRIVATRA.ICV.FESDK.Data.Property;
-using Lorvolin.PRIVATRA.ICV.FESDK.Shared;
-using Lorvolin.PRIVATRA.ICV.FESDK.VpuInfo;
-using Lorvolin.PRIVATRA.ICV.Scripting;
-using Lorvolin.PRIVATRA.ICV.Common.Constants;
-using Lorvolin.PRIVATRA.ICV.FESDK.Exceptions;
-using Lorvolin.PRIVATRA.ICV.Common;
 
 namespace Lorvolin.PRIVATRA.ICV.FESDK
 {

@@ -3,13 +3,9 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using Lorvolin.PRIVATRA.ICV.BESDK;
-using Lorvolin.PRIVATRA.ICV.COMMON.APP;
 using Lorvolin.PRIVATRA.ICV.APFW.Core;
 using Lorvolin.PRIVATRA.ICV.SDK;
-using ICV_Common_NativeMethods_Editable_C2Managed;
 using Lorvolin.PRIVATRA.ICV.COMMON;
-using Lorvolin.PRIVATRA.ICV.COMMON.Setting;
-using Lorvolin.PRIVATRA.ICV.COMMON.Transfer;
 
 namespace Lorvolin.PRIVATRA.ICV.FESDK
 {

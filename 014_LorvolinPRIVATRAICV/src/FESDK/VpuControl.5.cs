@@ -7,12 +7,8 @@ using System.IO;
 using System.Security.AccessControl;
 using System.Security.Principal;
 using Lorvolin.PRIVATRA.ICV.APFW.Core;
-using Crypts = Lorvolin.PRIVATRA.ICV.Utility.Crypts;
 using Lorvolin.PRIVATRA.ICV.COMMON;
 using Lorvolin.PRIVATRA.ICV.SDK;
-using Lorvolin.PRIVATRA.ICV.SETTINGCONTRACT;
-using Lorvolin.PRIVATRA.ICV.SETTINGSERVICE.PROXY;
-using Lorvolin.PRIVATRA.ICV.MULTIMEDIACONTRACT;
 using System.ServiceModel;
 
 namespace Lorvolin.PRIVATRA.ICV.FESDK

@@ -4,12 +4,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Xml;
 using System.Xml.Serialization;
-using Lorvolin.PRIVATRA.ICV.FERequest;
-using Lorvolin.PRIVATRA.ICV.AuthorScriptManaged;
-using Lorvolin.PRIVATRA.ICV.Command;
-using Lorvolin.PRIVATRA.ICVDataAccessManaged.Configuration;
-using Lorvolin.PRIVATRA.ICVDataAccessManaged;
-using Lorvolin.PRIVATRA.ICVDataAccessManaged.Live;
 using System.Linq;
 using System.Collections.Concurrent;
 

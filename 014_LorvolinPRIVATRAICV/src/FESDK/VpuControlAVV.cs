@@ -1,9 +1,7 @@
 using Microsoft.Win32;
 using Lorvolin.PRIVATRA.ICV.APFW.Core;
 using Lorvolin.PRIVATRA.ICV.COMMON;
-using Lorvolin.PRIVATRA.ICV.COMMON.Utility;
-using Lorvolin.PRIVATRA.ICV.DE;
-using Lorvolin.PRIVATRA.ICV.ENC;
+using static Lorvolin.PRIVATRA.ICV.COMMON.Utility;
 using Lorvolin.PRIVATRA.ICV.EventPathLib;
 using Lorvolin.PRIVATRA.ICV.SDK;
 using System;

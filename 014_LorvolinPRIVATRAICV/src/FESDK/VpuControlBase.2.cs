@@ -1,17 +1,12 @@
 using Lorvolin.PRIVATRA.ICV.APFW.Core;
-using Lorvolin.PRIVATRA.ICV.APFW.View;
 using Lorvolin.PRIVATRA.ICV.EventPathLib;
 using Lorvolin.PRIVATRA.ICV.SDK;
-using Lorvolin.PRIVATRA.ICV.SDK.BESharp;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
-using Lorvolin.PRIVATRA.ICV.ParameterSettingLib.XmlIO;
 using Bwc2SettingLibrary;
-using MultimediaContract;
-using Lorvolin.PRIVATRA.ICV.FESDK.ICVAFAdaptor;
 using Lorvolin.PRIVATRA.ICV.VpuSettingLib;
 
 namespace Lorvolin.PRIVATRA.ICV.FESDK

@@ -5,7 +5,7 @@ using System.Linq;
 using Lorvolin.PRIVATRA.ICV.APFW.Core;
 using Lorvolin.PRIVATRA.ICV.COMMON;
 using Lorvolin.PRIVATRA.ICV.SDK;
-using Utility;
+using static Lorvolin.PRIVATRA.ICV.FESDK.Utility;
 using VpuSettingLib;
 
 namespace Lorvolin.PRIVATRA.ICV.FESDK

@@ -4,9 +4,8 @@ using System.IO;
 using System.Timers;
 using System.Windows.Forms;
 using System.Xml;
-using ICVInterface;
 using Lorvolin.PRIVATRA.ICV.APFW.Core;
-using Lorvolin.PRIVATRA.ICV.APFW.Util.DrawUtil;
+using static Lorvolin.PRIVATRA.ICV.APFW.Util.DrawUtil;
 using Lorvolin.PRIVATRA.ICV.COMMON;
 using Lorvolin.PRIVATRA.ICV.SDK;
 
@@ -18,17 +17,6 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
     public abstract partial class VpuControlBase : IVpuControl
     {
         #region メソッド
-
-        /// <summary>
-        /// 内部モード切り替え（派生クラス用）
-        /// </summary>
-        /// <param name="internalFlg">
-        /// false：ICV_SDK側からの遷移要求(デフォルト)
-        /// true：ICV_SDK側による内部モード間遷移
-        /// </param>
-        /// <param name="newMode">切り替え先モード</param>
-        /// <returns>結果コード</returns>
-        internal abstract ResultCode ChangeMode(bool internalFlg, InternalMode newMode);
 
         #endregion
 

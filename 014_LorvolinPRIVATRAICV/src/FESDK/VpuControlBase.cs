@@ -7,18 +7,12 @@ using System.Xml.Linq;
 using System.Xml.XPath;
 using System.Xml;
 using Lorvolin.PRIVATRA.ICV.APFW.Core;
-using Lorvolin.PRIVATRA.ICV.APFW.File;
-using Lorvolin.PRIVATRA.ICV.APFW.Linq;
 using Lorvolin.PRIVATRA.ICV.APFW.Log;
-using Lorvolin.PRIVATRA.ICV.APFW.Parallel;
 using Lorvolin.PRIVATRA.ICV.APFW.Util;
 using Lorvolin.PRIVATRA.ICV.Authentication;
 using Lorvolin.PRIVATRA.ICV.EventPathLib;
 using Lorvolin.PRIVATRA.ICV.SDK;
-using Lorvolin.PRIVATRA.ICV.SDK.FEDef;
-using Lorvolin.PRIVATRA.ICV.SDK.FEDef.DataType;
-using Lorvolin.PRIVATRA.ICV.SDK.FEDef.FEShareViewDefine;
-using Lorvolin.PRIVATRA.ICV.SDK.IODefine;
+using static Lorvolin.PRIVATRA.ICV.SDK.FEDef;
 using Lorvolin.PRIVATRA.ICV.Encryptions;
 using Lorvolin.PRIVATRA.ICV.VpuSettingLib;
 
@@ -27,6 +21,21 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
     [Obfuscation(Exclude = false, Feature = "-constants")]
     public abstract partial class VpuControlBase : IVpuControl, IView, IDisposable, ILiveOperation, IMetaInformation, IExternalInput, ISnapShot, IFileOperation, IRestore
     {
+        /// <summary>
+        /// 再生モジュール(ActiveXのAddPlayModuleで作ったインスタンス)とカメラチャンネルの対応
+        /// </summary>
+        public class ChannelWindowRelation
+        {
+            /// <summary>カメラ(チャンネル)番号</summary>
+            public int CameraId { get; set; }
+            /// <summary>AddPlayModuleが返したインスタンスID</summary>
+            public int InstanceId { get; set; }
+            /// <summary>映像のモジュールか</summary>
+            public bool IsCamera { get; set; }
+            /// <summary>カメラ音声のモジュールか</summary>
+            public bool IsCameraAudio { get; set; }
+        }
+
         #region Declarations
         protected Lorvolin.PRIVATRA.ICV.APFW.Log.IICVApfwLogger debugLog = ICVApplication.AppLogger;
 

@@ -4,7 +4,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
     using Lorvolin.PRIVATRA.ICV.APFW.Core;
     using Lorvolin.PRIVATRA.ICV.APFW.Util;
     using Lorvolin.PRIVATRA.ICV.BEC;
-    using Lorvolin.PRIVATRA.ICV.FE.Error;
+    using static Lorvolin.PRIVATRA.ICV.FE.Error;
     using Lorvolin.PRIVATRA.ICV.FESDK;
     using System.Reflection;
 

@@ -4,7 +4,7 @@ using System.Reflection;
 using System.Xml.Serialization;
 using System.Runtime.Serialization;
 using Lorvolin.PRIVATRA.ICV.FESDK;
-using Lorvolin.PRIVATRA.ICV.APFW.Util.DrawUtil;
+using static Lorvolin.PRIVATRA.ICV.APFW.Util.DrawUtil;
 using Lorvolin.PRIVATRA.ICV.APFW.Core;
 
 namespace Lorvolin.PRIVATRA.ICV.SDK
@@ -169,6 +169,22 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
             USB_BEC,
             /// <summary>BECの検索画面の前後イベント起動</summary>
             BEC_Play2,
+            BEC_Live,
+            SD_BEC,
+            BWC_USB,
+            BWC_TransferPC,
+            AVV_CD,
+            AVVMAIN,
+            Normal,
+            Preview,
+            AVVCallerUSB,
+            AVF,
+            BWC,
+            BWD,
+            RegisterConfImageList,
+            RegisterConfTagList,
+            ReplayRegisterList,
+            EVTER_BWC_USB,
         }
 
         /// <summary>

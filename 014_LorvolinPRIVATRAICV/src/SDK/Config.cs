@@ -88,7 +88,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         /// 書き出すコンテンツの種別。
         /// </summary>
         [DataMember]
-        public BES.Base.ContentsKind dvdKind { get; set; }
+        public ConvKind dvdKind { get; set; }
 
         /// <summary>
         /// DVD書き込みの実行モード。
@@ -113,7 +113,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         /// <summary>
         /// 種別、実行モード、リストを指定して生成する。
         /// </summary>
-        public ExportDVDListResultInfo(BES.Base.ContentsKind dvdKind, DVDBurnExecMode dvdBurnExecMode, List<ContentsDetailInfoW> contentsDataList)
+        public ExportDVDListResultInfo(ConvKind dvdKind, DVDBurnExecMode dvdBurnExecMode, List<ContentsDetailInfoW> contentsDataList)
         {
             // The list is stored by reference, so later changes the caller makes to it show up in
             // this object until it is serialized.
@@ -127,9 +127,9 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         /// </summary>
         public bool isVer25
         {
-            // "Version 2.5 mode" is found by comparing with ContentsKind.VPUmk3, not with any 2.5
+            // "Version 2.5 mode" is found by comparing with ConvKind.VPUmk3, not with any 2.5
             // value. Only that one kind gives true.
-            get { return dvdKind == BES.Base.ContentsKind.VPUmk3; }
+            get { return dvdKind == ConvKind.VPUmk3; }
         }
 
         /// <summary>
@@ -140,7 +140,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
             // Exactly one of isVer25, isWCAMContents and isBWCContents can be true, because each
             // compares dvdKind with a different single value. Any other kind makes all three
             // false.
-            get { return dvdKind == BES.Base.ContentsKind.WCAM; }
+            get { return dvdKind == ConvKind.WCAM; }
         }
 
         /// <summary>
@@ -150,7 +150,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         {
             // This reads the same field as the other kind checks, so it changes whenever dvdKind
             // changes. It is a computed property and is not a DataMember, so it is not serialized.
-            get { return dvdKind == BES.Base.ContentsKind.BWC; }
+            get { return dvdKind == ConvKind.BWC; }
         }
     }
 
@@ -229,7 +229,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         public bool isVer25
         {
             // ConvKind.VPUmk3 counts as version 2.5 mode here, which matches
-            // ExportDVDListResultInfo.isVer25 using ContentsKind.VPUmk3.
+            // ExportDVDListResultInfo.isVer25 using ConvKind.VPUmk3.
             get { return dvdKind == ConvKind.VPUmk3; }
         }
 

@@ -6,6 +6,7 @@ using Lorvolin.PRIVATRA.ICV.BEC.Operator;
 using Lorvolin.PRIVATRA.ICV.COMMON;
 using Lorvolin.PRIVATRA.ICV.EventPathLib;
 using Lorvolin.PRIVATRA.ICV.FESDK;
+using StreamFiles = Lorvolin.PRIVATRA.ICV.FESDK.StreamFiles;
 
 namespace Lorvolin.PRIVATRA.ICV.SDK
 {

@@ -1024,7 +1024,6 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
             /// <summary>
             /// Constructor
             /// </summary>
-            [Obfuscation(Feature = "-rename", Exclude = false)]
             public OfficerNameInfo()
             {
             }
@@ -1033,7 +1032,6 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
             /// constructor
             /// </summary>
             /// <param name="no">No</param>
-            [Obfuscation(Feature = "-rename", Exclude = false)]
             public OfficerNameInfo(int no)
             {
                 this.No = no;
@@ -1047,7 +1045,6 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
             /// <param name="first">First name</param>
             /// <param name="middle">Middle name</param>
             /// <param name="last">Last name</param>
-            [Obfuscation(Feature = "-rename", Exclude = false)]
             public OfficerNameInfo(int no, string id, string first, string middle, string last)
             {
                 this.No = no;
@@ -1069,7 +1066,6 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
             /// <param name="middle">Middle name</param>
             /// <param name="last">Last name</param>
             /// <param name="pw">Password</param>
-            [Obfuscation(Feature = "-rename", Exclude = false)]
             public OfficerNameInfo(int no, string id, string first, string middle, string last, string pw)
                 : this(id, first, middle, last, pw)
             {
@@ -1084,7 +1080,6 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
             /// <param name="middle">Middle name</param>
             /// <param name="last">Last name</param>
             /// <param name="pw">Password</param>
-            [Obfuscation(Feature = "-rename", Exclude = false)]
             public OfficerNameInfo(string id, string first, string middle, string last, string pw)
             {
                 this.Id = id;
@@ -1678,7 +1673,6 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
             /// <summary>
             /// Generic constructor
             /// </summary>
-            [Obfuscation(Feature = "-rename", Exclude = false)]
             public AdminInfo()
             {
             }
@@ -1687,7 +1681,6 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
             /// Create copy constructor.
             /// </summary>
             /// <param name="collection">複製コレクション</param>
-            [Obfuscation(Feature = "-rename", Exclude = false)]
             public AdminInfo(OfficerNameList collection)
                 : base(collection)
             {
@@ -1955,7 +1948,6 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
                 /// <summary>
                 /// constructor
                 /// </summary>
-                [Obfuscation(Feature = "-rename", Exclude = false)]
                 public TimeZoom()
                 {
                 }
@@ -1966,7 +1958,6 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
                 /// <param name="shortName">Abbreviation</param>
                 /// <param name="longName">Area name</param>
                 /// <param name="td">Time difference</param>
-                [Obfuscation(Feature = "-rename", Exclude = false)]
                 public TimeZoom(string shortName, string longName, string td)
                 {
                     this.ShortAreaName = shortName;
@@ -6213,7 +6204,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
             {
                 /// <summary>position</summary>
                 [DataMember]
-                public FESDK.DVD.OSDPosition position;
+                public Lorvolin.PRIVATRA.ICV.BES.Base.OSDPosition position;
 
                 /// <summary>video1</summary>
                 [DataMember]
@@ -6273,7 +6264,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 
                 /// <summary>List of OSD display data</summary>
                 [DataMember]
-                public List<Lorvolin.PRIVATRA.ICV.FESDK.DVD.OSDDataInfo> osddatalist = new List<Lorvolin.PRIVATRA.ICV.FESDK.DVD.OSDDataInfo>();
+                public List<Lorvolin.PRIVATRA.ICV.BES.Base.OSDDataInfo> osddatalist = new List<Lorvolin.PRIVATRA.ICV.BES.Base.OSDDataInfo>();
 
                 /// <summary>List of files to save</summary>
                 [DataMember]

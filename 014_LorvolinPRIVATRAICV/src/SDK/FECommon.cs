@@ -1,5 +1,4 @@
 using System;
-using Lorvolin.PRIVATRA.ICV.Core;
 using Lorvolin.PRIVATRA.ICV.FESDK;
 using Lorvolin.PRIVATRA.ICV.COMMON;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Lorvolin.PRIVATRA.ICV.FESDK;
 using System.Xml.Serialization;
-using Lorvolin.PRIVATRA.ICV.Core;
 using System.Reflection;
 using Lorvolin.PRIVATRA.ICV.Utility.Data;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.Serialization;
 using Lorvolin.PRIVATRA.ICV.EventPathLib;
-using Lorvolin.PRIVATRA.ICV.FESDK.Service;
 
 namespace Lorvolin.PRIVATRA.ICV.SDK
 {

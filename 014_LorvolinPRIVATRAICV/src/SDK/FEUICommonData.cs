@@ -1,9 +1,6 @@
-using FECAI = Lorvolin.PRIVATRA.ICV.FESDK.FECtrlAPI;
-using APFW_Comm = Lorvolin.PRIVATRA.ICV.Core;
 using Lorvolin.PRIVATRA.ICV.FESDK;
-using FEDef = Lorvolin.PRIVATRA.ICV.FESDK.ViewDefineFunctions;
-using AVVDef = Lorvolin.PRIVATRA.ICV.FESDK.AvvDefine;
-using VPUCalAI = Lorvolin.PRIVATRA.ICV.FESDK.VPUControlAPI;
+using FEDef = Lorvolin.PRIVATRA.ICV.SDK.FEDef;
+using AVVDef = Lorvolin.PRIVATRA.ICV.SDK.AVVDef;
 using System;
 using System.Collections.Generic;
 using System.Windows;

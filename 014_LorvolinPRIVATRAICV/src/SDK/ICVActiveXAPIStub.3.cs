@@ -11,6 +11,44 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
     public partial class ICVActiveXAPIStub : ICVAPISender, IICVActiveXAPI
     {
         /// <summary>
+        /// API番号（API.csのICVActiveXAPIの順）
+        /// </summary>
+        private static class APIEnum
+        {
+            public const int SetAspectRatio = (int)ICVActiveXAPI._SetAspectRatio;
+            public const int SaveXML = (int)ICVActiveXAPI._SaveXML;
+            public const int OpenURL = (int)ICVActiveXAPI._OpenURL;
+            public const int SetMetaFile = (int)ICVActiveXAPI._SetMetaFile;
+            public const int SetVideoChannel = (int)ICVActiveXAPI._SetVideoChannel;
+            public const int OpenRTP = (int)ICVActiveXAPI._OpenRTP;
+            public const int VpuEvControl_SetParam = (int)ICVActiveXAPI._VpuEvControl_SetParam;
+            public const int VpuEvControl_EVDisconnect = (int)ICVActiveXAPI._VpuEvControl_EVDisconnect;
+            public const int VpuEvControl_EVIsAlive = (int)ICVActiveXAPI._VpuEvControl_EVIsAlive;
+            public const int VpuEvControl_EVSendRequest = (int)ICVActiveXAPI._VpuEvControl_EVSendRequest;
+            public const int VpuEvControl_EVSendNotify = (int)ICVActiveXAPI._VpuEvControl_EVSendNotify;
+            public const int VpuEvControl_GetPIOpenAddr = (int)ICVActiveXAPI._VpuEvControl_GetPIOpenAddr;
+            public const int EvDisconnectServerEx = (int)ICVActiveXAPI._EvDisconnectServerEx;
+            public const int EvSendNotifyEx = (int)ICVActiveXAPI._EvSendNotifyEx;
+            public const int EvSendRequestEx = (int)ICVActiveXAPI._EvSendRequestEx;
+            public const int EvSendResponseEx = (int)ICVActiveXAPI._EvSendResponseEx;
+            public const int VpuEvControl_EVConnectServer = (int)ICVActiveXAPI._VpuEvControl_EVConnectServer;
+            public const int VpuEvControl_EVDisconnectServer = (int)ICVActiveXAPI._VpuEvControl_EVDisconnectServer;
+            public const int EvConnectServerEx = (int)ICVActiveXAPI._EvConnectServerEx;
+            public const int EvDisconnectEx = (int)ICVActiveXAPI._EvDisconnectEx;
+            public const int BWCSnapshot = (int)ICVActiveXAPI._BWCSnapshot;
+            public const int FsWriteOpen = (int)ICVActiveXAPI._FsWriteOpen;
+            public const int FsWriteClose = (int)ICVActiveXAPI._FsWriteClose;
+            public const int FsWrite = (int)ICVActiveXAPI._FsWrite;
+            public const int FsWriteSeek = (int)ICVActiveXAPI._FsWriteSeek;
+            public const int CreateVPUNet = (int)ICVActiveXAPI._CreateVPUNet;
+            public const int VPUNet_SetPrecedeVPUConnectRoute = (int)ICVActiveXAPI._VPUNet_SetPrecedeVPUConnectRoute;
+            public const int VPUNet_GetPrecedeVPUConnectRoute = (int)ICVActiveXAPI._VPUNet_GetPrecedeVPUConnectRoute;
+            public const int VPUNet_SetConnectRetryInterval = (int)ICVActiveXAPI._VPUNet_SetConnectRetryInterval;
+            public const int VPUNet_SetExitConnectLoop = (int)ICVActiveXAPI._VPUNet_SetExitConnectLoop;
+            public const int VPUNet_Connect = (int)ICVActiveXAPI._VPUNet_Connect;
+        }
+
+        /// <summary>
         /// ICV Active Xのアスペクト比を設定します。
         /// </summary>
         /// <param name="actXKey">対象のICV Active Xをアクセスする為のアクセスキー。</param>

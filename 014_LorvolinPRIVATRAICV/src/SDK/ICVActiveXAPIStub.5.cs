@@ -4,7 +4,6 @@ using System.Xml.Serialization;
 using Lorvolin.PRIVATRA.ICV.APFW.Core;
 using Lorvolin.PRIVATRA.ICV.APFW.Util;
 using Lorvolin.PRIVATRA.ICV.FESDK;
-using Lorvolin.PRIVATRA.ICV.APFW.Streaming;
 
 namespace Lorvolin.PRIVATRA.ICV.SDK
 {

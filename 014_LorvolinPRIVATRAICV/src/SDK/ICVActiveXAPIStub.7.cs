@@ -1,19 +1,13 @@
-using HearingSupport;
 using Lorvolin.PRIVATRA.ICV.APFW.Core;
 using Lorvolin.PRIVATRA.ICV.APFW.Util;
 using Lorvolin.PRIVATRA.ICV.Authentication;
 using Lorvolin.PRIVATRA.ICV.FESDK;
-using Lorvolin.PRIVATRA.ICV.SDK.BwcSetting;
-using Lorvolin.PRIVATRA.ICV.SDK.Util;
-using Lorvolin.PRIVATRA.ICV.Shared;
-using Lorvolin.PRIVATRA.ICV.VPUCommunicationMsg;
 using Lorvolin.PRIVATRA.ICV.Utility;
 
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Reflection;
 using System.Windows.Forms;
-using Lorvolin.PRIVATRA.ICV.ICV_CustomControl;
 
 namespace Lorvolin.PRIVATRA.ICV.SDK
 {

@@ -2,15 +2,12 @@ using System;
 using System.Collections.Generic;
 using Bwc2SettingLibrary;
 using System.IO;
-using Lorvolin.PRIVATRA.ICV.APFW.Common;
 using Lorvolin.PRIVATRA.ICV.BESDK.Data;
-using Lorvolin.PRIVATRA.ICV.APFW.Common.Data;
 using Lorvolin.PRIVATRA.ICV.BESDK.Core;
 using Lorvolin.PRIVATRA.ICV.FESDK;
 using Lorvolin.PRIVATRA.ICV.APFW;
 using Lorvolin.PRIVATRA.ICV.APFW.Core;
 using Drawing = System.Drawing;
-using ClayLib = Lorvolin.PRIVATRA.ICV.APFW.Data.ClayLib;
 using Lorvolin.PRIVATRA.ICV.Authentication;
 
 namespace Lorvolin.PRIVATRA.ICV.SDK

@@ -98,9 +98,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 			System.Reflection.MethodInfo methodInfo = new ScreenChangeDelegate(ScreenChange).Method;
 			object[] methodArgs = new object[] { };
 			ICVAPIMessage message = base.CreateMessageData(methodArgs, methodInfo);
-			// The cast assumes that a SEND_RECV call returns an ICVAPIMessage; any other type
-			// would throw InvalidCastException here.
-			ICVAPIMessage responseMessage = (ICVAPIMessage)base.SMsg(message);
+			ICVAPIResponse responseMessage = base.SMsg(message);
 			// ApiReturn is converted back into the method's declared return type. The cast then
 			// only changes the static type from object to ShowErrorInfo.
 			return (Lorvolin.PRIVATRA.ICV.BEC.ShowErrorInfo)DataContractUtil.toObject(responseMessage.ApiReturn, methodInfo.ReturnType);

@@ -1,21 +1,12 @@
 using System;
 using System.Collections.Generic;
 using Lorvolin.PRIVATRA.ICV.APFW.Core;
-using Lorvolin.PRIVATRA.ICV.OUTPUT.API;
-using Lorvolin.PRIVATRA.ICV.PRS.API;
-using Lorvolin.PRIVATRA.ICV.PRS.Data;
-using Lorvolin.PRIVATRA.ICV.BE.API;
 using Lorvolin.PRIVATRA.ICV.APFW.Util;
 using System.Reflection;
 using Lorvolin.PRIVATRA.ICV.BES.Base;
-using Lorvolin.PRIVATRA.ICV.BE.Base;
 using System.Windows;
-using Lorvolin.PRIVATRA.ICV.SQL;
-using Lorvolin.PRIVATRA.ICV.BES.Base.ServiceInfoComposition;
 using Lorvolin.PRIVATRA.ICV.COMMON;
-using Lorvolin.PRIVATRA.ICV.BES.Sender;
 using Lorvolin.PRIVATRA.ICV.BEC;
-using Lorvolin.PRIVATRA.ICV.SDK.Properties;
 using Lorvolin.PRIVATRA.ICV.BES.Utility;
 
 namespace Lorvolin.PRIVATRA.ICV.SDK

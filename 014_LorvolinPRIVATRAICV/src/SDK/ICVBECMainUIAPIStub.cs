@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using Lorvolin.PRIVATRA.ICV.APFW.Core;
 using Lorvolin.PRIVATRA.ICV.APFW.Util;
 using Lorvolin.PRIVATRA.ICV.BEC;
-using Lorvolin.PRIVATRA.ICV.BES.Business;
 using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
 using Lorvolin.PRIVATRA.ICV.BES.Base;
 using System.Windows.Forms;

@@ -1,10 +1,8 @@
 using System.Collections.Generic;
 
 using Lorvolin.PRIVATRA.ICV.APFW.Core;
-using Lorvolin.PRIVATRA.ICV.APFW.Communication;
 
 using Lorvolin.PRIVATRA.ICV.BEC;
-using Lorvolin.PRIVATRA.ICV.BES;
 using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
 using Lorvolin.PRIVATRA.ICV.BES.Extend;
 using Lorvolin.PRIVATRA.ICV.FESDK;
@@ -14,6 +12,51 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
     [System.Reflection.Obfuscation(Exclude = false, Feature = "-rename")]
     public class ICVBECStreamingUIAPIStub : ICVAPISender, IICVBECStreamingUIAPI
     {
+        /// <summary>
+        /// API番号（API.csのICVBECStreamingUIAPIの順）
+        /// </summary>
+        private static class StreamingUIMessageType
+        {
+            public const int GetVPUComplete = (int)ICVBECStreamingUIAPI._GetVPUComplete;
+            public const int StrmCmdOpen = (int)ICVBECStreamingUIAPI._StrmCmdOpen;
+            public const int StrmCmdError = (int)ICVBECStreamingUIAPI._StrmCmdError;
+            public const int StrmCmdClose = (int)ICVBECStreamingUIAPI._StrmCmdClose;
+            public const int ChgTargetLocale = (int)ICVBECStreamingUIAPI._ChgTargetLocale;
+            public const int ChgRecordingChannel = (int)ICVBECStreamingUIAPI._ChgRecordingChannel;
+            public const int ChgOperationUser = (int)ICVBECStreamingUIAPI._ChgOperationUser;
+            public const int ChgTargetStatus = (int)ICVBECStreamingUIAPI._ChgTargetStatus;
+            public const int ChgCameraMode = (int)ICVBECStreamingUIAPI._ChgCameraMode;
+            public const int ChgStreamingConfig = (int)ICVBECStreamingUIAPI._ChgStreamingConfig;
+            public const int ChgAudioMute = (int)ICVBECStreamingUIAPI._ChgAudioMute;
+            public const int ChgCamConnectState = (int)ICVBECStreamingUIAPI._ChgCamConnectState;
+            public const int FailedStartRec = (int)ICVBECStreamingUIAPI._FailedStartRec;
+            public const int ChgCameraSelect = (int)ICVBECStreamingUIAPI._ChgCameraSelect;
+            public const int GetStreamWindowInfo = (int)ICVBECStreamingUIAPI._GetStreamWindowInfo;
+            public const int ChgIR = (int)ICVBECStreamingUIAPI._ChgIR;
+            public const int ChgBacklight = (int)ICVBECStreamingUIAPI._ChgBacklight;
+            public const int ChgAutoExposure = (int)ICVBECStreamingUIAPI._ChgAutoExposure;
+            public const int ChgEnableAudioChannel = (int)ICVBECStreamingUIAPI._ChgEnableAudioChannel;
+            public const int ChgAudioSelect = (int)ICVBECStreamingUIAPI._ChgAudioSelect;
+            public const int ChgImageEnhance = (int)ICVBECStreamingUIAPI._ChgImageEnhance;
+            public const int ChgBitrate = (int)ICVBECStreamingUIAPI._ChgBitrate;
+            public const int ChgResolution = (int)ICVBECStreamingUIAPI._ChgResolution;
+            public const int ChgFrameRate = (int)ICVBECStreamingUIAPI._ChgFrameRate;
+            public const int ChgPlayingTime = (int)ICVBECStreamingUIAPI._ChgPlayingTime;
+            public const int ChgGPIConfig = (int)ICVBECStreamingUIAPI._ChgGPIConfig;
+            public const int ChgOfficerInfo = (int)ICVBECStreamingUIAPI._ChgOfficerInfo;
+            public const int ChgSpeedUnit = (int)ICVBECStreamingUIAPI._ChgSpeedUnit;
+            public const int ChgGPI = (int)ICVBECStreamingUIAPI._ChgGPI;
+            public const int ChgRadarGun = (int)ICVBECStreamingUIAPI._ChgRadarGun;
+            public const int ChgGPSConfig = (int)ICVBECStreamingUIAPI._ChgGPSConfig;
+            public const int ChgRadarGunConfig = (int)ICVBECStreamingUIAPI._ChgRadarGunConfig;
+            public const int ChgGPS = (int)ICVBECStreamingUIAPI._ChgGPS;
+            public const int ErrorMessage = (int)ICVBECStreamingUIAPI._ErrorMessage;
+            public const int ChgEnableChannel = (int)ICVBECStreamingUIAPI._ChgEnableChannel;
+            public const int AXErrorMessage = (int)ICVBECStreamingUIAPI._AXErrorMessage;
+            public const int AudioAfterRefresh = (int)ICVBECStreamingUIAPI._AudioAfterRefresh;
+            public const int StrmForceClose = (int)ICVBECStreamingUIAPI._StrmForceClose;
+        }
+
         /// <summary>
         /// The process id is handed to the base sender unchanged. This class keeps no other state,
         /// so each method below depends only on its own arguments.

@@ -2,7 +2,6 @@ using System;
 using System.Reflection;
 using System.Windows.Forms;
 using Lorvolin.PRIVATRA.ICV.APFW.Core;
-using Lorvolin.PRIVATRA.ICV.Util;
 using Lorvolin.PRIVATRA.ICV.APFW.Util;
 
 namespace Lorvolin.PRIVATRA.ICV.SDK
@@ -14,6 +13,32 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
     [System.Reflection.Obfuscation(Exclude = false, Feature = "-rename")]
     public class ICVBECWMVUIAPIStub : ICVAPISender, IICVBECWMVUIAPI
     {
+        /// <summary>
+        /// API番号（API.csのICVBECWMVUIAPIの順）
+        /// </summary>
+        private static class APIEnum
+        {
+            public const int WMVConvertChange = (int)ICVBECWMVUIAPI._WMVConvertChange;
+            public const int WMVExportWMVList_Result = (int)ICVBECWMVUIAPI._ExportWMVList_Result;
+            public const int WMVExportWMVPreview_Result = (int)ICVBECWMVUIAPI._ExportWMVPreview_Result;
+            public const int WMVExportWMVOutput_Result = (int)ICVBECWMVUIAPI._ExportWMVOutput_Result;
+            public const int WMVExportWMVDownload_ProgressStart = (int)ICVBECWMVUIAPI._ExportWMVDownload_ProgressStart;
+            public const int WMVExportWMVDownload_ProgressStatus_Prg1Value = (int)ICVBECWMVUIAPI._ExportWMVDownload_ProgressStatus_Prg1Value;
+            public const int WMVExportWMVDownload_ProgressStatus_Prg2Value = (int)ICVBECWMVUIAPI._ExportWMVDownload_ProgressStatus_Prg2Value;
+            public const int WMVExportWMVDownload_ProgressStatus_LabelMsg = (int)ICVBECWMVUIAPI._ExportWMVDownload_ProgressStatus_LabelMsg;
+            public const int WMVExportWMVDownload_ProgressEnd = (int)ICVBECWMVUIAPI._ExportWMVDownload_ProgressEnd;
+            public const int WMVExportWMVOutput_ProgressStart = (int)ICVBECWMVUIAPI._ExportWMVOutput_ProgressStart;
+            public const int WMVExportWMVOutput_ProgressStatus = (int)ICVBECWMVUIAPI._ExportWMVOutput_ProgressStatus;
+            public const int WMVExportWMVOutput_ProgressCompleted = (int)ICVBECWMVUIAPI._ExportWMVOutput_ProgressCompleted;
+            public const int WMVExportWMVOutput_ProgressEnd = (int)ICVBECWMVUIAPI._ExportWMVOutput_ProgressEnd;
+            public const int WMVExportWMVOutput_ProgressCancelEnable = (int)ICVBECWMVUIAPI._ExportWMVOutput_ProgressCancelEnable;
+            public const int WMVExportWMVOutput_StartHandler = (int)ICVBECWMVUIAPI._ExportWMVOutput_StartHandler;
+            public const int WMVExportWMVOutput_EndHandler = (int)ICVBECWMVUIAPI._ExportWMVOutput_EndHandler;
+            public const int WMVExportWMVConfirmMessage = (int)ICVBECWMVUIAPI._ExportWMVConfirmMessage;
+            public const int WMVErrorMessage = (int)ICVBECWMVUIAPI._ErrorMessage;
+            public const int WMVExportWMVTabChange_Result = (int)ICVBECWMVUIAPI._ExportWMVTabChange_Result;
+        }
+
         // コンストラクタ
         public ICVBECWMVUIAPIStub(string processId)
             : base(processId)

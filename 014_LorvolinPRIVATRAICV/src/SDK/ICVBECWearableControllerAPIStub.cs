@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Lorvolin.PRIVATRA.ICV.APFW.Core;
 using Lorvolin.PRIVATRA.ICV.APFW.Util;
-using Lorvolin.PRIVATRA.ICV.APFW.Data;
 using Lorvolin.PRIVATRA.ICV.BEC;
 using System.Reflection;
 
@@ -13,6 +12,33 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
     [global::System.Reflection.Obfuscation(Exclude = false, Feature = "-rename")]
     public class ICVBECWearableControllerAPIStub : ICVAPISender, IICVBECWearableControllerAPI
 	{
+        /// <summary>
+        /// API番号（API.csのICVBECWearableControllerAPIの順）
+        /// </summary>
+        private static class APIParam
+        {
+            public const int WearableController_WearableUploadStart = (int)ICVBECWearableControllerAPI._WearableUploadStart;
+            public const int WearableController_SetLED = (int)ICVBECWearableControllerAPI._SetLED;
+            public const int WearableController_SetOfficer = (int)ICVBECWearableControllerAPI._SetOfficer;
+            public const int WearableController_ClearOfficer = (int)ICVBECWearableControllerAPI._ClearOfficer;
+            public const int WearableController_WearableUploadStop = (int)ICVBECWearableControllerAPI._WearableUploadStop;
+            public const int WearableController_ScreenChange = (int)ICVBECWearableControllerAPI._ScreenChange;
+            public const int WearableController_BWCUSBUploadStart = (int)ICVBECWearableControllerAPI._BWCUSBUploadStart;
+            public const int WearableController_SetBWCLED = (int)ICVBECWearableControllerAPI._SetBWCLED;
+            public const int WearableController_SetOfficerBWC = (int)ICVBECWearableControllerAPI._SetOfficerBWC;
+            public const int WearableController_BWCUSBUploadStop = (int)ICVBECWearableControllerAPI._BWCUSBUploadStop;
+            public const int WearableController_BWCWirelessUploadStart = (int)ICVBECWearableControllerAPI._BWCWirelessUploadStart;
+            public const int WearableController_BWCWirelessUploadStop = (int)ICVBECWearableControllerAPI._BWCWirelessUploadStop;
+            public const int ICVBWC_Officer4BWCList = (int)ICVBECWearableControllerAPI._GetOfficerList;
+            public const int WearableController_IsAllowsEditBWCOfficer = (int)ICVBECWearableControllerAPI._IsAllowsEditBWCOfficer;
+            public const int WearableController_IsWearableLicense = (int)ICVBECWearableControllerAPI._IsWearableLicense;
+            public const int ICVBWC_BWCWirelessUploadCtrl = (int)ICVBECWearableControllerAPI._BWCWirelessUploadCtrl;
+            public const int WearableController_GetBWCInfoForSetOfficer = (int)ICVBECWearableControllerAPI._GetBWCInfoForSetOfficer;
+            public const int ICVBWC_UpdateBWCOfficerInfo = (int)ICVBECWearableControllerAPI._SetBWCInfoForSetOfficer;
+            public const int WearableController_CreateQRCode = (int)ICVBECWearableControllerAPI._CreateQRCode;
+            public const int WearableController_GetQRFiveFieldHistories = (int)ICVBECWearableControllerAPI._GetQRFiveFieldHistories;
+        }
+
 		/// <summary>
 		/// ICVBECWearableControllerAPIStubクラスのコンストラクタです。
 		/// </summary>

@@ -11,6 +11,21 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
     [System.Reflection.Obfuscation(Exclude = false, Feature = "-rename")]
 	public class ICVBWCServiceAPIStub : ICVAPISender, IICVBWCServiceAPI
 	{
+		/// <summary>
+		/// API番号（API.csのICVBWCServiceAPIの順）
+		/// </summary>
+		private static class APIEnum
+		{
+			public const int BWCGetBWCInfos = (int)ICVBWCServiceAPI._GetBWCInfos;
+			public const int BWCSetOfficerInfo = (int)ICVBWCServiceAPI._SetOfficerInfo;
+			public const int BWCSetLED = (int)ICVBWCServiceAPI._SetLED;
+			public const int BWCStartImport = (int)ICVBWCServiceAPI._StartImport;
+			public const int BWCCancelImport = (int)ICVBWCServiceAPI._CancelImport;
+			public const int BWCBWCFirmwareUdateConfirmResult = (int)ICVBWCServiceAPI._BWCFirmwareUdateConfirmResult;
+			public const int BWCBWCFirmwareUdateCheckBoxCheckedChanged = (int)ICVBWCServiceAPI._BWCFirmwareUdateCheckBoxCheckedChanged;
+			public const int BWCBECLoginLogout = (int)ICVBWCServiceAPI._BECLoginLogout;
+		}
+
 		// コンストラクタ
 		public ICVBWCServiceAPIStub(string processId)
 			: base(processId)

@@ -20,6 +20,70 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
     public class ICVBECMainControllerAPIStub : ICVAPISender, IICVBECMainControllerAPI
     {
         /// <summary>
+        /// API番号（API.csのICVBECMainControllerAPIの順）
+        /// </summary>
+        private static class API
+        {
+            public const int API_GetSearchName = (int)ICVBECMainControllerAPI._GetSearchName;
+            public const int API_GetSearchDetailInfo = (int)ICVBECMainControllerAPI._GetSearchDetailInfo;
+            public const int API_Search = (int)ICVBECMainControllerAPI._Search;
+            public const int API_SimpleSearch = (int)ICVBECMainControllerAPI._SimpleSearch;
+            public const int API_GetThumbnail = (int)ICVBECMainControllerAPI._GetThumbnail;
+            public const int API_GetDataArchiverInformation = (int)ICVBECMainControllerAPI._GetDataArchiverInformation;
+            public const int API_GetDriveList = (int)ICVBECMainControllerAPI._GetDriveList;
+            public const int API_GetContentsDetInfo = (int)ICVBECMainControllerAPI._GetContentsDetInfo;
+            public const int API_GetCntrlDisplayInfo = (int)ICVBECMainControllerAPI._GetCntrlDisplayInfo;
+            public const int API_HistoryClear = (int)ICVBECMainControllerAPI._HistoryClear;
+            public const int API_RuleAdd = (int)ICVBECMainControllerAPI._RuleAdd;
+            public const int API_RuleAllDelete = (int)ICVBECMainControllerAPI._RuleAllDelete;
+            public const int API_RuleDelete = (int)ICVBECMainControllerAPI._RuleDelete;
+            public const int API_ShortcutChange = (int)ICVBECMainControllerAPI._ShortcutChange;
+            public const int API_ShortcutUpdate = (int)ICVBECMainControllerAPI._ShortcutUpdate;
+            public const int API_ShortcutNew = (int)ICVBECMainControllerAPI._ShortcutNew;
+            public const int API_ShortcutDelete = (int)ICVBECMainControllerAPI._ShortcutDelete;
+            public const int API_Property = (int)ICVBECMainControllerAPI._Property;
+            public const int API_PropertyFile = (int)ICVBECMainControllerAPI._PropertyFile;
+            public const int API_GetLoginHistoryInfo = (int)ICVBECMainControllerAPI._GetLoginHistoryInfo;
+            public const int API_AdvApply = (int)ICVBECMainControllerAPI._AdvApply;
+            public const int API_CaseFileEditCheck = (int)ICVBECMainControllerAPI._CaseFileEditCheck;
+            public const int API_CaseFileAdd = (int)ICVBECMainControllerAPI._CaseFileAdd;
+            public const int API_CaseFileDelete = (int)ICVBECMainControllerAPI._CaseFileDelete;
+            public const int API_GetUserPermissionInfo = (int)ICVBECMainControllerAPI._GetUserPermissionInfo;
+            public const int API_PlayVideo = (int)ICVBECMainControllerAPI._PlayVideo;
+            public const int API_PlayVideoCancel = (int)ICVBECMainControllerAPI._PlayVideoCancel;
+            public const int API_DeleteVideo = (int)ICVBECMainControllerAPI._DeleteVideo;
+            public const int API_DeleteVideoCancel = (int)ICVBECMainControllerAPI._DeleteVideoCancel;
+            public const int API_Verify = (int)ICVBECMainControllerAPI._Verify;
+            public const int API_VerifyStart = (int)ICVBECMainControllerAPI._VerifyStart;
+            public const int API_VerifyCancel = (int)ICVBECMainControllerAPI._VerifyCancel;
+            public const int API_Archive = (int)ICVBECMainControllerAPI._Archive;
+            public const int API_ArchiveCancel = (int)ICVBECMainControllerAPI._ArchiveCancel;
+            public const int API_SendMagazineMail = (int)ICVBECMainControllerAPI._SendMagazineMail;
+            public const int API_MainStart = (int)ICVBECMainControllerAPI._MainStart;
+            public const int API_GetUserIDList = (int)ICVBECMainControllerAPI._GetUserIDList;
+            public const int API_ExportExecute = (int)ICVBECMainControllerAPI._ExportExecute;
+            public const int API_GetLastSearchItemList = (int)ICVBECMainControllerAPI._GetLastSearchItemList;
+            public const int API_DVDBurnExecute = (int)ICVBECMainControllerAPI._DVDBurnExecute;
+            public const int API_WMVExecute = (int)ICVBECMainControllerAPI._WMVExecute;
+            public const int API_MP4Execute = (int)ICVBECMainControllerAPI._MP4Execute;
+            public const int API_SearchDetail = (int)ICVBECMainControllerAPI._SearchDetail;
+            public const int API_ThumbnailCancel = (int)ICVBECMainControllerAPI._ThumbnailCancel;
+            public const int API_MainClosed = (int)ICVBECMainControllerAPI._MainClosed;
+            public const int API_GetHistoryList = (int)ICVBECMainControllerAPI._GetHistoryList;
+            public const int API_ScreenChange = (int)ICVBECMainControllerAPI._ScreenChange;
+            public const int API_SeachClear = (int)ICVBECMainControllerAPI._SeachClear;
+            public const int API_AVViewerExit = (int)ICVBECMainControllerAPI._AVViewerExit;
+            public const int API_CaseFileAddEx = (int)ICVBECMainControllerAPI._CaseFileAddEx;
+            public const int API_CaseFileDeleteEx = (int)ICVBECMainControllerAPI._CaseFileDeleteEx;
+            public const int API_ClassifyEditCheck = (int)ICVBECMainControllerAPI._ClassifyEditCheck;
+            public const int API_ChangeThumbnailOffset = (int)ICVBECMainControllerAPI._ChangeThumbnailOffset;
+            public const int API_Sort = (int)ICVBECMainControllerAPI._Sort;
+            public const int API_RedactPublishExecute = (int)ICVBECMainControllerAPI._RedactPublishExecute;
+            public const int API_JudgeDAContents = (int)ICVBECMainControllerAPI._JudgeDAContents;
+            public const int API_GetCFNRule = (int)ICVBECMainControllerAPI._GetCFNRule;
+        }
+
+        /// <summary>
         /// The processId is passed unchanged to ICVAPISender. This class keeps no state of its own,
         /// so every call depends only on its arguments and the base sender.
         /// </summary>

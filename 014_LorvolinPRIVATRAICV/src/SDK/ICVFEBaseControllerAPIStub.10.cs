@@ -3,15 +3,9 @@ using System.Windows.Forms;
 using System.Diagnostics;
 using Lorvolin.PRIVATRA.ICV.APFW.Core;
 using Lorvolin.PRIVATRA.ICV.APFW.Log;
-using ICVCommon = Lorvolin.PRIVATRA.ICV.APFW;
 using Lorvolin.PRIVATRA.ICV.FESDK;
-using Lorvolin.PRIVATRA.ICV.CommonData;
-using Lorvolin.PRIVATRA.ICV.APFW.Env;
-using Lorvolin.PRIVATRA.ICV.APFW.Const;
-using Lorvolin.PRIVATRA.ICV.APFW.Config;
 using Lorvolin.PRIVATRA.ICV.APFW.Util;
-using Vpu = Lorvolin.PRIVATRA.ICV.BE;
-using Lorvolin.PRIVATRA.ICV.FESDK.ConfigApplication;
+using static Lorvolin.PRIVATRA.ICV.FESDK.ConfigApplication;
 
 namespace Lorvolin.PRIVATRA.ICV.SDK
 {

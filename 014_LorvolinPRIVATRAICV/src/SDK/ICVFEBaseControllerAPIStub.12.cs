@@ -5,14 +5,6 @@ using System.Reflection;
 using Lorvolin.PRIVATRA.ICV.SDK;
 using Lorvolin.PRIVATRA.ICV.Authentication;
 using Lorvolin.PRIVATRA.ICV.FESDK;
-using Lorvolin.PRIVATRA.ICV.APFW.CommonUtil;
-using Lorvolin.PRIVATRA.ICV.FESDK.WVConst;
-using Lorvolin.PRIVATRA.ICV.FESDK.AV;
-using Lorvolin.PRIVATRA.ICV.FESDK.BWC;
-using Lorvolin.PRIVATRA.ICV.FESDK.UID;
-using Lorvolin.PRIVATRA.ICV.FESDK.Players;
-using Lorvolin.PRIVATRA.ICV.FESDK.Diagnosis;
-using Lorvolin.PRIVATRA.ICV.FESDK.TMP;
 
 namespace Lorvolin.PRIVATRA.ICV.SDK
 {

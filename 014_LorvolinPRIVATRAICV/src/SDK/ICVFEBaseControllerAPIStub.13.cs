@@ -5,9 +5,9 @@ using System.Windows;
 using Lorvolin.PRIVATRA.ICV.APFW.Core;
 
 using Lorvolin.PRIVATRA.ICV.FESDK;
-using AVVDef = Lorvolin.PRIVATRA.ICV.FESDK.AVVDef;
-using AVViewerStartParam = Lorvolin.PRIVATRA.ICV.FESDK.AVVDef.AVViewerStartParam;
-using FEBase = Lorvolin.PRIVATRA.ICV.FESDK.Common.Base;
+using AVVDef = Lorvolin.PRIVATRA.ICV.SDK.AVVDef;
+using AVViewerStartParam = Lorvolin.PRIVATRA.ICV.SDK.AVVDef.AVViewerStartParam;
+using FEBase = Lorvolin.PRIVATRA.ICV.SDK.FEBase;
 
 namespace Lorvolin.PRIVATRA.ICV.SDK
 {

@@ -1,12 +1,8 @@
 using Lorvolin.PRIVATRA.ICV.APFW.Core;
-using Lorvolin.PRIVATRA.ICV.APFW.Error;
-using Lorvolin.PRIVATRA.ICV.APFW.Event;
 using Lorvolin.PRIVATRA.ICV.APFW.Util;
-using Lorvolin.PRIVATRA.ICV.FE.Constant;
-using Lorvolin.PRIVATRA.ICV.FE.Error;
-using FEBase = Lorvolin.PRIVATRA.ICV.FESDK;
+using static Lorvolin.PRIVATRA.ICV.FE.Error;
+using FEBase = Lorvolin.PRIVATRA.ICV.SDK.FEBase;
 using Lorvolin.PRIVATRA.ICV.FESDK;
-using Lorvolin.PRIVATRA.ICV.FESDK.Logging;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;

@@ -1,12 +1,12 @@
 using System;
 using System.Collections.Generic;
 using Lorvolin.PRIVATRA.ICV.APFW.Core;
-using Lorvolin.PRIVATRA.ICV.SDK.FEBase;
+using static Lorvolin.PRIVATRA.ICV.SDK.FEBase;
 using Lorvolin.PRIVATRA.ICV.APFW.Util;
 
 using System.Reflection;
 using Lorvolin.PRIVATRA.ICV.FESDK;
-using Lorvolin.PRIVATRA.ICV.SDK.FEDef;
+using static Lorvolin.PRIVATRA.ICV.SDK.FEDef;
 using System.Windows;
 
 

@@ -1,10 +1,13 @@
-using FEBase;
-using FEDef;
+using static Lorvolin.PRIVATRA.ICV.SDK.FEBase;
+using static Lorvolin.PRIVATRA.ICV.SDK.FEDef;
 using Lorvolin.PRIVATRA.ICV.APFW.Core;
 using Lorvolin.PRIVATRA.ICV.APFW.Util;
 using Lorvolin.PRIVATRA.ICV.FESDK;
 using System.Reflection;
 using System.Windows;
+using FieldList = Lorvolin.PRIVATRA.ICV.SDK.FEBase.FieldList;
+using DefaultInfo = Lorvolin.PRIVATRA.ICV.SDK.FEBase.DefaultInfo;
+using AudioAllocationInfo = Lorvolin.PRIVATRA.ICV.SDK.FEBase.AudioAllocationInfo;
 namespace Lorvolin.PRIVATRA.ICV.SDK
 {
     public partial class ICVFEBaseControllerAPIStub : ICVAPISender, IICVFEBaseControllerAPI

@@ -2,7 +2,6 @@ using System;
 using System.Reflection;
 using System.ServiceModel;
 using Lorvolin.PRIVATRA.ICV.APFW.Core;
-using Lorvolin.PRIVATRA.ICV.APFW.Communication;
 using Lorvolin.PRIVATRA.ICV.APFW.Util;
 using Lorvolin.PRIVATRA.ICV.FESDK;
 

@@ -29,7 +29,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 	        // SMsg blocks until the reply arrives, because this member is tagged SYNC. Nothing
 	        // here catches exceptions, so a transport failure from SMsg goes straight to the
 	        // caller.
-	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIMessage msgRcv = SMsg(msgSend);
+	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIResponse msgRcv = SMsg(msgSend);
 	        // The reply is deserialized into mi.ReturnType, so the declared return type and the
 	        // controller's serialized type must agree. The cast to string accepts a null ApiReturn
 	        // result; value-type getters elsewhere in this class would throw on null.
@@ -44,7 +44,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 	        object[] rawParams = {
 	        };
 	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIMessage msgSend = this.CreateMessageData(rawParams, mi);
-	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIMessage msgRcv = SMsg(msgSend);
+	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIResponse msgRcv = SMsg(msgSend);
 	        // The cast is an unboxing cast. A null or differently typed result throws an exception
 	        // here instead of returning false.
 	        return (bool) Lorvolin.PRIVATRA.ICV.APFW.Util.DataContractUtil.toObject(msgRcv.ApiReturn, mi.ReturnType);
@@ -58,7 +58,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 	        object[] rawParams = {
 	        };
 	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIMessage msgSend = this.CreateMessageData(rawParams, mi);
-	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIMessage msgRcv = SMsg(msgSend);
+	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIResponse msgRcv = SMsg(msgSend);
 	        // Unboxing to int requires the deserialized object to be exactly an int, not a long or
 	        // short.
 	        return (int) Lorvolin.PRIVATRA.ICV.APFW.Util.DataContractUtil.toObject(msgRcv.ApiReturn, mi.ReturnType);
@@ -72,7 +72,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 	        object[] rawParams = {
 	        };
 	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIMessage msgSend = this.CreateMessageData(rawParams, mi);
-	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIMessage msgRcv = SMsg(msgSend);
+	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIResponse msgRcv = SMsg(msgSend);
 	        return (string) Lorvolin.PRIVATRA.ICV.APFW.Util.DataContractUtil.toObject(msgRcv.ApiReturn, mi.ReturnType);
 	    }
 		[System.Reflection.Obfuscation(Exclude=false, Feature="-rename")]
@@ -84,7 +84,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 	        object[] rawParams = {
 	        };
 	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIMessage msgSend = this.CreateMessageData(rawParams, mi);
-	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIMessage msgRcv = SMsg(msgSend);
+	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIResponse msgRcv = SMsg(msgSend);
 	        return (bool) Lorvolin.PRIVATRA.ICV.APFW.Util.DataContractUtil.toObject(msgRcv.ApiReturn, mi.ReturnType);
 	    }
 		[System.Reflection.Obfuscation(Exclude=false, Feature="-rename")]
@@ -96,7 +96,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 	        object[] rawParams = {
 	        };
 	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIMessage msgSend = this.CreateMessageData(rawParams, mi);
-	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIMessage msgRcv = SMsg(msgSend);
+	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIResponse msgRcv = SMsg(msgSend);
 	        return (string) Lorvolin.PRIVATRA.ICV.APFW.Util.DataContractUtil.toObject(msgRcv.ApiReturn, mi.ReturnType);
 	    }
 		[System.Reflection.Obfuscation(Exclude=false, Feature="-rename")]
@@ -108,7 +108,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 	        object[] rawParams = {
 	        };
 	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIMessage msgSend = this.CreateMessageData(rawParams, mi);
-	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIMessage msgRcv = SMsg(msgSend);
+	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIResponse msgRcv = SMsg(msgSend);
 	        return (int) Lorvolin.PRIVATRA.ICV.APFW.Util.DataContractUtil.toObject(msgRcv.ApiReturn, mi.ReturnType);
 	    }
 		[System.Reflection.Obfuscation(Exclude=false, Feature="-rename")]
@@ -120,7 +120,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 	        object[] rawParams = {
 	        };
 	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIMessage msgSend = this.CreateMessageData(rawParams, mi);
-	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIMessage msgRcv = SMsg(msgSend);
+	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIResponse msgRcv = SMsg(msgSend);
 	        // System.Windows.Point is a struct, so a null result throws here rather than yielding
 	        // a default point.
 	        return (System.Windows.Point) Lorvolin.PRIVATRA.ICV.APFW.Util.DataContractUtil.toObject(msgRcv.ApiReturn, mi.ReturnType);
@@ -136,7 +136,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIMessage msgSend = this.CreateMessageData(rawParams, mi);
 	        // For setters the reply is received but never read. Waiting for it only makes the call
 	        // synchronous with the controller, and no status is returned to the caller.
-	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIMessage msgRcv = SMsg(msgSend);
+	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIResponse msgRcv = SMsg(msgSend);
 	    }
 		[System.Reflection.Obfuscation(Exclude=false, Feature="-rename")]
 		[Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIAttribute((short)223, Lorvolin.PRIVATRA.ICV.APFW.Core.MsgSyncType.SYNC)]
@@ -147,7 +147,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 	        object[] rawParams = {
 	        };
 	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIMessage msgSend = this.CreateMessageData(rawParams, mi);
-	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIMessage msgRcv = SMsg(msgSend);
+	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIResponse msgRcv = SMsg(msgSend);
 	        return (int) Lorvolin.PRIVATRA.ICV.APFW.Util.DataContractUtil.toObject(msgRcv.ApiReturn, mi.ReturnType);
 	    }
 		[System.Reflection.Obfuscation(Exclude=false, Feature="-rename")]
@@ -159,7 +159,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 	        object[] rawParams = {
 	            value};
 	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIMessage msgSend = this.CreateMessageData(rawParams, mi);
-	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIMessage msgRcv = SMsg(msgSend);
+	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIResponse msgRcv = SMsg(msgSend);
 	    }
 		[System.Reflection.Obfuscation(Exclude=false, Feature="-rename")]
 		[Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIAttribute((short)225, Lorvolin.PRIVATRA.ICV.APFW.Core.MsgSyncType.SYNC)]
@@ -170,7 +170,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 	        object[] rawParams = {
 	        };
 	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIMessage msgSend = this.CreateMessageData(rawParams, mi);
-	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIMessage msgRcv = SMsg(msgSend);
+	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIResponse msgRcv = SMsg(msgSend);
 	        return (int) Lorvolin.PRIVATRA.ICV.APFW.Util.DataContractUtil.toObject(msgRcv.ApiReturn, mi.ReturnType);
 	    }
 		[System.Reflection.Obfuscation(Exclude=false, Feature="-rename")]
@@ -182,7 +182,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 	        object[] rawParams = {
 	            value};
 	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIMessage msgSend = this.CreateMessageData(rawParams, mi);
-	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIMessage msgRcv = SMsg(msgSend);
+	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIResponse msgRcv = SMsg(msgSend);
 	    }
 		[System.Reflection.Obfuscation(Exclude=false, Feature="-rename")]
 		[Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIAttribute((short)227, Lorvolin.PRIVATRA.ICV.APFW.Core.MsgSyncType.SYNC)]
@@ -193,7 +193,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 	        object[] rawParams = {
 	        };
 	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIMessage msgSend = this.CreateMessageData(rawParams, mi);
-	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIMessage msgRcv = SMsg(msgSend);
+	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIResponse msgRcv = SMsg(msgSend);
 	        return (bool) Lorvolin.PRIVATRA.ICV.APFW.Util.DataContractUtil.toObject(msgRcv.ApiReturn, mi.ReturnType);
 	    }
 		[System.Reflection.Obfuscation(Exclude=false, Feature="-rename")]
@@ -208,7 +208,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 	        object[] rawParams = {
 	            value};
 	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIMessage msgSend = this.CreateMessageData(rawParams, mi);
-	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIMessage msgRcv = SMsg(msgSend);
+	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIResponse msgRcv = SMsg(msgSend);
 	    }
 		[System.Reflection.Obfuscation(Exclude=false, Feature="-rename")]
 		[Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIAttribute((short)229, Lorvolin.PRIVATRA.ICV.APFW.Core.MsgSyncType.SYNC)]
@@ -219,7 +219,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 	        object[] rawParams = {
 	        };
 	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIMessage msgSend = this.CreateMessageData(rawParams, mi);
-	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIMessage msgRcv = SMsg(msgSend);
+	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIResponse msgRcv = SMsg(msgSend);
 	        return (bool) Lorvolin.PRIVATRA.ICV.APFW.Util.DataContractUtil.toObject(msgRcv.ApiReturn, mi.ReturnType);
 	    }
 		[System.Reflection.Obfuscation(Exclude=false, Feature="-rename")]
@@ -231,7 +231,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 	        object[] rawParams = {
 	            value};
 	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIMessage msgSend = this.CreateMessageData(rawParams, mi);
-	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIMessage msgRcv = SMsg(msgSend);
+	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIResponse msgRcv = SMsg(msgSend);
 	    }
 		[System.Reflection.Obfuscation(Exclude=false, Feature="-rename")]
 		[Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIAttribute((short)231, Lorvolin.PRIVATRA.ICV.APFW.Core.MsgSyncType.SYNC)]
@@ -242,7 +242,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 	        object[] rawParams = {
 	        };
 	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIMessage msgSend = this.CreateMessageData(rawParams, mi);
-	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIMessage msgRcv = SMsg(msgSend);
+	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIResponse msgRcv = SMsg(msgSend);
 	        return (bool) Lorvolin.PRIVATRA.ICV.APFW.Util.DataContractUtil.toObject(msgRcv.ApiReturn, mi.ReturnType);
 	    }
 		[System.Reflection.Obfuscation(Exclude=false, Feature="-rename")]
@@ -254,7 +254,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 	        object[] rawParams = {
 	            value};
 	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIMessage msgSend = this.CreateMessageData(rawParams, mi);
-	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIMessage msgRcv = SMsg(msgSend);
+	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIResponse msgRcv = SMsg(msgSend);
 	    }
 		[System.Reflection.Obfuscation(Exclude=false, Feature="-rename")]
 		[Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIAttribute((short)233, Lorvolin.PRIVATRA.ICV.APFW.Core.MsgSyncType.SYNC)]
@@ -265,7 +265,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 	        object[] rawParams = {
 	        };
 	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIMessage msgSend = this.CreateMessageData(rawParams, mi);
-	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIMessage msgRcv = SMsg(msgSend);
+	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIResponse msgRcv = SMsg(msgSend);
 	        return (bool) Lorvolin.PRIVATRA.ICV.APFW.Util.DataContractUtil.toObject(msgRcv.ApiReturn, mi.ReturnType);
 	    }
 		[System.Reflection.Obfuscation(Exclude=false, Feature="-rename")]
@@ -277,7 +277,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 	        object[] rawParams = {
 	            value};
 	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIMessage msgSend = this.CreateMessageData(rawParams, mi);
-	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIMessage msgRcv = SMsg(msgSend);
+	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIResponse msgRcv = SMsg(msgSend);
 	    }
 		[System.Reflection.Obfuscation(Exclude=false, Feature="-rename")]
 		[Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIAttribute((short)235, Lorvolin.PRIVATRA.ICV.APFW.Core.MsgSyncType.SYNC)]
@@ -288,7 +288,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 	        object[] rawParams = {
 	        };
 	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIMessage msgSend = this.CreateMessageData(rawParams, mi);
-	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIMessage msgRcv = SMsg(msgSend);
+	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIResponse msgRcv = SMsg(msgSend);
 	        return (bool) Lorvolin.PRIVATRA.ICV.APFW.Util.DataContractUtil.toObject(msgRcv.ApiReturn, mi.ReturnType);
 	    }
 		[System.Reflection.Obfuscation(Exclude=false, Feature="-rename")]
@@ -300,7 +300,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 	        object[] rawParams = {
 	            value};
 	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIMessage msgSend = this.CreateMessageData(rawParams, mi);
-	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIMessage msgRcv = SMsg(msgSend);
+	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIResponse msgRcv = SMsg(msgSend);
 	    }
 		[System.Reflection.Obfuscation(Exclude=false, Feature="-rename")]
 		[Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIAttribute((short)237, Lorvolin.PRIVATRA.ICV.APFW.Core.MsgSyncType.SYNC)]
@@ -311,7 +311,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 	        object[] rawParams = {
 	        };
 	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIMessage msgSend = this.CreateMessageData(rawParams, mi);
-	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIMessage msgRcv = SMsg(msgSend);
+	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIResponse msgRcv = SMsg(msgSend);
 	        return (bool) Lorvolin.PRIVATRA.ICV.APFW.Util.DataContractUtil.toObject(msgRcv.ApiReturn, mi.ReturnType);
 	    }
 		[System.Reflection.Obfuscation(Exclude=false, Feature="-rename")]
@@ -323,7 +323,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 	        object[] rawParams = {
 	            value};
 	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIMessage msgSend = this.CreateMessageData(rawParams, mi);
-	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIMessage msgRcv = SMsg(msgSend);
+	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIResponse msgRcv = SMsg(msgSend);
 	    }
 		[System.Reflection.Obfuscation(Exclude=false, Feature="-rename")]
 		[Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIAttribute((short)239, Lorvolin.PRIVATRA.ICV.APFW.Core.MsgSyncType.SYNC)]
@@ -334,7 +334,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 	        object[] rawParams = {
 	        };
 	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIMessage msgSend = this.CreateMessageData(rawParams, mi);
-	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIMessage msgRcv = SMsg(msgSend);
+	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIResponse msgRcv = SMsg(msgSend);
 	        return (bool) Lorvolin.PRIVATRA.ICV.APFW.Util.DataContractUtil.toObject(msgRcv.ApiReturn, mi.ReturnType);
 	    }
 		[System.Reflection.Obfuscation(Exclude=false, Feature="-rename")]
@@ -346,7 +346,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 	        object[] rawParams = {
 	            value};
 	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIMessage msgSend = this.CreateMessageData(rawParams, mi);
-	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIMessage msgRcv = SMsg(msgSend);
+	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIResponse msgRcv = SMsg(msgSend);
 	    }
 		[System.Reflection.Obfuscation(Exclude=false, Feature="-rename")]
 		[Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIAttribute((short)241, Lorvolin.PRIVATRA.ICV.APFW.Core.MsgSyncType.SYNC)]
@@ -357,7 +357,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 	        object[] rawParams = {
 	        };
 	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIMessage msgSend = this.CreateMessageData(rawParams, mi);
-	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIMessage msgRcv = SMsg(msgSend);
+	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIResponse msgRcv = SMsg(msgSend);
 	        return (bool) Lorvolin.PRIVATRA.ICV.APFW.Util.DataContractUtil.toObject(msgRcv.ApiReturn, mi.ReturnType);
 	    }
 		[System.Reflection.Obfuscation(Exclude=false, Feature="-rename")]
@@ -369,7 +369,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 	        object[] rawParams = {
 	            value};
 	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIMessage msgSend = this.CreateMessageData(rawParams, mi);
-	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIMessage msgRcv = SMsg(msgSend);
+	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIResponse msgRcv = SMsg(msgSend);
 	    }
 		[System.Reflection.Obfuscation(Exclude=false, Feature="-rename")]
 		[Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIAttribute((short)243, Lorvolin.PRIVATRA.ICV.APFW.Core.MsgSyncType.SYNC)]
@@ -380,7 +380,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 	        object[] rawParams = {
 	        };
 	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIMessage msgSend = this.CreateMessageData(rawParams, mi);
-	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIMessage msgRcv = SMsg(msgSend);
+	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIResponse msgRcv = SMsg(msgSend);
 	        return (bool) Lorvolin.PRIVATRA.ICV.APFW.Util.DataContractUtil.toObject(msgRcv.ApiReturn, mi.ReturnType);
 	    }
 		[System.Reflection.Obfuscation(Exclude=false, Feature="-rename")]
@@ -392,7 +392,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 	        object[] rawParams = {
 	            value};
 	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIMessage msgSend = this.CreateMessageData(rawParams, mi);
-	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIMessage msgRcv = SMsg(msgSend);
+	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIResponse msgRcv = SMsg(msgSend);
 	    }
 		/// <summary>
 		/// This member is tagged ASYNC, unlike its neighbours. The call returns no value, and any
@@ -409,7 +409,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIMessage msgSend = this.CreateMessageData(rawParams, mi);
 	        // What SMsg does for an ASYNC tag depends on ICVAPISender; this stub does not inspect
 	        // msgRcv either way.
-	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIMessage msgRcv = SMsg(msgSend);
+	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIResponse msgRcv = SMsg(msgSend);
 	    }
 		[System.Reflection.Obfuscation(Exclude=false, Feature="-rename")]
 		[Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIAttribute((short)246, Lorvolin.PRIVATRA.ICV.APFW.Core.MsgSyncType.ASYNC)]
@@ -420,7 +420,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 	        object[] rawParams = {
 	        };
 	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIMessage msgSend = this.CreateMessageData(rawParams, mi);
-	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIMessage msgRcv = SMsg(msgSend);
+	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIResponse msgRcv = SMsg(msgSend);
 	    }
 		[System.Reflection.Obfuscation(Exclude=false, Feature="-rename")]
 		[Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIAttribute((short)247, Lorvolin.PRIVATRA.ICV.APFW.Core.MsgSyncType.SYNC)]
@@ -431,7 +431,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 	        object[] rawParams = {
 	            mode};
 	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIMessage msgSend = this.CreateMessageData(rawParams, mi);
-	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIMessage msgRcv = SMsg(msgSend);
+	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIResponse msgRcv = SMsg(msgSend);
 	    }
 	}
 }

@@ -3,8 +3,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
     using Lorvolin.PRIVATRA.ICV.APFW;
     using Lorvolin.PRIVATRA.ICV.APFW.Core;
     using Lorvolin.PRIVATRA.ICV.APFW.Util;
-    using FEBase;
-    using MessagesHelper;
+    using static Lorvolin.PRIVATRA.ICV.SDK.FEBase;
     using System.Collections.Generic;
     using System.Diagnostics;
     using System.Reflection;

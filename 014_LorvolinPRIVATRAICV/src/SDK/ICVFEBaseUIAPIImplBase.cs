@@ -1,25 +1,16 @@
 using System;
 using Lorvolin.PRIVATRA.ICV.APFW.Core;
-using Lorvolin.PRIVATRA.ICV.FE.Controller.DA;
 using Lorvolin.PRIVATRA.ICV.FESDK;
-using Lorvolin.PRIVATRA.ICV.FE.Controller;
-using Lorvolin.PRIVATRA.ICV.FEAPI;
-using Lorvolin.PRIVATRA.ICV.FE.Error;
+using static Lorvolin.PRIVATRA.ICV.FE.Error;
 using System.Windows;
 using System.Windows.Forms;
 
 // for FE Backward compatible 2019/11/18
-using Lorvolin.PRIVATRA.ICV.FEDef;
-using ASyncInfo_AuthorizeOfficer = Lorvolin.PRIVATRA.ICV.FEDef.ASyncInfo_AuthorizeOfficer;
-using ASyncInfo_RegisterEventData = Lorvolin.PRIVATRA.ICV.FEDef.ASyncInfo_RegisterEventData;
-using ASyncInfo_GetCurrentMode = Lorvolin.PRIVATRA.ICV.FEDef.ASyncInfo_GetCurrentMode;
-using ASyncInfo_SetSDKMode = Lorvolin.PRIVATRA.ICV.FEDef.ASyncInfo_SetSDKMode;
+using static Lorvolin.PRIVATRA.ICV.SDK.FEDef;
 
 using Lorvolin.PRIVATRA.ICV.APFW;
 using Lorvolin.PRIVATRA.ICV.FE;
 using System.Media;
-using Lorvolin.PRIVATRA.ICV.SDK.Server;
-using Lorvolin.PRIVATRA.ICV.SDK.Utility;
 using System.Windows.Threading;
 
 namespace Lorvolin.PRIVATRA.ICV.SDK

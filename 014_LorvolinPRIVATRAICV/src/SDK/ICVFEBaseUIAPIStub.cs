@@ -2,12 +2,9 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Reflection;
 using Lorvolin.PRIVATRA.ICV.APFW.Core;
-using Lorvolin.PRIVATRA.ICV.APFW.Error;
 using Lorvolin.PRIVATRA.ICV.APFW.Util;
 using Lorvolin.PRIVATRA.ICV.FESDK;
-using Lorvolin.PRIVATRA.ICV.FESDK.Logging;
-using Lorvolin.PRIVATRA.ICV.FE.Constant;
-using Lorvolin.PRIVATRA.ICV.FE.Error;
+using static Lorvolin.PRIVATRA.ICV.FE.Error;
 using FEBase = Lorvolin.PRIVATRA.ICV.FESDK;
 
 
@@ -104,7 +101,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 			ICVAPIMessage msg = CreateMessageData(args, methodInfo);
 
 			// サーバーに転送
-			ICVAPIMessage resMsg = SMsg(msg);
+			ICVAPIResponse resMsg = SMsg(msg);
 
         }
 
@@ -132,7 +129,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 			ICVAPIMessage msg = CreateMessageData(args, methodInfo);
 
 			// サーバーに転送
-			ICVAPIMessage resMsg = SMsg(msg);
+			ICVAPIResponse resMsg = SMsg(msg);
         }
 		
 		/// <summary>
@@ -156,7 +153,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 			ICVAPIMessage msg = CreateMessageData(args, methodInfo);
 
 			// サーバーに転送
-			ICVAPIMessage resMsg = SMsg(msg);
+			ICVAPIResponse resMsg = SMsg(msg);
         }
 
         /// <summary>
@@ -179,7 +176,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 			ICVAPIMessage msg = CreateMessageData(args, methodInfo);
 
 			// サーバーに転送
-			ICVAPIMessage resMsg = SMsg(msg);
+			ICVAPIResponse resMsg = SMsg(msg);
         }
 
         /// <summary>
@@ -201,7 +198,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 			ICVAPIMessage msg = CreateMessageData(args, methodInfo);
 
 			// サーバーに転送
-			ICVAPIMessage resMsg = SMsg(msg);
+			ICVAPIResponse resMsg = SMsg(msg);
         }
 
         /// <summary>
@@ -227,7 +224,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 			ICVAPIMessage msg = CreateMessageData(args, methodInfo);
 
 			// サーバーに転送
-			ICVAPIMessage resMsg = SMsg(msg);
+			ICVAPIResponse resMsg = SMsg(msg);
         }
 
         /// <summary>
@@ -252,7 +249,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 			ICVAPIMessage msg = CreateMessageData(args, methodInfo);
 
 			// サーバーに転送
-			ICVAPIMessage resMsg = SMsg(msg);
+			ICVAPIResponse resMsg = SMsg(msg);
 
         }
 
@@ -275,7 +272,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 			ICVAPIMessage msg = CreateMessageData(args, methodInfo);
 
 			// サーバーに転送
-			ICVAPIMessage resMsg = SMsg(msg);
+			ICVAPIResponse resMsg = SMsg(msg);
         }
 
         /// <summary>
@@ -305,7 +302,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 			ICVAPIMessage msg = CreateMessageData(args, methodInfo);
 
 			// サーバーに転送
-			ICVAPIMessage resMsg = SMsg(msg);
+			ICVAPIResponse resMsg = SMsg(msg);
             // The reply's ApiReturn is converted to methodInfo.ReturnType, which is bool here, and
             // then cast. The cast throws if the converted value is not a bool, for example when it
             // is null.
@@ -330,7 +327,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 			ICVAPIMessage msg = CreateMessageData(args, methodInfo);
 
 			// サーバーに転送
-			ICVAPIMessage resMsg = SMsg(msg);
+			ICVAPIResponse resMsg = SMsg(msg);
             
         }
 
@@ -353,7 +350,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 			ICVAPIMessage msg = CreateMessageData(args, methodInfo);
 
 			// サーバーに転送
-			ICVAPIMessage resMsg = SMsg(msg);
+			ICVAPIResponse resMsg = SMsg(msg);
         }
 
         /// <summary>
@@ -379,7 +376,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 			ICVAPIMessage msg = CreateMessageData(args, methodInfo);
 
 			// サーバーに転送
-			ICVAPIMessage resMsg = SMsg(msg);
+			ICVAPIResponse resMsg = SMsg(msg);
         }
 
         /// <summary>
@@ -403,7 +400,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 			ICVAPIMessage msg = CreateMessageData(args, methodInfo);
 
 			// サーバーに転送
-			ICVAPIMessage resMsg = SMsg(msg);
+			ICVAPIResponse resMsg = SMsg(msg);
         }
 
         /// <summary>
@@ -427,7 +424,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 			ICVAPIMessage msg = CreateMessageData(args, methodInfo);
 
 			// サーバーに転送
-			ICVAPIMessage resMsg = SMsg(msg);
+			ICVAPIResponse resMsg = SMsg(msg);
         }
         #endregion
 

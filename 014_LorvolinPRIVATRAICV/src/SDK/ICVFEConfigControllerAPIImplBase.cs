@@ -1,13 +1,8 @@
 using System;
 using System.Collections.Generic;
 using Lorvolin.PRIVATRA.ICV.APFW.Core;
-using Lorvolin.PRIVATRA.ICV.FE.Controller.DA;
 using Lorvolin.PRIVATRA.ICV.FESDK;
-using Lorvolin.PRIVATRA.ICV.FE.Controller;
-using Lorvolin.PRIVATRA.ICV.FEAPI;
-using Lorvolin.PRIVATRA.ICV.SDK.Events;
-using Lorvolin.PRIVATRA.ICV.FE.Util;
-using Lorvolin.PRIVATRA.ICV.FE.Error;
+using static Lorvolin.PRIVATRA.ICV.FE.Error;
 
 namespace Lorvolin.PRIVATRA.ICV.SDK
 {

@@ -6,7 +6,10 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
     using Lorvolin.PRIVATRA.ICV.APFW.Core;
     using Lorvolin.PRIVATRA.ICV.APFW.Util;
     using Lorvolin.PRIVATRA.ICV.FESDK;
-    using FEBase;
+    using static Lorvolin.PRIVATRA.ICV.SDK.FEBase;
+    using CFNRule = Lorvolin.PRIVATRA.ICV.FESDK.CFNRule;
+    using ClassifyTagList = Lorvolin.PRIVATRA.ICV.FESDK.ClassifyTagList;
+    using AdminInfo = Lorvolin.PRIVATRA.ICV.FESDK.AdminInfo;
 
     /// <summary>
     /// Client-side stub for IICVFEConfigControllerAPI. Every method follows the same pattern: take

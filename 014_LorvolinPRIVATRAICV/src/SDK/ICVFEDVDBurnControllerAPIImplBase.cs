@@ -1,19 +1,11 @@
 using System;
 using System.Collections.Generic;
 using Lorvolin.PRIVATRA.ICV.APFW.Core;
-using Lorvolin.PRIVATRA.ICV.FE.Controller.DA;
 using Lorvolin.PRIVATRA.ICV.FESDK;
-using Lorvolin.PRIVATRA.ICV.FE.Controller;
-using Lorvolin.PRIVATRA.ICV.FEAPI;
-using Lorvolin.PRIVATRA.ICV.SDK.ActiveX;
 using System.IO;
 using Microsoft.Win32.SafeHandles;
 using Lorvolin.PRIVATRA.ICV.APFW;
-using DLLImporter.BD;
 using AS_Storage_Managed_w32;
-using Lorvolin.PRIVATRA.ICV.FE.Map.DataAccess;
-using Lorvolin.PRIVATRA.ICV.SDK.Utility.Marker;
-using Lorvolin.PRIVATRA.ICV.FE.Controller.PDFOutput;
 
 namespace Lorvolin.PRIVATRA.ICV.SDK
 {
@@ -136,7 +128,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         /// <param name="pos"></param>
         /// <param name="updateView"></param>
         /// <returns></returns>
-        public virtual ResultCode VpuControl_DVDOpeIF_SetOsdPosition(FESDK.DVD.OSDPosition pos, bool updateView)
+        public virtual ResultCode VpuControl_DVDOpeIF_SetOsdPosition(Lorvolin.PRIVATRA.ICV.BES.Base.OSDPosition pos, bool updateView)
         {
             // This selects the left or right scene. It has the same flag as ChangeVideo and is
             // unused here.
@@ -149,7 +141,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         /// </summary>
         /// <param name="osddatalist"></param>
         /// <returns></returns>
-        public virtual ResultCode VpuControl_DVDOpeIF_SetOsdDataInfo(List<FESDK.DVD.OSDDataInfo> osddatalist)
+        public virtual ResultCode VpuControl_DVDOpeIF_SetOsdDataInfo(List<Lorvolin.PRIVATRA.ICV.BES.Base.OSDDataInfo> osddatalist)
         {
             // A null or empty list is not handled in this base.
             ICVApplication.AppLogger.Trace("");
@@ -242,7 +234,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         /// </summary>
         /// <param name="info"></param>
         /// <returns></returns>
-        public virtual string VpuControl_DVDOpeIF_DriveNameCreate(FESDK.DVD.DVDBurnDeviceInformation info)
+        public virtual string VpuControl_DVDOpeIF_DriveNameCreate(Lorvolin.PRIVATRA.ICV.BES.Base.DVDBurnDeviceInformation info)
         {
             // This builds a display string from the device information. Null information is not
             // handled here.
@@ -269,7 +261,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         /// マシンにつながっているDVD書込み可能デバイスのリストを取得する
         /// </summary>
         /// <returns></returns>
-        public virtual ResultCode VpuControl_DVDOpeIF_EnumDeviceInfoList(out List<FESDK.DVD.DVDBurnDeviceInformation> infoList)
+        public virtual ResultCode VpuControl_DVDOpeIF_EnumDeviceInfoList(out List<Lorvolin.PRIVATRA.ICV.BES.Base.DVDBurnDeviceInformation> infoList)
         {
             // No device list is produced, so callers cannot assume either an empty list or null.
             ICVApplication.AppLogger.Trace("");

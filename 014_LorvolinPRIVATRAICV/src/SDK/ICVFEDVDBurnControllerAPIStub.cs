@@ -2,8 +2,9 @@ using System.Collections.Generic;
 using Lorvolin.PRIVATRA.ICV.APFW.Core;
 using Lorvolin.PRIVATRA.ICV.APFW.Util;
 using FEB = Lorvolin.PRIVATRA.ICV.FESDK;
-using FEBase.DVD;
-using FEBase;
+using static Lorvolin.PRIVATRA.ICV.SDK.FEBase.DVD;
+using static Lorvolin.PRIVATRA.ICV.SDK.FEBase;
+using OSDInfo = Lorvolin.PRIVATRA.ICV.SDK.FEBase.DVD.OSDInfo;
 
 namespace Lorvolin.PRIVATRA.ICV.SDK
 {
@@ -47,10 +48,10 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         private delegate FEB.ResultCode VpuControl_DVDOpeIF_ChangeVideoDelegate(int select, bool updateView);
 
         /// <summary>Define delegated type. </summary>
-        private delegate FEB.ResultCode VpuControl_DVDOpeIF_SetOsdPositionDelegate(FEB.DVD.OSDPosition pos, bool updateView);
+        private delegate FEB.ResultCode VpuControl_DVDOpeIF_SetOsdPositionDelegate(Lorvolin.PRIVATRA.ICV.BES.Base.OSDPosition pos, bool updateView);
 
         /// <summary>Define delegated type. </summary>
-        private delegate FEB.ResultCode VpuControl_DVDOpeIF_SetOsdDataInfoDelegate(List<FEB.DVD.OSDDataInfo> osddatalist);
+        private delegate FEB.ResultCode VpuControl_DVDOpeIF_SetOsdDataInfoDelegate(List<Lorvolin.PRIVATRA.ICV.BES.Base.OSDDataInfo> osddatalist);
 
         /// <summary>Define delegated type. </summary>
         private delegate FEB.ResultCode VpuControl_DVDOpeIF_StartBurnDelegate(CurrentSetting settingDVD);
@@ -74,13 +75,13 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         private delegate FEB.ResultCode VpuControl_DVDOpeIF_GetTemporaryDelegate(out string temporary);
 
         /// <summary>Define delegated type. </summary>
-        private delegate string VpuControl_DVDOpeIF_DriveNameCreateDelegate(FEB.DVD.DVDBurnDeviceInformation info);
+        private delegate string VpuControl_DVDOpeIF_DriveNameCreateDelegate(Lorvolin.PRIVATRA.ICV.BES.Base.DVDBurnDeviceInformation info);
 
         /// <summary>Define delegated type. </summary>
         private delegate void VpuControl_DVDOpeIF_NotifyOwnerMessageDelegate(int hwnd, int uMsg, int wParam, int lParam);
 
         /// <summary>Define delegated type. </summary>
-        private delegate FEB.ResultCode VpuControl_DVDOpeIF_EnumDeviceInfoListDelegate(out List<FEB.DVD.DVDBurnDeviceInformation> infoList);
+        private delegate FEB.ResultCode VpuControl_DVDOpeIF_EnumDeviceInfoListDelegate(out List<Lorvolin.PRIVATRA.ICV.BES.Base.DVDBurnDeviceInformation> infoList);
 
         /// <summary>Define delegated type. </summary>
         private delegate bool SetupPreviewMk25Delegate(int handle, int width, int height, string streamName, int channelNo, string[] metaFiles, int[] osddata);
@@ -291,7 +292,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
         #endregion
 
-        #region Method FEB.ResultCode VpuControl_DVDOpeIF_SetOsdPosition(FEB.DVD.OSDPosition pos, bool updateView)
+        #region Method FEB.ResultCode VpuControl_DVDOpeIF_SetOsdPosition(Lorvolin.PRIVATRA.ICV.BES.Base.OSDPosition pos, bool updateView)
         /// <summary>
         /// VpuControl_DVDOpeIF_SetOsdPosition
         /// </summary>
@@ -300,7 +301,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         /// <returns></returns>
         [ICVAPI(8, MsgSyncType.SyncMsg)]
         [System.Reflection.Obfuscation(Exclude = false, Feature = "-rename")]
-        public FEB.ResultCode VpuControl_DVDOpeIF_SetOsdPosition(FEB.DVD.OSDPosition pos, bool updateView)
+        public FEB.ResultCode VpuControl_DVDOpeIF_SetOsdPosition(Lorvolin.PRIVATRA.ICV.BES.Base.OSDPosition pos, bool updateView)
         {
             ICVApplication.AppLogger.Trace("");
             VpuControl_DVDOpeIF_SetOsdPositionDelegate method = new VpuControl_DVDOpeIF_SetOsdPositionDelegate(VpuControl_DVDOpeIF_SetOsdPosition);
@@ -310,7 +311,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
         #endregion
 
-        #region Method FEB.ResultCode VpuControl_DVDOpeIF_SetOsdDataInfo(List<FEB.DVD.OSDDataInfo> osddatalist)
+        #region Method FEB.ResultCode VpuControl_DVDOpeIF_SetOsdDataInfo(List<Lorvolin.PRIVATRA.ICV.BES.Base.OSDDataInfo> osddatalist)
         /// <summary>
         /// VpuControl_DVDOpeIF_SetOsdDataInfo
         /// </summary>
@@ -318,7 +319,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         /// <returns></returns>
         [ICVAPI(9, MsgSyncType.SyncMsg)]
         [System.Reflection.Obfuscation(Exclude = false, Feature = "-rename")]
-        public FEB.ResultCode VpuControl_DVDOpeIF_SetOsdDataInfo(List<FEB.DVD.OSDDataInfo> osddatalist)
+        public FEB.ResultCode VpuControl_DVDOpeIF_SetOsdDataInfo(List<Lorvolin.PRIVATRA.ICV.BES.Base.OSDDataInfo> osddatalist)
         {
             ICVApplication.AppLogger.Trace("");
             VpuControl_DVDOpeIF_SetOsdDataInfoDelegate method = new VpuControl_DVDOpeIF_SetOsdDataInfoDelegate(VpuControl_DVDOpeIF_SetOsdDataInfo);
@@ -469,7 +470,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
         #endregion
 
-        #region Method string VpuControl_DVDOpeIF_DriveNameCreate(FEB.DVD.DVDBurnDeviceInformation info)
+        #region Method string VpuControl_DVDOpeIF_DriveNameCreate(Lorvolin.PRIVATRA.ICV.BES.Base.DVDBurnDeviceInformation info)
         /// <summary>
         /// VpuControl_DVDOpeIF_DriveNameCreate
         /// </summary>
@@ -477,7 +478,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         /// <returns></returns>
         [ICVAPI(17, MsgSyncType.SyncMsg)]
         [System.Reflection.Obfuscation(Exclude = false, Feature = "-rename")]
-        public string VpuControl_DVDOpeIF_DriveNameCreate(FEB.DVD.DVDBurnDeviceInformation info)
+        public string VpuControl_DVDOpeIF_DriveNameCreate(Lorvolin.PRIVATRA.ICV.BES.Base.DVDBurnDeviceInformation info)
         {
             ICVApplication.AppLogger.Trace("");
             VpuControl_DVDOpeIF_DriveNameCreateDelegate method = new VpuControl_DVDOpeIF_DriveNameCreateDelegate(VpuControl_DVDOpeIF_DriveNameCreate);
@@ -511,7 +512,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
         #endregion
 
-        #region Method FEB.ResultCode VpuControl_DVDOpeIF_EnumDeviceInfoList(out List<FEB.DVD.DVDBurnDeviceInformation> infoList)
+        #region Method FEB.ResultCode VpuControl_DVDOpeIF_EnumDeviceInfoList(out List<Lorvolin.PRIVATRA.ICV.BES.Base.DVDBurnDeviceInformation> infoList)
         /// <summary>
         /// VpuControl_DVDOpeIF_EnumDeviceInfoList
         /// </summary>
@@ -519,7 +520,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         /// <returns></returns>
         [ICVAPI(19, MsgSyncType.SyncMsg)]
         [System.Reflection.Obfuscation(Exclude = false, Feature = "-rename")]
-        public FEB.ResultCode VpuControl_DVDOpeIF_EnumDeviceInfoList(out List<FEB.DVD.DVDBurnDeviceInformation> infoList)
+        public FEB.ResultCode VpuControl_DVDOpeIF_EnumDeviceInfoList(out List<Lorvolin.PRIVATRA.ICV.BES.Base.DVDBurnDeviceInformation> infoList)
         {
             ICVApplication.AppLogger.Trace("");
             // Placeholder null so the out list is assigned before it goes into the array. The
@@ -532,7 +533,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
             var _out = this.CreateResponseOutParam(response.ApiOutData, method.Method);
             // The cast expects the reply to deserialize to exactly List<DVDBurnDeviceInformation>.
             // A null reply yields a null list.
-            infoList = (List<FEB.DVD.DVDBurnDeviceInformation>)_out[0];
+            infoList = (List<Lorvolin.PRIVATRA.ICV.BES.Base.DVDBurnDeviceInformation>)_out[0];
             return (FEB.ResultCode)DataContractUtil.toObject(response.ApiReturn, ((System.Reflection.MethodInfo)method.Method).ReturnType);
         }
         #endregion

@@ -1,10 +1,19 @@
 using System;
 using System.Reflection;
 using Lorvolin.PRIVATRA.ICV.FESDK;
-using FEBase;
+using static Lorvolin.PRIVATRA.ICV.SDK.FEBase;
 using Lorvolin.PRIVATRA.ICV.COMMON;
 using System.Collections.Generic;
 using Lorvolin.PRIVATRA.ICV.APFW.Core;
+using MetaInfo = Lorvolin.PRIVATRA.ICV.SDK.FEBase.MetaInfo;
+using SnapshotList = Lorvolin.PRIVATRA.ICV.SDK.FEBase.SnapshotList;
+using Snapshot = Lorvolin.PRIVATRA.ICV.SDK.FEBase.Snapshot;
+using StreamFiles = Lorvolin.PRIVATRA.ICV.SDK.FEBase.StreamFiles;
+using PlayTimeInfo = Lorvolin.PRIVATRA.ICV.SDK.FEBase.PlayTimeInfo;
+using Bookmark = Lorvolin.PRIVATRA.ICV.COMMON.Bookmark;
+using Classify = Lorvolin.PRIVATRA.ICV.COMMON.Classify;
+using CardInfo = Lorvolin.PRIVATRA.ICV.FESDK.CardInfo;
+using TimeInfo = Lorvolin.PRIVATRA.ICV.FESDK.TimeInfo;
 
 namespace Lorvolin.PRIVATRA.ICV.SDK
 {

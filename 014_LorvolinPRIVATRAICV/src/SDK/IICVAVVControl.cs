@@ -1,7 +1,7 @@
 using System.Linq;
 using System.Reflection;
 using Lorvolin.PRIVATRA.ICV.SDK;
-using Lorvolin.PRIVATRA.ICV.FE.Error;
+using static Lorvolin.PRIVATRA.ICV.FE.Error;
 using Lorvolin.PRIVATRA.ICV.FESDK;
 using Lorvolin.PRIVATRA.ICV.APFW.Core;
 

@@ -5,17 +5,8 @@ using System.IO;
 using System.Windows.Forms;
 using Lorvolin.PRIVATRA.ICV.APFW;
 using Lorvolin.PRIVATRA.ICV.APFW.Core;
-using Lorvolin.PRIVATRA.ICV.APFW.Vpu.EvControl;
-using Lorvolin.PRIVATRA.ICV.APFW.Vpu.File;
-using Lorvolin.PRIVATRA.ICV.APFW.Vpu.Message;
-using Lorvolin.PRIVATRA.ICV.APFW.Vpu.Node;
-using Lorvolin.PRIVATRA.ICV.SVSet.BookMark;
-using Lorvolin.PRIVATRA.ICV.SVSet.VSSetupDDP2;
 using Lorvolin.PRIVATRA.ICV.FESDK;
-using Lorvolin.PRIVATRA.ICV.TESDK;
 using Lorvolin.PRIVATRA.ICV.Authentication;
-using Lorvolin.PRIVATRA.ICV.NetInfo;
-using Lorvolin.PRIVATRA.ICV.PAVCFile;
 
 namespace Lorvolin.PRIVATRA.ICV.SDK
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Lorvolin.PRIVATRA.ICV.APFW.Core;
-using Lorvolin.PRIVATRA.ICV.BES;
 using System.Reflection;
 using Lorvolin.PRIVATRA.ICV.BEC;
 

@@ -1,16 +1,10 @@
 using System.Reflection;
 using Lorvolin.PRIVATRA.ICV.APFW.Core;
-using Lorvolin.PRIVATRA.ICV.APFW.Utility;
-using Lorvolin.PRIVATRA.ICV.BBF.Basis;
 using Lorvolin.PRIVATRA.ICV.BEC;
 using Lorvolin.PRIVATRA.ICV.BES.Base;
-using Lorvolin.PRIVATRA.ICV.BES.Basis;
 using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
 using Lorvolin.PRIVATRA.ICV.BES.Extend;
 using Lorvolin.PRIVATRA.ICV.BES.Utility;
-using Lorvolin.PRIVATRA.ICV.SDK.Streaming.Base;
-using Lorvolin.PRIVATRA.ICV.FESDK.UI;
-using Lorvolin.PRIVATRA.ICV.SDK.Platform;
 using Lorvolin.PRIVATRA.ICV.FESDK;
 
 

@@ -7,9 +7,9 @@ using System.Windows;
 using Lorvolin.PRIVATRA.ICV.FESDK;
 using Lorvolin.PRIVATRA.ICV.APFW.Core;
 using Lorvolin.PRIVATRA.ICV.Authentication;
-using FEDef = Lorvolin.PRIVATRA.ICV.SDK.FESDKDef;
-using FEBase = Lorvolin.PRIVATRA.ICV.SDK.FESDKDefForUnitPj;
-using AVVDef   = Lorvolin.PRIVATRA.ICV.SDK.AVVSDKDef;
+using FEDef = Lorvolin.PRIVATRA.ICV.SDK.FEDef;
+using FEBase = Lorvolin.PRIVATRA.ICV.SDK.FEBase;
+using AVVDef   = Lorvolin.PRIVATRA.ICV.SDK.AVVDef;
 
 #endregion
 

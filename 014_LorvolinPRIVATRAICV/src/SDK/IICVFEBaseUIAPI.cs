@@ -1,6 +1,6 @@
 using Lorvolin.PRIVATRA.ICV.APFW.Core;
 using System.Reflection;
-using static FEDef;
+using static Lorvolin.PRIVATRA.ICV.SDK.FEDef;
 
 namespace Lorvolin.PRIVATRA.ICV.SDK
 {

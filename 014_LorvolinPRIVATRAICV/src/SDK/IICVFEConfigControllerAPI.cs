@@ -1,5 +1,5 @@
 using Lorvolin.PRIVATRA.ICV.APFW.Core;
-using Lorvolin.PRIVATRA.ICV.FE.Error;
+using static Lorvolin.PRIVATRA.ICV.FE.Error;
 using Lorvolin.PRIVATRA.ICV.FESDK;
 using System.Collections.Generic;
 using System.Reflection;

@@ -3,6 +3,7 @@ using System.Reflection;
 using Lorvolin.PRIVATRA.ICV.APFW.Core;
 using Lorvolin.PRIVATRA.ICV.FESDK;
 using Lorvolin.PRIVATRA.ICV.FESDK.DVD;
+using Lorvolin.PRIVATRA.ICV.BES.Base;
 
 namespace Lorvolin.PRIVATRA.ICV.SDK
 {

@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Reflection;
-using Lorvolin.PRIVATRA.ICV.BEC.Util;
 using Lorvolin.PRIVATRA.ICV.BES.Base;
 using System.Runtime.Serialization;
-using Lorvolin.PRIVATRA.ICV.BEC.Operator.DVdUtil;
 
 namespace Lorvolin.PRIVATRA.ICV.SDK
 {

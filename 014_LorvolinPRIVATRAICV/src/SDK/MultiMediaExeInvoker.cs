@@ -6,6 +6,7 @@ using System.Text;
 using System.ServiceModel;
 using Lorvolin.PRIVATRA.ICV.MultimediaContract;
 using Lorvolin.PRIVATRA.ICV.APFW.Core;
+using Lorvolin.PRIVATRA.ICV.BES.Base;
 using MmContract = Lorvolin.PRIVATRA.ICV.MultimediaContract;
 using System.ServiceModel.Channels;
 

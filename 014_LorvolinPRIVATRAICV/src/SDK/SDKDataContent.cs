@@ -2,13 +2,9 @@ using System.Collections.Generic;
 using System.Text;
 using System.Reflection;
 using System.Runtime.Serialization;
-using FEBase;
+using static Lorvolin.PRIVATRA.ICV.SDK.FEBase;
 using System.Windows;
-using FrameworkEx;
 using Lorvolin.PRIVATRA.ICV.BEC;
-using ICV.Extension;
-using ICV.FrameworkEx;
-using ICV.Framework.Exception;
 
 
 namespace Lorvolin.PRIVATRA.ICV.SDK

@@ -6,9 +6,7 @@ using System.ServiceModel;
 using System.Runtime.Serialization;
 using System.IO;
 #if MAIN
-using Lorvolin.PRIVATRA.ICV.ImpExp;
 #else
-using Lorvolin.PRIVATRA.ICV.EXCoordinator;
 #endif
 using Lorvolin.PRIVATRA.ICV.BES.Base;
 using Lorvolin.PRIVATRA.ICV.BEC;

@@ -205,28 +205,27 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 
         /// <summary>
         /// System.Windows.Forms.MessageBoxButtons型から
-        /// Lorvolin.PRIVATRA.ICV.CustomControl.MsgBoxの列挙型のButtons型に変換する
+        /// Lorvolin.PRIVATRA.ICV.SDK.Buttons型に変換する
         /// </summary>
         /// <param name="btn"></param>
         /// <returns></returns>
-        public static Lorvolin.PRIVATRA.ICV.CustomControl.
-                        MsgBox.Buttons CnvToErrorDlgBtns(MessageBoxButtons btn)
+        public static Buttons CnvToErrorDlgBtns(MessageBoxButtons btn)
         {
-            Lorvolin.PRIVATRA.ICV.CustomControl.MsgBox.Buttons ret =
-                                CustomControl.MsgBox.Buttons.OK;
+            Buttons ret =
+                                Buttons.OK;
             switch (btn)
             {
                 case MessageBoxButtons.OK:
-                    ret = CustomControl.MsgBox.Buttons.OK;
+                    ret = Buttons.OK;
                     break;
                 case MessageBoxButtons.OKCancel:
-                    ret = CustomControl.MsgBox.Buttons.OKCancel;
+                    ret = Buttons.OKCancel;
                     break;
                 case MessageBoxButtons.YesNoCancel:
-                    ret = CustomControl.MsgBox.Buttons.YesNoCancel;
+                    ret = Buttons.YesNoCancel;
                     break;
                 case MessageBoxButtons.YesNo:
-                    ret = CustomControl.MsgBox.Buttons.YesNo;
+                    ret = Buttons.YesNo;
                     break;
                 default:
                     string str = string.Format("Unknown" +
@@ -239,28 +238,27 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 
         /// <summary>
         /// ICVMsgBoxButtons列挙型から
-        /// Lorvolin.PRIVATRA.ICV.CustomControl.MsgBoxの列挙型のButtons型に変換する
+        /// Lorvolin.PRIVATRA.ICV.SDK.Buttons型に変換する
         /// </summary>
         /// <param name="btn"></param>
         /// <returns></returns>
-        public static Lorvolin.PRIVATRA.ICV.CustomControl.
-                        MsgBox.Buttons CnvToErrorDlgBtns(ICVMsgBoxButtons btn)
+        public static Buttons CnvToErrorDlgBtns(ICVMsgBoxButtons btn)
         {
-            Lorvolin.PRIVATRA.ICV.CustomControl.MsgBox.Buttons ret =
-                                        CustomControl.MsgBox.Buttons.OK;
+            Buttons ret =
+                                        Buttons.OK;
             switch (btn)
             {
                 case ICVMsgBoxButtons.OK:
-                    ret = CustomControl.MsgBox.Buttons.OK;
+                    ret = Buttons.OK;
                     break;
                 case ICVMsgBoxButtons.OKCancel:
-                    ret = CustomControl.MsgBox.Buttons.OKCancel;
+                    ret = Buttons.OKCancel;
                     break;
                 case ICVMsgBoxButtons.YesNoCancel:
-                    ret = CustomControl.MsgBox.Buttons.YesNoCancel;
+                    ret = Buttons.YesNoCancel;
                     break;
                 case ICVMsgBoxButtons.YesNo:
-                    ret = CustomControl.MsgBox.Buttons.YesNo;
+                    ret = Buttons.YesNo;
                     break;
                 default:
                     string str = string.Format("Unknown" +

@@ -1,5 +1,4 @@
 using System.Windows;
-using ICVSDK;
 using System.Xml.Serialization;
 
 using ICVAPFW;

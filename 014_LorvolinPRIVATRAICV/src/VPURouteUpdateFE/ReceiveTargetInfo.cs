@@ -1,6 +1,6 @@
 using BESDK.Utility;
 using Lorvolin.PRIVATRA.ICV.APFW.Core;
-using Lorvolin.PRIVATRA.ICV.FESDK.BECommunication;
+using static Lorvolin.PRIVATRA.ICV.FESDK.BECommunication;
 using Lorvolin.PRIVATRA.ICV.FESDK.VPURouteUpdate;
 using Lorvolin.PRIVATRA.ICV.SDK;
 using Lorvolin.PRIVATRA.ICV.Utility;
@@ -64,6 +64,14 @@ namespace Lorvolin.PRIVATRA.ICV.VPURouteUpdateFE
 
         protected override void onDelete(String url, bool result)
         {
+        }
+
+        /// <summary>
+        /// The FE does not merge version folders (the BE does); nothing is uploaded by merge().
+        /// </summary>
+        protected override object merge(System.Collections.Generic.List<object> datalist, string[] urls)
+        {
+            return null;
         }
 
         protected override bool onRead(ref Object data, String[] urls)

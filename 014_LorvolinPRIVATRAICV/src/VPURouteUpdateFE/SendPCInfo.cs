@@ -53,6 +53,14 @@ namespace Lorvolin.PRIVATRA.ICV.VPURouteUpdateFE
         {
         }
 
+        /// <summary>
+        /// The FE does not merge version folders (the BE does); nothing is uploaded by merge().
+        /// </summary>
+        protected override object merge(System.Collections.Generic.List<object> datalist, string[] urls)
+        {
+            return null;
+        }
+
         protected override bool onRead(ref Object data, String[] urls)
         {
             ((PCInfo)data).update(this.info);

@@ -1,7 +1,7 @@
 using BESDK.Utility;
 using Lorvolin.PRIVATRA.ICV.APFW.Core;
 using Lorvolin.PRIVATRA.ICV.FESDK;
-using Lorvolin.PRIVATRA.ICV.FESDK.BECommunication;
+using static Lorvolin.PRIVATRA.ICV.FESDK.BECommunication;
 using Lorvolin.PRIVATRA.ICV.SDK;
 using System;
 using System.Threading;

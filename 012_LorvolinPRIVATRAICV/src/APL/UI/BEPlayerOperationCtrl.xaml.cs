@@ -873,7 +873,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI
                 string title = APFW.Resource.ICVResource.GetString("Msg.Error.Title");
                 string message = APFW.Resource.ICVResource.GetString("IDS_ERR_COULDNOTRECOVER_DROPFRAME");
                 Lorvolin.PRIVATRA.ICV.FE.UI.ErrorDialog.Show(title, message,
-                                        Lorvolin.PRIVATRA.ICV.FE.UI.ErrorDialog.Buttons.Ok,
+                                        Lorvolin.PRIVATRA.ICV.FE.UI.ErrorDialog.Buttons.OK,
                                         System.Windows.MessageBoxImage.Error);
 
                 NavigatorManager.ControlNotify("FEArchiveBaseCtrl", "ChangeNormalScreen");

@@ -8,14 +8,13 @@ using Lorvolin.PRIVATRA.ICV.APFW.Core;
 using Lorvolin.PRIVATRA.ICV.APFW.WinAPI;
 using Lorvolin.PRIVATRA.ICV.SDK;
 using Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel;
-using EventPathLib;
 using System.ComponentModel;
 using Lorvolin.PRIVATRA.ICV.FESDK;
 using Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel;
 using System.Threading;
 using System.Windows.Interop;
 using Lorvolin.PRIVATRA.ICV.FE;
-using Lorvolin.PRIVATRA.ICV.SDK.FEDef;
+using static Lorvolin.PRIVATRA.ICV.SDK.FEDef;
 using Lorvolin.PRIVATRA.ICV.FE.UI;
 using Lorvolin.PRIVATRA.ICV.AVViewer;
 

@@ -4,7 +4,6 @@ using Lorvolin.PRIVATRA.ICV.APFW.UI;
 using Lorvolin.PRIVATRA.ICV.APFW.Util;
 using Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel;
 using Lorvolin.PRIVATRA.ICV.FE;
-using Lorvolin.PRIVATRA.ICV.FE.UI.Common.Interface;
 using Lorvolin.PRIVATRA.ICV.SDK;
 using Lorvolin.PRIVATRA.ICV.WPF.CustomControl;
 using System;

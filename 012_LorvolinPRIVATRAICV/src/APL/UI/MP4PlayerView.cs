@@ -136,7 +136,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI
 						// On the first show, the external video window's owner (GWL_HWNDPARENT) is
 						// set to this window's handle. This needs the HwndSource, which exists
 						// only once the window is visible. Later shows only re-run the resize.
-						VideoUtil.SetWindowLong(FEUICommonData.mp4Handle, GWL_HWNDPARENT,
+						VideoUtil.SetWindowLong((IntPtr)FEUICommonData.mp4Handle, GWL_HWNDPARENT,
 							((HwndSource)HwndSource.FromVisual(parentwindow)).Handle);
 						isInitialShow = true;
 					}
@@ -156,8 +156,8 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI
 					parentwindow.LocationChanged -= Window_LocationChanged;
 					// When the view is hidden, the separate video window is hidden and disabled
 					// too; it does not follow WPF visibility by itself.
-					VideoUtil.EnableWindow(FEUICommonData.mp4Handle, false);
-					VideoUtil.ShowWindow(FEUICommonData.mp4Handle, FEVideoCtrl.WindowShowStyle.Hide);
+					VideoUtil.EnableWindow((IntPtr)FEUICommonData.mp4Handle, false);
+					VideoUtil.ShowWindow((IntPtr)FEUICommonData.mp4Handle, FEVideoCtrl.WindowShowStyle.Hide);
 				}
 			};
 		}
@@ -538,8 +538,8 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI
 			{
 				// The video window is shown again only while this view is visible. ResizeVideoView
 				// still runs either way.
-				VideoUtil.EnableWindow(FEUICommonData.mp4Handle, true);
-				VideoUtil.ShowWindow(FEUICommonData.mp4Handle, FEVideoCtrl.WindowShowStyle.Show);
+				VideoUtil.EnableWindow((IntPtr)FEUICommonData.mp4Handle, true);
+				VideoUtil.ShowWindow((IntPtr)FEUICommonData.mp4Handle, FEVideoCtrl.WindowShowStyle.Show);
 			}
 			viewModel.ResizeVideoView();
 		}
@@ -576,8 +576,8 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI
 					// The embedded video window is hidden and disabled while it is repositioned.
 					// showTimer shows it again one second after the last resize, so a stream of
 					// resizes keeps it hidden until they stop.
-					VideoUtil.EnableWindow(FEUICommonData.mp4Handle, false);
-					VideoUtil.ShowWindow(FEUICommonData.mp4Handle, FEVideoCtrl.WindowShowStyle.Hide);
+					VideoUtil.EnableWindow((IntPtr)FEUICommonData.mp4Handle, false);
+					VideoUtil.ShowWindow((IntPtr)FEUICommonData.mp4Handle, FEVideoCtrl.WindowShowStyle.Hide);
 
 					VideoUtil.RerenderFormsControl(this, WinHostMain, FEUICommonData.mp4Handle, viewModel.ViewWidth, viewModel.ViewHeight);
 
@@ -598,8 +598,8 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI
 			}
 			else
 			{
-				VideoUtil.EnableWindow(FEUICommonData.mp4Handle, false);
-				VideoUtil.ShowWindow(FEUICommonData.mp4Handle, FEVideoCtrl.WindowShowStyle.Hide);
+				VideoUtil.EnableWindow((IntPtr)FEUICommonData.mp4Handle, false);
+				VideoUtil.ShowWindow((IntPtr)FEUICommonData.mp4Handle, FEVideoCtrl.WindowShowStyle.Hide);
 			}
 		}
 
@@ -608,7 +608,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI
 		/// </summary>
 		private bool IsVideoViewActive()
 		{
-			if (IntPtr.Equals(WindowsAPI.GetForegroundWindow(),FEUICommonData.mp4Handle))
+			if (IntPtr.Equals(WindowsAPI.GetForegroundWindow(),(IntPtr)FEUICommonData.mp4Handle))
 			{
 				return true;
 			}

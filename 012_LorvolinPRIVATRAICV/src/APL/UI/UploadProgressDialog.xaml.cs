@@ -8,6 +8,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI
     using Lorvolin.PRIVATRA.ICV.FE;
     using Lorvolin.PRIVATRA.ICV.FE.UI;
     using static Lorvolin.PRIVATRA.ICV.FE.UI.ErrorDialog;
+    using Buttons = Lorvolin.PRIVATRA.ICV.FE.UI.ErrorDialog.Buttons;
     using Lorvolin.PRIVATRA.ICV.FESDK;
     using Lorvolin.PRIVATRA.ICV.SDK;
     using System;

@@ -1,5 +1,5 @@
 using System;
-using Lorvolin.PRIVATRA.ICV.WPF.CustomControl.SliderEx;
+using static Lorvolin.PRIVATRA.ICV.WPF.CustomControl.SliderEx;
 
 namespace Lorvolin.PRIVATRA.ICV.FE.UI
 {

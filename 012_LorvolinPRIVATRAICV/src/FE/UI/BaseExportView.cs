@@ -10,17 +10,12 @@ using System.Diagnostics;
 using System.Globalization;
 
 using Lorvolin.PRIVATRA.ICV.SDK;
-using Lorvolin.PRIVATRA.ICV.SDK.Model;
 using Lorvolin.PRIVATRA.ICV.APFW.Core;
 using Lorvolin.PRIVATRA.ICV.APFW.Log;
 using Lorvolin.PRIVATRA.ICV.APFW.Resource;
 using Lorvolin.PRIVATRA.ICV.APFW.Util;
-using Lorvolin.PRIVATRA.ICV.UI.Model;
 using Lorvolin.PRIVATRA.ICV.FESDK;
-using Lorvolin.PRIVATRA.ICV.FESDK.Define;
-using Lorvolin.PRIVATRA.ICV.FESDK.Result;
-using Lorvolin.PRIVATRA.ICV.CustomCtl;
-using Lorvolin.PRIVATRA.ICV.SDK.FEDef;
+using static Lorvolin.PRIVATRA.ICV.SDK.FEDef;
 using Lorvolin.PRIVATRA.ICV.COMMON;
 using Lorvolin.PRIVATRA.ICV.EventPathLib;
 

@@ -7,7 +7,6 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Threading;
 using Lorvolin.PRIVATRA.ICV.APFW.Core;
-using Lorvolin.PRIVATRA.ICV.APFW.Control;
 using Lorvolin.PRIVATRA.ICV.APFW.Resource;
 using Lorvolin.PRIVATRA.ICV.APFW.UI;
 using Lorvolin.PRIVATRA.ICV.SDK;

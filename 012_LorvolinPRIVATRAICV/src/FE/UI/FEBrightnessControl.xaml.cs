@@ -1,6 +1,5 @@
 using Lorvolin.PRIVATRA.ICV.APFW.Resource;
 using Lorvolin.PRIVATRA.ICV.FE;
-using Lorvolin.PRIVATRA.ICV.FE.UI.BussinessLogic;
 using Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel;
 using Lorvolin.PRIVATRA.ICV.SDK;
 using Lorvolin.PRIVATRA.ICV.WPF.CustomControl;

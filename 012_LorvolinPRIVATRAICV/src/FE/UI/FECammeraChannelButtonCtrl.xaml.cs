@@ -3,8 +3,6 @@ using Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel;
 using Lorvolin.PRIVATRA.ICV.SDK;
 using System;
 using System.Windows.Media;
-using Lorvolin.PRIVATRA.ICV.FE.UI.BussinessLogic.VideoLogic;
-using Lorvolin.PRIVATRA.ICV.FE.UI.BussinessLogic;
 
 
 namespace Lorvolin.PRIVATRA.ICV.FE.UI

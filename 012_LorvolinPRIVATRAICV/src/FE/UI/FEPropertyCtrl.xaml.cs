@@ -6,7 +6,6 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Media;
 using System.Windows.Threading;
 using Lorvolin.PRIVATRA.ICV.APFW.Core;
-using Lorvolin.PRIVATRA.ICV.APFW.DB;
 using Lorvolin.PRIVATRA.ICV.APFW.UI;
 using Lorvolin.PRIVATRA.ICV.APFW.Resource;
 using Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel;

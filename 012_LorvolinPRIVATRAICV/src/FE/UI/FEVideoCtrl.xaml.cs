@@ -6,9 +6,6 @@ using Lorvolin.PRIVATRA.ICV.FE.UI;
 using Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel;
 using Lorvolin.PRIVATRA.ICV.FESDK;
 using Lorvolin.PRIVATRA.ICV.SDK;
-using Lorvolin.PRIVATRA.ICV.SDK.Data;
-using Lorvolin.PRIVATRA.ICV.SDK.File.Data;
-using Lorvolin.PRIVATRA.ICV.SDK.UI;
 using Lorvolin.PRIVATRA.ICV.WPF.CustomControl;
 using System;
 using System.Collections.Generic;
@@ -636,9 +633,9 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
                     var m = source.CompositionTarget;
                     p = m.TransformToDevice.Transform(p);
                     s = m.TransformToDevice.Transform(s);
-                    POINT screen = new POINT(p);
+                    POINT screen = new POINT { X = (int)p.X, Y = (int)p.Y };
                     ClientToScreen(source.Handle, ref screen);
-                    POINT screenS = new POINT(s);
+                    POINT screenS = new POINT { X = (int)s.X, Y = (int)s.Y };
 
                     FEVideoCtrlViewModel vm = this.DataContext as FEVideoCtrlViewModel;
                     if (vm.viewAreaType == ViewAreaType.PIP_MAIN ||
@@ -738,7 +735,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
 
             // Clicks are forwarded only when the VPU version is 4 or higher and the control is
             // enabled. Broadcast zoom requests are filtered the same way.
-            if (FEUICommonData.dataContainer.VpuVersion >= 4 && this.IsEnabled)
+            if ((int)FEUICommonData.dataContainer.VpuVersion >= 4 && this.IsEnabled)
             {
                 vm.MainVideo_Click();
             }
@@ -751,7 +748,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
         {
             FEVideoCtrlViewModel vm = (FEVideoCtrlViewModel)DataContext;
 
-            if (FEUICommonData.dataContainer.VpuVersion >= 4 && this.IsEnabled)
+            if ((int)FEUICommonData.dataContainer.VpuVersion >= 4 && this.IsEnabled)
             {
                 vm.MainVideo_DoubleClick();
             }
@@ -764,7 +761,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
         {
             FEVideoCtrlViewModel vm = (FEVideoCtrlViewModel)DataContext;
 
-            if (FEUICommonData.dataContainer.VpuVersion >= 4 && this.IsEnabled)
+            if ((int)FEUICommonData.dataContainer.VpuVersion >= 4 && this.IsEnabled)
             {
                 vm.SubVideo_Click();
             }
@@ -777,7 +774,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
         {
             FEVideoCtrlViewModel vm = (FEVideoCtrlViewModel)DataContext;
 
-            if (FEUICommonData.dataContainer.VpuVersion >= 4 && this.IsEnabled)
+            if ((int)FEUICommonData.dataContainer.VpuVersion >= 4 && this.IsEnabled)
             {
                 vm.SubVideo_DoubleClick();
             }
@@ -832,11 +829,11 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
                 }
                 clearSeekPosition();
             }
-            this.playSlider.Value = (double)ticks;
+            playSlider.Value = (double)ticks;
         }
         public double Slider_GetPosition()
         {
-            return this.playSlider.Value;
+            return playSlider.Value;
         }
 
         private void Slider_AddMarker(SliderEx.Range range)

@@ -7,9 +7,6 @@ using System.Windows.Media.Effects;
 
 using Lorvolin.PRIVATRA.ICV.SDK;
 using Lorvolin.PRIVATRA.ICV.APFW.UI;
-using Lorvolin.PRIVATRA.ICV.APFW.Controls;
-using Lorvolin.PRIVATRA.ICV.APFW.Logger;
-using Lorvolin.PRIVATRA.ICV.APFW.Operation;
 using Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel;
 using Lorvolin.PRIVATRA.ICV.FE;
 using Lorvolin.PRIVATRA.ICV.FESDK;

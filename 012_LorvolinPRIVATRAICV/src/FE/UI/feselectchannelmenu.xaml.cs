@@ -2,7 +2,6 @@ using System.ComponentModel;
 using System.Windows;
 
 using Lorvolin.PRIVATRA.ICV.APFW.UI;
-using Lorvolin.PRIVATRA.ICV.APFW.Operation;
 using Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel;
 
 namespace Lorvolin.PRIVATRA.ICV.FE.UI

@@ -13,14 +13,12 @@ using Lorvolin.PRIVATRA.ICV.APFW.Util;
 using Lorvolin.PRIVATRA.ICV.APFW.Resource;
 using Lorvolin.PRIVATRA.ICV.FE;
 using Lorvolin.PRIVATRA.ICV.SDK;
-using Lorvolin.PRIVATRA.ICV.SDK.FEDef;
+using static Lorvolin.PRIVATRA.ICV.SDK.FEDef;
 using Lorvolin.PRIVATRA.ICV.FESDK;
 using Lorvolin.PRIVATRA.ICV.FESDK.DVD;
 using Lorvolin.PRIVATRA.ICV.COMMON;
 using ThoughtWorks.QRCode.Codec;
-using ThoughtWorks.QRCode.Codec.Data;
 using ICSharpCode.SharpZipLib.Zip;
-using ThoughtWorks.QRCode.Codec.Ecc;
 using System.Text;
 
 namespace Lorvolin.PRIVATRA.ICV.MP4Viewer.UI {

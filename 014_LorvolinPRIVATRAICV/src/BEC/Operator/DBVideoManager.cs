@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Lorvolin.PRIVATRA.ICV.SDK;
 using Lorvolin.PRIVATRA.ICV.BES.Base;
 using System.Windows.Forms;
-using Lorvolin.PRIVATRA.ICV.TerminalTesting;
 using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
 
 namespace Lorvolin.PRIVATRA.ICV.BEC.Operator

@@ -1,4 +1,4 @@
-using Lorvolin.PRIVATRA.ICV.APFW.Util.DrawUtil;
+using static Lorvolin.PRIVATRA.ICV.APFW.Util.DrawUtil;
 using Lorvolin.PRIVATRA.ICV.BES.Base;
 using System.Collections.Generic;
 

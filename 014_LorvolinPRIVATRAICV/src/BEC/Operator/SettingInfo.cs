@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Lorvolin.PRIVATRA.ICV.BES.Base;
-using Lorvolin.PRIVATRA.ICV.APFW.Util.DrawUtil;
+using static Lorvolin.PRIVATRA.ICV.APFW.Util.DrawUtil;
 
 namespace Lorvolin.PRIVATRA.ICV.BEC.Operator
 {

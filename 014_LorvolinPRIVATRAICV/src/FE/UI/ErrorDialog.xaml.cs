@@ -12,9 +12,7 @@ using Lorvolin.PRIVATRA.ICV.APFW.UI;
 using Lorvolin.PRIVATRA.ICV.APFW.Core;
 using Lorvolin.PRIVATRA.ICV.APFW.Resource;
 using Lorvolin.PRIVATRA.ICV.APFW.Util;
-using Lorvolin.PRIVATRA.ICV.FE.UI.ViewController;
 
-using Lorvolin.PRIVATRA.ICV.FE.UI.DataModel;
 
 using System.Threading;
 using System.Windows.Threading;

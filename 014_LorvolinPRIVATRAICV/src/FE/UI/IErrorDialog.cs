@@ -4,7 +4,7 @@ using Lorvolin.PRIVATRA.ICV.FESDK;
 using System.Windows.Controls;
 using Lorvolin.PRIVATRA.ICV.FE;
 
-using Lorvolin.PRIVATRA.ICV.SDK.FEDef;
+using static Lorvolin.PRIVATRA.ICV.SDK.FEDef;
 
 namespace Lorvolin.PRIVATRA.ICV.FE.UI
 {

@@ -330,11 +330,11 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK.DVD
         /// <param name="list"></param>
         /// <param name="working"></param>
         /// <returns></returns>
-        public BesErrorID EnumDeviceInfoList(out List<Lorvolin.PRIVATRA.ICV.BES.Base.DVDBurnDeviceInformation> list, ManagerWorkingProgressHandler working)
+        public BesErrorID EnumDeviceInfoList(out List<Lorvolin.PRIVATRA.ICV.FESDK.DVD.DVDBurnDeviceInformation> list, ManagerWorkingProgressHandler working)
         {
             this.ThrowDisposeExcept();
 
-            list = new List<Lorvolin.PRIVATRA.ICV.BES.Base.DVDBurnDeviceInformation>();
+            list = new List<Lorvolin.PRIVATRA.ICV.FESDK.DVD.DVDBurnDeviceInformation>();
 
             if (isActive == true)
             {
@@ -390,7 +390,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK.DVD
                     {
                         if (deviceDisk.DeviceType == Sonic.ManagedStorage.Device.IsOptical)
                         {
-                            Lorvolin.PRIVATRA.ICV.BES.Base.DVDBurnDeviceInformation info = new DVDBurnDeviceInformation();
+                            Lorvolin.PRIVATRA.ICV.FESDK.DVD.DVDBurnDeviceInformation info = new DVDBurnDeviceInformation();
                             info.speed = new List<Int32>();
                             info.ID = (int)deviceID;
                             info.name = deviceDisk.DeviceDrivePath;
@@ -537,7 +537,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK.DVD
         /// </summary>
         /// <param name="DVDDriveInformationState"></param>
         /// <returns></returns>
-        public BesErrorID GetDeviceStatus(out Lorvolin.PRIVATRA.ICV.BES.Base.DVDBurnDeviceState state)
+        public BesErrorID GetDeviceStatus(out Lorvolin.PRIVATRA.ICV.FESDK.DVD.DVDBurnDeviceState state)
         {
             this.ThrowDisposeExcept();
 
@@ -621,7 +621,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK.DVD
         /// </summary>
         /// <param name="DVDDriveInformationMedia"></param>
         /// <returns></returns>
-        public BesErrorID GetMediaInformation(out Lorvolin.PRIVATRA.ICV.BES.Base.DVDBurnMediaInformation information)
+        public BesErrorID GetMediaInformation(out Lorvolin.PRIVATRA.ICV.FESDK.DVD.DVDBurnMediaInformation information)
         {
             this.ThrowDisposeExcept();
 
@@ -666,7 +666,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK.DVD
         /// </summary>
         /// <param name="DVDDriveInformationMedia"></param>
         /// <returns></returns>
-        public BesErrorID GetMediaStatus(out Lorvolin.PRIVATRA.ICV.BES.Base.DVDBurnMediaState state, out ulong capacity)
+        public BesErrorID GetMediaStatus(out Lorvolin.PRIVATRA.ICV.FESDK.DVD.DVDBurnMediaState state, out ulong capacity)
         {
             this.ThrowDisposeExcept();
 
@@ -999,7 +999,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK.DVD
 
                 // プロジェクト生成
                 AuthorScript.SD.AuthorScriptSD.Initialize(applicationName);
-                AuthorScript.SD.AuthorScriptSD.Handler = alert;
+                AuthorScript.SD.AuthorScriptSD.SetAlertHandler(alert);
                 try
                 {
                     String langWord = "English";
@@ -1128,7 +1128,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK.DVD
                 }
                 _project.Audio.AudioFormat = AuthorScript.SD.Audio.Format.AC3;
                 _project.Audio.Channels = 2;
-                _project.Audio.Ac3.AudioBitrate = AuthorScript.SD.Audio.AC3.Bitrate.Bitrate_128Kbps;
+                _project.Audio.Ac3.AudioBitrate = AuthorScript.SD.Audio.AC3.Bitrate.AC3_128k;
                 isoPath = System.IO.Path.Combine(projectPath, dVDTitle);
                 _project.BuildToFile(isoPath, dVDTitle);
             }

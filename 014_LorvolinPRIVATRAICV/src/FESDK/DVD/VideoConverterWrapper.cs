@@ -1,11 +1,12 @@
 using System;
 using System.Collections.Generic;
 
-using Lorvolin.PRIVATRA.ICV.Client;
 using Lorvolin.PRIVATRA.ICV.SDK;
 using Lorvolin.PRIVATRA.ICV.FESDK;
 using Lorvolin.PRIVATRA.ICV.FESDK.DVD;
 using Lorvolin.PRIVATRA.ICV.FESDK.TinyBes;
+using Lorvolin.PRIVATRA.ICV.BES.Base;
+using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
 
 namespace Lorvolin.PRIVATRA.ICV.FESDK.DVD
 {

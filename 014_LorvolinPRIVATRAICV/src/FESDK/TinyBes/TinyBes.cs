@@ -15,7 +15,6 @@ using Graphics = System.Drawing.Graphics;
 using Pen = System.Drawing.Pen;
 using Point = System.Drawing.Point;
 using Lorvolin.PRIVATRA.ICV.APFW.Core;
-using Lorvolin.PRIVATRA.ICV.APFW.Communication;
 using Lorvolin.PRIVATRA.ICV.SDK;
 using System.Security.AccessControl;
 using System.Security.Principal;

@@ -1,7 +1,6 @@
 using System;
 using System.Timers;
 using Lorvolin.PRIVATRA.ICV.APFW.Core;
-using Lorvolin.PRIVATRA.ICV.FESDK.Service;
 using System.ServiceModel;
 using System.Security;
 using Lorvolin.PRIVATRA.ICV.SDK.Common;

@@ -8,6 +8,7 @@ using Lorvolin.PRIVATRA.ICV.FE;
 using Lorvolin.PRIVATRA.ICV.FE.UI;
 using Lorvolin.PRIVATRA.ICV.APFW.Core;
 using Lorvolin.PRIVATRA.ICV.SDK;
+using static Lorvolin.PRIVATRA.ICV.APFW.WinAPI.WindowsAPI;
 
 namespace Lorvolin.PRIVATRA.ICV.APL.UI.Util
 {
@@ -51,11 +52,11 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.Util
             var matrix = thisSource.CompositionTarget;
             borderPos = matrix.TransformToDevice.Transform(borderPos);
             borderSize = matrix.TransformToDevice.Transform(borderSize);
-            POINT pos = new POINT(borderPos);
+            POINT pos = new POINT { X = (int)borderPos.X, Y = (int)borderPos.Y };
             // ClientToScreen adds the window's client-area origin, so the rectangle is in screen
             // pixels as a native window move needs.
             ClientToScreen(thisSource.Handle, ref pos);
-            POINT size = new POINT(borderSize);
+            POINT size = new POINT { X = (int)borderSize.X, Y = (int)borderSize.Y };
             return new Rectangle(pos.X, pos.Y
                 , (int)(width * matrix.TransformToDevice.M11), (int)(height * matrix.TransformToDevice.M22));
         }

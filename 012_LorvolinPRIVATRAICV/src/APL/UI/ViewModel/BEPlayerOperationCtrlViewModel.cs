@@ -6,17 +6,13 @@ using System.Windows;
 using System.Windows.Media.Imaging;
 using System.Windows.Threading;
 using Lorvolin.PRIVATRA.ICV.APFW.Core;
-using Lorvolin.PRIVATRA.ICV.APFW.Plugin;
 using Lorvolin.PRIVATRA.ICV.APFW.UI;
-using Lorvolin.PRIVATRA.ICV.APFW.Utility;
 using Lorvolin.PRIVATRA.ICV.BEC;
 using Lorvolin.PRIVATRA.ICV.EventPathLib;
 using Lorvolin.PRIVATRA.ICV.FE;
 using Lorvolin.PRIVATRA.ICV.FESDK;
 using Lorvolin.PRIVATRA.ICV.APFW.Resource;
 using Lorvolin.PRIVATRA.ICV.SDK;
-using Lorvolin.PRIVATRA.ICV.UTIL;
-using Lorvolin.PRIVATRA.ICV.BEC.Exception;
 using Resources = Lorvolin.PRIVATRA.ICV.APFW.Resource.ICVResource;
 using FESDK = Lorvolin.PRIVATRA.ICV.FESDK;
 
@@ -810,7 +806,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
         private void requestHelpShow(object parameter)
         {
 
-            HelpManagerForWPF hidentHelp = new HelpManagerForWPF();
+            HelpManager hidentHelp = new HelpManager();
             hidentHelp.LoadSettingXML("hmh_p.xml", ICVApplication.AppCtx.AppCultureInfo.Name);
 
             // A false result from Show is reported as a missing-viewer error.

@@ -3,15 +3,10 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
     using Lorvolin.PRIVATRA.ICV.APFW.Core;
     using Lorvolin.PRIVATRA.ICV.APFW.UI;
     using Lorvolin.PRIVATRA.ICV.APFW.Resource;
-    using Lorvolin.PRIVATRA.ICV.APFW.UI.Core;
-    using Lorvolin.PRIVATRA.ICV.APFW.UI.Mvvm;
     using Lorvolin.PRIVATRA.ICV.APFW.Util;
     using Lorvolin.PRIVATRA.ICV.APFW.WinAPI;
     using Lorvolin.PRIVATRA.ICV.APL.UI.Entity;
-    using Lorvolin.PRIVATRA.ICV.BE.UI.Entity;
-    using Lorvolin.PRIVATRA.ICV.BE.UI.Util;
     using Lorvolin.PRIVATRA.ICV.COMMON;
-    using Lorvolin.PRIVATRA.ICV.CustomControl;
     using Lorvolin.PRIVATRA.ICV.EventPathLib;
     using Lorvolin.PRIVATRA.ICV.FE;
     using Lorvolin.PRIVATRA.ICV.FE.UI;
@@ -31,9 +26,6 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
     using System.Windows.Controls;
     using System.Text;
     using System.Timers;
-    using Lorvolin.PRIVATRA.ICV.APFW.Communication;
-    using Lorvolin.PRIVATRA.ICV.BE.UI.PageModel;
-    using Lorvolin.PRIVATRA.ICV.BE.UI.Util2;
 
     /// <summary>
     /// FEArchiveOperationCtrlViewModel

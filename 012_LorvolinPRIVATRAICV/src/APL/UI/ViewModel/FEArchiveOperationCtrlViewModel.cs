@@ -9,14 +9,9 @@ using Lorvolin.PRIVATRA.ICV.APFW.Core;
 using Lorvolin.PRIVATRA.ICV.APFW.Resource;
 using Lorvolin.PRIVATRA.ICV.APFW.UI;
 using Lorvolin.PRIVATRA.ICV.APL.UI;
-using Lorvolin.PRIVATRA.ICV.APL.UI.View;
-using Lorvolin.PRIVATRA.ICV.DFW;
 using Lorvolin.PRIVATRA.ICV.FE;
-using Lorvolin.PRIVATRA.ICV.FEUIPrepair;
 using Lorvolin.PRIVATRA.ICV.FESDK;
 using Lorvolin.PRIVATRA.ICV.SDK;
-using Lorvolin.PRIVATRA.ICV.SDK.Base.ViewComponent;
-using Lorvolin.PRIVATRA.ICV.SDK.Presenter;
 using static Lorvolin.PRIVATRA.ICV.SDK.FEDef;
 
 namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel

@@ -5,27 +5,13 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
 using System.Xml.Serialization;
-using ICVSDK;
-using Lorvolin.PRIVATRA.ICV.APFW.Common;
-using Lorvolin.PRIVATRA.ICV.APFW.Control;
 using Lorvolin.PRIVATRA.ICV.APFW.Resource;
 using Lorvolin.PRIVATRA.ICV.APFW.UI;
-using Lorvolin.PRIVATRA.ICV.APFW.UI.Command;
-using Lorvolin.PRIVATRA.ICV.APFW.UI.ViewModel;
-using Lorvolin.PRIVATRA.ICV.APL.Command;
-using Lorvolin.PRIVATRA.ICV.APL.Resource;
-using Lorvolin.PRIVATRA.ICV.APL.UI.Common;
-using Lorvolin.PRIVATRA.ICV.APL.UI.View;
-using Lorvolin.PRIVATRA.ICV.APL.View;
 using Lorvolin.PRIVATRA.ICV.EventPathLib;
 using Lorvolin.PRIVATRA.ICV.FESDK;
-using Lorvolin.PRIVATRA.ICV.FESDK.ConfigFrame;
-using Lorvolin.PRIVATRA.ICV.FESDK.MetaInfoPlayList;
 using Lorvolin.PRIVATRA.ICV.SDK;
-using Lorvolin.PRIVATRA.ICV.SDK.AVVDef;
-using Lorvolin.PRIVATRA.ICV.SDK.BESDK;
-using Lorvolin.PRIVATRA.ICV.SDK.FEDef;
-using Lorvolin.PRIVATRA.ICV.SDK.Properties;
+using static Lorvolin.PRIVATRA.ICV.SDK.AVVDef;
+using static Lorvolin.PRIVATRA.ICV.SDK.FEDef;
 
 namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
 {

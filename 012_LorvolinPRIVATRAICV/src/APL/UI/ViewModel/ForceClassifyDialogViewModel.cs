@@ -16,7 +16,6 @@ using Lorvolin.PRIVATRA.ICV.SDK;
 using Lorvolin.PRIVATRA.ICV.FESDK;
 
 using Lorvolin.PRIVATRA.ICV.COMMON;
-using Lorvolin.PRIVATRA.ICV.APL.UI.Model;
 
 namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
 {

@@ -1,10 +1,7 @@
 using Lorvolin.PRIVATRA.ICV.APFW.Core;
-using Lorvolin.PRIVATRA.ICV.APFW.logic;
 using Lorvolin.PRIVATRA.ICV.APFW.Resource;
 using Lorvolin.PRIVATRA.ICV.APFW.UI;
 using Lorvolin.PRIVATRA.ICV.APFW.WinAPI;
-using Lorvolin.PRIVATRA.ICV.APL.Archive.GUIInfo;
-using Lorvolin.PRIVATRA.ICV.APL.UI.View;
 using Lorvolin.PRIVATRA.ICV.AVViewer.UI;
 using Lorvolin.PRIVATRA.ICV.FE;
 using Lorvolin.PRIVATRA.ICV.FE.UI;

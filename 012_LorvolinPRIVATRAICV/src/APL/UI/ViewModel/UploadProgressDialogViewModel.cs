@@ -7,7 +7,8 @@ using System.Windows.Media.Imaging;
 using Lorvolin.PRIVATRA.ICV.APFW.Resource;
 using Lorvolin.PRIVATRA.ICV.APFW.UI;
 using Lorvolin.PRIVATRA.ICV.FE;
-using Lorvolin.PRIVATRA.ICV.FE.UI.ErrorDialog;
+using static Lorvolin.PRIVATRA.ICV.FE.UI.ErrorDialog;
+using Buttons = Lorvolin.PRIVATRA.ICV.FE.UI.ErrorDialog.Buttons;
 using Lorvolin.PRIVATRA.ICV.FESDK;
 using Lorvolin.PRIVATRA.ICV.SDK;
 
@@ -517,7 +518,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
             // The parameter must be a numeric string or this throws, and the parsed number is not
             // used because every button reports Cancel.
             int number = int.Parse((string)parameter);
-            ViewNotifyEventArgs e = new ViewNotifyEventArgs("ButtonClick", ErrorDialogResult.Cancel);
+            ViewNotifyEventArgs e = new ViewNotifyEventArgs("ButtonClick", new object[] { ErrorDialogResult.Cancel });
             myWindow.OnViewNotify(NavigatorManager.parentNavigator, e);
         }
 

@@ -10,14 +10,10 @@ using System.Windows.Data;
 
 using Lorvolin.PRIVATRA.ICV.APFW.Core;
 using Lorvolin.PRIVATRA.ICV.APFW.UI;
-using Lorvolin.PRIVATRA.ICV.APFW.UI.ViewModel;
-using Lorvolin.PRIVATRA.ICV.APFW.UI.View;
 using Lorvolin.PRIVATRA.ICV.FESDK;
 using Lorvolin.PRIVATRA.ICV.SDK;
 using Lorvolin.PRIVATRA.ICV.COMMON;
-using Lorvolin.PRIVATRA.ICV.COMMON.Logger;
 using Lorvolin.PRIVATRA.ICV.FE;
-using Lorvolin.PRIVATRA.ICV.APFW.UI.CustomControl.ZoomAndPan;
 using Lorvolin.PRIVATRA.ICV.APFW.Resource;
 
 
@@ -498,7 +494,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
         {
             // DateTimeEventArgs is assumed here; this handler is only attached to
             // ArchiveBoookmarkListBoxClick, which SelectedIndexChanged raises with that type.
-            SDK.FEPropertyCtrl.DateTimeEventArgs args = e as SDK.FEPropertyCtrl.DateTimeEventArgs;
+            FEPropertyCtrl.DateTimeEventArgs args = e as FEPropertyCtrl.DateTimeEventArgs;
 
             if (FEUICommonData.viewFunctions == null)
                 return;
@@ -664,7 +660,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
         /// <param name="e">event args</param>
         public void SelectedPropertyTabChanged(object sender, EventArgs e)
         {
-            SDK.FEPropertyCtrl.TabEventArgs args = e as SDK.FEPropertyCtrl.TabEventArgs;
+            FEPropertyCtrl.TabEventArgs args = e as FEPropertyCtrl.TabEventArgs;
             if (args == null)
                 return;
 
@@ -868,7 +864,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
             confirmMessageShown = true;
             string title = ICVResource.GetString("MessageBoxTitle");
             string message = ICVResource.GetString("ViewFunction.PropertyView.ConfirmApplyContent");
-            ErrorDialog.ErrorDialogResult res = ErrorDialog.Show(title, message, ErrorDialog.Buttons.OK_CANCEL, System.Windows.MessageBoxImage.Asterisk, ErrorDialog.ErrorDialogResult.OK);
+            ErrorDialog.ErrorDialogResult res = ErrorDialog.Show(title, message, ErrorDialog.Buttons.OKCancel, System.Windows.MessageBoxImage.Asterisk, ErrorDialog.ErrorDialogResult.OK);
             
             // Reset after the dialog closes so later checks can prompt again.
             confirmMessageShown = false;
@@ -1068,7 +1064,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
                         btime = bookmarkList.Values[index].TimeStamp;
                     }
                     //Send to slider.
-                    ArchiveBoookmarkListBoxClick(this, new SDK.FEPropertyCtrl.DateTimeEventArgs(btime));
+                    ArchiveBoookmarkListBoxClick(this, new FEPropertyCtrl.DateTimeEventArgs(btime));
                 }
 
                 BookmarkNote = bookmarkList.Values[index].Note;

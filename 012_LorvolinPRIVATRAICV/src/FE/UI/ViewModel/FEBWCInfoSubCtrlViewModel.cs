@@ -340,7 +340,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
             FEUICommonData.viewFunctions.Pause(false);
             string message = ICVResource.GetString("BWCInfoSubView.MessageBoxTitle");
             string conf = ICVResource.GetString("BWCInfoSubView.confirm");
-            bool ret = ErrorDialog.Show(message, conf, ErrorDialog.Buttons.OkCancel, System.Windows.MessageBoxImage.Information) == ErrorDialog.ErrorDialogResult.Ok;
+            bool ret = ErrorDialog.Show(message, conf, ErrorDialog.Buttons.OKCancel, System.Windows.MessageBoxImage.Information) == ErrorDialog.ErrorDialogResult.OK;
             if (ret)
             {
                 try
@@ -353,7 +353,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
                 {
                     string errmessage = ICVResource.GetString("BWCInfoSubView.ErrMessageBoxTitle");
                     string errconf = ICVResource.GetString("BWCInfoSubView.ErrConfirm");
-                    ErrorDialog.Show(errmessage, errconf, ErrorDialog.Buttons.Ok, System.Windows.MessageBoxImage.Error);
+                    ErrorDialog.Show(errmessage, errconf, ErrorDialog.Buttons.OK, System.Windows.MessageBoxImage.Error);
 
                 }
             }

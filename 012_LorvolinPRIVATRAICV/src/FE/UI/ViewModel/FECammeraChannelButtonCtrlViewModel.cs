@@ -1,11 +1,8 @@
 using Lorvolin.PRIVATRA.ICV.APFW.UI;
-using Lorvolin.PRIVATRA.ICV.FE.Application;
-using Lorvolin.PRIVATRA.ICV.FE.UI.Util;
 using Lorvolin.PRIVATRA.ICV.FE.UI.View;
 using Lorvolin.PRIVATRA.ICV.FESDK;
 using Lorvolin.PRIVATRA.ICV.SDK;
-using Lorvolin.PRIVATRA.ICV.SDK.FEDef;
-using Lorvolin.PRIVATRA.ICV.SPFW;
+using static Lorvolin.PRIVATRA.ICV.SDK.FEDef;
 
 namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
 {

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Windows;
 using Lorvolin.PRIVATRA.ICV.APFW.Resource;
 using Lorvolin.PRIVATRA.ICV.APFW.UI;
-using Lorvolin.PRIVATRA.ICV.APFW.Utility;
 using Lorvolin.PRIVATRA.ICV.FESDK;
 using Lorvolin.PRIVATRA.ICV.SDK;
 namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel

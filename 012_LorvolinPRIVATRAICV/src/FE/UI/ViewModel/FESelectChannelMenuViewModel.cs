@@ -1,10 +1,8 @@
 using System.Windows;
 using Lorvolin.PRIVATRA.ICV.APFW.UI;
-using Lorvolin.PRIVATRA.ICV.UI.CustomControl;
 using Lorvolin.PRIVATRA.ICV.APFW.Resource;
 using Lorvolin.PRIVATRA.ICV.SDK;
 using Lorvolin.PRIVATRA.ICV.FESDK;
-using Lorvolin.PRIVATRA.ICV.APFW.UI.BaseControls;
 
 namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
 {

@@ -15,6 +15,7 @@ using System.Globalization;
 using Lorvolin.PRIVATRA.ICV.APFW.Resource;
 using System.Windows.Data;
 using Lorvolin.PRIVATRA.ICV.SDK;
+using static Lorvolin.PRIVATRA.ICV.SDK.FEDef;
 
 namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
 {

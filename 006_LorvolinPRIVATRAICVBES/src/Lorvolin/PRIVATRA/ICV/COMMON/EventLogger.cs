@@ -1,5 +1,4 @@
 using System;
-using Lorvolin.PRIVATRA.ICV.WcamAgentWrap;
 using Lorvolin.PRIVATRA.ICV.COMMON;
 
 namespace Lorvolin.PRIVATRA.ICV.COMMON

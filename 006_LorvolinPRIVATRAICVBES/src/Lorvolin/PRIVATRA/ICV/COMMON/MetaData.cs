@@ -4,14 +4,13 @@ namespace Lorvolin.PRIVATRA.ICV.COMMON
     using System.Reflection;
     using System.Runtime.CompilerServices;
     using System.Collections.Generic;
-    using Lorvolin.PRIVATRA.ICV.AUTH;
     using Lorvolin.PRIVATRA.ICV.Authentication;
 
     /// <summary>
     /// One timestamped sample of sensor, GPS and radar readings, with an optional video channel
     /// change. Every member is nullable, so a missing reading stays null rather than becoming 0.
     /// </summary>
-    class MetaVOPInfo
+    public class MetaVOPInfo
     {
         public int?      idx          ;
         public DateTime? timeStamp    ;
@@ -139,7 +138,7 @@ namespace Lorvolin.PRIVATRA.ICV.COMMON
     /// Keyed by int and kept in key order. Adding a duplicate key throws, so each key can hold at
     /// most one entry.
     /// </summary>
-    class MetaVOPInfoList : SortedList<int, MetaVOPInfo>
+    public class MetaVOPInfoList : SortedList<int, MetaVOPInfo>
     {
 
     }
@@ -149,7 +148,7 @@ namespace Lorvolin.PRIVATRA.ICV.COMMON
     /// recording. Any list-valued member may be null when absent.
     /// </summary>
     [Obfuscation(Feature = "-constants", Exclude = false)]
-    class MetaFileInfo
+    public class MetaFileInfo
     {
         public string  fileName    ;
         /// <summary>
@@ -447,7 +446,7 @@ namespace Lorvolin.PRIVATRA.ICV.COMMON
 
     }
 
-    class StreamInfo
+    public class StreamInfo
     {
         public int? id          ;
         public string type       ;
@@ -592,7 +591,7 @@ namespace Lorvolin.PRIVATRA.ICV.COMMON
         }
     }
 
-    class StreamInfoList : List<StreamInfo>
+    public class StreamInfoList : List<StreamInfo>
     {
         /// <summary>
         /// Linear search returning the first stream whose nullable ID equals id. A stream with a
@@ -615,7 +614,7 @@ namespace Lorvolin.PRIVATRA.ICV.COMMON
     /// One audio or video channel. The switch is kept as text, unlike GPIOInfo.Switch, which is a
     /// bool.
     /// </summary>
-    class ChannelInfo
+    public class ChannelInfo
     {
         public int    no;
         public string sw;
@@ -650,7 +649,7 @@ namespace Lorvolin.PRIVATRA.ICV.COMMON
     /// <summary>
     /// Keyed channel list in ascending key order. Duplicate keys throw on Add.
     /// </summary>
-    class ChannelInfoList : SortedList<int, ChannelInfo>
+    public class ChannelInfoList : SortedList<int, ChannelInfo>
     {
 
     }
@@ -658,7 +657,7 @@ namespace Lorvolin.PRIVATRA.ICV.COMMON
     /// <summary>
     /// One input port assignment. SpeedTriggerId is not set by the constructor and defaults to 0.
     /// </summary>
-    class GPIOInfo
+    public class GPIOInfo
     {
         public int    asnNo;
         public string asnEV;
@@ -731,7 +730,7 @@ namespace Lorvolin.PRIVATRA.ICV.COMMON
     /// GPIO entries keyed and sorted by int. The three switches are list-wide settings, separate
     /// from each entry's own Switch.
     /// </summary>
-    class GPIOInfoList : SortedList<int, GPIOInfo>
+    public class GPIOInfoList : SortedList<int, GPIOInfo>
     {
         public bool portSW;
         public bool triggersw;
@@ -756,7 +755,7 @@ namespace Lorvolin.PRIVATRA.ICV.COMMON
         }
     }
 
-    class GPS
+    public class GPS
     {
         /// <summary>
         /// Dash placeholders are shown until a real reading is stored. The dash counts match the
@@ -785,7 +784,7 @@ namespace Lorvolin.PRIVATRA.ICV.COMMON
         }
     }
 
-    class RadarGun
+    public class RadarGun
     {
         /// <summary>
         /// "---" stands for no radar reading yet.
@@ -808,7 +807,7 @@ namespace Lorvolin.PRIVATRA.ICV.COMMON
 
     [Obfuscation(Feature = "-rename", Exclude = false)]
     [Obfuscation(Feature = "-constants", Exclude = false)]
-    class OfficerNameInfo
+    public class OfficerNameInfo
     {
       
         /// <summary>
@@ -951,7 +950,7 @@ namespace Lorvolin.PRIVATRA.ICV.COMMON
 
     [Obfuscation(Feature = "-rename", Exclude = false)]
     [Obfuscation(Feature = "-constants", Exclude = false)]
-    class OfficerNameList : List<OfficerNameInfo>
+    public class OfficerNameList : List<OfficerNameInfo>
     {
         public OfficerNameList()
         {
@@ -1026,7 +1025,7 @@ namespace Lorvolin.PRIVATRA.ICV.COMMON
     /// Unlike the other members, the auth objects are created non-null by default.
     /// </summary>
     [Obfuscation(Feature = "-rename", Exclude = false)]
-    class OfficerInfo
+    public class OfficerInfo
     {
         private DateTime? ts;
         private DateTime? shiftStart = null;
@@ -1284,7 +1283,7 @@ namespace Lorvolin.PRIVATRA.ICV.COMMON
     /// Recording settings shared across device models. Every member starts null, meaning not
     /// specified.
     /// </summary>
-    class RecInfo
+    public class RecInfo
     {
         private string recEvent = null;
         private string stopEvent = null;
@@ -1356,7 +1355,7 @@ namespace Lorvolin.PRIVATRA.ICV.COMMON
     /// Recording info extended with 5 video, 3 audio and 5 camera-audio enable flags. All flags
     /// start disabled.
     /// </summary>
-    class RecInfo25 : RecInfo
+    public class RecInfo25 : RecInfo
     {
         private bool[] video = new bool[5];
         private bool[] audio = new bool[3];
@@ -1410,7 +1409,7 @@ namespace Lorvolin.PRIVATRA.ICV.COMMON
         }
     }
 
-    class RecInfoBwc2 : RecInfo
+    public class RecInfoBwc2 : RecInfo
     {
         private bool[] bwc2Video = new bool[2];
         private bool[] bwc2Snapshot = new bool[1];
@@ -1449,7 +1448,7 @@ namespace Lorvolin.PRIVATRA.ICV.COMMON
     /// <summary>
     /// Three optional hash key strings. All start null until set.
     /// </summary>
-    class HashInfo
+    public class HashInfo
     {
         private string md5_Key1 = null;
         private string md5_Key2 = null;
@@ -1474,7 +1473,7 @@ namespace Lorvolin.PRIVATRA.ICV.COMMON
         }
     }
 
-    class VPresetInfoList : List<VPresetInfo>
+    public class VPresetInfoList : List<VPresetInfo>
     {
         public VPresetInfoList() : base()
         {

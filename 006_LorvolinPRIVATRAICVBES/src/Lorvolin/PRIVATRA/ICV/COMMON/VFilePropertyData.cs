@@ -4,11 +4,8 @@ using System.Collections.Generic;
 using System.Management;
 using Microsoft.Win32;
 
-using Lorvolin.PRIVATRA.Utils.Logging;
-using Lorvolin.PRIVATRA.ICV.Sender.ExportProperty;
 
 using System.Reflection;
-using Cameleon.Utils;
 
 namespace Lorvolin.PRIVATRA.ICV.COMMON
 {
@@ -16,7 +13,7 @@ namespace Lorvolin.PRIVATRA.ICV.COMMON
     /// <summary>
     /// VPRESETファイル出力データ
     /// </summary>
-    class VPresetInfo
+    public class VPresetInfo
     {
         #region field
         int channel;
@@ -58,7 +55,7 @@ namespace Lorvolin.PRIVATRA.ICV.COMMON
     /// <summary>
     /// VPRESETファイル出力データ
     /// </summary>
-    class PresetInfo
+    public class PresetInfo
     {
         #region field
         string output;
@@ -121,7 +118,7 @@ namespace Lorvolin.PRIVATRA.ICV.COMMON
     /// Bookmarkデータ
     /// </summary>
     [System.Reflection.Obfuscation(Feature = "-constants")]
-    class Bookmark
+    public class Bookmark
     {
         #region field
         private DateTime timeStamp;
@@ -209,7 +206,7 @@ namespace Lorvolin.PRIVATRA.ICV.COMMON
     /// <summary>
     /// Bookmarkリスト
     /// </summary>
-    class BookmarkList : SortedList<DateTime,Bookmark>
+    public class BookmarkList : SortedList<DateTime,Bookmark>
     {
         /// <summary>
         /// 新規に初期化します。
@@ -225,7 +222,7 @@ namespace Lorvolin.PRIVATRA.ICV.COMMON
     /// Classifyデータ
     /// </summary>
     [System.Reflection.Obfuscation(Feature = "-constants")]
-    class Classify : Bookmark
+    public class Classify : Bookmark
     {
         #region field
         private string eventType;
@@ -306,7 +303,7 @@ namespace Lorvolin.PRIVATRA.ICV.COMMON
     /// Classifyリスト
     /// </summary>
     [System.Reflection.Obfuscation(Feature = "-constants")]
-    class ClassifyList
+    public class ClassifyList
     {
         /// <summary>
         /// These limits are declared here but are not applied by Add, which accepts any number of
@@ -441,7 +438,7 @@ namespace Lorvolin.PRIVATRA.ICV.COMMON
     /// <summary>
     /// BookmarkTagInfoデータ
     /// </summary>
-    class BookmarkTagInfo : Classify
+    public class BookmarkTagInfo : Classify
     {
         #region method
         /// <summary>
@@ -490,7 +487,7 @@ namespace Lorvolin.PRIVATRA.ICV.COMMON
     /// <summary>
     /// BookmarkTagInfoリスト
     /// </summary>
-    class BookmarkTagInfoList : SortedList<DateTime,BookmarkTagInfo>
+    public class BookmarkTagInfoList : SortedList<DateTime,BookmarkTagInfo>
     {
         /// <summary>
         /// 新規に初期化します。
@@ -506,7 +503,7 @@ namespace Lorvolin.PRIVATRA.ICV.COMMON
     /// Snapshotデータ
     /// </summary>
     [System.Reflection.Obfuscation(Feature = "-constants")]
-    class Snapshot
+    public class Snapshot
     {
         #region field
         private DateTime timeStamp;
@@ -591,7 +588,7 @@ namespace Lorvolin.PRIVATRA.ICV.COMMON
     /// <summary>
     /// Snapshotリスト
     /// </summary>
-    class SnapshotList : SortedList<DateTime,Snapshot>
+    public class SnapshotList : SortedList<DateTime,Snapshot>
     {
         /// <summary>
         /// 新規に初期化します。
@@ -607,7 +604,7 @@ namespace Lorvolin.PRIVATRA.ICV.COMMON
     /// Describes one recorded file. FileName, Ch, Type, Split and Size are set only by the
     /// constructor. The recording details are settable and stay null until assigned.
     /// </summary>
-    class FileRecInfo
+    public class FileRecInfo
     {
         #region field
         string fileName;
@@ -766,7 +763,7 @@ namespace Lorvolin.PRIVATRA.ICV.COMMON
     /// Holds the security-related recording details for one file, which is identified by its
     /// trimmed name.
     /// </summary>
-    class FileFixedSecurityInfo
+    public class FileFixedSecurityInfo
     {
         #region field
         string fileName;

@@ -7,7 +7,6 @@ using Lorvolin.PRIVATRA.ICV.BES.Local;
 using Lorvolin.PRIVATRA.ICV.NETWORK.Base;
 using BESDK.Utility;
 
-using Lorvolin.PRIVATRA.ICV.AMS;
 
 namespace Lorvolin.PRIVATRA.ICV.FESDK.VPURouteUpdateBE
 {

@@ -1,0 +1,240 @@
+using System;
+using System.Windows;
+using Lorvolin.PRIVATRA.ICV.APFW.Core;
+using Lorvolin.PRIVATRA.ICV.APFW.Resource;
+using Lorvolin.PRIVATRA.ICV.APFW.UI;
+using Lorvolin.PRIVATRA.ICV.FE;
+using Lorvolin.PRIVATRA.ICV.FE.UI;
+using Lorvolin.PRIVATRA.ICV.FESDK;
+using Lorvolin.PRIVATRA.ICV.SDK;
+using static Lorvolin.PRIVATRA.ICV.FE.Error;
+
+namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
+{
+    /// <summary>
+    /// AV viewer main window ("avvmain"). The controller process starts it through
+    /// ICVAVVArchiveUIAPIImpl and sends its responses to the one instance, myInstance; the
+    /// operation bar is shown in "header" and the archive screen in "body".
+    /// </summary>
+    [ParentView("avvmain")]
+    public partial class AVViewerUI : WindowViewBase
+    {
+        /// <summary>The window of this UI process; every controller response goes to it.</summary>
+        public static AVViewerUI myInstance;
+
+        /// <summary>Folder the last snapshot was saved to, for this process's life.</summary>
+        private static string snapshotFolder;
+
+        public AVViewerUI()
+        {
+            this.InitializeComponent();
+            this.Title = ICVResource.GetString("IDS_APPNAME");
+        }
+
+        #region 起動
+        /// <summary>
+        /// Keeps the start parameters, creates and shows the main window on the UI thread the first
+        /// time, and tells the archive screen to (re)load: a viewer that is already running keeps
+        /// its selection.
+        /// </summary>
+        public static void AVViewer_Start(AVVDef.AVViewerStartParam prm)
+        {
+            Application.Current.Dispatcher.Invoke(new Action(() =>
+            {
+                FEUICommonData.isAVViewer = true;
+                FEUICommonData.avvPrm = prm;
+                bool reload = (myInstance != null);
+                if (myInstance == null)
+                {
+                    myInstance = new AVViewerUI();
+                    FEUICommonData.mainView = myInstance;
+                    Application.Current.MainWindow = myInstance;
+                    myInstance.ControlForward("avvmain", "header", "BEPlayerOperationCtrl");
+                    myInstance.ControlForward("avvmain", "body", "FEArchiveBaseCtrl");
+                    myInstance.Show();
+                }
+                myInstance.Activate();
+                NavigatorManager.ControlNotify("FEArchiveBaseCtrl", reload ? "AVViewerReload" : "AVViewerStart");
+            }));
+        }
+        #endregion
+
+        #region コントローラからの応答
+        /// <summary>
+        /// Result of AVViewer_ExecuteRequest: on success the archive screen loads the files now
+        /// set, on failure the error is shown.
+        /// </summary>
+        public void AVViewer_ExecuteResponse(bool result, ErrorCode code)
+        {
+            this.Dispatcher.BeginInvoke(new Action(() =>
+            {
+                if (result)
+                {
+                    NavigatorManager.ControlNotify("FEArchiveBaseCtrl", "AVViewerStart");
+                }
+                else
+                {
+                    ErrorDialog.Show(ICVResource.GetString("IDS_APPNAME"), ICVResource.GetString(code.ToString()),
+                                     ErrorDialog.Buttons.OK, MessageBoxImage.Error);
+                }
+            }));
+        }
+
+        /// <summary>
+        /// Settings were applied after a response: the archive screen reloads and keeps its
+        /// selection.
+        /// </summary>
+        public void AVViewer_SettingAfterResponse()
+        {
+            this.Dispatcher.BeginInvoke(new Action(() =>
+            {
+                NavigatorManager.ControlNotify("FEArchiveBaseCtrl", "AVViewerReload");
+            }));
+        }
+
+        /// <summary>
+        /// The AV application finished starting; a failed start is shown and ends the viewer.
+        /// </summary>
+        public void AVViewer_SetSDKModeASyncResult(ResultCode code)
+        {
+            ICVApplication.AppLogger.Debug(string.Format("code={0}", code));
+            if (code == ResultCode.Success)
+            {
+                return;
+            }
+            this.Dispatcher.BeginInvoke(new Action(() =>
+            {
+                ErrorDialog.Show(ICVResource.GetString("IDS_APPNAME"), ICVResource.GetString("IDS_ERR"),
+                                 ErrorDialog.Buttons.OK, MessageBoxImage.Error);
+                this.Close();
+            }));
+        }
+
+        /// <summary>
+        /// A notification of the SDK; it is only logged (no screen of the viewer takes one).
+        /// </summary>
+        public void AVViewerUI_SDKNotifyCallback(NotifyCode code, object[] param)
+        {
+            ICVApplication.AppLogger.Debug(string.Format("code={0}", code));
+        }
+        #endregion
+
+        #region MP4ビューワ
+        /// <summary>
+        /// The player took the parameters: the aspect is kept and the play list is set next.
+        /// </summary>
+        public void MP4Viewer_ExecuteSetParamResponse(bool result, bool aspect43)
+        {
+            FEUICommonData.mp4ViewerAspect43 = aspect43;
+            if (result)
+            {
+                ControllerApi.MP4Viewer_ExecuteSetPlayList();
+            }
+            else
+            {
+                this.MP4Viewer_Stop();
+            }
+        }
+
+        /// <summary>The play list is set: playback starts.</summary>
+        public void MP4Viewer_ExecuteSetPlayListResponse(bool result)
+        {
+            if (result)
+            {
+                ControllerApi.MP4Viewer_ExecutePlayPause();
+            }
+            else
+            {
+                this.MP4Viewer_Stop();
+            }
+        }
+
+        public void MP4Viewer_ExecutePlayPauseResponse(bool result)
+        {
+            if (!result)
+            {
+                this.MP4Viewer_Stop();
+            }
+        }
+
+        /// <summary>The length of the MP4 being played ("hh:mm:ss"), the end of the play slider.</summary>
+        public void MP4Viewer_NotifyEndTime(string endTime)
+        {
+            TimeSpan end;
+            if (TimeSpan.TryParse(endTime, out end))
+            {
+                FEUICommonData.mp4EndTimeSpan = end;
+            }
+        }
+
+        public void MP4Viewer_Stop()
+        {
+            this.MP4Viewer_HideLoadingDialog();
+            ControllerApi.MP4Viewer_UIStop();
+        }
+
+        /// <summary>
+        /// Shows or hides every OSD item of the MP4 playback (style and font left to the player).
+        /// </summary>
+        public void MP4Viewer_SetPlayOSD(bool showOSD)
+        {
+            FEUICommonData.mp4OSDShowSwitch = showOSD;
+            int on = showOSD ? 1 : 0;
+            ControllerApi.MP4Viewer_SetPlayOSD(on, on, on, on, on, on, on, on, on, on, on, on, on, on, on, on, on,
+                                               on, on, 0, 0, 0, 0, string.Empty, 0, 0);
+        }
+
+        /// <summary>Closes the loading message, if one is shown.</summary>
+        public void MP4Viewer_HideLoadingDialog()
+        {
+            if (this.loadingDialog != null)
+            {
+                this.loadingDialog.Close();
+                this.loadingDialog = null;
+            }
+        }
+
+        private Window loadingDialog;
+        #endregion
+
+        #region スナップショット保存先
+        /// <summary>
+        /// The folder a snapshot was last saved to, or the snapshot folder of the settings.
+        /// </summary>
+        public static string GetSnapshotFolder()
+        {
+            if (string.IsNullOrEmpty(snapshotFolder) && FEUICommonData.dataContainer != null
+                && FEUICommonData.dataContainer.ApplicationSettings != null)
+            {
+                return FEUICommonData.dataContainer.ApplicationSettings.SnapshotFolder;
+            }
+            return snapshotFolder;
+        }
+
+        public static void SaveSnapshotFolder(string folder)
+        {
+            snapshotFolder = folder;
+        }
+        #endregion
+
+        #region View
+        public override void OnViewNotify(Navigator sender, ViewNotifyEventArgs args)
+        {
+            if ("PlayFullScreenClose".Equals(args.Msg))
+            {
+                this.Activate();
+            }
+        }
+
+        private static IICVAVVArchiveControllerAPI ControllerApi
+        {
+            get { return ICVApplication.GetApi<IICVAVVArchiveControllerAPI>("ControllerProcess"); }
+        }
+
+        private void AVViewerUI_Closed(object sender, EventArgs e)
+        {
+            myInstance = null;
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,1628 @@
+// Generated from the callers in FESDK (VPUSettingConvert*, Config_V25, ...); members are only those the callers use.
+using System.Collections.Generic;
+
+namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
+{
+    public class ActionSetting : SettingBase
+    {
+        public System.Collections.Generic.List<string> AttributeList { get; set; } = new System.Collections.Generic.List<string>();
+        public SettingValue<bool?> this[string key] { get { return GetItem<SettingValue<bool?>>(key); } set { SetItem(key, value); } }
+    }
+
+    public class AddrSetting : SettingBase
+    {
+        public string IP { get; set; }
+        public string MASK { get; set; }
+        public string GW { get; set; }
+    }
+
+    public enum AeLast
+    {
+        Last,
+        Minus1,
+        Minus2,
+        Plus1,
+        Plus2,
+        Zero,
+        LAST,
+        MINUS_1_0,
+        MINUS_2_0,
+        PLUS_1_0,
+        PLUS_2_0,
+        ZERO,
+    }
+
+    public class AESetting : SettingBase
+    {
+        public AeLast CaLast { get; set; }
+    }
+
+    public enum ApBand
+    {
+        _24GHz,
+        _5GHz,
+        band_24GHz,
+        band_5GHz,
+    }
+
+    public enum ApBonding
+    {
+        OFF,
+        ON,
+        DISABLE,
+        ENABLE,
+    }
+
+    public enum ApBroadcastSSID
+    {
+        OFF,
+        ON,
+        DISABLE,
+        ENABLE,
+    }
+
+    public class APConfSetting : SettingBase
+    {
+        public class APConfValue : SettingBase
+        {
+        }
+
+        public SettingValue<Int32SettingValue> Id { get; set; } = new SettingValue<Int32SettingValue>();
+        public BoolSettingValue Sw { get; set; } = new BoolSettingValue();
+        public StationSecurity Security { get; set; }
+        public StringSettingValue SSID { get; set; } = new StringSettingValue();
+        public string Key { get; set; }
+        public SettingValue<Int32SettingValue> Index { get; set; } = new SettingValue<Int32SettingValue>();
+        public string ApConfID { get; set; }
+        public string ApConfPW { get; set; }
+    }
+
+    public enum ApLanMode
+    {
+        DHCPServerOn,
+        DHCPServerOff,
+        DHCP,
+        STATIC,
+    }
+
+    public class ApLANSetting : SettingBase
+    {
+        public ApLanMode Mode { get; set; }
+        public DHCPSetting DHCP { get; set; }
+        public StaticSetting Static { get; set; }
+    }
+
+    public enum ApProtocol
+    {
+        None,
+        WPA,
+        WPA2,
+        NONE,
+    }
+
+    public class APSetting : SettingBase
+    {
+        public object Sw { get; set; }
+        public ApProtocol Protocol { get; set; }
+        public StringSettingValue SSID { get; set; } = new StringSettingValue();
+        public StringSettingValue PSK { get; set; } = new StringSettingValue();
+        public ApBand Band { get; set; }
+        public ApBroadcastSSID BroadcastSSID { get; set; }
+        public ApBonding Bonding { get; set; }
+        public StringSettingValue Country { get; set; } = new StringSettingValue();
+    }
+
+    public class AudioInItemSetting : SettingBase
+    {
+        public SettingValue<int?> Id { get; set; } = new SettingValue<int?>();
+        public string Sw { get; set; }
+    }
+
+    public class AudioInSetting : SettingBase
+    {
+        public class AudioInValue : SettingBase
+        {
+        }
+
+        public AudioInItemSetting this[int index] { get { return GetItem<AudioInItemSetting>(index); } set { SetItem(index, value); } }
+    }
+
+    public class AuthItemSetting : SettingBase
+    {
+        public Int32SettingValue Id { get; set; } = new Int32SettingValue();
+        public BoolSettingValue AuthMode { get; set; } = new BoolSettingValue();
+        public StringSettingValue AuthID { get; set; } = new StringSettingValue();
+        public StringSettingValue AuthPW { get; set; } = new StringSettingValue();
+    }
+
+    public class AuthSetting : SettingBase
+    {
+        public class AuthValue : SettingBase
+        {
+        }
+
+        public AuthItemSetting this[int index] { get { return GetItem<AuthItemSetting>(index); } set { SetItem(index, value); } }
+    }
+
+    public class AutoClearSetting : SettingBase
+    {
+        public string Sw { get; set; }
+    }
+
+    public enum AutoZoomMagnification
+    {
+        Magnification1,
+        Magnification2,
+        Magnification3,
+        Magnification4,
+        Magnification5,
+        Magnification7,
+        Magnification10,
+        Magnification15,
+        Magnification30,
+        Magnification_x8,
+    }
+
+    public class AutoZoomSetting : SettingBase
+    {
+        public AutoZoomMagnification Magnification { get; set; }
+        public EndpositionLast Endposition { get; set; }
+        public AutoZoomTime Time { get; set; }
+    }
+
+    public enum AutoZoomTime
+    {
+        Time_3sec,
+        Time_5sec,
+        Time_8sec,
+        Time_Instantaneous,
+    }
+
+    public class BackgroundRecModeSetting : SettingBase
+    {
+        public string Slot { get; set; }
+        public System.Collections.Generic.Dictionary<string, object> Value { get; set; } = new System.Collections.Generic.Dictionary<string, object>();
+        public System.Collections.Generic.Dictionary<string, object> CAudioValue { get; set; } = new System.Collections.Generic.Dictionary<string, object>();
+    }
+
+    public class BackLightSetting : SettingBase
+    {
+        public OnOffLast CaLast { get; set; }
+    }
+
+    public class BackSetting : SettingBase
+    {
+        public OnOffLast CaLast { get; set; }
+    }
+
+    public class BCHItemSetting : SettingBase
+    {
+        public SettingValue<Int32SettingValue> Id { get; set; } = new SettingValue<Int32SettingValue>();
+        public StringSettingValue Model { get; set; } = new StringSettingValue();
+        public StringSettingValue IP { get; set; } = new StringSettingValue();
+        public StringSettingValue MAC { get; set; } = new StringSettingValue();
+    }
+
+    public class BCHSetting : SettingBase
+    {
+        public SettingValue<Int32SettingValue> Id { get; set; } = new SettingValue<Int32SettingValue>();
+        public StringSettingValue Model { get; set; } = new StringSettingValue();
+        public StringSettingValue IP { get; set; } = new StringSettingValue();
+        public StringSettingValue MAC { get; set; } = new StringSettingValue();
+        public BCHItemSetting this[int index] { get { return GetItem<BCHItemSetting>(index); } set { SetItem(index, value); } }
+    }
+
+    public class BEScanPeriodSetting : SettingBase
+    {
+        public object UploadLAN { get; set; }
+        public StringSettingValue WirelessLAN { get; set; } = new StringSettingValue();
+    }
+
+    public class BEScanSetting : SettingBase
+    {
+        public object Sw { get; set; }
+        public BEScanPeriodSetting BEScanPeriod { get; set; }
+    }
+
+    public class BESIPSetting : SettingBase
+    {
+        public class BESIPValue : SettingBase
+        {
+        }
+
+    }
+
+    public class BESSetting : SettingBase
+    {
+        public System.Collections.Generic.List<IPSetting> IP { get; set; } = new System.Collections.Generic.List<IPSetting>();
+    }
+
+    public class BLEregisterdSetting : SettingBase
+    {
+        public Int32SettingValue Id { get; set; } = new Int32SettingValue();
+        public string Model { get; set; }
+        public StringSettingValue MACAddress { get; set; } = new StringSettingValue();
+        public string LastAccessDate { get; set; }
+        public string OfficerID { get; set; }
+        public string VehicleID { get; set; }
+    }
+
+    public class BLEregistrationSetting : SettingBase
+    {
+        public object Sw { get; set; }
+    }
+
+    public class BLEregistrationSettingVer40 : SettingBase
+    {
+    }
+
+    public enum BleRetentionOfPairingData
+    {
+        OFF,
+        twoHours,
+        fourHours,
+        twelveHours,
+        twentyFourHours,
+    }
+
+    public class BLESetting : SettingBase
+    {
+    }
+
+    public class BLESettingVer40 : SettingBase
+    {
+        public BLEregistrationSetting BLEregistration { get; set; }
+        public string BLERegOnTimer { get; set; }
+        public BleRetentionOfPairingData RetentionOfPairingData { get; set; }
+        public System.Collections.Generic.List<BLEregisterdSetting> BLEregisterd { get; set; } = new System.Collections.Generic.List<BLEregisterdSetting>();
+    }
+
+    public class BluetoothSetting : SettingBase
+    {
+        public string Address { get; set; }
+    }
+
+    public class BodyWornCameraSettingsSetting : SettingBase
+    {
+        public OfficerCheckSetting OfficerCheck { get; set; }
+        public VPUAlarmSetting VPUAlarm { get; set; }
+        public RegOnTimerSetting RegOnTimer { get; set; }
+        public BCHSetting BCH { get; set; }
+    }
+
+    public class BodyWornCameraSettingsSettingVer40 : SettingBase
+    {
+        public SimRecStartSettingVer40 SimRecStart { get; set; }
+        public VPURelaySettingVer40 VPURelay { get; set; }
+        public SimRecStopSettingVer40 SimRecStop { get; set; }
+        public RecExtendSettingVer40 RecExtend { get; set; }
+        public OfficerCheckSettingVer40 OfficerCheck { get; set; }
+        public WLANSettingVer40 WLAN { get; set; }
+        public BLESettingVer40 BLE { get; set; }
+    }
+
+    public class BodyWornCameraSettingsVer40Setting : SettingBase
+    {
+        public SimRecStartSettingVer40 SimRecStart { get; set; }
+        public VPURelaySettingVer40 VPURelay { get; set; }
+        public SimRecStopSettingVer40 SimRecStop { get; set; }
+        public RecExtendSettingVer40 RecExtend { get; set; }
+        public BLESettingVer40 BLE { get; set; }
+    }
+
+    public enum BWCMode
+    {
+        Off,
+        On,
+        VT,
+        PC,
+    }
+
+    public class BWCSetting : SettingBase
+    {
+        public BWCMode Mode { get; set; }
+    }
+
+    public class CamAudioSetting : SettingBase
+    {
+        public StringSettingValue Sw { get; set; } = new StringSettingValue();
+    }
+
+    public class CameraInItemSetting : SettingBase
+    {
+        public StringSettingValue Sw { get; set; } = new StringSettingValue();
+        public Int32SettingValue Id { get; set; } = new Int32SettingValue();
+        public StringSettingValue Name { get; set; } = new StringSettingValue();
+        public CamAudioSetting CamAudio { get; set; }
+    }
+
+    public class CameraInSetting : SettingBase
+    {
+        public class CameraInValue : SettingBase
+        {
+            public StringSettingValue Model { get; set; } = new StringSettingValue();
+            public StringSettingValue Group { get; set; } = new StringSettingValue();
+        }
+
+        public CameraInItemSetting this[int index] { get { return GetItem<CameraInItemSetting>(index); } set { SetItem(index, value); } }
+    }
+
+    public class CameraRecLEDSetting : SettingBase
+    {
+        public FrontSetting Front { get; set; }
+        public BackSetting Back { get; set; }
+    }
+
+    public class CameraSettingsSetting : SettingBase
+    {
+        public CHSetting CH { get; set; }
+    }
+
+    public enum ChAgc
+    {
+        Off,
+        Low,
+        Middle,
+        High,
+        OFF,
+        LOW,
+        MIDDLE,
+        HIGH,
+        Level_Max,
+    }
+
+    public enum ChAngle
+    {
+        _120,
+        _180,
+        U_ANGLE_W150,
+        U_ANGLE_W180,
+        Angle_WideConv,
+        Angle_WideAdapter,
+        FOV150,
+    }
+
+    public class CHItemSetting : SettingBase
+    {
+        public Int32SettingValue Id { get; set; } = new Int32SettingValue();
+        public BackLightSetting BackLight { get; set; }
+        public NightViewSetting NightView { get; set; }
+        public IRSetting IR { get; set; }
+        public CameraRecLEDSetting CameraRecLED { get; set; }
+        public AESetting AE { get; set; }
+        public AutoZoomSetting AutoZoom { get; set; }
+        public ChZoom ZOOM { get; set; }
+        public ChAgc AGC { get; set; }
+        public string Mirror { get; set; }
+        public string Flip { get; set; }
+        public NightEye NightEye { get; set; }
+        public SuperDynamic SuperDynamic { get; set; }
+        public GsensorSetting Gsensor { get; set; }
+        public StringSettingValue AuthID { get; set; } = new StringSettingValue();
+        public StringSettingValue AuthPW { get; set; } = new StringSettingValue();
+        public ChAngle Angle { get; set; }
+    }
+
+    public class CHSetting : SettingBase
+    {
+        public class CHValue : SettingBase
+        {
+            public StringSettingValue Group { get; set; } = new StringSettingValue();
+            public string Model { get; set; }
+        }
+
+        public CHItemSetting this[int index] { get { return GetItem<CHItemSetting>(index); } set { SetItem(index, value); } }
+    }
+
+    public enum ChZoom
+    {
+        Limit0,
+        Limit1,
+        Zoom_OfficialMax,
+    }
+
+    public class ClassifySetting : SettingBase
+    {
+        public RecClassify Value { get; set; }
+    }
+
+    public class CMInfoSetting : SettingBase
+    {
+        public string Domain { get; set; }
+        public SettingValue<Int32SettingValue> Port { get; set; } = new SettingValue<Int32SettingValue>();
+        public string UrlPath { get; set; }
+    }
+
+    public enum DateStyleType
+    {
+        ISO,
+        USA,
+    }
+
+    public class DeviceInformationSetting : SettingBase
+    {
+        public SUnitSetting SUnit { get; set; }
+        public OwnSelectSetting OwnSelect { get; set; }
+        public RModelSetting RModel { get; set; }
+        public RSpeedSetting RSpeed { get; set; }
+        public ROtherSetting ROther { get; set; }
+    }
+
+    public class DeviceSettingsSetting : SettingBase
+    {
+        public RadarSetting Radar { get; set; }
+        public GPSSetting GPS { get; set; }
+        public SSDSetting SSD { get; set; }
+        public BWCSetting BWC { get; set; }
+    }
+
+    public enum DevOwnSelect
+    {
+        GPS,
+        RADAR,
+        CINEMA_RADAR,
+    }
+
+    public class DHCPItemSetting : SettingBase
+    {
+        public object Id { get; set; }
+        public string IP { get; set; }
+        public string MASK { get; set; }
+        public string GW { get; set; }
+    }
+
+    public class DHCPSetting : SettingBase
+    {
+        public object Selected { get; set; }
+        public DHCPItemSetting this[int index] { get { return GetItem<DHCPItemSetting>(index); } set { SetItem(index, value); } }
+    }
+
+    public class DMInfoSetting : SettingBase
+    {
+        public string CustomerID { get; set; }
+        public string Domain { get; set; }
+        public SettingValue<Int32SettingValue> Port { get; set; } = new SettingValue<Int32SettingValue>();
+        public SettingValue<Int32SettingValue> KeepAlive { get; set; } = new SettingValue<Int32SettingValue>();
+        public string UserName { get; set; }
+        public string Password { get; set; }
+    }
+
+    public enum DnsMode
+    {
+        Auto,
+    }
+
+    public class DNSSetting : SettingBase
+    {
+        public StringSettingValue Sw { get; set; } = new StringSettingValue();
+        public DnsMode Mode { get; set; }
+    }
+
+    public class DNSWSetting : SettingBase
+    {
+        public StringSettingValue Sw { get; set; } = new StringSettingValue();
+        public DnsMode Mode { get; set; }
+    }
+
+    public enum EndpositionLast
+    {
+        EndPos1,
+        EndPos2,
+        EndPos3,
+        EndPos4,
+        EndPos5,
+        EndPos7,
+        EndPos10,
+        EndPos15,
+        EndPos30,
+        EndPos360,
+        Prepositioning,
+        EndpositionLast,
+    }
+
+    public class ErrorLogSetting : SettingBase
+    {
+        public StringSettingValue this[int index] { get { return GetItem<StringSettingValue>(index); } set { SetItem(index, value); } }
+    }
+
+    public class EVPortSetting : SettingBase
+    {
+        public EVPortValue PCLAN { get; set; }
+        public EVPortValue UploadLAN { get; set; }
+        public WirelessLANSetting WirelessLAN { get; set; }
+        public EVPortValue APLAN { get; set; }
+    }
+
+    public class EVPortValue : SettingBase
+    {
+    }
+
+    public class EVSetting : SettingBase
+    {
+        public EVPortSetting EVPort { get; set; }
+        public Int32SettingValue AliveTime { get; set; } = new Int32SettingValue();
+        public Int32SettingValue WAliveTime { get; set; } = new Int32SettingValue();
+        public Int32SettingValue W2AliveTime { get; set; } = new Int32SettingValue();
+    }
+
+    public class FCamOnlyRecStopSetting : SettingBase
+    {
+        public string Sw { get; set; }
+    }
+
+    public class FCamRecAudioInSetting : SettingBase
+    {
+        public RecFCamRecAudioIn Main { get; set; }
+        public RecFCamRecAudioIn Sub { get; set; }
+    }
+
+    public enum FieldDefinitionFieldState
+    {
+        UNSPECIFIED,
+        MANDATORY,
+        PROTECTED,
+        INVISIBLE,
+        VALIDATE,
+    }
+
+    public class FieldDefinitionItemSetting : SettingBase
+    {
+        public StringSettingValue Id { get; set; } = new StringSettingValue();
+        public StringSettingValue FieldName { get; set; } = new StringSettingValue();
+        public FieldDefinitionFieldState FieldState { get; set; }
+        public StringSettingValue FieldDefault { get; set; } = new StringSettingValue();
+    }
+
+    public class FieldDefinitionSetting : SettingBase
+    {
+        public class FieldDefinitionValue : SettingBase
+        {
+        }
+
+        public FieldDefinitionItemSetting this[int index] { get { return GetItem<FieldDefinitionItemSetting>(index); } set { SetItem(index, value); } }
+    }
+
+    public class FieldItemSetting : SettingBase
+    {
+        public StringSettingValue Id { get; set; } = new StringSettingValue();
+        public StringSettingValue Value { get; set; } = new StringSettingValue();
+    }
+
+    public class FieldSetting : SettingBase
+    {
+        public class FieldValue : SettingBase
+        {
+        }
+
+        public FieldItemSetting this[int index] { get { return GetItem<FieldItemSetting>(index); } set { SetItem(index, value); } }
+    }
+
+    public class FrontSetting : SettingBase
+    {
+        public OnOffLast CaLast { get; set; }
+    }
+
+    public enum GpiEv
+    {
+        On,
+        BOTH,
+        HIGH,
+        LEVEL_H,
+        LOW,
+        LEVEL_L,
+        LEVEL_HIGH,
+        LEVEL_LOW,
+    }
+
+    public class GPIInfoVer25 : SettingBase
+    {
+    }
+
+    public enum GPISetting
+    {
+    }
+
+    public enum GPOSetting
+    {
+    }
+
+    public class GPOSettingsSetting : SettingBase
+    {
+        public System.Collections.Generic.List<GPOSetting> GPO { get; set; } = new System.Collections.Generic.List<GPOSetting>();
+    }
+
+    public enum GpsPeriod
+    {
+        GpsPeriod1,
+        GpsPeriod2,
+        GpsPeriod5,
+        GpsPeriod10,
+    }
+
+    public enum GPSSendMode
+    {
+        FE,
+        Other,
+    }
+
+    public class GPSSetting : SettingBase
+    {
+        public object Sw { get; set; }
+        public GpsPeriod GPeriod { get; set; }
+        public GSendSetting GSend { get; set; }
+    }
+
+    public class GSendSetting : SettingBase
+    {
+        public BoolSettingValue Sw { get; set; } = new BoolSettingValue();
+        public GPSSendMode Mode { get; set; }
+        public string FE { get; set; }
+        public string STATIC { get; set; }
+        public int Port { get; set; }
+    }
+
+    public class GsensorSetting : SettingBase
+    {
+        public GsensorThreshold Threshold { get; set; }
+        public int Mode { get; set; }
+    }
+
+    public enum GsensorThreshold
+    {
+        Threshold0,
+        Threshold1,
+        Threshold2,
+        Threshold3,
+        Threshold4,
+        Threshold5,
+        Threshold6,
+        Threshold7,
+        Threshold8,
+        Threshold9,
+        Threshold_3,
+    }
+
+    public class HTTPPortSetting : SettingBase
+    {
+        public Int32SettingValue Media { get; set; } = new Int32SettingValue();
+        public Int32SettingValue RAM { get; set; } = new Int32SettingValue();
+    }
+
+    public class HTTPPortValue : SettingBase
+    {
+    }
+
+    public class HTTPSetting : SettingBase
+    {
+        public HTTPPortSetting HTTPPort { get; set; }
+    }
+
+    public class IPSetting : SettingBase
+    {
+        public Int32SettingValue Id { get; set; } = new Int32SettingValue();
+        public StringSettingValue START { get; set; } = new StringSettingValue();
+        public StringSettingValue END { get; set; } = new StringSettingValue();
+    }
+
+    public enum IrLevel
+    {
+        Low,
+        High,
+        LOW,
+        HIGH,
+        Level_1,
+    }
+
+    public class IRSetting : SettingBase
+    {
+        public ModeSetting Mode { get; set; }
+        public IrLevel Level { get; set; }
+        public IrTime Time { get; set; }
+    }
+
+    public enum IrTime
+    {
+        IrTime10,
+        IrTime30,
+        IrTime60,
+        IrTime300,
+        Time_OneThird,
+    }
+
+    public class KeyLockSetting : SettingBase
+    {
+        public SystemKeyLock Value { get; set; }
+    }
+
+    public enum LanMode
+    {
+        FIXED_ADDRESS,
+        OFF,
+        DHCP,
+        STATIC,
+    }
+
+    public class LoginInfoSetting : SettingBase
+    {
+        public LoginSetting Login { get; set; }
+    }
+
+    public class LoginSetting : SettingBase
+    {
+        public StringSettingValue Ts { get; set; } = new StringSettingValue();
+        public OfficersSetting Officers { get; set; }
+        public FieldSetting Field { get; set; }
+        public AuthSetting Auth { get; set; }
+    }
+
+    public enum ModeLast
+    {
+        Off,
+        On,
+        Last,
+        Auto,
+        OFF,
+        ON,
+        LAST,
+        AUTO,
+    }
+
+    public class ModeSetting : SettingBase
+    {
+        public ModeLast CaLast { get; set; }
+    }
+
+    public enum MphKph
+    {
+        MPH,
+        KPH,
+    }
+
+    public class NetworkSettingsSetting : SettingBase
+    {
+        public PcLANSetting PCLAN { get; set; }
+        public UploadLANSetting UploadLAN { get; set; }
+        public WirelessLANSetting WirelessLAN { get; set; }
+        public ApLANSetting APLAN { get; set; }
+        public VpuBridgeSetting VpuBridge { get; set; }
+        public BluetoothSetting Bluetooth { get; set; }
+    }
+
+    public enum NightEye
+    {
+        Off,
+        NightEye_On,
+        On,
+    }
+
+    public enum NightViewLast
+    {
+        NightViewOff,
+        NightView1,
+        NightViewNight,
+        NightViewD,
+        NightViewLast,
+        OFF,
+        T1_0,
+        Night,
+        SuperD,
+        LAST,
+    }
+
+    public class NightViewSetting : SettingBase
+    {
+        public NightViewLast CaLast { get; set; }
+    }
+
+    public class NotificationSetting : SettingBase
+    {
+        public SettingValue<Int32SettingValue> Interval { get; set; } = new SettingValue<Int32SettingValue>();
+    }
+
+    public class NTPSetting : SettingBase
+    {
+    }
+
+    public class OfficerCheckSetting : SettingBase
+    {
+        public object ModeA { get; set; }
+        public object ModeB { get; set; }
+    }
+
+    public class OfficerCheckSettingVer40 : SettingBase
+    {
+        public object ModeA { get; set; }
+        public object ModeB { get; set; }
+    }
+
+    public class OfficerItemSetting : SettingBase
+    {
+        public Int32SettingValue Id { get; set; } = new Int32SettingValue();
+        public StringSettingValue First { get; set; } = new StringSettingValue();
+        public StringSettingValue Middle { get; set; } = new StringSettingValue();
+        public StringSettingValue Last { get; set; } = new StringSettingValue();
+        public StringSettingValue OID { get; set; } = new StringSettingValue();
+    }
+
+    public class OfficerSetting : SettingBase
+    {
+        public class OfficerValue : SettingBase
+        {
+        }
+
+        public OfficerItemSetting this[int index] { get { return GetItem<OfficerItemSetting>(index); } set { SetItem(index, value); } }
+    }
+
+    public class OfficersSetting : SettingBase
+    {
+        public OfficerSetting Offcer { get; set; }
+    }
+
+    public enum OnOffLast
+    {
+        Off,
+        On,
+        Last,
+        OFF,
+        ON,
+        LAST,
+    }
+
+    public class OptionOSDItemSetting : SettingBase
+    {
+        public Int32SettingValue Id { get; set; } = new Int32SettingValue();
+        public OsdFieldid Fieldid { get; set; }
+        public Int32SettingValue Len { get; set; } = new Int32SettingValue();
+    }
+
+    public class OptionOSDSetting : SettingBase
+    {
+        public class OptionOSDValue : SettingBase
+        {
+        }
+
+        public OptionOSDItemSetting this[int index] { get { return GetItem<OptionOSDItemSetting>(index); } set { SetItem(index, value); } }
+    }
+
+    public enum OsdFieldid
+    {
+        field5,
+        field4,
+    }
+
+    public class OSDItemSetting : SettingBase
+    {
+        public Int32SettingValue Id { get; set; } = new Int32SettingValue();
+        public OptionOSDSetting OptionOSD { get; set; }
+        public SeparatorSetting Separator { get; set; }
+        public OsdPos Pos { get; set; }
+        public string Date { get; set; }
+        public string Trigger { get; set; }
+        public string Field { get; set; }
+        public OsdMaster Master { get; set; }
+    }
+
+    public enum OsdMaster
+    {
+        Master,
+    }
+
+    public enum OsdPos
+    {
+        UpperLeft,
+        UpperRight,
+        BottomLeft,
+        BottomRight,
+        UL,
+        UR,
+        BL,
+        BR,
+    }
+
+    public class OSDSetting : SettingBase
+    {
+        public class OSDValue : SettingBase
+        {
+        }
+
+        public OSDItemSetting this[int index] { get { return GetItem<OSDItemSetting>(index); } set { SetItem(index, value); } }
+    }
+
+    public class OwnSelectSetting : SettingBase
+    {
+        public DevOwnSelect Value { get; set; }
+    }
+
+    public enum PcLanMode
+    {
+        DHCPServerON,
+        DHCPServerOFF,
+        DHCP,
+        STATIC,
+    }
+
+    public class PcLANSetting : SettingBase
+    {
+        public PcLanMode Mode { get; set; }
+        public DHCPSetting DHCP { get; set; }
+        public StaticSetting Static { get; set; }
+    }
+
+    public enum PdLanMode
+    {
+        Server,
+        Off,
+    }
+
+    public class PostRecSetting : SettingBase
+    {
+        public RecVideo Video { get; set; }
+        public RecAudio Audio { get; set; }
+    }
+
+    public class PowerOnRecSetting : SettingBase
+    {
+        public string Sw { get; set; }
+    }
+
+    public class PowerOnRestoreSetting : SettingBase
+    {
+    }
+
+    public class PreRecSetting : SettingBase
+    {
+        public RecVideo Video { get; set; }
+        public RecAudio Audio { get; set; }
+    }
+
+    public enum ProtocolBaudrate
+    {
+        Baudrate_1200,
+        Baudrate_2400,
+        Baudrate_4800,
+        Baudrate_9600,
+        Baudrate_19200,
+        Baudrate_38400,
+        Baudrate_57600,
+        Baudrate_115200,
+    }
+
+    public enum ProtocolBit_length
+    {
+        Bitlength_7Bit,
+        Bitlength_8Bit,
+    }
+
+    public enum ProtocolParity
+    {
+        Even,
+        None,
+        Odd,
+        EVEN,
+        NONE,
+        ODD,
+    }
+
+    public class ProtocolSettingsSetting : SettingBase
+    {
+        public EVSetting EV { get; set; }
+        public HTTPSetting HTTP { get; set; }
+        public BEScanSetting BEScan { get; set; }
+        public SecureModeSetting SecureMode { get; set; }
+        public SSLSetting SSL { get; set; }
+    }
+
+    public enum ProtocolStop_bit
+    {
+        Stopbit_1,
+        Stopbit_2,
+    }
+
+    public class ProxySetting : SettingBase
+    {
+        public string UseProxy { get; set; }
+        public string Url { get; set; }
+        public SettingValue<Int32SettingValue> Port { get; set; } = new SettingValue<Int32SettingValue>();
+    }
+
+    public class RadarSetting : SettingBase
+    {
+        public object Sw { get; set; }
+        public RProtocolSetting RProtocol { get; set; }
+        public MphKph RUnit { get; set; }
+        public StringSettingValue RVendor { get; set; } = new StringSettingValue();
+        public StringSettingValue RModel { get; set; } = new StringSettingValue();
+        public RLibSetting RLib { get; set; }
+    }
+
+    public class RecAAudioItemSetting : SettingBase
+    {
+        public SettingValue<int?> Id { get; set; } = new SettingValue<int?>();
+        public OnOffLast CaLast { get; set; }
+    }
+
+    public class RecAAudioSetting : SettingBase
+    {
+        public class RecAAudioValue : SettingBase
+        {
+        }
+
+        public RecAAudioItemSetting this[int index] { get { return GetItem<RecAAudioItemSetting>(index); } set { SetItem(index, value); } }
+    }
+
+    public class RecACamItemSetting : SettingBase
+    {
+        public SettingValue<int?> Id { get; set; } = new SettingValue<int?>();
+        public OnOffLast CaLast { get; set; }
+    }
+
+    public class RecACamSetting : SettingBase
+    {
+        public class RecACamValue : SettingBase
+        {
+        }
+
+        public RecACamItemSetting this[int index] { get { return GetItem<RecACamItemSetting>(index); } set { SetItem(index, value); } }
+    }
+
+    public enum RecAudio
+    {
+        Audio0sec,
+        Audio3sec,
+        Audio10sec,
+        Audio30sec,
+        Audio60sec,
+        Audio90sec,
+    }
+
+    public class RecAudioSetting : SettingBase
+    {
+        public RecACamSetting RecACam { get; set; }
+        public RecAAudioSetting RecAAudio { get; set; }
+    }
+
+    public enum RecAutoPowerOff
+    {
+        PowerOff0,
+        PowerOff10,
+        PowerOff30,
+        PowerOff60,
+        PowerOff120,
+        PowerOff180,
+        RecAutoPowerOff,
+    }
+
+    public class RecAutoPowerOffSetting : SettingBase
+    {
+        public RecAutoPowerOff Value { get; set; }
+    }
+
+    public enum RecClassify
+    {
+        OFF,
+        ON,
+        FORCE,
+        DISABLE,
+        ENABLE,
+    }
+
+    public enum RecContinue
+    {
+        RecContinueNo,
+        Rec10sec,
+        Rec15sec,
+        Rec30sec,
+        Rec60sec,
+        Rec24hour,
+        ToRecordSwitchOn,
+    }
+
+    public class RecContinueTimeSetting : SettingBase
+    {
+        public RecContinue Value { get; set; }
+    }
+
+    public class RecExtendSetting : SettingBase
+    {
+    }
+
+    public class RecExtendSettingVer40 : SettingBase
+    {
+        public string Sw { get; set; }
+    }
+
+    public enum RecFCamRecAudioIn
+    {
+        RecFCamRecAudioInLR1,
+        RecFCamRecAudioInLR2,
+        RecFCamRecAudioInLR3,
+        RecFCamRecAudioInLR4,
+    }
+
+    public class RecOperationSetting : SettingBase
+    {
+        public System.Collections.Generic.Dictionary<string, object> Value { get; set; } = new System.Collections.Generic.Dictionary<string, object>();
+    }
+
+    public class RecordByGsensorSetting : SettingBase
+    {
+        public string Sw { get; set; }
+    }
+
+    public enum RecordingBps
+    {
+        val_256Kps,
+        val_512Kps,
+        val_768Kps,
+        val_1024Kps,
+        val_1536Kps,
+        val_2048Kps,
+        val_3072Kps,
+        val_4096Kps,
+        val_5120Kps,
+        val_6144Kps,
+        val_8192Kps,
+        val_10240Kps,
+        val_12288Kps,
+        val_14336Kps,
+        BPS14336,
+        BPS12288,
+        BPS10240,
+        BPS8192,
+        BPS6144,
+        BPS5120,
+        BPS4096,
+        BPS3072,
+        BPS2048,
+        BPS1536,
+        BPS1024,
+        BPS768,
+        BPS512,
+        BPS256,
+        Bps_6144,
+        Bps_2048,
+    }
+
+    public class RecordingItemSetting : SettingBase
+    {
+        public RecResolution Resolution { get; set; }
+        public RecordingBps Bps { get; set; }
+        public Int32SettingValue Id { get; set; } = new Int32SettingValue();
+    }
+
+    public class RecordingSetting : SettingBase
+    {
+        public class RecordingValue : SettingBase
+        {
+        }
+
+        public RecordingItemSetting this[int index] { get { return GetItem<RecordingItemSetting>(index); } set { SetItem(index, value); } }
+    }
+
+    public class RecordingSettingsSetting : SettingBase
+    {
+        public RecAutoPowerOffSetting AutoPowerOff { get; set; }
+        public PowerOnRecSetting PowerOnRec { get; set; }
+        public PowerOnRestoreSetting PowerOnRestore { get; set; }
+        public RecOperationSetting RecOperation { get; set; }
+        public RecContinueTimeSetting RecContinueTime { get; set; }
+        public PreRecSetting PreRec { get; set; }
+        public PostRecSetting PostRec { get; set; }
+        public BackgroundRecModeSetting BackgroundRecMode { get; set; }
+        public ScrambleSetting Scramble { get; set; }
+        public GPOSettingsSetting GPOSettings { get; set; }
+        public ClassifySetting Classify { get; set; }
+        public RecordByGsensorSetting RecordByGsensor { get; set; }
+        public FCamOnlyRecStopSetting FCamOnlyRecStop { get; set; }
+        public FCamRecAudioInSetting FCamRecAudioIn { get; set; }
+    }
+
+    public enum RecResolution
+    {
+        Resolution_1920x1080,
+        Resolution_1280x720,
+        Resolution_640x360,
+        Resolution_320x180,
+        Resolution_3840x1080,
+        Resolution_2560x720,
+        FULLHD,
+        HD,
+        NHD,
+        QNHD,
+        FULLHD_WIDE,
+        HD_WIDE,
+    }
+
+    public class RecStartSetting : SettingBase
+    {
+        public ActionSetting Action { get; set; }
+    }
+
+    public class RecStopSetting : SettingBase
+    {
+        public ActionSetting Action { get; set; }
+    }
+
+    public enum RecVideo
+    {
+        Video0sec,
+        Video10sec,
+        Video30sec,
+        Video60sec,
+        Video90sec,
+    }
+
+    public enum RefTrigger
+    {
+        Gpi,
+        TGTREC,
+        OWNREC,
+        OWN,
+        TGT,
+    }
+
+    public enum RegOnTimer
+    {
+        Reg0Min,
+        Reg1Min,
+        Reg2Min,
+        Reg3Min,
+        Reg4Min,
+        Reg5Min,
+        Reg6Min,
+        Reg7Min,
+        Reg8Min,
+        Reg9Min,
+        Reg10Min,
+    }
+
+    public class RegOnTimerSetting : SettingBase
+    {
+        public RegOnTimerSetting Value { get; set; }
+    }
+
+    public class RLibItemSetting : SettingBase
+    {
+        public StringSettingValue Id { get; set; } = new StringSettingValue();
+        public StringSettingValue RModel { get; set; } = new StringSettingValue();
+        public StringSettingValue RVendor { get; set; } = new StringSettingValue();
+    }
+
+    public class RLibSetting : SettingBase
+    {
+        public class RLibValue : SettingBase
+        {
+        }
+
+        public RLibItemSetting this[int index] { get { return GetItem<RLibItemSetting>(index); } set { SetItem(index, value); } }
+    }
+
+    public class RModelSetting : SettingBase
+    {
+    }
+
+    public class ROtherSetting : SettingBase
+    {
+    }
+
+    public class RProtocolSetting : SettingBase
+    {
+        public ProtocolBaudrate Baudrate { get; set; }
+        public ProtocolBit_length Bit_length { get; set; }
+        public ProtocolStop_bit Stop_bit { get; set; }
+        public ProtocolParity Parity { get; set; }
+    }
+
+    public class RSpeedSetting : SettingBase
+    {
+    }
+
+    public class ScrambleSetting : SettingBase
+    {
+    }
+
+    public class SecureModeSetting : SettingBase
+    {
+        public object Sw { get; set; }
+    }
+
+    public class SeparatorSetting : SettingBase
+    {
+        public StringSettingValue Mark { get; set; } = new StringSettingValue();
+    }
+
+    public class ServerSettingsSetting : SettingBase
+    {
+        public DNSSetting DNS { get; set; }
+        public NTPSetting NTP { get; set; }
+        public BESSetting BES { get; set; }
+        public UDESetting UDE { get; set; }
+        public DNSWSetting DNSW { get; set; }
+    }
+
+    public class SimRecStartSetting : SettingBase
+    {
+    }
+
+    public class SimRecStartSettingVer40 : SettingBase
+    {
+        public string Sw { get; set; }
+    }
+
+    public class SimRecStopSetting : SettingBase
+    {
+    }
+
+    public class SimRecStopSettingVer40 : SettingBase
+    {
+        public string Sw { get; set; }
+    }
+
+    public class SpeedTriggerItemSetting : SettingBase
+    {
+        public Int32SettingValue Id { get; set; } = new Int32SettingValue();
+        public Int32SettingValue LimitSpeed { get; set; } = new Int32SettingValue();
+    }
+
+    public class SpeedTriggerSettingsSetting : SettingBase
+    {
+        public BoolSettingValue Sw { get; set; } = new BoolSettingValue();
+        public SpeedTriggerItemSetting this[int index] { get { return GetItem<SpeedTriggerItemSetting>(index); } set { SetItem(index, value); } }
+    }
+
+    public class SSDSetting : SettingBase
+    {
+        public StringSettingValue Pw { get; set; } = new StringSettingValue();
+    }
+
+    public class SSLSetting : SettingBase
+    {
+        public BoolSettingValue SwCertificateVerification { get; set; } = new BoolSettingValue();
+        public BoolSettingValue SwFqdnVerification { get; set; } = new BoolSettingValue();
+        public BoolSettingValue SwProhibitSelfSignedCertificates { get; set; } = new BoolSettingValue();
+    }
+
+    public class StaticSetting : SettingBase
+    {
+        public AddrSetting Addr { get; set; }
+    }
+
+    public enum StationPriority
+    {
+        Order,
+        Random,
+        ORDER,
+        RANDOM,
+    }
+
+    public enum StationSecurity
+    {
+        WEP,
+        WPA_PSK,
+        None,
+        WPA2_PSK,
+        WPA2_EAP,
+        NONE,
+        TKIP,
+        CCMP,
+        RESERV,
+    }
+
+    public class StationSetting : SettingBase
+    {
+        public StationPriority Priority { get; set; }
+        public System.Collections.Generic.List<APConfSetting> APConf { get; set; } = new System.Collections.Generic.List<APConfSetting>();
+    }
+
+    public class StreamingSetting : SettingBase
+    {
+    }
+
+    public class StreamSettingsSetting : SettingBase
+    {
+        public CameraInSetting CameraIn { get; set; }
+        public RecordingSetting Recording { get; set; }
+        public StreamingSetting Streaming { get; set; }
+        public OSDSetting OSD { get; set; }
+        public AudioInSetting AudioIn { get; set; }
+        public RecAudioSetting RecAudio { get; set; }
+    }
+
+    public class STriggerSetting : SettingBase
+    {
+        public Int32SettingValue Id { get; set; } = new Int32SettingValue();
+        public StringSettingValue Name { get; set; } = new StringSettingValue();
+        public StringSettingValue Icon { get; set; } = new StringSettingValue();
+        public Int32SettingValue LimitSpeed { get; set; } = new Int32SettingValue();
+        public System.Collections.Generic.Dictionary<string, object> Action { get; set; } = new System.Collections.Generic.Dictionary<string, object>();
+    }
+
+    public class StyleSetting : SettingBase
+    {
+        public DateStyleType Value { get; set; }
+        public StyleType Type { get; set; }
+    }
+
+    public enum StyleType
+    {
+        Date,
+    }
+
+    public class SUnitSetting : SettingBase
+    {
+        public MphKph Value { get; set; }
+    }
+
+    public enum SuperDynamic
+    {
+        Off,
+        SuperDynamic_On,
+        On,
+    }
+
+    public enum SystemKeyLock
+    {
+        Off,
+        Stop,
+        OFF,
+        STOP,
+    }
+
+    public class SystemNameSetting : SettingBase
+    {
+    }
+
+    public class SystemSettingsSetting : SettingBase
+    {
+        public FieldDefinitionSetting FieldDefinition { get; set; }
+        public UploadModeSetting UploadMode { get; set; }
+        public KeyLockSetting KeyLock { get; set; }
+        public AutoClearSetting AutoClear { get; set; }
+        public ErrorLogSetting ErrorLog { get; set; }
+        public SystemNameSetting SystemName { get; set; }
+    }
+
+    public enum SystemUploadMode
+    {
+        Auto,
+        Manual,
+        AUTO,
+        MANUAL,
+    }
+
+    public class TimeSettingsSetting : SettingBase
+    {
+        public TimeZoneSetting TimeZone { get; set; }
+        public StyleSetting Style { get; set; }
+    }
+
+    public class TimeZoneSetting : SettingBase
+    {
+        public StringSettingValue ShortName { get; set; } = new StringSettingValue();
+        public StringSettingValue LongName { get; set; } = new StringSettingValue();
+        public StringSettingValue Rule { get; set; } = new StringSettingValue();
+    }
+
+    public enum TriggerActionCode
+    {
+        ON,
+    }
+
+    public class TriggerFilterSettingsSetting : SettingBase
+    {
+        public RecStartSetting RecStart { get; set; }
+        public RecStopSetting RecStop { get; set; }
+    }
+
+    public class TriggerSettingsSetting : SettingBase
+    {
+        public BoolSettingValue Sw { get; set; } = new BoolSettingValue();
+        public GPISetting GPI { get; set; }
+    }
+
+    public class UDESetting : SettingBase
+    {
+        public object Sw { get; set; }
+    }
+
+    public class UEMS2SettingsSetting : SettingBase
+    {
+        public DMInfoSetting DMInfo { get; set; }
+        public CMInfoSetting CMInfo { get; set; }
+        public ProxySetting Proxy { get; set; }
+        public NotificationSetting Notification { get; set; }
+    }
+
+    public class UploadLANSetting : SettingBase
+    {
+        public LanMode Mode { get; set; }
+        public StaticSetting Static { get; set; }
+    }
+
+    public enum UploadMode
+    {
+        IMMDTLY,
+        MANUAL,
+    }
+
+    public class UploadModeSetting : SettingBase
+    {
+        public SystemUploadMode Value { get; set; }
+    }
+
+    public class VCF41PResolution : SettingBase
+    {
+    }
+
+    public class VPUAlarmSetting : SettingBase
+    {
+        public string Sw { get; set; }
+    }
+
+    public enum VpuBridgeMode
+    {
+        OFF,
+        DHCP_ON,
+        FIXED_ADDRESS,
+        DHCP,
+        DHCPClient,
+        STATIC,
+    }
+
+    public class VpuBridgeSetting : SettingBase
+    {
+        public VpuBridgeMode Mode { get; set; }
+        public DHCPSetting DHCP { get; set; }
+        public StaticSetting Static { get; set; }
+    }
+
+    public class VPURelaySetting : SettingBase
+    {
+    }
+
+    public class VPURelaySettingVer40 : SettingBase
+    {
+        public string Sw { get; set; }
+    }
+
+    public class VPUSetting : SettingBase
+    {
+        public ServerSettingsSetting ServerSettings { get; set; }
+        public ProtocolSettingsSetting ProtocolSettings { get; set; }
+        public SpeedTriggerSettingsSetting SpeedTriggerSettings { get; set; }
+        public SystemSettingsSetting SystemSettings { get; set; }
+        public LoginInfoSetting LoginInfo { get; set; }
+        public StreamSettingsSetting StreamSettings { get; set; }
+        public BodyWornCameraSettingsVer40Setting BodyWornCameraSettingsVer40 { get; set; }
+        public BodyWornCameraSettingsSetting BodyWornCameraSettings { get; set; }
+        public DeviceSettingsSetting DeviceSettings { get; set; }
+        public TriggerFilterSettingsSetting TriggerFilterSettings { get; set; }
+        public UEMS2SettingsSetting UEMS2Settings { get; set; }
+        public RecordingSettingsSetting RecordingSettings { get; set; }
+        public TriggerSettingsSetting TriggerSettings { get; set; }
+        public TimeSettingsSetting TimeSettings { get; set; }
+        public DeviceInformationSetting DeviceInformation { get; set; }
+        public NetworkSettingsSetting NetworkSettings { get; set; }
+        public WirelessSettingsSetting WirelessSettings { get; set; }
+        public CameraSettingsSetting CameraSettings { get; set; }
+    }
+
+    public class WirelessLANSetting : SettingBase
+    {
+        public LanMode Mode { get; set; }
+        public StaticSetting Static { get; set; }
+    }
+
+    public class WirelessSettingsSetting : SettingBase
+    {
+        public StationSetting Station { get; set; }
+        public APSetting AP { get; set; }
+    }
+
+    public class WLANSettingVer40 : SettingBase
+    {
+        public RegOnTimerSetting RegOnTimer { get; set; }
+        public System.Collections.Generic.List<BCHSetting> BCH { get; set; } = new System.Collections.Generic.List<BCHSetting>();
+    }
+
+}
