@@ -362,7 +362,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK {
         /// <param name="recResolution">解像度</param>
         /// <param name="defaultValue">VPU設定値が不正と判定した場合のデフォルト値</param>
         /// <returns>解像度の列挙型</returns>
-        private FESDK.Resolution convertResolution(RecResolution recResolution, Resolution defaultValue) {
+        private Lorvolin.PRIVATRA.ICV.FESDK.Resolution convertResolution(RecResolution recResolution, Resolution defaultValue) {
             switch (recResolution) {
                 case RecResolution.Resolution_1920x1080:
                     return Resolution.Resolution_1920x1080;

@@ -110,7 +110,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         /// list. This includes values cast from integers outside the enum. An unmapped setting
         /// stops the conversion instead of being silently replaced.
         /// </summary>
-        private static Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary.RecResolution convertRecResolution(FESDK.Resolution resolution)
+        private static Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary.RecResolution convertRecResolution(Lorvolin.PRIVATRA.ICV.FESDK.Resolution resolution)
         {
             switch (resolution)
             {
@@ -137,7 +137,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         /// Each step maps to its value in units of 1024. For example, 1.5 Mbps gives BPS1536 (1.5 ×
         /// 1024) and 0.75 Mbps gives BPS768 (0.75 × 1024).
         /// </summary>
-        private static Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary.RecordingBps convertRecordingBps(FESDK.BitRate bitrate)
+        private static Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary.RecordingBps convertRecordingBps(Lorvolin.PRIVATRA.ICV.FESDK.BitRate bitrate)
         {
             switch (bitrate)
             {
@@ -178,7 +178,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         /// SwitchValue is turned into the class's ON/OFF strings rather than a library enum.
         /// Callers therefore store text, not an enum value.
         /// </summary>
-        private static string convertOnOff(FESDK.SwitchValue switchValue)
+        private static string convertOnOff(Lorvolin.PRIVATRA.ICV.FESDK.SwitchValue switchValue)
         {
             switch (switchValue)
             {
@@ -191,7 +191,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             }
         }
 
-        private static Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary.OnOffLast convertOnOffLast(FESDK.InitSwitchValue initSwitchValue)
+        private static Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary.OnOffLast convertOnOffLast(Lorvolin.PRIVATRA.ICV.FESDK.InitSwitchValue initSwitchValue)
         {
             switch (initSwitchValue)
             {
@@ -206,7 +206,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             }
         }
 
-        private static Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary.NightViewLast convertNightViewLast(FESDK.InitNightViewMode initNightView)
+        private static Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary.NightViewLast convertNightViewLast(Lorvolin.PRIVATRA.ICV.FESDK.InitNightViewMode initNightView)
         {
             switch (initNightView)
             {
@@ -231,7 +231,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         /// </summary>
         /// <param name="initIROption">設定値(FE定義値)</param>
         /// <returns>設定値(KING定義値)→ enum値</returns>
-        private static Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary.ModeLast convertModeLast(FESDK.InitIROption initIROption)
+        private static Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary.ModeLast convertModeLast(Lorvolin.PRIVATRA.ICV.FESDK.InitIROption initIROption)
         {
             // Auto exists only for the startup IR mode. Its target enum has four states, unlike
             // the three-state OnOffLast.
@@ -255,7 +255,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         /// </summary>
         /// <param name="initAEShift">設定値(FE定義値)</param>
         /// <returns>設定値(KING定義値)→ enum値</returns>
-        private static Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary.AeLast convertAeLast(FESDK.InitAEShift initAEShift)
+        private static Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary.AeLast convertAeLast(Lorvolin.PRIVATRA.ICV.FESDK.InitAEShift initAEShift)
         {
             switch (initAEShift)
             {
@@ -278,7 +278,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             }
         }
 
-        private static Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary.IrLevel convertIrLevel(FESDK.IRLevelValue irLevelValue)
+        private static Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary.IrLevel convertIrLevel(Lorvolin.PRIVATRA.ICV.FESDK.IRLevelValue irLevelValue)
         {
             switch (irLevelValue)
             {
@@ -291,7 +291,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             }
         }
 
-        private static Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary.ChAgc convertChAgc(FESDK.AGCLevelValue aGCLevelValue)
+        private static Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary.ChAgc convertChAgc(Lorvolin.PRIVATRA.ICV.FESDK.AGCLevelValue aGCLevelValue)
         {
             switch (aGCLevelValue)
             {
@@ -308,7 +308,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             }
         }
 
-        private static Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary.DateStyleType convertDateStyle(FESDK.DateTimeStyle dateTimeStyle)
+        private static Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary.DateStyleType convertDateStyle(Lorvolin.PRIVATRA.ICV.FESDK.DateTimeStyle dateTimeStyle)
         {
             switch (dateTimeStyle)
             {
@@ -321,7 +321,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             }
         }
 
-        private static Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary.OsdPos convertOsdPos(FESDK.DisplayPosition osdDisplayPosition)
+        private static Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary.OsdPos convertOsdPos(Lorvolin.PRIVATRA.ICV.FESDK.DisplayPosition osdDisplayPosition)
         {
             switch (osdDisplayPosition)
             {
@@ -338,7 +338,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             }
         }
 
-        private static Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary.SystemUploadMode convertSystemUploadMode(FESDK.UploadType uploadType)
+        private static Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary.SystemUploadMode convertSystemUploadMode(Lorvolin.PRIVATRA.ICV.FESDK.UploadType uploadType)
         {
             switch (uploadType)
             {
@@ -351,7 +351,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             }
         }
 
-        private static Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary.SystemKeyLock convertSystemKeyLock(FESDK.KeyLockValue keyLockValue)
+        private static Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary.SystemKeyLock convertSystemKeyLock(Lorvolin.PRIVATRA.ICV.FESDK.KeyLockValue keyLockValue)
         {
             switch (keyLockValue)
             {
@@ -364,7 +364,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             }
         }
 
-        private static Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary.StationPriority convertStationPriority(FESDK.WLANConnectionOrder wLANConnectionOrder)
+        private static Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary.StationPriority convertStationPriority(Lorvolin.PRIVATRA.ICV.FESDK.WLANConnectionOrder wLANConnectionOrder)
         {
             switch (wLANConnectionOrder)
             {
@@ -377,7 +377,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             }
         }
 
-        private static string convertConnectStateOnOff(FESDK.ConnectState connectState)
+        private static string convertConnectStateOnOff(Lorvolin.PRIVATRA.ICV.FESDK.ConnectState connectState)
         {
             // Only ConnectState.VPU counts as on. Any other defined state added to the enum throws
             // here until it is mapped.
@@ -392,7 +392,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             }
         }
 
-        private static Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary.ProtocolParity convertProtocolParity(FESDK.SerialParity serialParity)
+        private static Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary.ProtocolParity convertProtocolParity(Lorvolin.PRIVATRA.ICV.FESDK.SerialParity serialParity)
         {
             switch (serialParity)
             {
@@ -407,7 +407,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             }
         }
 
-        private static Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary.MphKph convertMphKph(FESDK.SpeedUnit speedUnit)
+        private static Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary.MphKph convertMphKph(Lorvolin.PRIVATRA.ICV.FESDK.SpeedUnit speedUnit)
         {
             switch (speedUnit)
             {
@@ -420,7 +420,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             }
         }
 
-        private static Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary.DevOwnSelect convertDevOwnSelect(FESDK.SpeedSource speedSource)
+        private static Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary.DevOwnSelect convertDevOwnSelect(Lorvolin.PRIVATRA.ICV.FESDK.SpeedSource speedSource)
         {
             switch (speedSource)
             {
@@ -469,7 +469,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             }
         }
 
-        private static Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary.RecClassify convertRecClassify(FESDK.ForceClassifyType forceClassifyType)
+        private static Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary.RecClassify convertRecClassify(Lorvolin.PRIVATRA.ICV.FESDK.ForceClassifyType forceClassifyType)
         {
             switch (forceClassifyType)
             {
@@ -488,7 +488,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         /// The plain High and Low inputs are kept separate from LevelHigh and LevelLow. Each maps
         /// to its own GpiEv member, so the two kinds must not be merged.
         /// </summary>
-        private static Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary.GpiEv convertGpiEv(FESDK.TriggerDetection triggerDetection)
+        private static Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary.GpiEv convertGpiEv(Lorvolin.PRIVATRA.ICV.FESDK.TriggerDetection triggerDetection)
         {
             switch (triggerDetection)
             {
@@ -512,7 +512,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         /// </summary>
         /// <param name="encryptionType">設定値(FE定義値)</param>
         /// <returns>設定値(KING定義値) ⇒ enum値</returns>
-        private static Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary.StationSecurity convertSecurity(FESDK.WLANEncryptionType encryptionType)
+        private static Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary.StationSecurity convertSecurity(Lorvolin.PRIVATRA.ICV.FESDK.WLANEncryptionType encryptionType)
         {
             // The result of CmpV30Control decides which of the two security tables below applies.
             // At 100 or above the first table is used, below 100 the second. Both tables accept
@@ -702,7 +702,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         /// </summary>
         /// <param name="value">Security Type設定値(共通I/F).</param>
         /// <returns>Security Type設定値(KING).</returns>
-        private Mk25VpuSettingLibrary.ApProtocol convertWLAN2ApProtocolSetting(FESDK.WLAN2Protocol value)
+        private Mk25VpuSettingLibrary.ApProtocol convertWLAN2ApProtocolSetting(Lorvolin.PRIVATRA.ICV.FESDK.WLAN2Protocol value)
         {
             // These WLAN2 access point converters are instance methods, unlike the static
             // converters above. They still throw on any unlisted value.
@@ -727,7 +727,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         /// </summary>
         /// <param name="value">Band設定値(共通I/F).</param>
         /// <returns>Band設定値(KING).</returns>
-        private Mk25VpuSettingLibrary.ApBand convertWLAN2ApBandSetting(FESDK.WLAN2Band value)
+        private Mk25VpuSettingLibrary.ApBand convertWLAN2ApBandSetting(Lorvolin.PRIVATRA.ICV.FESDK.WLAN2Band value)
         {
             // Only the 2.4 GHz and 5 GHz bands are mapped.
             switch (value)
@@ -748,7 +748,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         /// </summary>
         /// <param name="value">Broadcast SSID設定値(共通I/F).</param>
         /// <returns>Broadcast SSID設定値(KING).</returns>
-        private Mk25VpuSettingLibrary.ApBroadcastSSID convertWLAN2ApBroadcastSSIDSetting(FESDK.WLAN2BroadcastSSID value)
+        private Mk25VpuSettingLibrary.ApBroadcastSSID convertWLAN2ApBroadcastSSIDSetting(Lorvolin.PRIVATRA.ICV.FESDK.WLAN2BroadcastSSID value)
         {
             switch (value)
             {
@@ -768,7 +768,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         /// </summary>
         /// <param name="value">Bonding設定値(共通I/F).</param>
         /// <returns>Bonding設定値(KING).</returns>
-        private Mk25VpuSettingLibrary.ApBonding convertWLAN2ApBondingSetting(FESDK.WLAN2Bonding value)
+        private Mk25VpuSettingLibrary.ApBonding convertWLAN2ApBondingSetting(Lorvolin.PRIVATRA.ICV.FESDK.WLAN2Bonding value)
         {
             switch (value)
             {

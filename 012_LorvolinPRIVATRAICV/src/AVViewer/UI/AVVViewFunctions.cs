@@ -2748,7 +2748,7 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
             /// </summary>
             /// <param name="info">OSD情報</param>
             /// <returns>成功ならSuccess、失敗ならエラー研修</returns>
-            public ICVFESDK.ResultCode dvdStartOSDWH(ICVFESDK.DVD.OSDInfo info,int width, int height)
+            public ICVFESDK.ResultCode dvdStartOSDWH(BES.Base.OSDInfo info,int width, int height)
             {
                 throw new System.NotSupportedException();
             }
@@ -2766,7 +2766,7 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
             /// </summary>
             /// <param name="select">位置情報</param>
             /// <returns>成功ならSuccess、失敗ならエラー研修</returns>
-            public ICVFESDK.ResultCode dvdSetOsdPosition(ICVFESDK.DVD.OSDPosition pos, bool updateView)
+            public ICVFESDK.ResultCode dvdSetOsdPosition(BES.Base.OSDPosition pos, bool updateView)
             {
                 throw new System.NotSupportedException();
             }
@@ -2776,7 +2776,7 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
             /// <param name="pos"></param>
             /// <param name="updateView"></param>
             /// <returns></returns>
-            public ICVFESDK.ResultCode dvdSetOsdDataInfo(List<ICVFESDK.DVD.OSDDataInfo> osddatalist)
+            public ICVFESDK.ResultCode dvdSetOsdDataInfo(List<BES.Base.OSDDataInfo> osddatalist)
             {
                 throw new System.NotSupportedException();
             }

@@ -988,7 +988,7 @@ namespace Lorvolin.PRIVATRA.ICV.MP4Viewer.UI {
             throw new NotSupportedException();
         }
 
-        public ResultCode dvdStartOSDWH(FESDK.DVD.OSDInfo info, int width, int height) {
+        public ResultCode dvdStartOSDWH(BES.Base.OSDInfo info, int width, int height) {
             throw new NotSupportedException();
         }
 
@@ -996,11 +996,11 @@ namespace Lorvolin.PRIVATRA.ICV.MP4Viewer.UI {
             throw new NotSupportedException();
         }
 
-        public ResultCode dvdSetOsdPosition(OSDPosition pos, bool updateView) {
+        public ResultCode dvdSetOsdPosition(BES.Base.OSDPosition pos, bool updateView) {
             throw new NotSupportedException();
         }
 
-        public ResultCode dvdSetOsdDataInfo(List<OSDDataInfo> osddatalist) {
+        public ResultCode dvdSetOsdDataInfo(List<BES.Base.OSDDataInfo> osddatalist) {
             throw new NotSupportedException();
         }
 

@@ -11,6 +11,12 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
         /// <summary>値が設定されているか</summary>
         public abstract bool HasValue { get; }
 
+        /// <summary>XMLの文字列(ON/OFF、数値など)で値を設定する</summary>
+        public void SetValue(string text)
+        {
+            FromText(text);
+        }
+
         /// <summary>XMLの文字列にする</summary>
         internal abstract string ToText();
 

@@ -11,9 +11,9 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
 
     public class AddrSetting : SettingBase
     {
-        public string IP { get; set; }
-        public string MASK { get; set; }
-        public string GW { get; set; }
+        public StringSettingValue IP { get; set; } = new StringSettingValue();
+        public StringSettingValue MASK { get; set; } = new StringSettingValue();
+        public StringSettingValue GW { get; set; } = new StringSettingValue();
     }
 
     public enum AeLast
@@ -65,16 +65,24 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
     {
         public class APConfValue : SettingBase
         {
+            public SettingValue<Int32SettingValue> Id { get; set; } = new SettingValue<Int32SettingValue>();
+            public BoolSettingValue Sw { get; set; } = new BoolSettingValue();
+            public StationSecurity Security { get; set; }
+            public StringSettingValue SSID { get; set; } = new StringSettingValue();
+            public StringSettingValue Key { get; set; } = new StringSettingValue();
+            public SettingValue<Int32SettingValue> Index { get; set; } = new SettingValue<Int32SettingValue>();
+            public StringSettingValue ApConfID { get; set; } = new StringSettingValue();
+            public StringSettingValue ApConfPW { get; set; } = new StringSettingValue();
         }
 
         public SettingValue<Int32SettingValue> Id { get; set; } = new SettingValue<Int32SettingValue>();
         public BoolSettingValue Sw { get; set; } = new BoolSettingValue();
         public StationSecurity Security { get; set; }
         public StringSettingValue SSID { get; set; } = new StringSettingValue();
-        public string Key { get; set; }
+        public StringSettingValue Key { get; set; } = new StringSettingValue();
         public SettingValue<Int32SettingValue> Index { get; set; } = new SettingValue<Int32SettingValue>();
-        public string ApConfID { get; set; }
-        public string ApConfPW { get; set; }
+        public StringSettingValue ApConfID { get; set; } = new StringSettingValue();
+        public StringSettingValue ApConfPW { get; set; } = new StringSettingValue();
     }
 
     public enum ApLanMode
@@ -102,7 +110,7 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
 
     public class APSetting : SettingBase
     {
-        public object Sw { get; set; }
+        public BoolSettingValue Sw { get; set; } = new BoolSettingValue();
         public ApProtocol Protocol { get; set; }
         public StringSettingValue SSID { get; set; } = new StringSettingValue();
         public StringSettingValue PSK { get; set; } = new StringSettingValue();
@@ -115,16 +123,18 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
     public class AudioInItemSetting : SettingBase
     {
         public SettingValue<int?> Id { get; set; } = new SettingValue<int?>();
-        public string Sw { get; set; }
+        public StringSettingValue Sw { get; set; } = new StringSettingValue();
     }
 
     public class AudioInSetting : SettingBase
     {
         public class AudioInValue : SettingBase
         {
+            public SettingValue<int?> Id { get; set; } = new SettingValue<int?>();
+            public StringSettingValue Sw { get; set; } = new StringSettingValue();
         }
 
-        public AudioInItemSetting this[int index] { get { return GetItem<AudioInItemSetting>(index); } set { SetItem(index, value); } }
+        public AudioInSetting.AudioInValue this[int index] { get { return GetItem<AudioInSetting.AudioInValue>(index); } set { SetItem(index, value); } }
     }
 
     public class AuthItemSetting : SettingBase
@@ -139,14 +149,18 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
     {
         public class AuthValue : SettingBase
         {
+            public Int32SettingValue Id { get; set; } = new Int32SettingValue();
+            public BoolSettingValue AuthMode { get; set; } = new BoolSettingValue();
+            public StringSettingValue AuthID { get; set; } = new StringSettingValue();
+            public StringSettingValue AuthPW { get; set; } = new StringSettingValue();
         }
 
-        public AuthItemSetting this[int index] { get { return GetItem<AuthItemSetting>(index); } set { SetItem(index, value); } }
+        public AuthSetting.AuthValue this[int index] { get { return GetItem<AuthSetting.AuthValue>(index); } set { SetItem(index, value); } }
     }
 
     public class AutoClearSetting : SettingBase
     {
-        public string Sw { get; set; }
+        public StringSettingValue Sw { get; set; } = new StringSettingValue();
     }
 
     public enum AutoZoomMagnification
@@ -180,9 +194,9 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
 
     public class BackgroundRecModeSetting : SettingBase
     {
-        public string Slot { get; set; }
-        public System.Collections.Generic.Dictionary<string, object> Value { get; set; } = new System.Collections.Generic.Dictionary<string, object>();
-        public System.Collections.Generic.Dictionary<string, object> CAudioValue { get; set; } = new System.Collections.Generic.Dictionary<string, object>();
+        public Int32SettingValue Slot { get; set; } = new Int32SettingValue();
+        public System.Collections.Generic.Dictionary<string, SettingValue<bool?>> Value { get; set; } = new System.Collections.Generic.Dictionary<string, SettingValue<bool?>>();
+        public System.Collections.Generic.Dictionary<string, SettingValue<bool?>> CAudioValue { get; set; } = new System.Collections.Generic.Dictionary<string, SettingValue<bool?>>();
     }
 
     public class BackLightSetting : SettingBase
@@ -214,13 +228,13 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
 
     public class BEScanPeriodSetting : SettingBase
     {
-        public object UploadLAN { get; set; }
-        public StringSettingValue WirelessLAN { get; set; } = new StringSettingValue();
+        public Int32SettingValue UploadLAN { get; set; } = new Int32SettingValue();
+        public Int32SettingValue WirelessLAN { get; set; } = new Int32SettingValue();
     }
 
     public class BEScanSetting : SettingBase
     {
-        public object Sw { get; set; }
+        public StringSettingValue Sw { get; set; } = new StringSettingValue();
         public BEScanPeriodSetting BEScanPeriod { get; set; }
     }
 
@@ -228,28 +242,31 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
     {
         public class BESIPValue : SettingBase
         {
+            public Int32SettingValue Id { get; set; } = new Int32SettingValue();
+            public StringSettingValue START { get; set; } = new StringSettingValue();
+            public StringSettingValue END { get; set; } = new StringSettingValue();
         }
 
     }
 
     public class BESSetting : SettingBase
     {
-        public System.Collections.Generic.List<IPSetting> IP { get; set; } = new System.Collections.Generic.List<IPSetting>();
+        public System.Collections.Generic.List<BESIPSetting.BESIPValue> IP { get; set; } = new System.Collections.Generic.List<BESIPSetting.BESIPValue>();
     }
 
     public class BLEregisterdSetting : SettingBase
     {
         public Int32SettingValue Id { get; set; } = new Int32SettingValue();
-        public string Model { get; set; }
+        public StringSettingValue Model { get; set; } = new StringSettingValue();
         public StringSettingValue MACAddress { get; set; } = new StringSettingValue();
-        public string LastAccessDate { get; set; }
-        public string OfficerID { get; set; }
-        public string VehicleID { get; set; }
+        public StringSettingValue LastAccessDate { get; set; } = new StringSettingValue();
+        public StringSettingValue OfficerID { get; set; } = new StringSettingValue();
+        public StringSettingValue VehicleID { get; set; } = new StringSettingValue();
     }
 
     public class BLEregistrationSetting : SettingBase
     {
-        public object Sw { get; set; }
+        public StringSettingValue Sw { get; set; } = new StringSettingValue();
     }
 
     public class BLEregistrationSettingVer40 : SettingBase
@@ -272,14 +289,14 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
     public class BLESettingVer40 : SettingBase
     {
         public BLEregistrationSetting BLEregistration { get; set; }
-        public string BLERegOnTimer { get; set; }
+        public StringSettingValue BLERegOnTimer { get; set; } = new StringSettingValue();
         public BleRetentionOfPairingData RetentionOfPairingData { get; set; }
         public System.Collections.Generic.List<BLEregisterdSetting> BLEregisterd { get; set; } = new System.Collections.Generic.List<BLEregisterdSetting>();
     }
 
     public class BluetoothSetting : SettingBase
     {
-        public string Address { get; set; }
+        public StringSettingValue Address { get; set; } = new StringSettingValue();
     }
 
     public class BodyWornCameraSettingsSetting : SettingBase
@@ -342,9 +359,13 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
         {
             public StringSettingValue Model { get; set; } = new StringSettingValue();
             public StringSettingValue Group { get; set; } = new StringSettingValue();
+            public StringSettingValue Sw { get; set; } = new StringSettingValue();
+            public Int32SettingValue Id { get; set; } = new Int32SettingValue();
+            public StringSettingValue Name { get; set; } = new StringSettingValue();
+            public CamAudioSetting CamAudio { get; set; }
         }
 
-        public CameraInItemSetting this[int index] { get { return GetItem<CameraInItemSetting>(index); } set { SetItem(index, value); } }
+        public CameraInSetting.CameraInValue this[int index] { get { return GetItem<CameraInSetting.CameraInValue>(index); } set { SetItem(index, value); } }
     }
 
     public class CameraRecLEDSetting : SettingBase
@@ -393,8 +414,8 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
         public AutoZoomSetting AutoZoom { get; set; }
         public ChZoom ZOOM { get; set; }
         public ChAgc AGC { get; set; }
-        public string Mirror { get; set; }
-        public string Flip { get; set; }
+        public StringSettingValue Mirror { get; set; } = new StringSettingValue();
+        public StringSettingValue Flip { get; set; } = new StringSettingValue();
         public NightEye NightEye { get; set; }
         public SuperDynamic SuperDynamic { get; set; }
         public GsensorSetting Gsensor { get; set; }
@@ -408,10 +429,27 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
         public class CHValue : SettingBase
         {
             public StringSettingValue Group { get; set; } = new StringSettingValue();
-            public string Model { get; set; }
+            public StringSettingValue Model { get; set; } = new StringSettingValue();
+            public Int32SettingValue Id { get; set; } = new Int32SettingValue();
+            public BackLightSetting BackLight { get; set; }
+            public NightViewSetting NightView { get; set; }
+            public IRSetting IR { get; set; }
+            public CameraRecLEDSetting CameraRecLED { get; set; }
+            public AESetting AE { get; set; }
+            public AutoZoomSetting AutoZoom { get; set; }
+            public ChZoom ZOOM { get; set; }
+            public ChAgc AGC { get; set; }
+            public StringSettingValue Mirror { get; set; } = new StringSettingValue();
+            public StringSettingValue Flip { get; set; } = new StringSettingValue();
+            public NightEye NightEye { get; set; }
+            public SuperDynamic SuperDynamic { get; set; }
+            public GsensorSetting Gsensor { get; set; }
+            public StringSettingValue AuthID { get; set; } = new StringSettingValue();
+            public StringSettingValue AuthPW { get; set; } = new StringSettingValue();
+            public ChAngle Angle { get; set; }
         }
 
-        public CHItemSetting this[int index] { get { return GetItem<CHItemSetting>(index); } set { SetItem(index, value); } }
+        public CHSetting.CHValue this[int index] { get { return GetItem<CHSetting.CHValue>(index); } set { SetItem(index, value); } }
     }
 
     public enum ChZoom
@@ -428,9 +466,9 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
 
     public class CMInfoSetting : SettingBase
     {
-        public string Domain { get; set; }
+        public StringSettingValue Domain { get; set; } = new StringSettingValue();
         public SettingValue<Int32SettingValue> Port { get; set; } = new SettingValue<Int32SettingValue>();
-        public string UrlPath { get; set; }
+        public StringSettingValue UrlPath { get; set; } = new StringSettingValue();
     }
 
     public enum DateStyleType
@@ -465,26 +503,26 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
 
     public class DHCPItemSetting : SettingBase
     {
-        public object Id { get; set; }
-        public string IP { get; set; }
-        public string MASK { get; set; }
-        public string GW { get; set; }
+        public StringSettingValue Id { get; set; } = new StringSettingValue();
+        public StringSettingValue IP { get; set; } = new StringSettingValue();
+        public StringSettingValue MASK { get; set; } = new StringSettingValue();
+        public StringSettingValue GW { get; set; } = new StringSettingValue();
     }
 
     public class DHCPSetting : SettingBase
     {
-        public object Selected { get; set; }
+        public Int32SettingValue Selected { get; set; } = new Int32SettingValue();
         public DHCPItemSetting this[int index] { get { return GetItem<DHCPItemSetting>(index); } set { SetItem(index, value); } }
     }
 
     public class DMInfoSetting : SettingBase
     {
-        public string CustomerID { get; set; }
-        public string Domain { get; set; }
+        public StringSettingValue CustomerID { get; set; } = new StringSettingValue();
+        public StringSettingValue Domain { get; set; } = new StringSettingValue();
         public SettingValue<Int32SettingValue> Port { get; set; } = new SettingValue<Int32SettingValue>();
         public SettingValue<Int32SettingValue> KeepAlive { get; set; } = new SettingValue<Int32SettingValue>();
-        public string UserName { get; set; }
-        public string Password { get; set; }
+        public StringSettingValue UserName { get; set; } = new StringSettingValue();
+        public StringSettingValue Password { get; set; } = new StringSettingValue();
     }
 
     public enum DnsMode
@@ -520,9 +558,14 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
         EndpositionLast,
     }
 
+    public class ErrorLogItemSetting : SettingBase
+    {
+        public StringSettingValue Value { get; set; } = new StringSettingValue();
+    }
+
     public class ErrorLogSetting : SettingBase
     {
-        public StringSettingValue this[int index] { get { return GetItem<StringSettingValue>(index); } set { SetItem(index, value); } }
+        public ErrorLogItemSetting this[int index] { get { return GetItem<ErrorLogItemSetting>(index); } set { SetItem(index, value); } }
     }
 
     public class EVPortSetting : SettingBase
@@ -547,7 +590,7 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
 
     public class FCamOnlyRecStopSetting : SettingBase
     {
-        public string Sw { get; set; }
+        public StringSettingValue Sw { get; set; } = new StringSettingValue();
     }
 
     public class FCamRecAudioInSetting : SettingBase
@@ -577,9 +620,13 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
     {
         public class FieldDefinitionValue : SettingBase
         {
+            public Int32SettingValue Id { get; set; } = new Int32SettingValue();
+            public StringSettingValue FieldName { get; set; } = new StringSettingValue();
+            public FieldDefinitionFieldState FieldState { get; set; }
+            public StringSettingValue FieldDefault { get; set; } = new StringSettingValue();
         }
 
-        public FieldDefinitionItemSetting this[int index] { get { return GetItem<FieldDefinitionItemSetting>(index); } set { SetItem(index, value); } }
+        public FieldDefinitionSetting.FieldDefinitionValue this[int index] { get { return GetItem<FieldDefinitionSetting.FieldDefinitionValue>(index); } set { SetItem(index, value); } }
     }
 
     public class FieldItemSetting : SettingBase
@@ -592,9 +639,11 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
     {
         public class FieldValue : SettingBase
         {
+            public Int32SettingValue Id { get; set; } = new Int32SettingValue();
+            public StringSettingValue Value { get; set; } = new StringSettingValue();
         }
 
-        public FieldItemSetting this[int index] { get { return GetItem<FieldItemSetting>(index); } set { SetItem(index, value); } }
+        public FieldSetting.FieldValue this[int index] { get { return GetItem<FieldSetting.FieldValue>(index); } set { SetItem(index, value); } }
     }
 
     public class FrontSetting : SettingBase
@@ -618,17 +667,52 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
     {
     }
 
-    public enum GPISetting
+    public class GPIItemSetting : SettingBase
     {
+        public Int32SettingValue Id { get; set; } = new Int32SettingValue();
+        public RefTrigger RefTrigger { get; set; }
     }
 
-    public enum GPOSetting
+    public class GPISetting : SettingBase
     {
+        public class GPIValue : SettingBase
+        {
+            public GpiEv Ev { get; set; }
+            public RefTrigger RefTrigger { get; set; }
+            public StringSettingValue Name { get; set; } = new StringSettingValue();
+            public StringSettingValue Icon { get; set; } = new StringSettingValue();
+            public ActionSetting Action { get; set; }
+            public Int32SettingValue Id { get; set; } = new Int32SettingValue();
+        }
+
+        public GPISetting.GPIValue this[int index] { get { return GetItem<GPISetting.GPIValue>(index); } set { SetItem(index, value); } }
+    }
+
+    public class GPOSetting : SettingBase
+    {
+        public class GPOValue : SettingBase
+        {
+            public StringSettingValue Rec { get; set; } = new StringSettingValue();
+            public StringSettingValue Error { get; set; } = new StringSettingValue();
+            public StringSettingValue CtbRec { get; set; } = new StringSettingValue();
+            public StringSettingValue CtbStop { get; set; } = new StringSettingValue();
+            public StringSettingValue CtbRecStop { get; set; } = new StringSettingValue();
+            public StringSettingValue Streaming { get; set; } = new StringSettingValue();
+            public SettingValue<int?> Id { get; set; } = new SettingValue<int?>();
+        }
+
+        public SettingValue<int?> Id { get; set; } = new SettingValue<int?>();
+        public StringSettingValue Rec { get; set; } = new StringSettingValue();
+        public StringSettingValue Error { get; set; } = new StringSettingValue();
+        public StringSettingValue CtbRec { get; set; } = new StringSettingValue();
+        public StringSettingValue CtbStop { get; set; } = new StringSettingValue();
+        public StringSettingValue CtbRecStop { get; set; } = new StringSettingValue();
+        public StringSettingValue Streaming { get; set; } = new StringSettingValue();
     }
 
     public class GPOSettingsSetting : SettingBase
     {
-        public System.Collections.Generic.List<GPOSetting> GPO { get; set; } = new System.Collections.Generic.List<GPOSetting>();
+        public System.Collections.Generic.List<GPOSetting.GPOValue> GPO { get; set; } = new System.Collections.Generic.List<GPOSetting.GPOValue>();
     }
 
     public enum GpsPeriod
@@ -647,7 +731,7 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
 
     public class GPSSetting : SettingBase
     {
-        public object Sw { get; set; }
+        public StringSettingValue Sw { get; set; } = new StringSettingValue();
         public GpsPeriod GPeriod { get; set; }
         public GSendSetting GSend { get; set; }
     }
@@ -825,14 +909,14 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
 
     public class OfficerCheckSetting : SettingBase
     {
-        public object ModeA { get; set; }
-        public object ModeB { get; set; }
+        public string ModeA { get; set; }
+        public string ModeB { get; set; }
     }
 
     public class OfficerCheckSettingVer40 : SettingBase
     {
-        public object ModeA { get; set; }
-        public object ModeB { get; set; }
+        public string ModeA { get; set; }
+        public string ModeB { get; set; }
     }
 
     public class OfficerItemSetting : SettingBase
@@ -848,9 +932,14 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
     {
         public class OfficerValue : SettingBase
         {
+            public Int32SettingValue Id { get; set; } = new Int32SettingValue();
+            public StringSettingValue First { get; set; } = new StringSettingValue();
+            public StringSettingValue Middle { get; set; } = new StringSettingValue();
+            public StringSettingValue Last { get; set; } = new StringSettingValue();
+            public StringSettingValue OID { get; set; } = new StringSettingValue();
         }
 
-        public OfficerItemSetting this[int index] { get { return GetItem<OfficerItemSetting>(index); } set { SetItem(index, value); } }
+        public OfficerSetting.OfficerValue this[int index] { get { return GetItem<OfficerSetting.OfficerValue>(index); } set { SetItem(index, value); } }
     }
 
     public class OfficersSetting : SettingBase
@@ -879,9 +968,12 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
     {
         public class OptionOSDValue : SettingBase
         {
+            public Int32SettingValue Id { get; set; } = new Int32SettingValue();
+            public OsdFieldid Fieldid { get; set; }
+            public Int32SettingValue Len { get; set; } = new Int32SettingValue();
         }
 
-        public OptionOSDItemSetting this[int index] { get { return GetItem<OptionOSDItemSetting>(index); } set { SetItem(index, value); } }
+        public OptionOSDSetting.OptionOSDValue this[int index] { get { return GetItem<OptionOSDSetting.OptionOSDValue>(index); } set { SetItem(index, value); } }
     }
 
     public enum OsdFieldid
@@ -896,9 +988,9 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
         public OptionOSDSetting OptionOSD { get; set; }
         public SeparatorSetting Separator { get; set; }
         public OsdPos Pos { get; set; }
-        public string Date { get; set; }
-        public string Trigger { get; set; }
-        public string Field { get; set; }
+        public StringSettingValue Date { get; set; } = new StringSettingValue();
+        public StringSettingValue Trigger { get; set; } = new StringSettingValue();
+        public StringSettingValue Field { get; set; } = new StringSettingValue();
         public OsdMaster Master { get; set; }
     }
 
@@ -923,9 +1015,17 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
     {
         public class OSDValue : SettingBase
         {
+            public Int32SettingValue Id { get; set; } = new Int32SettingValue();
+            public OptionOSDSetting OptionOSD { get; set; }
+            public SeparatorSetting Separator { get; set; }
+            public OsdPos Pos { get; set; }
+            public StringSettingValue Date { get; set; } = new StringSettingValue();
+            public StringSettingValue Trigger { get; set; } = new StringSettingValue();
+            public StringSettingValue Field { get; set; } = new StringSettingValue();
+            public OsdMaster Master { get; set; }
         }
 
-        public OSDItemSetting this[int index] { get { return GetItem<OSDItemSetting>(index); } set { SetItem(index, value); } }
+        public OSDSetting.OSDValue this[int index] { get { return GetItem<OSDSetting.OSDValue>(index); } set { SetItem(index, value); } }
     }
 
     public class OwnSelectSetting : SettingBase
@@ -962,7 +1062,7 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
 
     public class PowerOnRecSetting : SettingBase
     {
-        public string Sw { get; set; }
+        public StringSettingValue Sw { get; set; } = new StringSettingValue();
     }
 
     public class PowerOnRestoreSetting : SettingBase
@@ -1020,14 +1120,14 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
 
     public class ProxySetting : SettingBase
     {
-        public string UseProxy { get; set; }
-        public string Url { get; set; }
+        public StringSettingValue UseProxy { get; set; } = new StringSettingValue();
+        public StringSettingValue Url { get; set; } = new StringSettingValue();
         public SettingValue<Int32SettingValue> Port { get; set; } = new SettingValue<Int32SettingValue>();
     }
 
     public class RadarSetting : SettingBase
     {
-        public object Sw { get; set; }
+        public StringSettingValue Sw { get; set; } = new StringSettingValue();
         public RProtocolSetting RProtocol { get; set; }
         public MphKph RUnit { get; set; }
         public StringSettingValue RVendor { get; set; } = new StringSettingValue();
@@ -1045,9 +1145,11 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
     {
         public class RecAAudioValue : SettingBase
         {
+            public SettingValue<int?> Id { get; set; } = new SettingValue<int?>();
+            public OnOffLast CaLast { get; set; }
         }
 
-        public RecAAudioItemSetting this[int index] { get { return GetItem<RecAAudioItemSetting>(index); } set { SetItem(index, value); } }
+        public RecAAudioSetting.RecAAudioValue this[int index] { get { return GetItem<RecAAudioSetting.RecAAudioValue>(index); } set { SetItem(index, value); } }
     }
 
     public class RecACamItemSetting : SettingBase
@@ -1060,9 +1162,11 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
     {
         public class RecACamValue : SettingBase
         {
+            public SettingValue<int?> Id { get; set; } = new SettingValue<int?>();
+            public OnOffLast CaLast { get; set; }
         }
 
-        public RecACamItemSetting this[int index] { get { return GetItem<RecACamItemSetting>(index); } set { SetItem(index, value); } }
+        public RecACamSetting.RecACamValue this[int index] { get { return GetItem<RecACamSetting.RecACamValue>(index); } set { SetItem(index, value); } }
     }
 
     public enum RecAudio
@@ -1128,7 +1232,7 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
 
     public class RecExtendSettingVer40 : SettingBase
     {
-        public string Sw { get; set; }
+        public StringSettingValue Sw { get; set; } = new StringSettingValue();
     }
 
     public enum RecFCamRecAudioIn
@@ -1141,12 +1245,12 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
 
     public class RecOperationSetting : SettingBase
     {
-        public System.Collections.Generic.Dictionary<string, object> Value { get; set; } = new System.Collections.Generic.Dictionary<string, object>();
+        public System.Collections.Generic.Dictionary<string, SettingValue<bool?>> Value { get; set; } = new System.Collections.Generic.Dictionary<string, SettingValue<bool?>>();
     }
 
     public class RecordByGsensorSetting : SettingBase
     {
-        public string Sw { get; set; }
+        public StringSettingValue Sw { get; set; } = new StringSettingValue();
     }
 
     public enum RecordingBps
@@ -1194,9 +1298,12 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
     {
         public class RecordingValue : SettingBase
         {
+            public RecResolution Resolution { get; set; }
+            public RecordingBps Bps { get; set; }
+            public Int32SettingValue Id { get; set; } = new Int32SettingValue();
         }
 
-        public RecordingItemSetting this[int index] { get { return GetItem<RecordingItemSetting>(index); } set { SetItem(index, value); } }
+        public RecordingSetting.RecordingValue this[int index] { get { return GetItem<RecordingSetting.RecordingValue>(index); } set { SetItem(index, value); } }
     }
 
     public class RecordingSettingsSetting : SettingBase
@@ -1278,12 +1385,12 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
 
     public class RegOnTimerSetting : SettingBase
     {
-        public RegOnTimerSetting Value { get; set; }
+        public RegOnTimer Value { get; set; }
     }
 
     public class RLibItemSetting : SettingBase
     {
-        public StringSettingValue Id { get; set; } = new StringSettingValue();
+        public object Id { get; set; }
         public StringSettingValue RModel { get; set; } = new StringSettingValue();
         public StringSettingValue RVendor { get; set; } = new StringSettingValue();
     }
@@ -1292,9 +1399,12 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
     {
         public class RLibValue : SettingBase
         {
+            public Int32SettingValue Id { get; set; } = new Int32SettingValue();
+            public StringSettingValue RModel { get; set; } = new StringSettingValue();
+            public StringSettingValue RVendor { get; set; } = new StringSettingValue();
         }
 
-        public RLibItemSetting this[int index] { get { return GetItem<RLibItemSetting>(index); } set { SetItem(index, value); } }
+        public RLibSetting.RLibValue this[int index] { get { return GetItem<RLibSetting.RLibValue>(index); } set { SetItem(index, value); } }
     }
 
     public class RModelSetting : SettingBase
@@ -1323,7 +1433,7 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
 
     public class SecureModeSetting : SettingBase
     {
-        public object Sw { get; set; }
+        public StringSettingValue Sw { get; set; } = new StringSettingValue();
     }
 
     public class SeparatorSetting : SettingBase
@@ -1346,7 +1456,7 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
 
     public class SimRecStartSettingVer40 : SettingBase
     {
-        public string Sw { get; set; }
+        public StringSettingValue Sw { get; set; } = new StringSettingValue();
     }
 
     public class SimRecStopSetting : SettingBase
@@ -1355,7 +1465,7 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
 
     public class SimRecStopSettingVer40 : SettingBase
     {
-        public string Sw { get; set; }
+        public StringSettingValue Sw { get; set; } = new StringSettingValue();
     }
 
     public class SpeedTriggerItemSetting : SettingBase
@@ -1367,7 +1477,7 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
     public class SpeedTriggerSettingsSetting : SettingBase
     {
         public BoolSettingValue Sw { get; set; } = new BoolSettingValue();
-        public SpeedTriggerItemSetting this[int index] { get { return GetItem<SpeedTriggerItemSetting>(index); } set { SetItem(index, value); } }
+        public STriggerSetting this[int index] { get { return GetItem<STriggerSetting>(index); } set { SetItem(index, value); } }
     }
 
     public class SSDSetting : SettingBase
@@ -1411,7 +1521,7 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
     public class StationSetting : SettingBase
     {
         public StationPriority Priority { get; set; }
-        public System.Collections.Generic.List<APConfSetting> APConf { get; set; } = new System.Collections.Generic.List<APConfSetting>();
+        public System.Collections.Generic.List<APConfSetting.APConfValue> APConf { get; set; } = new System.Collections.Generic.List<APConfSetting.APConfValue>();
     }
 
     public class StreamingSetting : SettingBase
@@ -1434,7 +1544,7 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
         public StringSettingValue Name { get; set; } = new StringSettingValue();
         public StringSettingValue Icon { get; set; } = new StringSettingValue();
         public Int32SettingValue LimitSpeed { get; set; } = new Int32SettingValue();
-        public System.Collections.Generic.Dictionary<string, object> Action { get; set; } = new System.Collections.Generic.Dictionary<string, object>();
+        public ActionSetting Action { get; set; }
     }
 
     public class StyleSetting : SettingBase
@@ -1522,7 +1632,7 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
 
     public class UDESetting : SettingBase
     {
-        public object Sw { get; set; }
+        public StringSettingValue Sw { get; set; } = new StringSettingValue();
     }
 
     public class UEMS2SettingsSetting : SettingBase
@@ -1556,7 +1666,7 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
 
     public class VPUAlarmSetting : SettingBase
     {
-        public string Sw { get; set; }
+        public StringSettingValue Sw { get; set; } = new StringSettingValue();
     }
 
     public enum VpuBridgeMode
@@ -1582,7 +1692,7 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
 
     public class VPURelaySettingVer40 : SettingBase
     {
-        public string Sw { get; set; }
+        public StringSettingValue Sw { get; set; } = new StringSettingValue();
     }
 
     public class VPUSetting : SettingBase
@@ -1593,7 +1703,7 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
         public SystemSettingsSetting SystemSettings { get; set; }
         public LoginInfoSetting LoginInfo { get; set; }
         public StreamSettingsSetting StreamSettings { get; set; }
-        public BodyWornCameraSettingsVer40Setting BodyWornCameraSettingsVer40 { get; set; }
+        public BodyWornCameraSettingsSettingVer40 BodyWornCameraSettingsVer40 { get; set; }
         public BodyWornCameraSettingsSetting BodyWornCameraSettings { get; set; }
         public DeviceSettingsSetting DeviceSettings { get; set; }
         public TriggerFilterSettingsSetting TriggerFilterSettings { get; set; }
@@ -1621,7 +1731,7 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
 
     public class WLANSettingVer40 : SettingBase
     {
-        public RegOnTimerSetting RegOnTimer { get; set; }
+        public RegOnTimer RegOnTimer { get; set; }
         public System.Collections.Generic.List<BCHSetting> BCH { get; set; } = new System.Collections.Generic.List<BCHSetting>();
     }
 
