@@ -7,4 +7,3 @@ using Lorvolin.PRIVATRA.ICV.BES.Local;
 using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
 using Lorvolin.PRIVATRA.ICV.BES.Utility;
 
-using Lorvolin.PRIVATRA.ICV.BES.RemoteProxy;

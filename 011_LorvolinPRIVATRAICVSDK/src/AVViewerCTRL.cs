@@ -229,7 +229,7 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.CTRL
         }
 
         /// <summary>
-        /// MP4ファイルを再生リストへ登録し、再生終了時刻をUIへ通知する。
+        /// MP4ファイルを再生リストへ登録し、再生の長さをUIへ通知する。
         /// </summary>
         public void MP4Viewer_ExecuteSetPlayList()
         {
@@ -252,9 +252,10 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.CTRL
                 }
             }
             this.UIApi.MP4Viewer_ExecuteSetPlayListResponse(result);
-            if (result)
+            if (result && FECtrlCommonData.mp4ViewerUIStartupInfo != null)
             {
-                this.UIApi.MP4Viewer_NotifyEndTime(actX.GetEndTimeMP4(key, this.mp4InstanceId));
+                // 再生の長さ(変換情報の開始～終了)を再生スライダーの終端として通知する
+                this.UIApi.MP4Viewer_NotifyEndTime(FECtrlCommonData.mp4ViewerUIStartupInfo.GetDuration().ToString());
             }
         }
 

@@ -16,7 +16,15 @@ namespace WindowsInstaller
         msiOpenDatabaseModeCreate = 3,
     }
 
-    public class Installer
+    /// <summary>The installer object; new Installer() makes an InstallerClass, as COM interop does.</summary>
+    [ComImport, Guid("000C1090-0000-0000-C000-000000000046"), CoClass(typeof(InstallerClass))]
+    public interface Installer
+    {
+        Database OpenDatabase(string path, MsiOpenDatabaseMode mode);
+        Record CreateRecord(int count);
+    }
+
+    public class InstallerClass : Installer
     {
         public Database OpenDatabase(string path, MsiOpenDatabaseMode mode)
         {

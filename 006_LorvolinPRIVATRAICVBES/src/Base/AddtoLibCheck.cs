@@ -47,5 +47,13 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
 		/// Key1,2,3
 		/// </summary>
 		AllKeys = AddtoLibCheck.Key1 | AddtoLibCheck.Key2 | AddtoLibCheck.Key3
+		,
+		// The names IntegrityChecker uses for the same flags
+		NONE = Nothing,
+		FLAG_KEY1 = Key1,
+		FLAG_KEY2 = Key2,
+		FLAG_KEY3 = Key3,
+		FLAG_CHECKFILE = FileName,
+		FLAG_CHECKFILESIZE = FileSize
 	}
 }

@@ -301,12 +301,23 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                 {
                     foreach (SQLParameter p in param)
                     {
-                        SqlParameter sp = new SqlParameter(p.param, p.value ?? DBNull.Value);
-                        if (p.output)
+                        SqlParameter sp;
+                        if (p.output && p.value is SqlDbType)
                         {
-                            sp.Direction = ParameterDirection.InputOutput;
-                            if (p.value == null) { sp.DbType = DbType.String; sp.Size = -1; }
-                            else if (p.value is string) { sp.Size = -1; }
+                            // An output parameter names its SQL type in value.
+                            sp = new SqlParameter(p.param, (SqlDbType)p.value);
+                            sp.Direction = ParameterDirection.Output;
+                            if (p.size > 0) { sp.Size = p.size; }
+                            else if (sp.SqlDbType == SqlDbType.NVarChar || sp.SqlDbType == SqlDbType.VarChar || sp.SqlDbType == SqlDbType.Xml) { sp.Size = -1; }
+                        }
+                        else
+                        {
+                            sp = new SqlParameter(p.param, p.value ?? DBNull.Value);
+                            if (p.output)
+                            {
+                                sp.Direction = ParameterDirection.InputOutput;
+                                if (p.value == null || p.value is string) { sp.DbType = DbType.String; sp.Size = -1; }
+                            }
                         }
                         cmd.Parameters.Add(sp);
                     }

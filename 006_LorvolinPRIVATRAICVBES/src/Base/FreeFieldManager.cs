@@ -8,7 +8,6 @@ using Microsoft.Win32;
 using Lorvolin.PRIVATRA.ICV.BES.Local;
 using Lorvolin.PRIVATRA.ICV.BES.Utility;
 using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
-using Lorvolin.PRIVATRA.ICV.BES.RemoteProxy;
 
 namespace Lorvolin.PRIVATRA.ICV.BES.Base
 {

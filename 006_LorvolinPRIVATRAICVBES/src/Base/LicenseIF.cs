@@ -344,6 +344,10 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
     {
         /// <summary>何もない</summary>
         Nothing = 0,
+        /// <summary>Other names of "no error" used by callers</summary>
+        OK = Nothing,
+        Success = Nothing,
+        NULL = Nothing,
         /// <summary>UserNoExist ユーザが存在しない</summary>
         UserNoExist = 1,
         /// <summary>UserNoAuthority ユーザに権限が無い</summary>
@@ -739,6 +743,11 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
 
         /// <summary>最大数の越え</summary>
         MaxCountOver = 1000,
+        /// <summary>The stored procedure did not do the change it was asked for</summary>
+        Failed_NG = 1001,
+        Failed_InsertData = 1002,
+        Failed_UpdateData = 1003,
+        Failed_DeleteData = 1004,
         /// <summary>重複キーの値で一意性制約に違反</summary>
         DuplicateKeyErr = 2601,
         /// <summary>正常キーの値で一意性制約に違反</summary>

@@ -23,12 +23,20 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
 
         private object outputFlag;
         private object nextFlag;
+        private object sizeValue;
 
         /// <summary>True for an output parameter.</summary>
         public bool output
         {
             get { return (outputFlag is bool) && (bool)outputFlag; }
             set { outputFlag = value; }
+        }
+
+        /// <summary>Size of an output parameter of a variable length type; 0 when not given.</summary>
+        public int size
+        {
+            get { return (sizeValue is int) ? (int)sizeValue : 0; }
+            set { sizeValue = value; }
         }
 
         /// <summary>True when the output value is read back after the call (set with output).</summary>

@@ -48,7 +48,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                 // The numeric ID comes from typeStreaming and the name string from ParamName.
                 // These two enums must stay paired member by member, or a setting is saved under a
                 // mismatched ID and name.
-                sqlparm.value = (int)typeStreaming.ServerBesStreamVideoOnlyWhileRec;
+                sqlparm.value = (int)ParamName.ServerBesStreamVideoOnlyWhileRec;
                 sqlparamlist.Add(sqlparm);
 
                 sqlparm.param = "@ParamName";
@@ -90,7 +90,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                 sqlparamlist.Add(sqlparm);
 
                 sqlparm.param = "@IParamID";
-                sqlparm.value = (int)typeStreaming.ServerBesStreamAudioOnlyWhileRec;
+                sqlparm.value = (int)ParamName.ServerBesStreamAudioOnlyWhileRec;
                 sqlparamlist.Add(sqlparm);
 
                 sqlparm.param = "@ParamName";
@@ -128,7 +128,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                 sqlparamlist.Add(sqlparm);
 
                 sqlparm.param = "@IParamID";
-                sqlparm.value = (int)typeStreaming.ServerBesStreamRemoteRec;
+                sqlparm.value = (int)ParamName.ServerBesStreamRemoteRec;
                 sqlparamlist.Add(sqlparm);
 
                 sqlparm.param = "@ParamName";
@@ -166,7 +166,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                 sqlparamlist.Add(sqlparm);
 
                 sqlparm.param = "@IParamID";
-                sqlparm.value = (int)typeStreaming.PublishRequestTypeList;
+                sqlparm.value = (int)ParamName.PublishRequestTypeList;
                 sqlparamlist.Add(sqlparm);
 
                 sqlparm.param = "@ParamName";
@@ -205,7 +205,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                 sqlparamlist.Add(sqlparm);
 
                 sqlparm.param = "@IParamID";
-                sqlparm.value = (int)typeStreaming.OffloadRuleClassifiedDefault;
+                sqlparm.value = (int)ParamName.OffloadRuleClassifiedDefault;
                 sqlparamlist.Add(sqlparm);
 
                 sqlparm.param = "@ParamName";
@@ -243,7 +243,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                 sqlparamlist.Add(sqlparm);
 
                 sqlparm.param = "@IParamID";
-                sqlparm.value = (int)typeStreaming.OffloadRuleUnclassifiedDefault;
+                sqlparm.value = (int)ParamName.OffloadRuleUnclassifiedDefault;
                 sqlparamlist.Add(sqlparm);
 
                 sqlparm.param = "@ParamName";
@@ -281,7 +281,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                 sqlparamlist.Add(sqlparm);
 
                 sqlparm.param = "@IParamID";
-                sqlparm.value = (int)typeStreaming.VPUMk2StreamingBitrate;
+                sqlparm.value = (int)ParamName.VPUMk2StreamingBitrate;
                 sqlparamlist.Add(sqlparm);
 
                 sqlparm.param = "@ParamName";
@@ -319,7 +319,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                 sqlparamlist.Add(sqlparm);
 
                 sqlparm.param = "@IParamID";
-                sqlparm.value = (int)typeStreaming.VPUMk2StreamingResolution;
+                sqlparm.value = (int)ParamName.VPUMk2StreamingResolution;
                 sqlparamlist.Add(sqlparm);
 
                 sqlparm.param = "@ParamName";
@@ -357,7 +357,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                 sqlparamlist.Add(sqlparm);
 
                 sqlparm.param = "@IParamID";
-                sqlparm.value = (int)typeStreaming.VPUMk2StreamingFramerate;
+                sqlparm.value = (int)ParamName.VPUMk2StreamingFramerate;
                 sqlparamlist.Add(sqlparm);
 
                 sqlparm.param = "@ParamName";
@@ -395,7 +395,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                 sqlparamlist.Add(sqlparm);
 
                 sqlparm.param = "@IParamID";
-                sqlparm.value = (int)typeStreaming.VPUMk3StreamingBitrate;
+                sqlparm.value = (int)ParamName.VPUMk3StreamingBitrate;
                 sqlparamlist.Add(sqlparm);
 
                 sqlparm.param = "@ParamName";
@@ -433,7 +433,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                 sqlparamlist.Add(sqlparm);
 
                 sqlparm.param = "@IParamID";
-                sqlparm.value = (int)typeStreaming.VPUMk3StreamingResolution;
+                sqlparm.value = (int)ParamName.VPUMk3StreamingResolution;
                 sqlparamlist.Add(sqlparm);
 
                 sqlparm.param = "@ParamName";
@@ -471,7 +471,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                 sqlparamlist.Add(sqlparm);
 
                 sqlparm.param = "@IParamID";
-                sqlparm.value = (int)typeStreaming.VPUMk3StreamingFramerate;
+                sqlparm.value = (int)ParamName.VPUMk3StreamingFramerate;
                 sqlparamlist.Add(sqlparm);
 
                 sqlparm.param = "@ParamName";
@@ -509,7 +509,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                 sqlparamlist.Add(sqlparm);
 
                 sqlparm.param = "@IParamID";
-                sqlparm.value = (int)typeStreaming.ServerBesStreamRemoteRecStop;
+                sqlparm.value = (int)ParamName.ServerBesStreamRemoteRecStop;
                 sqlparamlist.Add(sqlparm);
 
                 sqlparm.param = "@ParamName";
@@ -548,7 +548,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                 sqlparamlist.Add(sqlparm);
 
                 sqlparm.param = "@IParamID";
-                sqlparm.value = (int)typeStreaming.ServerBesStreamOSDField1;
+                sqlparm.value = (int)ParamName.ServerBesStreamOSDField1;
                 sqlparamlist.Add(sqlparm);
 
                 sqlparm.param = "@ParamName";
@@ -586,7 +586,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                 sqlparamlist.Add(sqlparm);
 
                 sqlparm.param = "@IParamID";
-                sqlparm.value = (int)typeStreaming.ServerBesStreamOSDField2;
+                sqlparm.value = (int)ParamName.ServerBesStreamOSDField2;
                 sqlparamlist.Add(sqlparm);
 
                 sqlparm.param = "@ParamName";
@@ -624,7 +624,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                 sqlparamlist.Add(sqlparm);
 
                 sqlparm.param = "@IParamID";
-                sqlparm.value = (int)typeStreaming.ServerBesStreamOSDField3;
+                sqlparm.value = (int)ParamName.ServerBesStreamOSDField3;
                 sqlparamlist.Add(sqlparm);
 
                 sqlparm.param = "@ParamName";
@@ -662,7 +662,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                 sqlparamlist.Add(sqlparm);
 
                 sqlparm.param = "@IParamID";
-                sqlparm.value = (int)typeStreaming.ServerBesStreamOSDField4;
+                sqlparm.value = (int)ParamName.ServerBesStreamOSDField4;
                 sqlparamlist.Add(sqlparm);
 
                 sqlparm.param = "@ParamName";
@@ -700,7 +700,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                 sqlparamlist.Add(sqlparm);
 
                 sqlparm.param = "@IParamID";
-                sqlparm.value = (int)typeStreaming.ServerBesStreamOSDField5;
+                sqlparm.value = (int)ParamName.ServerBesStreamOSDField5;
                 sqlparamlist.Add(sqlparm);
 
                 sqlparm.param = "@ParamName";
@@ -738,7 +738,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                 sqlparamlist.Add(sqlparm);
 
                 sqlparm.param = "@IParamID";
-                sqlparm.value = (int)typeStreaming.ServerBesStreamOfficer1ID;
+                sqlparm.value = (int)ParamName.ServerBesStreamOfficer1ID;
                 sqlparamlist.Add(sqlparm);
 
                 sqlparm.param = "@ParamName";
@@ -776,7 +776,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                 sqlparamlist.Add(sqlparm);
 
                 sqlparm.param = "@IParamID";
-                sqlparm.value = (int)typeStreaming.ServerBesStreamOfficer1Name;
+                sqlparm.value = (int)ParamName.ServerBesStreamOfficer1Name;
                 sqlparamlist.Add(sqlparm);
 
                 sqlparm.param = "@ParamName";
@@ -814,7 +814,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                 sqlparamlist.Add(sqlparm);
 
                 sqlparm.param = "@IParamID";
-                sqlparm.value = (int)typeStreaming.ServerBesStreamOfficer2ID;
+                sqlparm.value = (int)ParamName.ServerBesStreamOfficer2ID;
                 sqlparamlist.Add(sqlparm);
 
                 sqlparm.param = "@ParamName";
@@ -852,7 +852,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                 sqlparamlist.Add(sqlparm);
 
                 sqlparm.param = "@IParamID";
-                sqlparm.value = (int)typeStreaming.ServerBesStreamOfficer2Name;
+                sqlparm.value = (int)ParamName.ServerBesStreamOfficer2Name;
                 sqlparamlist.Add(sqlparm);
 
                 sqlparm.param = "@ParamName";
@@ -890,7 +890,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                 sqlparamlist.Add(sqlparm);
 
                 sqlparm.param = "@IParamID";
-                sqlparm.value = (int)typeStreaming.ServerBesStreamGPSLAT;
+                sqlparm.value = (int)ParamName.ServerBesStreamGPSLAT;
                 sqlparamlist.Add(sqlparm);
 
                 sqlparm.param = "@ParamName";
@@ -928,7 +928,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                 sqlparamlist.Add(sqlparm);
 
                 sqlparm.param = "@IParamID";
-                sqlparm.value = (int)typeStreaming.ServerBesStreamGPSLON;
+                sqlparm.value = (int)ParamName.ServerBesStreamGPSLON;
                 sqlparamlist.Add(sqlparm);
 
                 sqlparm.param = "@ParamName";
@@ -966,7 +966,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                 sqlparamlist.Add(sqlparm);
 
                 sqlparm.param = "@IParamID";
-                sqlparm.value = (int)typeStreaming.ServerBesStreamGPSSPD;
+                sqlparm.value = (int)ParamName.ServerBesStreamGPSSPD;
                 sqlparamlist.Add(sqlparm);
 
                 sqlparm.param = "@ParamName";
@@ -1004,7 +1004,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                 sqlparamlist.Add(sqlparm);
 
                 sqlparm.param = "@IParamID";
-                sqlparm.value = (int)typeStreaming.ServerBesStreamRadarOWN;
+                sqlparm.value = (int)ParamName.ServerBesStreamRadarOWN;
                 sqlparamlist.Add(sqlparm);
 
                 sqlparm.param = "@ParamName";
@@ -1042,7 +1042,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                 sqlparamlist.Add(sqlparm);
 
                 sqlparm.param = "@IParamID";
-                sqlparm.value = (int)typeStreaming.ServerBesStreamRadarTGT;
+                sqlparm.value = (int)ParamName.ServerBesStreamRadarTGT;
                 sqlparamlist.Add(sqlparm);
 
                 sqlparm.param = "@ParamName";
@@ -1080,7 +1080,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                 sqlparamlist.Add(sqlparm);
 
                 sqlparm.param = "@IParamID";
-                sqlparm.value = (int)typeStreaming.ServerBesStreamVIDAREA;
+                sqlparm.value = (int)ParamName.ServerBesStreamVIDAREA;
                 sqlparamlist.Add(sqlparm);
 
                 sqlparm.param = "@ParamName";
@@ -1118,7 +1118,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                 sqlparamlist.Add(sqlparm);
 
                 sqlparm.param = "@IParamID";
-                sqlparm.value = (int)typeStreaming.ServerBesStreamTrigger;
+                sqlparm.value = (int)ParamName.ServerBesStreamTrigger;
                 sqlparamlist.Add(sqlparm);
 
                 sqlparm.param = "@ParamName";
@@ -1156,7 +1156,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                 sqlparamlist.Add(sqlparm);
 
                 sqlparm.param = "@IParamID";
-                sqlparm.value = (int)typeStreaming.ServerBesStreamTimestamp;
+                sqlparm.value = (int)ParamName.ServerBesStreamTimestamp;
                 sqlparamlist.Add(sqlparm);
 
                 sqlparm.param = "@ParamName";
@@ -1194,7 +1194,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                 sqlparamlist.Add(sqlparm);
 
                 sqlparm.param = "@IParamID";
-                sqlparm.value = (int)typeStreaming.ServerBesIdentifer;
+                sqlparm.value = (int)ParamName.ServerBesIdentifer;
                 sqlparamlist.Add(sqlparm);
 
                 sqlparm.param = "@ParamName";

@@ -1680,8 +1680,8 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
 
         protected void AddUserQuery(ref GetQueryArgs e)
         {
-            BaseManager.QueryParameter item = new BaseManager.QueryParameter();
-            List<BaseManager.QueryParameter> list = new List<BaseManager.QueryParameter>();
+            QueryParameter item = new QueryParameter();
+            List<QueryParameter> list = new List<QueryParameter>();
             List<SQLParameter> list2 = null;
             UserSet info = (UserSet) e.Info;
             SQLParameter parameter2 = default(SQLParameter);
@@ -1775,8 +1775,8 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
 
         protected void LoginUserQuery(ref GetQueryArgs e)
         {
-            BaseManager.QueryParameter item = new BaseManager.QueryParameter();
-            List<BaseManager.QueryParameter> list = new List<BaseManager.QueryParameter>();
+            QueryParameter item = new QueryParameter();
+            List<QueryParameter> list = new List<QueryParameter>();
             List<SQLParameter> list2 = null;
             UserLogin info = (UserLogin) e.Info;
             SQLParameter parameter2 = default(SQLParameter);
@@ -1816,8 +1816,8 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
 
         protected void ChangeInfoQuery(ref GetQueryArgs e)
         {
-            BaseManager.QueryParameter item = new BaseManager.QueryParameter();
-            List<BaseManager.QueryParameter> list = new List<BaseManager.QueryParameter>();
+            QueryParameter item = new QueryParameter();
+            List<QueryParameter> list = new List<QueryParameter>();
             List<SQLParameter> list2 = null;
             UserChangeInfo info = (UserChangeInfo) e.Info;
             SQLParameter parameter2 = default(SQLParameter);
@@ -1913,8 +1913,8 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
 
         protected void GetUserDetailInfoQuery(ref GetQueryArgs e)
         {
-            BaseManager.QueryParameter item = new BaseManager.QueryParameter();
-            List<BaseManager.QueryParameter> list = new List<BaseManager.QueryParameter>();
+            QueryParameter item = new QueryParameter();
+            List<QueryParameter> list = new List<QueryParameter>();
             List<SQLParameter> list2 = null;
             UserGetInformation info = (UserGetInformation) e.Info;
             SQLParameter parameter2 = default(SQLParameter);
@@ -1944,8 +1944,8 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
 
         protected void DeleteUserQuery(ref GetQueryArgs e)
         {
-            BaseManager.QueryParameter item = new BaseManager.QueryParameter();
-            List<BaseManager.QueryParameter> list = new List<BaseManager.QueryParameter>();
+            QueryParameter item = new QueryParameter();
+            List<QueryParameter> list = new List<QueryParameter>();
             List<SQLParameter> list2 = null;
             UserDel info = (UserDel) e.Info;
             SQLParameter parameter2 = default(SQLParameter);
@@ -1975,8 +1975,8 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
 
         protected void GetUpdateTimeQuery(ref GetQueryArgs e)
         {
-            BaseManager.QueryParameter item = new BaseManager.QueryParameter();
-            List<BaseManager.QueryParameter> list = new List<BaseManager.QueryParameter>();
+            QueryParameter item = new QueryParameter();
+            List<QueryParameter> list = new List<QueryParameter>();
             List<SQLParameter> list2 = null;
             SQLParameter parameter2 = default(SQLParameter);
             e.Transaction = false;
@@ -1997,8 +1997,8 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
 
         protected void SearchUserQuery(ref GetQueryArgs e)
         {
-            BaseManager.QueryParameter item = new BaseManager.QueryParameter();
-            List<BaseManager.QueryParameter> list = new List<BaseManager.QueryParameter>();
+            QueryParameter item = new QueryParameter();
+            List<QueryParameter> list = new List<QueryParameter>();
             List<SQLParameter> list2 = null;
             UserSearchParam info = (UserSearchParam) e.Info;
             SQLParameter parameter2 = default(SQLParameter);
@@ -2070,8 +2070,8 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
 
         protected void SearchUserDetailQuery(ref GetQueryArgs e)
         {
-            BaseManager.QueryParameter item = new BaseManager.QueryParameter();
-            List<BaseManager.QueryParameter> list = new List<BaseManager.QueryParameter>();
+            QueryParameter item = new QueryParameter();
+            List<QueryParameter> list = new List<QueryParameter>();
             List<SQLParameter> list2 = null;
             UserSearchParam info = (UserSearchParam) e.Info;
             SQLParameter parameter2 = default(SQLParameter);
@@ -2143,8 +2143,8 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
 
         protected void AddVideoSearchParamQuery(ref GetQueryArgs e)
         {
-            BaseManager.QueryParameter item = new BaseManager.QueryParameter();
-            List<BaseManager.QueryParameter> list = new List<BaseManager.QueryParameter>();
+            QueryParameter item = new QueryParameter();
+            List<QueryParameter> list = new List<QueryParameter>();
             List<SQLParameter> list2 = null;
             UserContentsSearchSet info = (UserContentsSearchSet) e.Info;
             SQLParameter parameter2 = default(SQLParameter);
@@ -2199,8 +2199,8 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
 
         protected void ChangeVideoSearchParamQuery(ref GetQueryArgs e)
         {
-            BaseManager.QueryParameter item = new BaseManager.QueryParameter();
-            List<BaseManager.QueryParameter> list = new List<BaseManager.QueryParameter>();
+            QueryParameter item = new QueryParameter();
+            List<QueryParameter> list = new List<QueryParameter>();
             List<SQLParameter> list2 = null;
             UserChangeContentsSearch info = (UserChangeContentsSearch) e.Info;
             SQLParameter parameter2 = default(SQLParameter);
@@ -2248,8 +2248,8 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
 
         protected void DeleteVideoSearchParamQuery(ref GetQueryArgs e)
         {
-            BaseManager.QueryParameter item = new BaseManager.QueryParameter();
-            List<BaseManager.QueryParameter> list = new List<BaseManager.QueryParameter>();
+            QueryParameter item = new QueryParameter();
+            List<QueryParameter> list = new List<QueryParameter>();
             List<SQLParameter> list2 = null;
             UserContentsSearchDel info = (UserContentsSearchDel) e.Info;
             SQLParameter parameter2 = default(SQLParameter);
@@ -2280,8 +2280,8 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
 
         protected void SearchVideoSearchParamQuery(ref GetQueryArgs e)
         {
-            BaseManager.QueryParameter item = new BaseManager.QueryParameter();
-            List<BaseManager.QueryParameter> list = new List<BaseManager.QueryParameter>();
+            QueryParameter item = new QueryParameter();
+            List<QueryParameter> list = new List<QueryParameter>();
             List<SQLParameter> list2 = null;
             UserSearchContentsSearch info = (UserSearchContentsSearch) e.Info;
             SQLParameter parameter2 = default(SQLParameter);
@@ -2324,8 +2324,8 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
 
         private void BelongGroupQuery(ref GetQueryArgs e)
         {
-            BaseManager.QueryParameter item = new BaseManager.QueryParameter();
-            List<BaseManager.QueryParameter> list = new List<BaseManager.QueryParameter>();
+            QueryParameter item = new QueryParameter();
+            List<QueryParameter> list = new List<QueryParameter>();
             List<SQLParameter> list2 = null;
             UserBelogGroupSet info = (UserBelogGroupSet) e.Info;
             SQLParameter parameter2 = default(SQLParameter);
@@ -2359,8 +2359,8 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
 
         private void SearchGroupQuery(ref GetQueryArgs e)
         {
-            BaseManager.QueryParameter item = new BaseManager.QueryParameter();
-            List<BaseManager.QueryParameter> list = new List<BaseManager.QueryParameter>();
+            QueryParameter item = new QueryParameter();
+            List<QueryParameter> list = new List<QueryParameter>();
             List<SQLParameter> list2 = null;
             UserGetInformation info = (UserGetInformation) e.Info;
             SQLParameter parameter2 = default(SQLParameter);

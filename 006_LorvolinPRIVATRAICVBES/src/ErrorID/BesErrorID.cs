@@ -31,6 +31,12 @@ namespace Lorvolin.PRIVATRA.ICV.BES.ErrorID
         /// either value may print either name, so match on the number, not the text.
         /// </summary>
         ErrorSuccessOK = 0x00000000, // OK
+        // Other names of success used by callers
+        OK = ErrorSuccess,
+        Success = ErrorSuccess,
+        Succeed = ErrorSuccess,
+        Successful = ErrorSuccess,
+        SV_SUCCESS = ErrorSuccess,
         /// <summary>
         /// The codes from here to ErrorSuccessDelOfflineDA are outcomes that still count as
         /// success. Callers that test only for equality with ErrorSuccess will treat them as
@@ -89,6 +95,8 @@ namespace Lorvolin.PRIVATRA.ICV.BES.ErrorID
         ErrorOutputAlready = 0x00300004, // Media is not blank
         ErrorOutputConvert = 0x00300005, //4.7GB<-4.37GB bandwidth control failed
         ErrorOutputSettingOSDData = 0x00300006, // OSDデータの設定失敗
+        ErrorWorkerMultiplexing = 0x00300007, // DVD multiplexing worker failed
+        ErrorWorkerMultiplexingParse = 0x00300008, // DVD multiplexing worker output could not be read
 
         /// <summary>
         /// Network category, covering socket and connection failures.
@@ -185,6 +193,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.ErrorID
         ErrorContentsCannotAgreeWithHashCode = 0x0070005D, // Hash verification error
         ErrorContentsFileSizeError = 0x0070005E, // File size error
         ErrorContentsCanMoveCheck = 0x0070005F, // オフラインDA以外のドライブへ移動されているため、取得できませんでした。
+        ErrorIntegrityError = 0x00700060, // The contents are not in the integrity error state
 
         /// <summary>
         /// Case-information category.

@@ -5,14 +5,8 @@ namespace Lorvolin.PRIVATRA.ICV.BES.ErrorID
     /// <summary>
     /// エラーIDユーティリティクラス
     /// </summary>
-    public class BesErrorUtl
+    public static class BesErrorUtl
     {
-        /// <summary>
-        /// コンストラクタ
-        /// </summary>
-        private BesErrorUtl()
-        {
-        }
 
         /// <summary>
         /// エラーでないか判定
@@ -22,7 +16,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.ErrorID
         ///     true: エラー（BESErrorKindフラグのうち何れか場合も含む）でないエラー
         ///     false: エラー（BESErrorKindフラグが指定されている場合も含む）
         /// </returns>
-        public static bool IsSuccess(BesErrorID err)
+        public static bool IsSuccess(this BesErrorID err)
         {
             if ((err & BesErrorID.ErrorKindMask) == 0)
             {
@@ -39,7 +33,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.ErrorID
         ///     true: エラー（NTErrorKindフラグのうち何れか場合も含む）でないエラー
         ///     false: エラー（NTErrorKindフラグが指定されている場合も含む）
         /// </returns>
-        public static bool IsSuccess(NTErrorID err)
+        public static bool IsSuccess(this NTErrorID err)
         {
             if (((int)err & unchecked((int)0xFFF00000)) == 0)
             {
@@ -53,6 +47,11 @@ namespace Lorvolin.PRIVATRA.ICV.BES.ErrorID
         /// </summary>
         /// <param name="err">ネットワーク操作エラーID</param>
         /// <returns>機器情報取得/更新エラーID</returns>
+        public static bool IsSuccess(this ULErrorID err)
+        {
+            return ULErrorUtl.IsSuccess(err);
+        }
+
         public static BesErrorID ConvertID(NTErrorID err)
         {
             return (BesErrorID)err;

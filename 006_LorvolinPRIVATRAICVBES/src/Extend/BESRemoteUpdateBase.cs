@@ -750,6 +750,13 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend {
             /// <summary>ログ出力レベル</summary>
             public static int level = 5;
 
+            /// <summary>Log levels of the VPU update steps</summary>
+            public enum BESLogRecorderVPULISTID
+            {
+                /// <summary>A step the update carries out (written at level 1 and above)</summary>
+                ActionExecute = 1,
+            }
+
             /// <summary>
             /// イベントログ出力（複数行）
             /// </summary>

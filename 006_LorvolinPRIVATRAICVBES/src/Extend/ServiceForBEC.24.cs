@@ -173,7 +173,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 }
                 // retPack stays null for paths that reply on com themselves, such as the
                 // server-version request, so nothing further is sent for them.
-                if ((retPack != null) && (SendResult(ref com, ref retPack) != ResultID.OK))
+                if ((retPack != null) && (SendResult(ref com, ref retPack) != BesErrorID.ErrorSuccess))
                 {
                     throw new Exception("Error to send result");
                 }
@@ -189,7 +189,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 errArg.ErrorErr = ex.Message;
                 errArg.IsSuccess = false;
                 retPack = new SendDataPack(1, (int)pID, errArg);
-                if ((retPack != null) && (SendResult(ref com, ref retPack) != ResultID.OK))
+                if ((retPack != null) && (SendResult(ref com, ref retPack) != BesErrorID.ErrorSuccess))
                 {
                     throw new Exception("Error to send result");
                 }

@@ -362,7 +362,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 // assigns it or passes it as an out parameter.
                 if (rp != null)
                 {
-                    if (SendResult(ref com, ref rp) != SendResultID.Success)
+                    if (SendResult(ref com, ref rp) != BesErrorID.ErrorSuccess)
                     {
                         throw new Exception("Error to send result");
                     }
@@ -386,7 +386,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 {
                     // If this second send also fails, the new exception replaces the original one,
                     // and the caller only sees "Error to send result".
-                    if (SendResult(ref com, ref rp) != SendResultID.Success)
+                    if (SendResult(ref com, ref rp) != BesErrorID.ErrorSuccess)
                     {
                         throw new Exception("Error to send result");
                     }
@@ -575,7 +575,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 
                 if (rp != null)
                 {
-                    if (SendResult(ref com, ref rp) != SendResultID.Success)
+                    if (SendResult(ref com, ref rp) != BesErrorID.ErrorSuccess)
                     {
                         throw new Exception("Error to send result");
                     }
@@ -596,7 +596,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 
                 if (rp != null)
                 {
-                    if (SendResult(ref com, ref rp) != SendResultID.Success)
+                    if (SendResult(ref com, ref rp) != BesErrorID.ErrorSuccess)
                     {
                         throw new Exception("Error to send result");
                     }

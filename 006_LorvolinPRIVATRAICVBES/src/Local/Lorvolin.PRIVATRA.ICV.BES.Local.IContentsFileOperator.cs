@@ -4,7 +4,6 @@ using System.Runtime.Remoting;
 using Lorvolin.PRIVATRA.ICV.BES.Base;
 using Lorvolin.PRIVATRA.ICV.BES.Utility;
 using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
-using Lorvolin.PRIVATRA.ICV.BES.RemoteProxy;
 
 namespace Lorvolin.PRIVATRA.ICV.BES.Local
 {

@@ -2,7 +2,7 @@ using System;
 
 using Lorvolin.PRIVATRA.ICV.BES.Base;
 
-namespace Lorvolin.PRIVATRA.ICV.BES.RemoteProxy
+namespace Lorvolin.PRIVATRA.ICV.BES.Base
 {
     /// <summary>
     /// パケットデータ

@@ -109,7 +109,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                     driveRoot.baseInfo = new Lorvolin.PRIVATRA.ICV.BES.Base.BaseDriveInfo();
                     driveRoot.baseInfo.driveType = System.IO.DriveType.Network;
                     driveRoot.baseInfo.ready = true;
-                    BesUtil.WrapperParam param = new BesUtil.WrapperParam(nDrive);
+                    WrapperParam param = new WrapperParam(nDrive);
                     // An empty path means network machines are searched. "\\server" with no
                     // further separator means its shares are listed. Anything deeper means sizes
                     // and folders of that path are read.

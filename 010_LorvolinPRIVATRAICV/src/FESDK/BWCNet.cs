@@ -167,7 +167,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 
             // A failure inside the challenge-response path is reported to callers as a plain
             // ConnectFail, so callers never see ChallengeResponseError.
-            if (result == VPUNetConnectRetCD.ChallengeResponseError)
+            if (result == VPUNetConnectRetCD.CCodeNone)
             {
                 return VPUNetConnectRetCD.ConnectFail;
             }
@@ -183,11 +183,11 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             var resultScanAuth = inCarVideoX.VpuEvControl_EVScanAuth();
             switch (resultScanAuth)
             {
-                case 0: return VPUNetConnectRetCD.NoResponse;
+                case 0: return VPUNetConnectRetCD.TimeOut;
                 // 301 is the only scan result that breaks out of the switch. Every other case
                 // returns, so the challenge-response code below runs only after 301.
                 case 301: break;// チャレンジレスポンス認証で続行
-                case 405: return VPUNetConnectRetCD.PasswordIsWrong;
+                case 405: return VPUNetConnectRetCD.AuthError;
                 case 460: return VPUNetConnectRetCD.LockConflict;
                 case 461: return VPUNetConnectRetCD.ConnectFail;
                 default:
@@ -201,12 +201,12 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                     var resultConnect = inCarVideoX.VpuEvControl_EVConnectServer();
                     switch (resultConnect)
                     {
-                        case 0: return VPUNetConnectRetCD.NoResponse;
+                        case 0: return VPUNetConnectRetCD.TimeOut;
                         case 300:// 正常終了
                             string eventpass = inCarVideoX.VpuEvControl_GetPIOpenAddr();
                             ICVApplication.AppLogger.Debug(string.Format("PIOpen Address : {0}", eventpass));
-                            return VPUNetConnectRetCD.Connect;
-                        case 400: return VPUNetConnectRetCD.PasswordIsWrong;
+                            return VPUNetConnectRetCD.Success;
+                        case 400: return VPUNetConnectRetCD.AuthError;
                         default: return VPUNetConnectRetCD.OtherError;
                     }
             }
@@ -214,22 +214,22 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             // チャレンジコードから認証コードを生成して接続する
             var challengeCode = inCarVideoX.VpuEvControl_EVGetChallengeCode();
             // A null or empty challenge ends the attempt without calling EVConnectServerAuth.
-            if (string.IsNullOrEmpty(challengeCode)) return VPUNetConnectRetCD.ChallengeResponseError;
+            if (string.IsNullOrEmpty(challengeCode)) return VPUNetConnectRetCD.CCodeNone;
 
             string responseCode;
             // Only the text before the first space of the challenge is passed on. A challenge of
             // "AB12 x" uses "AB12", and a challenge with no space is used whole.
             var auth = ChallengeResponseVPU.CreateResponseCode(challengeCode.Split(' ')[0], authInfo.GetAuthPW(), out responseCode);
-            if (!auth) return VPUNetConnectRetCD.ChallengeResponseError;// 認証コード生成失敗
+            if (!auth) return VPUNetConnectRetCD.CCodeNone;// 認証コード生成失敗
 
             var resultConnectAuth = inCarVideoX.VpuEvControl_EVConnectServerAuth(responseCode);
             switch (resultConnectAuth)
             {
-                case 0: return VPUNetConnectRetCD.NoResponse;
+                case 0: return VPUNetConnectRetCD.TimeOut;
                 case 300:// 正常終了
                     string eventpass = inCarVideoX.VpuEvControl_GetPIOpenAddr();
                     ICVApplication.AppLogger.Debug("PIOpen Address : {0}", eventpass);
-                    return VPUNetConnectRetCD.Connect;
+                    return VPUNetConnectRetCD.Success;
                 case 461: return VPUNetConnectRetCD.ConnectFail;
                 default: return VPUNetConnectRetCD.OtherError;
             }
@@ -266,11 +266,11 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         /// <returns></returns>
         public string[] GetFileList(string ipAddress)
         {
-            var result = ResultCode.OK;
+            var result = ResultCode.Success;
 
             BWCNetEventList eventList = null;
             result = this.GetUrl(ipAddress, this._slot, out eventList);
-            if (result != ResultCode.OK)
+            if (result != ResultCode.Success)
             {
                 return new string[0];
             }
@@ -286,7 +286,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                     string outfile = "";
                     result = this.DownloadTextFromURL(urls[0], urls[1], this._tempFolder, true, out outfile);
 
-                    if (result == ResultCode.OK)
+                    if (result == ResultCode.Success)
                     {
                         files.Add(outfile);
                     }
@@ -296,7 +296,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                     string outfile = "";
                     result = this.DownloadTextFromURL(urls[0], urls[1], this._tempFolder, false, out outfile);
 
-                    if (result == ResultCode.OK)
+                    if (result == ResultCode.Success)
                     {
                         files.Add(outfile);
                     }
@@ -330,7 +330,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             string outfile = "";
             var result = this.DownloadTextFromURL(eventName, url, this._tempFolder, true, out outfile);
 
-            if (result != ResultCode.OK)
+            if (result != ResultCode.Success)
             {
                 return false;
             }
@@ -665,7 +665,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         /// <returns>コード</returns>
         private ResultCode GetUrl(string ipAddress, int slot, out BWCNetEventList fileList)
         {
-            var result = ResultCode.OK;
+            var result = ResultCode.Success;
 
             fileList = new BWCNetEventList();
 
@@ -791,7 +791,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 
             // ファイルパスを返す
             filePath = destPath;
-            return ResultCode.OK;
+            return ResultCode.Success;
         }
 
         /// <summary>

@@ -39,8 +39,8 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         private protected int handle = -1;
         private protected bool enterTimeoutEvent = false;
 
-        private protected ClientType client = ClientType.UNKNOWN;
-        private protected VpuType vpuTypeForLog = VpuType.FESDK_UNKNOWN;
+        private protected ClientType client = ClientType.Unknown;
+        private protected VpuType vpuTypeForLog = VpuType.Unknown;
 
         private protected Lorvolin.PRIVATRA.ICV.APFW.Log.IICVApfwLogger debugLog = null;
 
@@ -203,8 +203,8 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             // The header tag is "S" for FESDK_S, "3" for any other known type and "x" for unknown,
             // so a FESDK_S recorder under key K logs as "[S_K]".
             string logVpu =
-                (vpuTypeForLog == VpuType.FESDK_S) ? "S" :
-                (vpuTypeForLog != VpuType.FESDK_UNKNOWN) ? "3" : "x";
+                (vpuTypeForLog == VpuType.Ver25) ? "S" :
+                (vpuTypeForLog != VpuType.Unknown) ? "3" : "x";
 
             string logHeader = string.Format("[{0}_{1}]", logVpu, actXKey);
             return OutputLog_Log("", logHeader, param);
@@ -212,8 +212,8 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         private protected string OutputLog(string format, params object[] param)
         {
             string logVpu =
-                (vpuTypeForLog == VpuType.FESDK_S) ? "S" :
-                (vpuTypeForLog != VpuType.FESDK_UNKNOWN) ? "3" : "x";
+                (vpuTypeForLog == VpuType.Ver25) ? "S" :
+                (vpuTypeForLog != VpuType.Unknown) ? "3" : "x";
 
             string logHeader = string.Format("[{0}_{1}]", logVpu, actXKey);
             return OutputLog_Log(format, logHeader, param);

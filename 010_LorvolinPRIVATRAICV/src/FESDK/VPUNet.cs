@@ -10,6 +10,7 @@ using Lorvolin.PRIVATRA.ICV.APFW.Core;
 using Lorvolin.PRIVATRA.ICV.APL.ACTX;
 using Lorvolin.PRIVATRA.ICV.Authentication;
 using Lorvolin.PRIVATRA.ICV.SDK;
+using UtilFunc = Lorvolin.PRIVATRA.ICV.COMMON.UtilFunc;
 
 namespace Lorvolin.PRIVATRA.ICV.FESDK
 {
@@ -36,7 +37,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             get { return _lastConnectVPUType; }
             set { _lastConnectVPUType = value; }
         }
-        private VpuType _lastConnectVPUType = VpuType.none;
+        private VpuType _lastConnectVPUType = VpuType.Unknown;
 
         /// <summary>set/get precede use VPU connect route for Preferencial connect BWC</summary>
         public VPUConnectRoute PrecedeVPUConnectRoute
@@ -44,7 +45,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             get { return _precedeVPUConnectRoute; }
             set { _precedeVPUConnectRoute = value; }
         }
-        private VPUConnectRoute _precedeVPUConnectRoute = VPUConnectRoute.VPU;
+        private VPUConnectRoute _precedeVPUConnectRoute = VPUConnectRoute.Wired;
 
         /// <summary>set/get searched BWC info for Preferencial connect BWC</summary>
         public BWCScanInfo SearchedBWCInfo
@@ -141,10 +142,10 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             actxif.VpuEvControl_SetParam("PIAliveInterval", "30000");
 
             // V25 does not get RtpRetry; the other generations all do.
-            if (vpuType != VpuType.V25) actxif.SetParam("RtpRetry", "1");
+            if (vpuType != VpuType.Ver25) actxif.SetParam("RtpRetry", "1");
 
             //VPU3.5連続通信不能対策
-            if (client == ClientType.BE)
+            if (client == ClientType.Backend)
                 actxif.VpuEvControl_SetParam("PIAliveTimeout", "120000");
         }
 
@@ -163,7 +164,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         public VpuType Connect(IoTAuthInfoCFG authInfo, string evVersion, ref string ipAddress, int port, string systemName, ClientType client, bool isASyncCall, bool isFirstCall, out ResultCode resWaitNotify, out VPUNetConnectRetCD retDetail)
         {
             resWaitNotify = ResultCode.Success;
-            retDetail = VPUNetConnectRetCD.NG;
+            retDetail = VPUNetConnectRetCD.Unknown;
 
             // The previous result narrows the attempt: none tries every generation, V25 tries only
             // V25, V20 or V30 tries only the V20 path, and V12 goes straight to the direct
@@ -174,7 +175,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 
             // Only V25 and V30 connects wait for the mode-change notices. A failed or V12 connect
             // returns Success in resWaitNotify.
-            if ((rval != VpuType.none) && (rval != VpuType.V12))
+            if ((rval != VpuType.Unknown) && (rval != VpuType.Ver12))
             {
                 resWaitNotify = WaitNotifyForChangeMode(rval, client);
             }
@@ -183,13 +184,13 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 
         private VpuType _connectWrapper(IoTAuthInfoCFG authInfo, string evVersion, ref string ipAddress, int port, string systemName, ClientType client, bool isASyncCall, bool isFirstCall, VpuType tryTarget, out VPUNetConnectRetCD retDetail)
         {
-            retDetail = VPUNetConnectRetCD.NG;
+            retDetail = VPUNetConnectRetCD.Unknown;
             VpuType rval = _connect(authInfo, evVersion, ref ipAddress, port, systemName, client, isASyncCall, isFirstCall, tryTarget, out retDetail);
-            if (rval != VpuType.none)
+            if (rval != VpuType.Unknown)
             {
                 IsActXVPUConnected = true;
 
-                if (rval == VpuType.V25)
+                if (rval == VpuType.Ver25)
                 {
                     string[] searchParams = SendRequest(new string[] { "PIRequest", "VSGetRecorderStatus" });
                     if (searchParams != null)
@@ -237,14 +238,14 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 
         private VpuType _connect(IoTAuthInfoCFG authInfo, string evVersion, ref string ipAddress, int port, string systemName, ClientType client, bool isASyncCall, bool isFirstCall, VpuType tryTarget, out VPUNetConnectRetCD retDetail)
         {
-            retDetail = VPUNetConnectRetCD.NG;
+            retDetail = VPUNetConnectRetCD.Unknown;
 
             // Only the FE client is handled here, so the mode wait below is never reached for
             // other clients through Connect.
-            if (client != ClientType.FE)
+            if (client != ClientType.Frontend)
             {
                 ICVApplication.AppLogger.Error(string.Format("_connect(clientType={0}) is not support.", client));
-                return VpuType.none;
+                return VpuType.Unknown;
             }
 
             ICVApplication.AppLogger.Info("#*#*#*#*# TryConnect-VPU : TargetVPUType = {0}", tryTarget);
@@ -266,7 +267,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                     if (!exists)
                     {
                         // 読み込みに失敗した場合は接続を行わない
-                        return VpuType.none;
+                        return VpuType.Unknown;
                     }
 
                     piScanRangeInfo = piScanInfo;
@@ -278,7 +279,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 if (broadcastAddress == null || broadcastAddress.Count == 0)
                 {
                     ICVApplication.AppLogger.Warn("######### Recorder scan target is not found. Check the setting!!!");
-                    return VpuType.none;
+                    return VpuType.Unknown;
                 }
 
                 foreach (var vpAddr in broadcastAddress)
@@ -298,7 +299,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             _searchedBWCInfo = new BWCScanInfo();
 
             #region 貫通接続
-            if ((tryTarget == VpuType.none || tryTarget == VpuType.V20 || tryTarget == VpuType.V30 || tryTarget == VpuType.V25))
+            if ((tryTarget == VpuType.Unknown || tryTarget == VpuType.Ver20 || tryTarget == VpuType.Ver30 || tryTarget == VpuType.Ver25))
             {
                 for (int i = forLoopIndex; i < broadcastAddress.Count; i++)
                 {
@@ -306,22 +307,22 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                     // 接続処理中断の場合は、処理を抜ける
                     if (_exitConnectLoop)
                     {
-                        return VpuType.none;
+                        return VpuType.Unknown;
                     }
                     #region VPU3.5
-                    if (tryTarget == VpuType.none || tryTarget == VpuType.V25)
+                    if (tryTarget == VpuType.Unknown || tryTarget == VpuType.Ver25)
                     {
-                        actXKey = actXKeyOrg + "_" + VpuType.V25.ToString();
-                        retDetail = VPUNetConnectRetCD.NG;
+                        actXKey = actXKeyOrg + "_" + VpuType.Ver25.ToString();
+                        retDetail = VPUNetConnectRetCD.Unknown;
                         VpuType retV25 = _tryConnectionToV25(authInfo, addr, ref ipAddress, isASyncCall, isFirstCall, out retDetail);
                         // NG, NGExit, NGNoChallengeParam and the connect failures fall through to
                         // the next step for this address. The 460 and 461 outcomes end the whole
                         // scan without trying V30 or V12.
                         switch (retDetail)
                         {
-                            case VPUNetConnectRetCD.OKConnect: // 続ける
+                            case VPUNetConnectRetCD.Success: // 続ける
                                 break;
-                            case VPUNetConnectRetCD.NGConnectRetry:
+                            case VPUNetConnectRetCD.Occupied:
                                 // NGConnectRetry comes back only from an asynchronous call. In a
                                 // synchronous call the busy reply is retried inside
                                 // _tryConnectionToV25.
@@ -332,20 +333,20 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                                     // Only a first call resets forLoopIndex and rebuilds
                                     // broadcastAddress.
                                     forLoopIndex = i;
-                                    return VpuType.none;
+                                    return VpuType.Unknown;
                                 }
                                 break;
-                            case VPUNetConnectRetCD.NGExit: // 続ける
+                            case VPUNetConnectRetCD.BreakExit: // 続ける
                                 break;
                             case VPUNetConnectRetCD.NGConnectAlreadExeParam: // 抜ける
-                                return VpuType.none;
+                                return VpuType.Unknown;
                             case VPUNetConnectRetCD.NGGetRecorderInfo: // 抜ける
-                                return VpuType.none;
+                                return VpuType.Unknown;
                             case VPUNetConnectRetCD.NGNotMatchInfoParam: // 抜ける
-                                return VpuType.none;
-                            case VPUNetConnectRetCD.NG: // 続ける
+                                return VpuType.Unknown;
+                            case VPUNetConnectRetCD.Unknown: // 続ける
                                 break;
-                            case VPUNetConnectRetCD.NGNoChallengeParam: // 続ける
+                            case VPUNetConnectRetCD.CCodeNone: // 続ける
                                 break;
                             case VPUNetConnectRetCD.NGConnectFailPIState: // 続ける
                                 break;
@@ -353,7 +354,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                                 break;
                         }
 
-                        if (retV25 != VpuType.none)
+                        if (retV25 != VpuType.Unknown)
                         {
                             // FEIPAddress is updated only on a V25 success. V30 and V12 connects
                             // leave the previous value.
@@ -367,11 +368,11 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                     // itself.
                     if (_exitConnectLoop)
                     {
-                        return VpuType.none;
+                        return VpuType.Unknown;
                     }
 
                     #region BWC 検索処理
-                    if (tryTarget == VpuType.none || tryTarget == VpuType.V25)
+                    if (tryTarget == VpuType.Unknown || tryTarget == VpuType.Ver25)
                     {
                         // This runs right after the V25 attempt, while actXKey still names the V25
                         // instance, so it reads that instance's search results.
@@ -381,23 +382,23 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                     #region VPU3.0/Layer2
                     if (_exitConnectLoop)
                     {
-                        return VpuType.none;
+                        return VpuType.Unknown;
                     }
 
-                    if ((tryTarget == VpuType.none || tryTarget == VpuType.V20 || tryTarget == VpuType.V30))
+                    if ((tryTarget == VpuType.Unknown || tryTarget == VpuType.Ver20 || tryTarget == VpuType.Ver30))
                     {
                         // Each generation gets its own interface instance, keyed by actXKeyOrg
                         // plus the type name. Disconnect, IsAlive and the indicator calls act on
                         // whichever key was set last.
-                        actXKey = actXKeyOrg + "_" + VpuType.V30.ToString();
+                        actXKey = actXKeyOrg + "_" + VpuType.Ver30.ToString();
                         VpuType retV30orV20 = _tryConnectionToV20orV19(addr, ref ipAddress);
-                        if (retV30orV20 != VpuType.none)
+                        if (retV30orV20 != VpuType.Unknown)
                         {
                             return retV30orV20;
                         }
                     }
                     // This is reached only when no attempt at this address connected.
-                    aplActXRcvr.VPUNet_IndicatorNotify_OccupiedState(actXKey, VPUOccupiedState.OccupiedState_Release);
+                    aplActXRcvr.VPUNet_IndicatorNotify_OccupiedState(actXKey, VPUOccupiedState.Clear);
                     #endregion
                     // This pauses between addresses before the next one is tried.
                     UtilFunc.SleepWithDoEvents(200);
@@ -406,22 +407,22 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             #endregion
 
             #region 直接接続
-            if (tryTarget == VpuType.none || tryTarget == VpuType.V12)
+            if (tryTarget == VpuType.Unknown || tryTarget == VpuType.Ver12)
             {
                 if (_exitConnectLoop)
                 {
-                    return VpuType.none;
+                    return VpuType.Unknown;
                 }
 
                 VpuType retV19 = _tryConnectionToV12(broadcastAddress, ref ipAddress);
-                if (retV19 != VpuType.none)
+                if (retV19 != VpuType.Unknown)
                 {
                     return retV19;
                 }
             }
             #endregion
 
-            return VpuType.none;
+            return VpuType.Unknown;
         }
 
         private VpuType _tryConnectionToV12(List<VPUScanAddress> broadcastAddress, ref string ipAddress)
@@ -429,7 +430,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             ICVApplication.AppLogger.Info("#*******# TryConnect-VPU : _tryConnectionToV12");
 
             VPUScanAddress ADRS = broadcastAddress.Find(x => "192.168.10.255".Equals(x.IPAddress));
-            VPUConnectRoute rt = VPUConnectRoute.VPU;
+            VPUConnectRoute rt = VPUConnectRoute.Wired;
             if (ADRS != null)
             {
                 rt = ADRS.Route;
@@ -438,12 +439,12 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             //接続経路の通知を先に行う
             aplActXRcvr.VPUNet_IndicatorNotify_ConnectRoute(actXKey, rt);
 
-            vpuTypeForLog = VpuType.V12;
+            vpuTypeForLog = VpuType.Ver12;
 
-            ActXInterfaceManager.CreateInstance(actXKey, VpuType.V12, ScreenType.CA4_3);
+            ActXInterfaceManager.CreateInstance(actXKey, VpuType.Ver12, ScreenType.CA4_3);
             ActXInterface actxif = ActXInterfaceManager.GetInstance(actXKey);
 
-            setInCarVideoXParam(VpuType.V12);
+            setInCarVideoXParam(VpuType.Ver12);
 
             actxif.VpuEvControl_SetParam("ConnRetry", "1"); //only one time
             actxif.VpuEvControl_SetParam("PIScanAddr", "192.168.10.255");
@@ -470,12 +471,12 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 // 通信経路を記録する
                 _precedeVPUConnectRoute = rt;
 
-                aplActXRcvr.VPUNet_IndicatorNotify_OccupiedState(actXKey, VPUOccupiedState.OccupiedState_Release);
+                aplActXRcvr.VPUNet_IndicatorNotify_OccupiedState(actXKey, VPUOccupiedState.Clear);
 
-                return VpuType.V12;
+                return VpuType.Ver12;
             }
 
-            return VpuType.none;
+            return VpuType.Unknown;
         }
 
         private VpuType _tryConnectionToV20orV19(VPUScanAddress scanAdrs, ref string ipAddress)
@@ -487,12 +488,12 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             //接続経路の通知を先に行う
             aplActXRcvr.VPUNet_IndicatorNotify_ConnectRoute(actXKey, rt);
 
-            vpuTypeForLog = VpuType.V20;
+            vpuTypeForLog = VpuType.Ver20;
 
-            ActXInterfaceManager.CreateInstance(actXKey, VpuType.V20, ScreenType.CA4_3);
+            ActXInterfaceManager.CreateInstance(actXKey, VpuType.Ver20, ScreenType.CA4_3);
             ActXInterface actxif = ActXInterfaceManager.GetInstance(actXKey);
 
-            setInCarVideoXParam(VpuType.V20);
+            setInCarVideoXParam(VpuType.Ver20);
 
             actxif.VpuEvControl_SetParam("PIScanAddr", scanAdrs.IPAddress);
             actxif.VpuEvControl_SetParam("EVVersion", "Lorvolin.FE.4.28.000.0");
@@ -504,14 +505,14 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 
                 if (response == null || response.Length < 1)
                 {
-                    return VpuType.none;
+                    return VpuType.Unknown;
                 }
 
                 // Only a 405 first field is rejected; any other reply counts as a connected V30.
                 // The instance is created as V20, but the result reported is V30.
                 if (response[0] == "405")
                 {
-                    return VpuType.none;
+                    return VpuType.Unknown;
                 }
 
                 // As in the V12 path, a non-empty ipAddress is left untouched. Here it is not used
@@ -523,18 +524,18 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 // 通信経路を記録する
                 _precedeVPUConnectRoute = rt;
 
-                aplActXRcvr.VPUNet_IndicatorNotify_OccupiedState(actXKey, VPUOccupiedState.OccupiedState_Release);
+                aplActXRcvr.VPUNet_IndicatorNotify_OccupiedState(actXKey, VPUOccupiedState.Clear);
 
-                return VpuType.V30;
+                return VpuType.Ver30;
             }
 
-            return VpuType.none;
+            return VpuType.Unknown;
         }
 
         private VpuType _tryConnectionToV25(IoTAuthInfoCFG authInfo, VPUScanAddress scanAdrs, ref string ipAddress, bool isASyncCall, bool isFirstCall, out VPUNetConnectRetCD retDetail)
         {
             ICVApplication.AppLogger.Info("#*******# TryConnect-VPU : _tryConnectionToV25");
-            retDetail = VPUNetConnectRetCD.NG;
+            retDetail = VPUNetConnectRetCD.Unknown;
 
             #region 認証データを送信するか否かを判別
             bool isAuthInfoFlag = false;
@@ -550,14 +551,14 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             aplActXRcvr.VPUNet_IndicatorNotify_ConnectRoute(actXKey, rt);
 
 
-            vpuTypeForLog = VpuType.V25;
+            vpuTypeForLog = VpuType.Ver25;
 
-            ActXInterfaceManager.CreateInstance(actXKey, VpuType.V25, ScreenType.CA4_3);
+            ActXInterfaceManager.CreateInstance(actXKey, VpuType.Ver25, ScreenType.CA4_3);
             ActXInterface actxif = ActXInterfaceManager.GetInstance(actXKey);
 
             // The shared defaults must be set first, because ConnTimeout and ConnRetry are
             // overridden below for V25.
-            setInCarVideoXParam(VpuType.V25);
+            setInCarVideoXParam(VpuType.Ver25);
 
             actxif.VpuEvControl_SetParam("PIScanAddr", scanAdrs.IPAddress);
 
@@ -588,8 +589,8 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 if (_exitConnectLoop)
                 {
                     // 切断処理は行わない
-                    retDetail = VPUNetConnectRetCD.NGExit;
-                    return VpuType.none;
+                    retDetail = VPUNetConnectRetCD.BreakExit;
+                    return VpuType.Unknown;
                 }
                 long endServerRet = -999;
 
@@ -617,20 +618,20 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                             {
                                 // 認証エラー
                                 retDetail = VPUNetConnectRetCD.NGConnect;
-                                return VpuType.none;
+                                return VpuType.Unknown;
                             }
                         // In a synchronous call this loops until another result arrives or
                         // ExitConnectLoop is set. Each pass waits _connectRetryInterval.
                         case 405:
                             {
                                 #region リトライ対象のエラー
-                                aplActXRcvr.VPUNet_IndicatorNotify_OccupiedState(actXKey, VPUOccupiedState.OccupiedState_Occupied);
+                                aplActXRcvr.VPUNet_IndicatorNotify_OccupiedState(actXKey, VPUOccupiedState.Occupied);
                                 UtilFunc.SleepWithDoEvents(_connectRetryInterval);
 
                                 if (isASyncCall)
                                 {
-                                    retDetail = VPUNetConnectRetCD.NGConnectRetry;
-                                    return VpuType.none;
+                                    retDetail = VPUNetConnectRetCD.Occupied;
+                                    return VpuType.Unknown;
                                 }
 
                                 continue;
@@ -646,12 +647,12 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                                 {
                                     retDetail = VPUNetConnectRetCD.NGConnectAlreadExeParam;
                                 }
-                                return VpuType.none;
+                                return VpuType.Unknown;
                             }
                         case 461:
                             {
                                 retDetail = VPUNetConnectRetCD.NGNotMatchInfoParam;
-                                return VpuType.none;
+                                return VpuType.Unknown;
                             }
                         default:
                             {
@@ -666,7 +667,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                                 else
                                 {
                                     retDetail = VPUNetConnectRetCD.NGConnect;
-                                    return VpuType.none;
+                                    return VpuType.Unknown;
                                 }
                                 break;
                             }
@@ -682,16 +683,16 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                     // NGNoChallengeParam, so the caller cannot tell them apart.
                     if (string.IsNullOrEmpty(challengeStr))
                     {
-                        retDetail = VPUNetConnectRetCD.NGNoChallengeParam;
-                        return VpuType.none;
+                        retDetail = VPUNetConnectRetCD.CCodeNone;
+                        return VpuType.Unknown;
                     }
                     string resCode = null;
                     string pw = authInfo.GetAuthPW();
                     bool res = ChallengeResponseVPU.CreateResponseCode(challengeStr, pw, out resCode);
                     if (!res)
                     {
-                        retDetail = VPUNetConnectRetCD.NGNoChallengeParam;
-                        return VpuType.none;
+                        retDetail = VPUNetConnectRetCD.CCodeNone;
+                        return VpuType.Unknown;
                     }
 
                     // Only 300 completes the authenticated connect. Every other result except 461
@@ -704,12 +705,12 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                             break;
                         case 461:
                             retDetail = VPUNetConnectRetCD.NGNotMatchInfoParam;
-                            return VpuType.none;
+                            return VpuType.Unknown;
                         default:
                             // その他の接続エラー
                             // 切断処理は不要とする
                             retDetail = VPUNetConnectRetCD.NGConnect;
-                            return VpuType.none;
+                            return VpuType.Unknown;
                     }
                     #endregion
 
@@ -720,10 +721,10 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                     // 通信経路を記録する
                     _precedeVPUConnectRoute = rt;
 
-                    aplActXRcvr.VPUNet_IndicatorNotify_OccupiedState(actXKey, VPUOccupiedState.OccupiedState_Release);
+                    aplActXRcvr.VPUNet_IndicatorNotify_OccupiedState(actXKey, VPUOccupiedState.Clear);
 
-                    retDetail = VPUNetConnectRetCD.OKConnect;
-                    return VpuType.V25;
+                    retDetail = VPUNetConnectRetCD.Success;
+                    return VpuType.Ver25;
                 }
 
                 ICVApplication.AppLogger.Debug("#*#*#*#*# TryConnect-VPU : _tryConnectionToV25 (Try-NoAuthConnect)");
@@ -742,7 +743,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                             if (response == null || response.Length < 1)
                             {
                                 retDetail = VPUNetConnectRetCD.NGConnect;
-                                return VpuType.none;
+                                return VpuType.Unknown;
                             }
 
                             // Without authentication, the link is accepted only when the version
@@ -750,7 +751,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                             if (response[0] != "499")
                             {
                                 retDetail = VPUNetConnectRetCD.NGConnect;
-                                return VpuType.none;
+                                return VpuType.Unknown;
                             }
 
                             // 接続成功
@@ -761,10 +762,10 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                             // 通信経路を記録する
                             _precedeVPUConnectRoute = rt;
 
-                            aplActXRcvr.VPUNet_IndicatorNotify_OccupiedState(actXKey, VPUOccupiedState.OccupiedState_Release);
+                            aplActXRcvr.VPUNet_IndicatorNotify_OccupiedState(actXKey, VPUOccupiedState.Clear);
 
-                            retDetail = VPUNetConnectRetCD.OKConnect;
-                            return VpuType.V25;
+                            retDetail = VPUNetConnectRetCD.Success;
+                            return VpuType.Ver25;
                         }
                     // The busy reply follows the same wait-and-retry rule as 405 above.
                     case 400:
@@ -772,14 +773,14 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                             // ビジーエラー
                             // 切断処理は不要とする
                             // この場合もリトライ処理を行う
-                            aplActXRcvr.VPUNet_IndicatorNotify_OccupiedState(actXKey, VPUOccupiedState.OccupiedState_Occupied);
+                            aplActXRcvr.VPUNet_IndicatorNotify_OccupiedState(actXKey, VPUOccupiedState.Occupied);
                             UtilFunc.SleepWithDoEvents(_connectRetryInterval);
 
                             //非同期呼び出しの場合は抜ける
                             if (isASyncCall)
                             {
-                                retDetail = VPUNetConnectRetCD.NGConnectRetry;
-                                return VpuType.none;
+                                retDetail = VPUNetConnectRetCD.Occupied;
+                                return VpuType.Unknown;
                             }
                             continue;
                         }
@@ -793,7 +794,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 #endregion
             }
 
-            return VpuType.none;
+            return VpuType.Unknown;
         }
 
         private BWCScanInfo _searchedBWC(bool boNoLog)
@@ -901,7 +902,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         /// </summary>
         private void chkNotifyCommand(ClientType clientType, string[] notifyParam, ref WaitNotifyStatus waitStatus)
         {
-            if (clientType == ClientType.BE)
+            if (clientType == ClientType.Backend)
             {
                 waitStatus = WaitNotifyStatus.WaitStatus_END;
                 return;
@@ -1185,7 +1186,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                     continue;
                 }
 
-                VPUConnectRoute connType = VPUConnectRoute.VPU;
+                VPUConnectRoute connType = VPUConnectRoute.Wired;
                 string _desc = (string)mo["Description"];
                 // Adapters with no matching description, and every non-wireless type, count as the
                 // VPU route. Only wireless adapters become OFFLINE.
@@ -1194,7 +1195,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                     NetworkInterfaceType _type = (NetworkInterfaceType)networkInfo[_desc];
                     if (_type == NetworkInterfaceType.Wireless80211)
                     {
-                        connType = VPUConnectRoute.OFFLINE;
+                        connType = VPUConnectRoute.Wireless;
                     }
                 }
 
@@ -1242,28 +1243,28 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 
                     switch (connType)
                     {
-                        case VPUConnectRoute.VPU:
+                        case VPUConnectRoute.Wired:
                             vpuAddress.Add(new VPUScanAddress(connType, broadCast, _ip[i], _subnet[i]));
                             break;
-                        case VPUConnectRoute.OFFLINE:
+                        case VPUConnectRoute.Wireless:
                             ofLine.Add(new VPUScanAddress(connType, broadCast, _ip[i], _subnet[i]));
                             break;
                     }
                 }
             }
-            vpuAddress = sortBroadcastAddress(vpuAddress, VPUConnectRoute.VPU);
-            ofLine = sortBroadcastAddress(ofLine, VPUConnectRoute.OFFLINE);
+            vpuAddress = sortBroadcastAddress(vpuAddress, VPUConnectRoute.Wired);
+            ofLine = sortBroadcastAddress(ofLine, VPUConnectRoute.Wireless);
 
             List<VPUScanAddress> broadcast = new List<VPUScanAddress>();
             // The route of the last successful connect is scanned first. Any other route value
             // leaves the list empty, which leads to the default below.
             switch (precedeRoute)
             {
-                case VPUConnectRoute.VPU:
+                case VPUConnectRoute.Wired:
                     broadcast.AddRange(vpuAddress);
                     broadcast.AddRange(ofLine);
                     break;
-                case VPUConnectRoute.OFFLINE:
+                case VPUConnectRoute.Wireless:
                     broadcast.AddRange(ofLine);
                     broadcast.AddRange(vpuAddress);
                     break;
@@ -1273,7 +1274,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             {
                 ICVApplication.AppLogger.Warn("broadcast.Count=0 ... Default value added.");
                 // This is a last-resort full broadcast with no FE address and no mask.
-                broadcast.Add(new VPUScanAddress(VPUConnectRoute.VPU, "255.255.255.255", null));
+                broadcast.Add(new VPUScanAddress(VPUConnectRoute.Wired, "255.255.255.255", null));
             }
 
             return broadcast;
@@ -1286,10 +1287,10 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             string[] sort;
             switch (route)
             {
-                case VPUConnectRoute.VPU:
+                case VPUConnectRoute.Wired:
                     sort = new string[] { "10.216.217.255", "172.24.217.255", "192.168.217.255", "192.168.10.255" };
                     break;
-                case VPUConnectRoute.OFFLINE:
+                case VPUConnectRoute.Wireless:
                     sort = new string[] { "10.216.218.255", "172.24.218.255", "192.168.218.255", "192.168.11.255" };
                     break;
                 default:

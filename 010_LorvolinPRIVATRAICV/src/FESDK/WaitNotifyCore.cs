@@ -20,7 +20,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         
         protected bool isDispose = true;
 
-        protected ClientType client = ClientType.PC;
+        protected ClientType client = ClientType.Unknown;
 
         #region Wrapper
         public struct MSG
@@ -128,7 +128,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         /// </summary>
         public ResultCode WaitNotify(out string[] notifyParam, Int32 timeout, params string[] waitingNotify)
         {
-            return WaitNotify(out notifyParam, timeout, client == ClientType.FE ? true : false, waitingNotify);
+            return WaitNotify(out notifyParam, timeout, client == ClientType.Frontend ? true : false, waitingNotify);
         }
 
         private ResultCode WaitNotify(out string[] notifyParam, Int32 timeout, bool checkAlive, params string[] waitingNotify)
@@ -164,13 +164,13 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                             {
                                 if (notifyParam[1] == notify[1])
                                 {
-                                    return ResultCode.SUCCESS;
+                                    return ResultCode.Success;
                                 }
                             }
                             else
                             {
                                 // 通知node1需要核对、通知node2不需要核对
-                                return ResultCode.SUCCESS;
+                                return ResultCode.Success;
                             }
                         }
                     }
@@ -238,7 +238,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             notifyParam = null;
             try
             {
-                if (client != ClientType.FE)
+                if (client != ClientType.Frontend)
                 {
                     return WaitNotify(out notifyParam, timeout, new string[] { waitingNotify });
                 }
@@ -261,7 +261,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                             {
                                 if (notifyParam[2] == waitingNotify)
                                 {
-                                    return ResultCode.SUCCESS;
+                                    return ResultCode.Success;
                                 }
                             }
                         }

@@ -10,6 +10,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
     using System.Threading;
     using Lorvolin.PRIVATRA.ICV.SDK.SSD;
     using System.Windows.Forms;
+    using UtilFunc = Lorvolin.PRIVATRA.ICV.COMMON.UtilFunc;
 
     /// <summary>
     /// ICVActiveXAPIImpl
@@ -3405,8 +3406,8 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
             {
                 // IN OUT パラメータの初期化
                 string ipAddress = inIpAddress;
-                ResultCode resultCode = ResultCode.API_SUCCESS;
-                VPUNetConnectRetCD retCd = VPUNetConnectRetCD.SUCCESS;
+                ResultCode resultCode = ResultCode.Success;
+                VPUNetConnectRetCD retCd = VPUNetConnectRetCD.Success;
                 // Connect may block while it retries. Running inside Post keeps this entry point
                 // from waiting on it.
                 VpuType connectedVPUType = RecorderNet._vpuNet.Connect(authInfo, evVersion, ref ipAddress, port, systemName, client, true, isFirstCall, out resultCode, out retCd);
@@ -5537,7 +5538,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
             string[] response;
             // Only a progress update carries the remaining count. Every other type sends just the
             // command and the type name.
-            if (type == BWCmk4ProgressType.PROGRESS_UPDATE)
+            if (type == BWCmk4ProgressType.REMAIN)
             {
                 response = BWCNet_SendRequest(new string[] { "PIRequest", "BWUploadProgress", type.ToString(), remain.ToString() });
             }
@@ -5560,7 +5561,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
             switch (response[0])
             {
                 case "200":
-                    return ResultCode.API_SUCCESS;
+                    return ResultCode.Success;
                 case "400":
                 case "450":
                     ICVApplication.AppLogger.Error("BWCRequest_BWUploadProgress response[0]={0} {1}", response[0], ResultCode.API_FAIL.ToString());
@@ -5708,10 +5709,10 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
                 // other view type falls through with 0, the same as full screen.
                 switch (viewMode)
                 {
-                    case ViewAreaType.VIEWAREATYPE_ALL:             // 全画面
+                    case ViewAreaType.Normal:             // 全画面
                         outViewMode = 0;
                         break;
-                    case ViewAreaType.VIEWAREATYPE_TWOHALF_NORMAL:  // 左右分割
+                    case ViewAreaType.Panoramic:  // 左右分割
                     case ViewAreaType.VIEWAREATYPE_TWOHALF_ROTATE:    //　垂直は左右分割を利用することに制限変更
                         outViewMode = 1;
                         break;

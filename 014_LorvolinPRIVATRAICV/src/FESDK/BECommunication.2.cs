@@ -5,12 +5,12 @@ using Lorvolin.PRIVATRA.ICV.NETWORK;
 using Lorvolin.PRIVATRA.ICV.NETWORK.Base;
 using Lorvolin.PRIVATRA.ICV.SDK;
 using Lorvolin.PRIVATRA.ICV.Utility;
-using Lorvolin.PRIVATRA.ICV.Utility.VPU;
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net.NetworkInformation;
 using System.Windows;
+using UpdateVersion_Parser = Lorvolin.PRIVATRA.ICV.SDK.UpdateVersion_Parser;
 
 namespace Lorvolin.PRIVATRA.ICV.FESDK
 {

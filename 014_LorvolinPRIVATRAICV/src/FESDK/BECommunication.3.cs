@@ -16,8 +16,6 @@ using AuthorScript;
 
 using Lorvolin.PRIVATRA.ICV.APFW.Core;
 
-using Lorvolin.PRIVATRA.ICV.BESDK.Def;
-using Lorvolin.PRIVATRA.ICV.BESDK.NetWork;
 
 using Lorvolin.PRIVATRA.ICV.NETWORK;
 using Lorvolin.PRIVATRA.ICV.NETWORK.ErrorID;
@@ -26,12 +24,6 @@ using Lorvolin.PRIVATRA.ICV.NETWORK.Base;
 using Lorvolin.PRIVATRA.ICV.SDK;
 
 using Lorvolin.PRIVATRA.ICV.Utility;
-using Lorvolin.PRIVATRA.ICV.Utility.LogUtil;
-using Lorvolin.PRIVATRA.ICV.Utility.LogUtil.LogState;
-using Lorvolin.PRIVATRA.ICV.Utility.Def;
-using Lorvolin.PRIVATRA.ICV.Utility.Storage;
-using Lorvolin.PRIVATRA.ICV.Utility.Timer;
-using Lorvolin.PRIVATRA.ICV.Utility.Encoding;
 
 
 using System.CodeDom.Compiler;
@@ -131,7 +123,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                             sendfilelist = new string[uploadfilelist.Length];
                             hddBufferedFolder = tmpFolder;
 
-                            if ((int)downloadVideo.Init(uploadfilelist, hddBufferedFolder, videoTransfer) != (int)Result.Success)
+                            if ((int)downloadVideo.Init(uploadfilelist, hddBufferedFolder, videoTransfer) != (int)ResultCode.Success)
                             {
                                 throw new Exception("Cannot download files from VPU.");
                             }
@@ -187,7 +179,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 
                             if (RecorderStatus.Recording == status)
                             {
-                                if ((UploadDuringRecording)this.vpuControl.GetUploadDuringRec() == UploadDuringRecording.OFF)
+                                if ((SwitchValueDefaultOff)this.vpuControl.GetUploadDuringRec() == SwitchValueDefaultOff.Off)
                                 {
                                     vpuControl.Callback.Invoke(NotifyCode.FileUpload, new object[] { ResultCode.FileUploadForRecording, uploadfilelist[0] });
                                     return;
@@ -260,7 +252,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 MetaInfo info = new MetaInfo();
                 info.Mask = 1L;
                 StreamFiles files = sendfileinfo.Files;
-                if ((int)this.VPUControl.GetMetaInfo(files.BookmarkFile, ref info) != (int)Result.Success)
+                if ((int)this.VPUControl.GetMetaInfo(files.BookmarkFile, ref info) != (int)ResultCode.Success)
                 {
                     ICVApplication.AppLogger.Error(files.BookmarkFile);
                     return;
@@ -324,12 +316,12 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 info.Mask = 16L;
 
                 // 取得
-                if ((int)this.vpuControl.GetMetaInfo(sendlist[0], ref info) != (int)Result.Success)
+                if ((int)this.vpuControl.GetMetaInfo(sendlist[0], ref info) != (int)ResultCode.Success)
                 {
                     // 録画中 かつ ストリーム送信権の取得が必要
-                    if ((Result.Success != this.vpuControl.GetRecorderStatus(out status)) ||
+                    if ((ResultCode.Success != this.vpuControl.GetRecorderStatus(out status)) ||
                         ((RecorderStatus.Recording == status) &&
-                         ((UploadDuringRecording)this.vpuControl.GetUploadDuringRec() == UploadDuringRecording.OFF)))
+                         ((SwitchValueDefaultOff)this.vpuControl.GetUploadDuringRec() == SwitchValueDefaultOff.Off)))
                     {
                         throw new Exception("Cannot get the hashcode.");
                     }

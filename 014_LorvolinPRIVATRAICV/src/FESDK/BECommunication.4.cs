@@ -3,7 +3,6 @@ using Lorvolin.PRIVATRA.ICV.NETWORK.Base;
 using Lorvolin.PRIVATRA.ICV.NETWORK.ErrorID;
 using Lorvolin.PRIVATRA.ICV.SDK;
 using Lorvolin.PRIVATRA.ICV.Utility;
-using Lorvolin.PRIVATRA.ICV.VpuSettingLib.NetworkSettingLib;
 using System;
 using System.IO;
 using System.Runtime.CompilerServices;

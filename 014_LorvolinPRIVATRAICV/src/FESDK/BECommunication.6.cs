@@ -298,15 +298,15 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 				//   - Analog Audio 2 ->    GetAudioInput(1)
 				//   - Analog Audio 3 ->    GetAudioInput(2)
 				//   - Analog Audio 4 ->    GetAudioInput(3)
-				hdInfo_Legacy.AnalogAudio1Enabled = ((AudioAllocationInfo.AudioInputSource)audioAllocationInfo.GetAudioInput(0) == AudioAllocationInfo.AudioInputSource.WMic) ? "2" :
-								   ((AudioAllocationInfo.AudioInputSource)audioAllocationInfo.GetAudioInput(0) == AudioAllocationInfo.AudioInputSource.Mic) ? "1" : "0";
+				hdInfo_Legacy.AnalogAudio1Enabled = ((AudioInputSource)audioAllocationInfo.GetAudioInput(0) == AudioInputSource.WMic) ? "2" :
+								   ((AudioInputSource)audioAllocationInfo.GetAudioInput(0) == AudioInputSource.Mic) ? "1" : "0";
 				// The audio codes are WMic to "2", Mic to "1", and any other source to "0".
-				hdInfo_Legacy.AnalogAudio2Enabled = ((AudioAllocationInfo.AudioInputSource)audioAllocationInfo.GetAudioInput(1) == AudioAllocationInfo.AudioInputSource.WMic) ? "2" :
-								   ((AudioAllocationInfo.AudioInputSource)audioAllocationInfo.GetAudioInput(1) == AudioAllocationInfo.AudioInputSource.Mic) ? "1" : "0";
-				hdInfo_Legacy.AnalogAudio3Enabled = ((AudioAllocationInfo.AudioInputSource)audioAllocationInfo.GetAudioInput(2) == AudioAllocationInfo.AudioInputSource.WMic) ? "2" :
-								   ((AudioAllocationInfo.AudioInputSource)audioAllocationInfo.GetAudioInput(2) == AudioAllocationInfo.AudioInputSource.Mic) ? "1" : "0";
-                hdInfo_Legacy.AnalogAudio4Enabled = ((AudioAllocationInfo.AudioInputSource)audioAllocationInfo.GetAudioInput(3) == AudioAllocationInfo.AudioInputSource.WMic) ? "2" :
-                                   ((AudioAllocationInfo.AudioInputSource)audioAllocationInfo.GetAudioInput(3) == AudioAllocationInfo.AudioInputSource.Mic) ? "1" : "0";
+				hdInfo_Legacy.AnalogAudio2Enabled = ((AudioInputSource)audioAllocationInfo.GetAudioInput(1) == AudioInputSource.WMic) ? "2" :
+								   ((AudioInputSource)audioAllocationInfo.GetAudioInput(1) == AudioInputSource.Mic) ? "1" : "0";
+				hdInfo_Legacy.AnalogAudio3Enabled = ((AudioInputSource)audioAllocationInfo.GetAudioInput(2) == AudioInputSource.WMic) ? "2" :
+								   ((AudioInputSource)audioAllocationInfo.GetAudioInput(2) == AudioInputSource.Mic) ? "1" : "0";
+                hdInfo_Legacy.AnalogAudio4Enabled = ((AudioInputSource)audioAllocationInfo.GetAudioInput(3) == AudioInputSource.WMic) ? "2" :
+                                   ((AudioInputSource)audioAllocationInfo.GetAudioInput(3) == AudioInputSource.Mic) ? "1" : "0";
 
 				// RecordInfo
 				//   - Recording Mode                       ->    RecordInfo.BackgroundRecMod

@@ -1,5 +1,4 @@
 using System;
-using Lorvolin.PRIVATRA.ICV.BESDK;
 
 namespace Lorvolin.PRIVATRA.ICV.FESDK {
 	/// <summary>

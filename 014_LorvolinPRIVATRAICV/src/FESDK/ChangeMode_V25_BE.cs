@@ -1,7 +1,3 @@
-using Lorvolin.PRIVATRA.ICV.BESDK;
-using Lorvolin.PRIVATRA.ICV.BESDK.AvailableSpaceItems;
-using Lorvolin.PRIVATRA.ICV.BESDK.ConfigurationItems;
-using Lorvolin.PRIVATRA.ICV.BESDK.ToolObjects;
 using Lorvolin.PRIVATRA.ICV.FESDK;
 
 namespace Lorvolin.PRIVATRA.ICV.FESDK

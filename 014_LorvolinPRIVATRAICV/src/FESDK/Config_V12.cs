@@ -2016,10 +2016,10 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 
         private void invalidCharacterToSpace(ref OfficerNameInfo nameInfo)
         {
-            nameInfo.Id = SPK.UtilFunc.IncorrectCharacterForVpuToSpace(nameInfo.Id);
-            nameInfo.FirstName = SPK.UtilFunc.IncorrectCharacterForVpuToSpace(nameInfo.FirstName);
-            nameInfo.MiddleName = SPK.UtilFunc.IncorrectCharacterForVpuToSpace(nameInfo.MiddleName);
-            nameInfo.LastName = SPK.UtilFunc.IncorrectCharacterForVpuToSpace(nameInfo.LastName);
+            nameInfo.Id = UtilFunc.IncorrectCharacterForVpuToSpace(nameInfo.Id);
+            nameInfo.FirstName = UtilFunc.IncorrectCharacterForVpuToSpace(nameInfo.FirstName);
+            nameInfo.MiddleName = UtilFunc.IncorrectCharacterForVpuToSpace(nameInfo.MiddleName);
+            nameInfo.LastName = UtilFunc.IncorrectCharacterForVpuToSpace(nameInfo.LastName);
         }
 
         #endregion
@@ -2671,8 +2671,8 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                         value = value.Substring(0, 99);
                     }
 
-                    value = SPK.UtilFunc.InvalidCharacterToSpace(value);
-                    value = SPK.UtilFunc.TrimAllSpace(value);
+                    value = UtilFunc.InvalidCharacterToSpace(value);
+                    value = UtilFunc.TrimAllSpace(value);
 
                     int i;
                     for (i = 0; i < tagList.Count; i++)
@@ -2977,7 +2977,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                         {
                             value = value.Substring(0, maxLengthTable[fieldNo]);
                         }
-                        value = SPK.UtilFunc.InvalidCharacterToSpace(value);
+                        value = UtilFunc.InvalidCharacterToSpace(value);
                         i = 0;
                         for (i = 0; i < list.Count; i++)
                         {

@@ -4,6 +4,7 @@ using System.Security.AccessControl;
 using System.Security.Principal;
 using Lorvolin.PRIVATRA.ICV.COMMON;
 using Lorvolin.PRIVATRA.ICV.SDK;
+using Lorvolin.PRIVATRA.ICV.Utility;
 
 namespace Lorvolin.PRIVATRA.ICV.FESDK
 {
@@ -24,6 +25,58 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         public Config_V20(IVpuControl vpu, IICVActiveXAPI activeX, string actXKey)
             : base(vpu, activeX, actXKey)
         {
+        }
+
+        /// <summary>
+        /// 警察官情報登録(リストを読み込み、VPU向けのリストファイルを作成して反映する)
+        /// </summary>
+        /// <param name="srcFilePath">インポート元リストのフルパス</param>
+        /// <param name="errMsg">エラー出力</param>
+        /// <param name="officerMax">登録MAX件数</param>
+        /// <returns>成功／失敗</returns>
+        protected ResultCode RegisterOfficer(string srcFilePath, out string errMsg, int officerMax)
+        {
+            OfficerNameList nameList;
+            ResultCode ret = GetOfficerList(srcFilePath, out nameList, out errMsg, officerMax);
+            if (ResultCode.Success != ret)
+            {
+                return ret;
+            }
+
+            // ファイル作成用TEMPフォルダ作成
+            string tempFolderPath = GetTempFolder();
+            string fileName = Path.Combine(tempFolderPath, "wofficer.txt");
+            try
+            {
+                ret = CreateOfficerListFile(nameList, fileName, officerMax);
+                if (ResultCode.Success != ret)
+                {
+                    return ret;
+                }
+                return RegisterOfficerFile(fileName);
+            }
+            finally
+            {
+                DirFileUtil.DeleteFile(fileName);
+                DirFileUtil.DeleteDirectory(tempFolderPath);
+            }
+        }
+
+        /// <summary>
+        /// 警察官リストファイル反映
+        /// </summary>
+        /// <returns>反映結果</returns>
+        protected virtual ResultCode RegisterOfficerFile(string path)
+        {
+            return ResultCode.NotSupportMethod;
+        }
+
+        /// <summary>
+        /// レーダーガン登録(件数指定)
+        /// </summary>
+        protected ResultCode RegisterRadarGun(string[] srcFilePath, int max)
+        {
+            return base.RegisterRadarGun(srcFilePath);
         }
 
         /// <summary>

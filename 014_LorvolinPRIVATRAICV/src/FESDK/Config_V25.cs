@@ -17,6 +17,7 @@ using Lorvolin.PRIVATRA.ICV.SDK;
 using Lorvolin.PRIVATRA.ICV.Encryptions;
 using Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary;
 using Lorvolin.PRIVATRA.ICV.Utility;
+using UpdateVersion_Parser = Lorvolin.PRIVATRA.ICV.SDK.UpdateVersion_Parser;
 
 namespace Lorvolin.PRIVATRA.ICV.FESDK
 {

@@ -1,5 +1,5 @@
 using System;
-using Encryptions;
+using Lorvolin.PRIVATRA.ICV.Encryptions;
 using System.Xml.Serialization;
 using System.Reflection;
 

@@ -54,7 +54,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             set { irMode = value; }
         }
 
-        public FactorySetting.InitSwitchValue[] AudioRec
+        public InitSwitchValue[] AudioRec
         {
             get { return audioRec; }
             // The setter replaces the array, so a different length or null can be stored.

@@ -157,7 +157,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                     else
                     newFilePath = vpuControl.ConvertInternalPathToInCarVideoXPath((string)urls[i], false);
                     
-                    fileSize[i] = inCarVideoX.FsGetSizeD(actXKey, newFilePath);
+                    fileSize[i] = (long)inCarVideoX.FsGetSizeD(actXKey, newFilePath);
                     // A failed size query returns a negative value that is added into the total as
                     // is.
                     totalFileLength += fileSize[i];
@@ -447,7 +447,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                         long size = fileSize[currentImportFileIndex];
                         if (size < 0)
                         {
-                            size = inCarVideoX.FsGetSizeD(actXKey, inputPath);
+                            size = (long)inCarVideoX.FsGetSizeD(actXKey, inputPath);
                             if (size < 0)
                             {
                                 inCarVideoX.FsWriteClose(actXKey, fw_filepath);

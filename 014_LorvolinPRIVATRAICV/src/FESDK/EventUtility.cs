@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Lorvolin.PRIVATRA.ICV.BESDK;
 using Lorvolin.PRIVATRA.ICV.EventPathLib;
 using System.IO;
 

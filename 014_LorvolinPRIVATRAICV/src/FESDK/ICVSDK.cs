@@ -1,5 +1,5 @@
 using System;
-using amcs;
+using Lorvolin.PRIVATRA.ICV.BES.Base;
 using Lorvolin.PRIVATRA.ICV.FESDK.DVD;
 using System.Reflection;
 using System.Runtime.InteropServices;
@@ -237,6 +237,8 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK {
 		NotFoundUserTag = 20067,
 		FatalError = 20068,
 		Error = 20069,
+		/// <summary>結果未確定(Errorと同じ値)</summary>
+		Unknown = Error,
 
 		/// <summary>エンコード中なのでDVDオーサリングモードにモードチェンジが出来ない</summary>
 		CannotModeChangeForDVDBurn = 20070,
@@ -373,6 +375,28 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK {
 		/// 未参照のファイルのアップロードをスキップ（VCF41P使用のみ）
 		/// </summary>
 		FileUploadSkip_VCF41P = 20323,
+		/// <summary>録画器通信(WaitNotify/ActiveXプロセス)の結果</summary>
+		MissingParameter = 20400,
+		Unexpected = 20401,
+		RemoteCallFailure = 20402,
+		SendRequestFailed = 20403,
+		NG = 20404,
+		API_FAIL = 20405,
+		API_CONNECT_LAN = 20406,
+		API_ACTX_NOT_CREATED = 20407,
+		EXIST_BWC_INSTANCE = 20408,
+		VPU_NET_RECIEVE_FAILURE = 20409,
+		RECORDER_ERROR = 20410,
+		RECORDER_BM_FAIL = 20411,
+		Decline = 20412,
+		BusyOrTransition = 20413,
+		MaxBookmarkReached = 20414,
+		MissBookmarkError = 20415,
+		EvtMgrBookmarkFailure = 20416,
+		FEDeleteLogsError = 20417,
+		WriteDRMFileFailed = 20418,
+		UpdateFailed = 20419,
+		PINotifyVS_Eve05 = 20420,
 
 		/// <summary>
 		/// This closes the SDK error band. New SDK-side codes must stay below this value so range
@@ -616,6 +640,41 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK {
 		/// <summary>ファームアップタイムアウト</summary>
 		FirmUpTimeOut = 34434,
 		GetNewFEMsiFile = 34500,
+		/// <summary>録画器・BWCの応答エラー</summary>
+		RecorderBusyError = 34600,
+		RecorderAccessDenied = 34601,
+		RecorderAreaAccessDenied = 34602,
+		RecorderCarIDAccessDenied = 34603,
+		RecorderCarIDRecieveError = 34604,
+		RecorderCarIDratioError = 34605,
+		RecorderCopySettingError = 34606,
+		RecorderDeleteDataError = 34607,
+		RecorderFAMountError = 34608,
+		RecorderFormatAccessDenied = 34609,
+		RecorderFormatFailed = 34610,
+		RecorderFormatMemoryFailed = 34611,
+		RecorderFormatTypeParameterError = 34612,
+		RecorderKeepTimeShiftError = 34613,
+		RecorderNetworkExtraInfoFailure = 34614,
+		RecorderNetworkInfoFailure = 34615,
+		RecorderSDCardFullError = 34616,
+		RecorderShiftCodeAccessDenied = 34617,
+		RecorderShiftCodeRecieveError = 34618,
+		RecorderSlotCodeParameterError = 34619,
+		RecorderTitleBarAccessDenied = 34620,
+		RecorderTitleBarRecieveError = 34621,
+		RecorderUSBCardIsRecordingError = 34622,
+		RecorderUserIDAccessDenied = 34623,
+		RecorderUserIDRecieveError = 34624,
+		RecorderUserIDratioError = 34625,
+		BWCBusyError = 34626,
+		BWCKeepTimeShiftError = 34627,
+		RETimeoutError = 34628,
+		VUPFailedError = 34629,
+		VUPGAPathDetectionError = 34630,
+		VPUFailToFSNotAccess = 34631,
+		VPUFailToTempFolderAccessError = 34632,
+		VPUFailToTempFolderFileOutput = 34633,
 		/// <summary>
 		/// This closes the VPU error band. It must stay above every VPU code listed before it.
 		/// </summary>
@@ -725,6 +784,31 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK {
 		/// This closes the DVD result band. New disc-writing codes must stay below it.
 		/// </summary>
 		__EndDVDError = 49999,
+		// UI (012) result codes with no counterpart above
+		CannotFindPlayFileAudioTrack,
+		CannotPlayFileAudioTrack,
+		CannotPlayRecordSolidRecFile,
+		ClassifyInProgress,
+		DB_EXEC_ERR,
+		Error_Classify_BookmarkOverlap,
+		Error_Classify_QueryFailure,
+		Error_Classify_TimeOverlap_Classify,
+		Error_CreateSnapShot_TempFileCreate,
+		Error_Email_ImportSnapshotSettingError,
+		Error_Email_SendSnapshotError,
+		Error_Email_SnapshotNotFound,
+		Error_FileAlreadyPlaying,
+		Error_FileNameFormatIncorrect,
+		Error_SnapshotListError,
+		FE_RESULT_FILE_NOT_FOUND,
+		FMS_CMD_ERR,
+		FeAccessFileNotFound,
+		FeFE_PLAYBACK_RESULT_CODE_NOCONTENTSPLAYING,
+		FeOpenFileFailed,
+		FeReadFileError,
+		PLAYMODE_ARCHiVEDATA_NOTFOUND,
+		PLAYMODE_ARCHiVEDATA_NOTFOUND_SDONLY,
+		PLAYMODE_CALLERRCV_MP4_CANCEL,
 	}
 
 	/// <summary>
@@ -847,6 +931,8 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK {
 		On = 0,
 		/// <summary>1:Off</summary>
 		Off = 1,
+		/// <summary>Onと同じ</summary>
+		ON = On,
 	}
 
 	/// <summary>
@@ -1054,6 +1140,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK {
 		Panoramic = 1,
 		Main_Partial = 2,
 		Sub_Partial = 3,
+		VIEWAREATYPE_TWOHALF_ROTATE = 4,
 	}
 
 	public enum ViewQuality {
@@ -1079,8 +1166,23 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK {
 		/// <summary>VPU2.０</summary>
 		Ver20 = 3,
 
+		/// <summary>VPU3.０ (X3コントロールを使う最後の種別)</summary>
+		Ver30 = 4,
+
 		/// <summary>VPU2.５</summary>
-		Ver25 = 4,
+		Ver25 = 5,
+
+		versionVPU32 = 6,
+		RE = 7,
+		FE = 8,
+		AVV = 9,
+		BWC = 10,
+		InCarVideoXS = 11,
+		// VPU3.0 and the recorder model codes that the UI (012) compares against
+		L02,
+		L03,
+		N01,
+		Common4,
 	}
 
 	/// <summary>

@@ -710,8 +710,8 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         ResultCode StartOSDWH(DVD.OSDInfo info, int width, int height);
         ResultCode StartOSD(DVD.OSDInfo info);
         ResultCode StopOSD();
-        ResultCode SetOsdDataInfo(List<DVD.OSDDataInfo> osddatalist);
-        ResultCode SetOsdPosition(DVD.OSDPosition pos, bool updateView);
+        ResultCode SetOsdDataInfo(List<Lorvolin.PRIVATRA.ICV.BES.Base.OSDDataInfo> osddatalist);
+        ResultCode SetOsdPosition(Lorvolin.PRIVATRA.ICV.BES.Base.OSDPosition pos, bool updateView);
         ResultCode ChangeVideo(int select, bool updateView);
         ResultCode DownloadThumbnailFiles(int limitSize, string source, string destination, out string metaFile, out MetaInfo metaInfo);
         /// <summary>
@@ -719,8 +719,8 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         /// any wider handle or pointer value before passing it.
         /// </summary>
         void NotifyOwnerMessage(int hwnd, int uMsg, int wParam, int lParam);
-        string DriveNameCreate(DVD.DVDBurnDeviceInformation info);
-        ResultCode EnumDeviceInfoList(out List<DVD.DVDBurnDeviceInformation> list);
+        string DriveNameCreate(Lorvolin.PRIVATRA.ICV.BES.Base.DVDBurnDeviceInformation info);
+        ResultCode EnumDeviceInfoList(out List<Lorvolin.PRIVATRA.ICV.BES.Base.DVDBurnDeviceInformation> list);
         /// <summary>
         /// The Windows Forms control is passed in together with the settings, so the burn has a UI
         /// control available while it runs.

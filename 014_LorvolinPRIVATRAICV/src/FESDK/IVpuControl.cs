@@ -991,5 +991,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 		Resolution_3840x1080 = 8,
 		Resolution_2560x720 = 9,
 		Nothing = 10,
+		RGB_1920_X_720 = 11,
+		RGB_1888_X_720 = 12,
 	}
 }

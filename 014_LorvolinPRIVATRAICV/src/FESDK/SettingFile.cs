@@ -92,6 +92,8 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
     [System.Reflection.Obfuscation(Exclude = false, Feature = "-rename")]
     public class CameraInfoVer25 : CameraInfo
     {
+        private const int MAX_CAMERA_CH = 5;
+
         // カメラミラー設定（その他１）
         private SwitchValue _mirrorOther1;
         // カメラミラー設定（その他２〜４）
@@ -505,6 +507,8 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
     [System.Reflection.Obfuscation(Exclude = false, Feature = "-rename")]
     public class DefaultInfoVer25 : DefaultInfo
     {
+        private const int MAX_CAMERA_CH = 5;
+
         private InitSwitchValue[] _cameraRec;
         private InitSwitchValue _frontCameraLED;
         private InitSwitchValue _rearCameraLED;
@@ -546,6 +550,8 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
     [System.Reflection.Obfuscation(Exclude = false, Feature = "-rename")]
     public class RecordInfoVer25 : RecordInfo
     {
+        private const int MAX_CAMERA_CH = 5;
+
         private SwitchValue[] _recChannelSelectCamera;
         private SwitchValue[] _recChannelSelectAudio;
         private SwitchValue[] _backgroundChannelSelectCamera;
@@ -831,6 +837,8 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
     [System.Reflection.Obfuscation(Exclude = false, Feature = "-rename")]
     public class SystemInfoVer25 : SystemInfo
     {
+        private const int MAX_CAMERA_CH = 5;
+
         private Int32 recorderOperatingTime;  //IPC動作時間
         private Int32 fanOperatingTime;       //FAN動作時間
         private ServiceCameraInfo[] serviceCameraInfo;

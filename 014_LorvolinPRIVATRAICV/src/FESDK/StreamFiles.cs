@@ -365,6 +365,14 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         }
 
         /// <summary>
+        /// リストア済み(またはリストア不要)のストリーム、メタ、ブックマークの組
+        /// </summary>
+        public StreamFiles(string stream, string meta, string bookmark)
+            : this(stream, meta, bookmark, null, null, false, null, null, false)
+        {
+        }
+
+        /// <summary>
         /// 本オブジェクトを指定した値で初期化
         /// </summary>
         /// <param name="stream">ストリームファイル</param>

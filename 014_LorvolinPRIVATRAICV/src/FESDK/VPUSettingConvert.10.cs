@@ -9,7 +9,6 @@ using System.Windows.Interop;
 using Lorvolin.PRIVATRA.ICV.COMMON;
 using Lorvolin.PRIVATRA.ICV.FESDK;
 using Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary;
-using BESDK.UHFSelect;
 namespace Lorvolin.PRIVATRA.ICV.FESDK {
     /// <summary>
     /// VPU設定ファイルのMk2.5→Mk3の変換クラスです(VideoProcess用)

@@ -1,6 +1,6 @@
 using System;
 
-using GPIInfoVer25 = Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary.GPIInfoVer25;
+using GPIInfoVer25 = Lorvolin.PRIVATRA.ICV.FESDK.GPIInfoVer25;
 
 namespace Lorvolin.PRIVATRA.ICV.FESDK
 {

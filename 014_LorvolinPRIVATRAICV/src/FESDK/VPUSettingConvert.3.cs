@@ -49,7 +49,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                             // argument. It therefore has the existing setting to work from
                             // whenever the unit's value cannot be mapped.
                             this._vpuSettingData.DefaultInfo.Backlight = this.convertInitSwitchValue(setting[0].BackLight.CaLast, this._vpuSettingData.DefaultInfo.Backlight);
-                            this._vpuSettingData.DefaultInfo.NightViewMode = this.convertInitNightViewMode(setting[0].NightView.CaLast, this._vpuSettingData.DefaultInfo.NightViewMode);
+                            this._vpuSettingData.DefaultInfo.NightViewMode = convertInitNightViewMode(setting[0].NightView.CaLast, this._vpuSettingData.DefaultInfo.NightViewMode);
                             this._vpuSettingData.DefaultInfo.IR = this.convertInitIROption(setting[0].IR.Mode.CaLast, this._vpuSettingData.DefaultInfo.IR);
                             this._vpuSettingData.DefaultInfo.FrontCameraLED = this.convertInitSwitchValue(setting[0].CameraRecLED.Front.CaLast, this._vpuSettingData.DefaultInfo.FrontCameraLED);
                             this._vpuSettingData.DefaultInfo.RearCameraLED = this.convertInitSwitchValue(setting[0].CameraRecLED.Back.CaLast, this._vpuSettingData.DefaultInfo.RearCameraLED);

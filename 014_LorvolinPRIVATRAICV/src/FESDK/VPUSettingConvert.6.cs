@@ -241,8 +241,8 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                         // pair that is not listed would still become 1280x720 at 6Mbps below level
                         // 2.
                         checkFrontCameraResolutionBitRate(ref tmpResoF1, ref tmpBitRateF1);
-                        this._vpuSetting.StreamSettings.Recording[i].Resolution = this.convertRecResolution(tmpResoF1);
-                        this._vpuSetting.StreamSettings.Recording[i].Bps = this.convertRecordingBps(tmpBitRateF1);
+                        this._vpuSetting.StreamSettings.Recording[i].Resolution = convertRecResolution(tmpResoF1);
+                        this._vpuSetting.StreamSettings.Recording[i].Bps = convertRecordingBps(tmpBitRateF1);
                         break;
 
                     case 2: //「カメラ2」
@@ -252,8 +252,8 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                         tmpBitRateO1 = info.BitRateOtherCamera1;
                         //強引ですが、再度、リクエストを防御、この上もしもしどころの怪奇現象はrootから
                         checkOtherCameraResolutionBitRate(ref tmpResoO1, ref tmpBitRateO1);
-                        this._vpuSetting.StreamSettings.Recording[i].Resolution = this.convertRecResolution(tmpResoO1);
-                        this._vpuSetting.StreamSettings.Recording[i].Bps = this.convertRecordingBps(tmpBitRateO1);
+                        this._vpuSetting.StreamSettings.Recording[i].Resolution = convertRecResolution(tmpResoO1);
+                        this._vpuSetting.StreamSettings.Recording[i].Bps = convertRecordingBps(tmpBitRateO1);
                         break;
 
                     case 3: //「カメラ3」
@@ -263,8 +263,8 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                         tmpBitRateO2 = info.BitRateOtherCamera2;
                         //強引ですが、再度、リクエストを防御、この上もしもしどころの怪奇現象はrootから
                         checkOtherCameraResolutionBitRate(ref tmpResoO2, ref tmpBitRateO2);
-                        this._vpuSetting.StreamSettings.Recording[i].Resolution = this.convertRecResolution(tmpResoO2);
-                        this._vpuSetting.StreamSettings.Recording[i].Bps = this.convertRecordingBps(tmpBitRateO2);
+                        this._vpuSetting.StreamSettings.Recording[i].Resolution = convertRecResolution(tmpResoO2);
+                        this._vpuSetting.StreamSettings.Recording[i].Bps = convertRecordingBps(tmpBitRateO2);
                         break;
 
                     case 4: //「カメラ4」
@@ -274,8 +274,8 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                         tmpBitRateO3 = info.BitRateOtherCamera3;
                         //強引ですが、再度、リクエストを防御、この上もしもしどころの怪奇現象はrootから
                         checkOtherCameraResolutionBitRate(ref tmpResoO3, ref tmpBitRateO3);
-                        this._vpuSetting.StreamSettings.Recording[i].Resolution = this.convertRecResolution(tmpResoO3);
-                        this._vpuSetting.StreamSettings.Recording[i].Bps = this.convertRecordingBps(tmpBitRateO3);
+                        this._vpuSetting.StreamSettings.Recording[i].Resolution = convertRecResolution(tmpResoO3);
+                        this._vpuSetting.StreamSettings.Recording[i].Bps = convertRecordingBps(tmpBitRateO3);
                         break;
 
                     case 5: //「カメラ5」
@@ -285,8 +285,8 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                         tmpBitRateO4 = info.BitRateOtherCamera4;
                         //強引ですが、再度、リクエストを防御、この上もしもしどころの怪奇現象はrootから
                         checkOtherCameraResolutionBitRate(ref tmpResoO4, ref tmpBitRateO4);
-                        this._vpuSetting.StreamSettings.Recording[i].Resolution = this.convertRecResolution(tmpResoO4);
-                        this._vpuSetting.StreamSettings.Recording[i].Bps = this.convertRecordingBps(tmpBitRateO4);
+                        this._vpuSetting.StreamSettings.Recording[i].Resolution = convertRecResolution(tmpResoO4);
+                        this._vpuSetting.StreamSettings.Recording[i].Bps = convertRecordingBps(tmpBitRateO4);
                         break;
                 }
 
@@ -301,7 +301,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 if (null == this._vpuSetting.StreamSettings.CameraIn[i])
                     this._vpuSetting.StreamSettings.CameraIn[i] = new CameraInSetting.CameraInValue();
                 this._vpuSetting.StreamSettings.CameraIn[i].Id.Value = i + 1;
-                this._vpuSetting.StreamSettings.CameraIn[i].Sw.SetValue(this.convertOnOff(info.CameraConnection[i]));
+                this._vpuSetting.StreamSettings.CameraIn[i].Sw.SetValue(convertOnOff(info.CameraConnection[i]));
             }
 
             // Names are written after the loop, which has already created all five CameraIn
@@ -392,7 +392,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 if (null == this._vpuSetting.StreamSettings.AudioIn[i])
                     this._vpuSetting.StreamSettings.AudioIn[i] = new AudioInSetting.AudioInValue();
                 this._vpuSetting.StreamSettings.AudioIn[i].Id.Value = i + 1;
-                this._vpuSetting.StreamSettings.AudioIn[i].Sw.SetValue(this.convertOnOff(info.AudioSelect[i]));
+                this._vpuSetting.StreamSettings.AudioIn[i].Sw.SetValue(convertOnOff(info.AudioSelect[i]));
             }
 
 
@@ -480,7 +480,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             if (null == this._vpuSetting.CameraSettings.CH[0].CameraRecLED.Back) this._vpuSetting.CameraSettings.CH[0].CameraRecLED.Back = new BackSetting();
             if (null == this._vpuSetting.CameraSettings.CH[0].AE) this._vpuSetting.CameraSettings.CH[0].AE = new AESetting();
 
-            this._vpuSetting.CameraSettings.CH[0].BackLight.CaLast = this.convertOnOffLast(info.Backlight);
+            this._vpuSetting.CameraSettings.CH[0].BackLight.CaLast = convertOnOffLast(info.Backlight);
 
             InitNightViewMode InitNightViewModeChange;
             //======================ナイトビュー対応・========================
@@ -508,10 +508,10 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             this._vpuSetting.CameraSettings.CH[0].NightView.CaLast = convertNightViewLast(InitNightViewModeChange);
 
 
-            this._vpuSetting.CameraSettings.CH[0].IR.Mode.CaLast = this.convertModeLast(info.IR);
-            this._vpuSetting.CameraSettings.CH[0].CameraRecLED.Front.CaLast = this.convertOnOffLast(info.FrontCameraLED);
-            this._vpuSetting.CameraSettings.CH[0].CameraRecLED.Back.CaLast = this.convertOnOffLast(info.RearCameraLED);
-            this._vpuSetting.CameraSettings.CH[0].AE.CaLast = this.convertAeLast(info.AEShift);
+            this._vpuSetting.CameraSettings.CH[0].IR.Mode.CaLast = convertModeLast(info.IR);
+            this._vpuSetting.CameraSettings.CH[0].CameraRecLED.Front.CaLast = convertOnOffLast(info.FrontCameraLED);
+            this._vpuSetting.CameraSettings.CH[0].CameraRecLED.Back.CaLast = convertOnOffLast(info.RearCameraLED);
+            this._vpuSetting.CameraSettings.CH[0].AE.CaLast = convertAeLast(info.AEShift);
 
             return true;
         }

@@ -1,7 +1,6 @@
 using System;
 using System.Diagnostics;
 using Lorvolin.PRIVATRA.ICV;
-using Lorvolin.PRIVATRA.ICV.BESDK.Tx.BEscanCmd;
 using Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary;
 
 namespace Lorvolin.PRIVATRA.ICV.FESDK

@@ -11,6 +11,13 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 	public class VideoAllocationInfo
     {
         /// <summary>
+        /// カメラ接続状態(GetCameraConnectionの値、0:接続)
+        /// </summary>
+        public enum VideoAllocationConnection
+        {
+        }
+
+        /// <summary>
         /// ストリーム番号（SetQuality／GetQualityのstreamNo）
         /// </summary>
         public static class Stream

@@ -11,16 +11,16 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
     public class VideoAllocationInfoVer25 : VideoAllocationInfo
     {
         /// <summary>
-        /// Stays null until a caller assigns it, so readers must handle a missing encoding setting
+        /// Stays Nothing until a caller assigns it, so readers must handle a missing encoding setting
         /// for every camera slot.
         /// </summary>
-        private VideoEncodingFE _videoencodingFrontCamera = null;
+        private VideoEncodingFE _videoencodingFrontCamera = VideoEncodingFE.Nothing;
         public string FrontCameraName { get; set; } = "";
-        private VideoEncodingFE _videoencodingOtherCameras = null;
-        private VideoEncodingFE _videoencodingOtherCamera1 = null;
-        private VideoEncodingFE _videoencodingOtherCamera2 = null;
-        private VideoEncodingFE _videoencodingOtherCamera3 = null;
-        private VideoEncodingFE _videoencodingOtherCamera4 = null;
+        private VideoEncodingFE _videoencodingOtherCameras = VideoEncodingFE.Nothing;
+        private VideoEncodingFE _videoencodingOtherCamera1 = VideoEncodingFE.Nothing;
+        private VideoEncodingFE _videoencodingOtherCamera2 = VideoEncodingFE.Nothing;
+        private VideoEncodingFE _videoencodingOtherCamera3 = VideoEncodingFE.Nothing;
+        private VideoEncodingFE _videoencodingOtherCamera4 = VideoEncodingFE.Nothing;
         /// <summary>
         /// Default is the front camera at 1280x720 and every other camera at 640x360 until
         /// overwritten.

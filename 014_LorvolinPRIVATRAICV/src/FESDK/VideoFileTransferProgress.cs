@@ -2356,7 +2356,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 						string tmpFile = this.vpuControl.ConvertInternalPathToInCarVideoXPath(this.files.GetFile(i), false);
 						// -1 marks an unknown size and is retried on each later call. The sizes
 						// are fetched lazily, on the first call that needs them.
-						this.sizes[i] = this.inCarVideoX.FsGetSizeD(this.actXKey, tmpFile);
+						this.sizes[i] = (long)this.inCarVideoX.FsGetSizeD(this.actXKey, tmpFile);
 						if (this.sizes[i] == -1)
 						{
 							FESDK.GetLogging().OutputErrLogging("Fail to FsGetSizeD()");

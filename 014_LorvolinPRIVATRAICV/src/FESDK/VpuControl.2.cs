@@ -1,6 +1,5 @@
 using System;
 using System. Xml;
-using Bwc2SettingLibrary;
 using Lorvolin.PRIVATRA.ICV.APFW.Core;
 using Lorvolin.PRIVATRA.ICV.COMMON;
 

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
-using Lorvolin.PRIVATRA.ICV.BESDK;
 using Lorvolin.PRIVATRA.ICV.APFW.Core;
 using Lorvolin.PRIVATRA.ICV.SDK;
 using Lorvolin.PRIVATRA.ICV.COMMON;

@@ -774,7 +774,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             ResultCode result;
 
             //ﾘｱﾙﾀｲﾑｱｯﾌﾟﾛｰﾄﾞの前に前回のﾌﾟﾚﾘﾝｸﾞを終了する。
-            if ((!isVpuUR) || (isVpuUR && GetUploadDuringRec() == UploadDuringRec.OFF))        //UR対応
+            if ((!isVpuUR) || (isVpuUR && GetUploadDuringRec() == SwitchValueDefaultOff.Off))        //UR対応
                 if (IsAutoUploading)                                         //UR対応  //disableのときは考慮不要
                 {
                     result = beCommunication.StopFileUpload();

@@ -6,8 +6,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
-using Bwc2SettingLibrary;
-using Lorvolin.PRIVATRA.ICV.VpuSettingLib;
 
 namespace Lorvolin.PRIVATRA.ICV.FESDK
 {

@@ -13,9 +13,7 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Forms;
 using System.Runtime.CompilerServices;
-using Encryptions;
-using QuartzTypeLib;
-using InCarVideoXCtrl;
+using Lorvolin.PRIVATRA.ICV.Encryptions;
 
 namespace Lorvolin.PRIVATRA.ICV.FESDK {
     /// <summary>

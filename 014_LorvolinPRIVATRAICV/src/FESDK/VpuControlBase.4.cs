@@ -6,7 +6,6 @@ using Lorvolin.PRIVATRA.ICV.APFW.Core;
 using Lorvolin.PRIVATRA.ICV.COMMON;
 using Lorvolin.PRIVATRA.ICV.SDK;
 using static Lorvolin.PRIVATRA.ICV.FESDK.Utility;
-using VpuSettingLib;
 
 namespace Lorvolin.PRIVATRA.ICV.FESDK
 {

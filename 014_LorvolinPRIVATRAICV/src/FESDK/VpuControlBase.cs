@@ -14,7 +14,6 @@ using Lorvolin.PRIVATRA.ICV.EventPathLib;
 using Lorvolin.PRIVATRA.ICV.SDK;
 using static Lorvolin.PRIVATRA.ICV.SDK.FEDef;
 using Lorvolin.PRIVATRA.ICV.Encryptions;
-using Lorvolin.PRIVATRA.ICV.VpuSettingLib;
 
 namespace Lorvolin.PRIVATRA.ICV.FESDK
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Lorvolin.PRIVATRA.ICV.FESDK;
 using System.Xml.Serialization;
 using System.Reflection;
-using Lorvolin.PRIVATRA.ICV.Utility.Data;
 
 namespace Lorvolin.PRIVATRA.ICV.SDK
 {

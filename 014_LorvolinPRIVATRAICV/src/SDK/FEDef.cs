@@ -586,6 +586,18 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
             /// 20倍
             /// </summary>
             twenty,
+            /// <summary>
+            /// MP4ビューアの再生速度（S：低速、x32、Slow1）とMP4プレーヤーの速度コード（X2：通常 ～ X20F）
+            /// </summary>
+            S,
+            x32,
+            Slow1,
+            X2,
+            X3,
+            X4,
+            X4F,
+            X8,
+            X20F,
         }
         /// <summary>
         /// 再生状態
@@ -615,7 +627,15 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
             /// <summary>
             /// 高速逆再生
             /// </summary>
-            FastRewind
+            FastRewind,
+            /// <summary>
+            /// ファイル終端
+            /// </summary>
+            EndOfFile,
+            /// <summary>
+            /// 再生ファイルなし
+            /// </summary>
+            Idle
         }
         /// <summary>
         /// 状態

@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Bwc2SettingLibrary;
 using System.IO;
-using Lorvolin.PRIVATRA.ICV.BESDK.Data;
-using Lorvolin.PRIVATRA.ICV.BESDK.Core;
 using Lorvolin.PRIVATRA.ICV.FESDK;
 using Lorvolin.PRIVATRA.ICV.APFW;
 using Lorvolin.PRIVATRA.ICV.APFW.Core;

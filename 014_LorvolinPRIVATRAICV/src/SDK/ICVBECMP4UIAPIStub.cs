@@ -8,9 +8,6 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
     using System.Collections.Generic;
     using System.Diagnostics;
     using System.Reflection;
-    using Bwc2SettingLibrary.Common;
-    using Bwc2SettingLibrary.Resource;
-    using Bwc2SettingLibrary.BwcException;
 
 
     /// <summary>

@@ -5,7 +5,6 @@ using Lorvolin.PRIVATRA.ICV.FESDK;
 using System.IO;
 using Microsoft.Win32.SafeHandles;
 using Lorvolin.PRIVATRA.ICV.APFW;
-using AS_Storage_Managed_w32;
 
 namespace Lorvolin.PRIVATRA.ICV.SDK
 {

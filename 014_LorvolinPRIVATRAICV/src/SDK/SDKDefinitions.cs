@@ -135,6 +135,12 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         Wearable = 8,
         FE = 9,
         MP4 = 10,
+        // ActiveXプロセスの画面種別
+        Live = 11,
+        Archive = 12,
+        RecMedia = 13,
+        ICVKernel = 14,
+        CA4_3 = 15,
     }
 
     /// <summary>
@@ -189,6 +195,14 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         CCodeNone = 7,
         TimeOut = 8,
         OtherError = 9,
+        // VPUNet/BWCNetの接続失敗の詳細
+        NGConnect = 10,
+        NGConnectAlreadExeParam = 11,
+        NGGetRecorderInfo = 12,
+        NGNotMatchInfoParam = 13,
+        NGConnectFailPIState = 14,
+        ConnectFail = 15,
+        LockConflict = 16,
     }
 
     /// <summary>

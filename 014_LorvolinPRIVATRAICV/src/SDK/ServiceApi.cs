@@ -129,7 +129,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         [DataMember]
         public bool cancel;
         [DataMember]
-        public Lorvolin.PRIVATRA.ICV.EXCoordinator.ImportStatus status;
+        public ImportStatus status;
         [DataMember]
         public string progtext;
     }
@@ -370,7 +370,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
                 entity.field4 = detail.field4;
                 entity.field5 = detail.field5;
                 entity.isDuplicated = detail.isDuplicated;
-                entity.kind = detail.kind;
+                entity.kind = (BES.Base.ContentsKind)detail.kind;
                 entity.linkID = detail.linkID;
                 entity.linkSortNo = detail.linkSortNo;
                 entity.mainFile = detail.mainFile;
@@ -423,7 +423,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
                 detail.field4 = entity.field4;
                 detail.field5 = entity.field5;
                 detail.isDuplicated = entity.isDuplicated;
-                detail.kind = entity.kind;
+                detail.kind = (ContentsDetailInfoW.ContentsKind)entity.kind;
                 detail.linkID = entity.linkID;
                 detail.linkSortNo = entity.linkSortNo;
                 detail.mainFile = entity.mainFile;

@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Xml.Serialization;
 
-using ICVAPFW;
 namespace Lorvolin.PRIVATRA.ICV.SDK
 {
 	/// <summary>

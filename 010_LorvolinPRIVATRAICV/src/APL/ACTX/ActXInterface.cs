@@ -139,7 +139,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.ACTX
         {
             // The comparison is against the stored vpuVersion, not against which wrapper was
             // actually built.
-            return (VpuType.versionVPU25 == this.vpuVersion);
+            return (VpuType.Ver25 == this.vpuVersion);
         }
 
 
@@ -166,7 +166,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.ACTX
             // This always returns RESULT_CODE_OK. A failure while building the wrapper is
             // swallowed by the catch below, so callers cannot tell from the result whether a
             // control was created.
-            ResultCode resultCode = ResultCode.RESULT_CODE_OK;
+            ResultCode resultCode = ResultCode.Success;
 
             // 表示中のコンテンツ切替はACXのインスタンスを作りなおす(ActiveXがしっかり削除されないため)
             this._actXKey = actXKey;
@@ -198,7 +198,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.ACTX
                 // (InCarVideoXWrapper). Every later type uses the XS control
                 // (InCarVideoXWrapperVer25). This relies on the ordering of the VpuType enum
                 // values.
-                if(vputype <= VpuType.versionVPU30)
+                if(vputype <= VpuType.Ver30)
                 {
                     // WRAPPERのインスタンス生成
                     _inCarVideoXWrapper = new InCarVideoXWrapper(actXKey);
@@ -2653,7 +2653,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.ACTX
         {
             // Window locking is requested only for versionVPU30 and versionVPU32. Other VPU types
             // do nothing here.
-            if (IsCreateInstance(VpuType.versionVPU30) || IsCreateInstance(VpuType.versionVPU32))
+            if (IsCreateInstance(VpuType.Ver30) || IsCreateInstance(VpuType.versionVPU32))
             {
                   aplActXRcvr.WindowLock(_actXKey);
             }
@@ -2662,7 +2662,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.ACTX
         public void WindowUnlock()
         {
             // Unlock has the same version restriction as WindowLock.
-            if (IsCreateInstance(VpuType.versionVPU30) || IsCreateInstance(VpuType.versionVPU32))
+            if (IsCreateInstance(VpuType.Ver30) || IsCreateInstance(VpuType.versionVPU32))
             {
                 aplActXRcvr.WindowUnlock(_actXKey);
             }

@@ -89,11 +89,11 @@ namespace Lorvolin.PRIVATRA.ICV.APL.ACTX
                 // The VPU version is reapplied only for FE or BWC requests, and only while an FE
                 // or BWC instance already exists on the main screen.
                 if( (vputype == VpuType.FE || vputype == VpuType.BWC)
-                 && (IsCreateInstance(ScreenType.MainScreen, VpuType.FE) || IsCreateInstance(ScreenType.MainScreen, VpuType.BWC)))
+                 && (IsCreateInstance(ScreenType.Main, VpuType.FE) || IsCreateInstance(ScreenType.Main, VpuType.BWC)))
                 {
                     AXInterfaceDic[actXKey].SetVPUVersion(vputype);
                 }
-                return ResultCode.SUCCESS;
+                return ResultCode.Success;
             }
             else
             {
@@ -102,7 +102,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.ACTX
                 Form tmpWindow = Equals(screenType, ScreenType.MP4) ? mp4Window : mainWindow;
                 ax = new ActXInterface(tmpWindow);
                 ResultCode result = ax._createInstance(actXKey, vputype, screenType);
-                if (ResultCode.SUCCESS == result)
+                if (ResultCode.Success == result)
                 {
                     AXInterfaceDic.Add(actXKey, ax);
                 }
@@ -280,7 +280,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.ACTX
                 }
                 else
                 {
-                    if (((AltF4StoppedForm)form).viewAreaType == ViewAreaType.Conversation || ((AltF4StoppedForm)form).viewAreaType == ViewAreaType.Horn)
+                    if (((AltF4StoppedForm)form).viewAreaType == ViewAreaType.Panoramic || ((AltF4StoppedForm)form).viewAreaType == ViewAreaType.Normal)
                     {
                         form.Bounds = new System.Drawing.Rectangle(x, y, width, height);
                     }
@@ -375,7 +375,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.ACTX
 
                 ax = new ActXInterface(mainWindow);
                 ResultCode result = ax._createInstance(actXKey, vputype, screenType);
-                if (ResultCode.SUCCESS == result)
+                if (ResultCode.Success == result)
                 {
                     AXInterfaceBWCDic.Add(actXKey, ax);
                     isUseBWCInstance = true;
@@ -467,8 +467,8 @@ namespace Lorvolin.PRIVATRA.ICV.APL.ACTX
         static void mainWindow_VisibleChanged(object sender, EventArgs e)
         {
             AltF4StoppedForm form = (AltF4StoppedForm)sender;
-            if (!IsCreateInstance(ScreenType.MainScreen, VpuType.AVV) &&
-                !IsCreateInstance(ScreenType.MainScreen, VpuType.BWC))
+            if (!IsCreateInstance(ScreenType.Main, VpuType.AVV) &&
+                !IsCreateInstance(ScreenType.Main, VpuType.BWC))
             {
                 return;
             }
@@ -511,8 +511,8 @@ namespace Lorvolin.PRIVATRA.ICV.APL.ACTX
         {
             AltF4StoppedForm form = (AltF4StoppedForm)sender;
 
-            if (!IsCreateInstance(ScreenType.MainScreen, VpuType.AVV) &&
-                !IsCreateInstance(ScreenType.MainScreen, VpuType.BWC))
+            if (!IsCreateInstance(ScreenType.Main, VpuType.AVV) &&
+                !IsCreateInstance(ScreenType.Main, VpuType.BWC))
             {
                 return;
             }
@@ -622,31 +622,31 @@ namespace Lorvolin.PRIVATRA.ICV.APL.ACTX
 
             switch (viewMode)
             {
-                case ViewAreaType.Conversation:
-                    mainWindow.viewAreaType = ViewAreaType.Conversation;
+                case ViewAreaType.Panoramic:
+                    mainWindow.viewAreaType = ViewAreaType.Panoramic;
                     // Conversation mode sets the bar reference but does not add the bar to the
                     // window, so it is never shown.
                     mainWindow.hScrollBar = scroll;
-                    subWindow.viewAreaType = ViewAreaType.Horn;
+                    subWindow.viewAreaType = ViewAreaType.Normal;
                     break;
-                case ViewAreaType.Rear:
-                    mainWindow.viewAreaType = ViewAreaType.Rear;
+                case ViewAreaType.Main_Partial:
+                    mainWindow.viewAreaType = ViewAreaType.Main_Partial;
                     mainWindow.Controls.Add(scroll);
                     mainWindow.hScrollBar = scroll;
                     scroll.Value = movement.Value;
-                    subWindow.viewAreaType = ViewAreaType.Horn;
+                    subWindow.viewAreaType = ViewAreaType.Normal;
                     break;
-                case ViewAreaType.Side:
-                    subWindow.viewAreaType = ViewAreaType.Side;
+                case ViewAreaType.Sub_Partial:
+                    subWindow.viewAreaType = ViewAreaType.Sub_Partial;
                     subWindow.Controls.Add(scroll);
                     subWindow.hScrollBar = scroll;
                     scroll.Value = movement.Value;
-                    mainWindow.viewAreaType = ViewAreaType.Horn;
+                    mainWindow.viewAreaType = ViewAreaType.Normal;
                     break;
                 default:
-                    mainWindow.viewAreaType = ViewAreaType.Horn;
-                    subWindow.viewAreaType = ViewAreaType.Horn;
-                    mp4Window.viewAreaType = ViewAreaType.Horn;
+                    mainWindow.viewAreaType = ViewAreaType.Normal;
+                    subWindow.viewAreaType = ViewAreaType.Normal;
+                    mp4Window.viewAreaType = ViewAreaType.Normal;
                     break;
             }
         }

@@ -41,7 +41,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.ACTX
             this.type = type;
             this.AllowDrop = true;
             IsIgnoreEvent = false;
-            this.viewAreaType = ViewAreaType.DISPLAY_PICTURE;
+            this.viewAreaType = ViewAreaType.Normal;
             _clickTimer = new Timer();
             // If the system value is not positive, the timer keeps its default interval.
             if (SystemInformation.DoubleClickTime > 0)
@@ -173,7 +173,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.ACTX
         private void OnClick(object sender, EventArgs e)
         {
             IICVActXAPLReceiverAPI api = ICVApplication.GetApi<IICVActXAPLReceiverAPI>(ICVApplication.GetParentProcessNTF());
-            if (this.viewAreaType == ViewAreaType.DISPLAY_CAMERA_PICTURE)
+            if (this.viewAreaType == ViewAreaType.Panoramic)
             {
                 Point pos = Cursor.Position;
 
@@ -224,8 +224,8 @@ namespace Lorvolin.PRIVATRA.ICV.APL.ACTX
             IICVActXAPLReceiverAPI api = ICVApplication.GetApi<IICVActXAPLReceiverAPI>(ICVApplication.GetParentProcessNTF());
             api.Form_MouseUp((int)this.type);
 
-            if ((this.viewAreaType == ViewAreaType.DISPLAY_MOVIE_PICTURE) ||
-                (this.viewAreaType == ViewAreaType.DISPLAY_REAR_CAMERA_PICTURE))
+            if ((this.viewAreaType == ViewAreaType.Main_Partial) ||
+                (this.viewAreaType == ViewAreaType.Sub_Partial))
             {
                 this.lastHorizenPos = 0;
                 this.mouseDragFlag = false;
@@ -310,8 +310,8 @@ namespace Lorvolin.PRIVATRA.ICV.APL.ACTX
             }
 
             // カメラ映像の場合は、オペレーションを行わない
-            if ((this.viewAreaType == ViewAreaType.DISPLAY_PICTURE) ||
-                (this.viewAreaType == ViewAreaType.DISPLAY_CAMERA_PICTURE))
+            if ((this.viewAreaType == ViewAreaType.Normal) ||
+                (this.viewAreaType == ViewAreaType.Panoramic))
             {
                 return;
             }
@@ -362,8 +362,8 @@ namespace Lorvolin.PRIVATRA.ICV.APL.ACTX
 
         private void OnMouseHover(object sender, EventArgs e)
         {
-            if (this.type == WindowType.Main && this.viewAreaType == ViewAreaType.DISPLAY_MOVIE_PICTURE ||
-               this.type == WindowType.Sub && this.viewAreaType == ViewAreaType.DISPLAY_REAR_CAMERA_PICTURE)
+            if (this.type == WindowType.Main && this.viewAreaType == ViewAreaType.Main_Partial ||
+               this.type == WindowType.Sub && this.viewAreaType == ViewAreaType.Sub_Partial)
             {
                 this.Cursor = System.Windows.Forms.Cursors.Hand;
             }

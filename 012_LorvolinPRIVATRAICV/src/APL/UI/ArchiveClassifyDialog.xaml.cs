@@ -42,7 +42,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI
             switch (type)
             {
                 // Only the day/night change is handled. Every other broadcast type is ignored.
-                case BroadcastEventType.DayNightViewChange:
+                case BroadcastEventType.ChangedDayNightViewType:
                     //昼夜切替のメッセージ
                     ChangeDayNightView();
                     break;

@@ -195,7 +195,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI
 
             switch (type)
             {
-                case FE.BroadcastEventType.DayNightChange:
+                case FE.BroadcastEventType.ChangedDayNightViewType:
                     //昼夜間リソース切り替え
                     this.ChangeDayNightView();
                     break;
@@ -630,14 +630,14 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI
             // [品質改良]実装前には無かったステートを指定するケースは再生状態通知が出来ないんで、逆算でここに入ってきたら止めさせる
             switch (SDK.FEUICommonData.dataContainer.PlayState)
             {
-                case SDK.FEDef.PlayStateType.None:
+                case SDK.FEDef.PlayStateType.Pause:
                     dropState = PlayActionForDrop.Stop;
                     break;
-                case SDK.FEDef.PlayStateType.Normal:
-                case SDK.FEDef.PlayStateType.Brief:
-                case SDK.FEDef.PlayStateType.Skip:
-                case SDK.FEDef.PlayStateType.Rewind:
-                case SDK.FEDef.PlayStateType.Loop:
+                case SDK.FEDef.PlayStateType.Play:
+                case SDK.FEDef.PlayStateType.FastForward:
+                case SDK.FEDef.PlayStateType.SlowForward:
+                case SDK.FEDef.PlayStateType.SlowRewind:
+                case SDK.FEDef.PlayStateType.FastRewind:
                     dropState = PlayActionForDrop.Play;
                     break;
             }
@@ -650,22 +650,22 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI
             int interval = 0;
             switch (SDK.FEUICommonData.dataContainer.PlayState)
             {
-                case SDK.FEDef.PlayStateType.Normal:
+                case SDK.FEDef.PlayStateType.Play:
                     interval = this.IntermittentRecording ?
                                 this.intermittentPlayingTimerInterval : this.playingTimerInterval;
                     break;
-                case SDK.FEDef.PlayStateType.Brief:
-                case SDK.FEDef.PlayStateType.Loop:
+                case SDK.FEDef.PlayStateType.FastForward:
+                case SDK.FEDef.PlayStateType.FastRewind:
                     interval = this.IntermittentRecording ?
                                 this.intermittentPlayingxNTimerInterval : this.playingxNTimerInterval;
                     break;
-                case SDK.FEDef.PlayStateType.Skip:
-                case SDK.FEDef.PlayStateType.Rewind:
+                case SDK.FEDef.PlayStateType.SlowForward:
+                case SDK.FEDef.PlayStateType.SlowRewind:
                     // With TYPE4 or later, SPEED4 uses 2500 ms and any other speed uses 4500 ms,
                     // whatever the recording type.
                     if ((int)SDK.FEUICommonData.dataContainer.VpuVersion >= (int)SDK.FEDef.VpuVersionType.TYPE4)
                     {
-                        interval = SDK.FEUICommonData.dataContainer.PlaySpeed == SDK.FEDef.PlaySpeedType.SPEED4 ?
+                        interval = SDK.FEUICommonData.dataContainer.PlaySpeed == SDK.FEDef.PlaySpeedType.four ?
                                     this.playingSlowTimerInterval2 : this.playingSlowTimerInterval4;
                     }
                     else

@@ -58,7 +58,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI
         {
             switch (type)
             {
-                case BroadcastEventType.ChangeDayNight:
+                case BroadcastEventType.ChangedDayNightViewType:
                     ChangeButtonImageDayNight();
                     break;
                 case BroadcastEventType.ClosingMainView:
@@ -234,7 +234,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI
             {
                 return;
             }
-            if (FEUICommonData.dataContainer.GetSDKMode() != FEDef.DisplayMode.BWC
+            if (FEUICommonData.dataContainer.GetSDKMode() != FEDef.DisplayMode.ARCHIVE
                 || !FEUICommonData.dataContainer.BwcUsbModeVisible)
             {
                 return;

@@ -99,16 +99,16 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI
     {
       switch (type)
       {
-       case BroadcastEventType.TYPE_MODESELECT_FE_INTERNAL:
+       case BroadcastEventType.ChangeInternalMode:
               ChangeInternalMode();
               break;
-        case BroadcastEventType.TYPE_MSG_BWC_IMPORT_START:
+        case BroadcastEventType.BWCImportStart:
         // RUNNING also locks the screen, so a screen opened while an import is already in progress
         // is locked too.
         case BroadcastEventType.TYPE_MSG_BWC_IMPORT_RUNNING:
               LockScreen();
               break;
-        case BroadcastEventType.TYPE_MSG_BWC_IMPORT_END:
+        case BroadcastEventType.BWCImportEnd:
               UnlockScreen();
               break;
         case BroadcastEventType.TYPE_RELOAD_VIDEO:
@@ -245,7 +245,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI
       // データを持ってない
       if (FEUICommonData.dataContainer == null) return;
       // まだ変わってない？
-      if (FEUICommonData.dataContainer.GetSDKMode() != DisplayMode.INTERNAL) return;
+      if (FEUICommonData.dataContainer.GetSDKMode() != DisplayMode.ARCHIVE) return;
 
       (this.DataContext as FEArchiveBaseCtrlViewModel).Initialize();
 

@@ -88,15 +88,15 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI
             switch (type)
             {
                 // 昼夜モードの変更時のイベント
-                case BroadcastEventType.DAY_NIGHT_MODE_CHANGE:
+                case BroadcastEventType.ChangedDayNightViewType:
                     ChangeButtonImageDayNight();
                     break;
                 // メイン画面が閉じられようとしている時に発行されるイベント
-                case BroadcastEventType.MAIN_VIEW_CLOSING:
+                case BroadcastEventType.ClosingMainView:
                     ClosingMainView();
                     break;
                 // 内部モード (Live/Archive/Wipe/Upload) が切り替わったときのイベント
-                case BroadcastEventType.CHANGE_INTERNAL_MODE:
+                case BroadcastEventType.ChangeInternalMode:
                     bool reload = false;
                     // The reload flag is optional; a missing or extra argument is treated as
                     // false. A single argument that is not a bool throws on the cast.
@@ -372,7 +372,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI
             // Entering archive in MIDDLE display mode without the BWC USB view: marks the play
             // list for refresh on the next visible transition and resets defaults unless reload is
             // set.
-            if (FEUICommonData.dataContainer.GetSDKMode() == FEDef.DisplayMode.MIDDLE && !FEUICommonData.dataContainer.BwcUsbModeVisible)
+            if (FEUICommonData.dataContainer.GetSDKMode() == FEDef.DisplayMode.ARCHIVE && !FEUICommonData.dataContainer.BwcUsbModeVisible)
             {
                 var vm = this.DataContext as FEArchiveOperationCtrlViewModel;
                 if (vm != null)
@@ -401,7 +401,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI
             // exactly one of the two branches. Unlike the branch above, the cast result is not
             // null-checked here, so this line requires DataContext to be an
             // FEArchiveOperationCtrlViewModel.
-            if (FEUICommonData.dataContainer.GetSDKMode() != FEDef.DisplayMode.MIDDLE
+            if (FEUICommonData.dataContainer.GetSDKMode() != FEDef.DisplayMode.ARCHIVE
                 || FEUICommonData.dataContainer.BwcUsbModeVisible)
             {
                 // アーカイブ択1以外に出る時再データ選択状態フラグ生成

@@ -39,7 +39,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI
                 this.Dispatcher.BeginInvoke(new System.Action(() => { BroadcastEvent(sender, type, param); }));
                 return;
             }
-            else if (type == BroadcastEventType.DayNightDayNightMode)
+            else if (type == BroadcastEventType.ChangedDayNightViewType)
             {
                 ChangeDayNightView();
             }
@@ -255,7 +255,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI
                     && FEUICommonData.dataContainer.IsVPU4000
                     && FEUICommonData.dataContainer.IsUDEMode))
                 {
-                    if (FEUICommonData.isCallerBWCUSB == false && FEUICommonData.dataContainer.GetSDKMode() == FEDef.DisplayMode.BWC)
+                    if (FEUICommonData.isCallerBWCUSB == false && FEUICommonData.dataContainer.GetSDKMode() == FEDef.DisplayMode.ARCHIVE)
                     {
                         // BWCFtpUploadの時((SDKModeがBWCでリクエスト元がBWCUSBじゃない時))はアンロック
                         ICVApplication.GetApi<IICVFEBaseControllerAPI>("ControllerProcess")

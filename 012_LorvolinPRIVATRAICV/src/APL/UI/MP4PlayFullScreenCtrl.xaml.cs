@@ -184,7 +184,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI
             }
 
             // The video view is resized after the toggle only while playback is paused.
-            if (FEUICommonData.mp4DataContainer.PlayState == FEDef.PlayStateType.Pausing)
+            if (FEUICommonData.mp4DataContainer.PlayState == FEDef.PlayStateType.Pause)
             {
                 ((MP4PlayerViewModel)(this.DataContext)).ResizeVideoView();
             }

@@ -738,7 +738,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI
 			}
 
 			// The video view is resized only during playback.
-			if(FEUICommonData.mp4DataContainer.PlayState == FEDef.PlayStateType.PLAY)
+			if(FEUICommonData.mp4DataContainer.PlayState == FEDef.PlayStateType.Play)
 			{ 
 				((MP4PlayerViewModel)DataContext).ResizeVideoView();
 			}

@@ -197,7 +197,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI
                     break;
                 // The theme event is received but ignored; ChangeDayNightView must be called from
                 // outside.
-                case BroadcastEventType.DayNightDayNightMode:
+                case BroadcastEventType.ChangedDayNightViewType:
                     break;
             }
         }

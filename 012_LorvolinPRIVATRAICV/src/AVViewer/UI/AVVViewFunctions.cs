@@ -80,7 +80,7 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
             if (result != ICVFESDK.ResultCode.Success)
             {
                 ICVAPFW.Core.ICVApplication.AppLogger.Error(result.ToString());
-                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.SystemMessage, (int)result);
+                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.OutputMessageToStatus, (int)result);
             }
         }
         /// <summary>
@@ -107,7 +107,7 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
                     return;
                 }
                 // USBログ出力
-                COMMON.OperationKind up_ope = COMMON.OperationKind.UNKNOWN;
+                COMMON.OperationKind up_ope = COMMON.OperationKind.OpeKindNothing;
                 string up_type = string.Empty;
                 switch (ope)
                 {
@@ -392,13 +392,13 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
             if (result != ICVFESDK.ResultCode.Success)
             {
                 ICVAPFW.Core.ICVApplication.AppLogger.Error(result.ToString());
-                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.SystemMessage, (int)result);
+                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.OutputMessageToStatus, (int)result);
                 return;
             }
             // State is updated only after the controller reports success. On failure the previous
             // state stays as it was.
-            this.dataContainer.PlayState = ICVSDK.FEDef.PlayStateType.PlayNormal;
-            this.dataContainer.PlaySpeed = ICVSDK.FEDef.PlaySpeedType.Normal;
+            this.dataContainer.PlayState = ICVSDK.FEDef.PlayStateType.Play;
+            this.dataContainer.PlaySpeed = ICVSDK.FEDef.PlaySpeedType.one;
         }
         /// <summary>
         /// クイック再生を開始する
@@ -418,8 +418,8 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
             // dataContainer is dereferenced here without the null guard used above.
             if (string.IsNullOrEmpty(this.dataContainer.PlayingFile))
             {
-                ICVAPFW.Core.ICVApplication.AppLogger.Error(ICVFESDK.ResultCode.Error_NotPlayingFile.ToString());
-                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.SystemMessage, (int)ICVFESDK.ResultCode.Error_NotPlayingFile);
+                ICVAPFW.Core.ICVApplication.AppLogger.Error(ICVFESDK.ResultCode.NotPlayForNoSelectFile.ToString());
+                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.OutputMessageToStatus, (int)ICVFESDK.ResultCode.NotPlayForNoSelectFile);
                 return;
             }
             // 一時停止中にしておく
@@ -439,7 +439,7 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
             if (result != ICVFESDK.ResultCode.Success)
             {
                 ICVAPFW.Core.ICVApplication.AppLogger.Error(result.ToString());
-                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.SystemMessage, (int)result);
+                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.OutputMessageToStatus, (int)result);
                 return;
             }
             // V1.0.1 Previous/Nextの発動時は内部状態を変更しないフラグが立つので一時停止にする
@@ -447,7 +447,7 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
             if (noStateChange == false)
             {
                 this.dataContainer.PlayState = ICVSDK.FEDef.PlayStateType.Pause;
-                this.dataContainer.PlaySpeed = ICVSDK.FEDef.PlaySpeedType.Stop;
+                this.dataContainer.PlaySpeed = ICVSDK.FEDef.PlaySpeedType.zero;
             }
         }
         /// <summary>
@@ -474,11 +474,11 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
             if (result != ICVFESDK.ResultCode.Success)
             {
                 ICVAPFW.Core.ICVApplication.AppLogger.Error(result.ToString());
-                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.SystemMessage, (int)result);
+                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.OutputMessageToStatus, (int)result);
                 return;
             }
-            this.dataContainer.PlayState = ICVSDK.FEDef.PlayStateType.PlayNormal;
-            this.dataContainer.PlaySpeed = ICVSDK.FEDef.PlaySpeedType.Normal;
+            this.dataContainer.PlayState = ICVSDK.FEDef.PlayStateType.Play;
+            this.dataContainer.PlaySpeed = ICVSDK.FEDef.PlaySpeedType.one;
         }
         /// <summary>
         /// 次のファイルに移動して再生 ※最終ファイルの場合は指定したファイルを先頭から再生
@@ -502,11 +502,11 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
             if (result != ICVFESDK.ResultCode.Success)
             {
                 ICVAPFW.Core.ICVApplication.AppLogger.Error(result.ToString());
-                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.SystemMessage, (int)result);
+                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.OutputMessageToStatus, (int)result);
                 return;
             }
-            this.dataContainer.PlayState = ICVSDK.FEDef.PlayStateType.PlayNormal;
-            this.dataContainer.PlaySpeed = ICVSDK.FEDef.PlaySpeedType.Normal;
+            this.dataContainer.PlayState = ICVSDK.FEDef.PlayStateType.Play;
+            this.dataContainer.PlaySpeed = ICVSDK.FEDef.PlaySpeedType.one;
         }
         /// <summary>
         /// 1フレーム戻して再生する
@@ -519,11 +519,11 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
             if (result != ICVFESDK.ResultCode.Success)
             {
                 ICVAPFW.Core.ICVApplication.AppLogger.Error(result.ToString());
-                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.SystemMessage, (int)result);
+                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.OutputMessageToStatus, (int)result);
                 return;
             }
             this.dataContainer.PlayState = ICVSDK.FEDef.PlayStateType.Pause;
-            this.dataContainer.PlaySpeed = ICVSDK.FEDef.PlaySpeedType.Stop;
+            this.dataContainer.PlaySpeed = ICVSDK.FEDef.PlaySpeedType.zero;
         }
         /// <summary>
         /// 1フレーム進めて再生する
@@ -534,11 +534,11 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
             if (result != ICVFESDK.ResultCode.Success)
             {
                 ICVAPFW.Core.ICVApplication.AppLogger.Error(result.ToString());
-                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.SystemMessage, (int)result);
+                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.OutputMessageToStatus, (int)result);
                 return;
             }
             this.dataContainer.PlayState = ICVSDK.FEDef.PlayStateType.Pause;
-            this.dataContainer.PlaySpeed = ICVSDK.FEDef.PlaySpeedType.Stop;
+            this.dataContainer.PlaySpeed = ICVSDK.FEDef.PlaySpeedType.zero;
         }
         /// <summary>
         /// 早戻し再生する
@@ -560,7 +560,7 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
             if (result != ICVFESDK.ResultCode.Success)
             {
                 ICVAPFW.Core.ICVApplication.AppLogger.Error(result.ToString());
-                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.SystemMessage, (int)result);
+                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.OutputMessageToStatus, (int)result);
                 return;
             }
             // PlayState is set before PlaySpeed on purpose. ConvertIntToPlaySpeedType reads
@@ -588,11 +588,11 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
             if (result != ICVFESDK.ResultCode.Success)
             {
                 ICVAPFW.Core.ICVApplication.AppLogger.Error(result.ToString());
-                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.SystemMessage, (int)result);
+                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.OutputMessageToStatus, (int)result);
                 return;
             }
             // FastForword is the enum's own spelling.
-            this.dataContainer.PlayState = ICVSDK.FEDef.PlayStateType.FastForword;
+            this.dataContainer.PlayState = ICVSDK.FEDef.PlayStateType.FastForward;
             this.dataContainer.PlaySpeed = ConvertIntToPlaySpeedType(speed);
         }
         /// <summary>
@@ -614,7 +614,7 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
             if (result != ICVFESDK.ResultCode.Success)
             {
                 ICVAPFW.Core.ICVApplication.AppLogger.Error(result.ToString());
-                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.SystemMessage, (int)result);
+                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.OutputMessageToStatus, (int)result);
                 return ;
             }
             // Must stay before the speed conversion. For example, speed 2 maps to x2Slow only once
@@ -640,7 +640,7 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
             if (result != ICVFESDK.ResultCode.Success)
             {
                 ICVAPFW.Core.ICVApplication.AppLogger.Error(result.ToString());
-                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.SystemMessage, (int)result);
+                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.OutputMessageToStatus, (int)result);
                 return;
             }
             this.dataContainer.PlayState = ICVSDK.FEDef.PlayStateType.SlowForward;
@@ -652,41 +652,41 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
         /// <param name="speed"></param>
         private ICVSDK.FEDef.PlaySpeedType ConvertIntToPlaySpeedType(int speed)
         {
-            ICVSDK.FEDef.PlaySpeedType play_speed_type = ICVSDK.FEDef.PlaySpeedType.Stop;
+            ICVSDK.FEDef.PlaySpeedType play_speed_type = ICVSDK.FEDef.PlaySpeedType.zero;
 
             switch (speed)
             {
                 case 0:
-                    play_speed_type = ICVSDK.FEDef.PlaySpeedType.Stop;
+                    play_speed_type = ICVSDK.FEDef.PlaySpeedType.zero;
                     break;
                 case 1:
-                    play_speed_type = ICVSDK.FEDef.PlaySpeedType.Normal;
+                    play_speed_type = ICVSDK.FEDef.PlaySpeedType.one;
                     break;
                 case 2:
                     // Callers set PlayState to the target mode before calling this, so the check
                     // sees the new mode and not the previous one.
-                    if (this.dataContainer.PlayState == ICVSDK.FEDef.PlayStateType.FastForword || this.dataContainer.PlayState == ICVSDK.FEDef.PlayStateType.FastRewind)
+                    if (this.dataContainer.PlayState == ICVSDK.FEDef.PlayStateType.FastForward || this.dataContainer.PlayState == ICVSDK.FEDef.PlayStateType.FastRewind)
                     {
-                        play_speed_type = ICVSDK.FEDef.PlaySpeedType.Speed2X4X8X;
+                        play_speed_type = ICVSDK.FEDef.PlaySpeedType.two;
                     }
                     else if (this.dataContainer.PlayState == ICVSDK.FEDef.PlayStateType.SlowForward || this.dataContainer.PlayState == ICVSDK.FEDef.PlayStateType.SlowRewind)
                     {
-                        play_speed_type = ICVSDK.FEDef.PlaySpeedType.x2Slow;
+                        play_speed_type = ICVSDK.FEDef.PlaySpeedType.half;
                     }
                     break;
                 case 4:
-                    if (this.dataContainer.PlayState == ICVSDK.FEDef.PlayStateType.FastForword || this.dataContainer.PlayState == ICVSDK.FEDef.PlayStateType.FastRewind)
+                    if (this.dataContainer.PlayState == ICVSDK.FEDef.PlayStateType.FastForward || this.dataContainer.PlayState == ICVSDK.FEDef.PlayStateType.FastRewind)
                     {
-                        play_speed_type = ICVSDK.FEDef.PlaySpeedType.Speed4x8x16x;
+                        play_speed_type = ICVSDK.FEDef.PlaySpeedType.four;
                     }
                     else if (this.dataContainer.PlayState == ICVSDK.FEDef.PlayStateType.SlowForward || this.dataContainer.PlayState == ICVSDK.FEDef.PlayStateType.SlowRewind)
                     {
-                        play_speed_type = ICVSDK.FEDef.PlaySpeedType.x4Slow;
+                        play_speed_type = ICVSDK.FEDef.PlaySpeedType.quarter;
                     }
                     break;
 
                 case 20:
-                    play_speed_type = ICVSDK.FEDef.PlaySpeedType.Speed20x;
+                    play_speed_type = ICVSDK.FEDef.PlaySpeedType.twenty;
                     break;
                 case 3:
                     break;
@@ -707,25 +707,25 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
             switch (speedType)
             {
                 // 停止
-                case ICVSDK.FEDef.PlaySpeedType.Stop:
+                case ICVSDK.FEDef.PlaySpeedType.zero:
                     ret = 0;
                     break;
                 // 等倍速
-                case ICVSDK.FEDef.PlaySpeedType.Normal:
+                case ICVSDK.FEDef.PlaySpeedType.one:
                     ret = 1;
                     break;
                 // 高速再生、スロー再生の倍速
-                case ICVSDK.FEDef.PlaySpeedType.x2Slow:
-                case ICVSDK.FEDef.PlaySpeedType.Speed2X4X8X:
+                case ICVSDK.FEDef.PlaySpeedType.half:
+                case ICVSDK.FEDef.PlaySpeedType.two:
                     ret = 2;
                     break;
                 // 高速再生、スロー再生の倍速
-                case ICVSDK.FEDef.PlaySpeedType.x4Slow:
-                case ICVSDK.FEDef.PlaySpeedType.Speed4x8x16x:
+                case ICVSDK.FEDef.PlaySpeedType.quarter:
+                case ICVSDK.FEDef.PlaySpeedType.four:
                     ret = 4;
                     break;
                 // 20倍速
-                case ICVSDK.FEDef.PlaySpeedType.Speed20x:
+                case ICVSDK.FEDef.PlaySpeedType.twenty:
                     ret = 20;
                     break;
                 default:
@@ -771,7 +771,7 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
             {
                 this.bwc_OutputUserLogging(COMMON.OperationKind.CLASSIFY_ADD, "Log.Data_Bookmark", "", "", false);
                 ICVAPFW.Core.ICVApplication.AppLogger.Error(bookmarkresult.ToString() + "," + classifyresult.ToString());
-                ICVFE_41.Error.MessageBox((int)ICVFESDK.ResultCode.Error_Analysis_BookmarkListError);
+                ICVFE_41.Error.MessageBox((int)ICVFESDK.ResultCode.FailedReadBookmark);
                 return;
             }
 
@@ -796,7 +796,7 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
                     {
                         this.bwc_OutputUserLogging(COMMON.OperationKind.CLASSIFY_ADD, "Log.Data_Bookmark", "", "", false);
                         ICVAPFW.Core.ICVApplication.AppLogger.Error(result.ToString());
-                        ICVFE_41.Error.MessageBox((int)ICVFESDK.ResultCode.Error_Analysis_BookmarkListError);
+                        ICVFE_41.Error.MessageBox((int)ICVFESDK.ResultCode.FailedReadBookmark);
                         return;
                     }
                     timezone = info.TimeZone;
@@ -820,7 +820,7 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
                 if (-2 < target.TotalSeconds && 2 > target.TotalSeconds)
                 {
                     //既に記載されている±2秒以内のブックマークがあるのでエラー扱い
-                    bookmarkresult = ICVFESDK.ResultCode.Error_Bookmark_TimeStampAlishExists;
+                    bookmarkresult = ICVFESDK.ResultCode.NotSameBookmarkTS;
                     this.bwc_OutputUserLogging(COMMON.OperationKind.CLASSIFY_ADD, "Log.Data_Bookmark", "", "", false);
                     ICVAPFW.Core.ICVApplication.AppLogger.Error(bookmarkresult.ToString());
                     ICVFE_41.Error.WarnMessageBox((int)bookmarkresult);
@@ -842,7 +842,7 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
                 TimeSpan target = _classify.TimeStamp - bookmark.TimeStamp;
                 if (-2 < target.TotalSeconds && 2 > target.TotalSeconds)
                 {
-                    bookmarkresult = ICVFESDK.ResultCode.Error_Classify_TimeStampAlishExists;//既に記載されている±2秒以内のクラシファイ情報があるのでエラー扱い
+                    bookmarkresult = ICVFESDK.ResultCode.NotSameClassifyTS;//既に記載されている±2秒以内のクラシファイ情報があるのでエラー扱い
                     this.bwc_OutputUserLogging(COMMON.OperationKind.CLASSIFY_ADD, "Log.Data_Bookmark", "", "", false);
                     ICVAPFW.Core.ICVApplication.AppLogger.Error(bookmarkresult.ToString());
                     ICVFE_41.Error.WarnMessageBox((int)bookmarkresult);
@@ -892,7 +892,7 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
             {
                 this.bwc_OutputUserLogging(COMMON.OperationKind.CLASSIFY_ADD, "Log.Data_Classify", "", "", false);
                 ICVAPFW.Core.ICVApplication.AppLogger.Error(bookmarkresult.ToString() + "," + classifyresult.ToString());
-                ICVFE_41.Error.MessageBox((int)ICVFESDK.ResultCode.Error_Analysis_BookmarkListError);
+                ICVFE_41.Error.MessageBox((int)ICVFESDK.ResultCode.FailedReadBookmark);
                 return;
             }
 
@@ -935,7 +935,7 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
                 if (result != ICVFESDK.ResultCode.Success)
                 {
                     ICVAPFW.Core.ICVApplication.AppLogger.Error(result.ToString());
-                    ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.SystemMessage, (int)result);
+                    ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.OutputMessageToStatus, (int)result);
                     return;
                 }
                 verLowerFlag = this.ctrlApiFile.VpuControl_FileOpeIF_IsVpuVer30_30(info.FirmwareVersion);
@@ -1106,18 +1106,18 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
             if (result != ICVFESDK.ResultCode.Success)
             {
                 ICVAPFW.Core.ICVApplication.AppLogger.Error(result.ToString());
-                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.SystemMessage, (int)result);
+                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.OutputMessageToStatus, (int)result);
                 return;
             }
             // Put back before resuming. ConvertIntToPlaySpeedType(PlaySpeed) reads the container
             // value, and the seek path may have changed it.
             this.dataContainer.PlaySpeed = backupPlaySpeed;
 
-            if (backupPlayState == ICVSDK.FEDef.PlayStateType.PlayNormal)
+            if (backupPlayState == ICVSDK.FEDef.PlayStateType.Play)
             {
                 Play();
             }
-            else if (backupPlayState == ICVSDK.FEDef.PlayStateType.FastForword)
+            else if (backupPlayState == ICVSDK.FEDef.PlayStateType.FastForward)
             {
                 // jumptime is null because this is a seek inside the current file.
                 FastForward(ConvertIntToPlaySpeedType(dataContainer.PlaySpeed), null);
@@ -1137,7 +1137,7 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
             else
             {
                 this.dataContainer.PlayState = ICVSDK.FEDef.PlayStateType.Pause;
-                this.dataContainer.PlaySpeed = ICVSDK.FEDef.PlaySpeedType.Stop;
+                this.dataContainer.PlaySpeed = ICVSDK.FEDef.PlaySpeedType.zero;
             }
         }
         /// <summary>
@@ -1168,7 +1168,7 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
             if (result != ICVFESDK.ResultCode.Success)
             {
                 ICVAPFW.Core.ICVApplication.AppLogger.Error(result.ToString());
-                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.SystemMessage, (int)result);
+                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.OutputMessageToStatus, (int)result);
             }
             return result;
         }
@@ -1179,9 +1179,9 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
         /// <returns>メソッドの結果</returns>
         public ICVFESDK.ResultCode CreateBookmark(COMMON.Bookmark mark)
         {
-            ICVFESDK.ResultCode result = ICVFESDK.ResultCode.Error_Bookmark_TimeStampAlishExists;
+            ICVFESDK.ResultCode result = ICVFESDK.ResultCode.NotSameBookmarkTS;
             COMMON.OfficerInfo officer = null;
-            if (this.dataContainer.GetSDKMode() == ICVSDK.FEDef.DisplayMode.ArchView)
+            if (this.dataContainer.GetSDKMode() == ICVSDK.FEDef.DisplayMode.ARCHIVE)
             {
                 //ブックマークリストを取得
                 COMMON.BookmarkList mlist;
@@ -1196,7 +1196,7 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
                         TimeSpan span = value.TimeStamp - mark.TimeStamp;
                         if (-2.0 < span.TotalSeconds && 2.0 > span.TotalSeconds)
                         {
-                            result = ICVFESDK.ResultCode.Error_Bookmark_TimeStampAlishExists;
+                            result = ICVFESDK.ResultCode.NotSameBookmarkTS;
                             ICVAPFW.Core.ICVApplication.AppLogger.Error(result.ToString());
                             ICVFE_41.Error.WarnMessageBox((int)result);
                             return result;
@@ -1221,20 +1221,20 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
                     // This compares against the classify overlap code, which the controller
                     // returns for time conflicts. The user sees a warning for it; other codes go
                     // out as a system message.
-                    if (result == ICVFESDK.ResultCode.Error_Classify_TimeStampAlishExists)
+                    if (result == ICVFESDK.ResultCode.NotSameClassifyTS)
                     {
                         //既に±2秒以下のブックマークが存在するので登録を中止
                         ICVFE_41.Error.WarnMessageBox((int)result);
                     }
                     else
                     {
-                        ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.SystemMessage, (int)result);
+                        ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.OutputMessageToStatus, (int)result);
                     }
                     return result;
                 }
             }
             // Listeners receive the bookmark after VehicleId and Area were filled above.
-            ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.BookmarkAdd, mark);
+            ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.CreatedBookmark, mark);
             return ICVFESDK.ResultCode.Success;
         }
         /// <summary>
@@ -1257,9 +1257,9 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
         /// <returns></returns>
         public ICVFESDK.ResultCode CreateSnapShot(bool isStabilize, bool datetime, bool trigger, bool vehicleid, bool officerid, bool cameraid)
         {
-            if (this.dataContainer.GetSDKMode() != ICVSDK.FEDef.DisplayMode.ArchView)
+            if (this.dataContainer.GetSDKMode() != ICVSDK.FEDef.DisplayMode.ARCHIVE)
             {
-                return ICVFESDK.ResultCode.Error_CreateSnapShotFailed;
+                return ICVFESDK.ResultCode.FailedCreateSnapshot;
             }
 
             ICVFESDK.ResultCode result = ICVFESDK.ResultCode.Success;
@@ -1268,7 +1268,7 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
 
             if (ICVSDK.FEUICommonData.dataContainer == null)
             {
-                return ICVFESDK.ResultCode.Error_CreateSnapShotFailed;
+                return ICVFESDK.ResultCode.FailedCreateSnapshot;
             }
 
             TmpSSFileInfo ssFileInfo;
@@ -1351,7 +1351,7 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
             // folder and the list unchanged.
             if(!PutSSFileFunction(fileFilter, fileExtention, ssFileInfo))
             {
-                return ICVFESDK.ResultCode.Error_CreateSnapShotFailed;
+                return ICVFESDK.ResultCode.FailedCreateSnapshot;
             }
 
             // A snapshot already in the list is not written again, but its files are still saved
@@ -1362,7 +1362,7 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
                 if (result != ICVFESDK.ResultCode.Success)
                 {
                     ICVAPFW.Core.ICVApplication.AppLogger.Error(result.ToString());
-                    ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.SystemMessage, (int)result);
+                    ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.OutputMessageToStatus, (int)result);
                     return result;
                 }
             }
@@ -1397,7 +1397,7 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
                     }
                 }
             }
-            ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.SnapshotAdd, Snapshot);
+            ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.CreatedSnapshot, Snapshot);
             return result;
         }
         /// <summary>
@@ -1480,7 +1480,7 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
             if (!ICVUTILITY.DirFileUtil.DeleteDirectoryContents(tempPath))
             {
                 ICVAPFW.Core.ICVApplication.AppLogger.Error(string.Format("DeleteDirectoryContents({0}) Error.", tempPath));
-                return ICVFESDK.ResultCode.Error_CreateSnapShot_SaveFailed;
+                return ICVFESDK.ResultCode.FailedCreateSnapshotFile;
             }
 
             // -1 is passed when the recording mode is neither UD1 nor UD2, or the VPU is older
@@ -1496,7 +1496,7 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
                 if (metaresult != ICVFESDK.ResultCode.Success)
                 {
                     ICVAPFW.Core.ICVApplication.AppLogger.Error(metaresult.ToString());
-                    ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.SystemMessage, (int)metaresult);
+                    ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.OutputMessageToStatus, (int)metaresult);
                     return metaresult;
                 }
                 // Only preset 0's recording mode decides the channel. UNKNOWN is treated as a save
@@ -1504,9 +1504,9 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
                 ICVFESDK.RecordingModeType recordmode = info.VideoSetting.GetPreset(0).RecordMode;
                 if (recordmode == ICVFESDK.RecordingModeType.UNKNOWN)
                 {
-                    ICVAPFW.Core.ICVApplication.AppLogger.Error(ICVFESDK.ResultCode.Error_CreateSnapShot_SaveFailed.ToString());
-                    ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.SystemMessage, (int)ICVFESDK.ResultCode.Error_CreateSnapShot_SaveFailed);
-                    return ICVFESDK.ResultCode.Error_CreateSnapShot_SaveFailed;
+                    ICVAPFW.Core.ICVApplication.AppLogger.Error(ICVFESDK.ResultCode.FailedCreateSnapshotFile.ToString());
+                    ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.OutputMessageToStatus, (int)ICVFESDK.ResultCode.FailedCreateSnapshotFile);
+                    return ICVFESDK.ResultCode.FailedCreateSnapshotFile;
                 }
 
                 if (recordmode == ICVFESDK.RecordingModeType.UD1)
@@ -1530,7 +1530,7 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
             if (result != ICVFESDK.ResultCode.Success)
             {
                 ICVAPFW.Core.ICVApplication.AppLogger.Error(result.ToString());
-                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.SystemMessage, (int)result);
+                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.OutputMessageToStatus, (int)result);
                 return result;
             }
 
@@ -1541,7 +1541,7 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
             string convertedTimeZone = string.Empty;
             // CreateSnapShot only reaches this in archive view, so the live branch is used only
             // when other code paths call this method.
-            if ((this.dataContainer.GetSDKMode() == ICVSDK.FEDef.DisplayMode.ArchView))
+            if ((this.dataContainer.GetSDKMode() == ICVSDK.FEDef.DisplayMode.ARCHIVE))
             {
                 //Archive再生中はMetaのTimeZone情報を取得する
                 var minfo = new ICVFESDK.MetaInfo();
@@ -1550,7 +1550,7 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
                 if (result != ICVFESDK.ResultCode.Success)
                 {
                     ICVAPFW.Core.ICVApplication.AppLogger.Error(result.ToString());
-                    ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.SystemMessage, (int)result);
+                    ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.OutputMessageToStatus, (int)result);
                     return result;
                 }
                 convertedTimeZone = minfo.TimeZone;
@@ -1673,20 +1673,20 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
             catch (Exception e)
             {
                 ICVAPFW.Core.ICVApplication.AppLogger.Error(e.Message);
-                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.SystemMessage,
+                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.OutputMessageToStatus,
                     (int)ICVFESDK.ResultCode.Error_CreateSnapShot_TempFileCreate
                 );
-                return ICVFESDK.ResultCode.Error_CreateSnapShot_SaveFailed;
+                return ICVFESDK.ResultCode.FailedCreateSnapshotFile;
             }
 
             // Nothing matched or moved, so no file is left for the save dialog.
             if (rename_cnt <= 0)
             {
                 ICVAPFW.Core.ICVApplication.AppLogger.Error("rename_cnt <= 0");
-                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.SystemMessage,
+                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.OutputMessageToStatus,
                     (int)ICVFESDK.ResultCode.Error_CreateSnapShot_TempFileCreate
                 );
-                return ICVFESDK.ResultCode.Error_CreateSnapShot_SaveFailed;
+                return ICVFESDK.ResultCode.FailedCreateSnapshotFile;
             }
 
             return ICVFESDK.ResultCode.Success;
@@ -1730,7 +1730,7 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
             if(!ICVUTILITY.DirFileUtil.DeleteDirectoryContents(tempPath))
             {
                 ICVAPFW.Core.ICVApplication.AppLogger.Error(string.Format("DeleteDirectoryContents({0}) Error.", tempPath));
-                return ICVFESDK.ResultCode.Error_CreateSnapShot_SaveFailed;
+                return ICVFESDK.ResultCode.FailedCreateSnapshotFile;
             }
 
             //メタ情報はTimeZoneを変換するのに必要なので最初に取得する
@@ -1740,7 +1740,7 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
             if (result != ICVFESDK.ResultCode.Success)
             {
                 ICVAPFW.Core.ICVApplication.AppLogger.Error(result.ToString());
-                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.SystemMessage, (int)result);
+                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.OutputMessageToStatus, (int)result);
                 return result;
             }
 
@@ -1752,7 +1752,7 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
             string localtime = string.Empty;
 
             ICVFE_41.UI.ErrorDialog wait = null;
-            if (this.dataContainer.GetSDKMode() == ICVSDK.FEDef.DisplayMode.ArchView)
+            if (this.dataContainer.GetSDKMode() == ICVSDK.FEDef.DisplayMode.ARCHIVE)
             {
                 // BWCFEはIFDがないので出す
                 string title = ICVAPFW.Resource.ICVResource.GetString("Msg.Information");
@@ -1776,7 +1776,7 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
             if (result2 != ICVFESDK.ResultCode.Success)
             {
                 ICVAPFW.Core.ICVApplication.AppLogger.Error(result2.ToString());
-                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.SystemMessage, (int)result2);
+                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.OutputMessageToStatus, (int)result2);
                 return result2;
             }
 
@@ -1839,21 +1839,21 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
             if (mainChannel == 0)
             {
                 ICVAPFW.Core.ICVApplication.AppLogger.Error("mainChannel == 0");
-                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.SystemMessage,
+                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.OutputMessageToStatus,
                     (int)ICVFESDK.ResultCode.Error_CreateSnapShot_TempFileCreate
                 );
             }
             if (subChannel == -1)
             {
                 ICVAPFW.Core.ICVApplication.AppLogger.Error("subChannel == -1");
-                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.SystemMessage,
+                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.OutputMessageToStatus,
                     (int)ICVFESDK.ResultCode.Error_CreateSnapShot_TempFileCreate
                 );
             }
 
             if (rename_cnt <= 0)
             {
-                return ICVFESDK.ResultCode.Error_CreateSnapShot_SaveFailed;
+                return ICVFESDK.ResultCode.FailedCreateSnapshotFile;
             }
             return ICVFESDK.ResultCode.Success;
         }
@@ -3487,7 +3487,7 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
             {
                 this.bwc_OutputUserLogging(COMMON.OperationKind.SNAPSHOT_MEMO, "Log.Data_Snapshot", "", "", false);
                 ICVAPFW.Core.ICVApplication.AppLogger.Error(ret.ToString());
-                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.SystemMessage, (int)ret);
+                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.OutputMessageToStatus, (int)ret);
                 return ret;
             }
 
@@ -3515,7 +3515,7 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
             if (result != ICVFESDK.ResultCode.Success)
             {
                 ICVAPFW.Core.ICVApplication.AppLogger.Error(result.ToString());
-                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.SystemMessage, (int)result);
+                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.OutputMessageToStatus, (int)result);
             }
             this.bwc_OutputUserLogging(COMMON.OperationKind.DATA_DELETE, "Log.Data_Snapshot", "", snapshot.TimeStamp.ToString(), true);
             return result;
@@ -3529,11 +3529,11 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
             // In live view log stays null, so the audit records carry no data text.
             string log = null;//ログ
             COMMON.OperationKind logop;
-            if (this.dataContainer.GetSDKMode() == ICVSDK.FEDef.DisplayMode.LiveView)
+            if (this.dataContainer.GetSDKMode() == ICVSDK.FEDef.DisplayMode.LIVE)
             {
                 logop = COMMON.OperationKind.SNAPSHOT_EMAILSEND;
             }
-            else if (this.dataContainer.GetSDKMode() == ICVSDK.FEDef.DisplayMode.ArchView)
+            else if (this.dataContainer.GetSDKMode() == ICVSDK.FEDef.DisplayMode.ARCHIVE)
             {
                 //ASF2213 2021/05/31 スナップショットメール送信ログ -STR-
                 log = string.Format(ICVAPFW.Resource.ICVResource.GetString("Log.Data_SnapshotEmail"), this.dataContainer.PlayingFile);
@@ -3543,9 +3543,9 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
             }
             else
             {
-                ICVAPFW.Core.ICVApplication.AppLogger.Error(ICVFESDK.ResultCode.ErrorCode_IllegalArgument.ToString());
-                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.SystemMessage, (int)ICVFESDK.ResultCode.ErrorCode_IllegalArgument);
-                return ICVFESDK.ResultCode.ErrorCode_IllegalArgument;
+                ICVAPFW.Core.ICVApplication.AppLogger.Error(ICVFESDK.ResultCode.InvalidArgument.ToString());
+                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.OutputMessageToStatus, (int)ICVFESDK.ResultCode.InvalidArgument);
+                return ICVFESDK.ResultCode.InvalidArgument;
             }
 
 
@@ -3559,13 +3559,13 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
                 return ICVFESDK.ResultCode.Error_FileNameFormatIncorrect;
             }
             List<string> files = new List<string>();
-            if (this.dataContainer.GetSDKMode() == ICVSDK.FEDef.DisplayMode.LiveView)
+            if (this.dataContainer.GetSDKMode() == ICVSDK.FEDef.DisplayMode.LIVE)
             {
                 if (!Directory.Exists(appInfo.SnapshotFolder))
                 {
                     ICVFE_41.Error.MessageBox((int)ICVFESDK.ResultCode.Error_Email_ImportSnapshotSettingError);//フォルダが指定されていません
                     this.bwc_OutputUserLogging(logop, log, "", "", false);
-                    return ICVFESDK.ResultCode.Error_CreateSnapShotFailed;
+                    return ICVFESDK.ResultCode.FailedCreateSnapshot;
                 }
 
                 string[] snapshots = null;
@@ -3579,7 +3579,7 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
                 }
                 else
                 {
-                    if (dataContainer.VpuVersion == ICVFESDK.VpuType.VPU_V30)
+                    if (dataContainer.VpuVersion == ICVFESDK.VpuType.Ver30)
                     {
                         // ASF3.0-正式対応
                         var fileMain = System.IO.Directory.GetFiles(appInfo.SnapshotFolder, "????-??-??_??-??-??-??_Main.bmp", System.IO.SearchOption.TopDirectoryOnly);
@@ -3611,7 +3611,7 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
                 {
                     ICVFE_41.Error.MessageBox((int)ICVFESDK.ResultCode.Error_Email_SnapshotNotFound);//該当するスナップショットファイルがありません。
                     this.bwc_OutputUserLogging(logop, log, "", "", false);
-                    return ICVFESDK.ResultCode.Error_CreateSnapShotFailed;
+                    return ICVFESDK.ResultCode.FailedCreateSnapshot;
                 }
 
                 //出力日時（最終更新日）で並び替えをする
@@ -3662,7 +3662,7 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
                     catch  {
                     }
                 }
-                else if(dataContainer.VpuVersion == ICVFESDK.VpuType.VPU_V30 && sortlist.Count >= 2)
+                else if(dataContainer.VpuVersion == ICVFESDK.VpuType.Ver30 && sortlist.Count >= 2)
                 {
                     // ASF3.0-正式対応
                     string filenameLatest = System.IO.Path.GetFileName(sortlist.Values[sortlist.Count - 1]);
@@ -3680,7 +3680,7 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
                     }
                 }
             }
-            else if (this.dataContainer.GetSDKMode() == ICVSDK.FEDef.DisplayMode.ArchView)
+            else if (this.dataContainer.GetSDKMode() == ICVSDK.FEDef.DisplayMode.ARCHIVE)
             {
                 ICVFESDK.ResultCode result = ICVFESDK.ResultCode.Success;
                 DateTime utc;
@@ -3711,7 +3711,7 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
                 {
                     ICVAPFW.Core.ICVApplication.AppLogger.Error(result.ToString());
                     this.bwc_OutputUserLogging(logop, log, "", "", false);
-                    ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.SystemMessage, (int)result);
+                    ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.OutputMessageToStatus, (int)result);
                     return result;
                 }
 
@@ -3748,7 +3748,7 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
                             files.Add(file);
                         }
                     }
-                    else if (dataContainer.VpuVersion == ICVFESDK.VpuType.VPU_V30)
+                    else if (dataContainer.VpuVersion == ICVFESDK.VpuType.Ver30)
                     {
                         // ASF3.0-正式対応
                         if (localFileName == ftime + "_Main.bmp")
@@ -3779,7 +3779,7 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
                 {
                     ICVFE_41.Error.MessageBox((int)ICVFESDK.ResultCode.Error_Email_SendSnapshotError);//メール連携設定から起動できません。
                     this.bwc_OutputUserLogging(logop, log, "", "", false);
-                    return ICVFESDK.ResultCode.Error_CreateSnapShotFailed;
+                    return ICVFESDK.ResultCode.FailedCreateSnapshot;
                 }
                 else
                 {
@@ -3856,7 +3856,7 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
                 // A failed edit is logged with the bookmark time as the after value.
                 this.bwc_OutputUserLogging(COMMON.OperationKind.BOOKMARK_EDIT, "Log.Data_Bookmark", "", bookmark.TimeStamp.ToString(), false);
                 ICVAPFW.Core.ICVApplication.AppLogger.Error(ret.ToString());
-                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.SystemMessage, (int)ret);
+                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.OutputMessageToStatus, (int)ret);
                 return ret;
             }
 
@@ -3882,13 +3882,13 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
             if (result != ICVFESDK.ResultCode.Success)
             {
                 ICVAPFW.Core.ICVApplication.AppLogger.Error(result.ToString());
-                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.SystemMessage, (int)result);
+                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.OutputMessageToStatus, (int)result);
                 return result;
             }
             // The audit record and the BookmarkDelete broadcast happen only after a successful
             // delete.
             this.bwc_OutputUserLogging(COMMON.OperationKind.DATA_DELETE, "Log.Data_Bookmark", "", dt.ToString(), true);
-            ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.BookmarkDelete, dt);
+            ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.DeletedBookmark, dt);
             return ICVFESDK.ResultCode.Success;
         }
         /// <summary>
@@ -3902,11 +3902,11 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
             if (result != ICVFESDK.ResultCode.Success)
             {
                 ICVAPFW.Core.ICVApplication.AppLogger.Error(result.ToString());
-                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.SystemMessage, (int)result);
+                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.OutputMessageToStatus, (int)result);
                 return result;
             }
             this.bwc_OutputUserLogging(COMMON.OperationKind.DATA_DELETE, "Log.Data_Classify", "", dt.ToString(), true);
-            ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.ClassifyDelete, dt);
+            ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.DeletedClassify, dt);
             return ICVFESDK.ResultCode.Success;
         }
         /// <summary>
@@ -3957,8 +3957,8 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
                     {
                         this.bwc_OutputUserLogging(COMMON.OperationKind.CLASSIFY_EVENT_EDIT, "Log.Data_Classify", "", classify.TimeStamp.ToString(), false);
                         ICVAPFW.Core.ICVApplication.AppLogger.Error(result.ToString());
-                        ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.SystemMessage, (int)result);
-                        ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.EditClassifyCaseFileCompleted);
+                        ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.OutputMessageToStatus, (int)result);
+                        ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.ChangedClassify);
                         return result;
                     }
                     timezone = info.TimeZone;
@@ -3970,13 +3970,13 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
             {
                 this.bwc_OutputUserLogging(COMMON.OperationKind.CLASSIFY_EVENT_EDIT, "Log.Data_Classify", "", classify.TimeStamp.ToString(), false);
                 ICVAPFW.Core.ICVApplication.AppLogger.Error(result2.ToString());
-                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.SystemMessage, (int)result2);
-                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.EditClassifyCaseFileCompleted);
+                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.OutputMessageToStatus, (int)result2);
+                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.ChangedClassify);
                 return result2;
             }
 
             // イベント編集ダイアログ終了
-            ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.EditClassifyCaseFileCompleted);
+            ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.ChangedClassify);
 
             if (ICVSDK.FEUICommonData.avvPrm.AvvCaller == ICVSDK.AVVDef.AVViewerCaller.BWC_USB)
             {
@@ -4029,7 +4029,7 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
             if (result != ICVFESDK.ResultCode.Success)
             {
                 ICVAPFW.Core.ICVApplication.AppLogger.Error(result.ToString());
-                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.SystemMessage, (int)result);
+                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.OutputMessageToStatus, (int)result);
             }
             return result;
         }
@@ -4053,7 +4053,7 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
             if (result != ICVFESDK.ResultCode.Success)
             {
                 ICVAPFW.Core.ICVApplication.AppLogger.Error(result.ToString());
-                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.SystemMessage, (int)result);
+                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.OutputMessageToStatus, (int)result);
             }
             return result;
         }
@@ -4095,12 +4095,12 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
             {
                 this.bwc_OutputUserLogging(COMMON.OperationKind.CASEFILENUMBER_EDIT, "", "", "", false);
                 ICVAPFW.Core.ICVApplication.AppLogger.Error(result.ToString());
-                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.SystemMessage, (int)result);
+                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.OutputMessageToStatus, (int)result);
                 return result;
             }
 
             //これを経由しないとNoteInfoDialogの更新が起こらないので追加-STT-
-            ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.EditClassifyCaseFileCompleted);
+            ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.ChangedClassify);
             // -END-
             
             if (ICVSDK.FEUICommonData.avvPrm.AvvCaller == ICVSDK.AVVDef.AVViewerCaller.BWC_USB)
@@ -4175,7 +4175,7 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
             if (ret != ICVFESDK.ResultCode.Success)
             {
                 ICVAPFW.Core.ICVApplication.AppLogger.Error(ret.ToString());
-                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.SystemMessage, (int)ret);
+                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.OutputMessageToStatus, (int)ret);
                 return ret;
             }
             else
@@ -4215,7 +4215,7 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
             {
                 this.bwc_OutputUserLogging(COMMON.OperationKind.CLASSIFY_ADD, "Log.Data_Classify", classify.TimeStamp.ToString(), "", false);
                 ICVAPFW.Core.ICVApplication.AppLogger.Error(ret.ToString());
-                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.SystemMessage, (int)ret);
+                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.OutputMessageToStatus, (int)ret);
             }
             else
             {
@@ -4240,7 +4240,7 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
                 {
                     this.bwc_OutputUserLogging(COMMON.OperationKind.CASEFILENUMBER_EDIT, "", number, "", false);
                     ICVAPFW.Core.ICVApplication.AppLogger.Error(result.ToString());
-                    ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.SystemMessage, (int)result);
+                    ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.OutputMessageToStatus, (int)result);
                 }
                 else
                 {
@@ -4253,7 +4253,7 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
             };
 
             //これを経由しないとNoteInfoDialogの更新が起こらないので追加
-            ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.EditClassifyCaseFileCompleted);
+            ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.ChangedClassify);
 
             return ret;
         }
@@ -4303,7 +4303,7 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
         /// <returns>メソッドの実行結果</returns>
         public ICVFESDK.ResultCode AddCaseFileNo()
         {
-            ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.AddClassifyCaseFileCompleted);
+            ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.CreatedClassify);
             this.bwc_OutputUserLogging(COMMON.OperationKind.CASEFILENUMBER_ADMIN_ADD, "Log.Data_CaseFileNumber", "", "", true);
 
             return ICVFESDK.ResultCode.Success;
@@ -4321,12 +4321,12 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
             {
                 this.bwc_OutputUserLogging(COMMON.OperationKind.CASEFILENUMBER_EDIT, "", "", "", false);
                 ICVAPFW.Core.ICVApplication.AppLogger.Error(result.ToString());
-                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.SystemMessage, (int)result);
-                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.EditClassifyCaseFileCompleted);
+                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.OutputMessageToStatus, (int)result);
+                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.ChangedClassify);
                 return result;
             }
             //ASF3.0.12-STR
-            ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.EditClassifyCaseFileCompleted);
+            ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.ChangedClassify);
             //ASF3.0.12-END
 
             this.bwc_OutputUserLogging(COMMON.OperationKind.CASEFILENUMBER_EDIT, "", "", number, true);
@@ -4372,11 +4372,11 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
             {
                 this.bwc_OutputUserLogging(COMMON.OperationKind.CASEFILENUMBER_EDIT, "Log.Data_CaseFileNumber", "", "", false);
                 ICVAPFW.Core.ICVApplication.AppLogger.Error(result.ToString());
-                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.SystemMessage, (int)result);
-                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.EditClassifyCaseFileCompleted);
+                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.OutputMessageToStatus, (int)result);
+                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.ChangedClassify);
                 return result;
             }
-            ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.EditClassifyCaseFileCompleted);
+            ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.ChangedClassify);
             this.bwc_OutputUserLogging(COMMON.OperationKind.CASEFILENUMBER_EDIT, "", oldnumber, number, true);
 
             return result;
@@ -4392,7 +4392,7 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
             if (result != ICVFESDK.ResultCode.Success)
             {
                 ICVAPFW.Core.ICVApplication.AppLogger.Error(result.ToString());
-                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.SystemMessage, (int)result);
+                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.OutputMessageToStatus, (int)result);
             }
             return result;
         }
@@ -4408,7 +4408,7 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
             {
                 this.bwc_OutputUserLogging(COMMON.OperationKind.ACCESS_ANALYSIS, "Log.Archive_WcamExistsAdd", "", "WCAMEXISTS", false);
                 ICVAPFW.Core.ICVApplication.AppLogger.Error(result.ToString());
-                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.SystemMessage, (int)result);
+                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.OutputMessageToStatus, (int)result);
                 return result;
             }
             this.bwc_OutputUserLogging(COMMON.OperationKind.ACCESS_ANALYSIS, "Log.Archive_WcamExistsAdd", "", "WCAMEXISTS", true);
@@ -4469,9 +4469,9 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
             ICVSDK.FEDef.DisplayMode beforeMode = this.dataContainer.GetSDKMode();
             // ModeChangePrepare is broadcast before switching, to block input while channels
             // change. It is not undone if SetSDKMode fails.
-            ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.ModeChangePrepare, ICVFESDK.InternalMode.ArchiveMode);//チャンネル状境変更中にする（誤操作防止）
+            ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.ModeChangePrepare, ICVFESDK.InternalMode.ARCHIVE_MODE);//チャンネル状境変更中にする（誤操作防止）
 
-            ICVFESDK.ResultCode result = this.dataContainer.SetSDKMode(ICVSDK.FEDef.DisplayMode.ArchView);
+            ICVFESDK.ResultCode result = this.dataContainer.SetSDKMode(ICVSDK.FEDef.DisplayMode.ARCHIVE);
             if (result != ICVFESDK.ResultCode.Success)
             {
                 return result;
@@ -4565,14 +4565,14 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
         /// </remarks>
         public void ChangeVideoResolution()
         {
-            if (this.dataContainer.VideoResolition == ICVSDK.FEDef.VideoResolutionType.Low)
+            if (this.dataContainer.VideoResolition == ICVSDK.FEDef.VideoResolutionType.QVGA)
             {
                 // Toggles between Low and High; any other value becomes Low.
-                this.dataContainer.VideoResolition = ICVSDK.FEDef.VideoResolutionType.High; ;
+                this.dataContainer.VideoResolition = ICVSDK.FEDef.VideoResolutionType.VGA; ;
             }
             else
             {
-                this.dataContainer.VideoResolition = ICVSDK.FEDef.VideoResolutionType.Low;
+                this.dataContainer.VideoResolition = ICVSDK.FEDef.VideoResolutionType.QVGA;
             }
         }
 
@@ -4595,13 +4595,13 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
         public void ChangeVideoStream()
         {
             // Only Stream1 and Stream2 swap. Any other stream value is left unchanged.
-            if (this.dataContainer.VideoStream == ICVSDK.FEDef.VideoStreamType.Stream2)
+            if (this.dataContainer.VideoStream == ICVSDK.FEDef.VideoStreamType.Sub)
             {
-                this.dataContainer.VideoStream = ICVSDK.FEDef.VideoStreamType.Stream1;
+                this.dataContainer.VideoStream = ICVSDK.FEDef.VideoStreamType.Main;
             }
-            else if (this.dataContainer.VideoStream == ICVSDK.FEDef.VideoStreamType.Stream1)
+            else if (this.dataContainer.VideoStream == ICVSDK.FEDef.VideoStreamType.Main)
             {
-                this.dataContainer.VideoStream = ICVSDK.FEDef.VideoStreamType.Stream2;
+                this.dataContainer.VideoStream = ICVSDK.FEDef.VideoStreamType.Sub;
             }
         }
         /// <summary>
@@ -4645,10 +4645,10 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
             this.ctrlApiBase.VpuControl_SetViewQualityForAVV(quality);
 
             // プレビューは再生の再スタートが掛かるのでそれの対応
-            if (mode == ICVSDK.FEDef.DisplayMode.ArchView)
+            if (mode == ICVSDK.FEDef.DisplayMode.ARCHIVE)
             {
                 bool all = true;
-                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.ModeChangePrepare, ICVFESDK.InternalMode.ArchiveMode);//チャンネル状境変更中にする（誤操作防止）
+                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.ModeChangePrepare, ICVFESDK.InternalMode.ARCHIVE_MODE);//チャンネル状境変更中にする（誤操作防止）
                 ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.ChangeCameraChannel, all);
                 ICVFESDK.ViewQuality backupPlayState = this.ctrlApiBase.VpuControl_GetViewQuality();
                 this.ctrlApiBase.VpuControl_SetViewQualityForAVV(backupPlayState);
@@ -4676,7 +4676,7 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
         public void ShowCameraControlView(bool show)
         {
             // Dbus層のMVP修正
-            ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.CameraControlViewVisible, show);
+            ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.ShowCameraControlView, show);
         }
 
         /// <summary>
@@ -4756,7 +4756,7 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
             // Resets the shown badge, GPS and channel indicators to placeholder text and 16 false
             // channel flags.
             ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.SetBadgeNo, "--.--------", "---.--------", "---");
-            ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.SetGPS, "---", "---");
+            ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.ChangedGPSInfo, "---", "---");
             ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.SetChannelStatus, new bool[16]);
         }
 
@@ -4849,9 +4849,9 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
             if (result != ICVFESDK.ResultCode.Success)
             {
                 ICVAPFW.Core.ICVApplication.AppLogger.Error(result.ToString());
-                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.SystemMessage, (int)result);
+                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.OutputMessageToStatus, (int)result);
                 this.dataContainer.PlayState = ICVSDK.FEDef.PlayStateType.Pause;
-                this.dataContainer.PlaySpeed = ICVSDK.FEDef.PlaySpeedType.Stop;
+                this.dataContainer.PlaySpeed = ICVSDK.FEDef.PlaySpeedType.zero;
                 ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.ArchiveSeek, -1, -1);
                 return;
             }
@@ -4860,11 +4860,11 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
             // directly.
             this.dataContainer.PlaySpeed = backupPlaySpeed;
 
-            if (backupPlayState == ICVSDK.FEDef.PlayStateType.PlayNormal)
+            if (backupPlayState == ICVSDK.FEDef.PlayStateType.Play)
             {
                 Play();
             }
-            else if (backupPlayState == ICVSDK.FEDef.PlayStateType.FastForword)
+            else if (backupPlayState == ICVSDK.FEDef.PlayStateType.FastForward)
             {
                 FastForward(ConvertIntToPlaySpeedType(backupPlaySpeed), null);
             }
@@ -4883,7 +4883,7 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
             else
             {
                 this.dataContainer.PlayState = ICVSDK.FEDef.PlayStateType.Pause;
-                this.dataContainer.PlaySpeed = ICVSDK.FEDef.PlaySpeedType.Stop;
+                this.dataContainer.PlaySpeed = ICVSDK.FEDef.PlaySpeedType.zero;
             }
         }
         /// <summary>
@@ -4909,20 +4909,20 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
             if (result != ICVFESDK.ResultCode.Success)
             {
                 ICVAPFW.Core.ICVApplication.AppLogger.Error(result.ToString());
-                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.SystemMessage, (int)result);
+                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.OutputMessageToStatus, (int)result);
                 this.dataContainer.PlayState = ICVSDK.FEDef.PlayStateType.Pause;
-                this.dataContainer.PlaySpeed = ICVSDK.FEDef.PlaySpeedType.Stop;
+                this.dataContainer.PlaySpeed = ICVSDK.FEDef.PlaySpeedType.zero;
                 ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.ArchiveSeek, -1, -1);
                 return;
             }
 
             this.dataContainer.PlaySpeed = backupPlaySpeed;
 
-            if (backupPlayState == ICVSDK.FEDef.PlayStateType.PlayNormal)
+            if (backupPlayState == ICVSDK.FEDef.PlayStateType.Play)
             {
                 Play();
             }
-            else if (backupPlayState == ICVSDK.FEDef.PlayStateType.FastForword)
+            else if (backupPlayState == ICVSDK.FEDef.PlayStateType.FastForward)
             {
                 FastForward(ConvertIntToPlaySpeedType(backupPlaySpeed), null);
             }
@@ -4941,7 +4941,7 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
             else
             {
                 this.dataContainer.PlayState = ICVSDK.FEDef.PlayStateType.Pause;
-                this.dataContainer.PlaySpeed = ICVSDK.FEDef.PlaySpeedType.Stop;
+                this.dataContainer.PlaySpeed = ICVSDK.FEDef.PlaySpeedType.zero;
             }
         }
         /// <summary>
@@ -4973,9 +4973,9 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
             if (result != ICVFESDK.ResultCode.Success)
             {
                 ICVAPFW.Core.ICVApplication.AppLogger.Error(result.ToString());
-                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.SystemMessage, (int)result);
+                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.OutputMessageToStatus, (int)result);
                 this.dataContainer.PlayState = ICVSDK.FEDef.PlayStateType.Pause;
-                this.dataContainer.PlaySpeed = ICVSDK.FEDef.PlaySpeedType.Stop;
+                this.dataContainer.PlaySpeed = ICVSDK.FEDef.PlaySpeedType.zero;
                 ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.ArchiveSeek, -1, -1);
                 return;
             }
@@ -4983,11 +4983,11 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
             //icvse-6834c001 startCheck
             this.dataContainer.PlaySpeed = backupPlaySpeed;
 
-            if (backupPlayState == ICVSDK.FEDef.PlayStateType.PlayNormal)
+            if (backupPlayState == ICVSDK.FEDef.PlayStateType.Play)
             {
                 Play();
             }
-            else if (backupPlayState == ICVSDK.FEDef.PlayStateType.FastForword)
+            else if (backupPlayState == ICVSDK.FEDef.PlayStateType.FastForward)
             {
                 FastForward(ConvertIntToPlaySpeedType(backupPlaySpeed),null);
             }
@@ -5006,7 +5006,7 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
             else
             {
                 this.dataContainer.PlayState = ICVSDK.FEDef.PlayStateType.Pause;
-                this.dataContainer.PlaySpeed = ICVSDK.FEDef.PlaySpeedType.Stop;
+                this.dataContainer.PlaySpeed = ICVSDK.FEDef.PlaySpeedType.zero;
             }
             //icvse-6834c001 endCheck
         }
@@ -5022,7 +5022,7 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
             if (result != ICVFESDK.ResultCode.Success)
             {
                 ICVAPFW.Core.ICVApplication.AppLogger.Error(result.ToString());
-                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.SystemMessage, (int)result);
+                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.OutputMessageToStatus, (int)result);
             }
         }
         /// <summary>

@@ -88,7 +88,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
             string cmsg = ICVResource.GetString("Msg.Wait");
 
             ErrorDialog wnd = new ErrorDialog(catp, cmsg, ErrorDialog.Buttons.None, MessageBoxImage.Information);
-            FEUICommonData.ShowModalDialog(wnd, ModalDialogCloseFlag.Close);
+            FEUICommonData.ShowModalDialog(wnd, ModalDialogCloseFlag.Always);
 
             this.exportFile = this.GetFileList(cache);
 
@@ -165,7 +165,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
                 exportFolder = "ICV";
             }
 
-            if (this.dataContainer.VpuVersion == VpuType.Vpu3)
+            if (this.dataContainer.VpuVersion == VpuType.Ver30)
             {
                 ConfigApplication app = this.dataContainer.ApplicationSettings;
 
@@ -215,7 +215,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
             // Rebuilt on every listing. Only events found with more than one candidate in this
             // listing are protected from deletion.
             noDeleteEventList.Clear();
-            if (this.dataContainer.VpuVersion == VpuType.Vpu3)
+            if (this.dataContainer.VpuVersion == VpuType.Ver30)
             {
                 //非期間指定のエクスポートでは
                 //ブックマーク付き動画ファイルのファイルリストを出力する
@@ -373,7 +373,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
                     // Only AV files start an entry. Their companion files are found by name from
                     // the lookup set.
                     if (IsAvFile(filename) == true &&
-                        FEUICommonData.viewFunctions.GetLocalTimeFromFilePath(filename, null, out date) == ResultCode.SUCCESS)
+                        FEUICommonData.viewFunctions.GetLocalTimeFromFilePath(filename, null, out date) == ResultCode.Success)
                     {
                         string item = date.ToString("G", System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat);
                         try
@@ -412,7 +412,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
 
             // Only the sorted collection for the current recorder type was filled, so the other
             // one is empty here.
-            if (this.dataContainer.VpuVersion == VpuType.Vpu3)
+            if (this.dataContainer.VpuVersion == VpuType.Ver30)
             {
                 avfList = sortedForVpu3Bookmark.Values.ToList();
             }
@@ -474,7 +474,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
                 return false;
             }
 
-            if (dataContainer.VpuVersion == VpuType.Vpu3)
+            if (dataContainer.VpuVersion == VpuType.Ver30)
             {
                 // The newer recorder type also accepts .av3, .mp4 and .mp#, and then falls through
                 // to the common .av and .av# check.
@@ -503,10 +503,10 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
             // recorder.
             if (this.deleteFileAfterExport == false)
             {
-                return ResultCode.SUCCESS;
+                return ResultCode.Success;
             }
 
-            if (dataContainer.VpuVersion == VpuType.Vpu3)
+            if (dataContainer.VpuVersion == VpuType.Ver30)
             {
                 EventFolderInfo eventInfo = new EventFolderInfo(fileSet.BookmarkFile);
                 string eventId = eventInfo.EventId;
@@ -526,7 +526,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
                     this.SetListErrMsgTextBox(errMsg);
                     ICVApplication.AppLogger.Debug(errMsg);
 
-                    return ResultCode.SUCCESS;
+                    return ResultCode.Success;
                 }
             }
 
@@ -565,7 +565,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
                 return;
             }
 
-            if (dataContainer.VpuVersion == VpuType.Vpu3)
+            if (dataContainer.VpuVersion == VpuType.Ver30)
             {
                 foreach (string af in fileSet.LocalAvFileList)
                 {
@@ -803,7 +803,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
                 // Only this constructor sets the newer recorder type. Sets made with the
                 // single-file constructor keep the enum default, which selects the single-file
                 // branches.
-                vpuType = VpuType.Vpu3;
+                vpuType = VpuType.Ver30;
 
                 localDir = localFolder;
 
@@ -1209,7 +1209,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
                 List<string> list = new List<string>();
                 // The newer type lists all AV and meta files. The older type lists the single AV
                 // and meta paths. The bookmark and failed files are common to both.
-                if (vpuType == VpuType.Vpu3)
+                if (vpuType == VpuType.Ver30)
                 {
                     foreach (string af in this.localAvFileList)
                     {
@@ -1262,7 +1262,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
             public void ExportFlagReset()
             {
                 this.exportFlag = 0;
-                if (vpuType == VpuType.Vpu3)
+                if (vpuType == VpuType.Ver30)
                 {
                     if (this.localAvFileList.Count > 0)
                     {
@@ -1327,7 +1327,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
             /// <returns></returns>
             public bool IsAnyExported()
             {
-                if (vpuType == VpuType.Vpu3)
+                if (vpuType == VpuType.Ver30)
                 {
                     // A file is only counted when it exists. Its "exported" state is simply a
                     // cleared bit.
@@ -1450,7 +1450,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
             {
                 // On the newer type the lists are checked first. The single-field chain below
                 // still runs, and its else-if order means at most one of those fields is marked.
-                if (vpuType == VpuType.Vpu3)
+                if (vpuType == VpuType.Ver30)
                 {
                     foreach (string af in this.avFileList)
                     {

@@ -632,7 +632,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
             // No stored-device bit set gives an empty array, and an empty array is shown as blank.
             if (null == slots || 0 == slots.Length) return String.Empty;
 
-            if (DividedType.NotDivided == contents.DividedType)
+            if (DividedType.Normal == contents.DividedType)
             {
                 // Slot1 alone is shown as blank when the recording is not divided. Any other
                 // single slot is shown by name.

@@ -59,7 +59,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
             }
             switch (type)
             {
-                case Lorvolin.PRIVATRA.ICV.FE.BroadcastEventType.ChangeDayNight:
+                case Lorvolin.PRIVATRA.ICV.FE.BroadcastEventType.ChangedDayNightViewType:
                     ChangeDayNightView();
                     break;
                 case Lorvolin.PRIVATRA.ICV.FE.BroadcastEventType.ConnectVPU:

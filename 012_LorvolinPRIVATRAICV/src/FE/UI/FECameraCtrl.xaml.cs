@@ -19,7 +19,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
 	[ChildView("main", "body", "FECameraCtrl")]
 	public partial class FECameraCtrl : ControlViewBase
 	{
-		private VpuType VpuVersion = VpuType.VPU_UNKNOWN;
+		private VpuType VpuVersion = VpuType.Unknown;
 
 		#region "Class#Constructor"
 		public FECameraCtrl()
@@ -75,7 +75,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
 			}
 			switch (type)
 			{
-				case BroadcastEventType.ChangeDayMode:
+				case BroadcastEventType.ChangedDayNightViewType:
 					this.ChangeDayNightView();
 					break;
 				case BroadcastEventType.ConnectVPU:
@@ -97,7 +97,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
 		private void LoadImages()
 		{
 			// 3V0 and newer use the V25 background, everything older or unknown the V20 one.
-			if (VpuVersion >= VpuType.VPU_3V0)
+			if (VpuVersion >= VpuType.Ver30)
 			{
 				BackImage.Source = ICVResource.GetBitmapSource("CameraControlView.Back_V25");
 			}

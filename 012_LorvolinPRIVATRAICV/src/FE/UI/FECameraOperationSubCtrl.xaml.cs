@@ -19,7 +19,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
 	{
 		#region "Class#Variable"
 
-		private VpuType VpuVersion = VpuType.VPU_UNKNOWN;
+		private VpuType VpuVersion = VpuType.Unknown;
 		#endregion “Class#Variable”
 
 		#region "Class#Constructor"
@@ -39,7 +39,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
 
 			// Applies the version-dependent layout at once if the unit is already connected, since
 			// the ConnectVPU broadcast may have fired before this control existed.
-			if (FEUICommonData.isConnectVPU || FEUICommonData.dataContainer.VpuVersion != VpuType.VPU_UNKNOWN)
+			if (FEUICommonData.isConnectVPU || FEUICommonData.dataContainer.VpuVersion != VpuType.Unknown)
 			{
 				this.ConnectVPU();
 			}
@@ -77,7 +77,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
 
 			switch (type)
 			{
-				case BroadcastEventType.ChangeDayMode:	// 日中夜間
+				case BroadcastEventType.ChangedDayNightViewType:	// 日中夜間
 					{
 						this.ChangeDayNightView();
 					}
@@ -107,12 +107,12 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
 
 			// Height follows the background: V1 and older and the middle range use 188, 3V0 and
 			// newer 248. VPU_UNKNOWN takes the first branch only if it orders at or below VPU_V1.
-			if (VpuVersion <= VpuType.VPU_V1)
+			if (VpuVersion <= VpuType.Ver12)
 			{
 				resourceName = "CameraControlView.Back2_V12";
 				this.Height = 188;
 			}
-			else if (VpuVersion >= VpuType.VPU_3V0)
+			else if (VpuVersion >= VpuType.Ver30)
 			{
 				resourceName = "CameraControlView.Back2_V25";
 				this.Height = 248;

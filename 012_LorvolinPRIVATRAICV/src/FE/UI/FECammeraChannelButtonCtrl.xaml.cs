@@ -59,7 +59,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
             // Only the day/night change matters here; every other broadcast type is ignored.
             switch (type)
             {
-                case Lorvolin.PRIVATRA.ICV.FE.BroadcastEventType.ChangeDayNight:
+                case Lorvolin.PRIVATRA.ICV.FE.BroadcastEventType.ChangedDayNightViewType:
                     ChangeDayNightView();
                     break;
                 default:

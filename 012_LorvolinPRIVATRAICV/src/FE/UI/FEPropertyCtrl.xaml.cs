@@ -62,7 +62,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
         /// <summary>
         /// VPUバージョン
         /// </summary>
-        private VpuType VpuVersion = VpuType.Version2; // 初期値で2.0を入れておく
+        private VpuType VpuVersion = VpuType.Ver20; // 初期値で2.0を入れておく
 
         #region タブ
 
@@ -200,13 +200,13 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
                     CreatedSnapshot(param);
                     break;
 
-                case BroadcastEventType.ChangeGPSInfo:
+                case BroadcastEventType.ChangedGPSInfo:
                     ChangeGPSInfo(param);
                     break;
-                case BroadcastEventType.ChangeRadarGunSetting:
+                case BroadcastEventType.ChangedRadarGunInfo:
                     ChangeRadarGunInfo(param);
                     break;
-                case BroadcastEventType.ChangeGPIOInfo:
+                case BroadcastEventType.ChangedGPIOInfo:
                     ChangeGPIOInfo(param);
                     break;
                 case BroadcastEventType.SelectedPlayFile:
@@ -244,7 +244,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
                 case BroadcastEventType.OutputMessageToStatus:
                     OutputMessageToStatus(param);
                     break;
-                case BroadcastEventType.OnChangeSetting:
+                case BroadcastEventType.ChangedSetting:
                     // Expects at least two parameters with a string first. Fewer throws here,
                     // because nothing checks the length first.
                     ChangeSetting((String)param[0], param[1]);
@@ -261,13 +261,13 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
                 case BroadcastEventType.ChangedClassify:
                     ChangedClassify();
                     break;
-                case BroadcastEventType.ChangedBWCCameraMute:
+                case BroadcastEventType.BWC_AMuteChanged:
                     ChangeBWCAMute(param);
                     break;
-                case BroadcastEventType.ChangedBWCCameraIn:
+                case BroadcastEventType.BWC_CameraInChanged:
                     ChangeBWCCameraIn(param);
                     break;
-                case BroadcastEventType.ChagedBWCUsbMode:
+                case BroadcastEventType.ChangedBWCVisible:
                     ChangeBWCUsbMode();
                     break;
                 case BroadcastEventType.BWCCardInfoCompleted:
@@ -312,7 +312,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
             this.SetColor();
             // A VPU whose version is not Version2 is brought into the connected state now, even
             // without a connect result. Version2 waits for the VPUConnectResult broadcast.
-            if ((FEUICommonData.isConnectVPU) || (FEUICommonData.dataContainer.VpuVersion != VpuType.Version2))
+            if ((FEUICommonData.isConnectVPU) || (FEUICommonData.dataContainer.VpuVersion != VpuType.Ver20))
             {
                 this.ConnectVPU();
             }
@@ -389,7 +389,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
             }
             else
             {
-                if (FEUICommonData.dataContainer != null && FEUICommonData.dataContainer.VpuVersion >= VpuType.Version3)
+                if (FEUICommonData.dataContainer != null && FEUICommonData.dataContainer.VpuVersion >= VpuType.Ver30)
                 {
                     this.classifyTabButton.LoadBitmapSource("PropertyView.ClassifyCase");
                 }
@@ -479,7 +479,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
         private void MetaInfoTab_SetGPIInfo()
         {
             GPIInfo GPISettings = null;
-            if (FEUICommonData.dataContainer.GetSDKMode() == SDK.FEDef.DisplayMode.PLAYBACK)
+            if (FEUICommonData.dataContainer.GetSDKMode() == SDK.FEDef.DisplayMode.ARCHIVE)
             {
                 // バックアップされているファイルを Viewer で再生中の場合
                 // インターフェース層のプロパティにイベントの GPI 設定情報を取得
@@ -489,7 +489,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
                     MetaInfo metaInfoStruct = new MetaInfo();
                     metaInfoStruct.Mask = (long)MetaInfo.MaskFlag.GPI_SETTING;
                     ResultCode result_GetMetaInfo = FEUICommonData.viewFunctions.GetMetaInfo(ref metaInfoStruct);
-                    if (result_GetMetaInfo == ResultCode.Normal)
+                    if (result_GetMetaInfo == ResultCode.Success)
                     {
                         GPISettings = metaInfoStruct.GPISetting;
                     }
@@ -508,7 +508,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
         private GPIInfo GetGPIInfo()
         {
             GPIInfo GPISettings = null;
-            if (FEUICommonData.dataContainer.GetSDKMode() == SDK.FEDef.DisplayMode.PLAYBACK)
+            if (FEUICommonData.dataContainer.GetSDKMode() == SDK.FEDef.DisplayMode.ARCHIVE)
             {
                 // バックアップされているファイルを Viewer で再生中の場合
                 // インターフェース層のプロパティにイベントの GPI 設定情報を取得
@@ -518,14 +518,14 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
                     MetaInfo metaInfoStruct = new MetaInfo();
                     metaInfoStruct.Mask = (long)MetaInfo.MaskFlag.GPI_SETTING;
                     ResultCode result_GetMetaInfo = FEUICommonData.viewFunctions.GetMetaInfo(ref metaInfoStruct);
-                    if (result_GetMetaInfo != ResultCode.Normal)
+                    if (result_GetMetaInfo != ResultCode.Success)
                     {
                         return GPISettings;
                     }
                     // Version4 and later keep the GPI data in GPIInfoVer25, and older versions in
                     // GPISetting. The cached VpuVersion decides which one is used, not
                     // dataContainer.
-                    if (this.VpuVersion < VpuType.Version4)
+                    if (this.VpuVersion < VpuType.Ver30)
                     {
                         GPISettings = metaInfoStruct.GPISetting;
                     }
@@ -548,8 +548,8 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
         {
             // KMPH is returned when no file is playing, when the query fails, when the live radar
             // settings are null, or in any other mode.
-            SpeedUnit result = SpeedUnit.KMPH;
-            if (FEUICommonData.dataContainer.GetSDKMode() == SDK.FEDef.DisplayMode.PLAYBACK)
+            SpeedUnit result = SpeedUnit.KPH;
+            if (FEUICommonData.dataContainer.GetSDKMode() == SDK.FEDef.DisplayMode.ARCHIVE)
             {
                 // バックアップされているファイルを Viewer で再生中の場合
                 // インターフェース層のプロパティにイベントの速度単位を取得
@@ -559,7 +559,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
                     MetaInfo metaInfoStruct = new MetaInfo();
                     metaInfoStruct.Mask = (long)MetaInfo.MaskFlag.RADAR_GUN_SETTING;
                     ResultCode result_GetMetaInfo = FEUICommonData.viewFunctions.GetMetaInfo(ref metaInfoStruct);
-                    if (result_GetMetaInfo != ResultCode.Normal)
+                    if (result_GetMetaInfo != ResultCode.Success)
                     {
                         return result;
                     }
@@ -616,7 +616,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
                 return;
             }
             // Only playback lists are rebuilt. In live mode the notification is ignored.
-            if (FEUICommonData.dataContainer.GetSDKMode() == SDK.FEDef.DisplayMode.PLAYBACK)
+            if (FEUICommonData.dataContainer.GetSDKMode() == SDK.FEDef.DisplayMode.ARCHIVE)
             {
                 Bookmark bookmark = (Bookmark)param[0];
 
@@ -638,7 +638,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
                 return;
             }
             // 再生中の場合
-            if (FEUICommonData.dataContainer.GetSDKMode() == SDK.FEDef.DisplayMode.PLAYBACK && !(bool)param[1])
+            if (FEUICommonData.dataContainer.GetSDKMode() == SDK.FEDef.DisplayMode.ARCHIVE && !(bool)param[1])
             {
                 Classify classify = param[0] as Classify;
                 if (classify != null)
@@ -665,7 +665,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
                 return;
             }
             // バックアップされているファイルを Viewer で再生中の場合
-            if (FEUICommonData.dataContainer.GetSDKMode() == SDK.FEDef.DisplayMode.PLAYBACK)
+            if (FEUICommonData.dataContainer.GetSDKMode() == SDK.FEDef.DisplayMode.ARCHIVE)
             {
                 Snapshot snapshot = param[0] as Snapshot;
 
@@ -744,7 +744,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
         {
             // This re-checks for null because dataContainer is read before the mode comparison.
             if (FEUICommonData.dataContainer == null ||
-                FEUICommonData.dataContainer.GetSDKMode() != SDK.FEDef.DisplayMode.PLAYBACK)
+                FEUICommonData.dataContainer.GetSDKMode() != SDK.FEDef.DisplayMode.ARCHIVE)
             {
                 return;
             }
@@ -796,11 +796,11 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
                     && FEUICommonData.dataContainer.TimeSettings != null
                     && FEUICommonData.dataContainer.TimeSettings.CurrentTimeZone != null)
                 {
-                    ResultCode result = ResultCode.Normal;
+                    ResultCode result = ResultCode.Success;
                     // Version4 takes the trigger time from the event file path, which is UTC, and
                     // converts it. Older versions ask the SDK, passing the current time zone
                     // offset.
-                    if (FEUICommonData.dataContainer.VpuVersion >= VpuType.Version4)
+                    if (FEUICommonData.dataContainer.VpuVersion >= VpuType.Ver30)
                     {
                         if (String.IsNullOrEmpty(FEUICommonData.dataContainer.PlayingFile))
                         {
@@ -820,7 +820,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
 
                     FEStatusSubCtrlViewModel fEStatusSubCtrlViewModel = this.statusTab.DataContext as FEStatusSubCtrlViewModel;
                     // On failure, the status tab's start time is left as it was.
-                    if (result == ResultCode.Normal)
+                    if (result == ResultCode.Success)
                     {
                         fEStatusSubCtrlViewModel.SelectedPlayFile(localTime);
                     }
@@ -841,7 +841,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
                 var isIcon = false;
                 // A viewer with a VPU older than Version4 and not called from BWC USB always
                 // reports false for both flags.
-                if (FEUICommonData.dataContainer.VpuVersion >= VpuType.Version4 || FEUICommonData.isCallerBWCUSB)
+                if (FEUICommonData.dataContainer.VpuVersion >= VpuType.Ver30 || FEUICommonData.isCallerBWCUSB)
                 {
                     StreamFiles streamData = FEUICommonData.dataContainer.StreamFiles;
                     isBwc = AVVUtil.IsBWCEvent(streamData);
@@ -1036,7 +1036,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
         {
             // On Version3 and later outside the viewer, or when called from BWC USB, only the view
             // model is updated and the parameter is not read.
-            if ((FEUICommonData.dataContainer.VpuVersion >= VpuType.Version3 && !FEUICommonData.isAVViewer)
+            if ((FEUICommonData.dataContainer.VpuVersion >= VpuType.Ver30 && !FEUICommonData.isAVViewer)
                 || FEUICommonData.isCallerBWCUSB)
             {
                 FEPropertyCtrlViewModel fEPropertyCtrlViewModel = (FEPropertyCtrlViewModel)this.DataContext;
@@ -1050,7 +1050,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
                 return;
             }
             // バックアップされているファイルを Viewer で再生中の場合
-            if (FEUICommonData.dataContainer.GetSDKMode() == SDK.FEDef.DisplayMode.PLAYBACK)
+            if (FEUICommonData.dataContainer.GetSDKMode() == SDK.FEDef.DisplayMode.ARCHIVE)
             {
                 Classify classify = param[0] as Classify;
 
@@ -1079,7 +1079,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
         {
             // The case file and rule refresh applies only to the same versions that use the Ver20
             // classify tab.
-            if ((FEUICommonData.dataContainer.VpuVersion >= VpuType.Version3 && !FEUICommonData.isAVViewer)
+            if ((FEUICommonData.dataContainer.VpuVersion >= VpuType.Ver30 && !FEUICommonData.isAVViewer)
                 || FEUICommonData.isCallerBWCUSB)
             {
                 FEClassifySubCtrlViewModel fEClassifySubCtrlViewModel = (FEClassifySubCtrlViewModel)this.GetClassifyDataContext();
@@ -1099,7 +1099,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
             // The older classify tab is used when the VPU is older than Version3, or in the
             // viewer, and only while BWC USB mode is not visible. Everything else uses
             // classifyTabVer20.
-            if (FEUICommonData.dataContainer.VpuVersion < VpuType.Version3 ||
+            if (FEUICommonData.dataContainer.VpuVersion < VpuType.Ver30 ||
                 FEUICommonData.isAVViewer)
             {
                 if (!FEUICommonData.dataContainer.BwcUsbModeVisible)
@@ -1118,7 +1118,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
             // play-file broadcasts instead.
             if (FEUICommonData.isAVViewer ||
                 FEUICommonData.isCallerBWCUSB ||
-                FEUICommonData.dataContainer.GetSDKMode() == SDK.FEDef.DisplayMode.PLAYBACK)
+                FEUICommonData.dataContainer.GetSDKMode() == SDK.FEDef.DisplayMode.ARCHIVE)
             {
                 return;
             }

@@ -180,7 +180,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
                         }
                     }
                     break;
-                case BroadcastEventType.VIEWER_DROP:
+                case BroadcastEventType.VideoWindow_DragDrop:
                     if (FEUICommonData.isAVViewer && FEUICommonData.avvPrm.AvvCaller == AVVDef.AVViewerCaller.AVVMAIN)
                     {
                         List<string> list = new List<string>();
@@ -196,7 +196,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
                         NavigatorManager.WindowNotify("avvmain", "OnDrop", new object[] { list.ToArray() });
                     }
                     break;
-                case BroadcastEventType.MAIN_VIEW_MOUSE_UP:
+                case BroadcastEventType.VideoWindow_MouseUp:
                     int pipkind = (int)param[0];
                     if (pipkind == (int)AVVDef.PipKind.Main)
                     {

@@ -80,7 +80,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
 		{
 			switch(type)
 			{
-				case BroadcastEventType.ChangeDayMode:
+				case BroadcastEventType.ChangedDayNightViewType:
 					ChangeButtonImageDayNight();
 					break;
 				case BroadcastEventType.RestoreInfo:
@@ -236,7 +236,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
 			this.StopRestore();
 			// Cancel reports an End with the abort message regardless of whether StopRestore
 			// succeeded, so the view returns to Normal either way.
-			this.RestoreEvent(this, new RestoreEventArgs(RestoreEventType.End, Error.CodeToMessage((int)ResultCode.IDS_SD_STOP_RESTORE_ABORT)));
+			this.RestoreEvent(this, new RestoreEventArgs(RestoreEventType.End, Error.CodeToMessage((int)ResultCode.AbortedRestoring)));
 		}
 
 		#endregion //"Class#Internal Methods"
@@ -280,7 +280,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
 			this.StopRestore();
 
 			ResultCode ret = FEUICommonData.viewFunctions.StartRestore();
-			if (ret != ResultCode.IDS_SD_RESULT_OK)
+			if (ret != ResultCode.Success)
 			{
 				ICVApplication.AppLogger.Error(ret.ToString());
 				this.stateLabel.Text = Error.CodeToMessage((int)ret);
@@ -312,7 +312,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
 			}
 
 			ResultCode ret = FEUICommonData.viewFunctions.StopRestore();
-			if (ret != ResultCode.IDS_SD_RESULT_OK)
+			if (ret != ResultCode.Success)
 			{
 				ICVApplication.AppLogger.Error(ret.ToString());
 				return false;
@@ -344,7 +344,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
             
 			switch (ret)
 			{
-				case ResultCode.IDS_SD_RESTORE_RESTORING:
+				case ResultCode.Restoring:
 					// A Restoring report of 100 is treated as completion, taking the same path as
 					// a successful End.
 					if (percent == 100)
@@ -356,7 +356,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
 					return;
 				// A plain OK carries no progress and is ignored; any other code ends the restore
 				// with its message.
-				case ResultCode.IDS_SD_RESULT_OK:
+				case ResultCode.Success:
 					return;
 				default:
 					this.RestoreEvent(this, new RestoreEventArgs(RestoreEventType.End, Error.CodeToMessage((int)ret)));
@@ -418,7 +418,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
 		{
 			// Entering the IN_SD mode resets the view to Init; any other mode only stops a running
 			// restore.
-			if (FEUICommonData.dataContainer.GetSDKMode() == FEDef.DisplayMode.IN_SD)
+			if (FEUICommonData.dataContainer.GetSDKMode() == FEDef.DisplayMode.RESTORE)
 			{
 				this.Init();
 			}

@@ -123,14 +123,14 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
                 case BroadcastEventType.SDKModeChange:
                     if(FEUICommonData.dataContainer != null)
                     {
-                        if(FEDef.DisplayMode.view == FEUICommonData.dataContainer.GetSDKMode())
+                        if(FEDef.DisplayMode.ARCHIVE == FEUICommonData.dataContainer.GetSDKMode())
                         {
                             closePcSetting();
                         }
                     }
                     break;
 
-                case BroadcastEventType.ViewLayoutChange:
+                case BroadcastEventType.ChangeViewAreaType:
                     closePcSetting();
                     break;
             }
@@ -266,19 +266,19 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
             if(Visibility == Visibility.Visible)
             {
                 ViewQuality viewQuality = FEUICommonData.viewFunctions.GetViewQuality();
-                viewOriginalQualityRadioButton.IsChecked = (ViewQuality.ORIGINAL == viewQuality);
-                viewHighQualityRadioButton.IsChecked = (ViewQuality.HIGH == viewQuality);
-                viewMiddleQualityRadioButton.IsChecked = (ViewQuality.MIDDLE == viewQuality);
-                viewNormalQualityRadioButton.IsChecked = (ViewQuality.NORMAL == viewQuality);
+                viewOriginalQualityRadioButton.IsChecked = (ViewQuality.Original == viewQuality);
+                viewHighQualityRadioButton.IsChecked = (ViewQuality.High == viewQuality);
+                viewMiddleQualityRadioButton.IsChecked = (ViewQuality.Middle == viewQuality);
+                viewNormalQualityRadioButton.IsChecked = (ViewQuality.Normal == viewQuality);
                 // The AV viewer skips the frame-rate group. Its buttons keep their earlier state,
                 // and focus does not move to cancel.
                 if(FEUICommonData.isAVViewer == false)
                 {
                     FrameRate frameRate = FEUICommonData.viewFunctions.GetFrameRate();
-                    VideoRateRadioButton.IsChecked = (FrameRate.VIDEO == frameRate);
-                    _15fpsRadioButton.IsChecked = (FrameRate._15 == frameRate);
-                    _10fpsRadioButton.IsChecked = (FrameRate._10 == frameRate);
-                    _5fpsRadioButton.IsChecked = (FrameRate._5 == frameRate);
+                    VideoRateRadioButton.IsChecked = (FrameRate.VideoRate == frameRate);
+                    _15fpsRadioButton.IsChecked = (FrameRate._15fps == frameRate);
+                    _10fpsRadioButton.IsChecked = (FrameRate._10fps == frameRate);
+                    _5fpsRadioButton.IsChecked = (FrameRate._5fps == frameRate);
 
                     cancelButton.Focus();
                 }

@@ -52,7 +52,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
                 {
                     // A missing preset, or one whose record mode is Off, hides its button instead
                     // of building it.
-                    if (preset != null && preset.RecordMode != RecordingModeType.Off)
+                    if (preset != null && preset.RecordMode != RecordingModeType.Record_None)
                     {
                         Preset1Button.CreateButton(PresetButton.PresetType.Menu1, preset, VideoAllocationSettings);
                         Preset1Button.Visibility = Visibility.Visible;
@@ -64,7 +64,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
                 }
                 else if (presetnum == 1)
                 {
-                    if (preset != null && preset.RecordMode != RecordingModeType.Off)
+                    if (preset != null && preset.RecordMode != RecordingModeType.Record_None)
                     {
                         Preset2Button.CreateButton(PresetButton.PresetType.Menu2, preset, VideoAllocationSettings);
                         Preset2Button.Visibility = Visibility.Visible;
@@ -76,7 +76,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
                 }
                 else if (presetnum == 2)
                 {
-                    if (preset != null && preset.RecordMode != RecordingModeType.Off)
+                    if (preset != null && preset.RecordMode != RecordingModeType.Record_None)
                     {
                         Preset3Button.CreateButton(PresetButton.PresetType.Menu3, preset, VideoAllocationSettings);
                         Preset3Button.Visibility = Visibility.Visible;

@@ -100,17 +100,17 @@ namespace Lorvolin.PRIVATRA.ICV.MP4Viewer.UI {
             ResultCode rtn = ctrlApiArchive.MP4Viewer_PlayByTime(0,
                     MP4Util.CnvFromTimeSpan(playStartTS)
                     );
-            if (rtn == ResultCode.Succeeded) {
+            if (rtn == ResultCode.Success) {
                 // Play always shows PLAY with X3, whatever speed was shown before;
                 // ConvertIntToPlaySpeedType(PlaySpeedType) turns X3 into 1.
-                FEUICommonData.mp4DataContainer.PlayState = PlayStateType.PLAY;
+                FEUICommonData.mp4DataContainer.PlayState = PlayStateType.Play;
                 FEUICommonData.mp4DataContainer.PlaySpeed = PlaySpeedType.X3;
             } else {
                 // On failure the on-screen state is left unchanged, the code is logged, and it is
                 // broadcast as ERROR_AT_ARCHIVE so the UI can report it; the other playback calls
                 // follow the same rule.
                 ICVApplication.AppLogger.Error(rtn.ToString());
-                FEUICommonData.BroadCast(this, BroadcastEventType.ERROR_AT_ARCHIVE, (int)rtn);
+                FEUICommonData.BroadCast(this, BroadcastEventType.MP4ViewerError, (int)rtn);
             }
         }
 
@@ -137,16 +137,16 @@ namespace Lorvolin.PRIVATRA.ICV.MP4Viewer.UI {
             // If noStateChange is true and the pause succeeds, PlayState and PlaySpeed keep their
             // old values, so a later SetSeek resumes in that old mode.
             ResultCode rtn = ctrlApiArchive.MP4Viewer_Pause(0);
-            if (ResultCode.Succeeded == rtn) {
+            if (ResultCode.Success == rtn) {
                 if (noStateChange == false) {
                     // STOP with X2 is the shown pause state; Pause, the frame steps and SetSeek's
                     // fallback all use this same pair.
-                    FEUICommonData.mp4DataContainer.PlayState = PlayStateType.STOP;  //パネル表示の通常状態
+                    FEUICommonData.mp4DataContainer.PlayState = PlayStateType.Pause;  //パネル表示の通常状態
                     FEUICommonData.mp4DataContainer.PlaySpeed = PlaySpeedType.X2; //パネル表示の00倍速は通常
                 }
             } else {
                 ICVApplication.AppLogger.Error(rtn.ToString());
-                FEUICommonData.BroadCast(this, BroadcastEventType.ERROR_AT_ARCHIVE, (int)rtn);
+                FEUICommonData.BroadCast(this, BroadcastEventType.MP4ViewerError, (int)rtn);
             }
         }
 
@@ -191,12 +191,12 @@ namespace Lorvolin.PRIVATRA.ICV.MP4Viewer.UI {
             // A frame step leaves playback stopped, so the panel is set to the same STOP/X2 pair
             // as Pause.
             ResultCode rtn = ctrlApiArchive.MP4Viewer_PrevFrame(0);
-            if (ResultCode.Succeeded == rtn) {
-                FEUICommonData.mp4DataContainer.PlayState = PlayStateType.STOP;  //frame単位で戻るから、0倍速になるよね
+            if (ResultCode.Success == rtn) {
+                FEUICommonData.mp4DataContainer.PlayState = PlayStateType.Pause;  //frame単位で戻るから、0倍速になるよね
                 FEUICommonData.mp4DataContainer.PlaySpeed = PlaySpeedType.X2; //0倍速は通常の2
             } else {
                 ICVApplication.AppLogger.Error(rtn.ToString());
-                FEUICommonData.BroadCast(this, BroadcastEventType.ERROR_AT_ARCHIVE, (int)rtn);
+                FEUICommonData.BroadCast(this, BroadcastEventType.MP4ViewerError, (int)rtn);
             }
         }
 
@@ -205,12 +205,12 @@ namespace Lorvolin.PRIVATRA.ICV.MP4Viewer.UI {
         /// </summary>
         public void FrameForward() {
             ResultCode rtn = ctrlApiArchive.MP4Viewer_NextFrame(0);
-            if (ResultCode.Succeeded == rtn) {
-                FEUICommonData.mp4DataContainer.PlayState = PlayStateType.STOP; //frame単位で進むから、0倍速になるよね
+            if (ResultCode.Success == rtn) {
+                FEUICommonData.mp4DataContainer.PlayState = PlayStateType.Pause; //frame単位で進むから、0倍速になるよね
                 FEUICommonData.mp4DataContainer.PlaySpeed = PlaySpeedType.X2; //0倍速は通常の2
             } else {
                 ICVApplication.AppLogger.Error(rtn.ToString());
-                FEUICommonData.BroadCast(this, BroadcastEventType.ERROR_AT_ARCHIVE, (int)rtn);
+                FEUICommonData.BroadCast(this, BroadcastEventType.MP4ViewerError, (int)rtn);
             }
         }
 
@@ -221,15 +221,15 @@ namespace Lorvolin.PRIVATRA.ICV.MP4Viewer.UI {
         /// <param name="jumptime"></param>
         public void FastRewind(int speed, string jumptime) {
             ResultCode rtn = ctrlApiArchive.MP4Viewer_BackwardPlay(0, speed);
-            if (ResultCode.Succeeded == rtn) {
+            if (ResultCode.Success == rtn) {
                 // PlayState must be assigned before the speed conversion on the next line: speeds
                 // 2 and 4 map differently depending on the current state, and swapping the lines
                 // would use the previous state.
-                FEUICommonData.mp4DataContainer.PlayState = PlayStateType.REPLAY;  //backward 再生
+                FEUICommonData.mp4DataContainer.PlayState = PlayStateType.FastRewind;  //backward 再生
                 FEUICommonData.mp4DataContainer.PlaySpeed = ConvertIntToPlaySpeedType(speed);
             } else {
                 ICVApplication.AppLogger.Error(rtn.ToString());
-                FEUICommonData.BroadCast(this, BroadcastEventType.ERROR_AT_ARCHIVE, (int)rtn);
+                FEUICommonData.BroadCast(this, BroadcastEventType.MP4ViewerError, (int)rtn);
             }
         }
 
@@ -240,14 +240,14 @@ namespace Lorvolin.PRIVATRA.ICV.MP4Viewer.UI {
         /// <param name="jumptime"></param>
         public void FastForward(int speed, string jumptime) {
             ResultCode rtn = ctrlApiArchive.MP4Viewer_ForwardPlay(0, speed);
-            if (ResultCode.Succeeded == rtn) {
+            if (ResultCode.Success == rtn) {
                 // As in FastRewind, set the state first so that speeds 2 and 4 become X4F and
                 // X20F.
-                FEUICommonData.mp4DataContainer.PlayState = PlayStateType.FF;  //forward 再生
+                FEUICommonData.mp4DataContainer.PlayState = PlayStateType.FastForward;  //forward 再生
                 FEUICommonData.mp4DataContainer.PlaySpeed = ConvertIntToPlaySpeedType(speed);
             } else {
                 ICVApplication.AppLogger.Error(rtn.ToString());
-                FEUICommonData.BroadCast(this, BroadcastEventType.ERROR_AT_ARCHIVE, (int)rtn);
+                FEUICommonData.BroadCast(this, BroadcastEventType.MP4ViewerError, (int)rtn);
             }
         }
 
@@ -257,14 +257,14 @@ namespace Lorvolin.PRIVATRA.ICV.MP4Viewer.UI {
         /// <param name="speed"></param>
         public void SlowRewind(int speed) {
             ResultCode rtn = ctrlApiArchive.MP4Viewer_SlowBackwardPlay(0, speed);
-            if (ResultCode.Succeeded == rtn) {
+            if (ResultCode.Success == rtn) {
                 // The slow state is set before conversion so that speeds 2 and 4 map to X4 and X8
                 // and not to the fast values.
-                FEUICommonData.mp4DataContainer.PlayState = PlayStateType.SLOW_REWIND; //slow backward
+                FEUICommonData.mp4DataContainer.PlayState = PlayStateType.SlowRewind; //slow backward
                 FEUICommonData.mp4DataContainer.PlaySpeed = ConvertIntToPlaySpeedType(speed);
             } else {
                 ICVApplication.AppLogger.Error(rtn.ToString());
-                FEUICommonData.BroadCast(this, BroadcastEventType.ERROR_AT_ARCHIVE, (int)rtn);
+                FEUICommonData.BroadCast(this, BroadcastEventType.MP4ViewerError, (int)rtn);
             }
         }
 
@@ -274,12 +274,12 @@ namespace Lorvolin.PRIVATRA.ICV.MP4Viewer.UI {
         /// <param name="speed"></param>
         public void SlowForward(int speed) {
             ResultCode rtn = ctrlApiArchive.MP4Viewer_SlowForwardPlay(0, speed);
-            if (ResultCode.Succeeded == rtn) {
-                FEUICommonData.mp4DataContainer.PlayState = PlayStateType.SLOW_FORWARD; //slow forward
+            if (ResultCode.Success == rtn) {
+                FEUICommonData.mp4DataContainer.PlayState = PlayStateType.SlowForward; //slow forward
                 FEUICommonData.mp4DataContainer.PlaySpeed = ConvertIntToPlaySpeedType(speed);
             } else {
                 ICVApplication.AppLogger.Error(rtn.ToString());
-                FEUICommonData.BroadCast(this, BroadcastEventType.ERROR_AT_ARCHIVE, (int)rtn);
+                FEUICommonData.BroadCast(this, BroadcastEventType.MP4ViewerError, (int)rtn);
             }
         }
 
@@ -300,20 +300,20 @@ namespace Lorvolin.PRIVATRA.ICV.MP4Viewer.UI {
                     break;
                 case 2:
                     // If no branch matches, retSpeed keeps its initial X2.
-                    if ((FEUICommonData.mp4DataContainer.PlayState == PlayStateType.FF)
-                        || (FEUICommonData.mp4DataContainer.PlayState == PlayStateType.REPLAY)) {
+                    if ((FEUICommonData.mp4DataContainer.PlayState == PlayStateType.FastForward)
+                        || (FEUICommonData.mp4DataContainer.PlayState == PlayStateType.FastRewind)) {
                         retSpeed = PlaySpeedType.X4F;
-                    } else if ((FEUICommonData.mp4DataContainer.PlayState == PlayStateType.SLOW_FORWARD)
-                        || (FEUICommonData.mp4DataContainer.PlayState == PlayStateType.SLOW_REWIND)) {
+                    } else if ((FEUICommonData.mp4DataContainer.PlayState == PlayStateType.SlowForward)
+                        || (FEUICommonData.mp4DataContainer.PlayState == PlayStateType.SlowRewind)) {
                         retSpeed = PlaySpeedType.X4;
                     }
                     break;
                 case 4:
-                    if ((FEUICommonData.mp4DataContainer.PlayState == PlayStateType.FF)
-                        || (FEUICommonData.mp4DataContainer.PlayState == PlayStateType.REPLAY)) {
+                    if ((FEUICommonData.mp4DataContainer.PlayState == PlayStateType.FastForward)
+                        || (FEUICommonData.mp4DataContainer.PlayState == PlayStateType.FastRewind)) {
                         retSpeed = PlaySpeedType.X20F;
-                    } else if ((FEUICommonData.mp4DataContainer.PlayState == PlayStateType.SLOW_FORWARD)
-                        || (FEUICommonData.mp4DataContainer.PlayState == PlayStateType.SLOW_REWIND)) {
+                    } else if ((FEUICommonData.mp4DataContainer.PlayState == PlayStateType.SlowForward)
+                        || (FEUICommonData.mp4DataContainer.PlayState == PlayStateType.SlowRewind)) {
                         retSpeed = PlaySpeedType.X8;
                     }
                     break;
@@ -374,7 +374,7 @@ namespace Lorvolin.PRIVATRA.ICV.MP4Viewer.UI {
             // A failed mute is logged only at debug level and is not broadcast, unlike the other
             // playback calls.
             ResultCode rtn = ctrlApiArchive.MP4Viewer_AudioMute(audioInCh, mode);
-            if (ResultCode.Succeeded != rtn) {
+            if (ResultCode.Success != rtn) {
                 ICVApplication.AppLogger.Debug(rtn.ToString());
             }
         }
@@ -424,7 +424,7 @@ namespace Lorvolin.PRIVATRA.ICV.MP4Viewer.UI {
             FEUICommonData.mp4PlayingNowTime = toPosTs;
             //main stream file open function async
             ResultCode rtn = ctrlApiArchive.MP4Viewer_SetSeek(0, MP4Util.CnvFromTimeSpan(toPosTs));
-            if (rtn == ResultCode.Succeeded) {
+            if (rtn == ResultCode.Success) {
                 // The controller seek is asynchronous, so this waits with message pumping before
                 // restarting playback.
                 WPFUtil.SleepWithDoEvents(150);  //非同期の縛り。間に入れているが不要かも
@@ -432,23 +432,23 @@ namespace Lorvolin.PRIVATRA.ICV.MP4Viewer.UI {
                 FEUICommonData.mp4DataContainer.PlaySpeed = playSpeed;
                 // PLAY resumes through Play, which starts from the stored position with X3 and
                 // does not use the restored speed.
-                if (playState == PlayStateType.PLAY) {
+                if (playState == PlayStateType.Play) {
                     Play();
-                } else if (playState == PlayStateType.FF) {
+                } else if (playState == PlayStateType.FastForward) {
                     FastForward(ConvertIntToPlaySpeedType(FEUICommonData.mp4DataContainer.PlaySpeed), null);
-                } else if (playState == PlayStateType.REPLAY) {
+                } else if (playState == PlayStateType.FastRewind) {
                     FastRewind(ConvertIntToPlaySpeedType(FEUICommonData.mp4DataContainer.PlaySpeed), null);
-                } else if (playState == PlayStateType.SLOW_FORWARD) {
+                } else if (playState == PlayStateType.SlowForward) {
                     SlowForward(ConvertIntToPlaySpeedType(FEUICommonData.mp4DataContainer.PlaySpeed));
-                } else if (playState == PlayStateType.SLOW_REWIND) {
+                } else if (playState == PlayStateType.SlowRewind) {
                     SlowRewind(ConvertIntToPlaySpeedType(FEUICommonData.mp4DataContainer.PlaySpeed));
                 } else { //通常とおなじ
-                    FEUICommonData.mp4DataContainer.PlayState = PlayStateType.STOP; //Pause
+                    FEUICommonData.mp4DataContainer.PlayState = PlayStateType.Pause; //Pause
                     FEUICommonData.mp4DataContainer.PlaySpeed = PlaySpeedType.X2;
                 }
             } else {
                 ICVApplication.AppLogger.Error(rtn.ToString());
-                FEUICommonData.BroadCast(this, BroadcastEventType.ERROR_AT_ARCHIVE, (int)rtn);
+                FEUICommonData.BroadCast(this, BroadcastEventType.MP4ViewerError, (int)rtn);
             }
 
         }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Lorvolin.PRIVATRA.ICV.BES.Base;
 
 namespace Lorvolin.PRIVATRA.ICV.FESDK.DVD
 {

@@ -103,6 +103,21 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK.DVD
             throw new NotSupportedException();
         }
 
+        public string AppendString
+        {
+            set { throw new NotSupportedException(); }
+        }
+
+        public BesErrorID StartOSD(Lorvolin.PRIVATRA.ICV.BES.Base.OSDInfo info)
+        {
+            throw new NotSupportedException();
+        }
+
+        public BesErrorID SetOsdFontInfo(int fontNo, bool updateView)
+        {
+            throw new NotSupportedException();
+        }
+
         #endregion
     }
 }

@@ -65,24 +65,25 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
     {
         public class APConfValue : SettingBase
         {
-            public SettingValue<Int32SettingValue> Id { get; set; } = new SettingValue<Int32SettingValue>();
+            public Int32SettingValue Id { get; set; } = new Int32SettingValue();
             public BoolSettingValue Sw { get; set; } = new BoolSettingValue();
             public StationSecurity Security { get; set; }
             public StringSettingValue SSID { get; set; } = new StringSettingValue();
             public StringSettingValue Key { get; set; } = new StringSettingValue();
-            public SettingValue<Int32SettingValue> Index { get; set; } = new SettingValue<Int32SettingValue>();
+            public Int32SettingValue Index { get; set; } = new Int32SettingValue();
             public StringSettingValue ApConfID { get; set; } = new StringSettingValue();
             public StringSettingValue ApConfPW { get; set; } = new StringSettingValue();
         }
 
-        public SettingValue<Int32SettingValue> Id { get; set; } = new SettingValue<Int32SettingValue>();
+        public Int32SettingValue Id { get; set; } = new Int32SettingValue();
         public BoolSettingValue Sw { get; set; } = new BoolSettingValue();
         public StationSecurity Security { get; set; }
         public StringSettingValue SSID { get; set; } = new StringSettingValue();
         public StringSettingValue Key { get; set; } = new StringSettingValue();
-        public SettingValue<Int32SettingValue> Index { get; set; } = new SettingValue<Int32SettingValue>();
+        public Int32SettingValue Index { get; set; } = new Int32SettingValue();
         public StringSettingValue ApConfID { get; set; } = new StringSettingValue();
         public StringSettingValue ApConfPW { get; set; } = new StringSettingValue();
+        public APConfSetting.APConfValue this[int index] { get { return GetItem<APConfSetting.APConfValue>(index); } set { SetItem(index, value); } }
     }
 
     public enum ApLanMode
@@ -211,7 +212,7 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
 
     public class BCHItemSetting : SettingBase
     {
-        public SettingValue<Int32SettingValue> Id { get; set; } = new SettingValue<Int32SettingValue>();
+        public Int32SettingValue Id { get; set; } = new Int32SettingValue();
         public StringSettingValue Model { get; set; } = new StringSettingValue();
         public StringSettingValue IP { get; set; } = new StringSettingValue();
         public StringSettingValue MAC { get; set; } = new StringSettingValue();
@@ -219,7 +220,7 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
 
     public class BCHSetting : SettingBase
     {
-        public SettingValue<Int32SettingValue> Id { get; set; } = new SettingValue<Int32SettingValue>();
+        public Int32SettingValue Id { get; set; } = new Int32SettingValue();
         public StringSettingValue Model { get; set; } = new StringSettingValue();
         public StringSettingValue IP { get; set; } = new StringSettingValue();
         public StringSettingValue MAC { get; set; } = new StringSettingValue();
@@ -247,11 +248,12 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
             public StringSettingValue END { get; set; } = new StringSettingValue();
         }
 
+        public BESIPSetting.BESIPValue this[int index] { get { return GetItem<BESIPSetting.BESIPValue>(index); } set { SetItem(index, value); } }
     }
 
     public class BESSetting : SettingBase
     {
-        public System.Collections.Generic.List<BESIPSetting.BESIPValue> IP { get; set; } = new System.Collections.Generic.List<BESIPSetting.BESIPValue>();
+        public BESIPSetting IP { get; set; }
     }
 
     public class BLEregisterdSetting : SettingBase
@@ -271,6 +273,7 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
 
     public class BLEregistrationSettingVer40 : SettingBase
     {
+        public StringSettingValue Sw { get; set; } = new StringSettingValue();
     }
 
     public enum BleRetentionOfPairingData
@@ -282,13 +285,9 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
         twentyFourHours,
     }
 
-    public class BLESetting : SettingBase
-    {
-    }
-
     public class BLESettingVer40 : SettingBase
     {
-        public BLEregistrationSetting BLEregistration { get; set; }
+        public BLEregistrationSettingVer40 BLEregistration { get; set; }
         public StringSettingValue BLERegOnTimer { get; set; } = new StringSettingValue();
         public BleRetentionOfPairingData RetentionOfPairingData { get; set; }
         public System.Collections.Generic.List<BLEregisterdSetting> BLEregisterd { get; set; } = new System.Collections.Generic.List<BLEregisterdSetting>();
@@ -467,7 +466,7 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
     public class CMInfoSetting : SettingBase
     {
         public StringSettingValue Domain { get; set; } = new StringSettingValue();
-        public SettingValue<Int32SettingValue> Port { get; set; } = new SettingValue<Int32SettingValue>();
+        public Int32SettingValue Port { get; set; } = new Int32SettingValue();
         public StringSettingValue UrlPath { get; set; } = new StringSettingValue();
     }
 
@@ -503,7 +502,7 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
 
     public class DHCPItemSetting : SettingBase
     {
-        public StringSettingValue Id { get; set; } = new StringSettingValue();
+        public Int32SettingValue Id { get; set; } = new Int32SettingValue();
         public StringSettingValue IP { get; set; } = new StringSettingValue();
         public StringSettingValue MASK { get; set; } = new StringSettingValue();
         public StringSettingValue GW { get; set; } = new StringSettingValue();
@@ -519,8 +518,8 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
     {
         public StringSettingValue CustomerID { get; set; } = new StringSettingValue();
         public StringSettingValue Domain { get; set; } = new StringSettingValue();
-        public SettingValue<Int32SettingValue> Port { get; set; } = new SettingValue<Int32SettingValue>();
-        public SettingValue<Int32SettingValue> KeepAlive { get; set; } = new SettingValue<Int32SettingValue>();
+        public Int32SettingValue Port { get; set; } = new Int32SettingValue();
+        public Int32SettingValue KeepAlive { get; set; } = new Int32SettingValue();
         public StringSettingValue UserName { get; set; } = new StringSettingValue();
         public StringSettingValue Password { get; set; } = new StringSettingValue();
     }
@@ -663,10 +662,6 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
         LEVEL_LOW,
     }
 
-    public class GPIInfoVer25 : SettingBase
-    {
-    }
-
     public class GPIItemSetting : SettingBase
     {
         public Int32SettingValue Id { get; set; } = new Int32SettingValue();
@@ -708,11 +703,12 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
         public StringSettingValue CtbStop { get; set; } = new StringSettingValue();
         public StringSettingValue CtbRecStop { get; set; } = new StringSettingValue();
         public StringSettingValue Streaming { get; set; } = new StringSettingValue();
+        public GPOSetting.GPOValue this[int index] { get { return GetItem<GPOSetting.GPOValue>(index); } set { SetItem(index, value); } }
     }
 
     public class GPOSettingsSetting : SettingBase
     {
-        public System.Collections.Generic.List<GPOSetting.GPOValue> GPO { get; set; } = new System.Collections.Generic.List<GPOSetting.GPOValue>();
+        public GPOSetting GPO { get; set; }
     }
 
     public enum GpsPeriod
@@ -774,11 +770,13 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
 
     public class HTTPPortValue : SettingBase
     {
+        public Int32SettingValue Media { get; set; } = new Int32SettingValue();
+        public Int32SettingValue RAM { get; set; } = new Int32SettingValue();
     }
 
     public class HTTPSetting : SettingBase
     {
-        public HTTPPortSetting HTTPPort { get; set; }
+        public HTTPPortValue HTTPPort { get; set; }
     }
 
     public class IPSetting : SettingBase
@@ -900,7 +898,7 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
 
     public class NotificationSetting : SettingBase
     {
-        public SettingValue<Int32SettingValue> Interval { get; set; } = new SettingValue<Int32SettingValue>();
+        public Int32SettingValue Interval { get; set; } = new Int32SettingValue();
     }
 
     public class NTPSetting : SettingBase
@@ -1122,7 +1120,7 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
     {
         public StringSettingValue UseProxy { get; set; } = new StringSettingValue();
         public StringSettingValue Url { get; set; } = new StringSettingValue();
-        public SettingValue<Int32SettingValue> Port { get; set; } = new SettingValue<Int32SettingValue>();
+        public Int32SettingValue Port { get; set; } = new Int32SettingValue();
     }
 
     public class RadarSetting : SettingBase
@@ -1224,10 +1222,6 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
     public class RecContinueTimeSetting : SettingBase
     {
         public RecContinue Value { get; set; }
-    }
-
-    public class RecExtendSetting : SettingBase
-    {
     }
 
     public class RecExtendSettingVer40 : SettingBase
@@ -1390,7 +1384,7 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
 
     public class RLibItemSetting : SettingBase
     {
-        public object Id { get; set; }
+        public Int32SettingValue Id { get; set; } = new Int32SettingValue();
         public StringSettingValue RModel { get; set; } = new StringSettingValue();
         public StringSettingValue RVendor { get; set; } = new StringSettingValue();
     }
@@ -1450,17 +1444,9 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
         public DNSWSetting DNSW { get; set; }
     }
 
-    public class SimRecStartSetting : SettingBase
-    {
-    }
-
     public class SimRecStartSettingVer40 : SettingBase
     {
         public StringSettingValue Sw { get; set; } = new StringSettingValue();
-    }
-
-    public class SimRecStopSetting : SettingBase
-    {
     }
 
     public class SimRecStopSettingVer40 : SettingBase
@@ -1521,7 +1507,7 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
     public class StationSetting : SettingBase
     {
         public StationPriority Priority { get; set; }
-        public System.Collections.Generic.List<APConfSetting.APConfValue> APConf { get; set; } = new System.Collections.Generic.List<APConfSetting.APConfValue>();
+        public APConfSetting APConf { get; set; }
     }
 
     public class StreamingSetting : SettingBase
@@ -1660,10 +1646,6 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
         public SystemUploadMode Value { get; set; }
     }
 
-    public class VCF41PResolution : SettingBase
-    {
-    }
-
     public class VPUAlarmSetting : SettingBase
     {
         public StringSettingValue Sw { get; set; } = new StringSettingValue();
@@ -1684,10 +1666,6 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
         public VpuBridgeMode Mode { get; set; }
         public DHCPSetting DHCP { get; set; }
         public StaticSetting Static { get; set; }
-    }
-
-    public class VPURelaySetting : SettingBase
-    {
     }
 
     public class VPURelaySettingVer40 : SettingBase

@@ -229,23 +229,23 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
         {
             switch (type)
             {
-                case BroadcastEventType.ConnectDevice:
+                case BroadcastEventType.ConnectVPU:
                     ConnectVPU();
                     break;
-                case BroadcastEventType.DisconnectDevice:
+                case BroadcastEventType.DisconnectVPU:
                     DisconnectVPU();
                     break;
-                case BroadcastEventType.InternalModeChanged:
+                case BroadcastEventType.ChangeInternalMode:
                     ChangeInternalMode();
                     break;
-                case BroadcastEventType.ViewModeChanged:
+                case BroadcastEventType.ChangedViewMode:
                     ChangeViewMode();
                     EnableButton();
                     break;
 				case BroadcastEventType.ToArchiveMode:
                     // The button face is refreshed only when in playback mode with no file loaded
                     // yet.
-                    if (FEUICommonData.dataContainer.GetSDKMode() == FEDef.DisplayMode.Playback &&
+                    if (FEUICommonData.dataContainer.GetSDKMode() == FEDef.DisplayMode.ARCHIVE &&
                         string.IsNullOrEmpty(FEUICommonData.dataContainer.PlayingFile))
                     {
                         SetButtonFace();
@@ -282,13 +282,13 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
                 case BroadcastEventType.SetUserSetting:
                     ShowControl();
                     break;
-                case BroadcastEventType.SetDayNightMode:
+                case BroadcastEventType.ChangedDayNightViewType:
                     ChangeDayNightView();
                     break;
-				case BroadcastEventType.VideoResolutionChanged: // [Add 8.2]
+				case BroadcastEventType.ChangedVideoResolution: // [Add 8.2]
                     ShowControl();
                     break;
-                case BroadcastEventType.ChangeSetting:
+                case BroadcastEventType.ChangedSetting:
                     // The payload must be a string tag followed by a value. A shorter array throws
                     // IndexOutOfRangeException.
                     ChangeSetting((string)param[0], param[1]);
@@ -302,7 +302,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
                 case BroadcastEventType.ChangeCameraControlView:
                     ShowCameraControlView((bool)param[0]);
                     break;
-                case BroadcastEventType.RecordModeChanged:   // [Add P2]
+                case BroadcastEventType.ChangedRecordingMode:   // [Add P2]
                     ShowControl();
                     break;
                 case BroadcastEventType.ChangePCSettingResult:
@@ -407,19 +407,19 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
 			// The three checks cover every value. Versions below VPU20A clear both flags, VPU20A
 			// counts as 2.0, and VPU25 or later counts as 2.5. A value between VPU20A and VPU25
 			// would keep the previous flags.
-			if (VpuVersion < FESDK.VpuType.VPU20A)
+			if (VpuVersion < FESDK.VpuType.Ver20)
 			{
 				IsVer20 = false;
 				IsVer25 = false;
 			}
 
-			if (VpuVersion == FESDK.VpuType.VPU20A)
+			if (VpuVersion == FESDK.VpuType.Ver20)
 			{
 				IsVer20 = true;
 				IsVer25 = false;
 			}
 
-			if( VpuVersion >= FESDK.VpuType.VPU25)
+			if( VpuVersion >= FESDK.VpuType.Ver25)
 			{
 				IsVer20 = false;
 				IsVer25 = true;
@@ -528,7 +528,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
             {
                 VisibilityPcSettingOff = Visibility.Collapsed;
             }
-            else if (VpuVersion < FESDK.VpuType.VPU25)
+            else if (VpuVersion < FESDK.VpuType.Ver25)
             {
                 VisibilityPcSettingOff = Visibility.Collapsed;
             }
@@ -550,7 +550,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
             {
                 return;
             }
-            if (VpuVersion >= FESDK.VpuType.VPU25)
+            if (VpuVersion >= FESDK.VpuType.Ver25)
             {
                 // Channel numbers start at 1. A value of 0 means no main channel, and the face is
                 // left unchanged.
@@ -561,7 +561,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
 					// channel above its length throws.
 					FESDK.ConnectingStatus[] conn = new FESDK.ConnectingStatus[CHANNEL_MAX_V25];
                     FEUICommonData.viewFunctions.GetPhysicalConnectedCamera(out conn);
-                    if (conn[mainVideoChannel - 1] == FESDK.ConnectingStatus.Connected)
+                    if (conn[mainVideoChannel - 1] == FESDK.ConnectingStatus.ON)
                     {
                         // The image key is a resource name built from the channel, for example
                         // channel 3 gives "ToolButtonView.Camera3V25". A matching resource must
@@ -584,7 +584,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
                     VideoAllocationInfo.Preset preset;
                     // During playback of a file, the preset reported by PresetIndexChanged takes
                     // priority over the one chosen from the toolbar.
-                    if (FEUICommonData.dataContainer.GetSDKMode() == FEDef.DisplayMode.Playback && presetOnPlaying != null &&
+                    if (FEUICommonData.dataContainer.GetSDKMode() == FEDef.DisplayMode.ARCHIVE && presetOnPlaying != null &&
                         !string.IsNullOrEmpty(FEUICommonData.dataContainer.PlayingFile))
                     {
                         preset = presetOnPlaying;
@@ -609,7 +609,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
             }
             // Resolution, stream and PC-setting buttons are only usable in RealTime or Playback
             // mode.
-            if (FEUICommonData.dataContainer.GetSDKMode() != FEDef.DisplayMode.RealTime && FEUICommonData.dataContainer.GetSDKMode() != FEDef.DisplayMode.Playback)
+            if (FEUICommonData.dataContainer.GetSDKMode() != FEDef.DisplayMode.LIVE && FEUICommonData.dataContainer.GetSDKMode() != FEDef.DisplayMode.ARCHIVE)
             {
                 IsEnabledVideoResolution = false;
             }
@@ -619,7 +619,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
             }
             RaisePropertyChanged("IsEnabledVideoResolution");
 
-            if (FEUICommonData.dataContainer.GetSDKMode() != FEDef.DisplayMode.RealTime && FEUICommonData.dataContainer.GetSDKMode() != FEDef.DisplayMode.Playback)
+            if (FEUICommonData.dataContainer.GetSDKMode() != FEDef.DisplayMode.LIVE && FEUICommonData.dataContainer.GetSDKMode() != FEDef.DisplayMode.ARCHIVE)
             {
                 IsEnabledVideoStream = false;
             }
@@ -639,7 +639,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
             }
             RaisePropertyChanged("IsEnabledVideoStream");
 
-            if (FEUICommonData.dataContainer.GetSDKMode() != FEDef.DisplayMode.RealTime && FEUICommonData.dataContainer.GetSDKMode() != FEDef.DisplayMode.Playback)
+            if (FEUICommonData.dataContainer.GetSDKMode() != FEDef.DisplayMode.LIVE && FEUICommonData.dataContainer.GetSDKMode() != FEDef.DisplayMode.ARCHIVE)
             {
                 IsEnabledPcSettingOff = false;
             }
@@ -754,7 +754,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
         private void ChangeArchiveMode(object parameter)
         {
             // In playback mode the button is just held pressed and no mode switch is requested.
-            if (FEUICommonData.dataContainer.GetSDKMode() == FEDef.DisplayMode.Playback)
+            if (FEUICommonData.dataContainer.GetSDKMode() == FEDef.DisplayMode.ARCHIVE)
             {
                 IsPushedArchive = true;
                 RaisePropertyChanged("IsPushedArchive");
@@ -763,7 +763,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
 
             FESDK.ResultCode ret = FEUICommonData.viewFunctions.ToArchiveMode();
 
-            if (ret != FESDK.ResultCode.SUCCESS)
+            if (ret != FESDK.ResultCode.Success)
             {
                 IsPushedArchive = false;
                 RaisePropertyChanged("IsPushedArchive");
@@ -856,7 +856,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
         {
             // Disconnect changes only the streaming lamp pattern. Button states stay as they were
             // until the next broadcast.
-            streamingLEDInfo.Pattern = FESDK.LEDPatern.OFF;
+            streamingLEDInfo.Pattern = FESDK.LEDPatern.Off;
         }
 
         /// <summary>
@@ -918,7 +918,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
                     changePresetTimer.Stop();
                 }
                 changePresetTimer.Start();
-                if (VpuVersion < FESDK.VpuType.VPU20A)
+                if (VpuVersion < FESDK.VpuType.Ver20)
                 {   // VPU2.0以下は、1_2=>CH12, 3_4=>CH34の変換(int=)で値が確定。
                     // Below VPU20A the parameter maps to presets swapped: channel 1 gives preset
                     // 1, and any other channel gives preset 0.
@@ -985,7 +985,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
                 EnableButton();
                 return;
             }
-            if (VpuVersion >= FESDK.VpuType.VPU25)// [Add ST4 Redmine:#7099]
+            if (VpuVersion >= FESDK.VpuType.Ver25)// [Add ST4 Redmine:#7099]
             {
                 if (FEUICommonData.dataContainer.ViewMode == FEDef.ViewModeType.Single)
                 {
@@ -1104,7 +1104,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
             public LEDInfo()
             {
                 status = 0;
-                pattern = FESDK.LEDPatern.OFF;
+                pattern = FESDK.LEDPatern.Off;
                 lastTime = Environment.TickCount;
                 Reset();
             }
@@ -1144,12 +1144,12 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
             {
                 // Steady patterns force the status so the lamp shows the right state at once
                 // instead of waiting for a toggle.
-                if (pattern == FESDK.LEDPatern.ON)
+                if (pattern == FESDK.LEDPatern.On)
                 {
                     status = 1;
                     interval = -1;
                 }
-                else if (pattern == FESDK.LEDPatern.OFF)
+                else if (pattern == FESDK.LEDPatern.Off)
                 {
                     status = 0;
                     interval = -1;

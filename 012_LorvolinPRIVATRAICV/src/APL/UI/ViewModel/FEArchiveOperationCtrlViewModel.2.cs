@@ -54,7 +54,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
             List<FileInfo> webList = new List<FileInfo>();
 
             //V24までのリストを取得
-            if (dataContainer.VpuVersion >= VpuType.VPU3_5 || Lorvolin.PRIVATRA.ICV.SDK.FEUICommonData.isCallerBWCUSB)
+            if (dataContainer.VpuVersion >= VpuType.Ver25 || Lorvolin.PRIVATRA.ICV.SDK.FEUICommonData.isCallerBWCUSB)
             {
                 List<StreamFiles> streamFilesList = this.viewFunctions.ConvertPlayFileList(urlList);
                 if(Lorvolin.PRIVATRA.ICV.SDK.FEUICommonData.isCallerBWCUSB)
@@ -77,8 +77,8 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
                     foreach(StreamFiles files in streamFilesList)
                     {
                         //事象記録、イベント記録・履歴事象記録・履歴イベント記録
-                        if(files.RecType == RecType.Event && files.DividedType == DividedType.DividedFirst || 
-                            files.RecType == RecType.EventEquipmentRegist && files.DividedType == DividedType.DividedCommon)
+                        if(files.RecType == RecType.Event && files.DividedType == DividedType.Divided || 
+                            files.RecType == RecType.EventEquipmentRegist && files.DividedType == DividedType.Combined)
                         {
                             //IDからS1かS2か取得する(EventId最終文字列のhは$(SlotNumber)==0000H、ｉは$(SlotNumber)!=0000H)
                             EventFolderInfo info = new EventFolderInfo(files.BookmarkFile);
@@ -144,7 +144,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
             ListItem currentItem = this.SelectedItem;
             //選択中のファイル情報
             string playFile = string.Empty;
-            if (dataContainer.VpuVersion >= VpuType.VPU3_0 || Lorvolin.PRIVATRA.ICV.SDK.FEUICommonData.isCallerBWCUSB)
+            if (dataContainer.VpuVersion >= VpuType.Ver30 || Lorvolin.PRIVATRA.ICV.SDK.FEUICommonData.isCallerBWCUSB)
             {
                 // On a refresh, or when nothing is selected, the remembered file is restored
                 // instead of the current item. From VPU3_0 the path in Tag identifies the item;
@@ -159,14 +159,14 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
             // ファイルリスト作成
             this.itemlist = new List<ListItem>();
             // 分類タブ切り替えの場合は分類が更新対象かわからないためキャッシュ初期化
-            if (dataContainer.VpuVersion >= VpuType.VPU3_0 || Lorvolin.PRIVATRA.ICV.SDK.FEUICommonData.isCallerBWCUSB)
+            if (dataContainer.VpuVersion >= VpuType.Ver30 || Lorvolin.PRIVATRA.ICV.SDK.FEUICommonData.isCallerBWCUSB)
             {
                 if (!cache)
                 {
                     this.InitClassifyCaseFileCacheInfo();
                 }
             }
-            if (dataContainer.VpuVersion >= VpuType.VPU3_5 || Lorvolin.PRIVATRA.ICV.SDK.FEUICommonData.isCallerBWCUSB)
+            if (dataContainer.VpuVersion >= VpuType.Ver25 || Lorvolin.PRIVATRA.ICV.SDK.FEUICommonData.isCallerBWCUSB)
             {
                 //loginOfficerPermissionListを作成忘れている場合は作成
                 if (!Lorvolin.PRIVATRA.ICV.SDK.FEUICommonData.isAVViewer && !Lorvolin.PRIVATRA.ICV.SDK.FEUICommonData.bwcConnectInfo.IsConnectBWCOnly && this.loginOfficerPermissionList == null)
@@ -187,7 +187,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
                         // The slot label is built only from the StoredDevice flags. A label that
                         // is exactly "S1" is cleared, so only S2-only or "S1/S2" items show a
                         // suffix. Example: S1|S2 gives "text (S1/S2)".
-                        if((int)(device & DeviceNumber.S1) != 0)
+                        if((int)(device & DeviceNumber.Slot1) != 0)
                         {
                             if (eventType.Length > 0)
                             {
@@ -196,7 +196,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
                             eventType.Append("S1");
                         }
 
-                        if ((int)(device & DeviceNumber.S2) != 0)
+                        if ((int)(device & DeviceNumber.Slot2) != 0)
                         {
                             if (eventType.Length > 0)
                             {
@@ -274,7 +274,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
 
             // キャッシュ情報初期化
             // VER3.5はURLごとにAPIを叩いているので一計取得APIはキャッシュを使用しない
-            if (dataContainer.VpuVersion >= VpuType.VPU3_0 || Lorvolin.PRIVATRA.ICV.SDK.FEUICommonData.isCallerBWCUSB)
+            if (dataContainer.VpuVersion >= VpuType.Ver30 || Lorvolin.PRIVATRA.ICV.SDK.FEUICommonData.isCallerBWCUSB)
             {
                 // キャッシュ更新指定がない場合はキャッシュ初期化
                 if (!cache)
@@ -302,7 +302,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
             // never stops the list update.
             try
             {
-                if (dataContainer.VpuVersion < VpuType.VPU3_0 && !Lorvolin.PRIVATRA.ICV.SDK.FEUICommonData.isCallerBWCUSB)
+                if (dataContainer.VpuVersion < VpuType.Ver30 && !Lorvolin.PRIVATRA.ICV.SDK.FEUICommonData.isCallerBWCUSB)
                 {
                     return;
                 }
@@ -364,7 +364,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
             {
                 ListItem fileInfo = this.EventFileList[i];
 
-                string filepath = dataContainer.VpuVersion >= VpuType.VPU3_0
+                string filepath = dataContainer.VpuVersion >= VpuType.Ver30
                     ? fileInfo.Tag
                     : fileInfo.Text;
 
@@ -601,7 +601,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
             dt = System.DateTime.Now;
 
             // Ver3.5以降ならKTF対応実装に合わせる
-            if (dataContainer.VpuVersion >= VpuType.VPU3_5)
+            if (dataContainer.VpuVersion >= VpuType.Ver25)
             {
                 // タイムゾーンの差を設定
                 if (dataContainer.TimeSettings != null
@@ -617,11 +617,11 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
                 return title;
             }
             // パスのタイムゾーンを使ってローカル時刻を取得
-            if (this.viewFunctions.GetLocalTimeFromFilePath(url, timeZone, out dt) == ResultCode.OK)
+            if (this.viewFunctions.GetLocalTimeFromFilePath(url, timeZone, out dt) == ResultCode.Success)
             {
                 // VPU3_0 uses the culture date format with the year and seconds removed, through
                 // GetFileListDateTime. Later versions use the full "G" pattern.
-                if (dataContainer.VpuVersion == Lorvolin.PRIVATRA.ICV.FESDK.VpuType.VPU3_0)
+                if (dataContainer.VpuVersion == Lorvolin.PRIVATRA.ICV.FESDK.VpuType.Ver30)
                 {
                     title = this.GetFileListDateTime(dt);
                 }
@@ -784,7 +784,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
         {
             try
             {
-                if (dataContainer.VpuVersion >= VpuType.VPU3_0 || Lorvolin.PRIVATRA.ICV.SDK.FEUICommonData.isCallerBWCUSB)
+                if (dataContainer.VpuVersion >= VpuType.Ver30 || Lorvolin.PRIVATRA.ICV.SDK.FEUICommonData.isCallerBWCUSB)
                 {
                     EVENT_TYPE type = getDisplayEventType();
                     this.displayItem = new List<ListItem>();
@@ -801,7 +801,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
                         {
                             // Snapshots, and lists without the classification tab, show the
                             // classification. Otherwise the case file number is shown.
-                            if (this.VisibilityClassifyTab == CONTROLDISPLAY.NONE || item.type == EVENT_TYPE.SNAPSHOT)
+                            if (this.VisibilityClassifyTab == Visibility.Collapsed || item.type == EVENT_TYPE.SNAPSHOT)
                             {
                                 item.Text = this.GetBaseText(item.Tag) + " " + this.GetClassifyList(item.Tag);
                             }
@@ -1207,9 +1207,9 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
         private void ShowLoopRecMessage()
         {
             //閲覧で画面表示時は再生画面と閲覧画面が一緒に動作しているため表示しない
-            if (this.VisibilityArchive != CONTROLDISPLAY.NONE
+            if (this.VisibilityArchive != Visibility.Collapsed
                 || dataContainer == null
-                || dataContainer.GetSDKMode() != Lorvolin.PRIVATRA.ICV.SDK.FEDef.DisplayMode.Replay)
+                || dataContainer.GetSDKMode() != Lorvolin.PRIVATRA.ICV.SDK.FEDef.DisplayMode.ARCHIVE)
             {
                 return;
             }

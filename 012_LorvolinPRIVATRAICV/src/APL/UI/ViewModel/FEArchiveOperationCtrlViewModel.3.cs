@@ -107,7 +107,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
         private void ShowDialogue()
         {
             //MT-4847
-            if ((dataContainer.VpuVersion >= VpuType.VPU_Var4) || FEUICommonData.isCallerBWCUSB == true) // for Stealth Request(vpu based value changed)
+            if ((dataContainer.VpuVersion >= VpuType.Ver25) || FEUICommonData.isCallerBWCUSB == true) // for Stealth Request(vpu based value changed)
             {
                 // Only one dialog exists at a time. A second call while it is shown keeps the
                 // current progress dictionary.
@@ -119,7 +119,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
                     string title = ICVResource.GetString("Msg.Information");
                     string message = ICVResource.GetString("Msg.Loading");
                     dlg = new ErrorDialog(title, message, ErrorDialog.Buttons.None, MessageBoxImage.Information);
-                    FEUICommonData.iStealthApp.ShowModalDialog(dlg, ModalDialogCloseFlag.SystemClose);
+                    FEUICommonData.iStealthApp.ShowModalDialog(dlg, ModalDialogCloseFlag.Always);
                 }
             }
         }
@@ -148,7 +148,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
             // Errors are shown only while the archive view is visible and the SDK is in archive
             // mode.
             if (VisibilityArchive != Visibility.Visible) return;
-            if (dataContainer == null || dataContainer.GetSDKMode() != DisplayMode.Archive) return;
+            if (dataContainer == null || dataContainer.GetSDKMode() != DisplayMode.ARCHIVE) return;
             int messageCode;
             if (messageId == ResultCode.FeAccessFileNotFound)
             {
@@ -197,7 +197,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
             }
 
             //MT-4847
-            if (dataContainer.VpuVersion >= VpuType.VPU_Var4) // for Stealth Request(vpu based value changed)
+            if (dataContainer.VpuVersion >= VpuType.Ver25) // for Stealth Request(vpu based value changed)
             {
                 // On VPU_Var4 and later, a position at or beyond either end counts as an edge, so
                 // overshooting the start or end still registers. Older VPUs count only an exact
@@ -253,8 +253,8 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
             }
 
             // Both flags are recomputed after each file is set, so at most one of them is true.
-            IsVer20 = dataContainer.VpuVersion == VpuType.VPU_Var3 ? true : false;
-            IsVer25 = dataContainer.VpuVersion == VpuType.VPU_Var4 ? true : false;
+            IsVer20 = dataContainer.VpuVersion == VpuType.Ver20 ? true : false;
+            IsVer25 = dataContainer.VpuVersion == VpuType.Ver25 ? true : false;
             RaisePropertyChanged("IsVer20");
             RaisePropertyChanged("IsVer25");
         }
@@ -309,7 +309,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
         private void _selectFile(string target, bool showdialog)
         {
             //MT-4847
-            if (dataContainer.VpuVersion >= VpuType.VPU_Var4 || FEUICommonData.isCallerBWCUSB == true) // for Stealth Request(vpu based value changed)
+            if (dataContainer.VpuVersion >= VpuType.Ver25 || FEUICommonData.isCallerBWCUSB == true) // for Stealth Request(vpu based value changed)
             {
                 // MT-4749 start
                 if (showdialog)
@@ -320,7 +320,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
             }
 
             ResultCode result;
-            if (dataContainer.VpuVersion >= VpuType.VPU_Var4 || FEUICommonData.isCallerBWCUSB == true) // for Stealth Request(vpu based value changed)
+            if (dataContainer.VpuVersion >= VpuType.Ver25 || FEUICommonData.isCallerBWCUSB == true) // for Stealth Request(vpu based value changed)
             {
                 StreamFiles avvFileInfo = null;
                 if (dicUrlListStreamFiles.ContainsKey(target))
@@ -337,7 +337,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
                 result = viewFunctions.SelectFile(target);
             }
 
-            if (result == ResultCode.OK)
+            if (result == ResultCode.Success)
             {
                 if (dataContainer != null && dataContainer.PlayingDateTimeInfo != null)
                 {
@@ -347,7 +347,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
             }
             else
             {
-                if (dataContainer.VpuVersion >= VpuType.VPU_Var4 || FEUICommonData.isCallerBWCUSB == true) // for Stealth Request(vpu based value changed)
+                if (dataContainer.VpuVersion >= VpuType.Ver25 || FEUICommonData.isCallerBWCUSB == true) // for Stealth Request(vpu based value changed)
                 {
                     // On failure the dialog is closed here. On success it stays open, and progress
                     // updates continue to reach it.
@@ -369,7 +369,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
         {
             if (dataContainer != null)
             {
-                if (dataContainer.VpuVersion >= VpuType.VPU_Var3 || FEUICommonData.isCallerBWCUSB == true) // for Stealth Request(vpu based value changed)
+                if (dataContainer.VpuVersion >= VpuType.Ver20 || FEUICommonData.isCallerBWCUSB == true) // for Stealth Request(vpu based value changed)
                 {
                     lock (cacheLock)
                     {
@@ -425,14 +425,14 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
                 return;
             }
 
-            if (dataContainer.VpuVersion >= VpuType.VPU_Var4) // for Stealth Request(vpu based value changed)
+            if (dataContainer.VpuVersion >= VpuType.Ver25) // for Stealth Request(vpu based value changed)
             {
                 // At or before the start, only the Forward and Reverse states are paused. At or
                 // beyond the end, only Play, Step and Pause are paused. Each return keeps a second
                 // Pause call from running in the same update.
                 if (playingTime.Ticks <= playingDateTime.StartTime.Ticks)
                 {
-                    if (dataContainer.PlayState == PlayStateType.Forward || dataContainer.PlayState == PlayStateType.Reverse) // MT-5100
+                    if (dataContainer.PlayState == PlayStateType.SlowRewind || dataContainer.PlayState == PlayStateType.FastRewind) // MT-5100
                     {
                         viewFunctions.Pause(false);
                         return;
@@ -440,7 +440,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
                 }
                 if (playingTime.Ticks >= playingDateTime.EndTime.Ticks)
                 {
-                    if (dataContainer.PlayState == PlayStateType.Play || dataContainer.PlayState == PlayStateType.Step || dataContainer.PlayState == PlayStateType.Pause) // MT-5100
+                    if (dataContainer.PlayState == PlayStateType.Play || dataContainer.PlayState == PlayStateType.SlowForward || dataContainer.PlayState == PlayStateType.Pause) // MT-5100
                     {
                         viewFunctions.Pause(false);
                         return;
@@ -453,7 +453,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
                 // accepts any position at or beyond the end.
                 if (playingTime.Ticks == playingDateTime.StartTime.Ticks)
                 {
-                    if (dataContainer.PlayState == PlayStateType.Forward || dataContainer.PlayState == PlayStateType.Reverse) // MT-5100
+                    if (dataContainer.PlayState == PlayStateType.SlowRewind || dataContainer.PlayState == PlayStateType.FastRewind) // MT-5100
                     {
                         viewFunctions.Pause(false);
                         return;
@@ -461,7 +461,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
                 }
                 if (playingTime.Ticks >= playingDateTime.EndTime.Ticks)
                 {
-                    if (dataContainer.PlayState == PlayStateType.Play || dataContainer.PlayState == PlayStateType.Step || dataContainer.PlayState == PlayStateType.Pause) // MT-5100
+                    if (dataContainer.PlayState == PlayStateType.Play || dataContainer.PlayState == PlayStateType.SlowForward || dataContainer.PlayState == PlayStateType.Pause) // MT-5100
                     {
                         viewFunctions.Pause(false);
                     }
@@ -480,7 +480,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
             EnableControl();
 
             SelectFile();
-            if (dataContainer.PlayState != PlayStateType.Stop)
+            if (dataContainer.PlayState != PlayStateType.Pause)
             {
                 viewFunctions.Pause(false);
             }
@@ -501,13 +501,13 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
             SelectFile();
             // Fractional seconds are dropped. For example, 10:15:30.750 becomes 10:15:30.
             DateTime time = new DateTime(playingTime.Year, playingTime.Month, playingTime.Day, playingTime.Hour, playingTime.Minute, playingTime.Second);
-            if (dataContainer.PlayState != PlayStateType.Stop)
+            if (dataContainer.PlayState != PlayStateType.Pause)
             {
                 viewFunctions.Pause(false);
             }
 
             //MT-4847
-            if (dataContainer.VpuVersion >= VpuType.VPU_Var3 || FEUICommonData.isCallerBWCUSB == true) // for Stealth Request(vpu based value changed)
+            if (dataContainer.VpuVersion >= VpuType.Ver20 || FEUICommonData.isCallerBWCUSB == true) // for Stealth Request(vpu based value changed)
             {
                 // If truncation puts the time before the recording start, one second is added
                 // back. For example, a start of 10:15:30.400 and a truncated time of 10:15:30 give
@@ -538,13 +538,13 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
 
             SelectFile();
             DateTime time = new DateTime(playingTime.Year, playingTime.Month, playingTime.Day, playingTime.Hour, playingTime.Minute, playingTime.Second);
-            if (dataContainer.PlayState != PlayStateType.Stop)
+            if (dataContainer.PlayState != PlayStateType.Pause)
             {
                 viewFunctions.Pause(false);
             }
 
             //MT-4847
-            if (dataContainer.VpuVersion >= VpuType.VPU_Var3 || FEUICommonData.isCallerBWCUSB == true) // for Stealth Request(vpu based value changed)
+            if (dataContainer.VpuVersion >= VpuType.Ver20 || FEUICommonData.isCallerBWCUSB == true) // for Stealth Request(vpu based value changed)
             {
                 if (dataContainer.PlayingDateTimeInfo != null && time < dataContainer.PlayingDateTimeInfo.StartTime)
                 {
@@ -759,10 +759,10 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
             }
 
             //MT-4847
-            if ((dataContainer != null) && (dataContainer.VpuVersion <= VpuType.VPU_Var2))
+            if ((dataContainer != null) && (dataContainer.VpuVersion <= VpuType.Ver19))
             {
-                AudioOutputMode ch1Mode = AudioOutputMode.LEFT;
-                AudioOutputMode ch2Mode = AudioOutputMode.LEFT;
+                AudioOutputMode ch1Mode = AudioOutputMode.Off;
+                AudioOutputMode ch2Mode = AudioOutputMode.Off;
 
                 var ch1 = audioOutputState[0];
                 var ch2 = audioOutputState[1];
@@ -772,20 +772,20 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
                 // LEFT, only ch2 muted gives LEFT and MUTE, and neither muted keeps LEFT and LEFT.
                 if (ch1 && ch2)
                 {
-                    ch1Mode = AudioOutputMode.BOTH;
-                    ch2Mode = AudioOutputMode.RIGHT;
+                    ch1Mode = AudioOutputMode.Left;
+                    ch2Mode = AudioOutputMode.Right;
                 }
                 else if (ch1 && !ch2)
                 {
-                    ch1Mode = AudioOutputMode.MUTE;
-                    ch2Mode = AudioOutputMode.LEFT;
+                    ch1Mode = AudioOutputMode.Center;
+                    ch2Mode = AudioOutputMode.Off;
                 }
                 else if (!ch1)
                 {
                     if (ch2)
                     {
-                        ch1Mode = AudioOutputMode.LEFT;
-                        ch2Mode = AudioOutputMode.MUTE;
+                        ch1Mode = AudioOutputMode.Off;
+                        ch2Mode = AudioOutputMode.Center;
                     }
                 }
                 viewFunctions.SelectAudioMute(0, ch1Mode);
@@ -797,10 +797,10 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
                 {
                     if(IsEnabledAudioMute[i])
                     {
-                        AudioOutputMode mode = AudioOutputMode.LEFT;
+                        AudioOutputMode mode = AudioOutputMode.Off;
                         if (audioOutputState[i])
                         {
-                            mode = AudioOutputMode.MUTE;
+                            mode = AudioOutputMode.Center;
                         }
 
                         viewFunctions.SelectAudioMute(i, mode);
@@ -809,10 +809,10 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
             }
             else
             {
-                AudioOutputMode mode = AudioOutputMode.LEFT;
+                AudioOutputMode mode = AudioOutputMode.Off;
                 if (audioOutputState[no])
                 {
-                    mode = AudioOutputMode.MUTE;
+                    mode = AudioOutputMode.Center;
                 }
 
                 viewFunctions.SelectAudioMute(no, mode);
@@ -833,7 +833,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
                             // Camera channels are addressed after the main channels, offset by
                             // CAM_AUDIO_INDEX_OTHER1. For example, camera index 1 goes to
                             // CAM_AUDIO_INDEX_OTHER1 + 1.
-                            viewFunctions.SelectAudioMute(i + CAM_AUDIO_INDEX_OTHER1, AudioOutputMode.LEFT);
+                            viewFunctions.SelectAudioMute(i + CAM_AUDIO_INDEX_OTHER1, AudioOutputMode.Off);
                             camAudioOutputState[i] = false;
                         }
                     }
@@ -870,10 +870,10 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
                 {
                     if (IsEnabledCamAudioMute[i])
                     {
-                        AudioOutputMode mode = AudioOutputMode.LEFT;
+                        AudioOutputMode mode = AudioOutputMode.Off;
                         if (camAudioOutputState[i])
                         {
-                            mode = AudioOutputMode.MUTE;
+                            mode = AudioOutputMode.Center;
                         }
 
                         viewFunctions.SelectAudioMute(i + CAM_AUDIO_INDEX_OTHER1, mode);
@@ -885,10 +885,10 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
                 camAudioOutputState[no] = (camAudioOutputState[no] == true) ? false : true;
                 lastOutputStateCamAudio[no] = camAudioOutputState[no]; // MT-5306
 
-                AudioOutputMode mode = AudioOutputMode.LEFT;
+                AudioOutputMode mode = AudioOutputMode.Off;
                 if (camAudioOutputState[no])
                 {
-                    mode = AudioOutputMode.MUTE;
+                    mode = AudioOutputMode.Center;
                 }
                 viewFunctions.SelectAudioMute(no + CAM_AUDIO_INDEX_OTHER1, mode);
             }
@@ -904,7 +904,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
                     {
                         if (audioOutputState[i])
                         {
-                            viewFunctions.SelectAudioMute(i, AudioOutputMode.LEFT);
+                            viewFunctions.SelectAudioMute(i, AudioOutputMode.Off);
                             audioOutputState[i] = false;
                         }
                     }
@@ -928,7 +928,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
             {
                 if (IsEnabledAudioMute[i] && audioOutputState[i])
                 {
-                    viewFunctions.SelectAudioMute(i, AudioOutputMode.LEFT);
+                    viewFunctions.SelectAudioMute(i, AudioOutputMode.Off);
                     audioOutputState[i] = false;
                     lastOutputState[i] = false; // MT-5306
                 }
@@ -938,7 +938,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
             {
                 if (IsEnabledCamAudioMute[i] && camAudioOutputState[i])
                 {
-                    viewFunctions.SelectAudioMute(i + CAM_AUDIO_INDEX_OTHER1, AudioOutputMode.LEFT);
+                    viewFunctions.SelectAudioMute(i + CAM_AUDIO_INDEX_OTHER1, AudioOutputMode.Off);
                     camAudioOutputState[i] = false;
                     lastOutputStateCamAudio[i] = false; // MT-5306
                 }

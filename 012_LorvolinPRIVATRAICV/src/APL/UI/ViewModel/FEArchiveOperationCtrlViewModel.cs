@@ -77,7 +77,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
                                 // connectingStatus is indexed one past the camera slot, so camera
                                 // audio slot 0 reads connection entry 1; both arrays need at least
                                 // CamAudioStatus.Length + 1 entries.
-                                if (connectingStatus[cn + 1] == ConnectingStatus.Normal)
+                                if (connectingStatus[cn + 1] == ConnectingStatus.ON)
                                 {
                                     if (camAudioOutputState[cn])
                                     {
@@ -114,7 +114,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
                             // モニター映像かつ音声出力している場合
                             if (connection != null && connection[cn + 1] == SwitchValue.ON && audioAllocationInfo != null && audioAllocationInfo.CameraAudioSelect[cn] && audioCHInfo != null && audioCHInfo.RecStatCamAudio[cn] == RecStatusCamAudio.Normal )
                             {
-                                if (connectingStatus[cn + 1] == ConnectingStatus.Normal)
+                                if (connectingStatus[cn + 1] == ConnectingStatus.ON)
                                 {
                                     if (camAudioOutputState[cn])
                                     {
@@ -318,104 +318,104 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
                 {
                     PlayPauseButtonImage = "ArchiveOperationView.PlayPause";
                 }
-                else if (dataContainer.PlayState == PlayStateType.STOP)
+                else if (dataContainer.PlayState == PlayStateType.Pause)
                 {
                     // STOP shows the Pause image and FORWARD shows the Play image;
                     // SetPlayCtrlToolTip maps these back to the opposite action, so the two
                     // methods have to change together.
                     PlayPauseButtonImage = "ArchiveOperationView_Pause";
                 }
-                else if (dataContainer.PlayState == PlayStateType.FORWARD)
+                else if (dataContainer.PlayState == PlayStateType.Play)
                 {
                     PlayPauseButtonImage = "ArchiveOperationView_Play";
                 }
-                else if (dataContainer.PlayState == PlayStateType.SLOW_PLAY
-                   || dataContainer.PlayState == PlayStateType.REWIND
-                   || dataContainer.PlayState == PlayStateType.QUICK_PLAY_REWIND
-                   || dataContainer.PlayState == PlayStateType.QUICK_PLAY_FORWARD)
+                else if (dataContainer.PlayState == PlayStateType.SlowForward
+                   || dataContainer.PlayState == PlayStateType.SlowRewind
+                   || dataContainer.PlayState == PlayStateType.FastRewind
+                   || dataContainer.PlayState == PlayStateType.FastForward)
                 {
                     PlayPauseButtonImage = "ArchiveOperationView.PlayPause";
                 }
 
                 // 前フレーム/スキップ
-                if (dataContainer.PlayState == PlayStateType.STOP
-                    || dataContainer.PlayState == PlayStateType.REWIND
-                    || dataContainer.PlayState == PlayStateType.SLOW_PLAY)
+                if (dataContainer.PlayState == PlayStateType.Pause
+                    || dataContainer.PlayState == PlayStateType.SlowRewind
+                    || dataContainer.PlayState == PlayStateType.SlowForward)
                 {
                     // Single-frame stepping is offered while stopped, rewinding or in slow play;
                     // in forward or quick play the same button skips instead. A state in neither
                     // list leaves the image unchanged.
                     PreviousFrameSkipButtonImage = "ArchiveOperationView_FrameRewind";
                 }
-                else if (dataContainer.PlayState == PlayStateType.FORWARD
-                    || dataContainer.PlayState == PlayStateType.QUICK_PLAY_REWIND
-                    || dataContainer.PlayState == PlayStateType.QUICK_PLAY_FORWARD)
+                else if (dataContainer.PlayState == PlayStateType.Play
+                    || dataContainer.PlayState == PlayStateType.FastRewind
+                    || dataContainer.PlayState == PlayStateType.FastForward)
                 {
                     PreviousFrameSkipButtonImage = "ArchiveOperationView_Previous";
                 }
 
                 // 次フレーム/スキップ
-                if (dataContainer.PlayState == PlayStateType.STOP
-                    || dataContainer.PlayState == PlayStateType.REWIND
-                    || dataContainer.PlayState == PlayStateType.SLOW_PLAY)
+                if (dataContainer.PlayState == PlayStateType.Pause
+                    || dataContainer.PlayState == PlayStateType.SlowRewind
+                    || dataContainer.PlayState == PlayStateType.SlowForward)
                 {
                     NextFrameSkipButtonImage = "ArchiveOperationView_FrameForward";
                 }
-                else if (dataContainer.PlayState == PlayStateType.FORWARD
-                    || dataContainer.PlayState == PlayStateType.QUICK_PLAY_REWIND
-                    || dataContainer.PlayState == PlayStateType.QUICK_PLAY_FORWARD)
+                else if (dataContainer.PlayState == PlayStateType.Play
+                    || dataContainer.PlayState == PlayStateType.FastRewind
+                    || dataContainer.PlayState == PlayStateType.FastForward)
                 {
                     NextFrameSkipButtonImage = "ArchiveOperationView_Next";
                 }
 
                 // 巻戻し
-                if (dataContainer.PlayState == PlayStateType.REWIND
-                    && dataContainer.PlaySpeed == PlaySpeedType.REWIND_4X)
+                if (dataContainer.PlayState == PlayStateType.SlowRewind
+                    && dataContainer.PlaySpeed == PlaySpeedType.quarter)
                 {
                     FastSlowRewindButtonImage = "ArchiveOperationView_SlowRewind4";
                 }
-                else if ((dataContainer.PlayState == PlayStateType.REWIND && dataContainer.PlaySpeed == PlaySpeedType.REWIND_2X)
-                    || (dataContainer.PlaySpeed == PlaySpeedType.SLOW_REWIND_4X)
-                    || (dataContainer.PlayState == PlayStateType.SLOW_PLAY))
+                else if ((dataContainer.PlayState == PlayStateType.SlowRewind && dataContainer.PlaySpeed == PlaySpeedType.half)
+                    || (dataContainer.PlaySpeed == PlaySpeedType.quarter)
+                    || (dataContainer.PlayState == PlayStateType.SlowForward))
                 {
                     FastSlowRewindButtonImage = "ArchiveOperationView_SlowRewind2";
                 }
-                else if ((dataContainer.PlaySpeed == PlaySpeedType.SLOW_REWIND_2X)
-                    || (dataContainer.PlayState == PlayStateType.QUICK_PLAY_REWIND && dataContainer.PlaySpeed == PlaySpeedType.QUICK_REWIND_2X)
-                    || (dataContainer.PlayState == PlayStateType.QUICK_PLAY_FORWARD))
+                else if ((dataContainer.PlaySpeed == PlaySpeedType.half)
+                    || (dataContainer.PlayState == PlayStateType.FastRewind && dataContainer.PlaySpeed == PlaySpeedType.two)
+                    || (dataContainer.PlayState == PlayStateType.FastForward))
                 {
                     FastSlowRewindButtonImage = "ArchiveOperationView_FastRewind2";
                 }
-                else if (dataContainer.PlayState == PlayStateType.QUICK_PLAY_REWIND && dataContainer.PlaySpeed == PlaySpeedType.QUICK_REWIND_4X)
+                else if (dataContainer.PlayState == PlayStateType.FastRewind && dataContainer.PlaySpeed == PlaySpeedType.four)
                 {
                     FastSlowRewindButtonImage = "ArchiveOperationView_FastRewind4";
                 }
-                else if (dataContainer.PlayState == PlayStateType.QUICK_PLAY_REWIND && dataContainer.PlaySpeed == PlaySpeedType.QUICK_REWIND_20X)
+                else if (dataContainer.PlayState == PlayStateType.FastRewind && dataContainer.PlaySpeed == PlaySpeedType.twenty)
                 {
                     FastSlowRewindButtonImage = "ArchiveOperationView_FastRewind20";
                 }
                 // 早送り
-                if (dataContainer.PlayState == PlayStateType.SLOW_PLAY && dataContainer.PlaySpeed == PlaySpeedType.FORWARD_4X)
+                if (dataContainer.PlayState == PlayStateType.SlowForward && dataContainer.PlaySpeed == PlaySpeedType.quarter)
                 {
                     FastSlowForwardButtonImage = "ArchiveOperationView_SlowForward4";
                 }
-                else if ((dataContainer.PlayState == PlayStateType.SLOW_PLAY && dataContainer.PlaySpeed == PlaySpeedType.FORWARD_2X)
-                    || (dataContainer.PlaySpeed == PlaySpeedType.SLOW_FORWARD_4X)
-                    || (dataContainer.PlayState == PlayStateType.REWIND))
+                else if ((dataContainer.PlayState == PlayStateType.SlowForward && dataContainer.PlaySpeed == PlaySpeedType.half)
+                    || (dataContainer.PlaySpeed == PlaySpeedType.quarter)
+                    || (dataContainer.PlayState == PlayStateType.SlowRewind))
                 {
                     FastSlowForwardButtonImage = "ArchiveOperationView_SlowForward2";
                 }
-                else if ((dataContainer.PlaySpeed == PlaySpeedType.SLOW_FORWARD_2X)
-                    || (dataContainer.PlayState == PlayStateType.QUICK_PLAY_FORWARD && dataContainer.PlaySpeed == PlaySpeedType.QUICK_FORWARD_2X)
-                    || (dataContainer.PlayState == PlayStateType.QUICK_PLAY_REWIND))
+                else if ((dataContainer.PlaySpeed == PlaySpeedType.half)
+                    || (dataContainer.PlayState == PlayStateType.FastForward && dataContainer.PlaySpeed == PlaySpeedType.two)
+                    || (dataContainer.PlayState == PlayStateType.FastRewind))
                 {
                     FastSlowForwardButtonImage = "ArchiveOperationView_FastForward2";
                 }
-                else if (dataContainer.PlayState == PlayStateType.QUICK_PLAY_FORWARD && dataContainer.PlaySpeed == PlaySpeedType.QUICK_FORWARD_4X)
+                else if (dataContainer.PlayState == PlayStateType.FastForward && dataContainer.PlaySpeed == PlaySpeedType.four)
                 {
                     FastSlowForwardButtonImage = "ArchiveOperationView_FastForward4";
                 }
-                else if (dataContainer.PlayState == PlayStateType.QUICK_PLAY_FORWARD && dataContainer.PlaySpeed == PlaySpeedType.QUICK_FORWARD_20X)
+                else if (dataContainer.PlayState == PlayStateType.FastForward && dataContainer.PlaySpeed == PlaySpeedType.twenty)
                 {
                     FastSlowForwardButtonImage = "ArchiveOperationView_FastForward20";
                 }
@@ -508,7 +508,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
                     // The PlayPause image stands for several states, so the state itself decides:
                     // STOP and quick play offer Play, and the other states offer Pause.
                     case "ArchiveOperationView.PlayPause":
-                        if (dataContainer.PlayState == PlayStateType.STOP || dataContainer.PlayState == PlayStateType.QUICK_PLAY_FORWARD || dataContainer.PlayState == PlayStateType.QUICK_PLAY_REWIND)
+                        if (dataContainer.PlayState == PlayStateType.Pause || dataContainer.PlayState == PlayStateType.FastForward || dataContainer.PlayState == PlayStateType.FastRewind)
                         {
                             PlayPauseButtonToolTip = ToolTipPlay;
                         }

@@ -98,7 +98,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
                 audioCHInfo.Mask |= 1;
             }
             ResultCode result = FEUICommonData.viewFunctions.GetMetaInfo(ref audioCHInfo);
-            if (result != ResultCode.Normal)
+            if (result != ResultCode.Success)
             {
                 audioCHInfo = null;
                 return;
@@ -177,7 +177,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
                                     // The array is read only when its Length is less than i.
                                     if (this.audioCHInfo.RecStatAudio.Length < i) // Before VPU 3.5
                                     {
-                                        isAudioCtrlAble = (this.audioCHInfo.RecStatAudio[i] != SwitchValue.OFF ? false : true);
+                                        isAudioCtrlAble = (this.audioCHInfo.RecStatAudio[i] != SwitchValue.Off ? false : true);
                                     }
                                 }
                             }
@@ -185,7 +185,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
                             // A channel stays off when the meta info is missing, its input is
                             // MUTE, or the check above cleared isAudioCtrlAble. Only then is the
                             // previous on/off state not restored.
-                            if (this.audioCHInfo == null || this.audioCHInfo.AudioSetting == null || this.audioCHInfo.AudioSetting.GetAudioInput(i) == AudioInputSource.MUTE || isAudioCtrlAble == false)
+                            if (this.audioCHInfo == null || this.audioCHInfo.AudioSetting == null || this.audioCHInfo.AudioSetting.GetAudioInput(i) == AudioInputSource.Off || isAudioCtrlAble == false)
                             // add Separated ID4-3-2-47 end
                             {
                                 this.audioOutputState[i] = false;
@@ -290,13 +290,13 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
                     {
                         if (this.audioCHInfo.RecStatAudio.Length < i) // Before VPU 3.5
                         {
-                            isAudioCtrlAble = (this.audioCHInfo.RecStatAudio[i] != SwitchValue.OFF ? false : true);
+                            isAudioCtrlAble = (this.audioCHInfo.RecStatAudio[i] != SwitchValue.Off ? false : true);
                         }
                     }
                 }
 
                 // This code is for checking whether we can use the currently selected audio input.
-                if (this.audioCHInfo == null || this.audioCHInfo.AudioSetting == null || this.audioCHInfo.AudioSetting.GetAudioInput(i) == AudioInputSource.MUTE || isAudioCtrlAble == false)
+                if (this.audioCHInfo == null || this.audioCHInfo.AudioSetting == null || this.audioCHInfo.AudioSetting.GetAudioInput(i) == AudioInputSource.Off || isAudioCtrlAble == false)
                 {
                     this.audioOutputState[i] = false;
                 }

@@ -135,7 +135,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
                 // This flag is true for Playing, EndOfFile and Idle, and false for Paused and the
                 // fast states. Position limits are therefore checked only when isPaused is false.
                 bool isPaused = false;
-                if (this.dataContainer.PlayState == PlayStateType.Playing || this.dataContainer.PlayState == PlayStateType.EndOfFile ||
+                if (this.dataContainer.PlayState == PlayStateType.Play || this.dataContainer.PlayState == PlayStateType.EndOfFile ||
                     this.dataContainer.PlayState == PlayStateType.Idle)
                 {
                     isPaused = true;
@@ -183,7 +183,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
             else
             {
                 bool isPaused = false;
-                if (dataContainer.PlayState == PlayStateType.Playing || dataContainer.PlayState == PlayStateType.EndOfFile ||
+                if (dataContainer.PlayState == PlayStateType.Play || dataContainer.PlayState == PlayStateType.EndOfFile ||
                     dataContainer.PlayState == PlayStateType.Idle)
                 {
                     isPaused = true;
@@ -198,7 +198,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
                 {
                     isEnabled = false;
                 }
-                else if (dataContainer.PlayState == PlayStateType.Playing && SelectedIndex == GetFirstPlayListIndex() && cutRangeTicks < 50000000L)  // Bug #1353
+                else if (dataContainer.PlayState == PlayStateType.Play && SelectedIndex == GetFirstPlayListIndex() && cutRangeTicks < 50000000L)  // Bug #1353
                 {
                     isEnabled = false;
                 }
@@ -303,7 +303,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
                         isEnabled = false;
                     }
                     // add Separated ID4-3-2-47 start
-                    else if (this.audioCHInfo != null && this.audioCHInfo.AudioSetting.GetAudioInput(i) == AudioInputSource.MUTE)
+                    else if (this.audioCHInfo != null && this.audioCHInfo.AudioSetting.GetAudioInput(i) == AudioInputSource.Off)
                     // add Separated ID4-3-2-47 end
                     {
                         isEnabled = false;

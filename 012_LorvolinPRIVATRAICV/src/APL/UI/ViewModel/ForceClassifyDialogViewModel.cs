@@ -591,7 +591,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
             }
 
             //分類追加
-            ResultCode result = ResultCode.SUCCESS;
+            ResultCode result = ResultCode.Success;
             // When the tag and note are a repeat, only a new case number is sent on its own. If
             // neither is new, result stays SUCCESS and nothing is sent.
             if (isRegistClassify)
@@ -608,7 +608,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
                 }
             }
             //追加成功した場合は内部保持している情報を更新
-            if (result == ResultCode.SUCCESS)
+            if (result == ResultCode.Success)
             {
                 this.bidValue = tryBidValue;
                 this.cfnIdValue = tryCfnIdValue;
@@ -741,7 +741,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
             }
 
             //分類追加
-            ResultCode result = ResultCode.SUCCESS;
+            ResultCode result = ResultCode.Success;
             if (isRegistClassify)
             {
                 result = FEUICommonData.viewFunctions.ForceClassify(addInfo,

@@ -95,9 +95,9 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
                 // arriving off the UI thread is dropped by the return below.
                 switch(type)
                 {
-                    case BroadcastEventType.OpenFileResult:
-                    case BroadcastEventType.SeekOld:
-                    case BroadcastEventType.PlayStateChanged:
+                    case BroadcastEventType.SelectedPlayFileMP4:
+                    case BroadcastEventType.ChangedPlayingTimeMP4:
+                    case BroadcastEventType.ChangedPlayStateMP4:
                     case BroadcastEventType.PlayStartResult:
                         System.Windows.Application.Current.Dispatcher.BeginInvoke(
                             new Action(() =>
@@ -120,7 +120,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
             {
                 // After a file opens, the enabled flags are computed before the faces; after play
                 // start the order is reversed.
-                case BroadcastEventType.OpenFileResult:
+                case BroadcastEventType.SelectedPlayFileMP4:
                     EnableControl();
                     SetButtonFace();
                     break;
@@ -130,11 +130,11 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
                     EnableControl();
                     break;
 
-                case BroadcastEventType.PlayStateChanged:
+                case BroadcastEventType.ChangedPlayStateMP4:
                     SetButtonFace();
                     break;
 
-                case BroadcastEventType.SeekOld:
+                case BroadcastEventType.ChangedPlayingTimeMP4:
                     ChangedPlayTime(param);
                     break;
 
@@ -252,7 +252,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
             //NextFrame
             // Sync.COMMON.0033 Start
             // 通常再生・早送り・早戻し中はコマ送り不可
-            bool isInPlayback = (FEUICommonData.mp4DataContainer.PlayState == CommonDef.PlayStateType.Playing
+            bool isInPlayback = (FEUICommonData.mp4DataContainer.PlayState == CommonDef.PlayStateType.Play
                 || FEUICommonData.mp4DataContainer.PlayState == CommonDef.PlayStateType.FastRewind
                 || FEUICommonData.mp4DataContainer.PlayState == CommonDef.PlayStateType.FastForward);
             // The end check applies only when not in playback, because any playback state already
@@ -283,7 +283,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
             //PreFrame
             // Sync.COMMON.0033 Start
             // 通常再生・早送り・早戻し中以外は先頭で操作不可
-            bool isPlayingState = (FEUICommonData.mp4DataContainer.PlayState == CommonDef.PlayStateType.Playing
+            bool isPlayingState = (FEUICommonData.mp4DataContainer.PlayState == CommonDef.PlayStateType.Play
                 || FEUICommonData.mp4DataContainer.PlayState == CommonDef.PlayStateType.FastRewind
                 || FEUICommonData.mp4DataContainer.PlayState == CommonDef.PlayStateType.FastForward);
             // At or before the start, previous-frame is disabled only when not in normal or fast
@@ -294,7 +294,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
                 this.IsEnabledPreviousFrameSkipButton = false;
             }
             // Sync.COMMON.0033 End
-            else if (FEUICommonData.mp4DataContainer.PlayState == CommonDef.PlayStateType.Playing
+            else if (FEUICommonData.mp4DataContainer.PlayState == CommonDef.PlayStateType.Play
                 // Sync.COMMON.0029 Start
                 // ファイルを移動させて前フレーム再生/前投稿の巻戻りをさせない場合は前方向へスキップできる秒数を緩和する 
                 && nowTick < SEC_PREV )
@@ -401,7 +401,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
             {
                 PlayPauseButtonImage = "ArchiveOperationView_Pause";
             }
-            else if (FEUICommonData.mp4DataContainer.PlayState == CommonDef.PlayStateType.Playing)
+            else if (FEUICommonData.mp4DataContainer.PlayState == CommonDef.PlayStateType.Play)
             {
                 PlayPauseButtonImage = "ArchiveOperationView_Play";
             }
@@ -424,7 +424,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
             {
                 PreviousFrameSkipButtonImage = "ArchiveOperationView_FrameRewind";
             }
-            else if (FEUICommonData.mp4DataContainer.PlayState == CommonDef.PlayStateType.Playing
+            else if (FEUICommonData.mp4DataContainer.PlayState == CommonDef.PlayStateType.Play
                 || FEUICommonData.mp4DataContainer.PlayState == CommonDef.PlayStateType.FastRewind
             // Sync.COMMON.0033 End
                 || FEUICommonData.mp4DataContainer.PlayState == CommonDef.PlayStateType.FastForward)
@@ -441,7 +441,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
             {
                 NextFrameSkipButtonImage = "ArchiveOperationView_FrameForward";
             }
-            else if (FEUICommonData.mp4DataContainer.PlayState == CommonDef.PlayStateType.Playing
+            else if (FEUICommonData.mp4DataContainer.PlayState == CommonDef.PlayStateType.Play
                 || FEUICommonData.mp4DataContainer.PlayState == CommonDef.PlayStateType.FastRewind
             // Sync.COMMON.0033 End
                 || FEUICommonData.mp4DataContainer.PlayState == CommonDef.PlayStateType.FastForward)
@@ -451,28 +451,28 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
 
             // FRw
             if (FEUICommonData.mp4DataContainer.PlayState == CommonDef.PlayStateType.SlowRewind
-                && FEUICommonData.mp4DataContainer.PlaySpeed == CommonDef.PlaySpeedType.Slow4)
+                && FEUICommonData.mp4DataContainer.PlaySpeed == CommonDef.PlaySpeedType.quarter)
             {
                 FastSlowRewindButtonImage = "ArchiveOperationView_SlowRewind4";
             }
             else if (FEUICommonData.mp4DataContainer.PlayState == CommonDef.PlayStateType.SlowRewind
-                && FEUICommonData.mp4DataContainer.PlaySpeed == CommonDef.PlaySpeedType.Slow2
+                && FEUICommonData.mp4DataContainer.PlaySpeed == CommonDef.PlaySpeedType.half
                 || (FEUICommonData.mp4DataContainer.PlaySpeed == CommonDef.PlaySpeedType.Slow1
                     || FEUICommonData.mp4DataContainer.PlayState == CommonDef.PlayStateType.SlowForward)
                )
             {
                 FastSlowRewindButtonImage = "ArchiveOperationView_SlowRewind2";
             }
-            else if (FEUICommonData.mp4DataContainer.PlaySpeed == CommonDef.PlaySpeedType.x1
+            else if (FEUICommonData.mp4DataContainer.PlaySpeed == CommonDef.PlaySpeedType.one
                 || (FEUICommonData.mp4DataContainer.PlayState == CommonDef.PlayStateType.FastRewind
-                        && FEUICommonData.mp4DataContainer.PlaySpeed == CommonDef.PlaySpeedType.x2
+                        && FEUICommonData.mp4DataContainer.PlaySpeed == CommonDef.PlaySpeedType.two
                     || FEUICommonData.mp4DataContainer.PlayState == CommonDef.PlayStateType.FastForward)
                )
             {
                 FastSlowRewindButtonImage = "ArchiveOperationView_FastRewind2";
             }
             else if (FEUICommonData.mp4DataContainer.PlayState == CommonDef.PlayStateType.FastRewind
-                && FEUICommonData.mp4DataContainer.PlaySpeed == CommonDef.PlaySpeedType.x4)
+                && FEUICommonData.mp4DataContainer.PlaySpeed == CommonDef.PlaySpeedType.four)
             {
                 FastSlowRewindButtonImage = "ArchiveOperationView_FastRewind4";
             }
@@ -484,28 +484,28 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
 
             // FFw
             if (FEUICommonData.mp4DataContainer.PlayState == CommonDef.PlayStateType.SlowForward
-                && FEUICommonData.mp4DataContainer.PlaySpeed == CommonDef.PlaySpeedType.Slow4)
+                && FEUICommonData.mp4DataContainer.PlaySpeed == CommonDef.PlaySpeedType.quarter)
             {
                 FastSlowForwardButtonImage = "ArchiveOperationView_SlowForward4";
             }
             else if (FEUICommonData.mp4DataContainer.PlayState == CommonDef.PlayStateType.SlowForward
-                && FEUICommonData.mp4DataContainer.PlaySpeed == CommonDef.PlaySpeedType.Slow2
+                && FEUICommonData.mp4DataContainer.PlaySpeed == CommonDef.PlaySpeedType.half
                 || (FEUICommonData.mp4DataContainer.PlaySpeed == CommonDef.PlaySpeedType.Slow1
                     || FEUICommonData.mp4DataContainer.PlayState == CommonDef.PlayStateType.SlowRewind )
                )
             {
                 FastSlowForwardButtonImage = "ArchiveOperationView_SlowForward2";
             }
-            else if (FEUICommonData.mp4DataContainer.PlaySpeed == CommonDef.PlaySpeedType.x1
+            else if (FEUICommonData.mp4DataContainer.PlaySpeed == CommonDef.PlaySpeedType.one
                 || (FEUICommonData.mp4DataContainer.PlayState == CommonDef.PlayStateType.FastForward
-                        && FEUICommonData.mp4DataContainer.PlaySpeed == CommonDef.PlaySpeedType.x2
+                        && FEUICommonData.mp4DataContainer.PlaySpeed == CommonDef.PlaySpeedType.two
                     || FEUICommonData.mp4DataContainer.PlayState == CommonDef.PlayStateType.FastRewind)
                )
             {
                 FastSlowForwardButtonImage = "ArchiveOperationView_FastForward2";
             }
             else if (FEUICommonData.mp4DataContainer.PlayState == CommonDef.PlayStateType.FastForward
-                && FEUICommonData.mp4DataContainer.PlaySpeed == CommonDef.PlaySpeedType.x4)
+                && FEUICommonData.mp4DataContainer.PlaySpeed == CommonDef.PlaySpeedType.four)
             {
                 FastSlowForwardButtonImage = "ArchiveOperationView_FastForward4";
             }
@@ -741,7 +741,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
             // Sync.COMMON.0031 End
             if (FEUICommonData.mp4PlayingNowTime.Ticks >= FEUICommonData.mp4EndTimeSpan.Ticks)
             {
-                if (FEUICommonData.mp4DataContainer.PlayState == CommonDef.PlayStateType.Playing
+                if (FEUICommonData.mp4DataContainer.PlayState == CommonDef.PlayStateType.Play
                 || FEUICommonData.mp4DataContainer.PlayState == CommonDef.PlayStateType.FastForward
                 || FEUICommonData.mp4DataContainer.PlayState == CommonDef.PlayStateType.SlowForward)
                 {
@@ -771,7 +771,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
             switch (FEUICommonData.mp4DataContainer.PlayState)
             {
                 case CommonDef.PlayStateType.Pause:
-                case CommonDef.PlayStateType.Playing:
+                case CommonDef.PlayStateType.Play:
                 case CommonDef.PlayStateType.SlowForward:
                 case CommonDef.PlayStateType.SlowRewind:
                 case CommonDef.PlayStateType.FastForward:
@@ -802,7 +802,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
             // file has been opened.
             switch (FEUICommonData.mp4DataContainer.PlayState)
             {
-                case CommonDef.PlayStateType.Playing:
+                case CommonDef.PlayStateType.Play:
                 case CommonDef.PlayStateType.SlowForward:
                 case CommonDef.PlayStateType.SlowRewind:
                     // 再生継続中の場合・・・一時停止する
@@ -835,7 +835,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
         {
             switch (FEUICommonData.mp4DataContainer.PlayState)
             {
-                case CommonDef.PlayStateType.Playing:
+                case CommonDef.PlayStateType.Play:
                     if (FEUICommonData.mp4ViewerUIStartupInfo == null)
                     {
                         return;
@@ -919,7 +919,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
             switch (FEUICommonData.mp4DataContainer.PlayState)
             {
                 // From normal playback or fast forward, rewind always starts at speed 2.
-                case CommonDef.PlayStateType.Playing:
+                case CommonDef.PlayStateType.Play:
                 case CommonDef.PlayStateType.FastForward:
                     // FRw開始
                     this.viewFunctions.FastRewind(2, null);
@@ -930,16 +930,16 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
                     // FRw継続・・・ｘ２ -> ｘ４ -> ｘ２０ -> ｘ２
                     switch (FEUICommonData.mp4DataContainer.PlaySpeed)
                     {
-                        case CommonDef.PlaySpeedType.x1:
+                        case CommonDef.PlaySpeedType.one:
                         case CommonDef.PlaySpeedType.x32:
                             speed = 2;
                             break;
 
-                        case CommonDef.PlaySpeedType.x2:
+                        case CommonDef.PlaySpeedType.two:
                             speed = 4;
                             break;
 
-                        case CommonDef.PlaySpeedType.x4:
+                        case CommonDef.PlaySpeedType.four:
                             speed = 20;
                             break;
                     }
@@ -958,12 +958,12 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
                     // SRw継続・・・ｘ２ -> ｘ４ -> ｘ２
                     switch (FEUICommonData.mp4DataContainer.PlaySpeed)
                     {
-                        case CommonDef.PlaySpeedType.Slow4:
+                        case CommonDef.PlaySpeedType.quarter:
                         case CommonDef.PlaySpeedType.Slow1:
                             speed = 2;
                             break;
 
-                        case CommonDef.PlaySpeedType.Slow2:
+                        case CommonDef.PlaySpeedType.half:
                             speed = 4;
                             break;
                     }
@@ -989,7 +989,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
         switch (FEUICommonData.mp4DataContainer.PlayState)
         {
             // From normal playback or fast rewind, fast forward always starts at speed 2.
-            case CommonDef.PlayStateType.Playing:
+            case CommonDef.PlayStateType.Play:
             case CommonDef.PlayStateType.FastRewind:
                 // FFw開始
                 this.viewFunctions.FastForward( 2, null );
@@ -999,16 +999,16 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
                     // FFw継続・・・ｘ２ -> ｘ４ -> ｘ２０ -> ｘ２
                     switch (FEUICommonData.mp4DataContainer.PlaySpeed)
                     {
-                        case CommonDef.PlaySpeedType.x1:
+                        case CommonDef.PlaySpeedType.one:
                         case CommonDef.PlaySpeedType.x32:
                             speed = 2;
                             break;
 
-                        case CommonDef.PlaySpeedType.x2:
+                        case CommonDef.PlaySpeedType.two:
                             speed = 4;
                             break;
 
-                        case CommonDef.PlaySpeedType.x4:
+                        case CommonDef.PlaySpeedType.four:
                             speed = 20;
                             break;
                     }
@@ -1027,12 +1027,12 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
                     // SFw継続・・・ｘ２ -> ｘ４ -> ｘ２
                     switch (FEUICommonData.mp4DataContainer.PlaySpeed)
                     {
-                        case CommonDef.PlaySpeedType.Slow4:
+                        case CommonDef.PlaySpeedType.quarter:
                         case CommonDef.PlaySpeedType.Slow1:
                             speed = 2;
                             break;
 
-                        case CommonDef.PlaySpeedType.Slow2:
+                        case CommonDef.PlaySpeedType.half:
                             speed = 4;
                             break;
                     }

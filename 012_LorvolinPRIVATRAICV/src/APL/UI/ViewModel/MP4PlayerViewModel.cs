@@ -194,10 +194,10 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
                 switch (type)
                 {
                     case BroadcastEventType.ChangedWindowStylel:
-                    case BroadcastEventType.ChangeFrameSize_DoubleClicked:
-                    case BroadcastEventType.ALT_F4_Key_Press:
+                    case BroadcastEventType.VideoWindow_DoubleClicked:
+                    case BroadcastEventType.VideoWindow_AltF4KeyPressed:
                     case BroadcastEventType.ViewerLoadComplete:
-                    case BroadcastEventType.VideoPlayingTimeUpdate:
+                    case BroadcastEventType.ChangedPlayingTimeMP4:
                     case BroadcastEventType.MP4ViewerParameterChanged:
                         Application.Current.Dispatcher.BeginInvoke((Action)(() =>
                         {
@@ -221,7 +221,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
                         AVViewerUI.myInstance.MP4Viewer_SetPlayOSD(false);
                         break;
                     }
-                case BroadcastEventType.VideoPlayingTimeUpdate:
+                case BroadcastEventType.ChangedPlayingTimeMP4:
                     {
                         ChangedPlayingTime(param); //再生中の時刻の更新
                         break;
@@ -243,7 +243,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
                         }
                         break;
                     }
-                case BroadcastEventType.ChangeFrameSize_DoubleClicked:
+                case BroadcastEventType.VideoWindow_DoubleClicked:
                     {
                         //ビデオ画面が再生中であれば
                         if ((int)param[0] == 3)
@@ -252,7 +252,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
                         }
                         break;
                     }
-                case BroadcastEventType.ALT_F4_Key_Press:
+                case BroadcastEventType.VideoWindow_AltF4KeyPressed:
                     {
                         //ビデオ画面が再生中であれば
                         if ((int)param[0] == 3)

@@ -431,7 +431,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
 
             ResultCode result = FEUICommonData.viewFunctions.DeleteBookmark(bookmarkList.Values[SelectedIndex].TimeStamp);
            
-            if (result == ResultCode.SUCCESS)
+            if (result == ResultCode.Success)
             {
                 // Update Bookmark list.
                 bookmarkList.RemoveAt(SelectedIndex);
@@ -519,7 +519,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
 
             // A successful update reloads the whole list, which clears the selection;
             // SelectBookmark then restores it by timestamp.
-            if (FEUICommonData.viewFunctions.UpdateBookmark(args.Bm) == ResultCode.SUCCESS)
+            if (FEUICommonData.viewFunctions.UpdateBookmark(args.Bm) == ResultCode.Success)
             {
                 // Update bookmark list.
                 ArchiveBookmarkTab_ChangeBookmarkList();
@@ -626,8 +626,8 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
         /// </summary>
         public void ChangeInternalMode()
         {
-            if (dataContainer.GetSDKMode() == FEDef.DisplayMode.Search ||
-                dataContainer.GetSDKMode() == FEDef.DisplayMode.ArchiView)
+            if (dataContainer.GetSDKMode() == FEDef.DisplayMode.ARCHIVE ||
+                dataContainer.GetSDKMode() == FEDef.DisplayMode.ARCHIVE)
             {
                 // Cleared so that a dialog interrupted by a mode change cannot block later
                 // prompts.
@@ -645,7 +645,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
         {
             if (dataContainer == null) return;
             //  Check edited. 
-            if (((dataContainer.GetSDKMode() == FEDef.DisplayMode.ArchiView) &&
+            if (((dataContainer.GetSDKMode() == FEDef.DisplayMode.ARCHIVE) &&
                         ((nextMode != InternalMode.GRAB) || changebwc)) ||
                 FEUICommonData.isAVViewer)
             {
@@ -939,7 +939,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
             MetaInfo metaInfo = new MetaInfo();
             //Get the TimeZone from metaData.
             metaInfo.Mask = 8;
-            if (FEUICommonData.viewFunctions.GetMetaInfo(ref metaInfo) == ResultCode.SUCCESS)
+            if (FEUICommonData.viewFunctions.GetMetaInfo(ref metaInfo) == ResultCode.Success)
             {
                 timeZone = metaInfo.TimeZone;
             }
@@ -965,7 +965,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
                 return;
             }
 
-            if ((dataContainer != null) && (dataContainer.GetSDKMode() != FEDef.DisplayMode.ArchiView))
+            if ((dataContainer != null) && (dataContainer.GetSDKMode() != FEDef.DisplayMode.ARCHIVE))
                 return;
 
             // Cleared by SetEnableChangedPlayingTime so that playback reports do not move the

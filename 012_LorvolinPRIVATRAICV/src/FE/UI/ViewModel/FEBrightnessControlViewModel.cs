@@ -185,7 +185,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
         {
             // The level is saved only under the current day/night mode, leaving the other mode's
             // value untouched.
-            if (FEUICommonData.dataContainer.DayNightView == SDK.FEDef.DayNightViewType.Day)
+            if (FEUICommonData.dataContainer.DayNightView == SDK.FEDef.DayNightViewType.DayView)
             {
                 this.ctrlApiBase.LMem_Set_VideoView_DayBrightness(this.BrightnessLevel);
             }
@@ -323,7 +323,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
             // In the AV viewer the stored level is not read and the current level stays as is.
             if (!FEUICommonData.isAVViewer)
             {
-                if (FEUICommonData.dataContainer.DayNightView == SDK.FEDef.DayNightViewType.Day)
+                if (FEUICommonData.dataContainer.DayNightView == SDK.FEDef.DayNightViewType.DayView)
                 {
                     // Setting the property clamps the stored value to 1..9 and also writes it
                     // straight back to the same store.
@@ -343,7 +343,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
         {
             if (!FEUICommonData.isAVViewer)
             {
-                if (FEUICommonData.dataContainer.DayNightView == SDK.FEDef.DayNightViewType.Day)
+                if (FEUICommonData.dataContainer.DayNightView == SDK.FEDef.DayNightViewType.DayView)
                 {
                     this.BrightnessLevel = this.ctrlApiBase.LMem_Get_VideoView_DayBrightness();
                 }

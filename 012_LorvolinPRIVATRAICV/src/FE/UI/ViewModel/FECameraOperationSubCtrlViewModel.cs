@@ -208,13 +208,13 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
 
             switch (type)
             {
-                case BroadcastEventType.VPUConnect:
+                case BroadcastEventType.ConnectVPU:
                     ConnectVPU();
                     break;
-                case BroadcastEventType.ChangeDayNightView:
+                case BroadcastEventType.ChangedDayNightViewType:
                     ChangeDayNightView();
                     break;
-                case BroadcastEventType.ChangeSetting:
+                case BroadcastEventType.ChangedSetting:
                     // ChangeSetting expects param[0] to be a string key and param[1] a value whose
                     // type matches that key; a different payload throws on the cast.
                     ChangeSetting((string)param[0], param[1]);
@@ -297,7 +297,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
 
             //初回にVPU通信が完了していた場合
             if (Lorvolin.PRIVATRA.ICV.SDK.FEUICommonData.isConnectVPU || 
-                Lorvolin.PRIVATRA.ICV.SDK.FEUICommonData.dataContainer.VpuVersion != Lorvolin.PRIVATRA.ICV.FESDK.VpuType.NotDef)
+                Lorvolin.PRIVATRA.ICV.SDK.FEUICommonData.dataContainer.VpuVersion != Lorvolin.PRIVATRA.ICV.FESDK.VpuType.Unknown)
             {
                 ConnectVPU();
             }
@@ -329,7 +329,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
             }
 
             // The Ver19 group appears from Ver2 upward, independent of the LED split above.
-            if (VpuVersion >= VpuType.Ver2)
+            if (VpuVersion >= VpuType.Ver20)
             {
                 VisibilityVer19 = System.Windows.Visibility.Visible;
             }
@@ -370,7 +370,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
             enableFlg = true;
             // Ver1 never gets focus buttons; the model-name check below applies only from Common4
             // and only when isUpdateCameraStatus is true.
-            if (VpuVersion == VpuType.Ver1)
+            if (VpuVersion == VpuType.Ver12)
             {
                 enableFlg = false;
             } 

@@ -279,7 +279,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
                     // so that live allocation and recording state do not overwrite what the loaded
                     // file reports. The null check here runs after GetSDKMode has already been
                     // called on the container.
-                    if (FEUICommonData.dataContainer.GetSDKMode() == DisplayMode.Archive
+                    if (FEUICommonData.dataContainer.GetSDKMode() == DisplayMode.ARCHIVE
                         && FEUICommonData.dataContainer != null
                         && !string.IsNullOrEmpty(FEUICommonData.dataContainer.PlayingFile))
                     {
@@ -334,7 +334,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
                 // LIVEボタン押下
                 case BroadcastEventType.ArchiveLiveButtonEvent:
                     displayMode = FEUICommonData.dataContainer.GetSDKMode();
-                    if (displayMode == DisplayMode.Archive)
+                    if (displayMode == DisplayMode.ARCHIVE)
                     {
                         break;
                     }
@@ -378,7 +378,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
                 case BroadcastEventType.View_ArchiveClearViewChannel:
                     // The mode is forced to Live here instead of being read from the SDK. The
                     // handler does not refresh the button text.
-                    displayMode = DisplayMode.Live;
+                    displayMode = DisplayMode.LIVE;
                     setViewingChannel(param);
                     EnableButton();
                     ResetButtons();
@@ -389,11 +389,11 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
                     // Clearing archive data resets every channel to Online in both the current and
                     // the previous arrays. The next FECameraChannelButtonSetChannel event is then
                     // compared against an all-Online baseline.
-                    displayMode = DisplayMode.Archive;
+                    displayMode = DisplayMode.ARCHIVE;
                     for (int idx = 0; idx < connectingStatus.Length; idx++)
                     {
-                        connectingStatus[idx] = ConnectingStatus.Online;
-                        lastConnectingStatus[idx] = ConnectingStatus.Online;
+                        connectingStatus[idx] = ConnectingStatus.ON;
+                        lastConnectingStatus[idx] = ConnectingStatus.ON;
                     }
                     FEUICommonData.viewFunctions.GetConnectedCameraFromFile(out fileStatus);
                     setViewingChannel(param);
@@ -475,11 +475,11 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
             lastConnectingStatus = new ConnectingStatus[5];
             for (int i = 0; i < connectingStatus.Length; i++)
             {
-                connectingStatus[i] = ConnectingStatus.Online;
-                lastConnectingStatus[i] = ConnectingStatus.Online;
+                connectingStatus[i] = ConnectingStatus.ON;
+                lastConnectingStatus[i] = ConnectingStatus.ON;
                 // File channels start as NotConnect, so in Archive mode no camera name is shown
                 // and no channel is enabled until a file reports its cameras.
-                fileStatus[i] = ConnectingStatus.NotConnect;
+                fileStatus[i] = ConnectingStatus.OFF;
             }
 
             for (int i = 0; i < recordingStatus.Length; i++)
@@ -513,7 +513,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
             bool[] channelStatus = new bool[CHANNEL_MAX_V25];
             if (FEUICommonData.dataContainer != null)
             {
-                if (displayMode == DisplayMode.Archive)
+                if (displayMode == DisplayMode.ARCHIVE)
                 {
                     if (string.IsNullOrEmpty(FEUICommonData.dataContainer.PlayingFile))
                     {
@@ -527,7 +527,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
                         info.Mask = (long)(MetaInfoMask.SettingVideo | MetaInfoMask.RecStatVideo);
                         ResultCode result = FEUICommonData.viewFunctions.GetMetaInfo(ref info);
 
-                        if (result != ResultCode.Normal)
+                        if (result != ResultCode.Success)
                         {
                             videoAllocationInfo = null;
                         }
@@ -541,7 +541,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
                     {
                         // In Archive mode a name is shown only for channels the file reports as
                         // Online. In Live mode all five channels are eligible.
-                        if (fileStatus[i] == ConnectingStatus.Online)
+                        if (fileStatus[i] == ConnectingStatus.ON)
                         {
                             channelStatus[i] = true;
                         }
@@ -665,7 +665,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
             // Archive mode with no file playing has nothing to select, so every button flag is
             // cleared instead of being evaluated.
             if (FEUICommonData.dataContainer != null
-                && displayMode == DisplayMode.Archive
+                && displayMode == DisplayMode.ARCHIVE
                 && string.IsNullOrEmpty(FEUICommonData.dataContainer.PlayingFile))
             {
                 DisableButton();
@@ -678,7 +678,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
             {
                 if (FEUICommonData.dataContainer != null)
                 {
-                    if (displayMode == DisplayMode.Archive)
+                    if (displayMode == DisplayMode.ARCHIVE)
                     {
                         for (int i = 0; i < CHANNEL_MAX_V25; i++)
                         {
@@ -697,11 +697,11 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
             {
                 // If reading the states fails, all channels are treated as not connected. With no
                 // container, the array keeps its default value instead.
-                connectingStatus[0] = ConnectingStatus.NotConnect;
-                connectingStatus[1] = ConnectingStatus.NotConnect;
-                connectingStatus[2] = ConnectingStatus.NotConnect;
-                connectingStatus[3] = ConnectingStatus.NotConnect;
-                connectingStatus[4] = ConnectingStatus.NotConnect;
+                connectingStatus[0] = ConnectingStatus.OFF;
+                connectingStatus[1] = ConnectingStatus.OFF;
+                connectingStatus[2] = ConnectingStatus.OFF;
+                connectingStatus[3] = ConnectingStatus.OFF;
+                connectingStatus[4] = ConnectingStatus.OFF;
             }
 
             if (setCameraStatus(1, connectingStatus[0]))
@@ -856,7 +856,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
         private bool setCameraStatus(int chNo, ConnectingStatus sts)
         {
             bool result = false;
-            if (displayMode == DisplayMode.Archive)
+            if (displayMode == DisplayMode.ARCHIVE)
             {
                 // chNo is 1-based, while cameraConnection is 0-based. The array is only filled by
                 // GetMetaInfo after a file has loaded.
@@ -894,7 +894,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
                     result = true;
 
                     isAllocated = true;
-                    if (sts == ConnectingStatus.Online)
+                    if (sts == ConnectingStatus.ON)
                     {
                         isConnected = true;
                     }
@@ -998,12 +998,12 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
 
                     isAllocated = false;
                 }
-                else if (fileStatus[chNo - 1] == ConnectingStatus.Online)
+                else if (fileStatus[chNo - 1] == ConnectingStatus.ON)
                 {
                     result = true;
 
                     isAllocated = true;
-                    if (sts == ConnectingStatus.Online)
+                    if (sts == ConnectingStatus.ON)
                     {
                         isConnected = true;
                     }
@@ -1028,7 +1028,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
                     // If the file does not report the channel, it stays disabled. It still shows
                     // as allocated but not connected when the live status is not Online, and as
                     // unallocated when it is Online.
-                    if (sts == ConnectingStatus.Online)
+                    if (sts == ConnectingStatus.ON)
                     {
                         isAllocated = false;
                     }
@@ -1195,7 +1195,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
             info.Mask = (long)(MetaInfoMask.SettingVideo | MetaInfoMask.RecStatVideo);
             ResultCode result = FEUICommonData.viewFunctions.GetMetaInfo(ref info);
 
-            if (result != ResultCode.Normal)
+            if (result != ResultCode.Success)
             {
                 // If reading the meta info fails, every channel is marked unallocated while still
                 // counting as having recorded video. setArchiveCameraStatus then disables all five
@@ -1272,7 +1272,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
         private void SetRecordingStatus()
         {
             // 録画中はボーダー表示
-            if (displayMode == DisplayMode.Live)
+            if (displayMode == DisplayMode.LIVE)
             {
                 // Recording borders are shown only in Live mode while recording. Archive mode and
                 // the not-recording state always clear them.

@@ -87,14 +87,14 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
         {
             // Radio flags are checked in order Original, High, Middle; with none set the result
             // falls back to NORMAL.
-            ViewQuality quality = IsCheckedViewOriginalQuality ? ViewQuality.ORIGINAL : 
-                (IsCheckedViewHighQuality ? ViewQuality.HIGH :
-                (IsCheckedViewMiddleQuality ? ViewQuality.MIDDLE : ViewQuality.NORMAL));
+            ViewQuality quality = IsCheckedViewOriginalQuality ? ViewQuality.Original : 
+                (IsCheckedViewHighQuality ? ViewQuality.High :
+                (IsCheckedViewMiddleQuality ? ViewQuality.Middle : ViewQuality.Normal));
             // With none of 15/10/5 checked, including when the VideoRate option is checked, the
             // rate is FR_30.
-            FrameRate framerate = IsChecked_15fps ? FrameRate.FR_15 :
-                (IsChecked_10fps ? FrameRate.FR_10 :
-                (IsChecked_5fps ? FrameRate.FR_5 : FrameRate.FR_30));
+            FrameRate framerate = IsChecked_15fps ? FrameRate._15fps :
+                (IsChecked_10fps ? FrameRate._10fps :
+                (IsChecked_5fps ? FrameRate._5fps : FrameRate.FR_30));
 
             // viewFunctions is used without a null check here, unlike the camera operation view
             // model, so it must be set before this command runs.
@@ -120,7 +120,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
             {
                 ControlForward("avvmain", "body", "FEArchiveBaseCtrl");
             }
-            else if (FEUICommonData.dataContainer.GetSDKMode() == FEDef.DisplayMode.LIVE_DAYTIME)
+            else if (FEUICommonData.dataContainer.GetSDKMode() == FEDef.DisplayMode.LIVE)
             {
                 ControlForward("main", "body", "FELiveBaseCtrl");
             }

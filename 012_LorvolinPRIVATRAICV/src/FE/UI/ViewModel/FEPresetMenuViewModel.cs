@@ -39,7 +39,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
                 return;
             }
 
-            if (type == BroadcastEventType.VPUConnect)
+            if (type == BroadcastEventType.ConnectVPU)
             {
                 SetPadding();
             }
@@ -53,7 +53,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
 
             //初回にVPU通信が完了していた場合
             if (Lorvolin.PRIVATRA.ICV.SDK.FEUICommonData.isConnectVPU ||
-                Lorvolin.PRIVATRA.ICV.SDK.FEUICommonData.dataContainer.VpuVersion != Lorvolin.PRIVATRA.ICV.FESDK.VpuType.NotDef)
+                Lorvolin.PRIVATRA.ICV.SDK.FEUICommonData.dataContainer.VpuVersion != Lorvolin.PRIVATRA.ICV.FESDK.VpuType.Unknown)
             {
                 SetPadding();
             }
@@ -75,7 +75,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
         private void SetPadding()
         {
             // Ver2 and older get 100 px left padding, newer VPUs 70 px.
-            if (Lorvolin.PRIVATRA.ICV.SDK.FEUICommonData.dataContainer.VpuVersion <= Lorvolin.PRIVATRA.ICV.FESDK.VpuType.Ver2)
+            if (Lorvolin.PRIVATRA.ICV.SDK.FEUICommonData.dataContainer.VpuVersion <= Lorvolin.PRIVATRA.ICV.FESDK.VpuType.Ver20)
             {
                 this.Padding = new Thickness(100, 0, 0, 0);
             }

@@ -259,7 +259,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
         {
             get
             {
-                if (FEUICommonData.dataContainer != null && FEUICommonData.dataContainer.GetSDKMode() != FEDef.DisplayMode.Live &&
+                if (FEUICommonData.dataContainer != null && FEUICommonData.dataContainer.GetSDKMode() != FEDef.DisplayMode.LIVE &&
                     FEUICommonData.dataContainer.IsVPU4000)
                 {
                     //VPU4000の場合 新UI
@@ -328,7 +328,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
             this.VpuVersion = FEUICommonData.dataContainer.VpuVersion;
 
             //DisplayMode変更時
-            if (FEUICommonData.dataContainer.GetSDKMode() != FEDef.DisplayMode.BUFCatch)
+            if (FEUICommonData.dataContainer.GetSDKMode() != FEDef.DisplayMode.LIVE)
             {
                 //BUFキャッチ以外ならブックマークとBUFキャッチ分類は見れないよ
                 if ("Bookmark" == selectTab || "Classify" == selectTab)
@@ -338,10 +338,10 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
             }
             else
             {
-                if (FEUICommonData.dataContainer.GetSDKMode() != FEDef.DisplayMode.File)
+                if (FEUICommonData.dataContainer.GetSDKMode() != FEDef.DisplayMode.ARCHIVE)
                 {
                     //現場再生ならスナップショットは見れないよ
-                    if ("Snapshot" == selectTab && VpuVersion <= VpuType.VPU2000 && !FEUICommonData.isAVViewer && !FEUICommonData.isCallerBWCUSB)
+                    if ("Snapshot" == selectTab && VpuVersion <= VpuType.Ver20 && !FEUICommonData.isAVViewer && !FEUICommonData.isCallerBWCUSB)
                     {
                         this.selectTab = "MetaInfo";
                     }
@@ -395,7 +395,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
                 VisibilityClassifyVer20 = Visibility.Collapsed;
             }
             // VPU3000・VPU4000・BWC（USB）
-            else if (VpuVersion >= VpuType.VPU3000 || FEUICommonData.dataContainer.BwcUsbModeVisible)
+            else if (VpuVersion >= VpuType.Ver30 || FEUICommonData.dataContainer.BwcUsbModeVisible)
             {
                 // BUFキャッチ分類（Ver2.0）
                 VisibilityClassify = Visibility.Collapsed;
@@ -593,22 +593,22 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
             this.IsEnabledBWC = false;
 
             // Classify・OpeMgrは現場再生では使用不可
-            if (!FEUICommonData.isAVViewer && FEUICommonData.dataContainer.GetSDKMode() != FEDef.DisplayMode.Live && FEUICommonData.dataContainer.IsVPU4000)
+            if (!FEUICommonData.isAVViewer && FEUICommonData.dataContainer.GetSDKMode() != FEDef.DisplayMode.LIVE && FEUICommonData.dataContainer.IsVPU4000)
             {
                 // VPU4000
-                if (FEUICommonData.dataContainer.GetSDKMode() == FEDef.DisplayMode.BUFCatch || FEUICommonData.dataContainer.GetSDKMode() == FEDef.DisplayMode.File)
+                if (FEUICommonData.dataContainer.GetSDKMode() == FEDef.DisplayMode.LIVE || FEUICommonData.dataContainer.GetSDKMode() == FEDef.DisplayMode.ARCHIVE)
                 {
                     this.IsEnabledBWC = true;
                 }
             }
 
             // BUFキャッチ
-            if (FEUICommonData.dataContainer.GetSDKMode() == FEDef.DisplayMode.BUFCatch)
+            if (FEUICommonData.dataContainer.GetSDKMode() == FEDef.DisplayMode.LIVE)
             {
                 // Snapshotは使用不可
                 this.IsEnabledBookmark = true;
                 this.IsEnabledClassify = true;
-                if (VpuVersion <= VpuType.VPU2000 && !FEUICommonData.isAVViewer && !FEUICommonData.isCallerBWCUSB)
+                if (VpuVersion <= VpuType.Ver20 && !FEUICommonData.isAVViewer && !FEUICommonData.isCallerBWCUSB)
                 {
                     this.IsEnabledSnapshot = false;
                 }

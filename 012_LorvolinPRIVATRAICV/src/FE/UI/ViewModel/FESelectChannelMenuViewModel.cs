@@ -132,7 +132,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
             string disConnectedModel = "DisconnectedV25";
             string cameraImage = "";
 
-            if (status == ConnectingStatus.Connect)
+            if (status == ConnectingStatus.ON)
             {
                 // Builds a resource key from the one-based channel, e.g. channel 3 connected gives
                 // "ToolButtonView.Camera3V25".

@@ -283,7 +283,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
             bool flag = true;
             // Outside Archive mode the list is disabled, and later the note is read-only and
             // Apply, Cancel and the panel are hidden or disabled.
-            if (dataContainer.GetSDKMode() != DisplayMode.Archive)
+            if (dataContainer.GetSDKMode() != DisplayMode.ARCHIVE)
             {
                 flag = false;
             }
@@ -300,7 +300,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
             {
                 flag = false;
             }
-            else if (dataContainer.GetSDKMode() != DisplayMode.Archive)
+            else if (dataContainer.GetSDKMode() != DisplayMode.ARCHIVE)
             {
                 flag = false;
             }
@@ -313,11 +313,11 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
             flag = true;
             // Email is always enabled outside Archive mode. In Archive mode it needs a selection
             // and paused playback.
-            if (dataContainer.GetSDKMode() == DisplayMode.Archive && this.SelectedIndex < 0)
+            if (dataContainer.GetSDKMode() == DisplayMode.ARCHIVE && this.SelectedIndex < 0)
             {
                 flag = false;
             }
-            if (dataContainer.GetSDKMode() == DisplayMode.Archive && dataContainer.PlayState != PlayStateType.Pause)
+            if (dataContainer.GetSDKMode() == DisplayMode.ARCHIVE && dataContainer.PlayState != PlayStateType.Pause)
             {
                 flag = false;
             }
@@ -327,7 +327,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
             flag = true;
             // Apply needs Archive mode, a selection, an unsaved change and paused playback. Cancel
             // needs only Archive mode and an unsaved change.
-            if (dataContainer.GetSDKMode() != DisplayMode.Archive)
+            if (dataContainer.GetSDKMode() != DisplayMode.ARCHIVE)
             {
                 flag = false;
             }
@@ -347,7 +347,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
 
             // Cancel Button Enable
             flag = true;
-            if (dataContainer.GetSDKMode() != DisplayMode.Archive)
+            if (dataContainer.GetSDKMode() != DisplayMode.ARCHIVE)
             {
                 flag = false;
             }
@@ -375,7 +375,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
 
             // ライブ画面表示設定
             flag = true;
-            if (dataContainer.GetSDKMode() != DisplayMode.Archive)
+            if (dataContainer.GetSDKMode() != DisplayMode.ARCHIVE)
             {
                 flag = false;
             }
@@ -396,7 +396,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
         /// <param name="parameter">parameter</param>
         private void sendEmail(Object parameter)
         {
-            if (dataContainer.GetSDKMode() == DisplayMode.Archive && this.SelectedIndex < 0)
+            if (dataContainer.GetSDKMode() == DisplayMode.ARCHIVE && this.SelectedIndex < 0)
             {
                 ICVApplication.AppLogger.Error("SDKMode is not ARCHIVE or SelectedIndex < 0");
                 return;
@@ -579,8 +579,8 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
         public void ChangeInternalMode()
         {
             // Only Live and Archive modes reset the panel. Other modes keep the current state.
-            if ((this.dataContainer.GetSDKMode() != DisplayMode.Live)
-             && (this.dataContainer.GetSDKMode() != DisplayMode.Archive))
+            if ((this.dataContainer.GetSDKMode() != DisplayMode.LIVE)
+             && (this.dataContainer.GetSDKMode() != DisplayMode.ARCHIVE))
             {
                 return;
             }
@@ -779,7 +779,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
             }
             // Pending edits are offered for apply when leaving Archive mode or switching BWC, and
             // on every mode change in the AV viewer.
-            if ((this.dataContainer.GetSDKMode() == DisplayMode.Archive && (nextMode != InternalMode.Archive || changebwc))
+            if ((this.dataContainer.GetSDKMode() == DisplayMode.ARCHIVE && (nextMode != InternalMode.ARCHIVE_MODE || changebwc))
                 || FEUICommonData.isAVViewer)
             {
                 this.Apply(this.SelectedIndex, false);
@@ -1042,7 +1042,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
                 ICVApplication.AppLogger.Error("param error");
                 return;
             }
-            if ((dataContainer != null) && (dataContainer.GetSDKMode() != DisplayMode.Archive))
+            if ((dataContainer != null) && (dataContainer.GetSDKMode() != DisplayMode.ARCHIVE))
             {
                 return;
             }

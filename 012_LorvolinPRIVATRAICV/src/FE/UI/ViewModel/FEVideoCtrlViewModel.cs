@@ -73,7 +73,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
                     if (this.SetImage != null) this.SetImage();
                     if (this.SetColor != null) this.SetColor();
                     break;
-                case BroadcastEventType.VideoPlayingTimeUpdate:
+                case BroadcastEventType.ChangedPlayingTime:
                     // param[0]: the play time; the slider is not moved while it is dragged.
                     TimeSpan? time = (param != null && param.Length > 0) ? MP4Util.CnvToTimeSpan(param[0] as string) : null;
                     if (time.HasValue && !this.isSliderDragging && this.Slider_SetPosition != null)

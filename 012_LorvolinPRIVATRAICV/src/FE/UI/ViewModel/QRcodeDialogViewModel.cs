@@ -316,10 +316,10 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
             this.setQRHeightWidth(1070, 870, 800, 800, "30,30,30,30");
             // The size is kept both in shared state and through the controller, so the next QR
             // code opens at the same size.
-            FEUICommonData.qrCodeSize = QRCodeSize.LARGE;
+            FEUICommonData.qrCodeSize = QRCodeSize.L;
 
             // QRcodeデータ保存
-            ICVApplication.GetApi<IICVFEBaseControllerAPI>("ControllerProcess").StealthApplication_SetQRCodeSize(QRCodeSize.LARGE);
+            ICVApplication.GetApi<IICVFEBaseControllerAPI>("ControllerProcess").StealthApplication_SetQRCodeSize(QRCodeSize.L);
         }
 
         /// <summary>
@@ -329,10 +329,10 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
         private void showQRcodeMedium(object parameter)
         {
             this.setQRHeightWidth(770, 570, 500, 500, "30,30,30,30");
-            FEUICommonData.qrCodeSize = QRCodeSize.MEDIUM;
+            FEUICommonData.qrCodeSize = QRCodeSize.M;
 
             // QRcodeデータ保存
-            ICVApplication.GetApi<IICVFEBaseControllerAPI>("ControllerProcess").StealthApplication_SetQRCodeSize(QRCodeSize.MEDIUM);
+            ICVApplication.GetApi<IICVFEBaseControllerAPI>("ControllerProcess").StealthApplication_SetQRCodeSize(QRCodeSize.M);
         }
 
         /// <summary>
@@ -342,10 +342,10 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
         private void showQRcodeSmall(object parameter)
         {
             this.setQRHeightWidth(450, 330, 200, 200, "18,18,18,18");
-            FEUICommonData.qrCodeSize = QRCodeSize.SMALL;
+            FEUICommonData.qrCodeSize = QRCodeSize.S;
 
             // QRcodeデータ保存
-            ICVApplication.GetApi<IICVFEBaseControllerAPI>("ControllerProcess").StealthApplication_SetQRCodeSize(QRCodeSize.SMALL);
+            ICVApplication.GetApi<IICVFEBaseControllerAPI>("ControllerProcess").StealthApplication_SetQRCodeSize(QRCodeSize.S);
         }
 
         /// <summary>
@@ -355,13 +355,13 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
         {
             switch (FEUICommonData.qrCodeSize)
             {
-                case QRCodeSize.SMALL:
+                case QRCodeSize.S:
                     this.showQRcodeSmall(null);
                     break;
-                case QRCodeSize.MEDIUM:
+                case QRCodeSize.M:
                     this.showQRcodeMedium(null);
                     break;
-                case QRCodeSize.LARGE:
+                case QRCodeSize.L:
                     this.showQRcodeLarge(null);
                     break;
                 // Any value that is not a known size falls back to medium.

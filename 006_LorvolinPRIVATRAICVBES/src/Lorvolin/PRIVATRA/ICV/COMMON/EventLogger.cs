@@ -35,6 +35,7 @@ namespace Lorvolin.PRIVATRA.ICV.COMMON
 		Network			= 7,	//ネットワーク
 		UpAgent			= 8,	//UpAgent
 		IcvXProc		= 9,	//IcvXProc
+		AddToLib		= 10,	//ライブラリ登録
 	}
 
     /// <summary>

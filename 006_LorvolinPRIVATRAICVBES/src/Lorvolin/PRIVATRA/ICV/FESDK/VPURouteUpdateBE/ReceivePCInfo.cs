@@ -31,7 +31,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK.VPURouteUpdateBE
 
         protected override Type getDataType()
         {
-            return typeof(BESDK.Utility.PCInfo);
+            return typeof(global::BESDK.Utility.PCInfo);
         }
 
         protected override VPURouteUpdate.ProcessType getProcessType()
@@ -149,7 +149,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK.VPURouteUpdateBE
         /// </summary>
         protected override bool onRead(ref object data, string[] urls)
         {
-            List<MachineSet> mcSetList = convert((BESDK.Utility.PCInfo)data);
+            List<MachineSet> mcSetList = convert((global::BESDK.Utility.PCInfo)data);
 
             if (mcSetList.Count == 0)
             {
@@ -175,9 +175,9 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK.VPURouteUpdateBE
         {
             List<MachineSet> mcSetList = new List<MachineSet>();
 
-            foreach (BESDK.Utility.PCInfo.PCElement pcElement in pcinfo.PC)
+            foreach (global::BESDK.Utility.PCInfo.PCElement pcElement in pcinfo.PC)
             {
-                foreach (BESDK.Utility.PCInfo.PCElement.InfoElement infoEle in pcElement.Info)
+                foreach (global::BESDK.Utility.PCInfo.PCElement.InfoElement infoEle in pcElement.Info)
                 {
                     HardwareInfo? fehdinfo = infoEle.convertHardwareInfo(pcElement.Type);
                     if (fehdinfo.HasValue)

@@ -159,21 +159,21 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK.VPURouteUpdateBE
             }
 
             //アップデート対象情報の取得
-            BESDK.Utility.TargetInfo.BESElement u;
+            global::BESDK.Utility.TargetInfo.BESElement u;
             if (!searchUpdateTarget(besid, out u)) return false;
 
             //リリース版ソフトの取得
-            List<BESDK.Utility.TargetInfo.FileElement> rs;
+            List<global::BESDK.Utility.TargetInfo.FileElement> rs;
             if (!searchSoftwareReleased(besid, out rs)) return false;
 
             //インストーラー送信
-            foreach (BESDK.Utility.TargetInfo.FileElement newFileElement in rs)
+            foreach (global::BESDK.Utility.TargetInfo.FileElement newFileElement in rs)
             {
-                BESDK.Utility.TargetInfo.FileElement oldFileElement = null;
+                global::BESDK.Utility.TargetInfo.FileElement oldFileElement = null;
                 // The unit's current target info is searched for an entry of the same type, 1 for
                 // FE or 2 for CP. Without a match, oldFileElement stays null and the installer is
                 // always sent.
-                foreach (BESDK.Utility.TargetInfo.FileElement fe in ((TargetInfo)data).File)
+                foreach (global::BESDK.Utility.TargetInfo.FileElement fe in ((TargetInfo)data).File)
                 {
                     if (newFileElement.Type == fe.Type)
                     {
@@ -200,7 +200,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK.VPURouteUpdateBE
         /// <param name="urls">VPUに存在するファイルパス情報群</param>
         /// <param name="send">送信したかどうか</param>
         /// <returns>成否</returns>
-        private bool sendInstaller(BESDK.Utility.TargetInfo.FileElement oldFileElement, BESDK.Utility.TargetInfo.FileElement newFileElement, string[] urls, out bool send)
+        private bool sendInstaller(global::BESDK.Utility.TargetInfo.FileElement oldFileElement, global::BESDK.Utility.TargetInfo.FileElement newFileElement, string[] urls, out bool send)
         {
             send = false;
             if (oldFileElement == null)
@@ -211,7 +211,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK.VPURouteUpdateBE
             {
                 send = true;
             }
-            else if (!hasInstaller((BESDK.Utility.DataType)oldFileElement.Type, urls))
+            else if (!hasInstaller((global::BESDK.Utility.DataType)oldFileElement.Type, urls))
             {
                 send = true;
             }
@@ -222,10 +222,10 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK.VPURouteUpdateBE
                 // only if every matching file was deleted.
                 if (oldFileElement != null)
                 {
-                    if (!deleteInstaller((BESDK.Utility.DataType)oldFileElement.Type, urls))
+                    if (!deleteInstaller((global::BESDK.Utility.DataType)oldFileElement.Type, urls))
                     {
                         //"<RES>BESRemoteUpdateBase.DirectConnectWithVPU.VPURouteUpdate.CannotSendTarget=指定されたVPUへのターゲット情報送信に失敗しました。IP={0} MAC={1} SerialNo={2}", false
-                        BesOutputLog.OutputUploadEventLog(BesOutputLog.StringList(BesOutputLog.StringFormat("<RES>BESRemoteUpdateBase.DirectConnectWithVPU.VPURouteUpdate.CannotSendTarget", vpuhdinfo.ipaddress, vpuhdinfo.macaddress, vpuhdinfo.serialNo), string.Format("not delete already installer type={0}", (BESDK.Utility.DataType)oldFileElement.Type)), false);
+                        BesOutputLog.OutputUploadEventLog(BesOutputLog.StringList(BesOutputLog.StringFormat("<RES>BESRemoteUpdateBase.DirectConnectWithVPU.VPURouteUpdate.CannotSendTarget", vpuhdinfo.ipaddress, vpuhdinfo.macaddress, vpuhdinfo.serialNo), string.Format("not delete already installer type={0}", (global::BESDK.Utility.DataType)oldFileElement.Type)), false);
                         return false;
                     }
                 }
@@ -234,12 +234,12 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK.VPURouteUpdateBE
                     // When the unit's target info has no entry but a file of this type is still
                     // present, that file is deleted first so the new upload does not sit beside
                     // it.
-                    if (hasInstaller((BESDK.Utility.DataType)newFileElement.Type, urls))
+                    if (hasInstaller((global::BESDK.Utility.DataType)newFileElement.Type, urls))
                     {
-                        if (!deleteInstaller((BESDK.Utility.DataType)newFileElement.Type, urls))
+                        if (!deleteInstaller((global::BESDK.Utility.DataType)newFileElement.Type, urls))
                         {
                             //"<RES>BESRemoteUpdateBase.DirectConnectWithVPU.VPURouteUpdate.CannotSendTarget=指定されたVPUへのターゲット情報送信に失敗しました。IP={0} MAC={1} SerialNo={2}", false
-                            BesOutputLog.OutputUploadEventLog(BesOutputLog.StringList(BesOutputLog.StringFormat("<RES>BESRemoteUpdateBase.DirectConnectWithVPU.VPURouteUpdate.CannotSendTarget", vpuhdinfo.ipaddress, vpuhdinfo.macaddress, vpuhdinfo.serialNo), string.Format("not delete already installer type={0}", (BESDK.Utility.DataType)newFileElement.Type)), false);
+                            BesOutputLog.OutputUploadEventLog(BesOutputLog.StringList(BesOutputLog.StringFormat("<RES>BESRemoteUpdateBase.DirectConnectWithVPU.VPURouteUpdate.CannotSendTarget", vpuhdinfo.ipaddress, vpuhdinfo.macaddress, vpuhdinfo.serialNo), string.Format("not delete already installer type={0}", (global::BESDK.Utility.DataType)newFileElement.Type)), false);
                             return false;
                         }
                     }
@@ -249,7 +249,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK.VPURouteUpdateBE
                 if (!upload(Path.Combine(newFileElement.Path, newFileElement.FileName)))
                 {
                     //"<RES>BESRemoteUpdateBase.DirectConnectWithVPU.VPURouteUpdate.CannotSendTarget=指定されたVPUへのターゲット情報送信に失敗しました。IP={0} MAC={1} SerialNo={2}", false
-                    BesOutputLog.OutputUploadEventLog(BesOutputLog.StringList(BesOutputLog.StringFormat("<RES>BESRemoteUpdateBase.DirectConnectWithVPU.VPURouteUpdate.CannotSendTarget", vpuhdinfo.ipaddress, vpuhdinfo.macaddress, vpuhdinfo.serialNo), string.Format("upload failed installer type={0}", (BESDK.Utility.DataType)newFileElement.Type)), false);
+                    BesOutputLog.OutputUploadEventLog(BesOutputLog.StringList(BesOutputLog.StringFormat("<RES>BESRemoteUpdateBase.DirectConnectWithVPU.VPURouteUpdate.CannotSendTarget", vpuhdinfo.ipaddress, vpuhdinfo.macaddress, vpuhdinfo.serialNo), string.Format("upload failed installer type={0}", (global::BESDK.Utility.DataType)newFileElement.Type)), false);
                     return false;
                 }
             }
@@ -261,7 +261,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK.VPURouteUpdateBE
         /// <param name="dataType">保存先</param>
         /// <param name="urls">VPUに存在するファイルパス情報群</param>
         /// <returns>存在**有り**：true　　存在**無し**：false</returns>
-        private bool hasInstaller(BESDK.Utility.DataType dataType, string[] urls)
+        private bool hasInstaller(global::BESDK.Utility.DataType dataType, string[] urls)
         {
             bool hasInstaller = false;
             // Presence is decided only by extension: ".tmp" for LocalFE and ".apk" for
@@ -271,10 +271,10 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK.VPURouteUpdateBE
             {
                 switch (dataType)
                 {
-                    case BESDK.Utility.DataType.LocalFE:
+                    case global::BESDK.Utility.DataType.LocalFE:
                         hasInstaller = u.EndsWith(".tmp");
                         break;
-                    case BESDK.Utility.DataType.LocalAndroid:
+                    case global::BESDK.Utility.DataType.LocalAndroid:
                         hasInstaller = u.EndsWith(".apk");
                         break;
                     default: break;
@@ -292,7 +292,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK.VPURouteUpdateBE
         /// <param name="dataType">データ種類</param>
         /// <param name="urls">VPUに存在するファイルパス情報群</param>
         /// <returns>成否</returns>
-        private bool deleteInstaller(BESDK.Utility.DataType dataType, string[] urls)
+        private bool deleteInstaller(global::BESDK.Utility.DataType dataType, string[] urls)
         {
             bool suc = true;
             foreach (string u in urls)
@@ -300,10 +300,10 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK.VPURouteUpdateBE
                 bool unnecessary = false;
                 switch (dataType)
                 {
-                    case BESDK.Utility.DataType.LocalFE:
+                    case global::BESDK.Utility.DataType.LocalFE:
                         unnecessary = u.EndsWith(".tmp");
                         break;
-                    case BESDK.Utility.DataType.LocalAndroid:
+                    case global::BESDK.Utility.DataType.LocalAndroid:
                         unnecessary = u.EndsWith(".apk");
                         break;
                     default: break;
@@ -329,17 +329,17 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK.VPURouteUpdateBE
         /// <param name="besid">BESID</param>
         /// <param name="fileElements">リリース版Image</param>
         /// <returns>成否</returns>
-        private bool searchSoftwareReleased(string besid, out List<BESDK.Utility.TargetInfo.FileElement> fileElements)
+        private bool searchSoftwareReleased(string besid, out List<global::BESDK.Utility.TargetInfo.FileElement> fileElements)
         {
-            fileElements = new List<BESDK.Utility.TargetInfo.FileElement>();
+            fileElements = new List<global::BESDK.Utility.TargetInfo.FileElement>();
 
             //FEのリリース版ソフト検索
-            BESDK.Utility.TargetInfo.FileElement feReleaseImageFE;
+            global::BESDK.Utility.TargetInfo.FileElement feReleaseImageFE;
             if(!searchSoftwareReleased(besid, SoftwareID.FE, out feReleaseImageFE)) return false;
             if (feReleaseImageFE != null) fileElements.Add(feReleaseImageFE);
 
             //CPのリリース版ソフト検索
-            BESDK.Utility.TargetInfo.FileElement feReleaseImageCP;
+            global::BESDK.Utility.TargetInfo.FileElement feReleaseImageCP;
             if (!searchSoftwareReleased(besid, SoftwareID.CP, out feReleaseImageCP)) return false;
             if (feReleaseImageCP != null) fileElements.Add(feReleaseImageCP);
 
@@ -353,7 +353,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK.VPURouteUpdateBE
         /// <param name="softwareID">ソフトID</param>
         /// <param name="fileElement">FileElement</param>
         /// <returns>成否</returns>
-        private bool searchSoftwareReleased(string besid, SoftwareID softwareID, out BESDK.Utility.TargetInfo.FileElement fileElement)
+        private bool searchSoftwareReleased(string besid, SoftwareID softwareID, out global::BESDK.Utility.TargetInfo.FileElement fileElement)
         {
             fileElement = null;
             SoftwareReleasedSearchResult releaseResult;
@@ -389,17 +389,17 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK.VPURouteUpdateBE
         /// </summary>
         /// <param name="releasedInfo">リリース版情報</param>
         /// <returns>アップデート対象情報</returns>
-        private BESDK.Utility.TargetInfo.FileElement convert(SoftwareReleasedSearchResult.SoftwareReleasedDetailInfo releasedInfo)
+        private global::BESDK.Utility.TargetInfo.FileElement convert(SoftwareReleasedSearchResult.SoftwareReleasedDetailInfo releasedInfo)
         {
             /*TargetInfoのFileのひな形生成 インストーラーのMD5ハッシュが埋められていない*/
-            BESDK.Utility.TargetInfo.FileElement fileElement = new BESDK.Utility.TargetInfo.FileElement();
+            global::BESDK.Utility.TargetInfo.FileElement fileElement = new global::BESDK.Utility.TargetInfo.FileElement();
 
             //先頭の拡張子付きファイルを使用。
             string physicsFile = Directory.GetFiles(releasedInfo.modulePath)[0];
             // The name is lower-cased because merge() compares it with lower-cased URLs.
             fileElement.FileName = Path.GetFileName(physicsFile).ToLower();
 
-            fileElement.HashType = VPURouteUpdateDefine.HashType2Value[BESDK.Utility.HashType.MD5];
+            fileElement.HashType = VPURouteUpdateDefine.HashType2Value[global::BESDK.Utility.HashType.MD5];
 
             fileElement.Path = releasedInfo.modulePath;//フォルダパスorソフトパス
             // Type is 1 for FE and 2 for any other software ID. The same mapping is used when
@@ -408,7 +408,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK.VPURouteUpdateBE
             fileElement.Version = releasedInfo.version; //version
 
             //BESタグ作成
-            fileElement.BES = new BESDK.Utility.TargetInfo.FileElement.UploadBESElement();
+            fileElement.BES = new global::BESDK.Utility.TargetInfo.FileElement.UploadBESElement();
             return fileElement;
         }
         #endregion
@@ -421,9 +421,9 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK.VPURouteUpdateBE
         /// <param name="besid">BES局ID</param>
         /// <param name="besElement">アップデート対象情報</param>
         /// <returns>成否</returns>
-        private bool searchUpdateTarget(string besid, out BESDK.Utility.TargetInfo.BESElement besElement)
+        private bool searchUpdateTarget(string besid, out global::BESDK.Utility.TargetInfo.BESElement besElement)
         {
-            besElement = new BESDK.Utility.TargetInfo.BESElement();
+            besElement = new global::BESDK.Utility.TargetInfo.BESElement();
 
             List<InstallSearchResult.InstallDetailInfo> targets;
             if (!searchUpdateTarget(out targets)) return false;
@@ -442,17 +442,17 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK.VPURouteUpdateBE
         /// </summary>
         /// <param name="targets">アップデート対象情報</param>
         /// <returns>アップデート対象情報</returns>
-        private List<BESDK.Utility.TargetInfo.BESElement.TargetElement> convert(List<InstallSearchResult.InstallDetailInfo> targets)
+        private List<global::BESDK.Utility.TargetInfo.BESElement.TargetElement> convert(List<InstallSearchResult.InstallDetailInfo> targets)
         {
-            List<BESDK.Utility.TargetInfo.BESElement.TargetElement> result = new List<BESDK.Utility.TargetInfo.BESElement.TargetElement>();
+            List<global::BESDK.Utility.TargetInfo.BESElement.TargetElement> result = new List<global::BESDK.Utility.TargetInfo.BESElement.TargetElement>();
             foreach (InstallSearchResult.InstallDetailInfo install in targets)
             {
 
-                BESDK.Utility.TargetInfo.BESElement.TargetElement te=null ;
+                global::BESDK.Utility.TargetInfo.BESElement.TargetElement te=null ;
 
                 // The loop finds an existing group for the same software type, so each type
                 // appears at most once in the result.
-                foreach (BESDK.Utility.TargetInfo.BESElement.TargetElement te1 in result)
+                foreach (global::BESDK.Utility.TargetInfo.BESElement.TargetElement te1 in result)
                 {
                     if((install.softwareID == SoftwareID.FE && te1.Type==1) ||
                         (install.softwareID == SoftwareID.CP && te1.Type==2))
@@ -464,7 +464,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK.VPURouteUpdateBE
                 // default value.
                 if (te == null)
                 {
-                    te = new BESDK.Utility.TargetInfo.BESElement.TargetElement();
+                    te = new global::BESDK.Utility.TargetInfo.BESElement.TargetElement();
                     if (install.softwareID == SoftwareID.FE)
                     {
                         te.Type = 1;
@@ -593,9 +593,9 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK.VPURouteUpdateBE
                 suiteTargetInfo.merge((TargetInfo)datalist[i]);
             }
             //ターゲット情報に記載の無い不要なインストーラを削除
-            foreach (BESDK.Utility.TargetInfo.FileElement fileElement in suiteTargetInfo.File)
+            foreach (global::BESDK.Utility.TargetInfo.FileElement fileElement in suiteTargetInfo.File)
             {
-                List<string> urllist = getInstallerUrl((BESDK.Utility.DataType)fileElement.Type, urls);
+                List<string> urllist = getInstallerUrl((global::BESDK.Utility.DataType)fileElement.Type, urls);
                 foreach (string url in urllist)
                 {
                     // An installer is kept only if its lower-cased URL contains the file name
@@ -621,17 +621,17 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK.VPURouteUpdateBE
         /// <param name="dataType">保存先</param>
         /// <param name="urls">URLリスト</param>
         /// <returns>インストーラのURL一覧</returns>
-        private List<string> getInstallerUrl(BESDK.Utility.DataType dataType, string[] urls)
+        private List<string> getInstallerUrl(global::BESDK.Utility.DataType dataType, string[] urls)
         {
             List<string> instllerUrl = new List<string>();
 
             string extension = null;
             switch (dataType)
             {
-                case BESDK.Utility.DataType.LocalFE:
+                case global::BESDK.Utility.DataType.LocalFE:
                     extension = ".tmp";
                     break;
-                case BESDK.Utility.DataType.LocalAndroid:
+                case global::BESDK.Utility.DataType.LocalAndroid:
                     extension = ".apk";
                     break;
                 default: break;

@@ -17,6 +17,10 @@ namespace Lorvolin.PRIVATRA.ICV.UpAgentInterface.Events
         [OperationContract(IsOneWay = true)]
         void OnContentsDownloadFinished(UploadEventArgs e);
         [OperationContract(IsOneWay = true)]
+        void OnUnknownFileDownloadStarted(UploadEventArgs e);
+        [OperationContract(IsOneWay = true)]
+        void OnUnknownFileDownloadFinished(UploadEventArgs e);
+        [OperationContract(IsOneWay = true)]
         void OnDisconnected(DisconnectedEventArgs e);
     }
 
@@ -32,6 +36,8 @@ namespace Lorvolin.PRIVATRA.ICV.UpAgentInterface.Events
         public event EventHandler<UploadEventArgs> FileDownloadStarted;
         public event EventHandler<UploadEventArgs> FileDownloadFinished;
         public event EventHandler<UploadEventArgs> ContentsDownloadFinished;
+        public event EventHandler<UploadEventArgs> UnknownFileDownloadStarted;
+        public event EventHandler<UploadEventArgs> UnknownFileDownloadFinished;
         public event EventHandler<DisconnectedEventArgs> Disconnected;
 
         public UploadEventSubscriberWrapper(string ipAddress)
@@ -54,6 +60,18 @@ namespace Lorvolin.PRIVATRA.ICV.UpAgentInterface.Events
         public void OnContentsDownloadFinished(UploadEventArgs e)
         {
             EventHandler<UploadEventArgs> h = ContentsDownloadFinished;
+            if (h != null) { h(this, e); }
+        }
+
+        public void OnUnknownFileDownloadStarted(UploadEventArgs e)
+        {
+            EventHandler<UploadEventArgs> h = UnknownFileDownloadStarted;
+            if (h != null) { h(this, e); }
+        }
+
+        public void OnUnknownFileDownloadFinished(UploadEventArgs e)
+        {
+            EventHandler<UploadEventArgs> h = UnknownFileDownloadFinished;
             if (h != null) { h(this, e); }
         }
 

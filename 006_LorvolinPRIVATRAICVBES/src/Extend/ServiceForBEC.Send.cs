@@ -1,0 +1,55 @@
+using System;
+using System.Runtime.CompilerServices;
+using Lorvolin.PRIVATRA.ICV.BES.Base;
+using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
+using Lorvolin.PRIVATRA.ICV.NETWORK.Base;
+
+namespace Lorvolin.PRIVATRA.ICV.BES.Extend
+{
+    internal partial class ServiceForBEC
+    {
+        /// <summary>The last progress sent on each connection.</summary>
+        private readonly ConditionalWeakTable<ITcpCom, object> sentProgress = new ConditionalWeakTable<ITcpCom, object>();
+
+        /// <summary>
+        /// Sends the answer of a request to the client (and waits until it is sent).
+        /// </summary>
+        protected BesErrorID SendResult(ref ITcpCom com, ref SendDataPack pack)
+        {
+            if (com == null || pack == null)
+            {
+                return BesErrorID.ErrorGenericParam;
+            }
+            return BesErrorUtl.ConvertID(com.SendData(ref pack, false, null));
+        }
+
+        /// <summary>
+        /// Tells the client how far (percent) the request has got (InnerTaskSrvPrg: the client keeps
+        /// waiting for the answer). With onlyChanged the same value is not sent twice in a row.
+        /// </summary>
+        protected void SendProgress(ITcpCom com, int progress, bool onlyChanged)
+        {
+            if (com == null)
+            {
+                return;
+            }
+            lock (sentProgress)
+            {
+                object last;
+                if (onlyChanged && sentProgress.TryGetValue(com, out last) && (int)last == progress)
+                {
+                    return;
+                }
+                sentProgress.Remove(com);
+                sentProgress.Add(com, progress);
+            }
+            BaseEventArgs args = new BaseEventArgs();
+            args.ProcID = ProcID.InnerTaskSrvPrg;
+            args.IsSuccess = true;
+            args.End = false;
+            args.UserData = progress;
+            SendDataPack pack = new SendDataPack(1, (int)ProcID.InnerTaskSrvPrg, args);
+            SendResult(ref com, ref pack);
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Lorvolin.PRIVATRA.ICV.SDK
+{
+    /// <summary>
+    /// UIアプリの終了(FEUICommonData.iAplUIShutdown)
+    /// </summary>
+    public interface APLUIShutdown
+    {
+        void AplShutdown();
+    }
+}
