@@ -82,6 +82,9 @@ namespace RemoteObjectWCam
         {
             M_SINGLE = 0,                                   // 単局モード
             M_MULTI = 1,                                    // 多局モード
+            // The names the back-end server uses
+            WCAM_MODE_NOMAL = M_SINGLE,
+            WC_MODE_PAIR = M_MULTI,
         }
         // Wearable Camera の動作状態情報
         public enum WCAM_STATUS
@@ -103,7 +106,9 @@ namespace RemoteObjectWCam
             US_NONE,                              // 未接続
             US_CONNECT,                           // 接続中
             US_UPLOAD,                            // アップロード中
-            US_UNMANAGE
+            US_UNMANAGE,
+            // The name the back-end server uses
+            WCAM_UPDSTAT_BEFORE = US_NONE
         }
         // Wearable Camera のエラー ID 情報
         public enum WCAM_ERR_ID

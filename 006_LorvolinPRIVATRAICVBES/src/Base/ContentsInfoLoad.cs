@@ -91,6 +91,22 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
 		/// <summary>[未使用]MP4全ドライブ要求</summary>
 		MP4AllDrive = 0x40000000,
 
+		// Other names of the same items used by callers
+		entity = Entity,
+		File = Files,
+		file = Files,
+		Book = Bookmark,
+		fileInfo = FileInfo,
+		drive = Drive,
+		DriveInfo = Drive,
+		casefile = CaseFile,
+		thumbnail = Thumbnail,
+		evidenceInfo = Evidence,
+		CONT_INFO = Entity,
+		CONT_FILE = Files,
+		CONT_DRIVE = Drive,
+		CONT_PARAMETER = Parameter,
+
 		/// <summary> サムネイル以外の主な項目 </summary>
 		AllNoThumbnail = ContentsInfoLoad.Entity |
 						ContentsInfoLoad.Files |

@@ -746,6 +746,20 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend {
         /// <summary>
         /// ロギングクラス（ログ出力の起動判定も行う）
         /// </summary>
+        /// <summary>Log levels of the kinds of events: errors are always written</summary>
+        protected static class EventType
+        {
+            public const int ERROR = 0;
+            public const int INFORMATION = 1;
+            public const int DETAIL_INFORMATION = 5;
+        }
+
+        /// <summary>Log levels of the update processes</summary>
+        protected enum EventLogId
+        {
+            UpdateProcess = 1,
+        }
+
         protected class LogForUpdateRecorder {
             /// <summary>ログ出力レベル</summary>
             public static int level = 5;

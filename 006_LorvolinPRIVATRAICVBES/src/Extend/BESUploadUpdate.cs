@@ -213,11 +213,11 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             object dtObj = e.DataPack.DataObject;
 
             // common
-            if (UploadUpdateID.PACK_SEND_RESULT == packID)
+            if (UploadUpdateID.Result == packID)
             {
                 return true;
             }
-            else if (UploadUpdateID.PACK_SET_EXEPROC == packID)
+            else if (UploadUpdateID.ExeProc == packID)
             {
                 return true;
             }
@@ -237,39 +237,39 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             }
 
             // notify
-            if ((UploadUpdateID.PACK_GET_LOG_LIST == packID) && (UploadUpdateNotify.NOTIFY_GET_LOG_LIST == uNotifyN))
+            if ((UploadUpdateID.LogList == packID) && (UploadUpdateNotify.RequestOfLogList == uNotifyN))
             {
                 return true;
             }
-            else if ((UploadUpdateID.PACK_GET_CONTENTS_LIST == packID) && (UploadUpdateNotify.NOTIFY_GET_CONTENTS_LIST == uNotifyN))
+            else if ((UploadUpdateID.ContentsList == packID) && (UploadUpdateNotify.RequestOfContentsList == uNotifyN))
             {
                 return true;
             }
-            else if ((UploadUpdateID.PACK_GET_VPU_SETTING == packID) && (UploadUpdateNotify.NOTIFY_GET_VPU_SETTING == uNotifyN))
+            else if ((UploadUpdateID.VPUConfig == packID) && (UploadUpdateNotify.RequestOfVPUConfig == uNotifyN))
             {
                 return true;
             }
-            else if ((UploadUpdateID.PACK_REQ_SERVER_INFO == packID) && (UploadUpdateNotify.NOTIFY_ADD_SERVER == uNotifyN))
+            else if ((UploadUpdateID.FieldName == packID) && (UploadUpdateNotify.RequestOfFieldName == uNotifyN))
             {
                 return true;
             }
-            else if ((UploadUpdateID.PACK_REQ_FEAPP_UPDATE == packID) && (UploadUpdateNotify.NOTIFY_FEAPP_UPDATE == uNotifyN))
+            else if ((UploadUpdateID.FEApp == packID) && (UploadUpdateNotify.RequestOfFEApp == uNotifyN))
             {
                 return true;
             }
-            else if ((UploadUpdateID.PACK_REQ_VPU_UPDATE == packID) && (UploadUpdateNotify.NOTIFY_VPU_UPDATE == uNotifyN))
+            else if ((UploadUpdateID.VPUFirmware == packID) && (UploadUpdateNotify.RequestOfVPUFirmware == uNotifyN))
             {
                 return true;
             }
-            else if ((UploadUpdateID.PACK_GET_USER_LIST == packID) && (UploadUpdateNotify.NOTIFY_GET_USER_LIST == uNotifyN))
+            else if ((UploadUpdateID.UserList == packID) && (UploadUpdateNotify.RequestOfUserList == uNotifyN))
             {
                 return true;
             }
-            else if ((UploadUpdateID.PACK_REQ_CAM_UPDATE == packID) && (UploadUpdateNotify.NOTIFY_CAM_UPDATE == uNotifyN))
+            else if ((UploadUpdateID.CameraFw == packID) && (UploadUpdateNotify.RequestOfCameraFirmware == uNotifyN))
             {
                 return true;
             }
-            else if ((UploadUpdateID.PACK_GET_TRASH_LIST == packID) && (UploadUpdateNotify.NOTIFY_GET_TRASH_LIST == uNotifyN))
+            else if ((UploadUpdateID.TrashList == packID) && (UploadUpdateNotify.RequestOfTrashList == uNotifyN))
             {
                 return true;
             }
@@ -313,67 +313,67 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 
                 try
                 {
-                    if ((int)UploadUpdateID.PACK_SEND_RESULT == e.DataPack.PackID)
+                    if ((int)UploadUpdateID.Result == e.DataPack.PackID)
                     {
                         UploadPackOfResult packObj = (UploadPackOfResult)e.DataPack.DataObject;
 
                         this.ReceiveResult(packObj);
                     }
-                    else if ((int)UploadUpdateID.PACK_SET_EXEPROC == e.DataPack.PackID)
+                    else if ((int)UploadUpdateID.ExeProc == e.DataPack.PackID)
                     {
                         UploadPackOfExeProcess packObj = (UploadPackOfExeProcess)e.DataPack.DataObject;
 
                         this.ReceiveExeProc(packObj);
                     }
-                    else if ((int)UploadUpdateID.PACK_REQ_SERVER_INFO == e.DataPack.PackID)
+                    else if ((int)UploadUpdateID.FieldName == e.DataPack.PackID)
                     {
                         UploadPackOfFieldName packObj = (UploadPackOfFieldName)e.DataPack.DataObject;
 
                         this.ReceiveServerInfo(packObj, e.DataPack.FilePath);
                     }
-                    else if ((int)UploadUpdateID.PACK_REQ_VPU_UPDATE == e.DataPack.PackID)
+                    else if ((int)UploadUpdateID.VPUFirmware == e.DataPack.PackID)
                     {
                         UploadPackOfVPUFirmware packObj = (UploadPackOfVPUFirmware)e.DataPack.DataObject;
 
                         this.ReceiveVPUFirmware(packObj, e.DataPack.FilePath);
                     }
-                    else if ((int)UploadUpdateID.PACK_GET_VPU_SETTING == e.DataPack.PackID)
+                    else if ((int)UploadUpdateID.VPUConfig == e.DataPack.PackID)
                     {
                         UploadPackOfVPUConfig packObj = (UploadPackOfVPUConfig)e.DataPack.DataObject;
 
                         this.ReceiveVPUConfig(packObj, e.DataPack.FilePath);
                     }
-                    else if ((int)UploadUpdateID.PACK_REQ_FEAPP_UPDATE == e.DataPack.PackID)
+                    else if ((int)UploadUpdateID.FEApp == e.DataPack.PackID)
                     {
                         UploadPackOfFEApp packObj = (UploadPackOfFEApp)e.DataPack.DataObject;
 
                         this.ReceiveFEApplication(packObj, e.DataPack.FilePath);
                     }
-                    else if ((int)UploadUpdateID.PACK_GET_LOG_LIST == e.DataPack.PackID)
+                    else if ((int)UploadUpdateID.LogList == e.DataPack.PackID)
                     {
                         UploadPackOfLogList packObj = (UploadPackOfLogList)e.DataPack.DataObject;
 
                         this.ReceiveLogs(packObj, e.DataPack.FilePath);
                     }
-                    else if ((int)UploadUpdateID.PACK_GET_USER_LIST == e.DataPack.PackID)
+                    else if ((int)UploadUpdateID.UserList == e.DataPack.PackID)
                     {
                         UploadPackOfUserList packObj = (UploadPackOfUserList)e.DataPack.DataObject;
 
                         this.ReceiveUserList(packObj, e.DataPack.FilePath);
                     }
-                    else if ((int)UploadUpdateID.PACK_GET_CONTENTS_LIST == e.DataPack.PackID)
+                    else if ((int)UploadUpdateID.ContentsList == e.DataPack.PackID)
                     {
                         UploadPackOfContentsList packObj = (UploadPackOfContentsList)e.DataPack.DataObject;
 
                         this.ReceiveFiles(packObj, e.DataPack.FilePath);
                     }
-                    else if ((int)UploadUpdateID.PACK_REQ_CAM_UPDATE == e.DataPack.PackID)
+                    else if ((int)UploadUpdateID.CameraFw == e.DataPack.PackID)
                     {
                         UploadPackOfCameraFirmware packObj = (UploadPackOfCameraFirmware)e.DataPack.DataObject;
 
                         this.ReceiveCAMFirmware(packObj, e.DataPack.FilePath);
                     }
-                    else if ((int)UploadUpdateID.PACK_GET_TRASH_LIST == e.DataPack.PackID)
+                    else if ((int)UploadUpdateID.TrashList == e.DataPack.PackID)
                     {
                         UploadPackOfTrashList packObj = (UploadPackOfTrashList)e.DataPack.DataObject;
 
@@ -452,7 +452,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             }
 
             this.SendData(
-                UploadUpdateID.PACK_SET_EXEPROC,
+                UploadUpdateID.ExeProc,
                 new UploadPackOfExeProcess(info), false);
         }
 
@@ -481,7 +481,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 this.offeredFiles = ((UploadUpdateArgsOfLogListForClient)this.param).FileList;
 
                 this.SendData(
-                    UploadUpdateID.PACK_GET_LOG_LIST,
+                    UploadUpdateID.LogList,
                     new UploadPackOfLogList((UploadUpdateArgsOfLogListForClient)this.param), false);
 
                 // The connection is closed if a disconnect was recorded while the list was being
@@ -531,7 +531,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 this.lastErr = obj.Result;
 
                 this.SendData(
-                    UploadUpdateID.PACK_GET_LOG_LIST,
+                    UploadUpdateID.LogList,
                     new UploadPackOfLogList(ULErrorID.SUCCESS), false);
             }
             else
@@ -551,7 +551,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 this.offeredFiles = ((UploadUpdateArgsOfContentsListForClient)this.param).FileList;
 
                 this.SendData(
-                    UploadUpdateID.PACK_GET_CONTENTS_LIST,
+                    UploadUpdateID.ContentsList,
                     new UploadPackOfContentsList((UploadUpdateArgsOfContentsListForClient)this.param), false);
 
                 if (this.lastErr != null)
@@ -591,7 +591,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 this.lastErr = obj.ResultIntegrityCheck;
 
                 this.SendData(
-                    UploadUpdateID.PACK_GET_CONTENTS_LIST,
+                    UploadUpdateID.ContentsList,
                     new UploadPackOfContentsList(ULErrorID.SUCCESS), false);
             }
             else
@@ -611,7 +611,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 this.offeredFiles = ((UploadUpdateArgsOfTrashListForClient)this.param).FileList;
 
                 this.SendData(
-                    UploadUpdateID.PACK_GET_TRASH_LIST,
+                    UploadUpdateID.TrashList,
                     new UploadPackOfTrashList((UploadUpdateArgsOfTrashListForClient)this.param), false);
 
                 if (this.lastErr != null)
@@ -650,7 +650,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 this.lastErr = obj.Result;
 
                 this.SendData(
-                    UploadUpdateID.PACK_GET_TRASH_LIST,
+                    UploadUpdateID.TrashList,
                     new UploadPackOfTrashList(ULErrorID.SUCCESS), false);
 
             }
@@ -821,7 +821,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 FileUploadUpdateArgs args = (FileUploadUpdateArgs)this.param;
 
-                if (UploadUpdateNotify.NOTIFY_GET_CONTENTS_LIST == args.Notify)
+                if (UploadUpdateNotify.RequestOfContentsList == args.Notify)
                 {
                     UploadUpdateArgsOfContentsListForClient arg = (UploadUpdateArgsOfContentsListForClient)this.param;
 

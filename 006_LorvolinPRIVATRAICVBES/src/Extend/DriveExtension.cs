@@ -1,6 +1,7 @@
 using System;
 using System.Text;
 using Lorvolin.PRIVATRA.ICV.BES.Base;
+using Lorvolin.PRIVATRA.ICV.BES.Local;
 
 namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 {

@@ -33,7 +33,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                             // issued through CommandProc.
                             ResultCode code = (ResultCode)this.VPUControl.ExtendCommand(
                                 8193, null);
-                            if (code != ResultCode.STRM_OK)
+                            if (code != ResultCode.Success)
                             {
                                 throw new Exception("Cannot stop streaming.");
                             }
@@ -71,7 +71,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                         }
                         object[] results = (object[])this.VPUControl.ExtendCommand(
                             8194, evCmd);
-                        if ((ResultCode)results[0] != ResultCode.STRM_OK)
+                        if ((ResultCode)results[0] != ResultCode.Success)
                         {
                             throw new Exception("Cannot request command.");
                         }
@@ -131,37 +131,37 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                             // Get current camera configuration.
                             code = this.VPUControl.GetConfigInterface().GetConfigXML(
                                 "<VPU><StreamSettings>", out streamSettings);
-                            if (code != ResultCode.STRM_OK)
+                            if (code != ResultCode.Success)
                             {
                                 throw new Exception("Cannot request command.");
                             }
                             code = this.VPUControl.GetConfigInterface().GetConfigXML(
                                 "<VPU><LoginInfo>", out newAudioSetting);
-                            if (code != ResultCode.STRM_OK)
+                            if (code != ResultCode.Success)
                             {
                                 throw new Exception("Cannot request command.");
                             }
                             code = this.VPUControl.GetConfigInterface().GetConfigXML(
                                 "<VPU><TriggerSettings>", out triggerSettings);
-                            if (code != ResultCode.STRM_OK)
+                            if (code != ResultCode.Success)
                             {
                                 throw new Exception("Cannot request command.");
                             }
                             code = this.VPUControl.GetConfigInterface().GetConfigXML(
                                 "<VPU><SpeedTriggerSettings>", out speedTriggerSettings);
-                            if (code != ResultCode.STRM_OK)
+                            if (code != ResultCode.Success)
                             {
                                 throw new Exception("Cannot request command.");
                             }
                             code = this.VPUControl.GetConfigInterface().GetConfigXML(
                                 "<VPU><TimeSettings>", out timeSettings);
-                            if (code != ResultCode.STRM_OK)
+                            if (code != ResultCode.Success)
                             {
                                 throw new Exception("Cannot request command.");
                             }
                             code = this.VPUControl.GetConfigInterface().GetConfigXML(
                                 "<VPU><DeviceInformation>", out deviceInformations);
-                            if (code != ResultCode.STRM_OK)
+                            if (code != ResultCode.Success)
                             {
                                 throw new Exception("Cannot request command.");
                             }
@@ -320,7 +320,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                             string applicationSettings = null;
                             code = this.VPUControl.GetConfigInterface().GetExtraConfigXML(
                                 "<ConfigApplication>", out applicationSettings);
-                            if (code != ResultCode.STRM_OK)
+                            if (code != ResultCode.Success)
                             {
                                 throw new Exception("Cannot request command.");
                             }
@@ -334,7 +334,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                             // GetRecordingChannelList
                             object[] recordingList = (object[])this.ctrl.ExtendCommand(
                                 8201, null);
-                            if ((ResultCode)recordingList[0] != ResultCode.STRM_OK)
+                            if ((ResultCode)recordingList[0] != ResultCode.Success)
                             {
                                 throw new Exception("Cannot get recording status. / " + ((int)errID).ToString());
                             }
@@ -354,7 +354,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                             // Get connect camera status.
                             object[] objs = (object[])this.ctrl.ExtendCommand(
                                 8202, null);
-                            if ((ResultCode)objs[0] != ResultCode.STRM_OK)
+                            if ((ResultCode)objs[0] != ResultCode.Success)
                             {
                                 throw new Exception("Cannot get recording status. / " + ((int)errID).ToString());
                             }
@@ -384,14 +384,14 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                                 throw new Exception("Cannot create evcommand.");
                             }
                             code = this.VPUControl.GetConfigInterface().SetConfigXML(newCamSettings);
-                            if (code != ResultCode.STRM_OK)
+                            if (code != ResultCode.Success)
                             {
                                 throw new Exception("Cannot request command.");
                             }
                             // Get CameraSettings.
                             code = this.VPUControl.GetConfigInterface().GetConfigXML(
                                 "<VPU><CameraSettings>", out deviceInformations);
-                            if (code != ResultCode.STRM_OK)
+                            if (code != ResultCode.Success)
                             {
                                 throw new Exception("Cannot request command.");
                             }
@@ -455,7 +455,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                             evCmd += " " + tmpCmd;
                             object[] results = (object[])this.VPUControl.ExtendCommand(
                                 8194, evCmd);
-                            if ((ResultCode)results[0] != ResultCode.STRM_OK)
+                            if ((ResultCode)results[0] != ResultCode.Success)
                             {
                                 throw new Exception("Cannot request command.");
                             }
@@ -507,7 +507,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                         }
                         object[] objs = (object[])this.VPUControl.ExtendCommand(
                             8194, cmd);
-                        if ((ResultCode)objs[0] != ResultCode.STRM_OK)
+                        if ((ResultCode)objs[0] != ResultCode.Success)
                         {
                             throw new Exception("Cannot request command.");
                         }
@@ -546,7 +546,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                                 string cmd = CommandList[i];
                                 object[] objs = (object[])this.VPUControl.ExtendCommand(
                                     8194, cmd);
-                                if ((ResultCode)objs[0] != ResultCode.STRM_OK)
+                                if ((ResultCode)objs[0] != ResultCode.Success)
                                 {
                                     throw new Exception("Cannot request command.");
                                 }
@@ -576,12 +576,12 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 /// <returns>Default audio channel.</returns>
                 protected StrmAudioChannel GetDefaultAudioChannel()
                 {
-                    ResultCode ret = ResultCode.STRM_OK;
+                    ResultCode ret = ResultCode.Success;
                     try
                     {
                         AudioAllocationInfo allocinfo;
                         ret = this.VPUControl.GetConfigInterface().GetAudioAllocationInfo(out allocinfo);
-                        if (ret != ResultCode.STRM_OK)
+                        if (ret != ResultCode.Success)
                         {
                             throw new Exception("Cannot get audio allocation infomation. / " + ((int)ret).ToString());
                         }
@@ -630,19 +630,19 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     // main stays Nothing when no connected main-stream camera is found or when any
                     // step throws.
                     main = StrmVideoChannel.Nothing;
-                    ResultCode ret = ResultCode.STRM_OK;
+                    ResultCode ret = ResultCode.Success;
                     try
                     {
                         int preset;
                         ret = this.VPUControl.GetLiveOperationInterface().GetPresetSelection(
                             0, out preset);
-                        if (ret != ResultCode.STRM_OK)
+                        if (ret != ResultCode.Success)
                         {
                             throw new Exception("Cannot get preset selection.(" + ((int)ret).ToString() + ")");
                         }
                         VideoAllocationInfo allocinfo;
                         ret = this.VPUControl.GetConfigInterface().GetVideoAllocationInfo(out allocinfo);
-                        if (ret != ResultCode.STRM_OK)
+                        if (ret != ResultCode.Success)
                         {
                             throw new Exception("Cannot get video allocation infomation.(" + ((int)ret).ToString() + ")");
                         }

@@ -29,7 +29,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 				//GPI状態取得
 				protected BesErrorID GetGPI()
 				{
-					ResultCode ret = ResultCode.RESULT_OK;
+					ResultCode ret = ResultCode.Success;
 					try
 					{
 						// （火災対応）機器信号出力
@@ -111,7 +111,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 				//GPI名称取得
 				protected BesErrorID GetGPIConfig()
 				{
-					ResultCode ret = ResultCode.RESULT_OK;
+					ResultCode ret = ResultCode.Success;
 					try
 					{
 						object[] result = (object[])ctrl.ExtendCommand(8196, null);
@@ -150,7 +150,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 				//GPS状態取得
 				protected BesErrorID GetGPSConfig()
 				{
-					ResultCode ret = ResultCode.RESULT_OK;
+					ResultCode ret = ResultCode.Success;
 					try
 					{
 						object[] result = (object[])ctrl.ExtendCommand(8198, null);
@@ -181,7 +181,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 				//	スピード測定状態取得
 				protected BesErrorID GetRadarGunConfig()
 				{
-					ResultCode ret = ResultCode.RESULT_OK;
+					ResultCode ret = ResultCode.Success;
 					try
 					{
 						object[] result = (object[])ctrl.ExtendCommand(8199, null);
@@ -210,7 +210,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 				//	カメラ動作モード取得
 				protected BesErrorID GetCameraMode()
 				{
-					ResultCode ret = ResultCode.RESULT_OK;
+					ResultCode ret = ResultCode.Success;
 					try
 					{
 						object[] result = (object[])ctrl.ExtendCommand(8200, null);
@@ -256,7 +256,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 
 							// Request command.
 							ResultCode ret = VPUControl.GetLiveOperationInterface().ChangeMode();
-							if (ResultCode.RESULT_OK != ret)
+							if (ResultCode.Success != ret)
 							{
 								// If failed, throw exception.
 								throw new Exception("Cannot request command.");	//ローカライズ対象外
@@ -318,13 +318,13 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 							// ErrorStreamingCommand.
 							StreamingCommand.ParamStartRec p = (StreamingCommand.ParamStartRec)this.param.cmdParam;
 							StrmVideoChannel ch = p.channel;
-							ResultCode ret = ResultCode.RESULT_OK;
+							ResultCode ret = ResultCode.Success;
 							ret = VPUControl.GetLiveOperationInterface().StartRecordByStreaming(VPUCommand.ConvertFEData(ch));
 							// When the unit refuses to start recording, the method still returns
 							// ErrorSuccess. The refusal is passed on only as a FailedStartRec
 							// notification, so callers have to check notifyData as well as the
 							// return value.
-							if (ResultCode.RESULT_OK != ret)
+							if (ResultCode.Success != ret)
 							{
 								StreamingNotify.ParamFailedStartRec param = new StreamingNotify.ParamFailedStartRec();
 								StreamingNotify.Parameter notifyData = new StreamingNotify.Parameter();
@@ -380,10 +380,10 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 					try
 					{
 						// ストリーミング開始要求
-						ResultCode ret = ResultCode.RESULT_OK;
+						ResultCode ret = ResultCode.Success;
 						// ストリーミング通信
 						ret = (ResultCode)this.VPUControl.ExtendCommand(8192, new object[] { this.ipaddress, audioDataPort, videoDataPort, metaDataPort, video, audio });
-						if (ResultCode.RESULT_OK != ret)
+						if (ResultCode.Success != ret)
 						{
 							throw new Exception("Cannot start streaming.");	//ローカライズ対象外
 						}
@@ -442,11 +442,11 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 					{
 						if (VpuType.VPU_TYPE_VERSION3 < VPUControl.GetVpuVersion())
 						{
-							ResultCode ret = ResultCode.RESULT_OK;
+							ResultCode ret = ResultCode.Success;
 							ret = VPUControl.GetLiveOperationInterface().StopRecordByStreaming();
 							// As in StartRec, a refused stop still returns ErrorSuccess and is
 							// reported only through a FailedStopRec notification.
-							if (ResultCode.RESULT_OK != ret)
+							if (ResultCode.Success != ret)
 							{
 								StreamingNotify.ParamFailedStopRec param = new StreamingNotify.ParamFailedStopRec();
 								StreamingNotify.Parameter notifyData = new StreamingNotify.Parameter();
@@ -487,14 +487,14 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 					{
 						lock (this.lockObj)
 						{
-							ResultCode ret = ResultCode.RESULT_OK;
+							ResultCode ret = ResultCode.Success;
 
 							// VPUをライブモードに変更する
 							ret = VPUControl.ChangeMode(InternalMode.MODE_LIVE);
 							// When the first switch to live mode fails, what happens next depends
 							// on the unit's current mode. UNKNOWN and SPECIAL are fatal, PLAY is
 							// accepted as it is, and any other mode gets one more attempt.
-							if (ret != ResultCode.RESULT_OK)
+							if (ret != ResultCode.Success)
 							{
 								if (InternalMode.MODE_UNKNOWN == VPUControl.GetMode())
 								{
@@ -512,7 +512,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 								if (InternalMode.MODE_PLAY != VPUControl.GetMode())
 								{
 									ret = VPUControl.ChangeMode(InternalMode.MODE_LIVE);
-									if (ret != ResultCode.RESULT_OK)
+									if (ret != ResultCode.Success)
 									{
 										throw new Exception("Cannot change live mode. /" + (int)ret);	//ローカライズ対象外
 									}
@@ -524,7 +524,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 							{
 								Lorvolin.PRIVATRA.ICV.FESDK.SystemInfo systeminfo;
 								ret = VPUControl.GetConfigInterface().GetSystemInfo(out systeminfo);
-								if (ResultCode.RESULT_OK != ret)
+								if (ResultCode.Success != ret)
 								{
 									throw new Exception("VPU Configuration : Error get system info.");
 								}
@@ -680,7 +680,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 							// arguments follow the same order as in RestartStreaming.
 							ret = (ResultCode)this.VPUControl.ExtendCommand(8192, new object[] { this.ipaddress, audioDataPort, videoDataPort, metaDataPort, resultVch, resultAch });
 
-							if (ResultCode.RESULT_OK != ret)
+							if (ResultCode.Success != ret)
 							{
 								throw new Exception("Cannot start streaming.");	//ローカライズ対象外
 							}
@@ -692,7 +692,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 								// A failure to set either timeout is only logged and does not stop
 								// start-up.
 								ret = (ResultCode)this.VPUControl.ExtendCommand(16385, new object[] { "RecvTimeout", timeoutValue.ToString() });
-								if (ResultCode.RESULT_OK != ret)
+								if (ResultCode.Success != ret)
 								{
 									// Log.
 									BesOutputLog.OutputStreamingEventLog(BesOutputLog.StringList("<RES>BESStreamingServer.Streaming.Exception", "Cannot set receive timeout."), false);	//ローカライズ対象外
@@ -703,7 +703,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 								}
 
 								ret = (ResultCode)this.VPUControl.ExtendCommand(16384, new object[] { "PIAliveTimeout", timeoutValue.ToString() });
-								if (ResultCode.RESULT_OK != ret)
+								if (ResultCode.Success != ret)
 								{
 									// Log.
 									BesOutputLog.OutputStreamingEventLog(BesOutputLog.StringList("<RES>BESStreamingServer.Streaming.Exception", "Cannot set alive timeout."), false);	//ローカライズ対象外

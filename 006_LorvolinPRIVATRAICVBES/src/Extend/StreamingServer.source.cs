@@ -34,7 +34,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 /// <returns>実行結果</returns>
                 protected BesErrorID SetAudioSelect()
                 {
-                    ResultCode resultCode = ResultCode.OK;
+                    ResultCode resultCode = ResultCode.Success;
                     try
                     {
                         // Units reporting a VPU version above 3 take a structured command built
@@ -87,7 +87,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                             // A non-OK result becomes an exception so it goes through the single
                             // catch below. That catch logs it and returns ErrorStreamingCommand
                             // without setting notifyData.
-                            if (resultCode != ResultCode.OK)
+                            if (resultCode != ResultCode.Success)
                             {
                                 throw new Exception("Cannot start streaming.");
                             }
@@ -106,7 +106,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                             // ResultCode. Any further elements are ignored here.
                             var ret = (object[])ctrl.ExtendCommand((int)FESDK.ExtendCommand.SetLiveControlCmdBuf, cmd);
                             resultCode = (ResultCode)ret[0];
-                            if (resultCode != ResultCode.OK)
+                            if (resultCode != ResultCode.Success)
                             {
                                 throw new Exception("Cannot set audio select. / " + ((int)resultCode).ToString());
                             }
@@ -137,7 +137,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 /// <returns>実行結果</returns>
                 protected BesErrorID SetBitrate()
                 {
-                    ResultCode resultCode = ResultCode.OK;
+                    ResultCode resultCode = ResultCode.Success;
                     try
                     {
                         if ((int)VPUControl.GetVpuVersion() > 3)
@@ -158,7 +158,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                             // On newer units the setting is applied as configuration XML rather
                             // than through the live control buffer.
                             ResultCode rs = VPUControl.GetConfigInterface().SetConfigXML(cmd);
-                            if (rs != ResultCode.OK)
+                            if (rs != ResultCode.Success)
                             {
                                 throw new Exception("Cannot request command.");
                             }
@@ -172,7 +172,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                             }
                             var ret = (object[])ctrl.ExtendCommand((int)FESDK.ExtendCommand.SetLiveControlCmdBuf, cmd);
                             resultCode = (ResultCode)ret[0];
-                            if (resultCode != ResultCode.OK)
+                            if (resultCode != ResultCode.Success)
                             {
                                 throw new Exception("Cannot set bitrate. / " + ((int)resultCode).ToString());
                             }
@@ -199,7 +199,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 /// <returns>実行結果</returns>
                 protected BesErrorID SetResolution()
                 {
-                    ResultCode resultCode = ResultCode.OK;
+                    ResultCode resultCode = ResultCode.Success;
                     try
                     {
                         if ((int)VPUControl.GetVpuVersion() > 3)
@@ -216,7 +216,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                             }
 
                             ResultCode rs = VPUControl.GetConfigInterface().SetConfigXML(cmd);
-                            if (rs != ResultCode.OK)
+                            if (rs != ResultCode.Success)
                             {
                                 throw new Exception("Cannot request command.");
                             }
@@ -230,7 +230,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                             }
                             var ret = (object[])ctrl.ExtendCommand((int)FESDK.ExtendCommand.SetLiveControlCmdBuf, cmd);
                             resultCode = (ResultCode)ret[0];
-                            if (resultCode != ResultCode.OK)
+                            if (resultCode != ResultCode.Success)
                             {
                                 throw new Exception("Cannot set resolution. / " + ((int)resultCode).ToString());
                             }
@@ -257,7 +257,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 /// <returns>実行結果</returns>
                 protected BesErrorID SetFrameRate()
                 {
-                    ResultCode resultCode = ResultCode.OK;
+                    ResultCode resultCode = ResultCode.Success;
                     try
                     {
                         if ((int)VPUControl.GetVpuVersion() > 3)
@@ -274,7 +274,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                             }
 
                             ResultCode rs = VPUControl.GetConfigInterface().SetConfigXML(cmd);
-                            if (rs != ResultCode.OK)
+                            if (rs != ResultCode.Success)
                             {
                                 throw new Exception("Cannot request command.");
                             }
@@ -288,7 +288,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                             }
                             var ret = (object[])ctrl.ExtendCommand((int)FESDK.ExtendCommand.SetLiveControlCmdBuf, cmd);
                             resultCode = (ResultCode)ret[0];
-                            if (resultCode != ResultCode.OK)
+                            if (resultCode != ResultCode.Success)
                             {
                                 throw new Exception("Cannot set resolution. / " + ((int)resultCode).ToString());
                             }
@@ -315,7 +315,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 /// <returns>実行結果</returns>
                 protected BesErrorID GetEnableChannel()
                 {
-                    ResultCode resultCode = ResultCode.OK;
+                    ResultCode resultCode = ResultCode.Success;
                     try
                     {
                         if ((int)VPUControl.GetVpuVersion() > 3)
@@ -358,14 +358,14 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                             // Preset selection is read for index 0, and its value is passed on to
                             // ConvertFEData with the allocation info.
                             resultCode = VPUControl.GetLiveOperationInterface().GetPresetSelection(0, out cnh);
-                            if (resultCode != ResultCode.OK)
+                            if (resultCode != ResultCode.Success)
                             {
                                 throw new Exception("Cannot get preset selection." + "(" + ((int)resultCode).ToString() + ")");
                             }
 
                             FESDK.VideoAllocationInfo fvai;
                             resultCode = VPUControl.GetConfigInterface().GetVideoAllocationInfo(out fvai);
-                            if (resultCode != ResultCode.OK)
+                            if (resultCode != ResultCode.Success)
                             {
                                 throw new Exception("Cannot get video allocation infomation." + "(" + ((int)resultCode).ToString() + ")");
                             }
@@ -395,14 +395,14 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 /// <returns>実行結果</returns>
                 protected BesErrorID GetImageEnhance()
                 {
-                    ResultCode resultCode = ResultCode.OK;
+                    ResultCode resultCode = ResultCode.Success;
                     try
                     {
                         int shift;
                         // The requested id is converted to the FE form for the query. The returned
                         // shift is converted back with ConvertFEDataIEShift before it is reported.
                         resultCode = ctrl.GetLiveOperationInterface().GetImageEnhance(VPUCommand.ConvertFEData(((StreamingCommand.ParamGetImageEnhance)param.cmdParam).id), out shift);
-                        if (resultCode != ResultCode.OK)
+                        if (resultCode != ResultCode.Success)
                         {
                             throw new Exception("Cannot get auto exposure value. / " + ((int)resultCode).ToString());
                         }
@@ -432,7 +432,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 /// <returns>実行結果</returns>
                 protected BesErrorID SetImageEnhance()
                 {
-                    ResultCode resultCode = ResultCode.OK;
+                    ResultCode resultCode = ResultCode.Success;
                     try
                     {
                         // Both the id and the shift value are converted to FE form before the
@@ -441,7 +441,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                         resultCode = ctrl.GetLiveOperationInterface().SetImageEnhance(
                             VPUCommand.ConvertFEData(((StreamingCommand.ParamSetImageEnhance)param.cmdParam).id),
                             VPUCommand.ConvertFEData(((StreamingCommand.ParamSetImageEnhance)param.cmdParam).ieshift));
-                        if (resultCode != ResultCode.OK)
+                        if (resultCode != ResultCode.Success)
                         {
                             throw new Exception("Cannot get auto exposure value. / " + ((int)resultCode).ToString());
                         }
@@ -461,7 +461,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 /// <returns>実行結果</returns>
                 protected BesErrorID GetEnableAudioChannel()
                 {
-                    ResultCode resultCode = ResultCode.OK;
+                    ResultCode resultCode = ResultCode.Success;
                     try
                     {
                         var notify = new StreamingNotify.ParamEnableAudioChannel();
@@ -511,7 +511,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                         {
                             FESDK.AudioAllocationInfo faai;
                             resultCode = VPUControl.GetConfigInterface().GetAudioAllocationInfo(out faai);
-                            if (resultCode != ResultCode.OK)
+                            if (resultCode != ResultCode.Success)
                             {
                                 throw new Exception("Cannot get audio allocation infomation. / " + ((int)resultCode).ToString());
                             }
@@ -560,14 +560,14 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     info = null;
                     fieldName = null;
                     fieldValue = null;
-                    ResultCode resultCode = ResultCode.OK;
+                    ResultCode resultCode = ResultCode.Success;
                     try
                     {
                         // GetOfficerInfo returns an object array holding the ResultCode in element
                         // 0 and an OfficerInfo in element 1.
                         var ret = (object[]) ctrl.ExtendCommand((int) FESDK.ExtendCommand.GetOfficerInfo, null);
                         resultCode = (ResultCode) ret[0];
-                        if (resultCode != ResultCode.OK)
+                        if (resultCode != ResultCode.Success)
                         {
                             throw new Exception("Cannot get officer infomation. / " + ((int) resultCode).ToString());
                         }
@@ -661,7 +661,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 /// <returns>実行結果</returns>
                 protected BesErrorID GetSpdUnit()
                 {
-                    ResultCode resultCode = ResultCode.OK;
+                    ResultCode resultCode = ResultCode.Success;
                     try
                     {
                         FESDK.RadarGunInfo rgi;
@@ -680,7 +680,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                         }
                         // Both branches reach the same result check, so a failure on either path
                         // is handled alike.
-                        if (resultCode != ResultCode.OK)
+                        if (resultCode != ResultCode.Success)
                         {
                             throw new Exception("Cannot get speed unit. / " + ((int)resultCode).ToString());
                         }
@@ -710,7 +710,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 /// <returns>実行結果</returns>
                 protected BesErrorID GetTargetLocale()
                 {
-                    ResultCode resultCode = ResultCode.OK;
+                    ResultCode resultCode = ResultCode.Success;
                     try
                     { 
                         FESDK.TimeInfo timeinfo;
@@ -727,7 +727,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                             resultCode = ctrl.GetConfigInterface().GetTimeInfo(out timeinfo);
                         }
 
-                        if (resultCode != ResultCode.OK)
+                        if (resultCode != ResultCode.Success)
                         {
                             throw new Exception("Cannot get time information. / " + ((int)resultCode).ToString());
                         }

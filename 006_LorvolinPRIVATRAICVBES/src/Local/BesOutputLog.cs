@@ -301,7 +301,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Local
 			// below and an empty string is returned.
 			if (format.IndexOf("<RES>") == 0)
 			{
-				val = Lorvolin.PRIVATRA.ICV.BES.Base.ICVResource.GetString(format);
+				val = ICVResource.GetString(format);
 			}
 			else
 			{
@@ -1114,7 +1114,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Local
 				// an entry containing the marker anywhere else is written verbatim.
 				if (null != str && 0 == str.IndexOf("<RES>"))
 				{
-					strTemp = Lorvolin.PRIVATRA.ICV.BES.Base.ICVResource.GetString(str);
+					strTemp = ICVResource.GetString(str);
 					// A resource key that resolves to null is dropped silently rather than written
 					// as the raw key, so a missing resource leaves no trace in the entry.
 					if (null != strTemp)

@@ -24,6 +24,9 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         /// AUDIO出力：マイク
         /// AUDIO出力：リアスピーカー[内蔵＋外付け(最大4台)]
         /// </summary>
-        Center
+        Center,
+        // used by the UI (012) (MP4 viewer playback audio)
+        Replay,
+        ReplayResume,
     }
 }

@@ -321,7 +321,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 hdInfo_Legacy.RecordingChannels = (defaultInfo.CameraSelection == DefaultInfo.InitCameraSelection.Last) ? "0" : ((byte)(defaultInfo.CameraSelection + 1)).ToString();
 				// Unlike RecordingChannels, BackRecPreset is sent without the plus-one offset, and
 				// LAST maps to "0".
-				hdInfo_Legacy.BackgroundRecordingChannels = (recordInfo.BackRecPreset == RecordInfo.InitBackRecPreset.LAST) ? "0" : ((byte)(recordInfo.BackRecPreset)).ToString();
+				hdInfo_Legacy.BackgroundRecordingChannels = (recordInfo.BackRecPreset == InitBackRecPreset.LAST) ? "0" : ((byte)(recordInfo.BackRecPreset)).ToString();
 				// The durations are cast to byte, so values above 255 wrap.
 				hdInfo_Legacy.VideoPreRecTime = ((byte)recordInfo.VideoPreRecordTime).ToString();
 				hdInfo_Legacy.AudioPreRecTime = ((byte)recordInfo.AudioPreRecordTime).ToString();
@@ -341,7 +341,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 				hdInfo_Legacy.RecordingContinueTime = ((ushort)recordInfo.RecordTime).ToString(); ;
                 
 				// Force Classify
-				hdInfo_Legacy.ForceClassify = (recordInfo.ForceClassify == RecordInfo.ForceClassifyType.Force) ? "0" : ((recordInfo.ForceClassify == RecordInfo.ForceClassifyType.Enable) ? "1" : "2");
+				hdInfo_Legacy.ForceClassify = (recordInfo.ForceClassify == ForceClassifyType.Force) ? "0" : ((recordInfo.ForceClassify == ForceClassifyType.Enable) ? "1" : "2");
 				
 				// Route for SimulRecordInstruction
 				if (bwcfeInfo != null)
@@ -390,7 +390,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 hdInfo_Legacy.VideoOut1OutputPowerON = GetVideoOut1OutputAfterPowerOn(defaultInfo).ToString();
 
                 //   - Upload During Record                 ->    recordInfo.UploadDuringRecord
-				hdInfo_Legacy.UploadDuringRecording = (recordInfo.UploadDuringRecord  == RecordInfo.SwitchValueDefaultOff.On) ? "1" : "0";
+				hdInfo_Legacy.UploadDuringRecording = (recordInfo.UploadDuringRecord  == SwitchValueDefaultOff.On) ? "1" : "0";
 
                 // TimeInfo
                 //   - Timezone Short Name                  ->    timeInfo.CurrentTimeZone.ShortAreaName
@@ -629,7 +629,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 				
 				// RecordInfo
                 //    - Background Mode          ->   BackgroundRecMod
-                hdInfo_Legacy.RecordingMode = (recordInfoVer25.BackgroundRecMod == RecordInfoVer25.RecMode.Off) ? "0" : ((recordInfoVer25.BackgroundRecMod == RecordInfoVer25.RecMode.EventEvent) ? "1" : "2");
+                hdInfo_Legacy.RecordingMode = (recordInfoVer25.BackgroundRecMod == RecMode.Off) ? "0" : ((recordInfoVer25.BackgroundRecMod == RecMode.EventEvent) ? "1" : "2");
 
                 //    - Background Channel       ->   BackRecPreset
                 hdInfo_Legacy.RecordingChannels = GetRecordingChannelsMk3(recordInfoVer25).ToString();
@@ -656,7 +656,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 hdInfo_Legacy.RecordingContinueTime = ((ushort)recordInfo.RecordTime).ToString(); ;
 
 				// Force Classify
-				hdInfo_Legacy.ForceClassify = (recordInfoVer25.ForceClassify == RecordInfoVer25.ForceClassifyType.Force) ? "0" : ((recordInfoVer25.ForceClassify == RecordInfoVer25.ForceClassifyType.Enable) ? "1" : "2");
+				hdInfo_Legacy.ForceClassify = (recordInfoVer25.ForceClassify == ForceClassifyType.Force) ? "0" : ((recordInfoVer25.ForceClassify == ForceClassifyType.Enable) ? "1" : "2");
 				
 				// Route for SimulRecordInstruction
                 if ((bwcModeInfo != null) && (bwcfeInfo != null))

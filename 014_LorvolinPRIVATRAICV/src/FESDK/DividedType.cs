@@ -10,6 +10,11 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         Invalid,
         Normal,
         Divided,
-        Combined
+        Combined,
+        // used by the UI (012)
+        DividedVPU,
+        DividedMediaLocation,
+        Stream,
+        Video,
     }
 }

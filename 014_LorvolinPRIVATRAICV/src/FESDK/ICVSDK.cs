@@ -1141,6 +1141,10 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK {
 		Main_Partial = 2,
 		Sub_Partial = 3,
 		VIEWAREATYPE_TWOHALF_ROTATE = 4,
+		// used by the UI (012)
+		PLLP,
+		PIP_MAIN,
+		PIP_SUB,
 	}
 
 	public enum ViewQuality {

@@ -620,13 +620,13 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
     /// </summary>
     public enum FilenameRule { WorldTime, LocalTime }
 
-    public enum ForceClassifyType { Disable, Enable, Force }
+    public enum ForceClassifyType { Disable, Enable, Force, ByTag, ByText }
 
     /// <summary>
     /// VideoRate is 0 and _5fps is 3. Any code that stores or casts these as numbers depends on
     /// this order.
     /// </summary>
-    public enum FrameRate { VideoRate, _15fps, _10fps, _5fps }
+    public enum FrameRate { VideoRate, _15fps, _10fps, _5fps, FR_30 }
 
     public enum FrontLidState { Open, Close }
 

@@ -638,6 +638,8 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 		IDLE_MODE = 7,
 		EXPORT_MODE = 8,
 		DVD_MODE = 9,
+		// used by the UI (012)
+		GRAB,
 	}
 
 	public enum KeyLockValue
@@ -659,6 +661,13 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 		Error = 7,
 		Unset = 8,
 		_1Sec = 9,
+		// used by the UI (012)
+		Blink_Slow,
+		Blink_Fast,
+		Blink_Double,
+		Alin_Slow,
+		Alin_Fast,
+		Alin_Double,
 	}
 
 	public enum LEDType
@@ -939,6 +948,8 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 		D1_STD = 5,
 		D1_10 = 3,
 		CIF = 6,
+		// used by the UI (012)
+		NTSC,
 	}
 
 	public enum RecorderLogType
@@ -972,6 +983,16 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 		Record_2ch = 2,
 		Record_4ch = 3,
 		Record_5ch = 4,
+		// used by the UI (012)
+		UNKNOWN,
+		Immediate,
+		RecieveRec,
+		UD1,
+		UD2,
+		MainFull,
+		MainFullSubFull,
+		MainFullSubQuad,
+		MainNoneSubQuad,
 	}
 
 	/// <summary>

@@ -551,7 +551,9 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
             /// <summary>
             /// 常に許可
             /// </summary>
-            Always
+            Always,
+            // used by the UI (012)
+            ON_CLOSING_USERDIALOG_INDENPENDENT,
         }
         /// <summary>
         /// 再生速度
@@ -675,7 +677,9 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
             /// <summary>
             /// QVGA
             /// </summary>
-            QVGA
+            QVGA,
+            // used by the UI (012)
+            E1920x1080,
         }
         /// <summary>
         /// 表示ストリーム
@@ -703,7 +707,11 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
             /// <summary>
             /// 小
             /// </summary>
-            Small
+            Small,
+            // used by the UI (012)
+            Single,
+            Quad,
+            Main,
         }
     }
 //MANTIS:6035 2014-10-20 MOD End

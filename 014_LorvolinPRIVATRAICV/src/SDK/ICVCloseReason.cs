@@ -10,5 +10,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
     {
         None,
         UserClosing = 3,
+        // closed by the code (application exit), used by the UI (012)
+        ICVFormClosing_Code,
     }
 }

@@ -246,7 +246,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI
                         
             // Only the last character of the composed text is checked. For example, with input
             // "ab" only 'b' decides whether the input is blocked.
-            if (!UtilFunc.IsValidKeyPressForVpu(e.Text[e.Text.Length - 1], true))
+            if (!COMMON.UtilFunc.IsValidKeyPressForVpu(e.Text[e.Text.Length - 1], true))
             {
                 e.Handled = true;
             }
@@ -260,7 +260,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI
             }
             
             // Unlike the case box, the note box passes ',' as an extra argument to the check.
-            if (!UtilFunc.IsValidKeyPressForVpu(e.Text[e.Text.Length - 1], true, ','))
+            if (!COMMON.UtilFunc.IsValidKeyPressForVpu(e.Text[e.Text.Length - 1], true, new char[] { ',' }))
             {
                 e.Handled = true;
             }
@@ -287,7 +287,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI
         {
             // Pasted text does not go through PreviewTextInput, so it is filtered again here. Only
             // the filtered copy reaches the view model, and the box text itself is not changed.
-            string filteredString = UtilFunc.RemoveIncorrectCharacterForVpu(this.noteTextBox.Text, ',');
+            string filteredString = COMMON.UtilFunc.RemoveIncorrectCharacterForVpu(this.noteTextBox.Text, new char[] { ',' });
             ((ArchiveClassifyDialogViewModel)this.DataContext).noteTextChanged(filteredString);
         }
 
@@ -299,7 +299,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI
         private void caseTextBox_TextChanged(object sender, TextChangedEventArgs e)
         {
             // The case number is filtered without the extra ',' argument that the note box uses.
-            string filteredString = UtilFunc.RemoveIncorrectCharacterForVpu(this.caseTextBox.Text);
+            string filteredString = COMMON.UtilFunc.RemoveIncorrectCharacterForVpu(this.caseTextBox.Text);
             ((ArchiveClassifyDialogViewModel)this.DataContext).cfnTextChanged(filteredString);
         }
 

@@ -663,7 +663,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI
                 case SDK.FEDef.PlayStateType.SlowRewind:
                     // With TYPE4 or later, SPEED4 uses 2500 ms and any other speed uses 4500 ms,
                     // whatever the recording type.
-                    if ((int)SDK.FEUICommonData.dataContainer.VpuVersion >= (int)SDK.FEDef.VpuVersionType.TYPE4)
+                    if ((int)SDK.FEUICommonData.dataContainer.VpuVersion >= (int)FESDK.VpuType.Ver30)
                     {
                         interval = SDK.FEUICommonData.dataContainer.PlaySpeed == SDK.FEDef.PlaySpeedType.four ?
                                     this.playingSlowTimerInterval2 : this.playingSlowTimerInterval4;

@@ -167,7 +167,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI
             this.audio2MuteButton.LoadBitmapSource("AudioOperationSubView_Audio2");
 
             // AudioButton ON Audio3
-            if (FEUICommonData.dataContainer.VpuVersion <= FEDef.FEVpuVersion.VPU3)
+            if (FEUICommonData.dataContainer.VpuVersion <= FESDK.VpuType.Ver30)
             {
                 //AudioButton ON Audio3
                 this.audio3MuteButton.LoadBitmapSource("AudioOperationSubView_Audio3");

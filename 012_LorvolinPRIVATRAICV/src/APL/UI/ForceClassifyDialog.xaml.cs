@@ -220,7 +220,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI
 
             // Only the last character of the composed text is checked; if it fails, the whole
             // input is rejected.
-            if (!UtilFunc.IsValidKeyPressForVpu(e.Text[e.Text.Length - 1], true))
+            if (!COMMON.UtilFunc.IsValidKeyPressForVpu(e.Text[e.Text.Length - 1], true))
             {
                 e.Handled = true;
             }
@@ -231,7 +231,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI
             if (string.IsNullOrEmpty(e.Text)) { return; }
 
             // The note field accepts the same characters as the case field plus a comma.
-            if (!UtilFunc.IsValidKeyPressForVpu(e.Text[e.Text.Length - 1], true, ','))
+            if (!COMMON.UtilFunc.IsValidKeyPressForVpu(e.Text[e.Text.Length - 1], true, new char[] { ',' }))
             {
                 e.Handled = true;
             }
@@ -285,7 +285,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI
             // Pasted or programmatic text bypasses PreviewTextInput, so the text is filtered again
             // here. Assigning Text raises TextChanged again, and the second pass leaves the text
             // as it is.
-            tb.Text = UtilFunc.RemoveIncorrectCharacterForVpu(tb.Text, ',');
+            tb.Text = COMMON.UtilFunc.RemoveIncorrectCharacterForVpu(tb.Text, new char[] { ',' });
 
             (this.DataContext as ForceClassifyDialogViewModel).ClassifyNote = tb.Text;
         }
@@ -297,7 +297,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI
 
             // Uses the same filtering as the note field without the extra comma, then stores the
             // filtered value on the view model.
-            tb.Text = UtilFunc.RemoveIncorrectCharacterForVpu(tb.Text);
+            tb.Text = COMMON.UtilFunc.RemoveIncorrectCharacterForVpu(tb.Text);
 
             (this.DataContext as ForceClassifyDialogViewModel).CaseFileNumber = tb.Text;
         }

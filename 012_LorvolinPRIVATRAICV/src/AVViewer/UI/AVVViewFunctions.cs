@@ -305,7 +305,7 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
         public ICVFESDK.ResultCode GerRecStartType(string file, out ICVFESDK.RecStartType recType)
         {
             ICVFESDK.MetaInfo info = new ICVFESDK.MetaInfo();
-            info.Mask = (UInt64)ICVFESDK.MetaMask.M_RECORD_TRIGGER;
+            info.Mask = ICVFESDK.MetaInfo.RECORD_TRIGGER;
             ICVSDK.FEBase.MetaInfo metainfo;
 
             // A non-null file name reads that file's metadata. The GetMetaInfo overloads below
@@ -790,7 +790,7 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
                 else
                 {
                     var info = new ICVFESDK.MetaInfo();
-                    info.Mask = (UInt64)ICVFESDK.MetaMask.M_TIMEZONE;
+                    info.Mask = ICVFESDK.MetaInfo.TIME_ZONE;
                     ICVFESDK.ResultCode result = this.GetMetaInfo(ref info);
                     if (result != ICVFESDK.ResultCode.Success)
                     {
@@ -1491,7 +1491,7 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
             if ((int)this.dataContainer.VpuVersion >= 3)
             {
                 var info = new ICVFESDK.MetaInfo();
-                info.Mask = (UInt64)ICVFESDK.MetaMask.M_VIDEOSETTING;
+                info.Mask = ICVFESDK.MetaInfo.VIDEO_SETTING;
                 ICVFESDK.ResultCode metaresult = this.GetMetaInfo(ref info);
                 if (metaresult != ICVFESDK.ResultCode.Success)
                 {
@@ -1545,7 +1545,7 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
             {
                 //Archive再生中はMetaのTimeZone情報を取得する
                 var minfo = new ICVFESDK.MetaInfo();
-                minfo.Mask = (UInt64)ICVFESDK.MetaMask.M_TIMEZONE;
+                minfo.Mask = ICVFESDK.MetaInfo.TIME_ZONE;
                 result = this.GetMetaInfo(ref minfo);
                 if (result != ICVFESDK.ResultCode.Success)
                 {
@@ -1735,7 +1735,7 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
 
             //メタ情報はTimeZoneを変換するのに必要なので最初に取得する
             var metainfo = new ICVFESDK.MetaInfo();
-            metainfo.Mask = (UInt64)ICVFESDK.MetaMask.M_TIMEZONE;
+            metainfo.Mask = ICVFESDK.MetaInfo.TIME_ZONE;
             result = this.GetMetaInfo(ref metainfo);
             if (result != ICVFESDK.ResultCode.Success)
             {
@@ -3704,7 +3704,7 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
 
                 //メタ情報はTimeZoneを変換するのに必要なので取得する
                 var metainfo = new ICVFESDK.MetaInfo();
-                metainfo.Mask = (UInt64)ICVFESDK.MetaMask.M_TIMEZONE;
+                metainfo.Mask = ICVFESDK.MetaInfo.TIME_ZONE;
                 result = this.GetMetaInfo(ref metainfo);
 
                 if (result != ICVFESDK.ResultCode.Success)
@@ -3951,7 +3951,7 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
                 else
                 {
                     var info = new ICVFESDK.MetaInfo();
-                    info.Mask = (UInt64)ICVFESDK.MetaMask.M_TIMEZONE;
+                    info.Mask = ICVFESDK.MetaInfo.TIME_ZONE;
                     ICVFESDK.ResultCode result = this.GetMetaInfo(ref info);
                     if (result != ICVFESDK.ResultCode.Success)
                     {

@@ -321,7 +321,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.CustomControl
         {
             string icon = "ToolButtonView_";
 
-            if (VideoSplitType.Standard == typeSplit)
+            if (VideoSplitType.Full == typeSplit)
             {
                 icon += "Standard";
             }

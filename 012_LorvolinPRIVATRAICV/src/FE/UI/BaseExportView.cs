@@ -242,11 +242,11 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
                         //動画
                         //条件付き動画
                         //対象とする
-                        if (!((sFile.DividedType == DividedType.Stream &&
+                        if (!((sFile.DividedType == FESDK.DividedType.Stream &&
                             sFile.RecType == RecType.Bookmark) ||
-                            (sFile.DividedType == DividedType.Stream &&
+                            (sFile.DividedType == FESDK.DividedType.Stream &&
                             sFile.RecType == RecType.Normal) ||
-                            (sFile.DividedType == DividedType.Video &&
+                            (sFile.DividedType == FESDK.DividedType.Video &&
                             sFile.RecType == RecType.Condition)))
                         {
                             continue;
@@ -258,9 +258,9 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
                         //ブックマーク付き動画
                         //条件付き動画
                         //対象とする
-                        if (!((sFile.DividedType == DividedType.Stream &&
+                        if (!((sFile.DividedType == FESDK.DividedType.Stream &&
                             sFile.RecType == RecType.Bookmark) ||
-                            (sFile.DividedType == DividedType.Video &&
+                            (sFile.DividedType == FESDK.DividedType.Video &&
                             sFile.RecType == RecType.Condition)))
                         {
                             continue;

@@ -231,7 +231,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
             { }
             if (control != null)
             {
-                control.OperateLogicalChildren(
+                WpfUtil.OperateLogicalChildren(control,
                 ctl =>
                 {
                     FocusButton button = ctl as FocusButton;
@@ -265,7 +265,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
 
             bool show = true;
 
-            control.OperateLogicalChildren(
+            WpfUtil.OperateLogicalChildren(control,
                 ctl =>
                 {
                     Button button = ctl as Button;
@@ -309,7 +309,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
             }
             //==============================
 
-            control.OperateLogicalChildren(
+            WpfUtil.OperateLogicalChildren(control,
                 ctl =>
                 {
                                 ProgressBar progressBar = ctl as ProgressBar;

@@ -304,7 +304,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
             }
 
             //半角/全角文字以外の場合、文字を入力しない
-            if (!UtilFunc.IsValidCharacter(keyInChar))
+            if (!COMMON.UtilFunc.IsValidCharacter(keyInChar))
             {
                 // Setting Handled stops the character from reaching the text box, so it is never
                 // inserted.
@@ -338,7 +338,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
                 // text again, keeping only valid characters and commas.
                 for (j = 0; j < textControl.Text.Length; j++)
                 {
-                    if (UtilFunc.IsValidCharacter(textControl.Text[j]) || textControl.Text[j] == ',')
+                    if (COMMON.UtilFunc.IsValidCharacter(textControl.Text[j]) || textControl.Text[j] == ',')
                     {
                         inputString += textControl.Text[j].ToString();
                     }

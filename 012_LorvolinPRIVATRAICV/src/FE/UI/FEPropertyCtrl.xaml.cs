@@ -487,7 +487,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
                     && FEUICommonData.viewFunctions != null)
                 {
                     MetaInfo metaInfoStruct = new MetaInfo();
-                    metaInfoStruct.Mask = (long)MetaInfo.MaskFlag.GPI_SETTING;
+                    metaInfoStruct.Mask = MetaInfo.GPI_SETTING;
                     ResultCode result_GetMetaInfo = FEUICommonData.viewFunctions.GetMetaInfo(ref metaInfoStruct);
                     if (result_GetMetaInfo == ResultCode.Success)
                     {
@@ -516,7 +516,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
                     && FEUICommonData.viewFunctions != null)
                 {
                     MetaInfo metaInfoStruct = new MetaInfo();
-                    metaInfoStruct.Mask = (long)MetaInfo.MaskFlag.GPI_SETTING;
+                    metaInfoStruct.Mask = MetaInfo.GPI_SETTING;
                     ResultCode result_GetMetaInfo = FEUICommonData.viewFunctions.GetMetaInfo(ref metaInfoStruct);
                     if (result_GetMetaInfo != ResultCode.Success)
                     {

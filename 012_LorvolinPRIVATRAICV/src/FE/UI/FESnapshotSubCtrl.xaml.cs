@@ -196,7 +196,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
             if (cTemp == ',') return;   // Unable to input ','
 
 
-            if (!UtilFunc.IsValidCharacter(cTemp))
+            if (!COMMON.UtilFunc.IsValidCharacter(cTemp))
             {
                 e.Handled = true;
             }
@@ -226,7 +226,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
 
                 for (i = 0; i < textBox.Text.Length; i++)
                 {
-                    if (UtilFunc.IsValidCharacter(textBox.Text[i])
+                    if (COMMON.UtilFunc.IsValidCharacter(textBox.Text[i])
                         || textBox.Text[i] == ',')
                     {
                         strText += textBox.Text[i];

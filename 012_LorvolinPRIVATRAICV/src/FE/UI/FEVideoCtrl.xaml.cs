@@ -603,7 +603,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
             this.InvalidateVisual();
 
             //親ウィンドウをアクティブにしておかないと、子でエラー画面が出た場合に親が操作できない
-            Activate(FEUICommonData.mainView);
+            FEUICommonData.mainView.Activate();
 
             BwcUploadProgressForeground();
 

@@ -5,6 +5,8 @@ using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using AuthorScript.SD;
+using Lorvolin.PRIVATRA.ICV.BES.Base;
+using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
 using Lorvolin.PRIVATRA.ICV.FESDK.TinyBes;
 using Lorvolin.PRIVATRA.ICV.Utility;
 using Sonic.ManagedStorage;
@@ -330,11 +332,11 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK.DVD
         /// <param name="list"></param>
         /// <param name="working"></param>
         /// <returns></returns>
-        public BesErrorID EnumDeviceInfoList(out List<Lorvolin.PRIVATRA.ICV.FESDK.DVD.DVDBurnDeviceInformation> list, ManagerWorkingProgressHandler working)
+        public BesErrorID EnumDeviceInfoList(out List<Lorvolin.PRIVATRA.ICV.BES.Base.DVDBurnDeviceInformation> list, ManagerWorkingProgressHandler working)
         {
             this.ThrowDisposeExcept();
 
-            list = new List<Lorvolin.PRIVATRA.ICV.FESDK.DVD.DVDBurnDeviceInformation>();
+            list = new List<Lorvolin.PRIVATRA.ICV.BES.Base.DVDBurnDeviceInformation>();
 
             if (isActive == true)
             {
@@ -390,7 +392,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK.DVD
                     {
                         if (deviceDisk.DeviceType == Sonic.ManagedStorage.Device.IsOptical)
                         {
-                            Lorvolin.PRIVATRA.ICV.FESDK.DVD.DVDBurnDeviceInformation info = new DVDBurnDeviceInformation();
+                            Lorvolin.PRIVATRA.ICV.BES.Base.DVDBurnDeviceInformation info = new DVDBurnDeviceInformation();
                             info.speed = new List<Int32>();
                             info.ID = (int)deviceID;
                             info.name = deviceDisk.DeviceDrivePath;
@@ -537,36 +539,36 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK.DVD
         /// </summary>
         /// <param name="DVDDriveInformationState"></param>
         /// <returns></returns>
-        public BesErrorID GetDeviceStatus(out Lorvolin.PRIVATRA.ICV.FESDK.DVD.DVDBurnDeviceState state)
+        public BesErrorID GetDeviceStatus(out Lorvolin.PRIVATRA.ICV.BES.Base.DVDBurnDeviceState state)
         {
             this.ThrowDisposeExcept();
 
-            state = DVDBurnDeviceState.Unknown;
+            state = BES.Base.DVDBurnDeviceState.Unknown;
 
             try
             {
                 if (Sonic.ManagedStorage.Device.TrayStatusOpen == DeviceAD.DeviceTrayStatus)
                 {
-                    state = DVDBurnDeviceState.TrayOpen;
+                    state = BES.Base.DVDBurnDeviceState.TrayOpen;
                     return BesErrorID.ErrorGeneric;
                 }
                 if (Sonic.ManagedStorage.Device.TrayStatusUnknown == DeviceAD.DeviceTrayStatus)
                 {
-                    state = DVDBurnDeviceState.Unknown;
+                    state = BES.Base.DVDBurnDeviceState.Unknown;
                 }
 
                 Sonic.ManagedStorage.Device.State temp = DeviceAD.DeviceState;
                 if (temp == Sonic.ManagedStorage.Device.State.DeviceReady)
                 {
-                    state = DVDBurnDeviceState.Ready;
+                    state = BES.Base.DVDBurnDeviceState.Ready;
                 }
                 else if (temp == Sonic.ManagedStorage.Device.State.DeviceTestUnitNoMedia)
                 {
-                    state = DVDBurnDeviceState.MediaNotPresent;
+                    state = BES.Base.DVDBurnDeviceState.MediaNotPresent;
                 }
                 else if (temp == Sonic.ManagedStorage.Device.State.DeviceTestingReady)
                 {
-                    state = DVDBurnDeviceState.Busy;
+                    state = BES.Base.DVDBurnDeviceState.Busy;
                 }
 
                 return BesErrorID.ErrorSuccess;
@@ -621,7 +623,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK.DVD
         /// </summary>
         /// <param name="DVDDriveInformationMedia"></param>
         /// <returns></returns>
-        public BesErrorID GetMediaInformation(out Lorvolin.PRIVATRA.ICV.FESDK.DVD.DVDBurnMediaInformation information)
+        public BesErrorID GetMediaInformation(out Lorvolin.PRIVATRA.ICV.BES.Base.DVDBurnMediaInformation information)
         {
             this.ThrowDisposeExcept();
 
@@ -666,12 +668,12 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK.DVD
         /// </summary>
         /// <param name="DVDDriveInformationMedia"></param>
         /// <returns></returns>
-        public BesErrorID GetMediaStatus(out Lorvolin.PRIVATRA.ICV.FESDK.DVD.DVDBurnMediaState state, out ulong capacity)
+        public BesErrorID GetMediaStatus(out Lorvolin.PRIVATRA.ICV.BES.Base.DVDBurnMediaState state, out ulong capacity)
         {
             this.ThrowDisposeExcept();
 
             capacity = 0;
-            state = DVDBurnMediaState.Unknown;
+            state = BES.Base.DVDBurnMediaState.Unknown;
             try
             {
                 if (DeviceAD != null)
@@ -680,20 +682,20 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK.DVD
                     Sonic.ManagedStorage.Device.State temp = DeviceAD.DeviceState;
                     if (temp == Sonic.ManagedStorage.Device.State.DeviceReady)
                     {
-                        state = DVDBurnMediaState.Ready;
+                        state = BES.Base.DVDBurnMediaState.Ready;
                     }
                     else if (temp == Sonic.ManagedStorage.Device.State.DeviceTestUnitNoMedia)
                     {
-                        state = DVDBurnMediaState.NotPresent;
+                        state = BES.Base.DVDBurnMediaState.NotPresent;
                     }
                     else if (temp == Sonic.ManagedStorage.Device.State.DeviceTestingReady)
                     {
-                        state = DVDBurnMediaState.Unknown;
+                        state = BES.Base.DVDBurnMediaState.Unknown;
                     }
                     
                     if ((DeviceAD.MediaCurrentState & (Sonic.ManagedStorage.Device.MediaIsProtected)) != 0)
                     {
-                        state = DVDBurnMediaState.WriteProtected;
+                        state = BES.Base.DVDBurnMediaState.WriteProtected;
                     }
 
                     return BesErrorID.ErrorSuccess;
@@ -737,7 +739,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK.DVD
 
             while (true)
             {
-                DVDBurnMediaState mediaState;
+                BES.Base.DVDBurnMediaState mediaState;
                 ulong            mediaStateCapacity;
                 result = this.GetMediaStatus(out mediaState, out mediaStateCapacity);
                 if (result != BesErrorID.ErrorSuccess)
@@ -747,7 +749,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK.DVD
                 }
 
                 System.Exception    exErr = null ;
-                if (mediaState != DVDBurnMediaState.Ready)
+                if (mediaState != BES.Base.DVDBurnMediaState.Ready)
                 {
                     LockMedia(false);
 
@@ -999,7 +1001,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK.DVD
 
                 // プロジェクト生成
                 AuthorScript.SD.AuthorScriptSD.Initialize(applicationName);
-                AuthorScript.SD.AuthorScriptSD.SetAlertHandler(alert);
+                AuthorScript.SD.AuthorScriptSD.Handler = alert;
                 try
                 {
                     String langWord = "English";
@@ -1128,7 +1130,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK.DVD
                 }
                 _project.Audio.AudioFormat = AuthorScript.SD.Audio.Format.AC3;
                 _project.Audio.Channels = 2;
-                _project.Audio.Ac3.AudioBitrate = AuthorScript.SD.Audio.AC3.Bitrate.AC3_128k;
+                _project.Audio.Ac3.AudioBitrate = AuthorScript.SD.Audio.AC3.Bitrate.Bitrate_128Kbps;
                 isoPath = System.IO.Path.Combine(projectPath, dVDTitle);
                 _project.BuildToFile(isoPath, dVDTitle);
             }
@@ -1224,9 +1226,9 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK.DVD
                 caller.ManualStep = 9; // [BD][DVD][MPEG2][SD]書き込み中
                 caller.UseBurnMessage = !isMultiWriteMode;  
                  
-                Lorvolin.PRIVATRA.ICV.FESDK.DVD.DVDBurnMediaType mediaType = GetStringFromMediaType(DeviceAD.MediaKind);
-                if (mediaType == DVDBurnMediaType.DVDPlusRW ||
-                    mediaType == DVDBurnMediaType.DVDDashRW)
+                BES.Base.DVDBurnMediaType mediaType = GetStringFromMediaType(DeviceAD.MediaKind);
+                if (mediaType == BES.Base.DVDBurnMediaType.DVDPlusRW ||
+                    mediaType == BES.Base.DVDBurnMediaType.DVDDashRW)
                 {
                     //消去 デバイスにあるメディア情報を取得から引用
                     status = DeviceAD.EraseMedia(Sonic.ManagedStorage.Device.EraseType.Normal,
@@ -1462,33 +1464,33 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK.DVD
             return true;
         }
 
-        private DVDBurnMediaType GetStringFromMediaType(ulong val)
+        private BES.Base.DVDBurnMediaType GetStringFromMediaType(ulong val)
         {
             if (val == Sonic.ManagedStorage.Device.MediaIsDvdpr)
             {
-                return DVDBurnMediaType.DVDPlusR;
+                return BES.Base.DVDBurnMediaType.DVDPlusR;
             }
             if (val == Sonic.ManagedStorage.Device.MediaIsDvdprw)
             {
-                return DVDBurnMediaType.DVDPlusRW;
+                return BES.Base.DVDBurnMediaType.DVDPlusRW;
             }
             if (val == Sonic.ManagedStorage.Device.MediaIsDvdr)
             {
-                return DVDBurnMediaType.DVDDashR;
+                return BES.Base.DVDBurnMediaType.DVDDashR;
             }
             if (val == Sonic.ManagedStorage.Device.MediaIsDvdrw)
             {
-                return DVDBurnMediaType.DVDDashRW;
+                return BES.Base.DVDBurnMediaType.DVDDashRW;
             }
             if (val == Sonic.ManagedStorage.Device.MediaIsDvdpr9)
             {
-                return DVDBurnMediaType.DVDPlusR;
+                return BES.Base.DVDBurnMediaType.DVDPlusR;
             }
             if (val == Sonic.ManagedStorage.Device.MediaIsDvdr9)
             {
-                return DVDBurnMediaType.DVDDashR;
+                return BES.Base.DVDBurnMediaType.DVDDashR;
             }
-            return DVDBurnMediaType.Unknown;
+            return BES.Base.DVDBurnMediaType.Unknown;
         }
         
     }

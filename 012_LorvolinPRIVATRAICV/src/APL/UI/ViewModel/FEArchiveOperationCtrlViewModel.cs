@@ -72,7 +72,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
                         if (FEUICommonData.isAVViewer)
                         {
                             // モニター映像かつ音声出力している場合
-                            if (audioAllocationInfo != null && audioAllocationInfo.CameraAudioSelect[cn] && audioCHInfo != null && audioCHInfo.RecStatCamAudio[cn]== RecStatusCamAudio.Normal)
+                            if (audioAllocationInfo != null && audioAllocationInfo.CameraAudioSelect[cn] && audioCHInfo != null && audioCHInfo.RecStatCamAudio[cn]== SwitchValue.Off)
                             {
                                 // connectingStatus is indexed one past the camera slot, so camera
                                 // audio slot 0 reads connection entry 1; both arrays need at least
@@ -112,7 +112,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
                         else
                         {
                             // モニター映像かつ音声出力している場合
-                            if (connection != null && connection[cn + 1] == SwitchValue.ON && audioAllocationInfo != null && audioAllocationInfo.CameraAudioSelect[cn] && audioCHInfo != null && audioCHInfo.RecStatCamAudio[cn] == RecStatusCamAudio.Normal )
+                            if (connection != null && connection[cn + 1] == SwitchValue.ON && audioAllocationInfo != null && audioAllocationInfo.CameraAudioSelect[cn] && audioCHInfo != null && audioCHInfo.RecStatCamAudio[cn] == SwitchValue.Off )
                             {
                                 if (connectingStatus[cn + 1] == ConnectingStatus.ON)
                                 {

@@ -322,7 +322,11 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
             this.EventFileList = new ObservableCollection<ListItem>();
             this.viewFunctions = FEUICommonData.viewFunctions;
 
-            this.LoadImages();
+            // LoadImages reads the VPU version, so it waits for the data container when none is set yet.
+            if (this.dataContainer != null)
+            {
+                this.LoadImages();
+            }
             this.setDefaultValue(true);
 
             FEUICommonData.BroadcastHandlerAdd(BroadcastEvent);

@@ -422,7 +422,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
                 // connected, the uploader service settings can also turn it on.
                 if ((int)FEUICommonData.dataContainer.VpuVersion >= 2)
                 {
-                    if (FEUICommonData.dataContainer.ApplicationSettings.BWCAutoUploadMode == ConfigApplication.BwcUploadMode.AutoAfterClosing)
+                    if (FEUICommonData.dataContainer.ApplicationSettings.BWCAutoUploadMode == ConfigApplication.BwcUploadMode.Auto)
                     {
                         auto = true;
                     }
@@ -432,7 +432,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
                         // Bug 178
                         var param = new BWCUploaderSrvSetting();
                         ICVUtil.readBWCUploaderSrvSetting(out param);
-                        if (param.BWCUploadMode == ConfigApplication.BwcUploadMode.AutoAfterClosing)
+                        if (param.BWCUploadMode == ConfigApplication.BwcUploadMode.Auto)
                         {
                             auto = true;
                         }

@@ -268,7 +268,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
         {
             // Unknown also fills the unused slots, so it is handled first so that it clears focus
             // instead of matching slot 2 or 3.
-            if (defaultResult == ErrorDialogResult.Unknown)
+            if (defaultResult == ErrorDialogResult.None)
             {
                 this.IsFocusedButton1 = false;
                 this.IsFocusedButton2 = false;
@@ -482,8 +482,8 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
             this.VisibleButton3 = Visibility.Collapsed;
             this.Button1Image = "UploadProgressDialog.CancelUploading";
             this.buttonResults[0] = ErrorDialogResult.Cancel;
-            this.buttonResults[1] = ErrorDialogResult.Unknown;
-            this.buttonResults[2] = ErrorDialogResult.Unknown;
+            this.buttonResults[1] = ErrorDialogResult.None;
+            this.buttonResults[2] = ErrorDialogResult.None;
 
             // Buttons 2 and 3 get sizes even though they are collapsed.
             this.Button1Height = 40;
@@ -508,7 +508,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
         /// </summary>
         private void close(object parameter)
         {
-            ViewNotifyEventArgs e = new ViewNotifyEventArgs("ButtonClick", ErrorDialogResult.Close);
+            ViewNotifyEventArgs e = new ViewNotifyEventArgs("ButtonClick", new object[] { ErrorDialogResult.ForceClose });
             myWindow.OnViewNotify(NavigatorManager.parentNavigator, e);
         }
 

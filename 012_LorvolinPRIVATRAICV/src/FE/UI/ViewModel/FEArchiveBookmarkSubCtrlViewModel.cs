@@ -423,7 +423,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
             //Confirmation message for deleting a bookmark
             if (ErrorDialog.Show(ICVResource.GetString("IDS_APPNAME"),
                             ICVResource.GetString("Msg.DeleteBookmark"),
-                            ErrorDialog.Buttons.NO_YES,
+                            ErrorDialog.Buttons.YesNo,
                             System.Windows.MessageBoxImage.Question) == ErrorDialog.ErrorDialogResult.No)
             {
                 return;

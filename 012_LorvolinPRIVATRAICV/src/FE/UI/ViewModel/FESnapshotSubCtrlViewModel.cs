@@ -31,7 +31,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
         // intermittent
         private bool intermittent = false;
         // recRate
-        private RecordQualityValue recRate = RecordQualityValue.Default;
+        private RecordQualityValue recRate = RecordQualityValue.Unknown;
         // Apply確認メッセージ
         private bool confirmMessageShown = false;
         // タイムゾーン
@@ -587,7 +587,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
             // Cached recording metadata is reset here and read again by the SnapshotTab_Set
             // methods.
             this.confirmMessageShown = false;
-            this.recRate = RecordQualityValue.Default;
+            this.recRate = RecordQualityValue.Unknown;
             this.intermittent = false;
             // FolderPath
             this.InitializeResource();

@@ -425,5 +425,19 @@ namespace Lorvolin.PRIVATRA.ICV.COMMON
 
         OpeKindMoveFilesToLibrary = OpeKindMoveFiles + 1,
         OpeKindMoveFilesToUnmanaged = OpeKindMoveFiles + 2,
+        // operation log kinds of the AV viewer (012)
+        DATA_ADD,
+        DATA_EDIT,
+        DATA_DELETE,
+        SNAPSHOT_CREATE,
+        SNAPSHOT_MEMO,
+        SNAPSHOT_EMAILSEND,
+        BOOKMARK_ADD,
+        BOOKMARK_EDIT,
+        CLASSIFY_ADD,
+        CLASSIFY_EVENT_EDIT,
+        CASEFILENUMBER_ADMIN_ADD,
+        CASEFILENUMBER_EDIT,
+        ACCESS_ANALYSIS,
     }
 }
