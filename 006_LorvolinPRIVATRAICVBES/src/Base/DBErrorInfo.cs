@@ -28,7 +28,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
         public bool IsSuccess()
         {
             //異常がない場合は成功を返す
-            if (string.IsNullOrEmpty(err) && (ushort)errID == (ushort)Lorvolin.PRIVATRA.ICV.BES.ErrorID.DBErrorID.None)
+            if (string.IsNullOrEmpty(err) && (ushort)errID == (ushort)DBErrorID.None)
             {
                 // Success needs both an empty message and DBErrorID.None. Setting either one alone
                 // makes the result a failure.

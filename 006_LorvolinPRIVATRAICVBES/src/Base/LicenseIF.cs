@@ -348,6 +348,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
         OK = Nothing,
         Success = Nothing,
         NULL = Nothing,
+        None = Nothing,
         /// <summary>UserNoExist ユーザが存在しない</summary>
         UserNoExist = 1,
         /// <summary>UserNoAuthority ユーザに権限が無い</summary>

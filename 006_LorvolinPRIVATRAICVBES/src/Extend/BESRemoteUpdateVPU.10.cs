@@ -577,15 +577,15 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 
             public static bool IsHttpError(FESDK.ResultCode err)
             {
-                if (FESDK.ResultCode.ErrorHTTPAPI == err) return true;
-                if (FESDK.ResultCode.ErrorHTTPAPIConnect == err) return true;
+                if (FESDK.ResultCode.API_FAIL == err) return true;
+                if (FESDK.ResultCode.API_CONNECT_LAN == err) return true;
 
                 return false;
             }
 
             public static bool IsHDDFullError(FESDK.ResultCode err)
             {
-                if (FESDK.ResultCode.ErrorNoMoreSpace == err) return true;
+                if (FESDK.ResultCode.FileUploadCapacity == err) return true;
 
                 return false;
             }

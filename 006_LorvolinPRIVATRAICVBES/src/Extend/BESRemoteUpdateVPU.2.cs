@@ -286,7 +286,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                         {
                             // tryCount counts only failures to send UpdateStart in a row. Any
                             // successful send resets it to 0.
-                            if (feobj.VPUControl.ExtendCommand((int)FESDK.ExtendedCommand.UpdateStart, null) != FESDK.ResultCode.OK)
+                            if (feobj.VPUControl.ExtendCommand((int)FESDK.ExtendedCommand.UpdateStart, null) != FESDK.ResultCode.Success)
                             {
                                 ++tryCount;
 
@@ -374,7 +374,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 
                         if (stopVPU == true)
                         {
-                            if (feobj.VPUControl.ExtendCommand((int)FESDK.ExtendedCommand.UpdateFinish, null) != FESDK.ResultCode.OK)
+                            if (feobj.VPUControl.ExtendCommand((int)FESDK.ExtendedCommand.UpdateFinish, null) != FESDK.ResultCode.Success)
                             {
                                 LogForUpdateRecorder.OutputEventLog
                                 (
@@ -616,7 +616,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                         {
                             FESDK.ResultCode fesdk_res = feobj.VPUControl.GetConfigInterface().SetFieldName(fieldFile[0]);
 
-                            if (fesdk_res != FESDK.ResultCode.OK)
+                            if (fesdk_res != FESDK.ResultCode.Success)
                             {
                                 // The server is told about the failure before the throw, so the
                                 // result reaches it even though this method then returns false.
@@ -674,7 +674,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 
                 // This starts as a failure code, so if the method fails before the device is ever
                 // called, the log shows an error and not OK.
-                FESDK.ResultCode fRet = FESDK.ResultCode.ErrorOfOutOfMemory;
+                FESDK.ResultCode fRet = FESDK.ResultCode.Error;
                 string file = null;
                 string version = null;
 
@@ -714,7 +714,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                                 // still reported below.
                                 if (vpuFirmUpdate != version)
                                 {
-                                    if ((fRet = feobj.VPUControl.GetConfigInterface().SendFileToVpu(vupFile[0], null)) != FESDK.ResultCode.OK)
+                                    if ((fRet = feobj.VPUControl.GetConfigInterface().SendFileToVpu(vupFile[0], null)) != FESDK.ResultCode.Success)
                                     {
                                         CompleteVersionUpdate(new UploadUpdateArgsOfVPUFirmwareForServer(feobj.HardwareInformation, version, ULErrorID.ResponseError_1003));
 
@@ -767,9 +767,9 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 {
                     // The log must never show OK for a failure, so a success code is swapped for a
                     // generic error code before logging.
-                    if (fRet == FESDK.ResultCode.OK)
+                    if (fRet == FESDK.ResultCode.Success)
                     {
-                        fRet = FESDK.ResultCode.ErrorOfOutOfMemory;
+                        fRet = FESDK.ResultCode.Error;
                     }
 
                     LogForUpdateRecorder.OutputEventLog(0, BesOutputLog.StringFormat("<RES>BESRemoteUpdateBase.DirectConnectWithVPU.CannotUpdateFirmware", version, ((int)fRet).ToString(), ipaddress, macaddress, evstat.GetStatus()), false);

@@ -412,7 +412,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                                     configApplication = setting[i];
                                     ret = feobj.VPUControl.GetConfigInterface().SetConfigApplicationInfo((ConfigApplication)setting[i]);
                                     if (ret != Lorvolin.PRIVATRA.ICV.FESDK.ResultCode.Success
-                                        && ret != ResultCode.ParameterError)
+                                        && ret != ResultCode.InvalidArgument)
                                     {
                                         vpuUpdateSuccessFlg = false;
                                         LogForUpdateRecorder

@@ -39,7 +39,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 if (fieldfile != null || radarLib != null)
                 {
                     ret = (FE_SDK.ResultCode)feobj.VPUControl.ExtendCommand((int)FE_SDK.ExtendCommand.CancelTransmitWait, null);
-                    if (ret != FE_SDK.ResultCode.SUCCESS)
+                    if (ret != FE_SDK.ResultCode.Success)
                     {
                         LogForUpdateRecorder.OutputEventLog((int)LogForUpdateRecorder.BESLogRecorderVPULISTID.ActionExecute,
                             Local.BesOutputLog.StringFormat("<RES>BESRemoteUpdateBase.DirectConnectWithVPU.CannotUpdateConfig",
@@ -57,7 +57,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 if (adminInfo != null && BesUtil.GetOfficerAdminListUpdateEnabled())
                 {
                     ret = feobj.VPUControl.GetConfigInterface().SetAdminInfo(adminInfo);
-                    if (ret != FE_SDK.ResultCode.SUCCESS)
+                    if (ret != FE_SDK.ResultCode.Success)
                     {
                         LogForUpdateRecorder.OutputEventLog((int)LogForUpdateRecorder.BESLogRecorderVPULISTID.ActionExecute,
                             Local.BesOutputLog.StringFormat("<RES>BESRemoteUpdateBase.DirectConnectWithVPU.CannotUpdateConfig",
@@ -90,7 +90,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     }
 
                     ret = feobj.VPUControl.GetConfigInterface().RegisterClassify(classifyTagList, defaultClassifyTag);
-                    if (ret != FE_SDK.ResultCode.SUCCESS)
+                    if (ret != FE_SDK.ResultCode.Success)
                     {
                         LogForUpdateRecorder.OutputEventLog((int)LogForUpdateRecorder.BESLogRecorderVPULISTID.ActionExecute,
                             Local.BesOutputLog.StringFormat("<RES>BESRemoteUpdateBase.DirectConnectWithVPU.CannotUpdateConfig",
@@ -106,7 +106,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 // setting. If the VPU setting fails, the FE setting is never sent.
                 if (!string.IsNullOrEmpty(vpuSettingFile) && !string.IsNullOrEmpty(feSettingFile))
                 {
-                    if (feobj.VPUControl.GetConfigInterface().StartRemoteUpdate(vpuSettingFile, FE_SDK.AppliName.Rec) != FE_SDK.ResultCode.SUCCESS)
+                    if (feobj.VPUControl.GetConfigInterface().StartRemoteUpdate(vpuSettingFile, FE_SDK.AppliName.Rec) != FE_SDK.ResultCode.Success)
                     {
                         send = false;
                         throw new Exception("VPU Configuration : Update config file.");
@@ -114,7 +114,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     // Unlike the VPU setting failure, this failure does not throw and is not
                     // logged. It only makes the caller report false and skip the five-field
                     // registration.
-                    if (feobj.VPUControl.GetConfigInterface().FESettingUpdate(feSettingFile, FE_SDK.AppliName.Rec) != FE_SDK.ResultCode.SUCCESS)
+                    if (feobj.VPUControl.GetConfigInterface().FESettingUpdate(feSettingFile, FE_SDK.AppliName.Rec) != FE_SDK.ResultCode.Success)
                     {
                         send = false;
                     }
@@ -130,7 +130,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 					if (configApplicationInfo.RecMuteOperation == false) {
 						// audioallocationSetUDPを送信して設定
 						ret = feobj.VPUControl.GetConfigInterface().SetAudioMuteAllOff(audioAllocationInfo);
-						if (ret != FE_SDK.ResultCode.SUCCESS)
+						if (ret != FE_SDK.ResultCode.Success)
 						{
 							LogForUpdateRecorder.OutputEventLog((int)LogForUpdateRecorder.BESLogRecorderVPULISTID.ActionExecute, Local.BesOutputLog.StringFormat(
 								"<RES>BESRemoteUpdateBase.DirectConnectWithVPU.CannotUpdateConfig",
@@ -154,7 +154,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 					// VPU5以降はRecNGマスク(FEから本体通知系など)機能追加によりVPUのカメラIRMODE INITは条件付き設定とする。
 					if (configApplicationInfo.CameraIROperation == false) {
 						ret = feobj.VPUControl.GetConfigInterface().SetCameraIRModeToInit(DefaultInfo);
-						if (ret != FE_SDK.ResultCode.SUCCESS)
+						if (ret != FE_SDK.ResultCode.Success)
 						{
 							LogForUpdateRecorder.OutputEventLog((int)LogForUpdateRecorder.BESLogRecorderVPULISTID.ActionExecute, Local.BesOutputLog.StringFormat(
 								"<RES>BESRemoteUpdateBase.DirectConnectWithVPU.CannotUpdateConfig",
@@ -223,7 +223,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                                 // file is still attempted and logged.
                                 ret = feobj.VPUControl.GetConfigInterface().SetListFile(fieldname[i], FE_SDK.AppliName.Rec, fieldtype[i], true); //case 893
               
-                                if (ret != FE_SDK.ResultCode.SUCCESS)
+                                if (ret != FE_SDK.ResultCode.Success)
                                 {
                                      send = false;
                                      LogForUpdateRecorder.OutputEventLog((int)LogForUpdateRecorder.BESLogRecorderVPULISTID.ActionExecute,
@@ -260,7 +260,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                         if (ssd != null)
                         {
                             ret = feobj.VPUControl.GetConfigInterface().SetSSDInfo(ssd);
-                            if(ret != FE_SDK.ResultCode.SUCCESS)
+                            if(ret != FE_SDK.ResultCode.Success)
                             {
                                 send = false;
                             }
@@ -271,7 +271,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 					// cfnRule may still be null here when the package has none. A failed rule
 					// registration is logged but does not clear send.
 					FE_SDK.ResultCode cfnRet = feobj.VPUControl.GetConfigInterface().RegisterCFNRule(ref cfnRule, FE_SDK.AppliName.Rec);
-					if (cfnRet != FE_SDK.ResultCode.SUCCESS)
+					if (cfnRet != FE_SDK.ResultCode.Success)
                     {
                         LogForUpdateRecorder.OutputEventLog((int)LogForUpdateRecorder.BESLogRecorderVPULISTID.ActionExecute, BesOutputLog.StringFormat(
                             "<RES>BESRemoteUpdateBase.DirectConnectWithVPU.CannotUpdateConfig", new object[] { "CFN", version, ((int)cfnRet).ToString(), ipaddress, macaddress, evstat.GetStatus() }), false);
@@ -281,7 +281,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                         for (int i = 0; i < radarLib.Length; i++)
                         {
                             ret = feobj.VPUControl.GetConfigInterface().SendFileToVpu(radarLib[i]);
-                            if (ret != FE_SDK.ResultCode.SUCCESS)
+                            if (ret != FE_SDK.ResultCode.Success)
                             {
                                 send = false;
                                 LogForUpdateRecorder.OutputEventLog((int)LogForUpdateRecorder.BESLogRecorderVPULISTID.ActionExecute,
@@ -424,7 +424,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                             {
                                 ret = feobj.VPUControl.GetConfigInterface().SetListFile(fieldname[i], FE_SDK.AppliName.Rec, fieldtype[i], true); //case 893
               
-                                if (ret != FE_SDK.ResultCode.SUCCESS)
+                                if (ret != FE_SDK.ResultCode.Success)
                                 {
                                      send = false;
                                      LogForUpdateRecorder.OutputEventLog((int)LogForUpdateRecorder.BESLogRecorderVPULISTID.ActionExecute,
@@ -451,7 +451,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 					// As in the 4.0 path, a null or failed CFN rule is only logged and does not
 					// change the result.
 					FE_SDK.ResultCode cfnRet = feobj.VPUControl.GetConfigInterface().RegisterCFNRule(ref cfnRule, FE_SDK.AppliName.Rec);
-					if (cfnRet != FE_SDK.ResultCode.SUCCESS)
+					if (cfnRet != FE_SDK.ResultCode.Success)
                     {
                         LogForUpdateRecorder.OutputEventLog((int)LogForUpdateRecorder.BESLogRecorderVPULISTID.ActionExecute, BesOutputLog.StringFormat(
                             "<RES>BESRemoteUpdateBase.DirectConnectWithVPU.CannotUpdateConfig", new object[] { "CFN", version, ((int)cfnRet).ToString(), ipaddress, macaddress, evstat.GetStatus() }), false);
@@ -461,7 +461,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                         for (int i = 0; i < radarLib.Length; i++)
                         {
                             ret = feobj.VPUControl.GetConfigInterface().SendFileToVpu(radarLib[i]);
-                            if (ret != FE_SDK.ResultCode.SUCCESS)
+                            if (ret != FE_SDK.ResultCode.Success)
                             {
                                 send = false;
                                 LogForUpdateRecorder.OutputEventLog((int)LogForUpdateRecorder.BESLogRecorderVPULISTID.ActionExecute,

@@ -40,7 +40,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     return false;
                 }
 
-                ResultCode ret = (ResultCode)ResultCodeValue.UserList_DBUpFatalEx;
+                ResultCode ret = ResultCode.FailedRegisterOfficerList;
 
                 string listFilePath = null;
                 string checkSum = null;
@@ -147,9 +147,9 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 }
                 catch
                 {
-                    if (ret == ResultCode.NONE)
+                    if (ret == ResultCode.Success)
                     {
-                        ret = (ResultCode)ResultCodeValue.UserList_DBUpFatalEx;
+                        ret = ResultCode.FailedRegisterOfficerList;
                     }
                     LogForUpdateRecorder.OutputEventLog((int)(EventLogId.UpdateProcess), BesOutputLog.StringFormat("<RES>BESRemoteUpdateBase.DirectConnectWithVPU.CannotUpdateUserList", ipaddress, macaddress, evstat.GetStatus()), false);
                     return false;
@@ -176,7 +176,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 if (VpuType.VPU_Ver40 == vpuversion)
                 {
                     ret = feobj.VPUControl.GetConfigInterface().SetListFileNoEncodeForAES(list[0], AppliName.ALL_APPLI, FileType.WOFFICER, true);
-                    if (ret != ResultCode.NONE)
+                    if (ret != ResultCode.Success)
                     {
                         return false;
                     }
@@ -184,7 +184,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 else
                 {
                     ret = feobj.VPUControl.GetConfigInterface().SendFileToVpu(list[0], null);
-                    if (ret != ResultCode.NONE)
+                    if (ret != ResultCode.Success)
                     {
                         return false;
                     }
@@ -194,7 +194,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 
                 // ALREADY_REGISTERED counts as success. Only LoadOfficerList can return it here,
                 // because the Ver40 branch has already returned on anything but NONE.
-                if (ret != ResultCode.NONE && ret != ResultCode.ALREADY_REGISTERED)
+                if (ret != ResultCode.Success && ret != ResultCode.ALREADY_REGISTERED)
                 {
                     return false;
                 }
@@ -209,13 +209,13 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             /// <returns></returns>
             private bool uploadUserPermissionListVPU(FEObject feobj, out ResultCode ret, string[] list, VpuType vpuversion)
             {
-                ret = ResultCode.NONE;
+                ret = ResultCode.Success;
                 // Only VPU_Ver40 accepts the permission list. Any other version returns false with
                 // ret left as NONE.
                 if (VpuType.VPU_Ver40 == vpuversion)
                 {
                     ret = feobj.VPUControl.GetConfigInterface().SetListFileNoEncodeForAES(list[0], AppliName.ALL_APPLI, FileType.PERMISSION, true);
-                    if (ret != ResultCode.NONE)
+                    if (ret != ResultCode.Success)
                     {
                         return false;
                     }
@@ -225,7 +225,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     return false;
                 }
 
-                if (ret != ResultCode.NONE && ret != ResultCode.ALREADY_REGISTERED)
+                if (ret != ResultCode.Success && ret != ResultCode.ALREADY_REGISTERED)
                 {
                     return false;
                 }
@@ -249,7 +249,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 if (!evstat.SetStatus(EventStatus.UpStatus.LogListUploading))
                     return false;
 
-                ResultCode ret = ResultCode.LOG_LIST_ERROR;
+                ResultCode ret = ResultCode.FailedGetServiceLog;
                 string sPath = null;
 
                 try
@@ -260,7 +260,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     // The unit writes its service log archive into the unique temp folder. On any
                     // error code the upload stops here.
                     ret = feobj.VPUControl.GetConfigInterface().SaveServiceLog(sPath, out sLogArcFile);
-                    if (ret != ResultCode.NONE)
+                    if (ret != ResultCode.Success)
                     {
                         LogForUpdateRecorder.OutputEventLog((int)(EventLogId.UpdateProcess), BesOutputLog.StringFormat("<RES>BESRemoteUpdateBase.DirectConnectWithVPU.CannotDownloadLog", ((int)ret).ToString(), ipaddress, macaddress, evstat.GetStatus()), false);
                         return false;
@@ -339,9 +339,9 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                             {
                                 BesOutputLog.OutputUploadEventLog(BesOutputLog.StringList(BesOutputLog.StringFormat("<RES>BESRemoteUpdateBase.DirectConnectWithVPU.Exception", ipaddress, macaddress, evstat.GetStatus()),
                                                                                           ex.Message), false);
-                                if (ret == ResultCode.NONE)
+                                if (ret == ResultCode.Success)
                                 {
-                                    ret = (ResultCode)ResultCodeValue.LOG_LIST_ERROR;
+                                    ret = ResultCode.FailedGetServiceLog;
                                 }
                                 ODIF.StopRegisterFileList(new UploadUpdateArgsOfLogListForServer());
                                 throw new Exception("");
@@ -360,9 +360,9 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 }
                 catch
                 {
-                    if (ret == ResultCode.NONE)
+                    if (ret == ResultCode.Success)
                     {
-                        ret = (ResultCode)ResultCodeValue.LOG_LIST_ERROR;
+                        ret = ResultCode.FailedGetServiceLog;
                     }
                     return false;
                 }
@@ -395,7 +395,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     return false;
                 }
 
-                ResultCode ret = (ResultCode)ResultCodeValue.UserList_DBUpFatalEx;
+                ResultCode ret = ResultCode.FailedRegisterOfficerList;
 
                 string listFilePath = null;
                 string checkSum = null;
@@ -471,9 +471,9 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 }
                 catch
                 {
-                    if (ret == ResultCode.NONE)
+                    if (ret == ResultCode.Success)
                     {
-                        ret = (ResultCode)ResultCodeValue.UserList_DBUpFatalEx;
+                        ret = ResultCode.FailedRegisterOfficerList;
                     }
                     LogForUpdateRecorder.OutputEventLog((int)(EventLogId.UpdateProcess), BesOutputLog.StringFormat("<RES>BESRemoteUpdateBase.DirectConnectWithVPU.CannotUpdateUserPermissionList", ipaddress, macaddress, evstat.GetStatus()), false);
                     return false;

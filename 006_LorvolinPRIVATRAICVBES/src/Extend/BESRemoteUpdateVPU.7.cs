@@ -27,7 +27,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 				bool flag = true;
 				// Starts as a failure code so that any early exception or early exit before the
 				// final evaluation counts as failure.
-				ResultCode resultCode = ResultCode.VPURES_UPLD_HDD_IS_FULL_OR_WRITE_ERROR;
+				ResultCode resultCode = ResultCode.FileUploadError;
 				bool flag2 = false;
 				bool flag3 = false;
 				UploadList[] array = null;
@@ -194,7 +194,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 									// getUploadParam may replace array3 and sizeList through ref.
 									// Later steps use the replaced arrays.
 									resultCode = getUploadParam(feobj, array2[i], ref array3, ref sizeList, out identification, out flag5, out flag6, out utcRecStart);
-									if (ResultCode.VPURES_UPLD_FOUND_SAME_ID == resultCode)
+									if (ResultCode.FoundDuplicatedIdEvents == resultCode)
 									{
 										// The event ID comes from the first file when one is
 										// available. Otherwise the identification is used.
@@ -210,7 +210,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 									}
 									else
 									{
-										if (ResultCode.VPURES_SUCCESS != resultCode && ResultCode.VPURES_OFFLOAD_SKIP_PROC != resultCode)
+										if (ResultCode.Success != resultCode && ResultCode.FileUploadSkip_VCF41P != resultCode)
 										{
 											// Any other code aborts the whole pass through the
 											// catch. There, the code already held in resultCode
@@ -303,7 +303,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 					}
 					// Success is assumed here, and only the branches below downgrade it. Cancel
 					// takes priority over streaming stop, finish, and full disk.
-					resultCode = ResultCode.VPURES_SUCCESS;
+					resultCode = ResultCode.Success;
 					if (this.evstat.IsUploadCancel() || this.evstat.IsRidOpen())
 					{
 						LogForUpdateRecorder.OutputEventLog(0, BesOutputLog.StringFormat("<RES>BESRemoteUpdateBase.DirectConnectWithVPU.CancelDownloadVideoFile", new object[]
@@ -330,7 +330,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 					}
 					else if (flag3)
 					{
-						resultCode = ResultCode.VPURES_UPLD_HDD_IS_FULL_OR_WRITE_ERROR;
+						resultCode = ResultCode.FileUploadError;
 					}
 					else if (!flag4 && 0 != array2.Length)
 					{
@@ -342,7 +342,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 						}
 						else if (flag2)
 						{
-							resultCode = ResultCode.VPURES_UPLD_HDD_IS_FULL_OR_WRITE_ERROR;
+							resultCode = ResultCode.FileUploadError;
 						}
 						else if (num2 > 0)
 						{
@@ -350,7 +350,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 						}
 						else
 						{
-							resultCode = ResultCode.VPURES_UPLD_HDD_IS_FULL_OR_WRITE_ERROR;
+							resultCode = ResultCode.FileUploadError;
 						}
 					}
 				}
@@ -367,9 +367,9 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 						ex.Message
 					}), false);
 					// An exception thrown after line 248 would otherwise leave success in place.
-					if (ResultCode.VPURES_SUCCESS == resultCode)
+					if (ResultCode.Success == resultCode)
 					{
-						resultCode = ResultCode.VPURES_UPLD_HDD_IS_FULL_OR_WRITE_ERROR;
+						resultCode = ResultCode.FileUploadError;
 					}
 				}
 				finally
@@ -377,7 +377,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 					// Always cleared so that no later pass reads stale upload data.
 					this.uploadInfo = null;
 				}
-				return ResultCode.VPURES_SUCCESS == resultCode;
+				return ResultCode.Success == resultCode;
 			}
 
 			/// <summary>
@@ -390,7 +390,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 				updateTime = true;
 				boNextProc = false;
 				bool flag = true;
-				ResultCode resultCode = ResultCode.VPURES_UPLD_HDD_IS_FULL_OR_WRITE_ERROR;
+				ResultCode resultCode = ResultCode.FileUploadError;
 				bool flag2 = false;
 				bool flag3 = false;
 				bool flag4 = false;
@@ -418,9 +418,9 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 						// The command's return value is read as a ResultCode. "Not needed" and
 						// "not target" end with success, and any other failure throws.
 						resultCode = (ResultCode)feobj.VPUControl.ExtendCommand(4096, null);
-						if (ResultCode.VPURES_SUCCESS != resultCode)
+						if (ResultCode.Success != resultCode)
 						{
-							if (ResultCode.VPURES_UPLD_NOT_NEED_UPLD == resultCode)
+							if (ResultCode.NoTargetFile == resultCode)
 							{
 								LogForUpdateRecorder.OutputEventLog(1, BesOutputLog.StringFormat("<RES>BESRemoteUpdateBase.DirectConnectWithVPU.NotNeedUpload", new object[]
 								{
@@ -432,7 +432,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 								updateTime = false;
 								return true;
 							}
-							if (ResultCode.VPURES_UPLD_NOT_TARGET == resultCode)
+							if (ResultCode.NoVideoFile == resultCode)
 							{
 								LogForUpdateRecorder.OutputEventLog(0, BesOutputLog.StringFormat("<RES>BESRemoteUpdateBase.DirectConnectWithVPU.NoVideoFile", new object[]
 								{
@@ -459,9 +459,9 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 						// In manual mode the unit is put into upload mode first. An unavailable
 						// command is treated as a cancel.
 						resultCode = feobj.VPUControl.ChangeMode(InternalMode.UPLOADMODE);
-						if (ResultCode.VPURES_SUCCESS != resultCode)
+						if (ResultCode.Success != resultCode)
 						{
-							if (ResultCode.VPURES_NOT_AVAILABLE_COMMAND == resultCode)
+							if (ResultCode.NoSupport == resultCode)
 							{
 								LogForUpdateRecorder.OutputEventLog(0, BesOutputLog.StringFormat("<RES>BESRemoteUpdateBase.DirectConnectWithVPU.CancelDownloadVideoFile", new object[]
 								{
@@ -599,7 +599,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 									bool flag7 = false;
 									DateTime utcRecStart = DateTime.MinValue;
 									resultCode = getUploadParam(feobj, array2[i], ref array3, ref sizeList, out identification, out flag6, out flag7, out utcRecStart);
-									if (ResultCode.VPURES_UPLD_FOUND_SAME_ID == resultCode)
+									if (ResultCode.FoundDuplicatedIdEvents == resultCode)
 									{
 										LogForUpdateRecorder.OutputEventLog(0, BesOutputLog.StringFormat("<RES>BESRemoteUpdateBase.DirectConnectWithVPU.FoundDuplicatedIdentifier", new object[]
 										{
@@ -611,7 +611,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 									}
 									else
 									{
-										if (ResultCode.VPURES_SUCCESS != resultCode && ResultCode.VPURES_OFFLOAD_SKIP_PROC != resultCode)
+										if (ResultCode.Success != resultCode && ResultCode.FileUploadSkip_VCF41P != resultCode)
 										{
 											throw new Exception(resultCode.ToString());
 										}
@@ -696,7 +696,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 							}
 						}
 					}
-					resultCode = ResultCode.VPURES_SUCCESS;
+					resultCode = ResultCode.Success;
 					if (this.evstat.IsUploadCancel() || this.evstat.IsRidOpen())
 					{
 						LogForUpdateRecorder.OutputEventLog(0, BesOutputLog.StringFormat("<RES>BESRemoteUpdateBase.DirectConnectWithVPU.CancelDownloadVideoFile", new object[]
@@ -730,7 +730,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 					else if (flag3)
 					{
 						text = "201";
-						resultCode = ResultCode.VPURES_UPLD_HDD_IS_FULL_OR_WRITE_ERROR;
+						resultCode = ResultCode.FileUploadError;
 					}
 					else if (flag5)
 					{
@@ -755,7 +755,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 					else if (flag2)
 					{
 						text = null;
-						resultCode = ResultCode.VPURES_UPLD_HDD_IS_FULL_OR_WRITE_ERROR;
+						resultCode = ResultCode.FileUploadError;
 					}
 					else
 					{
@@ -766,7 +766,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 						}
 						else
 						{
-							resultCode = ResultCode.VPURES_UPLD_HDD_IS_FULL_OR_WRITE_ERROR;
+							resultCode = ResultCode.FileUploadError;
 						}
 					}
 				}
@@ -784,11 +784,11 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 					}), false);
 					// The catch sets its own status text from the last device result. It overrides
 					// any text chosen before the exception.
-					if (ResultCode.VPURES_UPLD_SAME_ID_ALREADY_EXIST == resultCode)
+					if (ResultCode.FoundDuplicatedIdEvents == resultCode)
 					{
 						text = "401";
 					}
-					else if (ResultCode.VPURES_UPLD_PHOTOGRAPHING == resultCode)
+					else if (ResultCode.FileUploadForRecording == resultCode)
 					{
 						text = "407";
 					}
@@ -796,9 +796,9 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 					{
 						text = "499";
 					}
-					if (ResultCode.VPURES_SUCCESS == resultCode)
+					if (ResultCode.Success == resultCode)
 					{
-						resultCode = ResultCode.VPURES_UPLD_HDD_IS_FULL_OR_WRITE_ERROR;
+						resultCode = ResultCode.FileUploadError;
 					}
 				}
 				finally
@@ -827,7 +827,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 						else if (InternalMode.UPLOADMODE == feobj.VPUControl.GetMode())
 						{
 							ResultCode resultCode2;
-							if (ResultCode.VPURES_SUCCESS != (resultCode2 = feobj.VPUControl.ChangeMode(InternalMode.VIEWMODE)))
+							if (ResultCode.Success != (resultCode2 = feobj.VPUControl.ChangeMode(InternalMode.VIEWMODE)))
 							{
 								LogForUpdateRecorder.OutputEventLog(0, BesOutputLog.StringFormat("<RES>BESRemoteUpdateBase.DirectConnectWithVPU.CannotChangeMode", new object[]
 								{
@@ -852,7 +852,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 					}
 					feobj.VPUControl.ExtendCommand(4100, null);
 				}
-				return ResultCode.VPURES_SUCCESS == resultCode;
+				return ResultCode.Success == resultCode;
 			}
 		}
 	}

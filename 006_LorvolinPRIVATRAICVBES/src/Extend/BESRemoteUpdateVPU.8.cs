@@ -34,7 +34,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 var chgumode = true;
                 // Starts as a failure code so that an exception thrown before any unit call
                 // succeeds still maps to stop code 499 and a false return.
-                retcode = ResultCode.FE_ERR_SOMETHING_HAPPEN;
+                retcode = ResultCode.Error;
                 var upRetErr = false;
                 var upBusyErr = false;
                 var upPartialErr = false;
@@ -66,18 +66,18 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                             return true;
                         }
                         retcode = (ResultCode)(feobj.VPUControl.ExtendCommand(VPUExtendCommandKind.AutoUploadModeVPUEvent, null));
-                        if (retcode != ResultCode.FE_SUCCESS)
+                        if (retcode != ResultCode.Success)
                         {
                             // Special access mode and an empty access log are expected states
                             // rather than failures, so they return success and leave updateTime
                             // false.
-                            if (ResultCode.FE_VPU_ACCESSMODE_SPECIAL == retcode)
+                            if (ResultCode.NoTargetFile == retcode)
                             {
                                 LogForUpdateRecorder.OutputEventLog(1, BesOutputLog.StringFormat("<RES>BESRemoteUpdateBase.DirectConnectWithVPU.NotNeedUpload", ((int)retcode).ToString(), ipaddress, macaddress, evstat.GetStatus()), true);
                                 updateTime = false;
                                 return true;
                             }
-                            if (ResultCode.FE_VPU_ACCESSLOG_NO_FILES == retcode)
+                            if (ResultCode.NoVideoFile == retcode)
                             {
                                 LogForUpdateRecorder.OutputEventLog(0, BesOutputLog.StringFormat("<RES>BESRemoteUpdateBase.DirectConnectWithVPU.NoVideoFile", ((int)retcode).ToString(), ipaddress, macaddress, evstat.GetStatus()), true);
                                 updateTime = false;
@@ -89,11 +89,11 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     else
                     {
                         retcode = feobj.VPUControl.ChangeMode(InternalMode.VPU_INTERNAL_MODE_MTP);
-                        if (retcode != ResultCode.FE_SUCCESS)
+                        if (retcode != ResultCode.Success)
                         {
                             // MTP not being taken is treated as a cancelled download and not as an
                             // error.
-                            if (ResultCode.FE_VPU_MTP_NOT_OCCUPIED == retcode)
+                            if (ResultCode.NoSupport == retcode)
                             {
                                 LogForUpdateRecorder.OutputEventLog(0, BesOutputLog.StringFormat("<RES>BESRemoteUpdateBase.DirectConnectWithVPU.CancelDownloadVideoFile", ipaddress, macaddress, evstat.GetStatus()), true);
                                 updateTime = false;
@@ -300,7 +300,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                             DateTime utcRecET = DateTime.MinValue;
 
                             retcode = this.getUploadParam(feobj, tmpFeFile, ref sendListAry, ref sizeListAry, out savePath, out isDivided, out isEmergency, out utcRecET);
-                            if (retcode == ResultCode.FE_VPU_DUPLICATE_IDENTIFIER)
+                            if (retcode == ResultCode.FoundDuplicatedIdEvents)
                             {
                                 // 識別子が重複
                                 LogForUpdateRecorder.OutputEventLog(0, BesOutputLog.StringFormat("<RES>BESRemoteUpdateBase.DirectConnectWithVPU.FoundDuplicatedIdentifier", (((sendListAry != null) && (sendListAry.Length > 0)) ? EventUtility.GetFolderEventID(sendListAry[0]) : savePath), ipaddress, macaddress), true);
@@ -308,7 +308,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                                 busyretry = -1;
                                 continue;
                             }
-                            else if (retcode != ResultCode.FE_SUCCESS && retcode != ResultCode.FE_VPU_ACCESSLOG_NO_STORAGE)
+                            else if (retcode != ResultCode.Success && retcode != ResultCode.FileUploadSkip_VCF41P)
                             {
                                 throw new Exception(retcode.ToString());
                             }
@@ -354,7 +354,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                                     if (!BesErrorUtl.IsSuccess(feobj.StartDownloadingFromVPU(sendListAry, savefoldername, false)))
                                     {
                                         upRetErr = true;
-                                        uploadInfo.SetResult(ResultCode.FE_ERR_SOMETHING_HAPPEN);
+                                        uploadInfo.SetResult(ResultCode.Error);
                                         StopContentsList();
                                     }
                                     else if (!WaitUploading(feobj, sendListAry, savePath, sizeListAry, savefoldername))
@@ -450,7 +450,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     // In this chain the first match wins. Cancel, streaming stop and finish keep
                     // FE_SUCCESS. A full disk, HTTP errors and the 499 fallback make the method
                     // return false.
-                    retcode = ResultCode.FE_SUCCESS;
+                    retcode = ResultCode.Success;
 
                     if (evstat.IsUploadCancel() || evstat.IsRidOpen())
                     {
@@ -472,7 +472,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     else if (upBusyErr)
                     {
                         stopCode = "201";
-                        retcode = ResultCode.FE_ERR_SOMETHING_HAPPEN;
+                        retcode = ResultCode.Error;
                     }
                     else if (upContinue)
                     {
@@ -496,12 +496,12 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     else if (upRetErr)
                     {
                         stopCode = null;
-                        retcode = ResultCode.FE_ERR_SOMETHING_HAPPEN;
+                        retcode = ResultCode.Error;
                     }
                     else
                     {
                         stopCode = "499";
-                        retcode = ResultCode.FE_ERR_SOMETHING_HAPPEN;
+                        retcode = ResultCode.Error;
                     }
                 }
                 catch (Exception ex)
@@ -510,11 +510,11 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 
                     // retcode still holds the last unit result here, so connection errors can be
                     // told apart from other failures.
-                    if (ResultCode.FE_VPU_CONNECTION_ERR == retcode)
+                    if (ResultCode.CannotConnectToVPU == retcode)
                     {
                         stopCode = "401";
                     }
-                    else if (ResultCode.FE_VPU_CONNECTION_TIMEOUT == retcode)
+                    else if (ResultCode.VPUTimeout == retcode)
                     {
                         stopCode = "407";
                     }
@@ -524,9 +524,9 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     }
 
                     // A failure raised after retcode was set to success must not return true.
-                    if (ResultCode.FE_SUCCESS == retcode)
+                    if (ResultCode.Success == retcode)
                     {
-                        retcode = ResultCode.FE_ERR_SOMETHING_HAPPEN;
+                        retcode = ResultCode.Error;
                     }
                 }
                 finally
@@ -554,7 +554,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                             {
                                 ResultCode retcode2;
                                 retcode2 = feobj.VPUControl.ChangeMode(InternalMode.VPU_INTERNAL_MODE_CULTURE);
-                                if (retcode2 != ResultCode.FE_SUCCESS)
+                                if (retcode2 != ResultCode.Success)
                                 {
                                     LogForUpdateRecorder.OutputEventLog(0, BesOutputLog.StringFormat("<RES>BESRemoteUpdateBase.DirectConnectWithVPU.CannotChangeMode", InternalMode.VPU_INTERNAL_MODE_CULTURE.ToString(), ((int)retcode2).ToString(), ipaddress, macaddress, evstat.GetStatus()), false);
                                 }
@@ -577,7 +577,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 
                 }
 
-                if (retcode != ResultCode.FE_SUCCESS)
+                if (retcode != ResultCode.Success)
                 {
                     return false;
                 }

@@ -227,7 +227,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 ResultCode code;
                 StreamFiles[] streamFiles;
                 // -1 is passed as the first argument of GetUrlList.
-                if ((code = feobj.VPUControl.GetFileOperationInterface().GetUrlList(-1, out streamFiles, SortType.date)) != ResultCode.SUCCESS)
+                if ((code = feobj.VPUControl.GetFileOperationInterface().GetUrlList(-1, out streamFiles, SortType.date)) != ResultCode.Success)
                 {
                     httpErr = true;
                     throw new Exception(BesOutputLog.StringFormat("<RES>BESRemoteUpdateBase.DirectConnectWithVPU.GetURLList", ((int)code).ToString(), ipaddress, macaddress, evstat.GetStatus()));
@@ -281,7 +281,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 
                 ResultCode code;
                 StreamFiles[] streamFiles;
-                if ((code = feobj.VPUControl.GetFileOperationInterface().GetUrlList(-1, out streamFiles, SortType.date)) != ResultCode.SUCCESS)
+                if ((code = feobj.VPUControl.GetFileOperationInterface().GetUrlList(-1, out streamFiles, SortType.date)) != ResultCode.Success)
                 {
                     httpErr = true;
                     throw new Exception(BesOutputLog.StringFormat("<RES>BESRemoteUpdateBase.DirectConnectWithVPU.GetURLList", ((int)code).ToString(), ipaddress, macaddress, evstat.GetStatus()));
@@ -385,7 +385,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 // truthFiles is passed on only when the result is SUCCESS or 20307; other codes
                 // return with uniqueId null.
                 ResultCode ret = getLastBookmark(files, feobj.VPUControl, ref sizelist, out truthFiles);
-                if (ResultCode.SUCCESS == ret
+                if (ResultCode.Success == ret
                     || (ResultCode)20307 == ret) //Bookmarkの読み出しでサイズ取得を失敗した場合、UniqIDを生成するように
                 {
                     UploadParam param = UploadParamCreator.Create(truthFiles, sizelist, feobj.VPUControl);
@@ -422,7 +422,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     // in getDummyId.
                     uniqID = this.getDummyId(feobj.VPUControl.GetVpuVersion(), files.StreamFile, sizelist[0]);
                 }
-                return ResultCode.SUCCESS;
+                return ResultCode.Success;
             }
 
             /// <summary>
@@ -454,7 +454,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 metaInfo.Mask = (int)MetaInfo.EnumMask.MD5KEY | (int)MetaInfo.EnumMask.OPTION;
                 ResultCode getMetaInfoCode;
 
-                if((getMetaInfoCode = feobj.VPUControl.GetFileOperationInterface().GetMetaInfo(files.StreamFile, ref metaInfo)) != ResultCode.SUCCESS)                {
+                if((getMetaInfoCode = feobj.VPUControl.GetFileOperationInterface().GetMetaInfo(files.StreamFile, ref metaInfo)) != ResultCode.Success)                {
                     //202110_モデル追加時は注意
                     LogForUpdateRecorder.OutputEventLog(EventType.ERROR, BesOutputLog.StringFormat("<RES>BESRemoteUpdateBase.DirectConnectWithVPU.CannotGetHashCode", Path.GetFileName(files.StreamFile), getMetaInfoCode.ToString(), ipaddress, macaddress, evstat.GetStatus()), false);
                     return false;
@@ -490,7 +490,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 ResultCode code;
                 for (int i = 0; i < filelist.Length; i++)
                 {
-                    if ((code = feobj.VPUControl.GetFileSize(filelist[i], out sizelist[i])) != ResultCode.SUCCESS)
+                    if ((code = feobj.VPUControl.GetFileSize(filelist[i], out sizelist[i])) != ResultCode.Success)
                     {
                         LogForUpdateRecorder.OutputEventLog(EventType.ERROR, BesOutputLog.StringFormat("<RES>BESRemoteUpdateBase.DirectConnectWithVPU.CannotGetFileSize", Path.GetFileName(filelist[i]), ((int)code).ToString(), ipaddress, macaddress, evstat.GetStatus()), false);
                         return false;
@@ -581,10 +581,10 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 // If DeleteFile throws before returning, the error log reports the initial
                 // FolderLockError code.
-                ResultCode retCode = ResultCode.FolderLockError;         //LockErrorで初期化
+                ResultCode retCode = ResultCode.LockFailed_Other;         //LockErrorで初期化
                 try
                 {
-                    if ((retCode = feobj.VPUControl.GetFileOperationInterface().DeleteFile(getDeleteUrl(files))) != ResultCode.SUCCESS)
+                    if ((retCode = feobj.VPUControl.GetFileOperationInterface().DeleteFile(getDeleteUrl(files))) != ResultCode.Success)
                         throw new Exception();                      //Error Detected
 
                     LogForUpdateRecorder.OutputEventLog(EventType.INFORMATION, BesOutputLog.StringFormat("<RES>BESRemoteUpdateBase.DirectConnectWithVPU.DeleteVideoFile", Path.GetFileName(files.BaseFile), ipaddress, macaddress, evstat.GetStatus()), true);
@@ -601,14 +601,14 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             /// <param name="files"></param>
             private ResultCode DeleteFilesInVPUforNonStream(FEObject feobj, UploadList files)
             {
-                ResultCode retCode = ResultCode.FolderLockError;         //LockErrorで初期化
+                ResultCode retCode = ResultCode.LockFailed_Other;         //LockErrorで初期化
                 try
                 {
                     string[] target = files.SendList;
                     retCode = feobj.VPUControl.GetFileOperationInterface().DeleteFile(target);
                     // VPUFileDataError counts as a completed delete and is returned to the caller
                     // along with SUCCESS.
-                    if ((retCode != ResultCode.SUCCESS) && (retCode != ResultCode.VPUFileDataError))
+                    if ((retCode != ResultCode.Success) && (retCode != ResultCode.FileError))
                         throw new Exception();                      //Error Detected
 
                     LogForUpdateRecorder.OutputEventLog(EventType.INFORMATION, BesOutputLog.StringFormat("<RES>BESRemoteUpdateBase.DirectConnectWithVPU.DeleteVideoFile", files.SendList[0], ipaddress, macaddress, evstat.GetStatus()), true);
@@ -657,7 +657,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     {
                         // IDLEモードへ変更する。
                         ResultCode code;
-                        if ((code = feobj.VPUControl.ChangeMode(InternalMode.IDLE)) != ResultCode.SUCCESS)
+                        if ((code = feobj.VPUControl.ChangeMode(InternalMode.IDLE)) != ResultCode.Success)
                         {
                             LogForUpdateRecorder.OutputEventLog(EventType.ERROR, BesOutputLog.StringFormat("<RES>BESRemoteUpdateBase.DirectConnectWithVPU.CannotChangeMode", InternalMode.IDLE.ToString(), ((int)code).ToString(), ipaddress, macaddress, evstat.GetStatus()), false);
                             // The throw is caught below and becomes false; it is logged first so

@@ -389,7 +389,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 				// NonUpdatedPack and SameSendFile are normal outcomes. Any other failure sets
 				// forceStop, so the unit's next result-only reply ends the phase.
 				if ((ULErrorID.NonUpdatedPack != result) && (ULErrorID.SameSendFile != result)) { data.forceStop = true; }
-				SendData(UploadUpdateID.ContentsListSet, new UploadPackOfContentsList(result), false);
+				SendData(UploadUpdateID.ContentsList, new UploadPackOfContentsList(result), false);
 			}
 		}
 
@@ -450,12 +450,12 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 				string file = DBContentsManager.RemoveUploadingExtention(data.GetFile());
 				// The request sends the name without the uploading extension, together with the
 				// resume offset and the expected size.
-				SendData(UploadUpdateID.ContentsListSet, new UploadPackOfContentsList(file, data.pos, data.GetSize()), false);
+				SendData(UploadUpdateID.ContentsList, new UploadPackOfContentsList(file, data.pos, data.GetSize()), false);
 			}
 			else
 			{
 				//ファイル要求エラー通知
-				SendData(UploadUpdateID.ContentsListSet, new UploadPackOfContentsList(result), false);
+				SendData(UploadUpdateID.ContentsList, new UploadPackOfContentsList(result), false);
 			}
 		}
 
@@ -489,7 +489,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 			{
 				//エラー通知
 				if (ULErrorUtl.IsSuccess(result)) { result = err; }
-				SendData(UploadUpdateID.ContentsListSet, new UploadPackOfContentsList(result), false);
+				SendData(UploadUpdateID.ContentsList, new UploadPackOfContentsList(result), false);
 				return false;
 			}
 		}
@@ -503,7 +503,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 
 			result = data.CompleteProc(new UploadUpdateArgsOfContentsListForServer());
 
-			SendData(UploadUpdateID.ContentsListSet, new UploadPackOfContentsList(result), false);
+			SendData(UploadUpdateID.ContentsList, new UploadPackOfContentsList(result), false);
 		}
 		#endregion
 
@@ -568,7 +568,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 			{
 				if (ULErrorID.NonUpdatedPack != result) { data.forceStop = true; }
 
-				SendData(UploadUpdateID.LogListSet, new UploadPackOfLogList(result), false);
+				SendData(UploadUpdateID.LogList, new UploadPackOfLogList(result), false);
 			}
 		}
 
@@ -620,12 +620,12 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 			if (ULErrorUtl.IsSuccess(result))
 			{
 				//ファイル要求コマンド送信
-				SendData(UploadUpdateID.LogListSet, new UploadPackOfLogList(data.GetFile()), false);
+				SendData(UploadUpdateID.LogList, new UploadPackOfLogList(data.GetFile()), false);
 			}
 			else
 			{
 				//ファイル要求エラー通知
-				SendData(UploadUpdateID.LogListSet, new UploadPackOfLogList(result), false);
+				SendData(UploadUpdateID.LogList, new UploadPackOfLogList(result), false);
 			}
 		}
 
@@ -660,7 +660,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 			{
 				//エラー通知
 				if (ULErrorUtl.IsSuccess(result)) { result = err; }
-				SendData(UploadUpdateID.LogListSet, new UploadPackOfLogList(result), false);
+				SendData(UploadUpdateID.LogList, new UploadPackOfLogList(result), false);
 				return false;
 			}
 		}
@@ -674,7 +674,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 
 			result = data.CompleteProc(new UploadUpdateArgsOfLogListForServer());
 
-			SendData(UploadUpdateID.LogListSet, new UploadPackOfLogList(result), false);
+			SendData(UploadUpdateID.LogList, new UploadPackOfLogList(result), false);
 		}
 		#endregion
 
@@ -711,7 +711,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 			else
 			{
 				if (ULErrorID.NonUpdatedPack != result) { data.forceStop = true; }
-				SendData(UploadUpdateID.TrashListSet, new UploadPackOfTrashList(result), false);
+				SendData(UploadUpdateID.TrashList, new UploadPackOfTrashList(result), false);
 			}
 		}
 
@@ -763,12 +763,12 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 			if (ULErrorUtl.IsSuccess(result))
 			{
 				//ファイル要求コマンド送信
-				SendData(UploadUpdateID.TrashListSet, new UploadPackOfTrashList(data.GetFile()), false);
+				SendData(UploadUpdateID.TrashList, new UploadPackOfTrashList(data.GetFile()), false);
 			}
 			else
 			{
 				//ファイル要求エラー通知
-				SendData(UploadUpdateID.TrashListSet, new UploadPackOfTrashList(result), false);
+				SendData(UploadUpdateID.TrashList, new UploadPackOfTrashList(result), false);
 			}
 		}
 
@@ -801,7 +801,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 			{
 				//エラー通知
 				if (ULErrorUtl.IsSuccess(result)) { result = err; }
-				SendData(UploadUpdateID.TrashListSet, new UploadPackOfTrashList(result), false);
+				SendData(UploadUpdateID.TrashList, new UploadPackOfTrashList(result), false);
 				return false;
 			}
 		}
@@ -815,7 +815,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 
 			result = data.CompleteProc(new UploadUpdateArgsOfTrashListForServer());
 
-			SendData(UploadUpdateID.TrashListSet, new UploadPackOfTrashList(result), false);
+			SendData(UploadUpdateID.TrashList, new UploadPackOfTrashList(result), false);
 		}
 
 		/// <summary>
@@ -1164,7 +1164,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 			{
 				// Without a pack, this asks the unit for its process info and stays in this phase
 				// until the reply comes.
-				SendData(UploadUpdateID.PhaseExeProcSet, new UploadPackOfExeProcess(), false);
+				SendData(UploadUpdateID.ExeProc, new UploadPackOfExeProcess(), false);
 				return ret;
 			}
 			else
@@ -1189,7 +1189,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 
 			if (null == obj)
 			{
-				SendData(UploadUpdateID.PhaseFieldNameSet, new UploadPackOfFieldName(), false);
+				SendData(UploadUpdateID.FieldName, new UploadPackOfFieldName(), false);
 			}
 			else if (obj.IsUpdate())
 			{
@@ -1218,7 +1218,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 
 			if (null == obj)
 			{
-				SendData(UploadUpdateID.PhaseVPUFirmware, new UploadPackOfVPUFirmware(), false);
+				SendData(UploadUpdateID.VPUFirmware, new UploadPackOfVPUFirmware(), false);
 			}
 			else if (obj.IsUpdate())
 			{
@@ -1243,7 +1243,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 
 			if (null == obj)
 			{
-				SendData(UploadUpdateID.PhaseCameraFw, new UploadPackOfCameraFirmware(), false);
+				SendData(UploadUpdateID.CameraFw, new UploadPackOfCameraFirmware(), false);
 			}
 			else if (obj.IsUpdate() && IsUpdateForCam(obj))
 			{
@@ -1272,7 +1272,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 
 			if (null == obj)
 			{
-				SendData(UploadUpdateID.PhaseVPUConfig, new UploadPackOfVPUConfig(), false);
+				SendData(UploadUpdateID.VPUConfig, new UploadPackOfVPUConfig(), false);
 			}
 			else if (obj.IsUpdate())
 			{
@@ -1297,7 +1297,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 
 			if (null == obj)
 			{
-				SendData(UploadUpdateID.PhaseFEApp, new UploadPackOfFEApp(), false);
+				SendData(UploadUpdateID.FEApp, new UploadPackOfFEApp(), false);
 			}
 			else if (obj.IsUpdate())
 			{
@@ -1346,7 +1346,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 				else
 				{
 					//ログ送信(結果通知のみなので省略)
-					SendData(UploadUpdateID.LogListSet, new UploadPackOfLogList(), false);
+					SendData(UploadUpdateID.LogList, new UploadPackOfLogList(), false);
 				}
 			}
 			else if ((null != obj.FileList) && (0 < obj.FileList.Length))
@@ -1375,7 +1375,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 
 			if (null == obj)
 			{
-				SendData(UploadUpdateID.PhaseUserList, new UploadPackOfUserList(), false);
+				SendData(UploadUpdateID.UserList, new UploadPackOfUserList(), false);
 			}
 			else if (obj.IsUpdate())
 			{
@@ -1399,7 +1399,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 
 			if (null == obj)
 			{
-				SendData(UploadUpdateID.PhaseUserPermissionList, new UploadPackOfUserPermissionList(), false);
+				SendData(UploadUpdateID.UserPermissionList, new UploadPackOfUserPermissionList(), false);
 			}
 			else if (obj.IsUpdate())
 			{
@@ -1446,7 +1446,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 				else
 				{
 					//Contentsリスト送信(結果通知のみなので省略)
-					SendData(UploadUpdateID.ContentsListSet, new UploadPackOfContentsList(), false);
+					SendData(UploadUpdateID.ContentsList, new UploadPackOfContentsList(), false);
 				}
 			}
 			else if ((null != obj.FileList) && (0 < obj.FileList.Length))
@@ -1506,7 +1506,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 				else
 				{
 					//ゴミ箱送信(結果通知のみなので省略)
-					SendData(UploadUpdateID.TrashListSet, new UploadPackOfTrashList(), false);
+					SendData(UploadUpdateID.TrashList, new UploadPackOfTrashList(), false);
 				}
 			}
 			else if ((null != obj.FileList) && (0 < obj.FileList.Length))
@@ -1587,36 +1587,36 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 			ULErrorID ret = data.RequestVersionUpModule(args, out file, out tmpdir);
 
 			//送信結果確認
-			UploadUpdateID id = UploadUpdateID.Unknown;
+			UploadUpdateID id = UploadUpdateID.Nothing;
 			object obj = null;
-			if (UploadUpdateNotify.VPUFirmware == args.Notify)
+			if (UploadUpdateNotify.RequestOfVPUFirmware == args.Notify)
 			{
-				id = UploadUpdateID.PhaseVPUFirmware;
+				id = UploadUpdateID.VPUFirmware;
 				obj = new UploadPackOfVPUFirmware(ret, file);
 			}
-			else if (UploadUpdateNotify.VPUSetting == args.Notify)
+			else if (UploadUpdateNotify.RequestOfVPUConfig == args.Notify)
 			{
-				id = UploadUpdateID.PhaseVPUConfig;
+				id = UploadUpdateID.VPUConfig;
 				obj = new UploadPackOfVPUConfig(ret, file);
 			}
-			else if (UploadUpdateNotify.FrontEndApplication == args.Notify)
+			else if (UploadUpdateNotify.RequestOfFEApp == args.Notify)
 			{
-				id = UploadUpdateID.PhaseFEApp;
+				id = UploadUpdateID.FEApp;
 				obj = new UploadPackOfFEApp(ret, file);
 			}
-			else if (UploadUpdateNotify.UserList == args.Notify)
+			else if (UploadUpdateNotify.RequestOfUserList == args.Notify)
 			{
-				id = UploadUpdateID.PhaseUserList;
+				id = UploadUpdateID.UserList;
 				obj = new UploadPackOfUserList(ret, file);
 			}
-			else if (UploadUpdateNotify.FirmwareVersion == args.Notify)
+			else if (UploadUpdateNotify.RequestOfFieldName == args.Notify)
 			{
-				id = UploadUpdateID.PhaseFieldNameSet;
+				id = UploadUpdateID.FieldName;
 				obj = new UploadPackOfFieldName(ret, file);
 			}
-			else if (UploadUpdateNotify.UserPermissionList == args.Notify)
+			else if (UploadUpdateNotify.RequestOfUserPermissionList == args.Notify)
 			{
-				id = UploadUpdateID.PhaseUserPermissionList;
+				id = UploadUpdateID.UserPermissionList;
 				obj = new UploadPackOfUserPermissionList(ret, file);
 			}
 			else
@@ -1660,11 +1660,11 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 			ULErrorID ret = this.CompressCameraFirm(ref args, out tmpdir);
 
 			//送信結果確認
-			UploadUpdateID id = UploadUpdateID.Unknown;
+			UploadUpdateID id = UploadUpdateID.Nothing;
 			object obj = null;
-			if (UploadUpdateNotify.CameraFirmware == args.Notify)
+			if (UploadUpdateNotify.RequestOfCameraFirmware == args.Notify)
 			{
-				id = UploadUpdateID.PhaseCameraFw;
+				id = UploadUpdateID.CameraFw;
 				// file stays null, so the pack has no file name; the compressed package goes as
 				// the attached file tmpdir.
 				obj = new UploadPackOfCameraFirmware(ret, file);

@@ -84,7 +84,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend {
 
             this.UpHandler = handler;
             this.progress = new UploadUpdateProgress(this.setInfo);
-            this.lastID = UploadUpdateID.ERROR;
+            this.lastID = UploadUpdateID.Nothing;
 
             try {
                 if(!NTErrorUtl.IsSuccess(bc.StartReceive(port, this.udpReceiveDataHanderWrapper))) {
@@ -116,7 +116,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend {
 
             this.UpHandler = handler;
             this.progress = new UploadUpdateProgress(this.setInfo);
-            this.lastID = UploadUpdateID.ERROR;
+            this.lastID = UploadUpdateID.Nothing;
 
             FileUploadUpdateArgs e = null;
             if(this.com == null) {
@@ -127,7 +127,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend {
                         throw new System.Exception("Connect error");
                     }
 
-                    e = new FileUploadUpdateArgs(UploadUpdateNotify.SEND_VERSION);
+                    e = new FileUploadUpdateArgs(UploadUpdateNotify.StartForClient);
                     UpHandler(this, ref e);
                 } catch(System.Exception ex) {
                     Stop();
@@ -198,7 +198,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend {
                         this.bc = null;
                     }
 
-                    args = new FileUploadUpdateArgs(UploadUpdateNotify.SEND_VERSION);
+                    args = new FileUploadUpdateArgs(UploadUpdateNotify.StartForClient);
                     UpHandler(this, ref args);
                 } catch(System.Exception ex) {
                     Stop();
@@ -272,12 +272,12 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend {
                         }
                         
                         FileUploadUpdateArgs args = null;
-                        if((int)UploadUpdateID.fulSndVpu == e.DataPack.PackID) {
+                        if((int)UploadUpdateID.FieldName == e.DataPack.PackID) {
                             SetProgressInfo((UploadUpdateID)e.DataPack.PackID, 1);
-                        } else if((int)UploadUpdateID.fulSndFieldName == e.DataPack.PackID) {
+                        } else if((int)UploadUpdateID.ExeProc == e.DataPack.PackID) {
                             SetProgressInfo((UploadUpdateID)e.DataPack.PackID, 1);
-                            SendData(UploadUpdateID.fulSndFieldName, new UploadPackOfExeProcess(this.setInfo), false);
-                        } else if((int)UploadUpdateID.fulVpu == e.DataPack.PackID) {         
+                            SendData(UploadUpdateID.ExeProc, new UploadPackOfExeProcess(this.setInfo), false);
+                        } else if((int)UploadUpdateID.VPUFirmware == e.DataPack.PackID) {         
                             // 前回のプロセスでエラーが発生した場合
                             UploadPackOfVPUFirmware obj = (UploadPackOfVPUFirmware)e.DataPack.DataObject;
                             if(obj.IsSendResult()) {
@@ -285,7 +285,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend {
                                 this.UpHandler(this, ref args);
 
                                 // 通信処理の終了
-                                SendData(UploadUpdateID.fulVpu, new UploadPackOfVPUFirmware(), false);
+                                SendData(UploadUpdateID.VPUFirmware, new UploadPackOfVPUFirmware(), false);
                             } else {
                                 SetProgressInfo((UploadUpdateID)e.DataPack.PackID, 1);
                                 args = new UploadUpdateArgsOfVPUFirmwareForClient();
@@ -293,9 +293,9 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend {
 
                                 this.com.TempPath = Path.GetDirectoryName(((UploadUpdateArgsOfVPUFirmwareForClient)args).DownloadFileName);
                                 this.dwnFile = ((UploadUpdateArgsOfVPUFirmwareForClient)args).DownloadFileName;
-                                SendData(UploadUpdateID.fulVpu, new UploadPackOfVPUFirmware((UploadUpdateArgsOfVPUFirmwareForClient)args), false);
+                                SendData(UploadUpdateID.VPUFirmware, new UploadPackOfVPUFirmware((UploadUpdateArgsOfVPUFirmwareForClient)args), false);
                             }
-                        } else if((int)UploadUpdateID.fulVpuConfig == e.DataPack.PackID) {
+                        } else if((int)UploadUpdateID.VPUConfig == e.DataPack.PackID) {
                             // 前回のプロセスでエラーが発生した場合
                             UploadPackOfVPUConfig obj = (UploadPackOfVPUConfig)e.DataPack.DataObject;
                             if(obj.IsSendResult()) {
@@ -303,7 +303,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend {
                                 this.UpHandler(this, ref args);
 
                                 // 通信処理の終了
-                                SendData(UploadUpdateID.fulVpuConfig, new UploadPackOfVPUConfig(), false);
+                                SendData(UploadUpdateID.VPUConfig, new UploadPackOfVPUConfig(), false);
                             } else {
                                 SetProgressInfo((UploadUpdateID)e.DataPack.PackID, 1);
                                 args = new UploadUpdateArgsOfVPUConfigForClient();
@@ -311,9 +311,9 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend {
 
                                 this.com.TempPath = Path.GetDirectoryName(((UploadUpdateArgsOfVPUConfigForClient)args).DownloadFileName);
                                 this.dwnFile = ((UploadUpdateArgsOfVPUConfigForClient)args).DownloadFileName;
-                                SendData(UploadUpdateID.fulVpuConfig, new UploadPackOfVPUConfig((UploadUpdateArgsOfVPUConfigForClient)args), false);
+                                SendData(UploadUpdateID.VPUConfig, new UploadPackOfVPUConfig((UploadUpdateArgsOfVPUConfigForClient)args), false);
                             }
-                        } else if((int)UploadUpdateID.fulFE == e.DataPack.PackID) {
+                        } else if((int)UploadUpdateID.FEApp == e.DataPack.PackID) {
                             // 前回のプロセスでエラーが発生した場合
                             UploadPackOfFEApp obj = (UploadPackOfFEApp)e.DataPack.DataObject;
                             if(obj.IsSendResult()) {
@@ -321,7 +321,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend {
                                 this.UpHandler(this, ref args);
 
                                 // 通信処理の終了
-                                SendData(UploadUpdateID.fulFE, new UploadPackOfFEApp(), false);
+                                SendData(UploadUpdateID.FEApp, new UploadPackOfFEApp(), false);
                             } else {
                                 SetProgressInfo((UploadUpdateID)e.DataPack.PackID, 1);
                                 args = new UploadUpdateArgsOfFEAppForClient();
@@ -329,14 +329,14 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend {
 
                                 this.com.TempPath = Path.GetDirectoryName(((UploadUpdateArgsOfFEAppForClient)args).DownloadFileName);
                                 this.dwnFile = ((UploadUpdateArgsOfFEAppForClient)args).DownloadFileName;
-                                SendData(UploadUpdateID.fulFE, new UploadPackOfFEApp((UploadUpdateArgsOfFEAppForClient)args), false);
+                                SendData(UploadUpdateID.FEApp, new UploadPackOfFEApp((UploadUpdateArgsOfFEAppForClient)args), false);
                             }
-                        } else if((int)UploadUpdateID.fulLog == e.DataPack.PackID) {
+                        } else if((int)UploadUpdateID.LogList == e.DataPack.PackID) {
                             UploadPackOfLogList obj = (UploadPackOfLogList)e.DataPack.DataObject;
                             if(obj.IsReqList()) {
                                 args = new UploadUpdateArgsOfLogListForClient();
                                 this.UpHandler(this, ref args);
-                                SendData(UploadUpdateID.fulLog, new UploadPackOfLogList((UploadUpdateArgsOfLogListForClient)args), false);
+                                SendData(UploadUpdateID.LogList, new UploadPackOfLogList((UploadUpdateArgsOfLogListForClient)args), false);
 
                                 SetProgressInfo((UploadUpdateID)e.DataPack.PackID, ((UploadUpdateArgsOfLogListForClient)args).FileListNum);
                             } else if(obj.IsReqFile()) {
@@ -345,11 +345,11 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend {
                             } else if(obj.IsSendResult()) {
                                 args = new UploadUpdateResult(obj.Result);
                                 this.UpHandler(this, ref args);
-                                SendData(UploadUpdateID.fulLog, new UploadPackOfLogList(ULErrorID.LOG_EXIT), false);
+                                SendData(UploadUpdateID.LogList, new UploadPackOfLogList(ULErrorID.LOG_EXIT), false);
                             } else {
                                 throw new System.Exception("Err data");
                             }
-                        } else if((int)UploadUpdateID.fulUserList == e.DataPack.PackID) {
+                        } else if((int)UploadUpdateID.UserList == e.DataPack.PackID) {
                             // 前回のプロセスでエラーが発生した場合
                             UploadPackOfUserList obj = (UploadPackOfUserList)e.DataPack.DataObject;
                             if(obj.IsSendResult()) {
@@ -357,7 +357,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend {
                                 this.UpHandler(this, ref args);
 
                                 // 通信処理の終了
-                                SendData(UploadUpdateID.fulUserList, new UploadPackOfUserList(), false);
+                                SendData(UploadUpdateID.UserList, new UploadPackOfUserList(), false);
                             } else {
                                 SetProgressInfo((UploadUpdateID)e.DataPack.PackID, 1);
                                 args = new UploadUpdateArgsOfUserListForClient();
@@ -365,12 +365,12 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend {
 
                                 this.com.TempPath = Path.GetDirectoryName(((UploadUpdateArgsOfUserListForClient)args).DownloadFileName);
                                 this.dwnFile = ((UploadUpdateArgsOfUserListForClient)args).DownloadFileName;
-                                SendData(UploadUpdateID.fulUserList, new UploadPackOfUserList((UploadUpdateArgsOfUserListForClient)args), false);
+                                SendData(UploadUpdateID.UserList, new UploadPackOfUserList((UploadUpdateArgsOfUserListForClient)args), false);
                             }
-                        } else if((int)UploadUpdateID.fulFile == e.DataPack.PackID) {
+                        } else if((int)UploadUpdateID.ContentsList == e.DataPack.PackID) {
                             UploadPackOfContentsList data = (UploadPackOfContentsList)e.DataPack.DataObject;
                             if(data.IsReqList()) {
-                                if(this.lastID != UploadUpdateID.fulFile) {
+                                if(this.lastID != UploadUpdateID.ContentsList) {
                                     args = new UploadUpdateArgsOfContentsListTotal();
                                     this.UpHandler(this, ref args);
 
@@ -384,11 +384,11 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend {
                                     this.UpHandler(this, ref args);
                                     this.SendHandler = ((UploadUpdateArgsOfContentsListForClient)args).SendHandler;
                                 }
-                                SendData(UploadUpdateID.fulFile, new UploadPackOfContentsList((UploadUpdateArgsOfContentsListForClient)args), false);
+                                SendData(UploadUpdateID.ContentsList, new UploadPackOfContentsList((UploadUpdateArgsOfContentsListForClient)args), false);
 
                                 --this.repeatNum;
                                 if(0 <= repeatNum) {
-                                    SetProgressInfo(UploadUpdateID.ERROR, ((UploadUpdateArgsOfContentsListForClient)args).FileListNum);
+                                    SetProgressInfo(UploadUpdateID.Nothing, ((UploadUpdateArgsOfContentsListForClient)args).FileListNum);
                                 }
                             } else if(data.IsReqFile()) {
                                 NextProgressInfo();
@@ -400,16 +400,16 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend {
                             } else if(data.IsSendResult()) {
                                 args = new UploadUpdateResult(data.ResultIntegrityCheck);
                                 this.UpHandler(this, ref args);
-                                SendData(UploadUpdateID.fulFile, new UploadPackOfContentsList(ULErrorID.CONTENTS_EXIT), false);
+                                SendData(UploadUpdateID.ContentsList, new UploadPackOfContentsList(ULErrorID.CONTENTS_EXIT), false);
                             } else {
                                 throw new System.Exception("Err data");
                             }
-                        } else if((int)UploadUpdateID.fulTrashList == e.DataPack.PackID) {
+                        } else if((int)UploadUpdateID.TrashList == e.DataPack.PackID) {
                             UploadPackOfTrashList data = (UploadPackOfTrashList)e.DataPack.DataObject;
                             if(data.IsReqList()) {
                                 args = new UploadUpdateArgsOfTrashListForClient();
                                 this.UpHandler(this, ref args);
-                                SendData(UploadUpdateID.fulTrashList, new UploadPackOfTrashList((UploadUpdateArgsOfTrashListForClient)args), false);
+                                SendData(UploadUpdateID.TrashList, new UploadPackOfTrashList((UploadUpdateArgsOfTrashListForClient)args), false);
 
                                 SetProgressInfo((UploadUpdateID)e.DataPack.PackID, ((UploadUpdateArgsOfTrashListForClient)args).FileListNum);
                             } else if(data.IsReqFile()) {
@@ -418,7 +418,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend {
                             } else if(data.IsSendResult()) {
                                 args = new UploadUpdateResult(data.Result);
                                 this.UpHandler(this, ref args);
-                                SendData(UploadUpdateID.fulTrashList, new UploadPackOfTrashList(ULErrorID.CONTENTS_TL_EXIT), false);
+                                SendData(UploadUpdateID.TrashList, new UploadPackOfTrashList(ULErrorID.CONTENTS_TL_EXIT), false);
                             } else {
                                 throw new System.Exception("Err data");
                             }
@@ -527,7 +527,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend {
                 throw new System.Exception("Err Offset");
             }
 
-            SendDataPack spack = new SendDataPack(1, (int)UploadUpdateID.fulDown, file, 0/*obj*/, offset);
+            SendDataPack spack = new SendDataPack(1, (int)UploadUpdateID.ContentsList, file, 0/*obj*/, offset);
             this.com.SendData(ref spack, true, null);
        }
 
@@ -550,7 +550,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend {
                 }
 
                 com.ClearPrg();
-                if(id == UploadUpdateID.ERROR) {
+                if(id == UploadUpdateID.Nothing) {
                     progress.SetDetailProc(num);
                 } else {
                     progress.Next(id, this.lastID, num);

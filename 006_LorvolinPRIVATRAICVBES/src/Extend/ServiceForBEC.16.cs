@@ -73,7 +73,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 
             //av3eventのときはキャッシュ登録機構がorgファイルの有無しか見ないため、ここではチェックしない
             if (!ContentsKindExtension.IsAv3EventContents(detail.entity.kind) && streamFileList.Count == 0) {
-                BesOutputLog.OutputBECEventLog(BesOutputLog.StringList(BesOutputLog.StringFormat("<RES>BESExtendServerClass.ForBEC.CannotFindFileForProcess", detail.entityID, ProcID.VideoVerify, err.errID), err.err));
+                BesOutputLog.OutputBECEventLog(BesOutputLog.StringList(BesOutputLog.StringFormat("<RES>BESExtendServerClass.ForBEC.CannotFindFileForProcess", detail.entityID, ProcID.VideoVerify, err.errID), err.err), false);
                 err.errID = DBErrorID.NotFindFile;
                 return BesErrorID.ErrorNotFindFile;
             }
@@ -94,7 +94,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     verifyList.Add(com.RemotePoint, checker);
                 } catch {
                     //destination line down
-                    BesOutputLog.OutputBECEventLog(BesOutputLog.StringFormat("<RES>BESExtendServerClass.Basic.LineDown", streamFileList[0], ProcID.VideoVerify));
+                    BesOutputLog.OutputBECEventLog(BesOutputLog.StringFormat("<RES>BESExtendServerClass.Basic.LineDown", streamFileList[0], ProcID.VideoVerify), false);
                     return BesErrorID.ErrorSuccessCancel;
                 }
             }
@@ -260,7 +260,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     }
                 } catch {
                     //destination line down
-                    BesOutputLog.OutputBECEventLog(BesOutputLog.StringFormat("<RES>BESExtendServerClass.Basic.LineDown", streamFileList[0], ProcID.VideoVerify));
+                    BesOutputLog.OutputBECEventLog(BesOutputLog.StringFormat("<RES>BESExtendServerClass.Basic.LineDown", streamFileList[0], ProcID.VideoVerify), false);
                     return BesErrorID.ErrorSuccessCancel;
                 }
                 throw e;
@@ -362,7 +362,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
         private static bool checkVerifyDrive(ContentsDriveDetail drive, List<string> streamFileList, List<string> metaFileList, string bookmarkFile, IPAddress becAddress, int entityID, int driveIndex, bool azureDownloaded, IBESClient besClient = null)
         {
             if (false == BesErrorUtl.IsSuccess(BesUtil.FWrapLoginDrive(new WrapperParam(drive), drive.fullPath, drive.account, drive.password, true, false))) {
-                BesOutputLog.OutputBECEventLog(BesOutputLog.StringFormat("<RES>BESExtendServerClass.Basic.NoFilePath", drive.fullPath, ProcID.VideoVerify));
+                BesOutputLog.OutputBECEventLog(BesOutputLog.StringFormat("<RES>BESExtendServerClass.Basic.NoFilePath", drive.fullPath, ProcID.VideoVerify), false);
                 return false;
             }
 
@@ -370,21 +370,21 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             foreach (string fileName in streamFileList) {
                 path = Path.Combine(drive.fullPath, fileName);
                 if (false == BesUtil.MSAz_FileExists(new WrapperParam(drive), path)) {
-                    BesOutputLog.OutputBECEventLog(BesOutputLog.StringFormat("<RES>BESExtendServerClass.Basic.NoFilePath", path, ProcID.VideoVerify));
+                    BesOutputLog.OutputBECEventLog(BesOutputLog.StringFormat("<RES>BESExtendServerClass.Basic.NoFilePath", path, ProcID.VideoVerify), false);
                     return false;
                 }
             }
             foreach (string fileName in metaFileList) {
                 path = Path.Combine(drive.fullPath, fileName);
                 if (false == BesUtil.MSAz_FileExists(new WrapperParam(drive), path)) {
-                    BesOutputLog.OutputBECEventLog(BesOutputLog.StringFormat("<RES>BESExtendServerClass.Basic.NoFilePath", path, ProcID.VideoVerify));
+                    BesOutputLog.OutputBECEventLog(BesOutputLog.StringFormat("<RES>BESExtendServerClass.Basic.NoFilePath", path, ProcID.VideoVerify), false);
                     return false;
                 }
             }
             if(false == string.IsNullOrEmpty(bookmarkFile)) {
                 path = Path.Combine(drive.fullPath, bookmarkFile);
                 if(false == BesUtil.MSAz_FileExists(new WrapperParam(drive), path)) {
-                    BesOutputLog.OutputBECEventLog(BesOutputLog.StringFormat("<RES>BESExtendServerClass.Basic.NoFilePath", path, ProcID.VideoVerify));
+                    BesOutputLog.OutputBECEventLog(BesOutputLog.StringFormat("<RES>BESExtendServerClass.Basic.NoFilePath", path, ProcID.VideoVerify), false);
                     return false;
                 }
             }
@@ -414,7 +414,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     try {
                         System.IO.Directory.CreateDirectory(localPath);
                     } catch (Exception) {
-                        BesOutputLog.OutputHTTPEventLog(string.Format("Failed to create the temporary folder. path = {0}", localPath));
+                        BesOutputLog.OutputHTTPEventLog(string.Format("Failed to create the temporary folder. path = {0}", localPath), false);
                         return false;
                     }
                 }
@@ -498,7 +498,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     try {
                         System.IO.Directory.CreateDirectory(lockalPath);
                     } catch (Exception) {
-                        BesOutputLog.OutputHTTPEventLog(string.Format("Failed to create the temporary folder. path = {0}", lockalPath));
+                        BesOutputLog.OutputHTTPEventLog(string.Format("Failed to create the temporary folder. path = {0}", lockalPath), false);
                         return false;
                     }
                 }

@@ -27,7 +27,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
         /// Tells the client how far (percent) the request has got (InnerTaskSrvPrg: the client keeps
         /// waiting for the answer). With onlyChanged the same value is not sent twice in a row.
         /// </summary>
-        protected void SendProgress(ITcpCom com, int progress, bool onlyChanged)
+        protected void SendProgress(ITcpCom com, int progress, bool onlyChanged = false)
         {
             if (com == null)
             {

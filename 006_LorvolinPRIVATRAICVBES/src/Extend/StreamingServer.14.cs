@@ -1008,7 +1008,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                                 string[] sptmp = response[0].Split(',');
 
                                 FESDK.IROption irOpt = FESDK.IROption.Auto;
-                                if (false == Utility.VPUStringToEnum(sptmp[1], ref irOpt)) throw new Exception("Cannot convert from vpu string to enumerate define.");
+                                if (false == FESDK.Utility.VPUStringToEnum(sptmp[1], ref irOpt)) throw new Exception("Cannot convert from vpu string to enumerate define.");
 
                                 StreamingNotify.ParamIR pIR = new StreamingNotify.ParamIR();
                                 pIR.option = VPUCommand.ConvertFEData(irOpt);
@@ -1093,7 +1093,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                                 string[] sptmp = response[0].Split(',');
 
                                 FESDK.SpeedUnit unit = FESDK.SpeedUnit.MPH;
-                                if (false == Utility.VPUStringToEnum(sptmp[1], ref unit)) throw new Exception("Cannot convert from vpu string to enumerate define.");
+                                if (false == FESDK.Utility.VPUStringToEnum(sptmp[1], ref unit)) throw new Exception("Cannot convert from vpu string to enumerate define.");
 
                                 StreamingNotify.ParamSpeedUnit SU = new StreamingNotify.ParamSpeedUnit();
                                 SU.unit = VPUCommand.ConvertFEData(unit);
@@ -1170,7 +1170,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                                 sptmp = sptmp[2].Split(',');
 
                                 FESDK.ConnectState state = FESDK.ConnectState.NotUse;
-                                if (false == Utility.VPUStringToEnum(sptmp[1], ref state)) throw new Exception("Cannot convert from vpu string to enumerate define.");
+                                if (false == FESDK.Utility.VPUStringToEnum(sptmp[1], ref state)) throw new Exception("Cannot convert from vpu string to enumerate define.");
 
                                 StreamingNotify.ParamGPSConfig pGPSConfig = new StreamingNotify.ParamGPSConfig();
                                 pGPSConfig.enable = VPUCommand.ConvertFEData(state);
@@ -1185,7 +1185,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                                 FESDK.ConnectState state = FESDK.ConnectState.NotUse;
                                 // The radar state is the second comma field of the fifth \x0001
                                 // segment.
-                                if (false == Utility.VPUStringToEnum(texts[4].Split(',')[1], ref state)) throw new Exception("Cannot convert from vpu string to enumerate define.");
+                                if (false == FESDK.Utility.VPUStringToEnum(texts[4].Split(',')[1], ref state)) throw new Exception("Cannot convert from vpu string to enumerate define.");
 
                                 StreamingNotify.ParamRadarGunConfig pRadarGunConfig = new StreamingNotify.ParamRadarGunConfig();
                                 pRadarGunConfig.enable = VPUCommand.ConvertFEData(state);

@@ -332,7 +332,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                                 // Auto is only a placeholder; an unrecognised mode string throws
                                 // rather than silently reporting Auto.
                                 IROption option = IROption.Auto;
-                                if(!Utility.VPUStringToEnum<IROption>(node.InnerText, ref option))
+                                if(!FESDK.Utility.VPUStringToEnum<IROption>(node.InnerText, ref option))
                                     throw new Exception("Cannot convert from vpu string to enumerate define.");
                                 StreamingNotify.ParamIR param = new StreamingNotify.ParamIR() {
                                     option = VPUCommand.ConvertFEData(option)
@@ -470,7 +470,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                                 XmlNode node = xd.SelectSingleNode("//VPU/DeviceInformation/S-Unit");
 
                                 SpeedUnit unit = SpeedUnit.Kmh;
-                                if(!Utility.VPUStringToEnum<SpeedUnit>(node.InnerText, ref unit))
+                                if(!FESDK.Utility.VPUStringToEnum<SpeedUnit>(node.InnerText, ref unit))
                                     throw new Exception("Cannot convert from vpu string to enumerate define.");
                                 StreamingNotify.ParamSpeedUnit param = new StreamingNotify.ParamSpeedUnit() {
                                     unit = VPUCommand.ConvertFEData(unit)

@@ -44,7 +44,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     BesOutputLog.OutputStreamingEventLog( "Init setting complete. / " + signal , true );
                 }
                 catch ( Exception ex ) {
-                    BesOutputLog.OutputStreamingEventLog( BesOutputLog.StringList( "<RES>BESStreamingServer.Streaming.Exception" , ex.Message ) );
+                    BesOutputLog.OutputStreamingEventLog( BesOutputLog.StringList( "<RES>BESStreamingServer.Streaming.Exception" , ex.Message ), false );
                 }
 
                 // Success is returned even when the target is missing or the parameter cast fails;
@@ -215,7 +215,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     return BesErrorUtl.IsSuccess( error );
                 }
                 catch ( Exception ex ) {
-                    BesOutputLog.OutputStreamingEventLog( BesOutputLog.StringList( "<RES>BESStreamingServer.Streaming.Exception" , ex.Message ) );
+                    BesOutputLog.OutputStreamingEventLog( BesOutputLog.StringList( "<RES>BESStreamingServer.Streaming.Exception" , ex.Message ), false );
                 }
 
                 return false;
@@ -241,7 +241,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 
                 }
                 catch ( Exception ex ) {
-                    BesOutputLog.OutputStreamingEventLog( BesOutputLog.StringList( "<RES>BESStreamingServer.Streaming.Exception" , ex.Message ) );
+                    BesOutputLog.OutputStreamingEventLog( BesOutputLog.StringList( "<RES>BESStreamingServer.Streaming.Exception" , ex.Message ), false );
                 }
 
                 return BesErrorID.ErrorGenericElse;
@@ -282,7 +282,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 
                 }
                 catch ( Exception ex ) {
-                    BesOutputLog.OutputStreamingEventLog( BesOutputLog.StringList( "<RES>BESStreamingServer.Streaming.Exception" , ex.Message ) );
+                    BesOutputLog.OutputStreamingEventLog( BesOutputLog.StringList( "<RES>BESStreamingServer.Streaming.Exception" , ex.Message ), false );
                 }
 
                 return BesErrorID.ErrorGenericElse;
@@ -322,7 +322,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 
                 }
                 catch ( Exception ex ) {
-                    BesOutputLog.OutputStreamingEventLog( BesOutputLog.StringList( "<RES>BESStreamingServer.Streaming.Exception" , ex.Message ) );
+                    BesOutputLog.OutputStreamingEventLog( BesOutputLog.StringList( "<RES>BESStreamingServer.Streaming.Exception" , ex.Message ), false );
                 }
 
                 return BesErrorID.ErrorGenericElse;
@@ -372,7 +372,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                             CommandReceive.SendChgStateByTCP( guestList , notifyParam );
                         }
                         catch ( Exception ex ) {
-                            BesOutputLog.OutputStreamingEventLog( BesOutputLog.StringList( "<RES>BESStreamingServer.Streaming.Exception" , ex.Message ) );
+                            BesOutputLog.OutputStreamingEventLog( BesOutputLog.StringList( "<RES>BESStreamingServer.Streaming.Exception" , ex.Message ), false );
                         }
                     }
 
@@ -380,7 +380,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 
                 }
                 catch ( Exception ex ) {
-                    BesOutputLog.OutputStreamingEventLog( BesOutputLog.StringList( "<RES>BESStreamingServer.Streaming.Exception" , ex.Message ) );
+                    BesOutputLog.OutputStreamingEventLog( BesOutputLog.StringList( "<RES>BESStreamingServer.Streaming.Exception" , ex.Message ), false );
                 }
 
                 return BesErrorID.ErrorGenericElse;
@@ -419,7 +419,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                         }
                     }
                     catch ( Exception ex ) {
-                        BesOutputLog.OutputStreamingEventLog( BesOutputLog.StringList( "<RES>BESStreamingServer.Streaming.Exception" , ex.Message ) );
+                        BesOutputLog.OutputStreamingEventLog( BesOutputLog.StringList( "<RES>BESStreamingServer.Streaming.Exception" , ex.Message ), false );
                         //初期化が失敗としても、再接続処理を継続する。ログだけ収集する。
                     }
                   
@@ -471,7 +471,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 
                 }
                 catch ( Exception ex ) {
-                    BesOutputLog.OutputStreamingEventLog( BesOutputLog.StringList( "<RES>BESStreamingServer.Streaming.Exception" , ex.Message ) );
+                    BesOutputLog.OutputStreamingEventLog( BesOutputLog.StringList( "<RES>BESStreamingServer.Streaming.Exception" , ex.Message ), false );
                 }
 
                 return BesErrorID.ErrorGenericElse;
@@ -523,7 +523,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                         }
                     }
                     catch ( Exception ex ) {
-                        BesOutputLog.OutputStreamingEventLog( BesOutputLog.StringList( "<RES>BESStreamingServer.Streaming.Exception" , ex.Message ) );
+                        BesOutputLog.OutputStreamingEventLog( BesOutputLog.StringList( "<RES>BESStreamingServer.Streaming.Exception" , ex.Message ), false );
                     }
 
                     StreamingNotify.ParamEnableChannel enbCh = ( StreamingNotify.ParamEnableChannel ) param;
@@ -551,7 +551,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 
                 }
                 catch ( Exception ex ) {
-                    BesOutputLog.OutputStreamingEventLog( BesOutputLog.StringList( "<RES>BESStreamingServer.Streaming.Exception" , ex.Message ) );
+                    BesOutputLog.OutputStreamingEventLog( BesOutputLog.StringList( "<RES>BESStreamingServer.Streaming.Exception" , ex.Message ), false );
                     return StrmVideoChannel.Nothing;
                 }
             }
@@ -613,7 +613,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                         CommandReceive.SendChgStateByTCP( config.targetList.GetGuestList( e.config.ipaddress ) , ( StreamingNotify.Parameter ) response );
                     }
                     catch ( Exception ex ) {
-                        BesOutputLog.OutputStreamingEventLog( BesOutputLog.StringList( "<RES>BESStreamingServer.Streaming.Exception" , ex.Message ) );
+                        BesOutputLog.OutputStreamingEventLog( BesOutputLog.StringList( "<RES>BESStreamingServer.Streaming.Exception" , ex.Message ), false );
                     }
 
                     // 送信カメラ変更
@@ -631,7 +631,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                         }
                     }
                     catch ( Exception ex ) {
-                        BesOutputLog.OutputStreamingEventLog( BesOutputLog.StringList( "<RES>BESStreamingServer.Streaming.Exception" , ex.Message ) );
+                        BesOutputLog.OutputStreamingEventLog( BesOutputLog.StringList( "<RES>BESStreamingServer.Streaming.Exception" , ex.Message ), false );
                     }
 
                     // 取得したTCP GuestListにより、変更通知をTCP/UDPで送信
@@ -646,7 +646,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                         CommandReceive.SendChgStateByTCP( config.targetList.GetGuestList( e.config.ipaddress ) , notifyParam );
                     }
                     catch ( Exception ex ) {
-                        BesOutputLog.OutputStreamingEventLog( BesOutputLog.StringList( "<RES>BESStreamingServer.Streaming.Exception" , ex.Message ) );
+                        BesOutputLog.OutputStreamingEventLog( BesOutputLog.StringList( "<RES>BESStreamingServer.Streaming.Exception" , ex.Message ), false );
                     }
 
                     // The no-signal state goes to the timer last, after viewers have been told of
@@ -655,7 +655,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 
                 }
                 catch ( Exception ex ) {
-                    BesOutputLog.OutputStreamingEventLog( BesOutputLog.StringList( "<RES>BESStreamingServer.Streaming.Exception" , ex.Message ) );
+                    BesOutputLog.OutputStreamingEventLog( BesOutputLog.StringList( "<RES>BESStreamingServer.Streaming.Exception" , ex.Message ), false );
                 }
             }
 
@@ -685,11 +685,11 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                         CommandReceive.SendChgStateByUDP( config.targetList.GetGuestList( e.config.ipaddress ) , notifyParam );
                     }
                     catch ( Exception ex ) {
-                        BesOutputLog.OutputStreamingEventLog( BesOutputLog.StringList( "<RES>BESStreamingServer.Streaming.Exception" , ex.Message ) );
+                        BesOutputLog.OutputStreamingEventLog( BesOutputLog.StringList( "<RES>BESStreamingServer.Streaming.Exception" , ex.Message ), false );
                     }
                 }
                 catch ( Exception ex ) {
-                    BesOutputLog.OutputStreamingEventLog( BesOutputLog.StringList( "<RES>BESStreamingServer.Streaming.Exception" , ex.Message ) );
+                    BesOutputLog.OutputStreamingEventLog( BesOutputLog.StringList( "<RES>BESStreamingServer.Streaming.Exception" , ex.Message ), false );
                 }
             }
 
@@ -727,11 +727,11 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                         CommandReceive.SendChgStateByUDP( config.targetList.GetGuestList( e.config.ipaddress ) , notifyParam );
                     }
                     catch ( Exception ex ) {
-                        BesOutputLog.OutputStreamingEventLog( BesOutputLog.StringList( "<RES>BESStreamingServer.Streaming.Exception" , ex.Message ) );
+                        BesOutputLog.OutputStreamingEventLog( BesOutputLog.StringList( "<RES>BESStreamingServer.Streaming.Exception" , ex.Message ), false );
                     }
                 }
                 catch ( Exception ex ) {
-                    BesOutputLog.OutputStreamingEventLog( BesOutputLog.StringList( "<RES>BESStreamingServer.Streaming.Exception" , ex.Message ) );
+                    BesOutputLog.OutputStreamingEventLog( BesOutputLog.StringList( "<RES>BESStreamingServer.Streaming.Exception" , ex.Message ), false );
                 }
             }
 
@@ -759,11 +759,11 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                         CommandReceive.SendChgStateByUDP( config.targetList.GetGuestList( e.config.ipaddress ) , notifyParam );
                     }
                     catch ( Exception ex ) {
-                        BesOutputLog.OutputStreamingEventLog( BesOutputLog.StringList( "<RES>BESStreamingServer.Streaming.Exception" , ex.Message ) );
+                        BesOutputLog.OutputStreamingEventLog( BesOutputLog.StringList( "<RES>BESStreamingServer.Streaming.Exception" , ex.Message ), false );
                     }
                 }
                 catch ( Exception ex ) {
-                    BesOutputLog.OutputStreamingEventLog( BesOutputLog.StringList( "<RES>BESStreamingServer.Streaming.Exception" , ex.Message ) );
+                    BesOutputLog.OutputStreamingEventLog( BesOutputLog.StringList( "<RES>BESStreamingServer.Streaming.Exception" , ex.Message ), false );
                 }
             }
 

@@ -590,8 +590,8 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                         streamingParam.audioCh = ach;
                         SendDataPack[] sendlist = new SendDataPack[1];
                         sendlist[0] = new SendDataPack(
-                            (int)TCPSendDataKind.Original_FE,
-                            (int)TcpFeCommand_MK15.OpenStreamingForTcpCom,
+                            SendDataPack.NORMAL_DATA,
+                            (int)StreamingCmndTypeFE.Open,
                             new OpenStreamingFE(streamingParam));
 
                         NTErrorID sendResult;
@@ -726,7 +726,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     
                     SendDataPack[] sendlist = new SendDataPack[1];
                     sendlist[0] = new SendDataPack(
-                            (int)TCPSendDataKind.Streaming_FE,
+                            SendDataPack.NORMAL_DATA,
                             1101,
                             new StreamingCommandFE(param2));
 

@@ -36,7 +36,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     cmd.chkState = false;
 
                     SendDataPack pack = null;
-                    pack = new SendDataPack((int)DataSendType.StreamDataType, (int)StreamingCommandID.Streaming,new StreamingCommandFE(cmd));
+                    pack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)StreamingCmndTypeFE.Command,new StreamingCommandFE(cmd));
 
                     var rslt = com.SendData(ref pack, false);
                     if (!NTErrorUtl.IsSuccess(rslt))
@@ -93,7 +93,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                             cmd.chkState = false;
 
                             SendDataPack pack = null;
-                            pack = new SendDataPack((int)DataSendType.StreamDataType, (int)StreamingCommandID.Streaming, new StreamingCommandFE(cmd));
+                            pack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)StreamingCmndTypeFE.Command, new StreamingCommandFE(cmd));
 
                             var rslt = com.SendData(ref pack, false);
                             if (!NTErrorUtl.IsSuccess(rslt))
@@ -161,7 +161,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     // method waits for it below.
                     cmd.reply = true;
                     SendDataPack pack = null;
-                    pack = new SendDataPack((int)DataSendType.StreamDataType, (int)StreamingCommandID.Close, new CloseStreamingFE(cmd));
+                    pack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)StreamingCmndTypeFE.Close, new CloseStreamingFE(cmd));
                     var rslt = tcpCom.SendData(ref pack, false);
                     if (!NTErrorUtl.IsSuccess(rslt))
                     {

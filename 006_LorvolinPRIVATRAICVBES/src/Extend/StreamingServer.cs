@@ -136,10 +136,10 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     // Each keep-alive value falls back to the constant above when the config key
                     // is missing. The three intervals are in milliseconds: guest and target 30000,
                     // check 150000.
-                    param.keepAliveGuestInterval = Utility.ConfigUtil.GetConfigData("StrmServerKeepAliveGuestInterval", keepAliveGuestInterval);
-                    param.keepAliveTargetInterval = Utility.ConfigUtil.GetConfigData("StrmServerKeepAliveTargetInterval", keepAliveTargetInterval);
-                    param.chkKeepAliveInterval = Utility.ConfigUtil.GetConfigData("StrmServerCheckKeepAliveInterval", chkKeepAliveInterval);
-                    param.vpuConnectPort = Utility.ConfigUtil.GetConfigData("StrmServerVPUConnectPort", vpuConnectPort);
+                    param.keepAliveGuestInterval = ICV.Utility.ConfigUtil.GetConfigData("StrmServerKeepAliveGuestInterval", keepAliveGuestInterval);
+                    param.keepAliveTargetInterval = ICV.Utility.ConfigUtil.GetConfigData("StrmServerKeepAliveTargetInterval", keepAliveTargetInterval);
+                    param.chkKeepAliveInterval = ICV.Utility.ConfigUtil.GetConfigData("StrmServerCheckKeepAliveInterval", chkKeepAliveInterval);
+                    param.vpuConnectPort = ICV.Utility.ConfigUtil.GetConfigData("StrmServerVPUConnectPort", vpuConnectPort);
 
                     //freeField名を取る
                     using (Base.IFreeFieldManager freeFieldSettingUtility = Base.CreateBaseInstance.CreateFreeFieldManager(true))

@@ -441,12 +441,12 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     StreamingCommandFE.ParamDirectCommand direct = new StreamingCommandFE.ParamDirectCommand();
                     direct.command = cmdParam;
                     StreamingCommandFE.Parameter param_ST1102 = new StreamingCommandFE.Parameter();
-                    param_ST1102.type = StreamingCmndTypeFE.CommandDirect;
+                    param_ST1102.type = StreamingCmndTypeFE.DirectCommand;
                     param_ST1102.cmdParam = direct;
                     param_ST1102.chkState = chkState;
 
                     SendDataPack sendData = null;
-                    sendData = new SendDataPack((int)TCPCmndType.Streaming, (int)StreamingCmndTypeFE.CommandDirectCheckOP, new StreamingCommandFE(param_ST1102));
+                    sendData = new SendDataPack(SendDataPack.NORMAL_DATA, (int)StreamingCmndTypeFE.DirectCommand, new StreamingCommandFE(param_ST1102));
                     NTErrorID ntRes;
                     if (!NTErrorUtl.IsSuccess((ntRes = com.SendData(ref sendData, false, null))))
                     {
@@ -575,12 +575,12 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     StreamingCommandFE.ParamDirectCommand direct = new StreamingCommandFE.ParamDirectCommand();
                     direct.command = cmdParam;
                     StreamingCommandFE.Parameter param_ST1102 = new StreamingCommandFE.Parameter();
-                    param_ST1102.type = StreamingCmndTypeFE.CommandDirect;
+                    param_ST1102.type = StreamingCmndTypeFE.DirectCommand;
                     param_ST1102.cmdParam = direct;
                     param_ST1102.chkState = chkState;
 
                     SendDataPack sendData = null;
-                    sendData = new SendDataPack((int)TCPCmndType.Streaming, (int)StreamingCmndTypeFE.CommandDirectCheckOP, new StreamingCommandFE(param_ST1102));
+                    sendData = new SendDataPack(SendDataPack.NORMAL_DATA, (int)StreamingCmndTypeFE.DirectCommand, new StreamingCommandFE(param_ST1102));
                     NTErrorID ntRes;
                     if (!NTErrorUtl.IsSuccess((ntRes = com.SendData(ref sendData, false, null))))
                     {
@@ -647,12 +647,12 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     direct.command = "PIRequest CASetXML";
                     direct.xmlParam = xmlParam;
                     StreamingCommandFE.Parameter param_ST1102 = new StreamingCommandFE.Parameter();
-                    param_ST1102.type = StreamingCmndTypeFE.CommandDirectXml;
+                    param_ST1102.type = StreamingCmndTypeFE.DirectCommandXML;
                     param_ST1102.cmdParam = direct;
                     param_ST1102.chkState = false;
 
                     SendDataPack sendData = null;
-                    sendData = new SendDataPack((int)TCPCmndType.Streaming, (int)StreamingCmndTypeFE.CommandDirectCheckOP, new StreamingCommandFE(param_ST1102));
+                    sendData = new SendDataPack(SendDataPack.NORMAL_DATA, (int)StreamingCmndTypeFE.DirectCommand, new StreamingCommandFE(param_ST1102));
                     NTErrorID ntRes;
                     if (!NTErrorUtl.IsSuccess((ntRes = com.SendData(ref sendData, false, null))))
                     {

@@ -829,7 +829,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 
             try
             {
-                if (UploadUpdateNotify.UPDATE_NOTIFY_FILELIST_UPLOAD == args.Notify)
+                if (UploadUpdateNotify.RequestOfContentsListForServer == args.Notify)
                 {
                     //
                     // VIX
@@ -879,7 +879,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     }
                     #endregion
                 }
-                else if (UploadUpdateNotify.UPDATE_NOTIFY_FAILURELOG_UPLOAD == args.Notify)
+                else if (UploadUpdateNotify.RequestOfLogListForServer == args.Notify)
                 {
                     // VIX
                     if (!((UploadUpdateArgsOfLogListForServer)args).InitForStartingListofLogFile(GetHardwareInfo(), fileList, sizeList))
@@ -897,7 +897,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                         }
                     }
                 }
-                else if (UploadUpdateNotify.UPDATE_NOTIFY_CONTENTS_TRASH_UPLOAD == args.Notify)
+                else if (UploadUpdateNotify.RequestOfTrashListForServer == args.Notify)
                 {
                     // VIX
                     if (!((UploadUpdateArgsOfTrashListForServer)args).InitForStartingListofTrashFile(GetHardwareInfo(), fileList, sizeList))
@@ -962,7 +962,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 
             try
             {
-                if (UploadUpdateNotify.UPDATE_NOTIFY_FILELIST_UPLOAD == args.Notify)
+                if (UploadUpdateNotify.RequestOfContentsListForServer == args.Notify)
                 {
                     //
                     // VIX
@@ -1002,7 +1002,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                         this.StopRegisterFileList(new UploadUpdateArgsOfContentsListForServer());
                     }
                 }
-                else if (UploadUpdateNotify.UPDATE_NOTIFY_FAILURELOG_UPLOAD == args.Notify)
+                else if (UploadUpdateNotify.RequestOfLogListForServer == args.Notify)
                 {
                     // VIX
                     if (!((UploadUpdateArgsOfLogListForServer)args).InitForStartingLogFile(GetHardwareInfo(), savepath, GetFile(), GetSize(), ("BWC" == GetHardwareInfo().Value.type)))
@@ -1028,7 +1028,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                         this.StopRegisterFileList(new UploadUpdateArgsOfLogListForServer());
                     }
                 }
-                else if (UploadUpdateNotify.UPDATE_NOTIFY_CONTENTS_TRASH_UPLOAD == args.Notify)
+                else if (UploadUpdateNotify.RequestOfTrashListForServer == args.Notify)
                 {
                     // VIX
                     if (!((UploadUpdateArgsOfTrashListForServer)args).InitForStartingTrashFile(GetHardwareInfo(), savepath, GetFile(), GetSize(), ("BWC" == GetHardwareInfo().Value.type)))
@@ -1119,7 +1119,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 
             try
             {
-                if (UploadUpdateNotify.UPDATE_NOTIFY_FILELIST_UPLOAD == args.Notify)
+                if (UploadUpdateNotify.RequestOfContentsListForServer == args.Notify)
                 {
                     // VIX
                     if ( this.GetHardwareInfo() != null && this.GetHardwareInfo().Value.type=="MP4SVC" ) {
@@ -1143,7 +1143,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                         this.StopRegisterFileList(new UploadUpdateArgsOfContentsListForServer());
                     }
                 }
-                else if (UploadUpdateNotify.UPDATE_NOTIFY_FAILURELOG_UPLOAD == args.Notify)
+                else if (UploadUpdateNotify.RequestOfLogListForServer == args.Notify)
                 {
                     // VIX
                     if (!((UploadUpdateArgsOfLogListForServer)args).InitForFinishingLogFile(GetHardwareInfo(), savepath, GetFile(), size, err))
@@ -1166,7 +1166,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                         this.StopRegisterFileList(new UploadUpdateArgsOfLogListForServer());
                     }
                 }
-                else if (UploadUpdateNotify.UPDATE_NOTIFY_CONTENTS_TRASH_UPLOAD == args.Notify)
+                else if (UploadUpdateNotify.RequestOfTrashListForServer == args.Notify)
                 {
                     // VIX
                     if (!((UploadUpdateArgsOfTrashListForServer)args).InitForFinishingTrashFile(GetHardwareInfo(), savepath, GetFile(), size, err))
@@ -1228,7 +1228,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             }
             try
             {
-                if (UploadUpdateNotify.UPDATE_NOTIFY_FILELIST_UPLOAD == args.Notify)
+                if (UploadUpdateNotify.RequestOfContentsListForServer == args.Notify)
                 {
                     //
                     // VIX
@@ -1256,14 +1256,14 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     }
                     // This releases the checker after the handler has used it.
                     this.enableAsyncIntegrityCheck = false;
-                } else if (UploadUpdateNotify.UPDATE_NOTIFY_FAILURELOG_UPLOAD == args.Notify) {
+                } else if (UploadUpdateNotify.RequestOfLogListForServer == args.Notify) {
                     // VIX
                     if (!((UploadUpdateArgsOfLogListForServer)args).InitForFinishingListofLogFile(GetHardwareInfo(), savepath, fileList, sizeList)) {
                         throw new Exception("");
                     }
                     handler(this, ref args);
                     ret = ((UploadUpdateArgsOfLogListForServer)args).Result;
-                } else if (UploadUpdateNotify.UPDATE_NOTIFY_CONTENTS_TRASH_UPLOAD == args.Notify) {
+                } else if (UploadUpdateNotify.RequestOfTrashListForServer == args.Notify) {
                     // VIX
                     if (!((UploadUpdateArgsOfTrashListForServer)args).InitForFinishingListofTrashFile(GetHardwareInfo(), savepath, fileList, sizeList)) {
                         throw new Exception("");
@@ -1309,7 +1309,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 
             try
             {
-                if (UploadUpdateNotify.UPDATE_NOTIFY_FILELIST_UPLOAD == args.Notify)
+                if (UploadUpdateNotify.RequestOfContentsListForServer == args.Notify)
                 {
                     //
                     // VIX
@@ -1329,7 +1329,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     handler(this, ref args);
                     ret = ((UploadUpdateArgsOfContentsListForServer)args).Result; 
                 }
-                else if (UploadUpdateNotify.UPDATE_NOTIFY_FAILURELOG_UPLOAD == args.Notify)
+                else if (UploadUpdateNotify.RequestOfLogListForServer == args.Notify)
                 {
                     // VIX
                     if (!((UploadUpdateArgsOfLogListForServer)args).InitForStoppingListofLogFile(GetHardwareInfo(), savepath, fileList, sizeList))
@@ -1339,7 +1339,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     handler(this, ref args);
                     ret = ((UploadUpdateArgsOfLogListForServer)args).Result;
                 }
-                else if (UploadUpdateNotify.UPDATE_NOTIFY_CONTENTS_TRASH_UPLOAD == args.Notify)
+                else if (UploadUpdateNotify.RequestOfTrashListForServer == args.Notify)
                 {
                     // VIX
                     if (!((UploadUpdateArgsOfTrashListForServer)args).InitForStoppingListofTrashFile(GetHardwareInfo(), savepath, fileList, sizeList))
@@ -1390,7 +1390,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 
             try
             {
-                if (UploadUpdateNotify.UPDATE_NOTIFY_FILELIST_UPLOAD == args.Notify)
+                if (UploadUpdateNotify.RequestOfContentsListForServer == args.Notify)
                 {
                     // VIX
                     if (!((UploadUpdateArgsOfContentsListForServer)args).InitForCancelContentsFile(GetHardwareInfo(), userID, entityID, savepath, GetFile(), GetUniqueID()))
@@ -1403,7 +1403,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     handler(this, ref args);
                     ret = ((UploadUpdateArgsOfContentsListForServer)args).Result;
                 }
-                else if (UploadUpdateNotify.UPDATE_NOTIFY_FAILURELOG_UPLOAD == args.Notify)
+                else if (UploadUpdateNotify.RequestOfLogListForServer == args.Notify)
                 {
                     // VIX
                     if (!((UploadUpdateArgsOfLogListForServer)args).InitForCancelofLogFile(GetHardwareInfo(), savepath, GetFile()))
@@ -1413,7 +1413,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     handler(this, ref args);
                     ret = ((UploadUpdateArgsOfLogListForServer)args).Result;
                 }
-                else if (UploadUpdateNotify.UPDATE_NOTIFY_CONTENTS_TRASH_UPLOAD == args.Notify)
+                else if (UploadUpdateNotify.RequestOfTrashListForServer == args.Notify)
                 {
                     // VIX
                     if (!((UploadUpdateArgsOfTrashListForServer)args).InitForCancelofTrashFile(GetHardwareInfo(), savepath, GetFile()))

@@ -72,7 +72,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend {
 			}
 			detailProc = null;
 
-			if (UploadUpdateID.END == ID) {
+			if (UploadUpdateID.Result == ID) {
 				pos = 100;
 			}
 			if (100 <= pos) {
@@ -80,36 +80,36 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend {
 			}
 			int per = 0;
 			switch (ID) {
-			case UploadUpdateID.VPU_ConfirmFirmware:
+			case UploadUpdateID.ExeProc:
 				per = this.per.ExeProc;
 				this.rsvPrg = false;
 				break;
-			case UploadUpdateID.VPU_UploadFirmware:
+			case UploadUpdateID.VPUFirmware:
 				per = this.per.FarmOfVPU; 
 				this.rsvPrg = true;
 				break;
-			case UploadUpdateID.CAM_UploadFirmware:
+			case UploadUpdateID.CameraFw:
 				per = this.per.FramOfCAM; 
 				this.rsvPrg = true;
 				break;
-			case UploadUpdateID.VPU_DownLoadSetting:
+			case UploadUpdateID.VPUConfig:
 				per = this.per.SettingOfVPU; 
 				this.rsvPrg = true;
 				break;
-			case UploadUpdateID.FE_Download:
+			case UploadUpdateID.FEApp:
 				per = this.per.FE;
 				this.rsvPrg = true;
 				break;
-			case UploadUpdateID.LOG_List:
+			case UploadUpdateID.LogList:
 				// A log list with no entries gets no share, so its share is not reserved.
 				per = (0 < num) ? this.per.ListOfLog : 0;
 				this.rsvPrg = false;
 				break;
-			case UploadUpdateID.USER_List:
+			case UploadUpdateID.UserList:
 				per = this.per.ListOfUser; 
 				this.rsvPrg = true;
 				break;
-			case UploadUpdateID.COMPLETE:
+			case UploadUpdateID.Nothing:
 				// Whatever remains of 100 goes to the completion step, absorbing rounding losses
 				// from earlier shares.
 				per = 100 - pos;

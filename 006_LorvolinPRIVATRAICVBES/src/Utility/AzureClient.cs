@@ -15,6 +15,7 @@ using System.Drawing.Drawing2D;
 using Lorvolin.PRIVATRA.ICV.BES.Local;
 using Lorvolin.PRIVATRA.ICV.COMMON;
 
+using Lorvolin.PRIVATRA.ICV.Encryptions;
 namespace Lorvolin.PRIVATRA.ICV.BES.Utility
 {
     /// <summary>

@@ -55,7 +55,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             // The ActiveX instance is created for this key on first use. Later calls reuse it.
             if (ActXInterfaceManager.GetInstance(actXKey) == null)
             {
-                ActXInterfaceManager.CreateInstance(actXKey, VpuType.InCarVideoXS, ScreenType.ICVKernel);
+                ActXInterfaceManager.CreateInstance(actXKey, VpuType.InCarVideoXS, ScreenType.FE);
             }
             var inCarVideoX = ActXInterfaceManager.GetInstance(actXKey);
 
@@ -82,7 +82,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 
             if (ActXInterfaceManager.GetInstance(actXKey) == null)
             {
-                ActXInterfaceManager.CreateInstance(actXKey, VpuType.InCarVideoXS, ScreenType.ICVKernel);
+                ActXInterfaceManager.CreateInstance(actXKey, VpuType.InCarVideoXS, ScreenType.FE);
             }
             var inCarVideoX = ActXInterfaceManager.GetInstance(actXKey);
 
@@ -113,7 +113,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         {
             if (ActXInterfaceManager.GetInstance(actXKey) == null)
             {
-                ActXInterfaceManager.CreateInstance(actXKey, VpuType.InCarVideoXS, ScreenType.ICVKernel);
+                ActXInterfaceManager.CreateInstance(actXKey, VpuType.InCarVideoXS, ScreenType.FE);
             }
             var inCarVideoX = ActXInterfaceManager.GetInstance(actXKey);
 
@@ -135,7 +135,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         {
             if (ActXInterfaceManager.GetInstance(actXKey) == null)
             {
-                ActXInterfaceManager.CreateInstance(actXKey, VpuType.InCarVideoXS, ScreenType.ICVKernel);
+                ActXInterfaceManager.CreateInstance(actXKey, VpuType.InCarVideoXS, ScreenType.FE);
             }
             var inCarVideoX = ActXInterfaceManager.GetInstance(actXKey);
             // The parameters are set one by one before the scan. The scan target is this address
@@ -254,7 +254,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         {
             if (ActXInterfaceManager.GetInstance(actXKey) == null)
             {
-                ActXInterfaceManager.CreateInstance(actXKey, VpuType.InCarVideoXS, ScreenType.ICVKernel);
+                ActXInterfaceManager.CreateInstance(actXKey, VpuType.InCarVideoXS, ScreenType.FE);
             }
             var inCarVideoX = ActXInterfaceManager.GetInstance(actXKey);
             return inCarVideoX.VpuEvControl_EVIsAliveBWC();

@@ -441,7 +441,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 
             vpuTypeForLog = VpuType.Ver12;
 
-            ActXInterfaceManager.CreateInstance(actXKey, VpuType.Ver12, ScreenType.CA4_3);
+            ActXInterfaceManager.CreateInstance(actXKey, VpuType.Ver12, ScreenType.FE);
             ActXInterface actxif = ActXInterfaceManager.GetInstance(actXKey);
 
             setInCarVideoXParam(VpuType.Ver12);
@@ -490,7 +490,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 
             vpuTypeForLog = VpuType.Ver20;
 
-            ActXInterfaceManager.CreateInstance(actXKey, VpuType.Ver20, ScreenType.CA4_3);
+            ActXInterfaceManager.CreateInstance(actXKey, VpuType.Ver20, ScreenType.FE);
             ActXInterface actxif = ActXInterfaceManager.GetInstance(actXKey);
 
             setInCarVideoXParam(VpuType.Ver20);
@@ -553,7 +553,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 
             vpuTypeForLog = VpuType.Ver25;
 
-            ActXInterfaceManager.CreateInstance(actXKey, VpuType.Ver25, ScreenType.CA4_3);
+            ActXInterfaceManager.CreateInstance(actXKey, VpuType.Ver25, ScreenType.FE);
             ActXInterface actxif = ActXInterfaceManager.GetInstance(actXKey);
 
             // The shared defaults must be set first, because ConnTimeout and ConnRetry are

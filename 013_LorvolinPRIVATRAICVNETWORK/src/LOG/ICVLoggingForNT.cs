@@ -1,6 +1,6 @@
 using System;
 
-using Lorvolin.PRIVATRA.ICV.COMMON.Local;
+using Lorvolin.PRIVATRA.ICV.COMMON;
 using Lorvolin.PRIVATRA.ICV.NETWORK.LOG;
 
 namespace Lorvolin.PRIVATRA.ICV.NETWORK.LOG

@@ -169,7 +169,7 @@ namespace Lorvolin.PRIVATRA.ICV.COMMON
 
         public void Debug(Exception ex, String fmt, params object[] args)
         {
-            apfwLogger.Debug(fmt, args);
+            apfwLogger.Debug(ex, fmt, args);
         }
 
         public void Trace(String msg)

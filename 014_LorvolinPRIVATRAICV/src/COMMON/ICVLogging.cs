@@ -51,6 +51,8 @@ namespace Lorvolin.PRIVATRA.ICV.COMMON
         public static LogFileInfo errLogInfo = new LogFileInfo();
         /// <summary>ユーザログ(開いたファイルを次のファイルに切り替えるまで使う)</summary>
         protected static LogFileInfo userLogInfo = new LogFileInfo();
+        /// <summary>自動操作ログ</summary>
+        protected static LogFileInfo autoLogInfo = new LogFileInfo();
 
         private static readonly object lockObj = new object();
 
@@ -124,16 +126,29 @@ namespace Lorvolin.PRIVATRA.ICV.COMMON
         /// </summary>
         public bool OutputUserLog()
         {
-            logLevel = LogLevel.LL_USER;
+            return OutputOperateLog(LogLevel.LL_USER, CodingUserLog, FileUserLog, userLogInfo, "UserLog-");
+        }
+
+        /// <summary>
+        /// 自動操作ログ出力(ユーザ名なしの操作。ファイル UC\AutoLog-*.log と DB)
+        /// </summary>
+        public bool OutputAutLog()
+        {
+            return OutputOperateLog(LogLevel.LL_AUTO, CodingAutoLog, FileAutoLog, autoLogInfo, "AutoLog-");
+        }
+
+        private bool OutputOperateLog(LogLevel level, bool isCoding, bool isFile, LogFileInfo info, string prefix)
+        {
+            logLevel = level;
             string msg = CreateUserLog();
             bool result = true;
-            if (CodingUserLog)
+            if (isCoding)
             {
                 ApfwLog(msg, null);
             }
-            if (FileUserLog && !string.IsNullOrEmpty(RootPath))
+            if (isFile && !string.IsNullOrEmpty(RootPath))
             {
-                result = WriterFileOpen(ref userLogInfo.fs, Path.Combine(RootPath, "UC"), "UserLog-") && OutputLogging(ref userLogInfo.fs, msg);
+                result = WriterFileOpen(ref info.fs, Path.Combine(RootPath, "UC"), prefix) && OutputLogging(ref info.fs, msg);
             }
             return OutputDB() && result;
         }

@@ -195,7 +195,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         /// </summary>
         /// <param name="comment">出力する文章</param>
         /// <returns>ログ出力の成功/失敗を返却。   true:成功、false:失敗</returns>
-        public bool OutputErrLogging(string comment)
+        public bool OutputErrLogging(string comment = "")
         {
             // The non-user loggers reset the operation, data and after-value fields and carry the
             // comment in ParamA. This keeps user-log values from an earlier call out of these

@@ -135,12 +135,6 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         Wearable = 8,
         FE = 9,
         MP4 = 10,
-        // ActiveXプロセスの画面種別
-        Live = 11,
-        Archive = 12,
-        RecMedia = 13,
-        ICVKernel = 14,
-        CA4_3 = 15,
     }
 
     /// <summary>

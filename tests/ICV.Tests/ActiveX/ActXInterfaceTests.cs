@@ -15,11 +15,12 @@ using Xunit;
 namespace ICV.Tests.ActiveX
 {
     /// <summary>
-    /// 010's ActXInterface as the ActiveX process runs it for recorded media: it creates the
-    /// player for the recorder type (older types: InCarVideoXWrapper over the X3 control; newer:
-    /// InCarVideoXWrapperVer25 over the XS control), a file is opened and played, and the
-    /// player's time events come back to ActXInterface's handlers, which hand the playing time to
-    /// the controller ("ControllerProcess", IICVBECStreamingControllerAPI.ActX_OnUTCChanged).
+    /// 010's ActXInterface as the ActiveX process runs it for recorded media (the BE streaming
+    /// screen, ScreenType.Streaming): it creates the player for the recorder type (older types:
+    /// InCarVideoXWrapper over the X3 control; newer: InCarVideoXWrapperVer25 over the XS
+    /// control), a file is opened and played, and the player's time events come back to
+    /// ActXInterface's handlers, which hand the playing time to the controller
+    /// ("ControllerProcess", IICVBECStreamingControllerAPI.ActX_OnUTCChanged).
     /// The controller is the test application itself, serving its own API.
     /// </summary>
     public class ActXInterfaceTests
@@ -116,7 +117,7 @@ namespace ICV.Tests.ActiveX
                 {
                     form.Show();
                     var ax = new ActXInterface(form);
-                    Assert.Equal(ResultCode.Success, ax._createInstance("AX_AVV_X3", VpuType.Ver20, ScreenType.RecMedia));
+                    Assert.Equal(ResultCode.Success, ax._createInstance("AX_AVV_X3", VpuType.Ver20, ScreenType.Streaming));
                     // ActXInterface opens X3 media by URL only (recorder streams); the file is opened on the control it hosts.
                     Assert.True(((AxInCarVideoX3)ax.GetInstance()).OpenFile(file, new DateTime(2020, 1, 2, 3, 4, 5)));
                     Assert.True(ax.Play());
@@ -139,7 +140,7 @@ namespace ICV.Tests.ActiveX
                 {
                     form.Show();
                     var ax = new ActXInterface(form);
-                    Assert.Equal(ResultCode.Success, ax._createInstance("AX_AVV_XS", VpuType.Ver25, ScreenType.RecMedia));
+                    Assert.Equal(ResultCode.Success, ax._createInstance("AX_AVV_XS", VpuType.Ver25, ScreenType.Streaming));
                     int id = ax.AddPlayModule(0, 1);
                     Assert.True(ax.AddPlayList(id, 1, file, "2020/01/02 03:04:05:000"));
                     Assert.True(ax.SetPlayTimeRange(id, "2020/01/02 03:04:05:000", "2020/01/02 03:04:07:500"));

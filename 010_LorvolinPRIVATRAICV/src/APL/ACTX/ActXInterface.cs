@@ -179,7 +179,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.ACTX
 
             // The receiver API is fetched only for Live and Archive screens. Event forwarding that
             // reaches aplActXRcvr depends on this lookup having run.
-            if (screenType == ScreenType.Live || screenType == ScreenType.Archive)             
+            if (screenType == ScreenType.FE || screenType == ScreenType.MP4)             
             {
                 aplActXRcvr = ICVApplication.GetApi<IICVActXAPLReceiverAPI>(ICVApplication.GetParentProcessNTF());
             }
@@ -1998,7 +1998,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.ACTX
         {
             // Meta data is forwarded only for the Live screen. Archive and recorded-media meta
             // events are dropped here.
-            if (this.screenType == ScreenType.Live)
+            if (this.screenType == ScreenType.FE)
             {
                 aplActXRcvr.ActX_OnMetaData(this._actXKey, object_num, timestamp, strElements);
             }
@@ -2009,7 +2009,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.ACTX
         //
         private void ActX_OnFrameReceived(int object_num, string timestamp)
         {
-            if (this.screenType == ScreenType.Live)
+            if (this.screenType == ScreenType.FE)
             {
                 // This re-entrancy guard drops a frame event that arrives while the previous one
                 // is still being delivered, for example if the receiver pumps messages. Dropped
@@ -2028,7 +2028,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.ACTX
         //
         private void ActX_OnFlagsChanged(int object_num, string timestamp, uint gpi, uint flags)
         {
-            if (this.screenType == ScreenType.Live)
+            if (this.screenType == ScreenType.FE)
             {
                 aplActXRcvr.ActX_OnFlagsChanged(_actXKey, object_num, timestamp, gpi, flags);
             }
@@ -2039,7 +2039,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.ACTX
         //
         private void ActX_OnUTCChanged(int object_num, string timestamp, uint gpi, uint flags)
         {
-            if (this.screenType == ScreenType.Live)
+            if (this.screenType == ScreenType.FE)
             {
                 // This is the same re-entrancy guard for UTC-changed events. A nested event during
                 // delivery is discarded.
@@ -2067,7 +2067,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.ACTX
         //
         private void ActX_OnUpEvent(int id, int code)
         {
-            if (this.screenType == ScreenType.Live)
+            if (this.screenType == ScreenType.FE)
             {
                 aplActXRcvr.ActX_OnUpEvent(_actXKey, id, code);
             }
@@ -2078,7 +2078,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.ACTX
         //
         private void ActX_OnVpuEvConnect(int handle, string ip, string mac, string systemName, string version)
         {
-            if (this.screenType == ScreenType.Live)
+            if (this.screenType == ScreenType.FE)
             {
                 aplActXRcvr.ActX_OnVpuEvConnect(_actXKey, handle, ip, mac, systemName, version);
             }
@@ -2089,7 +2089,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.ACTX
         //
         private void ActX_OnVpuEvDisconnect(bool isDialogShow)
         {
-            if (this.screenType == ScreenType.Live)
+            if (this.screenType == ScreenType.FE)
             {
                 aplActXRcvr.ActX_OnVpuEvDisconnect(_actXKey, isDialogShow);
             }
@@ -2100,7 +2100,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.ACTX
         //
         private void ActX_OnVpuEvDisconnectEx(int handle)
         {
-            if (this.screenType == ScreenType.Live)
+            if (this.screenType == ScreenType.FE)
             {
                 aplActXRcvr.ActX_OnVpuEvDisconnectEx(_actXKey, handle);
             }
@@ -2111,7 +2111,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.ACTX
         //
         private void ActX_OnVpuEvNotify(object msg)
         {
-            if (this.screenType == ScreenType.Live)
+            if (this.screenType == ScreenType.FE)
             {
                 // The message must be an object array whose elements are all strings. Any other
                 // element type makes the cast throw InvalidCastException inside the event handler.
@@ -2139,7 +2139,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.ACTX
         //
         private void ActX_OnVpuEvNotifyEx(int handle, object msg)
         {
-            if (this.screenType == ScreenType.Live)
+            if (this.screenType == ScreenType.FE)
             {
                 // This is the same conversion and routing as ActX_OnVpuEvNotify. The handle is not
                 // used for routing.
@@ -2166,7 +2166,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.ACTX
         //
         private void ActX_OnErrorMessage(int error_code, string message)
         {
-            if (this.screenType == ScreenType.Live)
+            if (this.screenType == ScreenType.FE)
             {
                 aplActXRcvr.ActX_OnErrorMessage(_actXKey, error_code, message);
             }
@@ -2178,7 +2178,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.ACTX
         private void ActX_OnReadFile(int instance_id, string strFileName, int totalFileNum, int readedFileNum)
         {
             // File-read progress is the only event forwarded for both Live and Archive screens.
-            if (this.screenType == ScreenType.Live || this.screenType == ScreenType.Archive)
+            if (this.screenType == ScreenType.FE || this.screenType == ScreenType.MP4)
             {
                 aplActXRcvr.ActX_OnReadFile(_actXKey, instance_id, strFileName, totalFileNum, readedFileNum);
             }
@@ -2189,7 +2189,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.ACTX
         //
         private void ActX_OnFileStatus(int instance_id, int status)
         {
-            if (this.screenType == ScreenType.Live)
+            if (this.screenType == ScreenType.FE)
             {
                 aplActXRcvr.ActX_OnFileStatus(_actXKey, instance_id, status);
             }
@@ -2246,7 +2246,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.ACTX
         protected void InCarVideoX_OnFrameReceived(object sender, AxInCarVideoX3Lib._DInCarVideoX3Events_OnFrameReceivedEvent e)
         {
             DateTime timestamp = e.timestamp;
-            if (this.screenType == ScreenType.RecMedia)
+            if (this.screenType == ScreenType.Streaming)
             {
                 // In recorded-media mode a frame is forwarded only when its timestamp lands in a
                 // new whole second. Year through second are compared and milliseconds are ignored.
@@ -2320,7 +2320,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.ACTX
         {
             // In recorded-media mode, X3 UTC events go straight to the controller process on every
             // event, without the once-per-second filter the XS handler applies.
-            if (this.screenType == ScreenType.RecMedia)
+            if (this.screenType == ScreenType.Streaming)
             {
                 SetChgPlayingTime(e.timestamp);
             }
@@ -2449,7 +2449,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.ACTX
                                                                 new string[] { "yyyy/MM/dd HH:mm:ss:fff" }, 
                                                                 DateTimeFormatInfo.InvariantInfo, 
                                                                 DateTimeStyles.AdjustToUniversal);
-            if (this.screenType == ScreenType.RecMedia)
+            if (this.screenType == ScreenType.Streaming)
             {
                 // This is the once-per-second filter for the XS control's time events, keyed on
                 // beforeTimeChanged rather than the frame field. Two calls within the same second,
@@ -2552,7 +2552,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.ACTX
         {
             // In recorded-media mode, errors from the XS control are dropped so that no error
             // dialog appears during playback.
-            if (this.screenType == ScreenType.RecMedia)
+            if (this.screenType == ScreenType.Streaming)
             {
                 // 再生中のエラーダイアログは表示しない
             }

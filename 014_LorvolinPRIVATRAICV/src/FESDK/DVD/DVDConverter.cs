@@ -7,6 +7,8 @@ using System.Windows.Forms;
 using AuthorScript.SD;
 using Lorvolin.PRIVATRA.ICV.BES.Base;
 using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
+using ManagerProgressArgs = Lorvolin.PRIVATRA.ICV.BES.Base.ManagerProgressArgs;
+using BECDVDOutputLog = Lorvolin.PRIVATRA.ICV.FESDK.TinyBes.BECDVDOutputLog;
 using Lorvolin.PRIVATRA.ICV.FESDK.TinyBes;
 using Lorvolin.PRIVATRA.ICV.Utility;
 using Sonic.ManagedStorage;
@@ -839,7 +841,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK.DVD
                         }
                         else
                         {
-                            return exErr.Message.Contains(ERROR_PARSE_AC3) ? BesErrorID.DVD_Write_Error_Audio : BesErrorID.ErrorCalcSize;
+                            return exErr.Message.Contains(ERROR_PARSE_AC3) ? BesErrorID.ErrorWorkerMultiplexingParse : BesErrorID.ErrorWorkerMultiplexing;
                         }
                     }
 
@@ -1153,7 +1155,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK.DVD
 
 
                 this.isActive = false;
-                return ex.Message.Contains(ERROR_PARSE_AC3) ? BesErrorID.DVD_Write_Error_Audio : BesErrorID.ErrorProject;
+                return ex.Message.Contains(ERROR_PARSE_AC3) ? BesErrorID.ErrorWorkerMultiplexingParse : BesErrorID.ErrorWorkerMultiplexing;
             }
             finally
             {

@@ -16,5 +16,6 @@ namespace Lorvolin.PRIVATRA.ICV.COMMON
 		LL_EXCEPT		= 4,
 		LL_EXTEND		= 5,
 		LL_PROC			= 6,
+		USER			= LL_USER,	// FE の書き方
 	}
 }

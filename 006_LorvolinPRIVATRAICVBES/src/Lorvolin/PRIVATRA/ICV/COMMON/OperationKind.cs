@@ -158,6 +158,37 @@ namespace Lorvolin.PRIVATRA.ICV.COMMON
         Config_Other_ExportRecorderSetting = GenreConfig | Excute | 0x001A,	// 録画機設定情報出力
         Config_Other_UpdateCameraFirmware = GenreConfig | Excute | 0x001B,            // カメラファームを更新する
 
+        // FE(FESDK)の設定ログが使う名前: 上の設定画面の種別と同じ値
+        None = OpeKindNothing,
+        VideoAllocationSetting = Config_Video,
+        AudioAllocationSetting = Config_Audio,
+        RecordSetting = Config_RecPlay,
+        TimeSetting = Config_DateTime,
+        OfficerInfo = Config_Register,
+        ChangeCPInformation = OfficerInfo,
+        TriggerSetting = Config_Trigger,
+        OSDSetting = Config_OSD,
+        CameraSetting = Config_Camera,
+        RadarGunSetting = Config_Radar,
+        ChangeRadarSetting = Config_Radar,
+        RadrGunSetting = Live_TargetSpeed,		// ライブ画面での速度設定
+        GPSSetting = Config_GPS,
+        NetworkSetting = Config_Network,
+        OtherOperationSetting = Config_Service,
+        SecuritySetting = Config_Administrator,
+        AutoBackup = Upload_Auto,
+        FIRMVERSIONUP = Config_Other_UpdateCameraFirmware,
+        // FEアプリケーション設定
+        Fe_Setting_AdminPassword_Change = GenreConfig | Update | 0x001C,
+        Fe_Setting_AdminSet_Change = GenreConfig | Update | 0x001D,
+        Fe_Setting_DataManagement_Change = GenreConfig | Update | 0x001E,
+        Fe_Setting_Communication_Change = GenreConfig | Update | 0x001F,
+        Fe_Setting_Other_Change = GenreConfig | Update | 0x0020,
+        TimeContinue = GenreConfig | Update | 0x0021,
+        Continue24 = GenreConfig | Update | 0x0022,
+        WarningSoundChange = GenreConfig | Update | 0x0023,
+        OffWarningSoundChange = GenreConfig | Update | 0x0024,
+
 
         /*--------------------------------
         　管理者共通機能種別(19:1-O)
@@ -405,6 +436,20 @@ namespace Lorvolin.PRIVATRA.ICV.COMMON
 
 		OpeKindGenereStreamingChangeCamera = OpeKindGenereStreaming + (4 << 16),
 
+        // BEC(BECOutputLog)のログが使う名前: 上の種別と同じ値
+        BECPlay = OpeKindGenereContentsPlay,
+        IMakePlay = OpeKindGenereContentsPlayMP4,
+        WcamViewer = OpeKindGenereContentsWcamPlay,
+        PrintCollectionData = OpeKindGenereSystemRanReport,
+        ExportAV = OpeKindGenereContentsExportDownload,
+        ImportSysFiles = OpeKindGenereContentsImport,
+        MediaPlayerAV = OpeKindGenereContentsExportWMV,
+        DVDBurnAV = OpeKindGenereContentsExportDVD,
+        DVDBurnWcam = OpeKindGenereContentsWcamExportDVD,
+        ICVEvidenceEvaluation = OpeKindGenereEvidenceCheck,
+        BWCShiftChange = OpeKindGenereUsersBWCChange,
+        CreateQR4URL = OpeKindGenereMachineWearableCamQRCode,
+
         /*---------------------------------
         　ファイル移行(19:16-M)
         　---------------------------------*/
@@ -425,19 +470,19 @@ namespace Lorvolin.PRIVATRA.ICV.COMMON
 
         OpeKindMoveFilesToLibrary = OpeKindMoveFiles + 1,
         OpeKindMoveFilesToUnmanaged = OpeKindMoveFiles + 2,
-        // operation log kinds of the AV viewer (012)
-        DATA_ADD,
-        DATA_EDIT,
-        DATA_DELETE,
-        SNAPSHOT_CREATE,
-        SNAPSHOT_MEMO,
-        SNAPSHOT_EMAILSEND,
-        BOOKMARK_ADD,
-        BOOKMARK_EDIT,
-        CLASSIFY_ADD,
-        CLASSIFY_EVENT_EDIT,
-        CASEFILENUMBER_ADMIN_ADD,
-        CASEFILENUMBER_EDIT,
-        ACCESS_ANALYSIS,
+        // AVViewer(012)の操作ログが使う名前: 上の種別と同じ値
+        DATA_ADD = OpeKindGenereContentsAdd,
+        DATA_EDIT = OpeKindGenereContentsChange,
+        DATA_DELETE = OpeKindGenereContentsDel,
+        SNAPSHOT_CREATE = Archive_SnapshotAdd,
+        SNAPSHOT_MEMO = Archive_SnapshotUpdate,
+        SNAPSHOT_EMAILSEND = Archive_SnapshotEmail,
+        BOOKMARK_ADD = Archive_BookmarkAdd,
+        BOOKMARK_EDIT = Archive_BookmarkUpdate,
+        CLASSIFY_ADD = Archive_ClassifyAdd,
+        CLASSIFY_EVENT_EDIT = Archive_ClassifyUpdate,
+        CASEFILENUMBER_ADMIN_ADD = Archive_CaseFileNumberAdd,
+        CASEFILENUMBER_EDIT = Archive_CaseFileNumber,
+        ACCESS_ANALYSIS = Archive_WcamExistsAdd,
     }
 }

@@ -864,7 +864,7 @@ namespace Lorvolin.PRIVATRA.ICV.COMMON
                     string new_file = dir + Path.DirectorySeparatorChar + corruptedXmlFile;
                     // The corrupted file is moved only if the earlier copy could be removed,
                     // because File.Move fails when the target exists.
-                    if (Utility.DirFileUtil.DeleteFile(new_file))
+                    if (ICV.Utility.DirFileUtil.DeleteFile(new_file))
                     {
                         File.Move(file, new_file);
                     }

@@ -1,0 +1,20 @@
+namespace Lorvolin.PRIVATRA.ICV.BES.Local
+{
+    internal partial class DBContentsManager
+    {
+        /// <summary>Extension a file carries while it is being uploaded (RemoveUploadingExtention takes it off).</summary>
+        private const string FILE_EXTENTION_UPLOADING = ".par";
+
+        /// <summary>System ID of the contents this instance registers files of.</summary>
+        private short sysID;
+
+        /// <summary>Entity ID of the contents; 0 or less while it is not registered (IsRegistered).</summary>
+        private int entityID;
+
+        /// <summary>User the registration is done for; 0 or less for the server itself.</summary>
+        private int userID;
+
+        /// <summary>Save folder of the contents, found by GetSavePath and kept.</summary>
+        private string savePath;
+    }
+}
