@@ -1129,7 +1129,9 @@ namespace AxInCarVideoXSLib
                 this.eventMulticaster = new AxInCarVideoXSEventMulticaster(this);
                 // The stand-in control (no COM here) calls the multicaster itself.
                 (this.ocx as InCarVideoControls.InCarVideoXSControl)?.Advise(this, this.eventMulticaster);
-                this.cookie = new System.Windows.Forms.AxHost.ConnectionPointCookie(this.ocx, this.eventMulticaster, typeof(InCarVideoXSLib._DInCarVideoXSEvents));
+                // The stand-in has no connection points: under Mono the cookie would throw again in its finalizer.
+                if (!(this.ocx is InCarVideoControls.InCarVideoXSControl))
+                    this.cookie = new System.Windows.Forms.AxHost.ConnectionPointCookie(this.ocx, this.eventMulticaster, typeof(InCarVideoXSLib._DInCarVideoXSEvents));
             }
             catch (System.Exception)
             {

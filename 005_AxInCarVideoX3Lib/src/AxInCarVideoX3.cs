@@ -1092,7 +1092,9 @@ namespace AxInCarVideoX3Lib
                 // point. The cookie must be kept, because DetachSink needs it to unsubscribe. If
                 // ocx is still null here, the constructor throws, the catch swallows it, and no
                 // player events reach the form.
-                this.cookie = new System.Windows.Forms.AxHost.ConnectionPointCookie(this.ocx, this.eventMulticaster, typeof(InCarVideoX3Lib._DInCarVideoX3Events));
+                // The stand-in has no connection points: under Mono the cookie would throw again in its finalizer.
+                if (!(this.ocx is InCarVideoControls.InCarVideoX3Control))
+                    this.cookie = new System.Windows.Forms.AxHost.ConnectionPointCookie(this.ocx, this.eventMulticaster, typeof(InCarVideoX3Lib._DInCarVideoX3Events));
             }
             catch (System.Exception)
             {

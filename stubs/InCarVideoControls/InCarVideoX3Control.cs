@@ -184,7 +184,8 @@ namespace InCarVideoControls
         public bool OpenRTP(int audio_port1, int audio_port2, int video_port) { return false; }
         public bool OpenRTP2(int audio_port1, int audio_port2, int audio_port3, int audio_port4, int video_port1, int video_port2) { return false; }
         public bool OpenHttp(string host, string path, DateTime time_offset) { return false; }
-        public bool OpenURL(string url, DateTime time_offset) { return false; }
+        // A file URL opens the local file; network streams are not played here.
+        public bool OpenURL(string url, DateTime time_offset) { Uri u; return Uri.TryCreate(url, UriKind.Absolute, out u) && u.IsFile && OpenFile(u.LocalPath, time_offset); }
         public string GetRTPStatus(int rtp_port1) { return ""; }
         public bool SaveRTP() { return false; }
         public int FsOpen(string url, int OpenFlags, string charset) { return -1; }

@@ -204,7 +204,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     sendData = new SendDataPack(1, 1, new RemoteUpdatePack(args));
                     if (tcpCom != null)
                     {
-                        tcpCom.SendData(ref sendData);
+                        tcpCom.SendData(ref sendData, false, null);
                     }
                 }
                 else if (data.IsSendResult())
@@ -219,7 +219,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     sendData = new SendDataPack(1, 1, new RemoteUpdatePack(args));
                     if (tcpCom != null)
                     {
-                        tcpCom.SendData(ref sendData);
+                        tcpCom.SendData(ref sendData, false, null);
                     }
                     if (handler != null && (ULErrorID.VersionLateAlready == args.UpdateResult || ULErrorID.NetworkError == args.UpdateResult || ULErrorID.VersionUpSuccess == args.UpdateResult))
                     {
@@ -242,7 +242,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     sendData = new SendDataPack(1, 1, new RemoteUpdatePack(args));
                     if (tcpCom != null)
                     {
-                        tcpCom.SendData(ref sendData);
+                        tcpCom.SendData(ref sendData, false, null);
                     }
                 }
             }

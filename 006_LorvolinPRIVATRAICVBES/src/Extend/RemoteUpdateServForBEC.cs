@@ -266,7 +266,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 //send
                 //ver check OK
                 SendDataPack sendData = new SendDataPack(1, 1, new RemoteUpdatePack());
-                e.Com.SendData(ref sendData);
+                e.Com.SendData(ref sendData, false, null);
             }
             catch
             {
@@ -296,7 +296,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 //send
                 //ver check OK
                 SendDataPack sendData = new SendDataPack(1, 1, new RemoteUpdatePack());
-                e.Com.SendData(ref sendData);
+                e.Com.SendData(ref sendData, false, null);
             }
             catch
             {
@@ -442,7 +442,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 //Send error reponse
                 if (sendData != null)
                 {
-                    com.SendData(ref sendData);
+                    com.SendData(ref sendData, false, null);
                 }
             }
             catch (Exception err)
@@ -455,7 +455,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                         {
                             //notice error occur
                             sendData = new SendDataPack(1, 1, new RemoteUpdatePack(ULErrorID.NetworkError));
-                            com.SendData(ref sendData);
+                            com.SendData(ref sendData, false, null);
                         }
                         catch
                         {

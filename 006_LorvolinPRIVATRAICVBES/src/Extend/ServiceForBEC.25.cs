@@ -484,7 +484,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                         // The entry is attributed to the manager's current process user, so the
                         // audit shows who made the change rather than which client connection sent
                         // it.
-                        BesOutputLog.OutputOtherSettingForOffloadRule((int)sSetting.ProcessUserID, typeName, null, paramA, true);
+                        BesOutputLog.OutputOtherSettingForOffloadRule((int)sSetting.ProcessUserID, typeName, null, paramA, true, null);
                     }
                 }
             }

@@ -127,7 +127,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                             // 指定パスが空ファイル：ただし、ver.binと Data.setのパスは除外する
                             BERemote.OutputUpdateLog(logSoftCode, arg.Hardware.Value, null, arg.Version, ULErrorID.Success, true, true);
                         }
-                        BesOutputLog.OutputUpdateResult(man.Hardware.name ,man.Software, man.Version, ULErrorUtl.IsSuccess(arg.UpdateResult));
+                        BesOutputLog.OutputUpdateResult(man.Hardware.name ,man.Software, man.Version, ULErrorUtl.IsSuccess(arg.UpdateResult), (int)arg.UpdateResult);
                         man.UpdateResult(arg.UpdateResult, false);
                     }
                 }
@@ -140,7 +140,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                                 BERemote.OutputUpdateLog(logSoftCode, arg.Hardware.Value, null, arg.Version, ULErrorID.Success, true, true);
                             }
                             // 1.5.1.6 A 途中更新処理(アップデートエージェントの再起動などで更新中の場合に呼ばれることがあるが、ログを出力するのは./bin/ver.bin更新完了の前に任せる)
-                            BesOutputLog.OutputUpdateResult(man.Hardware.name,man.Software, man.Version, ULErrorUtl.IsSuccess(arg.UpdateResult));
+                            BesOutputLog.OutputUpdateResult(man.Hardware.name,man.Software, man.Version, ULErrorUtl.IsSuccess(arg.UpdateResult), (int)arg.UpdateResult);
                         }
                         man.UpdateResult(arg.UpdateResult, false);
                     }
@@ -315,7 +315,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 end_param.End = true;
                 end_param.ErrorErrID = DBErrorID.Nosupport;
                 pack = new SendDataPack(1, 1, end_param);
-                args.com.SendData(ref pack);
+                args.com.SendData(ref pack, false, null);
             }
         }
 
@@ -404,7 +404,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     end_param.End = true;
                     end_param.ErrorErrID = DBErrorID.Nosupport;
                     errpack = new SendDataPack(1, 1, end_param);
-                    args.com.SendData(ref errpack);
+                    args.com.SendData(ref errpack, false, null);
                 }
             }
             catch (Exception ex)

@@ -38,7 +38,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     SendDataPack pack = null;
                     pack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)StreamingCmndTypeFE.Command,new StreamingCommandFE(cmd));
 
-                    var rslt = com.SendData(ref pack, false);
+                    var rslt = com.SendData(ref pack, false, null);
                     if (!NTErrorUtl.IsSuccess(rslt))
                     {
                         throw new Exception("Cannot sent object. / " + rslt.ToString());
@@ -95,7 +95,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                             SendDataPack pack = null;
                             pack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)StreamingCmndTypeFE.Command, new StreamingCommandFE(cmd));
 
-                            var rslt = com.SendData(ref pack, false);
+                            var rslt = com.SendData(ref pack, false, null);
                             if (!NTErrorUtl.IsSuccess(rslt))
                             {
                                 throw new Exception("Cannot sent object. / " + rslt.ToString());
@@ -162,7 +162,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     cmd.reply = true;
                     SendDataPack pack = null;
                     pack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)StreamingCmndTypeFE.Close, new CloseStreamingFE(cmd));
-                    var rslt = tcpCom.SendData(ref pack, false);
+                    var rslt = tcpCom.SendData(ref pack, false, null);
                     if (!NTErrorUtl.IsSuccess(rslt))
                     {
                         throw new Exception("Cannot sent object." + rslt.ToString());

@@ -490,7 +490,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 ICVApplication.AppLogger.Debug(string.Format("UdpReceiveData wkMode={0}, wkType={1}", wkMode, wkType));
 
                 // バージョン記載のない通知は、新しいVPUでは処理しない
-                if (string.IsNullOrEmpty(broad.Version) && VpuType.Ver15 < wkType)
+                if (string.IsNullOrEmpty(broad.Version) && VpuType.Ver12 < wkType)
                 {
                     return;
                 }
@@ -893,7 +893,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             }
 
             // 指定のバージョン未満では利用できないメソッド
-            if ((vpuControl == null) || (VpuType.Ver15 > vpuControl.GetVpuVersion()))
+            if ((vpuControl == null) || (VpuType.Ver19 > vpuControl.GetVpuVersion()))
             {
                 return ResultCode.NotSupportMethod;
             }

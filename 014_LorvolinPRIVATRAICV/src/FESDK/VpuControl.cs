@@ -35,7 +35,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 			}
 
             //Ver1.6
-            if (vpuVersion <= VpuType.Ver16)
+            if (vpuVersion <= VpuType.Ver12)
             {
                 //VS開始
                 result = requestCommand.VSStartLive();
@@ -515,7 +515,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         public override ResultCode StopLive()
         {
             //Ver1.6
-            if (vpuVersion <= VpuType.Ver16)
+            if (vpuVersion <= VpuType.Ver12)
             {
                 //映像再生のメモリーを解放する。
                 inCarVideoX.RemoveVideoWindow(actXKey, mainViewWindowDescriptor);

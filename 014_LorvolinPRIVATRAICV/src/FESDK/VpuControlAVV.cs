@@ -687,7 +687,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         {
             // Redraw happens only for Ver40 and later, in archive mode, when the startup file is a
             // snapshot.
-            if (vpuVersion < VpuType.Ver40)
+            if (vpuVersion < VpuType.Ver25)
             {
                 return;
             }
@@ -918,7 +918,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 
             // Ver31 and earlier use one sub view window; later versions have one play list per
             // channel.
-            if (vpuVersion <= VpuType.Ver31)
+            if (vpuVersion <= VpuType.Ver30)
             {
                 if (subViewWindowDescriptor != -1)
                 {

@@ -548,13 +548,13 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             urlList = null;
 
             // VPUのバージョンがVer2.1以上の場合ライブモード中は取得できないようにする
-            if (data && (vpuVersion >= VpuType.Ver21) && (GetMode() == InternalMode.LIVE_MODE))
+            if (data && (vpuVersion > VpuType.Ver20) && (GetMode() == InternalMode.LIVE_MODE))
             {
                 return ResultCode.NotGetURLListInCurrentMode;
             }
 
             // VpuVersionによるスロット数の上限チェック
-            if (((vpuVersion <= VpuType.Ver12) && (slotNo >= 2)) || ((vpuVersion >= VpuType.Ver21) && (slotNo >= 4)))
+            if (((vpuVersion <= VpuType.Ver12) && (slotNo >= 2)) || ((vpuVersion > VpuType.Ver20) && (slotNo >= 4)))
             {
                 return ResultCode.InvalidArgument;
             }
@@ -788,7 +788,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                         list.AddRange(files);
                     }
                 }
-                else if (vpuVersion <= VpuType.Ver21)
+                else if (vpuVersion <= VpuType.Ver20)
                 {
                     // Ver2.1 and older merge the WT and LT lists of the data directory. Newer VPUs
                     // read only the WT list of the given directory.

@@ -371,7 +371,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                         // AREA is read only on VPU3_FPGA50 or later. On those versions a missing
                         // AREA node throws, which ends the whole list through the catch at line
                         // 404.
-                        string area = (int)this.vpuVersion >= (int)VpuType.VPU3_FPGA50 ?
+                        string area = (int)this.vpuVersion >= (int)VpuType.Ver30 ?
                             node.SelectSingleNode("AREA").InnerText : string.Empty;
 
                         // 1.08_側・1.06非対応側の切り分け.
@@ -658,7 +658,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         public virtual ResultCode ChangeArchiveViewAreaType(ViewAreaType viewMode, int movement, bool executionFrag)
         {
             // View area changes are refused on VPU3_FPGA50 and every earlier version.
-            if (this.vpuVersion <= VpuType.VPU3_FPGA50)
+            if (this.vpuVersion <= VpuType.Ver30)
             {
                 return ResultCode.NoSupport;
             }

@@ -352,7 +352,8 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         internal enum LastStandardViewMode
         {
             Single,
-            Double
+            Double,
+            Init
         }
         internal LastStandardViewMode lastArchiveViewMode = LastStandardViewMode.Double;
 
@@ -969,7 +970,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             // Any later path that reads the document must check for these same conditions, because
             // otherwise the document is null.
             XmlDocument document = null;
-            if (vpuVersion >= VpuType.VPU4000 || FECtrlCommonData.isCallerBWCUSB())
+            if (vpuVersion >= VpuType.Ver25 || FECtrlCommonData.isCallerBWCUSB())
             {
                 document = new XmlDocument();
                 document.LoadXml(strElements);
@@ -1030,7 +1031,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             if (radarStart != 0 && radarEnd != 0)
             {
                 data.Clear();
-                if (vpuVersion < VpuType.VPU4000 && !FECtrlCommonData.isCallerBWCUSB())
+                if (vpuVersion < VpuType.Ver25 && !FECtrlCommonData.isCallerBWCUSB())
                 {
                     for (int i = radarStart; i < radarEnd; i++)
                     {
@@ -1112,7 +1113,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 GUINotify(NotifyCode.UpdateGPIOInfo, temp);
             }
 
-            if (vpuVersion >= VpuType.VPU4000 || FECtrlCommonData.isCallerBWCUSB())
+            if (vpuVersion >= VpuType.Ver25 || FECtrlCommonData.isCallerBWCUSB())
             {
                 if (document != null)
                 {
@@ -1184,7 +1185,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 }
             }
 
-            if (vpuVersion >= VpuType.VPU4000 || FECtrlCommonData.isCallerBWCUSB())
+            if (vpuVersion >= VpuType.Ver25 || FECtrlCommonData.isCallerBWCUSB())
             {
                 if (document != null)
                 {
@@ -1254,7 +1255,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         {
             // Unlike the other playback handlers, this one does not check the mode, so it forwards
             // the time in live mode too.
-            if (vpuVersion >= VpuType.VPU3000 || FECtrlCommonData.isCallerBWCUSB())
+            if (vpuVersion >= VpuType.Ver30 || FECtrlCommonData.isCallerBWCUSB())
             {
                 GUINotify(NotifyCode.UpdatePlayingTime, timestamp, true);
             }
@@ -1284,7 +1285,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         /// <param name="strFileName"></param>
         public void InCarVideoX_OnReadFileEvent(string actXKey, int id, long totalFileNum, long readedFileNum, string strFileName)
         {
-            if (vpuVersion >= VpuType.VPU4000 || FECtrlCommonData.isCallerBWCUSB())
+            if (vpuVersion >= VpuType.Ver25 || FECtrlCommonData.isCallerBWCUSB())
             {
                 int instanceId = id;
                 long totalCount = totalFileNum;
@@ -1327,7 +1328,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             mainView.Width = width;
             mainView.Height = height;
 
-            if (vpuVersion < VpuType.VPU4000 && !FECtrlCommonData.isCallerBWCUSB())
+            if (vpuVersion < VpuType.Ver25 && !FECtrlCommonData.isCallerBWCUSB())
             {
                 return;
             }
@@ -1381,7 +1382,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 
             // On units older than VPU4000 that are not called from BWC USB, both known window
             // descriptors are reset with zero rectangles, and then window 0 is redrawn.
-            if (vpuVersion < VpuType.VPU4000 && !FECtrlCommonData.isCallerBWCUSB())
+            if (vpuVersion < VpuType.Ver25 && !FECtrlCommonData.isCallerBWCUSB())
             {
                 if (mainViewWindowDescriptor != -1)
                 {
