@@ -23,7 +23,25 @@ namespace Lorvolin.PRIVATRA.ICV.EventPathLib
         /// <summary>スナップショットサムネイル</summary>
         SnapshotThumbnail,
         /// <summary>MP4</summary>
-        Bwc4Stream
-
+        Bwc4Stream,
+        // FE側の別名
+        UNKNOWN = Undefined,
+        Movie = Video,
+        Voice = MicAudio,
+        META = Meta,
+        BM = Bookmark,
+        AV3 = Bwc2Stream,
+        MovieVU = Bwc2Stream,
+        MP4 = Bwc4Stream,
+        FULLSIZEIMAGE = Snapshot,
+        THUMBNAIL = SnapshotThumbnail,
+        // ParseDataTypeが返さない種別
+        MovieSP = Bwc4Stream + 1,
+        MovieLRF,
+        LINK,
+        SEI,
+        BE_IN_1,
+        BE_IN_2,
+        BE_IN_3,
     }
 }

@@ -13,5 +13,26 @@ namespace Lorvolin.PRIVATRA.ICV.EventPathLib
         RestFail,
         DividedEvent,
         DividedRestFail,
+        // FE側の別名
+        UNKNOWN = Undefined,
+        NOT_RECODE_TYPE = Undefined,
+        MarkRecByRec = DividedEvent,
+        RestorationFailure = DividedRestFail,
+        // 名前から種別文字を持たない種別(ParseRecTypeは返さない)
+        TRIGGER = DividedRestFail + 1,
+        ACTION,
+        CRANK,
+        NO_OPERATION,
+        DRIVE_THROUGH_DETECT,
+        RISE_THE_SEAT,
+        BWC_CONNECT,
+        EventPHV,
+        EventPHA,
+        MK25_SUB,
+        USB_MOVE_BK,
+        Normal,
+        Bookmark,
+        Condition,
+        EventEquipmentRegist,
     }
 }

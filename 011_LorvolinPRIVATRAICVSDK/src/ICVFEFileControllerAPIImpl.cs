@@ -556,9 +556,9 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
             {
                 return FECtrlCommonData.vpuControl.GetFileOperationInterface().GetSSDUsage(slot);
             }
-            // SSDUsage.None is returned when vpuControl is null. Callers cannot tell this apart
-            // from a real None reported by the control.
-            return SSDUsage.None;
+            // SSDUsage.Blank is returned when vpuControl is null. Callers cannot tell this apart
+            // from a real Blank reported by the control.
+            return SSDUsage.Blank;
         }
 
         /// <summary>
@@ -598,7 +598,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
                 {
                     // Only a LAN connection with ID login filters files by officer. Every other
                     // login type passes each converted file through unfiltered.
-                    if (FECtrlCommonData.bwcConnectInfo.IsConnectLAN && FECtrlCommonData.bwcConnectInfo.LoginTypeStatus == BWCConnectInfo.LoginType.ID)
+                    if (FECtrlCommonData.bwcConnectInfo.IsConnectLAN && FECtrlCommonData.bwcConnectInfo.LoginTypeStatus == BWCConnectInfo.LoginType.Officer)
                     {
                         List<COMMON.OfficerInfo> officerInfoList = null;
                         // This goes through the public wrapper, so an override of

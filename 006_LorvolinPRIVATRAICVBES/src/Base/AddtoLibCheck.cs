@@ -54,6 +54,17 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
 		FLAG_KEY2 = Key2,
 		FLAG_KEY3 = Key3,
 		FLAG_CHECKFILE = FileName,
-		FLAG_CHECKFILESIZE = FileSize
+		FLAG_CHECKFILESIZE = FileSize,
+		// 映像検証(VideoVerify)で確かめる項目
+		/// <summary>形式</summary>
+		Format = 0x20,
+		/// <summary>ファイルの存在</summary>
+		FileExistence = 0x40,
+		/// <summary>ハッシュ値</summary>
+		HashValue = 0x80,
+		/// <summary>再生できるか</summary>
+		Playback = 0x100,
+		/// <summary>マニフェストによるブックマーク</summary>
+		BookmarkByManifest = 0x200
 	}
 }

@@ -78,6 +78,28 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
         LibraryTypeAll = Library | Archive | Unmanaged,
         /// <summary>全ドライブ</summary>
         AllDrive = ContentsInBox | Library | Archive | Invalid | FELog | ErrLog | Module,
+        /// <summary>Folder watched for automatic add to library</summary>
+        Source = 0x0400,
+        /// <summary>Drive that takes rolled-over contents</summary>
+        Rollover = 0x0800,
+        // Other names the callers use for the drives above.
+        VideoInbox = ContentsInBox,
+        ContentsInNet = Invalid,
+        InvalidArea = Invalid,
+        SmartCloud = Invalid,
+        Log = FELog,
+        Record = Library,
+        Capture = Library,
+        ContentsInShelf = Archive,
+        UseArchiving = Archive,
+        CacheDrive = Temporary,
+        Simple = Nothing,
+        LibraryGroup = LibraryTypeAll,
+        AllConstraintDrive = AllDrive,
+        DA_DeleteType_Normal = Library,
+        DA_DeleteType_Magnum = Archive,
+        DA_DeleteType_Clear = Unmanaged,
+        DA_DeleteType_Complete = Deleted,
     }
     /// <summary>
     /// ドライブ状態

@@ -45,7 +45,9 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
         {
             None,
             MergeBookmarkForAVV,
-            MergeBookmarkForExport
+            MergeBookmarkForExport,
+            /// <summary>保存先にないファイルは無視する</summary>
+            IgnoreNotExists
         }
     }
 }

@@ -34,6 +34,14 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
 		/// <summary>
 		/// ほか
 		/// </summary>
-		ElseFile = 99
+		ElseFile = 99,
+		/// <summary>
+		/// MP4ファイル
+		/// </summary>
+		MP4 = 7,
+		/// <summary>
+		/// 字幕(VTT)ファイル
+		/// </summary>
+		VTT = 8
 	}
 }

@@ -51,7 +51,8 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             /// 5119 = 1+2+4+...+512 (1023) + 4096. It excludes GPIOAndEv (2048) and the unused
             /// 1024, so All does not include GPIOAndEv.
             /// </summary>
-            All = 5119
+            All = 5119,
+            None = Nothing
         }
     }
 }

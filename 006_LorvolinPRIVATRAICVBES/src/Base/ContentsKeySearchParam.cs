@@ -21,6 +21,10 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             SearchMD5Key1,
             /// <summary>あいまい検索</summary>
             SearchLike,
+            /// <summary>Unique ID and divided ID search</summary>
+            All,
+            /// <summary>Unique ID search (exact match)</summary>
+            uniqueID = Normal,
         }
 
         /// <summary>採番キー</summary>

@@ -43,6 +43,35 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
 		/// <summary>
 		/// Mk-4
 		/// </summary>
-		Mk4Contents
+		Mk4Contents,
+
+		// BEC(014)での呼び名
+		Mk2Contents = AVContents,
+		Movie = AVContents,
+		VMB = Mk3Contents,
+		VMsubset = Mk4Contents,
+		Bwc = Bwc2Contents,
+		/// <summary>音声なしの映像</summary>
+		WithOutAudio = Mk4Contents + 1,
+		/// <summary>スナップショット</summary>
+		Snapshot,
+		/// <summary>分類</summary>
+		Classify,
+		/// <summary>BWCのスナップショット</summary>
+		BWCSnapshot,
+		/// <summary>BWCの分類</summary>
+		BWCClassify,
+		/// <summary>AV3入力/UDのイベント(ライブ・VOD)</summary>
+		eContentsAV3InputLive,
+		eContentsUDLive,
+		eContentsAV3InputVod,
+		eContentsUDVod,
+		/// <summary>再生ログに種別名で出すファイル種別(ZZ:WMVファイル)</summary>
+		AJ,
+		LF,
+		DD,
+		FF,
+		CA,
+		ZZ,
 	}
 }

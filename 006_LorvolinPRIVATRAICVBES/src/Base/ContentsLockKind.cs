@@ -31,6 +31,10 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
 		/// <summary>
 		/// 全てのファイルアクセスのロック
 		/// </summary>
-		AllFileAccess = ContentsLockKind.FilePlay | ContentsLockKind.FileDownload | ContentsLockKind.FileUpload | ContentsLockKind.FileDelete | ContentsLockKind.FileRead
+		AllFileAccess = ContentsLockKind.FilePlay | ContentsLockKind.FileDownload | ContentsLockKind.FileUpload | ContentsLockKind.FileDelete | ContentsLockKind.FileRead,
+		/// <summary>
+		/// コンテンツ詳細の表示
+		/// </summary>
+		ClusterViewContentsDetail = 0x20
 	}
 }

@@ -7,6 +7,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
 		/// ヌル
 		/// </summary>
 		Nothing = 0,
+		None = Nothing,
 		/// <summary>
 		/// アップロード
 		/// </summary>

@@ -116,6 +116,17 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
         /// 最大
         /// </summary>
         NUM,
+
+        // 変換(014 MultiConvertInfo)で除外・同期に使うタグ
+        LBLCameraInfo,
+        TXTCameraInfo,
+        LBLErrorMessage1,
+        ErrorMessage1,
+        Synchronize,
+        SyncOffset,
+        LBLCautionInfo,
+        ExtInfo,
+        CDInfo,
     }
 
     /// <summary>
@@ -144,6 +155,8 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
 		/// </summary>
 		L_Upper,	// 左上固定
 		L_Bottom,   // 左下固定
+		LEFT_UPPER = L_Upper,
+		BottomLeft = L_Bottom,
 	}
 
 	/// <summary>

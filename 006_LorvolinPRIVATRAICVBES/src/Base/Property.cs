@@ -199,6 +199,11 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             /// </summary>
             PublishFile             = 0x2000000000L,
 
+            /// <summary>
+            /// 事件No参照(ユーザー・グループの詳細情報で判定する)
+            /// </summary>
+            INCIDENT_NO_REFERENCE   = 0x4000000000L,
+
         #endregion
 
         #region 4 Byte権限(Deny)
@@ -428,6 +433,12 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             /// </summary>
             Release_ModEditAV        = 0x2000000000000000,
         #endregion
+        // BEC(014)での呼び名
+        None = 0,
+        ALL_PERMISSION = NoLimit,
+        CONTENTS_IMPORT = RegAV,
+        IMPORT_CONTENTS = RegAV,
+        CONTENTS_EVIDENCE = ChkEvdidence,
     }
 
     #region 特殊文字列定義

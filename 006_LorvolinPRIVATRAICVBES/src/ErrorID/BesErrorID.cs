@@ -37,6 +37,13 @@ namespace Lorvolin.PRIVATRA.ICV.BES.ErrorID
         Succeed = ErrorSuccess,
         Successful = ErrorSuccess,
         SV_SUCCESS = ErrorSuccess,
+        ERROR_SUCCEED = ErrorSuccess,
+        None = ErrorSuccess,
+        // BEC(014)での呼び名
+        BES_SDK_ERR_DBM_NOT_INIT = ErrorDBOpen,
+        BES_SDK_ERR_DBM_NOT_EXIST_REQUIREFILL = ErrorGenericParam,
+        BES_SDK_ERR_VERIFY_FILE = ErrorVideoVerify,
+        BS_ERR_VERIFY_HASH_ERROR = ErrorContentsCannotAgreeWithHashCode,
         /// <summary>
         /// The codes from here to ErrorSuccessDelOfflineDA are outcomes that still count as
         /// success. Callers that test only for equality with ErrorSuccess will treat them as

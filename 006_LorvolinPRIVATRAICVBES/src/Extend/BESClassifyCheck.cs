@@ -6,6 +6,7 @@ using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
 using Lorvolin.PRIVATRA.ICV.BES.Base;
 using Lorvolin.PRIVATRA.ICV.BES.Utility;
 using Lorvolin.PRIVATRA.ICV.BES.Local;
+using Lorvolin.PRIVATRA.ICV.BES.Logger;
 
 namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 {

@@ -1129,7 +1129,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 		/// </summary>
 		private static Utility.PhysicalAllocateDrive createSourceDrive(List<Base.ContentsDetailInfo.ContentsDriveDetail> exists)
 		{
-			List<Base.ContentsDetailInfo.ContentsDriveDetail> srcCopyFromDrive = exists.OrderBy(item => item.attr.Priority()).ToList<Base.ContentsDetailInfo.ContentsDriveDetail>();
+			List<Base.ContentsDetailInfo.ContentsDriveDetail> srcCopyFromDrive = exists.OrderBy(item => Base.DriveAttributeExtension.Priority(item.attr)).ToList<Base.ContentsDetailInfo.ContentsDriveDetail>();
 
 			foreach (Base.ContentsDetailInfo.ContentsDriveDetail drive in exists)
 			{

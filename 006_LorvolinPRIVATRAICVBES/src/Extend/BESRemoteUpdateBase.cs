@@ -2569,7 +2569,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend {
             }
 			
 		    // ProcessFlag and AddProcessFlag both get addflag. A null info does nothing.
-		    new DBHardwareManager(type, SoftwareID.Nothing, info.Value){LogCollection=logCollection, ProcessFlag=addflag, AddProcessFlag=addflag, DeleteProcessFlag=delflag,PeriodTime=periodtime}.RegistHardwareInfo(null, force);
+		    new DBHardwareManager(type, SoftwareID.Nothing, info.Value, null){LogCollection=logCollection, ProcessFlag=addflag, AddProcessFlag=addflag, DeleteProcessFlag=delflag,PeriodTime=periodtime}.RegistHardwareInfo(null, force);
             }
 			
 			public static void RegisterHardwareInfo(MachineType type, HardwareInfo? info, int? addflag, int? delflag , int flagValidTime) {
@@ -2578,7 +2578,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend {
                 return;
             }
 			
-		    new DBHardwareManager(type, SoftwareID.Nothing, info.Value){ProcessFlag=addflag, AddProcessFlag=addflag, DeleteProcessFlag=delflag, ProcessFlagValidTime=flagValidTime}.RegistHardwareInfo(null, false);
+		    new DBHardwareManager(type, SoftwareID.Nothing, info.Value, null){ProcessFlag=addflag, AddProcessFlag=addflag, DeleteProcessFlag=delflag, ProcessFlagValidTime=flagValidTime}.RegistHardwareInfo(null, false);
 			}
 
 			public static void RegisterHardwareInfo(MachineType type, HardwareInfo? info, int? addflag, int? delflag, int flagValidTime, HardwareStatusInfo? statusInfo) {
@@ -2596,7 +2596,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend {
             if (!info.HasValue) {
                 return;
             }
-            var dbm = new DBHardwareManager(type, SoftwareID.Nothing, info.Value, status);
+            var dbm = new DBHardwareManager(type, SoftwareID.Nothing, info.Value, status, null);
             dbm.ProcessFlag = addflag;
             dbm.AddProcessFlag = addflag;
             dbm.DeleteProcessFlag = delflag;
@@ -2622,7 +2622,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend {
                 return;
             }
 
-			var dbm = new DBHardwareManager(type, SoftwareID.Nothing, info.Value, status);
+			var dbm = new DBHardwareManager(type, SoftwareID.Nothing, info.Value, status, null);
 			dbm.RegistHardwareInfo(null, false);
 		}
 
@@ -2636,14 +2636,14 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend {
             }
             // This only updates the existing hardware record, with flags marked for automatic
             // deletion.
-            new DBHardwareManager(type, SoftwareID.Nothing, info.Value) { AutoDeleteByProcessFlag = true, AddProcessFlag = addflag, DeleteProcessFlag = delflag}.UpdateOnlyHardwareInfo(null,false);
+            new DBHardwareManager(type, SoftwareID.Nothing, info.Value, null) { AutoDeleteByProcessFlag = true, AddProcessFlag = addflag, DeleteProcessFlag = delflag}.UpdateOnlyHardwareInfo(null,false);
         }
 
         public static void UpdateProcessFlag(MachineType type, HardwareInfo? info, int? addflag, int? delflag) {
             if (!info.HasValue) {
                 return;
             }
-            new DBHardwareManager(type, SoftwareID.Nothing, info.Value) { AddProcessFlag = addflag, DeleteProcessFlag = delflag }.UpdateProcessFlag(false);
+            new DBHardwareManager(type, SoftwareID.Nothing, info.Value, null) { AddProcessFlag = addflag, DeleteProcessFlag = delflag }.UpdateProcessFlag(false);
         }
 
         public static void UpdateProcessFlag(MachineType type, string ipAddress, int? beforeProcessflag, int? processflag)
@@ -2687,7 +2687,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend {
                 return;
             }
 
-			var dbm = new DBHardwareManager(type, SoftwareID.Nothing, info.Value);
+			var dbm = new DBHardwareManager(type, SoftwareID.Nothing, info.Value, null);
 			dbm.RegistHardwareInfo(null, force);
 		}
 
@@ -2700,7 +2700,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend {
                 return;
             }
 
-			var dbm = new DBHardwareManager(type, SoftwareID.Nothing, info.Value);
+			var dbm = new DBHardwareManager(type, SoftwareID.Nothing, info.Value, null);
 			dbm.UnRegistHardwareInfo();
 		}
          

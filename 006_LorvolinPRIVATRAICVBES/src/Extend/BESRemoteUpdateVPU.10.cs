@@ -429,7 +429,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             protected System.Threading.Thread th = null;
 
 
-            protected NETWORK.Base.HardwareStatusInfo hdStatusInfo = null;
+            protected NETWORK.Base.HardwareStatusInfo hdStatusInfo;
             protected System.Threading.ManualResetEvent waitInit = null;
             protected System.Threading.ManualResetEvent waitEnd = null;
             protected const int waitFinish = 300000;

@@ -247,30 +247,30 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                             {
                                 if (FESDK.Status.None == cardInfo.Card[0])
                                 {
-                                    hdStatusInfo.ssdStatus1 = SSDStatus.notExist;
+                                    hdStatusInfo.ssdStatus1 = SSDStatus.NotInserted;
                                 }
                                 else if (FESDK.ErrorStatus.None != cardInfo.ErrorStatus[0])
                                 {
-                                    hdStatusInfo.ssdStatus1 = SSDStatus.bad;
+                                    hdStatusInfo.ssdStatus1 = SSDStatus.NotAvailable;
                                 }
                                 else
                                 {
-                                    hdStatusInfo.ssdStatus1 = SSDStatus.good;
+                                    hdStatusInfo.ssdStatus1 = SSDStatus.Available;
                                 }
                             }
                             else if (slotcount == 1)
                             {
                                 if (FESDK.Status.None == cardInfo.Card[1])
                                 {
-                                    hdStatusInfo.ssdStatus2 = SSDStatus.notExist;
+                                    hdStatusInfo.ssdStatus2 = SSDStatus.NotInserted;
                                 }
                                 else if (FESDK.ErrorStatus.None != cardInfo.ErrorStatus[1])
                                 {
-                                    hdStatusInfo.ssdStatus2 = SSDStatus.bad;
+                                    hdStatusInfo.ssdStatus2 = SSDStatus.NotAvailable;
                                 }
                                 else
                                 {
-                                    hdStatusInfo.ssdStatus2 = SSDStatus.good;
+                                    hdStatusInfo.ssdStatus2 = SSDStatus.Available;
                                 }
                             }
                         }
@@ -324,9 +324,9 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 try
                 {
-                    if (ResultCode.Success != VPUControl.ChangeMode(InternalMode.FEModeConfig))
+                    if (ResultCode.Success != VPUControl.ChangeMode(InternalMode.ADMIN_MODE))
                     {
-                        if (FESDK.InternalMode.None == ctrl.GetMode())
+                        if (FESDK.InternalMode.DISCONNECT_MODE == ctrl.GetMode())
                         {
                             throw new Exception("VPU Configuration : Error change mode");
                         }

@@ -162,9 +162,9 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 
                         RegistTarget.UpdateProcessFlag(MachineType.VPUSetting, hwInfo, null, 32);
 
-                        RegistTarget.UpdateProcessFlag(MachineType.FrontEnd, hwInfo.ipaddress, 32);
+                        RegistTarget.UpdateProcessFlag(MachineType.FrontEnd, hwInfo.ipaddress, 32, null);
 
-                        RegistTarget.UpdateProcessFlag(MachineType.ControlPanel, hwInfo.ipaddress, 32);
+                        RegistTarget.UpdateProcessFlag(MachineType.ControlPanel, hwInfo.ipaddress, 32, null);
                     }
                     catch (Exception err)
                     {
@@ -271,9 +271,9 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 
                     HardwareInfo hwInfo = feobj.HardwareInformation;
 
-                    RegistTarget.UpdateProcessFlag(MachineType.VPUFirm, hwInfo, 32);
+                    RegistTarget.UpdateProcessFlag(MachineType.VPUFirm, hwInfo, 32, null);
 
-                    RegistTarget.UpdateProcessFlag(MachineType.VPUSetting, hwInfo, 32);
+                    RegistTarget.UpdateProcessFlag(MachineType.VPUSetting, hwInfo, 32, null);
 
                     bool exception = false;
                     bool stopVPU = false;
@@ -286,7 +286,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                         {
                             // tryCount counts only failures to send UpdateStart in a row. Any
                             // successful send resets it to 0.
-                            if (feobj.VPUControl.ExtendCommand((int)FESDK.ExtendedCommand.UpdateStart, null) != FESDK.ResultCode.Success)
+                            if ((FESDK.ResultCode)feobj.VPUControl.ExtendCommand((int)FESDK.ExtendCommandType.StartRemoteUpdate, null) != FESDK.ResultCode.Success)
                             {
                                 ++tryCount;
 
@@ -374,7 +374,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 
                         if (stopVPU == true)
                         {
-                            if (feobj.VPUControl.ExtendCommand((int)FESDK.ExtendedCommand.UpdateFinish, null) != FESDK.ResultCode.Success)
+                            if ((FESDK.ResultCode)feobj.VPUControl.ExtendCommand((int)FESDK.ExtendCommandType.FinishRemoteUpdate, null) != FESDK.ResultCode.Success)
                             {
                                 LogForUpdateRecorder.OutputEventLog
                                 (
@@ -465,7 +465,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 // The recorder's mode is reset only when the lid is not open.
                 if (evstat.IsLidOpen() == false)
                 {
-                    feobj.VPUControl.ChangeMode(FESDK.InternalMode.Invalid);
+                    feobj.VPUControl.ChangeMode(FESDK.InternalMode.DISCONNECT_MODE);
                 }
 
                 LogForUpdateRecorder.OutputEventLog
@@ -517,6 +517,18 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 }
 
                 return RetValue;
+            }
+            /// <summary>
+            /// Asks the server side (uploadhandler) for the version-up package of args. true when
+            /// it offers one whose file exists; file and version are then its path and version.
+            /// </summary>
+            bool VersionUpdate(FileUploadUpdateArgs args, out string file, out string version)
+            {
+                uploadhandler(this, ref args);
+                UploadUpdateArgsOfVersionUpForServer upArgs = (UploadUpdateArgsOfVersionUpForServer)args;
+                file = upArgs.DownloadFileName;
+                version = upArgs.Version;
+                return upArgs.IsVersionUp();
             }
             void CompleteVersionUpdate(FileUploadUpdateArgs args)
             {
@@ -640,7 +652,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 
                     updateOfficerInfo(ref feobj);
 
-                    CompleteVersionUpdate(new UploadUpdateArgsOfFieldNameForServer(feobj.HardwareInformation, file, version));
+                    CompleteVersionUpdate(new UploadUpdateArgsOfFieldNameForServer(feobj.HardwareInformation, file, version, ULErrorID.Success));
 
                     // The version is recorded only after completion has been reported. Because of
                     // that, a failed attempt is retried on the next round.

@@ -706,11 +706,11 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     }), false);
                     throw new Exception("VPU Configuration : Error change mode");
                 }
-                if ((int)(ret = feobj.VPUControl.ChangeMode(InternalMode.Admin)) != 0)
+                if ((int)(ret = feobj.VPUControl.ChangeMode(InternalMode.ADMIN_MODE)) != 0)
                 {
                     BESRemoteUpdateBase.LogForUpdateRecorder.OutputEventLog(0, BesOutputLog.StringFormat("<RES>BESRemoteUpdateBase.DirectConnectWithVPU.CannotChangeMode", new object[]
                     {
-                        InternalMode.Admin.ToString(),
+                        InternalMode.ADMIN_MODE.ToString(),
                         ((int)ret).ToString(),
                         this.ipaddress,
                         this.macaddress,

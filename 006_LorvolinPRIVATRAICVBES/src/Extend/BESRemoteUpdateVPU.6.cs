@@ -59,7 +59,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     }
 
                     // バージョンアップデートして帰ってきた
-                    if (VersionUpdate(new UploadUpdateArgsOfUserListForServer(feobj.HardwareInformation), out listFilePath, out checkSum))
+                    if (VersionUpdate(new UploadUpdateArgsOfUserListForServer(feobj.HardwareInformation, null), out listFilePath, out checkSum))
                     {
                         string path = null;
 
@@ -412,7 +412,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     }
 
                     // バージョンアップデートして帰ってきた
-                    if (VersionUpdate(new UploadUpdateArgsOfUserPermissionListForServer(feobj.HardwareInformation), out listFilePath, out checkSum))
+                    if (VersionUpdate(new UploadUpdateArgsOfUserPermissionListForServer(feobj.HardwareInformation, null), out listFilePath, out checkSum))
                     {
                         string path = null;
 

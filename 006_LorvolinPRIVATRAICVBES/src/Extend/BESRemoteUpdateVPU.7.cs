@@ -458,7 +458,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 					{
 						// In manual mode the unit is put into upload mode first. An unavailable
 						// command is treated as a cancel.
-						resultCode = feobj.VPUControl.ChangeMode(InternalMode.UPLOADMODE);
+						resultCode = feobj.VPUControl.ChangeMode(InternalMode.UPLOAD_MODE);
 						if (ResultCode.Success != resultCode)
 						{
 							if (ResultCode.NoSupport == resultCode)
@@ -474,7 +474,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 							}
 							throw new Exception(BesOutputLog.StringFormat("<RES>BESRemoteUpdateBase.DirectConnectWithVPU.CannotChangeMode", new object[]
 							{
-								InternalMode.UPLOADMODE.ToString(),
+								InternalMode.UPLOAD_MODE.ToString(),
 								((int)resultCode).ToString(),
 								this.ipaddress,
 								this.macaddress,
@@ -824,14 +824,14 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 								this.evstat.GetStatus()
 							}), true);
 						}
-						else if (InternalMode.UPLOADMODE == feobj.VPUControl.GetMode())
+						else if (InternalMode.UPLOAD_MODE == feobj.VPUControl.GetMode())
 						{
 							ResultCode resultCode2;
-							if (ResultCode.Success != (resultCode2 = feobj.VPUControl.ChangeMode(InternalMode.VIEWMODE)))
+							if (ResultCode.Success != (resultCode2 = feobj.VPUControl.ChangeMode(InternalMode.LIVE_MODE)))
 							{
 								LogForUpdateRecorder.OutputEventLog(0, BesOutputLog.StringFormat("<RES>BESRemoteUpdateBase.DirectConnectWithVPU.CannotChangeMode", new object[]
 								{
-									InternalMode.VIEWMODE.ToString(),
+									InternalMode.LIVE_MODE.ToString(),
 									((int)resultCode2).ToString(),
 									this.ipaddress,
 									this.macaddress,

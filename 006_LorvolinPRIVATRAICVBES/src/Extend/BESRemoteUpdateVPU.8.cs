@@ -65,7 +65,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                             updateTime = false;
                             return true;
                         }
-                        retcode = (ResultCode)(feobj.VPUControl.ExtendCommand(VPUExtendCommandKind.AutoUploadModeVPUEvent, null));
+                        retcode = (ResultCode)(feobj.VPUControl.ExtendCommand((int)ExtendCommandType.StartAutoUpload, null));
                         if (retcode != ResultCode.Success)
                         {
                             // Special access mode and an empty access log are expected states
@@ -88,7 +88,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     }
                     else
                     {
-                        retcode = feobj.VPUControl.ChangeMode(InternalMode.VPU_INTERNAL_MODE_MTP);
+                        retcode = feobj.VPUControl.ChangeMode(InternalMode.UPLOAD_MODE);
                         if (retcode != ResultCode.Success)
                         {
                             // MTP not being taken is treated as a cancelled download and not as an
@@ -99,12 +99,12 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                                 updateTime = false;
                                 return true;
                             }
-                            throw new Exception(BesOutputLog.StringFormat("<RES>BESRemoteUpdateBase.DirectConnectWithVPU.CannotChangeMode", InternalMode.VPU_INTERNAL_MODE_MTP.ToString(), ((int)retcode).ToString(), ipaddress, macaddress, evstat.GetStatus()));
+                            throw new Exception(BesOutputLog.StringFormat("<RES>BESRemoteUpdateBase.DirectConnectWithVPU.CannotChangeMode", InternalMode.UPLOAD_MODE.ToString(), ((int)retcode).ToString(), ipaddress, macaddress, evstat.GetStatus()));
                         }
                     }
                     // This is paired with CompletePrepareDownloadVideoFile in the finally block,
                     // which runs on every path that gets past the mode change.
-                    feobj.VPUControl.ExtendCommand(VPUExtendCommandKind.PrepareDownloadVideoFile, null);
+                    feobj.VPUControl.ExtendCommand((int)ExtendCommandType.StartUploadReqAccOff, null);
 
                     var chkInfo = (Lorvolin.PRIVATRA.ICV.BES.Base.OffloadRuleCheckInfo)offloadCtrlMng.chkInfo;
                     var busyretry = -1;
@@ -541,22 +541,22 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                         // are swallowed so the steps after it still run.
                         if (chgumode)
                         {
-                            feobj.VPUControl.ExtendCommand(VPUExtendCommandKind.CompleteUploadVideoFile, evstat.IsUploadCancel());
+                            feobj.VPUControl.ExtendCommand((int)ExtendCommandType.EndAutoUpload, evstat.IsUploadCancel());
                         }
                         else if (stopCode != null)
                         {
-                            feobj.VPUControl.ExtendCommand(VPUExtendCommandKind.SendUploadResult, stopCode);
+                            feobj.VPUControl.ExtendCommand((int)ExtendCommandType.CompleteManualUpload, stopCode);
                             LogForUpdateRecorder.OutputEventLog(0, BesOutputLog.StringFormat("<RES>BESRemoteUpdateBase.DirectConnectWithVPU.SendUploadResult", stopCode, ipaddress, macaddress, evstat.GetStatus()), true);
                         }
                         else
                         {
-                            if (InternalMode.VPU_INTERNAL_MODE_MTP == feobj.VPUControl.GetMode())
+                            if (InternalMode.UPLOAD_MODE == feobj.VPUControl.GetMode())
                             {
                                 ResultCode retcode2;
-                                retcode2 = feobj.VPUControl.ChangeMode(InternalMode.VPU_INTERNAL_MODE_CULTURE);
+                                retcode2 = feobj.VPUControl.ChangeMode(InternalMode.LIVE_MODE);
                                 if (retcode2 != ResultCode.Success)
                                 {
-                                    LogForUpdateRecorder.OutputEventLog(0, BesOutputLog.StringFormat("<RES>BESRemoteUpdateBase.DirectConnectWithVPU.CannotChangeMode", InternalMode.VPU_INTERNAL_MODE_CULTURE.ToString(), ((int)retcode2).ToString(), ipaddress, macaddress, evstat.GetStatus()), false);
+                                    LogForUpdateRecorder.OutputEventLog(0, BesOutputLog.StringFormat("<RES>BESRemoteUpdateBase.DirectConnectWithVPU.CannotChangeMode", InternalMode.LIVE_MODE.ToString(), ((int)retcode2).ToString(), ipaddress, macaddress, evstat.GetStatus()), false);
                                 }
                             }
                         }
@@ -568,12 +568,12 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     // every exit.
                     if (evstat.IsErrRequestUploadByCP())
                     {
-                        feobj.VPUControl.ExtendCommand(VPUExtendCommandKind.SendUploadResult, "430");
+                        feobj.VPUControl.ExtendCommand((int)ExtendCommandType.CompleteManualUpload, "430");
                         evstat.ClrErrRequestUploadByCP();
                     }
                     evstat.SetStatus(EventStatus.UpStatus.AfterUploading);
 
-                    feobj.VPUControl.ExtendCommand(VPUExtendCommandKind.CompletePrepareDownloadVideoFile, null);
+                    feobj.VPUControl.ExtendCommand((int)ExtendCommandType.EndUploadReqAccOff, null);
 
                 }
 

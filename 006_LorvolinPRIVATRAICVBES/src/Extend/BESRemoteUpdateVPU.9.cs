@@ -649,7 +649,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     {
                         return false;
                     }
-                    else if (feobj.VPUControl.GetMode() == InternalMode.NONE)
+                    else if (feobj.VPUControl.GetMode() == InternalMode.DISCONNECT_MODE)
                     {
                         return false;
                     }
@@ -657,9 +657,9 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     {
                         // IDLEモードへ変更する。
                         ResultCode code;
-                        if ((code = feobj.VPUControl.ChangeMode(InternalMode.IDLE)) != ResultCode.Success)
+                        if ((code = feobj.VPUControl.ChangeMode(InternalMode.IDLE_MODE)) != ResultCode.Success)
                         {
-                            LogForUpdateRecorder.OutputEventLog(EventType.ERROR, BesOutputLog.StringFormat("<RES>BESRemoteUpdateBase.DirectConnectWithVPU.CannotChangeMode", InternalMode.IDLE.ToString(), ((int)code).ToString(), ipaddress, macaddress, evstat.GetStatus()), false);
+                            LogForUpdateRecorder.OutputEventLog(EventType.ERROR, BesOutputLog.StringFormat("<RES>BESRemoteUpdateBase.DirectConnectWithVPU.CannotChangeMode", InternalMode.IDLE_MODE.ToString(), ((int)code).ToString(), ipaddress, macaddress, evstat.GetStatus()), false);
                             // The throw is caught below and becomes false; it is logged first so
                             // the error code is kept.
                             throw new Exception("VPU Configuration : Error change mode");

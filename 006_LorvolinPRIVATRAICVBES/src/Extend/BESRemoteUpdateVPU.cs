@@ -79,7 +79,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 HardwareInfo hardwareVPU = new HardwareInfo("VPUStreaming", null);
                 hardwareVPU.ipaddress = ip;
-                RegistTarget.UpdateProcessFlagAutoDelete(MachineType.VPUStream, hardwareVPU);
+                RegistTarget.UpdateProcessFlagAutoDelete(MachineType.VPUStream, hardwareVPU, null, 1);
             }
 
             protected override void uploadUpdateExecute(string ipaddress, CallType callFlg, ExecuteFunctionInfo execFuncInfo)
@@ -105,7 +105,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                         recorderInfoTable.Add(ipaddress, uploadProc);
                         VpuConnCount = countVpuProcess();
                     }
-                    LogForUpdateRecorder.OutputEventLog(0, BesOutputLog.StringList(BesOutputLog.StringFormat(Resources.Res.DirectConnectWithVPU_ConnectionCountForVPU, VpuConnCount, uploadProc.Macaddress)), true);
+                    LogForUpdateRecorder.OutputEventLog(0, BesOutputLog.StringList(BesOutputLog.StringFormat("<RES>BESRemoteUpdateBase.DirectConnectWithVPU.ConnectionCountForVPU", VpuConnCount, uploadProc.Macaddress)), true);
                 }
                 else
                 {
@@ -283,7 +283,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                                     LogForUpdateRecorder.OutputEventLog(0, "Support streaming flag. / " + removeList[i], true);
                                     HardwareInfo hardwareVPU = new HardwareInfo("VPUStreaming", null);
                                     hardwareVPU.ipaddress = removeList[i];
-                                    RegistTarget.UpdateProcessFlagAutoDelete(MachineType.VPUStream, hardwareVPU);
+                                    RegistTarget.UpdateProcessFlagAutoDelete(MachineType.VPUStream, hardwareVPU, null, 1);
                                 }
                             }
                         }
@@ -297,11 +297,11 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             catch (System.Exception ex)
             {
                 //想定外の例外発生時
-                LogForUpdateRecorder.OutputEventLog(0, BesOutputLog.StringList(Resources.Res.DirectConnectWithVPU_Exception2, ex.Message), false);
+                LogForUpdateRecorder.OutputEventLog(0, BesOutputLog.StringList("<RES>BESRemoteUpdateBase.DirectConnectWithVPU.Exception2", ex.Message), false);
             }
             finally
             {
-                LogForUpdateRecorder.OutputEventLog(1, Resources.Res.DirectConnectWithVPU_FinishUpdateUploadThread, true);
+                LogForUpdateRecorder.OutputEventLog(1, "<RES>BESRemoteUpdateBase.DirectConnectWithVPU.FinishUpdateUploadThread", true);
             }
         }
 
@@ -338,7 +338,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             private bool stopExternal;
             public string DisconnectLogResource
             {
-                get { return Resources.Res.DirectConnectWithVPU_DisconnectionCountForVPU; }
+                get { return "<RES>BESRemoteUpdateBase.DirectConnectWithVPU.DisconnectionCountForVPU"; }
             }
             public bool IsUploading { get; private set; }
             public string Macaddress { get { return macaddress; } }
@@ -370,7 +370,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     if (!initEvent.WaitOne(300000, false))
                     {
                         //生成に5分以上かかったら異常接続と見なして終了する
-                        LogForUpdateRecorder.OutputEventLog(0, BesOutputLog.StringList(Resources.Res.DirectConnectWithVPU_Exception2, "Time out connect process."), false);
+                        LogForUpdateRecorder.OutputEventLog(0, BesOutputLog.StringList("<RES>BESRemoteUpdateBase.DirectConnectWithVPU.Exception2", "Time out connect process."), false);
                     }
                     // The event is closed and set to null here. UploadRun checks initEvent for
                     // null before Set, so a late failure on the worker thread does not touch a
@@ -388,7 +388,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 }
                 catch (Exception e)
                 {
-                    LogForUpdateRecorder.OutputEventLog(0, BesOutputLog.StringList(Resources.Res.DirectConnectWithVPU_Exception2, e.Message), false);
+                    LogForUpdateRecorder.OutputEventLog(0, BesOutputLog.StringList("<RES>BESRemoteUpdateBase.DirectConnectWithVPU.Exception2", e.Message), false);
                     return BesErrorID.ErrorGenericElse;
                 }
             }
@@ -450,7 +450,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 }
                 catch (System.Exception e)
                 {
-                    LogForUpdateRecorder.OutputEventLog(0, BesOutputLog.StringList(Resources.Res.DirectConnectWithVPU_Exception2, e.Message), false);
+                    LogForUpdateRecorder.OutputEventLog(0, BesOutputLog.StringList("<RES>BESRemoteUpdateBase.DirectConnectWithVPU.Exception2", e.Message), false);
                 }
                 finally
                 {
@@ -496,7 +496,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 }
                 catch (System.Exception e)
                 {
-                    LogForUpdateRecorder.OutputEventLog(0, BesOutputLog.StringList(Resources.Res.DirectConnectWithVPU_Exception2, e.Message), false);
+                    LogForUpdateRecorder.OutputEventLog(0, BesOutputLog.StringList("<RES>BESRemoteUpdateBase.DirectConnectWithVPU.Exception2", e.Message), false);
                     return BesErrorID.ErrorGenericElse;
                 }
                 finally
@@ -510,7 +510,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 object ret = null;
                 try
                 {
-                    if (code == NotifyCode.ReceiveRequestAccept)
+                    if (code == NotifyCode.FileUpload)
                     {
                         try
                         {
@@ -569,7 +569,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                         catch (Exception ex)
                         {
                             //この例外は、想定外の例外なので、エラーログを出す
-                            BesOutputLog.OutputUploadEventLog(BesOutputLog.StringList(BesOutputLog.StringFormat(Resources.Res.DirectConnectWithVPU_Exception, ipaddress, Macaddress, evstat.GetStatus()), ex.Message), false);
+                            BesOutputLog.OutputUploadEventLog(BesOutputLog.StringList(BesOutputLog.StringFormat("<RES>BESRemoteUpdateBase.DirectConnectWithVPU.Exception", ipaddress, Macaddress, evstat.GetStatus()), ex.Message), false);
                             // An unexpected exception is logged but registration is still relayed,
                             // so the upload does not stall.
                             uploadInfo.SetResult(RegisterContentsFile());
@@ -605,7 +605,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                         // This is used on purpose. An upload-to-upload connection takes priority
                         // over requesting a wait for the VPU side to stop. Every mode change
                         // clears the flags of the modes it does not name.
-                        if ((InternalMode.UploadMode == (InternalMode)param[0]) && (Boolean)param[1])
+                        if ((InternalMode.UPLOAD_MODE == (InternalMode)param[0]) && (Boolean)param[1])
                         {
                             //あえて使用している。VPU側の停止待ちを要求するよりもUp同士の接続は優先する。
                             evstat.SetFEUploading(true);
@@ -615,7 +615,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                             evstat.SetFEUploading(false);
                         }
 
-                        if ((InternalMode.FEConfigMode == (InternalMode)param[0]) && (Boolean)param[1])
+                        if ((InternalMode.ADMIN_MODE == (InternalMode)param[0]) && (Boolean)param[1])
                         {
                             // Entering the admin configuration mode also cancels any upload in
                             // progress.
@@ -627,7 +627,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                             evstat.SetFEConfig(false);
                         }
 
-                        if ((InternalMode.IdleMode == (InternalMode)param[0]) && (Boolean)param[1])
+                        if ((InternalMode.IDLE_MODE == (InternalMode)param[0]) && (Boolean)param[1])
                         {
                             evstat.SetIDLEMode();
                         }
@@ -636,13 +636,13 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     }
 
                     // A rejected request and a cut-off are both treated as a disconnect.
-                    if ((NotifyCode.RequestReject == code) || (NotifyCode.CutOff == code))
+                    if ((NotifyCode.Disconnect == code) || (NotifyCode.Disconnect == code))
                     {
                         evstat.ChangeDisconnect();
                         return ret;
                     }
 
-                    if (code == NotifyCode.FrontLid)
+                    if (code == NotifyCode.UpdateFrontLidState)
                     {
                         if (param.Length < 1 || param[0] == null)
                         {
@@ -670,17 +670,17 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                         evstat.SetAccOff(false);
                         return ret;
                     }
-                    if (code == NotifyCode.AccOffUploadReq)
+                    if (code == NotifyCode.RequestUploadByAccOff)
                     {
                         evstat.RequestUploadByAccOff();
                         return ret;
                     }
-                    if (code == NotifyCode.CPUploadReq)
+                    if (code == NotifyCode.CPRequestManualUpload)
                     {
                         evstat.RequestUploadByCP();
                         return ret;
                     }
-                    if (code == NotifyCode.NetworkTimeOut)
+                    if (code == NotifyCode.NetTimeout)
                     {
                         evstat.SetVPUNetTimeOut();
                         return ret;
@@ -690,13 +690,13 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     // FEStatus, WLANConnection, UpdateOfficerInfo and FEStreamingStatus do not
                     // return early. They fall through the remaining checks to the common return of
                     // null.
-                    if (code == NotifyCode.FEStatus)
+                    if (code == NotifyCode.UpdateCardInfo)
                     {
                         CardInfo info = (CardInfo)param[0];
                         evstat.UpdateCardInfo(info.EntryNumber);
                     }
 
-                    if (code == NotifyCode.WLANConnection)
+                    if (code == NotifyCode.UpdateWirelessInfo)
                     {
                         ConnectionValue cnct = (ConnectionValue)param[0];
                         if (cnct == ConnectionValue.DisConnect)
@@ -715,19 +715,19 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                         }
                     }
 
-                    if (code == NotifyCode.UpdateOfficerInfo)
+                    if (code == NotifyCode.UpdatedOfficerList)
                     {
                         evstat.IsUpdateOfficerInfo = true;
                     }
-                    if (code == NotifyCode.FEStreamingStatus)
+                    if (code == NotifyCode.UpdateLEDSimple)
                     {
                         LEDType type = (LEDType)param[0];
-                        if (type == LEDType.Streaming)
+                        if (type == LEDType.StreamingLED)
                         {
                             LEDPatern LeDPatern = (LEDPatern)param[1];
                             // Only Blink and Off change the streaming state; other patterns leave
                             // it as it was.
-                            if (LEDPatern.Blink == LeDPatern)
+                            if (LEDPatern.Flush == LeDPatern)
                             {
                                 evstat.FEStreaming = true;
                             }
@@ -740,7 +740,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 }
                 catch (Exception e)
                 {
-                    LogForUpdateRecorder.OutputEventLog(0, BesOutputLog.StringList(BesOutputLog.StringFormat(Resources.Res.DirectConnectWithVPU_Exception, ipaddress, Macaddress, evstat.GetStatus()), e.Message), false);
+                    LogForUpdateRecorder.OutputEventLog(0, BesOutputLog.StringList(BesOutputLog.StringFormat("<RES>BESRemoteUpdateBase.DirectConnectWithVPU.Exception", ipaddress, Macaddress, evstat.GetStatus()), e.Message), false);
                     ret = null;
                 }
                 return ret;
@@ -754,7 +754,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 }
                 catch (Exception e)
                 {
-                    LogForUpdateRecorder.OutputEventLog(0, BesOutputLog.StringList(Resources.Res.DirectConnectWithVPU_Exception2, e.Message), false);
+                    LogForUpdateRecorder.OutputEventLog(0, BesOutputLog.StringList("<RES>BESRemoteUpdateBase.DirectConnectWithVPU.Exception2", e.Message), false);
                     return BesErrorID.ErrorGenericElse;
                 }
                 return BesErrorID.ErrorSuccess;

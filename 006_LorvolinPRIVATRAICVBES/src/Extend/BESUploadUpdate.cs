@@ -28,7 +28,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
         protected object param = null;
         protected PrgInfo progress = null;
         protected ULErrorID? lastErr = null;
-        protected ImportInfo info = null;
+        protected ImportInfo info;
         protected ManagerSendingProgressHandler handler;
         protected const int prgInterval = 1000;
         protected bool usercancel = false;
@@ -689,7 +689,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 
             if (file.StartsWith("http"))
             {
-                ActXStreamOperationParam fileParam = new ActXStreamOperationParam(ActXStreamOperationKind.CHK, file);
+                ActXStreamOperationParam fileParam = new ActXStreamOperationParam(ActXStreamOperationKind.Exists, file);
                 if (actXStrmOpeHandler == null)
                 {
                     throw new Exception("(Check Handler not found.) No file");

@@ -104,7 +104,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 
                 if (!tcpCom.Connected)
                 {
-                    errorID = tcpCom.Connect().ConvertID();
+                    errorID = BesErrorUtl.ConvertID(tcpCom.Connect());
                     if ((errorID != BesErrorID.ErrorSuccess) && (!tcpCom.Connected))
                     {
                         BesOutputLog.OutputError("connect error");
@@ -114,7 +114,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 
                 waitEvent.Reset();
                 //start receieve data
-                errorID = tcpCom.StartReceive(TcpReceiveData).ConvertID();
+                errorID = BesErrorUtl.ConvertID(tcpCom.StartReceive(TcpReceiveData));
                 if (errorID != BesErrorID.ErrorSuccess)
                 {
                     if (tcpCom.Connected)

@@ -313,14 +313,14 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 info.sysID = BesEnviroment.SystemID;
                 info.entityID = param.entityID;
                 info.load =
-                    ContentsInfoLoad.ManageInfo |       // コンテンツ管理情報を取得する場合指定
+                    ContentsInfoLoad.Entity |       // コンテンツ管理情報を取得する場合指定
                     ContentsInfoLoad.DriveInfo |        // ドライブ管理情報を取得する場合指定
-                    ContentsInfoLoad.TitleInfo |        // タイトル情報を取得する場合指定
-                    ContentsInfoLoad.ExtInfo |          // 外部情報を取得する場合指定
-                    ContentsInfoLoad.EventMarkInfo |    // 事象マーク情報を取得する場合指定
-                    ContentsInfoLoad.UtlMarkInfo |      // UtlMark情報を取得する場合指定
-                    ContentsInfoLoad.NetworkInfo |      // ネットワーク情報を取得する場合指定
-                    ContentsInfoLoad.PermissionStatus;  // 操作許可状態を取得する場合指定
+                    ContentsInfoLoad.Files |        // タイトル情報を取得する場合指定
+                    ContentsInfoLoad.FileInfo |          // 外部情報を取得する場合指定
+                    ContentsInfoLoad.Bookmark |    // 事象マーク情報を取得する場合指定
+                    ContentsInfoLoad.Event |      // UtlMark情報を取得する場合指定
+                    ContentsInfoLoad.StreamInfo |      // ネットワーク情報を取得する場合指定
+                    ContentsInfoLoad.IsUserPermission;  // 操作許可状態を取得する場合指定
                 // ProcessUserID is cast to int here, so the permission flags returned below refer
                 // to this user.
                 info.isUserPermissionUser = (int)vManager.ProcessUserID;
@@ -723,6 +723,52 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             ((Thread)args.InnerData).Start(cLock);
 
             return true;
+        }
+
+        /// <summary>Longest time a lock-renewal thread runs unless it is told not to time out.</summary>
+        private const int UPDATE_LOCKING_TIMEOUT_SEC = 3600;
+
+        /// <summary>Lock-renewal thread: renews the update lock given as param until it times out or is stopped.</summary>
+        private void UpdateLocking(object param)
+        {
+            UpdateLockingMain((ContentsLock)param, DateTime.UtcNow.AddSeconds(UPDATE_LOCKING_TIMEOUT_SEC));
+        }
+
+        /// <summary>Lock-renewal thread that runs until it is stopped.</summary>
+        private void UpdateLockingNoTimeout(object param)
+        {
+            UpdateLockingMain((ContentsLock)param, DateTime.MaxValue);
+        }
+
+        /// <summary>
+        /// Renews the lock every half of its delay, so that it does not expire while the request
+        /// works on the contents. A failed renewal is logged and ends the thread.
+        /// </summary>
+        private void UpdateLockingMain(ContentsLock cLock, DateTime until)
+        {
+            IContentsManager api = CreateBaseInstance.CreateContentsManager(true);
+            try
+            {
+                int interval = Math.Max(1, cLock.DelaySec / 2) * 1000;
+                while (DateTime.UtcNow < until)
+                {
+                    Thread.Sleep(interval);
+                    long lockID;
+                    DBErrorInfo dbRes;
+                    if (!BesErrorUtl.IsSuccess(api.LockContents(cLock, out lockID, out dbRes)))
+                    {
+                        BesOutputLog.OutputBECEventLog(BesOutputLog.StringList(BesOutputLog.StringFormat("<RES>BESExtendServerClass.ForBEC.LockedContents", cLock.UpdateLock.lockID, ProcID.Nothing, dbRes.errID), dbRes.err), false);
+                        return;
+                    }
+                }
+            }
+            catch (ThreadAbortException)
+            {
+            }
+            finally
+            {
+                api.Dispose();
+            }
         }
 
     }

@@ -271,12 +271,12 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 ContentsGetInfomation sParam = new ContentsGetInfomation();
                 sParam.sysID = BesEnviroment.SystemID;
                 sParam.entityID = entityId[index];
-                sParam.load = ContentsInfoLoad.IsVideoDrive //ドライブ情報
-                             | ContentsInfoLoad.IsMetaFile //ファイル情報(なるべく軽量にしたいのでブックマークファイルも解析させない)
-                             | ContentsInfoLoad.IsEntity;  //エンティティ情報
+                sParam.load = ContentsInfoLoad.Drive //ドライブ情報
+                             | ContentsInfoLoad.FileInfo //ファイル情報(なるべく軽量にしたいのでブックマークファイルも解析させない)
+                             | ContentsInfoLoad.Entity;  //エンティティ情報
                 // In merge mode the link information is loaded instead of the entity's own case
                 // files.
-                sParam.load |= (mergeAllCaseFile) ? ContentsInfoLoad.IsLinkInfo : ContentsInfoLoad.IsCaseFile; //リンク情報取得 or ケースファイル情報取得
+                sParam.load |= (mergeAllCaseFile) ? ContentsInfoLoad.MergedCaseFile : ContentsInfoLoad.CaseFile; //リンク情報取得 or ケースファイル情報取得
 
                 //ケースファイル情報の取得
                 if (change != null)//変更にはケースファイルの権限を判定する処理が必要

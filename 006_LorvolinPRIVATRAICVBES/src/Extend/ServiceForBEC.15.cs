@@ -69,7 +69,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 ((Thread)ret.InnerData).Start(tmpLock);
                 getInfo.sysID = BesEnviroment.SystemID;
                 getInfo.entityID = param.entityID;
-                getInfo.load = ContentsInfoLoad.Basic;
+                getInfo.load = ContentsInfoLoad.Entity;
                 // Permission flags are evaluated for the calling user, so detail.isUserPermission
                 // below reflects that user's rights.
                 getInfo.isUserPermissionUser = (int)vManager.ProcessUserID;
@@ -405,8 +405,8 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             /* AE独自のロード情報 */
             var thumbnailLoad = (ContentsInfoLoad.thumbnail ==
                                  (param.load & ContentsInfoLoad.thumbnail)) ? true : false;
-            var invalidFlg = (ContentsInfoLoad.filePath ==
-                              (param.load & ContentsInfoLoad.filePath)) ? true : false;
+            var invalidFlg = (ContentsInfoLoad.FileExistence ==
+                              (param.load & ContentsInfoLoad.FileExistence)) ? true : false;
             // サムネイル取得がある場合は、基本情報・ファイル・ドライブ情報も取得する
             if (thumbnailLoad)
             {

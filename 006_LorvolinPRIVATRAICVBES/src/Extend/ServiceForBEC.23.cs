@@ -69,27 +69,27 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 					// These four flags are nullable and are logged only when the request carries a
 					// value, written as "1" for true and "0" for false. A flag left null is not
 					// logged at all.
-					BesOutputLog.OutputOtherSettingForStreaming(sSetting.ProcessUserID, nameof(ParamName.ServerBesStreamVideoOnlyWhileRec), param.strmVideoOnlyWhileRec.Value == true ? "1" : "0", true, null);
+					BesOutputLog.OutputOtherSettingForStreaming((int)sSetting.ProcessUserID, nameof(ParamName.ServerBesStreamVideoOnlyWhileRec), param.strmVideoOnlyWhileRec.Value == true ? "1" : "0", true, null);
 				}
 				if (param.strmAudioOnlyWhileRec != null) {
-					BesOutputLog.OutputOtherSettingForStreaming(sSetting.ProcessUserID, nameof(ParamName.ServerBesStreamAudioOnlyWhileRec), param.strmAudioOnlyWhileRec.Value == true ? "1" : "0", true, null);
+					BesOutputLog.OutputOtherSettingForStreaming((int)sSetting.ProcessUserID, nameof(ParamName.ServerBesStreamAudioOnlyWhileRec), param.strmAudioOnlyWhileRec.Value == true ? "1" : "0", true, null);
 				}
 				if (param.strmRemoteRec != null) {
-					BesOutputLog.OutputOtherSettingForStreaming(sSetting.ProcessUserID, nameof(ParamName.ServerBesStreamRemoteRec), param.strmRemoteRec.Value == true ? "1" : "0", true, null);
+					BesOutputLog.OutputOtherSettingForStreaming((int)sSetting.ProcessUserID, nameof(ParamName.ServerBesStreamRemoteRec), param.strmRemoteRec.Value == true ? "1" : "0", true, null);
 				}
                 if (param.strmRemoteRecStop != null)
                 {
-                    BesOutputLog.OutputOtherSettingForStreaming(sSetting.ProcessUserID, nameof(ParamName.ServerBesStreamRemoteRecStop), param.strmRemoteRecStop.Value == true ? "1" : "0", true, null);
+                    BesOutputLog.OutputOtherSettingForStreaming((int)sSetting.ProcessUserID, nameof(ParamName.ServerBesStreamRemoteRecStop), param.strmRemoteRecStop.Value == true ? "1" : "0", true, null);
                 }
 
                 // The bitrate, resolution and frame-rate values are logged after every successful
                 // save, whether or not they changed.
-                BesOutputLog.OutputOtherSettingForStreaming(sSetting.ProcessUserID, nameof(ParamName.VPUMk2StreamingBitrate), param.vpuMk2StreamingBitrate.ToString(), true, null);
-                BesOutputLog.OutputOtherSettingForStreaming(sSetting.ProcessUserID, nameof(ParamName.VPUMk2StreamingResolution), param.vpuMk2StreamingResolution, true, null);
-                BesOutputLog.OutputOtherSettingForStreaming(sSetting.ProcessUserID, nameof(ParamName.VPUMk2StreamingFramerate), param.vpuMk2StreamingFramerate.ToString(), true, null);
-                BesOutputLog.OutputOtherSettingForStreaming(sSetting.ProcessUserID, nameof(ParamName.VPUMk3StreamingBitrate), param.vpuMk3StreamingBitrate.ToString(), true, null);
-                BesOutputLog.OutputOtherSettingForStreaming(sSetting.ProcessUserID, nameof(ParamName.VPUMk3StreamingResolution), param.vpuMk3StreamingResolution, true, null);
-                BesOutputLog.OutputOtherSettingForStreaming(sSetting.ProcessUserID, nameof(ParamName.VPUMk3StreamingFramerate), param.vpuMk3StreamingFramerate.ToString(), true, null);
+                BesOutputLog.OutputOtherSettingForStreaming((int)sSetting.ProcessUserID, nameof(ParamName.VPUMk2StreamingBitrate), param.vpuMk2StreamingBitrate.ToString(), true, null);
+                BesOutputLog.OutputOtherSettingForStreaming((int)sSetting.ProcessUserID, nameof(ParamName.VPUMk2StreamingResolution), param.vpuMk2StreamingResolution, true, null);
+                BesOutputLog.OutputOtherSettingForStreaming((int)sSetting.ProcessUserID, nameof(ParamName.VPUMk2StreamingFramerate), param.vpuMk2StreamingFramerate.ToString(), true, null);
+                BesOutputLog.OutputOtherSettingForStreaming((int)sSetting.ProcessUserID, nameof(ParamName.VPUMk3StreamingBitrate), param.vpuMk3StreamingBitrate.ToString(), true, null);
+                BesOutputLog.OutputOtherSettingForStreaming((int)sSetting.ProcessUserID, nameof(ParamName.VPUMk3StreamingResolution), param.vpuMk3StreamingResolution, true, null);
+                BesOutputLog.OutputOtherSettingForStreaming((int)sSetting.ProcessUserID, nameof(ParamName.VPUMk3StreamingFramerate), param.vpuMk3StreamingFramerate.ToString(), true, null);
 
                 // ストリーミングOSD設定
                 if (param.strmOSDInfo != null)
@@ -110,11 +110,11 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                         osdInfoValueToString(param.strmOSDInfo.gpsspd), osdInfoValueToString(param.strmOSDInfo.radarown),
                         osdInfoValueToString(param.strmOSDInfo.radartgt), osdInfoValueToString(param.strmOSDInfo.vehicleidatarea),
                         osdInfoValueToString(param.strmOSDInfo.trigger), osdInfoValueToString(param.strmOSDInfo.timestamp));
-                    BesOutputLog.OutputStreamingOSDSetting(sSetting.ProcessUserID, operationType, null, detail, true, null);
+                    BesOutputLog.OutputStreamingOSDSetting((int)sSetting.ProcessUserID, operationType, null, detail, true, null);
                 }
 
                 // リクエストタイプ設定
-                BesOutputLog.OutputOtherSettingRequestType(param, sSetting.ProcessUserID, oldSetting);
+                BesOutputLog.OutputOtherSettingRequestType(param, (int)sSetting.ProcessUserID, oldSetting);
 
                 // オフロードルール設定
                 {
@@ -123,7 +123,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     string operationType = ICVResource.GetString("<RES>BESExtendServiceForBEC.OperationLog.OffloadRule.Type.Default");
                     string detail = string.Format(ICVResource.GetString("<RES>BESExtendServiceForBEC.OperationLog.OffloadRule.ParamA"),
                         param.offloadRuleClassifiedDefault, param.offloadRuleUnclassifiedDefault);
-                    BesOutputLog.OutputOtherSettingForOffloadRule(sSetting.ProcessUserID, operationType, null, detail, true, null);
+                    BesOutputLog.OutputOtherSettingForOffloadRule((int)sSetting.ProcessUserID, operationType, null, detail, true, null);
                 }
             }
             // The reply is built here for both the success and the failure branch. Only the early
@@ -244,7 +244,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 
                     string detail = string.Format(detailFormat, rule.name, rule.note, strCriteria, strUsers, strGroups);
 
-                    BesOutputLog.OutputStreamingRuleSetting(sSetting.ProcessUserID, operationType, null, detail, true, null);
+                    BesOutputLog.OutputStreamingRuleSetting((int)sSetting.ProcessUserID, operationType, null, detail, true, null);
                 }
             }
             retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, sCTRLEA);

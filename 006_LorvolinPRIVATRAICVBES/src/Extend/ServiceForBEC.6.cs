@@ -285,5 +285,125 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend {
             // Every path builds a reply, so ProcVideo always has a pack to send for this command.
             retPack = new SendDataPack(1, (int)pID, evt);
         }
+
+        private delegate BesErrorID ContentsRequest(out object result, out DBErrorInfo err);
+
+        /// <summary>
+        /// Runs one contents request and answers it the way GetVerifyTimeout does: the result in
+        /// UserData on success, the manager's error otherwise.
+        /// </summary>
+        private static SendDataPack ContentsReply(IContentsManager vManager, ProcID pID, bool paramGiven, ContentsRequest request)
+        {
+            ContentsEventArgs args = new ContentsEventArgs(pID);
+            args.End = true;
+            if (vManager == null || !paramGiven)
+            {
+                args.IsSuccess = false;
+                args.ErrorErrID = (vManager == null) ? DBErrorID.ErrorInServer : DBErrorID.InvalidParam;
+                return new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, args);
+            }
+            try
+            {
+                object result;
+                DBErrorInfo dbRes;
+                if (BesErrorUtl.IsSuccess(request(out result, out dbRes)))
+                {
+                    args.IsSuccess = true;
+                    args.UserData = result;
+                }
+                else
+                {
+                    args.Error = dbRes;
+                    args.IsSuccess = false;
+                }
+            }
+            catch (Exception e)
+            {
+                args.IsSuccess = false;
+                args.ErrorErrID = DBErrorID.ErrorInServer;
+                BesOutputLog.OutputError(e.Message);
+            }
+            return new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, args);
+        }
+
+        /// <summary>全動画一覧の取得</summary>
+        protected void GetAllContents(ref IContentsManager vManager, ProcID pID, ref ContentsAllGetSearchParam param, out SendDataPack retPack)
+        {
+            IContentsManager api = vManager;
+            ContentsAllGetSearchParam p = param;
+            retPack = ContentsReply(api, pID, p != null, delegate (out object result, out DBErrorInfo err)
+            {
+                ContentsAllGetSearchParamResult r;
+                BesErrorID ret = api.GetAllContents(p, out r, out err);
+                result = r;
+                return ret;
+            });
+        }
+
+        /// <summary>動画バックアップ情報取得</summary>
+        protected void GetContentsDAInfo(ref IContentsManager vManager, ProcID pID, ref ContentsGetDAInfo param, ref ITcpCom com, out SendDataPack retPack)
+        {
+            IContentsManager api = vManager;
+            ContentsGetDAInfo p = param;
+            retPack = ContentsReply(api, pID, p != null, delegate (out object result, out DBErrorInfo err)
+            {
+                ContentsGetDAInfo r;
+                BesErrorID ret = api.GetContentsDAInformation(p, out r, out err);
+                result = r;
+                return ret;
+            });
+        }
+
+        /// <summary>マガジン装填依頼メールの送信</summary>
+        protected void SendDAContentsMail(ref IContentsManager vManager, ProcID pID, ref ContentsSendMail param, ref ITcpCom com, out SendDataPack retPack)
+        {
+            IContentsManager api = vManager;
+            ContentsSendMail p = param;
+            retPack = ContentsReply(api, pID, p != null, delegate (out object result, out DBErrorInfo err)
+            {
+                result = null;
+                err = new DBErrorInfo();
+                return api.SendMagazineMail(p);
+            });
+        }
+
+        /// <summary>一時ファイル削除</summary>
+        protected void DeleteAzureTempFile(ref IContentsManager vManager, ProcID pID, ref ITcpCom com, out SendDataPack retPack)
+        {
+            IContentsManager api = vManager;
+            retPack = ContentsReply(api, pID, true, delegate (out object result, out DBErrorInfo err)
+            {
+                result = null;
+                return api.AzureTempFileDelete(out err);
+            });
+        }
+
+        /// <summary>エビデンスファイル（暫定格納対象）の検索</summary>
+        protected void SearchContentsEvidenceRuleAttach(ref IContentsManager vManager, ProcID pID, ref ContentsEvidenceRuleAttach param, out SendDataPack retPack)
+        {
+            IContentsManager api = vManager;
+            ContentsEvidenceRuleAttach p = param;
+            retPack = ContentsReply(api, pID, p != null, delegate (out object result, out DBErrorInfo err)
+            {
+                ContentsEvidenceRuleAttachResult r;
+                BesErrorID ret = api.SearchEvidenceRuleAttach(p, out r, out err);
+                result = r;
+                return ret;
+            });
+        }
+
+        /// <summary>事件紐付け用動画一覧取得</summary>
+        protected void GetContentsForLinkCaseFile(ref IContentsManager vManager, ProcID pID, ref GetCaseFileLinkContentsParam param, out SendDataPack retPack)
+        {
+            IContentsManager api = vManager;
+            GetCaseFileLinkContentsParam p = param;
+            retPack = ContentsReply(api, pID, p != null, delegate (out object result, out DBErrorInfo err)
+            {
+                CaseFileLinkContents r;
+                BesErrorID ret = api.GetContentsForLinkCaseFile(p, out r, out err);
+                result = r;
+                return ret;
+            });
+        }
     }
 }

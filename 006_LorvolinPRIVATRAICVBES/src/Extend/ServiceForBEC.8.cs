@@ -263,7 +263,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 				// 更新対象のロックに成功したら詳細情報の取得
 				req.sysID = BesEnviroment.SystemID;
 				req.entityID = param.entityID;
-				req.load = ContentsInfoLoad.AllExceptER;
+				req.load = (ContentsInfoLoad.AllNoThumbnail & ~ContentsInfoLoad.Evidence);
 				req.isUserPermissionUser = (int)vManager.ProcessUserID;
 				// A successful call can still return no entity; both cases are treated as a lookup
 				// failure.

@@ -178,11 +178,11 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 {
                     pInfo.sysID = BesEnviroment.SystemID;
                     pInfo.entityID = entID;
-                    pInfo.load = ContentsInfoLoad.DRIVE_ALL_DRIVE;
+                    pInfo.load = ContentsInfoLoad.AllDrive;
                     // The item is loaded with the requesting user's permissions, so the archive
                     // flag checked next applies to that user. Loading every drive gives the full
                     // list of current copies.
-                    pInfo.isUserPermissionUser = vManager.ProcessUserID;
+                    pInfo.isUserPermissionUser = (int)vManager.ProcessUserID;
                     if (!BesErrorUtl.IsSuccess(vManager.GetContentsInformation(pInfo, out contDetailInfo, out resError))
                         || contDetailInfo.entity == null)
                     {

@@ -28,7 +28,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
         /// <summary>
         /// BE情報
         /// </summary>
-        protected ServiceForBECInfo info = null;
+        protected ServiceForBECInfo info;
         /// <summary>
         /// 同時実行数
         /// </summary>

@@ -288,7 +288,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                                     // A unit value of 0 means MPH; any other value means KMH. This
                                     // goes in slot 8, and slot 7 is filled by the radar gun block
                                     // after it.
-                                    paramStreamInitData[8] = (paramTgt.unit == 0) ? SpeedUnit.MPH : SpeedUnit.KMH;
+                                    paramStreamInitData[8] = (paramTgt.unit == 0) ? SpeedUnit.MPH : SpeedUnit.KPH;
                                 }
                             }
                             catch

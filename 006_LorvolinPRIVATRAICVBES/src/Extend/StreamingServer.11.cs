@@ -104,7 +104,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             /// <returns></returns>
             public BesErrorID RemoveTarget(string target)
             {
-                return TimerProcess.target.RemoveTarget(target);
+                return TimerProcess.target.RemoveTarget(target, null);
             }
 
             /// <summary>
@@ -119,7 +119,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 // entry for that guest under the target.
                 this.RemoveGuest(target, guest);
 
-                return TimerProcess.target.AddGuest(target, guest);
+                return TimerProcess.target.AddGuest(target, guest, null);
             }
 
             /// <summary>
@@ -130,7 +130,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             /// <returns></returns>
             public BesErrorID RemoveGuest(string target, RequestElement guest)
             {
-                return TimerProcess.target.RemoveGuest(target, guest);
+                return TimerProcess.target.RemoveGuest(target, guest, null);
             }
 
             /// <summary>

@@ -931,17 +931,17 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             /// Default bitrate.
             /// Using during option file is NotEntry.
             /// </summary>
-            public StrmBitrate defBitrate = StrmBitrate.High;
+            public StrmBitrate defBitrate = StrmBitrate.BR_2048k;
             /// <summary>
             /// Default framerate.
             /// Using during option file is NotEntry.
             /// </summary>
-            public StrmFramerate defFramerate = StrmFramerate._008;
+            public StrmFramerate defFramerate = StrmFramerate.FR_10;
             /// <summary>
             /// Default resolutiona.
             /// Using during option file is NotEntry.
             /// </summary>
-            public StrmResolution defResolution = StrmResolution.HD720P;
+            public StrmResolution defResolution = StrmResolution.RES_640X360;
             /// <summary>
             /// Default audio ch.
             /// Using during option file is NotEntry.
@@ -1005,15 +1005,15 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 // Only the three known options map. Any other value throws, so callers must be
                 // ready for an exception.
-                if (IROption.IR_OPTION_AUTO == data)
+                if (IROption.Auto == data)
                 {
                     return StrmIROption.Auto;
                 }
-                else if (IROption.IR_OPTION_ON == data)
+                else if (IROption.On == data)
                 {
                     return StrmIROption.On;
                 }
-                else if (IROption.IR_OPTION_OFF == data)
+                else if (IROption.Off == data)
                 {
                     return StrmIROption.Off;
                 }
@@ -1026,7 +1026,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             public static bool ConvertFEData(ConnectState connect)
             {
                 // Every state other than NotConnect counts as connected.
-                if (connect == ConnectState.NotConnect)
+                if (connect == ConnectState.Off)
                 {
                     return (false);
                 }
@@ -1044,15 +1044,15 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 if (StrmIROption.Auto == data)
                 {
-                    return IROption.IR_OPTION_AUTO;
+                    return IROption.Auto;
                 }
                 else if (StrmIROption.On == data)
                 {
-                    return IROption.IR_OPTION_ON;
+                    return IROption.On;
                 }
                 else if (StrmIROption.Off == data)
                 {
-                    return IROption.IR_OPTION_OFF;
+                    return IROption.Off;
                 }
 
                 throw new Exception("Cannot convert IROption data.");
@@ -1065,11 +1065,11 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             public static bool ConvertFEData(SwitchValue data)
             {
                 // Values other than on or off throw instead of defaulting.
-                if (SwitchValue.Switch_ON == data)
+                if (SwitchValue.On == data)
                 {
                     return true;
                 }
-                else if (SwitchValue.Switch_OFF == data)
+                else if (SwitchValue.Off == data)
                 {
                     return false;
                 }
@@ -1085,15 +1085,15 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 // The numbers returned are the streaming-side codes, and 1 is not used by any of
                 // these inputs. Any other value throws.
-                if (StreamingResolutionValue.StrmResolutionValue_QVGA == data)
+                if (StreamingResolutionValue.QCIF == data)
                 {
                     return 0;
                 }
-                else if (StreamingResolutionValue.StrmResolutionValue_VGA == data)
+                else if (StreamingResolutionValue.CIF == data)
                 {
                     return 2;
                 }
-                else if (StreamingResolutionValue.StrmResolutionValue_D1 == data)
+                else if (StreamingResolutionValue.D1 == data)
                 {
                     return 3;
                 }

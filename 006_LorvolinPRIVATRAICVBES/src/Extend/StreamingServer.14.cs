@@ -133,7 +133,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 try
                 {
-                    if (FESDK.ConnectState.ON == radar.Connect) return true;
+                    if (FESDK.ConnectState.VPU == radar.Connect) return true;
                     return false;
                 }
                 catch
@@ -155,7 +155,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 try
                 {
-                    if (FESDK.ConnectState.ON == gps.Connect) return true;
+                    if (FESDK.ConnectState.VPU == gps.Connect) return true;
                     return false;
                 }
                 catch
@@ -264,7 +264,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     // added, so ch 0 becomes channel 1.
                     for (int ch = 0; ch < info.MaxChannel; ch++)
                     {
-                        if (FESDK.AudioInputSource.None != info.GetAudioInput(ch))
+                        if (FESDK.AudioInputSource.Off != info.GetAudioInput(ch))
                         {
                             mylist.Add(ch + 1);
                         }
@@ -1169,7 +1169,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                                 // segment.
                                 sptmp = sptmp[2].Split(',');
 
-                                FESDK.ConnectState state = FESDK.ConnectState.NotUse;
+                                FESDK.ConnectState state = FESDK.ConnectState.Off;
                                 if (false == FESDK.Utility.VPUStringToEnum(sptmp[1], ref state)) throw new Exception("Cannot convert from vpu string to enumerate define.");
 
                                 StreamingNotify.ParamGPSConfig pGPSConfig = new StreamingNotify.ParamGPSConfig();
@@ -1182,7 +1182,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                             {
                                 // PIReport CAGetData,0,RaderGun::NotUse(NotUse, NotConnect, Connect),MstA=30
                                 string[] texts = response[0].Split('\x0001');
-                                FESDK.ConnectState state = FESDK.ConnectState.NotUse;
+                                FESDK.ConnectState state = FESDK.ConnectState.Off;
                                 // The radar state is the second comma field of the fifth \x0001
                                 // segment.
                                 if (false == FESDK.Utility.VPUStringToEnum(texts[4].Split(',')[1], ref state)) throw new Exception("Cannot convert from vpu string to enumerate define.");

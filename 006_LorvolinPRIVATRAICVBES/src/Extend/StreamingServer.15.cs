@@ -469,7 +469,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                                 xd.LoadXml(response[0]);
                                 XmlNode node = xd.SelectSingleNode("//VPU/DeviceInformation/S-Unit");
 
-                                SpeedUnit unit = SpeedUnit.Kmh;
+                                SpeedUnit unit = SpeedUnit.KPH;
                                 if(!FESDK.Utility.VPUStringToEnum<SpeedUnit>(node.InnerText, ref unit))
                                     throw new Exception("Cannot convert from vpu string to enumerate define.");
                                 StreamingNotify.ParamSpeedUnit param = new StreamingNotify.ParamSpeedUnit() {

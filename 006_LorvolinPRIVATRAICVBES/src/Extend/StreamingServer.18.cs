@@ -9,7 +9,6 @@ using Lorvolin.PRIVATRA.ICV.BES.Local;
 using Lorvolin.PRIVATRA.ICV.COMMON;
 using Lorvolin.PRIVATRA.ICV.NETWORK.Base;
 using Lorvolin.PRIVATRA.ICV.NETWORK.ErrorID;
-using Lorvolin.PRIVATRA.ICV.NETWORK.Local;
 namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 {
     /// <summary>
@@ -259,7 +258,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     sendedNum = 0;
                     sendedSize = 0;
 
-                    freeMng = new MngUdpClient( GetTransType() == TransType.Video ? (int)MngUdpClient.MngUdp.udpVideo : (int)MngUdpClient.MngUdp.udpAudio, DebugCommand.UdpClientCount );
+                    freeMng = new MngUdpClient( (int)GetTransType(), DebugCommand.UdpClientCount );
                     #region 初期化
                     try
                     {

@@ -565,10 +565,10 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             public override bool IsSupport(EventHandlerArgs.EventType type)
             {
                 // This relies on the declared order of EventType. Every value from
-                // AudioDataPortNumber through VideoDataPortNumber is routed to this handler, so a
+                // RegistTarget through TransferBusy is routed to this handler, so a
                 // new event type added inside that range is claimed here before the VPU and FE
                 // handlers are asked.
-                if (EventHandlerArgs.EventType.AudioDataPortNumber <= type && type <= EventHandlerArgs.EventType.VideoDataPortNumber)
+                if (EventHandlerArgs.EventType.RegistTarget <= type && type <= EventHandlerArgs.EventType.TransferBusy)
                 {
                     return true;
                 }

@@ -317,7 +317,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     // Removing first means a repeated Open from the same viewer replaces its entry
                     // instead of adding a duplicate. The same remove-then-add order is used for
                     // the transfer and timer lists.
-                    config.targetList.RemoveGuest(param.config.host, client);
+                    config.targetList.RemoveGuest(param.config.host, client, null);
                     if (!config.targetList.AddGuest(param.config.host, client, BesErrorID.ErrorSuccess).IsSuccess()) throw new System.Exception("Cannot regist guest information information.");
                     config.transferData.RemoveGuest(param.config.host, client);
                     if (!config.transferData.AddGuest(param.config.host, client).IsSuccess()) throw new System.Exception("Cannot regist guest information for transfer process.");

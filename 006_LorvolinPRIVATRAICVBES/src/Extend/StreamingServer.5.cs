@@ -300,7 +300,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
  
                     HardwareInfo info = new HardwareInfo( "VPUStreaming" , "VPUStreaming" );
                     info.ipaddress = e.config.ipaddress;
-                    DBHardwareManager manager = new DBHardwareManager( MachineType.VPUStream , SoftwareID.Nothing , info );
+                    DBHardwareManager manager = new DBHardwareManager( MachineType.VPUStream , SoftwareID.Nothing , info , null );
                     // Starts from null so that an unreadable unit value is written as no setting
                     // rather than a default.
                     manager.LogCollection = null;

@@ -49,7 +49,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     }
                     // UserObject is cast directly. Any reply that is not a StreamingResultFE
                     // throws and is logged like any other failure of this command.
-                    if (!BesErrorUtl.IsSuccess(((StreamingResultFE)com.UserObject).config.result))
+                    if (!BesErrorUtl.IsSuccess((NTErrorID)((StreamingResultFE)com.UserObject).config.result))
                     {
                         throw new Exception("Fail command.");
                     }
@@ -104,7 +104,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                             {
                                 throw new Exception("Replay timeout");
                             }
-                            if (!BesErrorUtl.IsSuccess(((StreamingResultFE)com.UserObject).config.result))
+                            if (!BesErrorUtl.IsSuccess((NTErrorID)((StreamingResultFE)com.UserObject).config.result))
                             {
                                 throw new Exception("Fail command.");
                             }
@@ -174,7 +174,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                         throw new Exception("Replay timeout");
                     }
 
-                    if (!BesErrorUtl.IsSuccess(((StreamingResultFE)tcpCom.UserObject).config.result))
+                    if (!BesErrorUtl.IsSuccess((NTErrorID)((StreamingResultFE)tcpCom.UserObject).config.result))
                     {
                         throw new Exception("Fail command.");
                     }

@@ -55,11 +55,11 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                         };
                         handler.BeginInvoke(this, new EventHandlerArgs(ep), this.EndNotifyCallback, handler);
                     }
-                    else if (FESDK.NotifyCode.AcceptRequest == code)
+                    else if (FESDK.NotifyCode.ChangeInternalMode == code)
                     {
                         // param[0] is cast to InternalMode and param[1] to bool. A notice of
                         // another shape throws and is only logged by the catch below.
-                        if ((FESDK.InternalMode.Close == (FESDK.InternalMode)param[0]) && ((bool)param[1] == true))
+                        if ((FESDK.InternalMode.DISCONNECT_MODE == (FESDK.InternalMode)param[0]) && ((bool)param[1] == true))
                         {
                             // Close完了時に取得した情報を非同期通知
                             var ep = new EventHandlerArgs.Parameter
@@ -177,7 +177,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                             handler.BeginInvoke(this, new EventHandlerArgs(ep), this.EndNotifyCallback, handler);
                         }
                     }
-                    else if (FESDK.NotifyCode.ChangeGpsInfo == code)
+                    else if (FESDK.NotifyCode.UpdateGPSInfo == code)
                     {
                         // GPS updates come often, so they are neither logged nor sent over TCP.
                         var ep = new EventHandlerArgs.Parameter
@@ -192,7 +192,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                         handler.BeginInvoke(this, new EventHandlerArgs(ep), this.EndNotifyCallback, handler);
                     }
                     // ↓GPIO対応：GPIO情報更新（追加）
-                    else if (FESDK.NotifyCode.ChangeGpioReport == code)
+                    else if (FESDK.NotifyCode.UpdateGPIOInfo == code)
                     {
                         var ep = new EventHandlerArgs.Parameter
                         {
@@ -206,7 +206,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                         handler.BeginInvoke(this, new EventHandlerArgs(ep), this.EndNotifyCallback, handler);
                     }
                     // ↑GPIO対応：GPIO情報更新（追加）
-                    else if (FESDK.NotifyCode.ChangeRadarInfo == code)
+                    else if (FESDK.NotifyCode.UpdateRadarGunInfo == code)
                     {
                         var ep = new EventHandlerArgs.Parameter
                         {
@@ -259,7 +259,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                         };
                         handler.BeginInvoke(this, new EventHandlerArgs(ep), this.EndNotifyCallback, handler);
                     }
-                    else if (FESDK.NotifyCode.NOTIFY_ChangeAudioInput == code)
+                    else if (FESDK.NotifyCode.UpdateMicStatus == code)
                     {
                         var ep = new EventHandlerArgs.Parameter
                         {
@@ -272,7 +272,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                         };
                         handler.BeginInvoke(this, new EventHandlerArgs(ep), this.EndNotifyCallback, handler);
                     }
-                    else if (FESDK.NotifyCode.ChangeBackLightControl == code)
+                    else if (FESDK.NotifyCode.ChangeBackLightState == code)
                     {
                         var ep = new EventHandlerArgs.Parameter
                         {
@@ -286,7 +286,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                         handler.BeginInvoke(this, new EventHandlerArgs(ep), this.EndNotifyCallback, handler);
 
                     }
-                    else if ((FESDK.NotifyCode.OccurError == code) && "DSP" == (string)param[0])
+                    else if ((FESDK.NotifyCode.NotifyError == code) && "DSP" == (string)param[0])
                     {
                         var ep = new EventHandlerArgs.Parameter
                         {
@@ -299,7 +299,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                         };
                         handler.BeginInvoke(this, new EventHandlerArgs(ep), this.EndNotifyCallback, handler);
                     }
-                    else if (FESDK.NotifyCode.NOTIFY_LoopRecordingState == code)
+                    else if (FESDK.NotifyCode.BackgroundRec == code)
                     {
                         var ep = new EventHandlerArgs.Parameter
                         {
@@ -312,11 +312,11 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                         };
                         handler.BeginInvoke(this, new EventHandlerArgs(ep), this.EndNotifyCallback, handler);
                     }
-                    else if (FESDK.NotifyCode.NOTIFY_DoorOpen == code)
+                    else if (FESDK.NotifyCode.UpdateFrontLidState == code)
                     {
                         // Only lid opening is reported, and lidOpen stays set. The event is raised
                         // only once the FE object has initialized.
-                        if (FESDK.FrontLidState.LidOpen == (FESDK.FrontLidState)param[0])
+                        if (FESDK.FrontLidState.Open == (FESDK.FrontLidState)param[0])
                         {
                             lidOpen = true;
                             if (feobj.Initialize)
@@ -334,7 +334,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                             }
                         }
                     }
-                    else if (FESDK.NotifyCode.Shutdown == code)
+                    else if (FESDK.NotifyCode.VpuPowerOff == code)
                     {
                         // シャットダウン指示 完了時に取得した情報を非同期通知
                         var ep = new EventHandlerArgs.Parameter
@@ -348,7 +348,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                         };
                         handler.BeginInvoke(this, new EventHandlerArgs(ep), this.EndNotifyCallback, handler);
                     }
-                    else if (FESDK.NotifyCode.NOTIFY_GetConnectInfo == code)
+                    else if (FESDK.NotifyCode.ConnectionInfo == code)
                     {
                         // Connect info goes out over TCP with the notify flag off.
                         var ep = new EventHandlerArgs.Parameter
@@ -362,7 +362,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                         };
                         handler.BeginInvoke(this, new EventHandlerArgs(ep), this.EndNotifyCallback, handler);
                     }
-                    else if (FESDK.NotifyCode.NOTIFY_CONFIGURATION_CAMERA_CONNECT_STATE == code)
+                    else if (FESDK.NotifyCode.UpdateCameraStatus == code)
                     {
                         // Camera connect updates are raised with notify, tcp and outLog all off.
                         var ep = new EventHandlerArgs.Parameter
@@ -377,7 +377,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                         handler.BeginInvoke(this, new EventHandlerArgs(ep), this.EndNotifyCallback, handler);
                     }
                     // 自動切断通知（追加）
-                    else if (FESDK.NotifyCode.NOTIFY_AUTO_STOP_REQUEST == code)
+                    else if (FESDK.NotifyCode.AbnormalStopStreaming == code)
                     {
                         var ep = new EventHandlerArgs.Parameter
                         {
@@ -523,20 +523,20 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     {
                         return true;
                     }
-                    else if (FESDK.NotifyCode.AcceptRequest == code && FESDK.InternalMode.Close == (FESDK.InternalMode)param[0] && (bool)param[1] == true)
+                    else if (FESDK.NotifyCode.ChangeInternalMode == code && FESDK.InternalMode.DISCONNECT_MODE == (FESDK.InternalMode)param[0] && (bool)param[1] == true)
                     {
                         return true;
                     }
-                    else if (FESDK.NotifyCode.OccurError == code && "DSP" == (string)param[0])
+                    else if (FESDK.NotifyCode.NotifyError == code && "DSP" == (string)param[0])
                     {
                         return true;
                     }
-                    else if (FESDK.NotifyCode.Shutdown == code)
+                    else if (FESDK.NotifyCode.VpuPowerOff == code)
                     {
                         return true;
                     }
                     // 自動切断通知（追加）
-                    else if (FESDK.NotifyCode.NOTIFY_AUTO_STOP_REQUEST == code)
+                    else if (FESDK.NotifyCode.AbnormalStopStreaming == code)
                     {
                         return true;
                     }
@@ -562,7 +562,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                         }
                         // Connect info is recorded here and then still forwarded to the outer
                         // handler below.
-                        if (FESDK.NotifyCode.NOTIFY_GetConnectInfo == code)
+                        if (FESDK.NotifyCode.ConnectionInfo == code)
                         {
                             wireless = VPUCommand.ConvertFEData((FESDK.ConnectionValue)param[0]);
                         }

@@ -490,13 +490,13 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 							ResultCode ret = ResultCode.Success;
 
 							// VPUをライブモードに変更する
-							ret = VPUControl.ChangeMode(InternalMode.MODE_LIVE);
+							ret = VPUControl.ChangeMode(InternalMode.LIVE_MODE);
 							// When the first switch to live mode fails, what happens next depends
 							// on the unit's current mode. UNKNOWN and SPECIAL are fatal, PLAY is
 							// accepted as it is, and any other mode gets one more attempt.
 							if (ret != ResultCode.Success)
 							{
-								if (InternalMode.MODE_UNKNOWN == VPUControl.GetMode())
+								if (InternalMode.DISCONNECT_MODE == VPUControl.GetMode())
 								{
 									throw new Exception("Cannot change live mode. /" + (int)ret);	//ローカライズ対象外
 								}
@@ -509,9 +509,9 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 								}
 								// In PLAY mode the failed switch is ignored and start-up carries
 								// on.
-								if (InternalMode.MODE_PLAY != VPUControl.GetMode())
+								if (InternalMode.ARCHIVE_MODE != VPUControl.GetMode())
 								{
-									ret = VPUControl.ChangeMode(InternalMode.MODE_LIVE);
+									ret = VPUControl.ChangeMode(InternalMode.LIVE_MODE);
 									if (ret != ResultCode.Success)
 									{
 										throw new Exception("Cannot change live mode. /" + (int)ret);	//ローカライズ対象外

@@ -525,9 +525,9 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 get
                 {
-                    // A target counts as connected only while the SecondConnect bit is set; other
+                    // A target counts as connected only while the Connect bit is set; other
                     // status bits do not affect this.
-                    if(0 == ((int)StrmTargetStatus.SecondConnect & (int)config.stat))
+                    if(0 == ((int)StrmTargetStatus.Connect & (int)config.stat))
                     {
                         return (false);
                     }
@@ -538,7 +538,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 get
                 {
-                    if(0 == ((int)StrmTargetStatus.ReConnecting & (int)config.stat))
+                    if(0 == ((int)StrmTargetStatus.ReConnect & (int)config.stat))
                     {
                         return(false);
                     }

@@ -565,7 +565,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     {
                         // GetOfficerInfo returns an object array holding the ResultCode in element
                         // 0 and an OfficerInfo in element 1.
-                        var ret = (object[]) ctrl.ExtendCommand((int) FESDK.ExtendCommand.GetOfficerInfo, null);
+                        var ret = (object[]) ctrl.ExtendCommand((int) FESDK.ExtendCommandType.GetOfficerInfo, null);
                         resultCode = (ResultCode) ret[0];
                         if (resultCode != ResultCode.Success)
                         {

@@ -216,7 +216,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     XmlNode node = xd.SelectSingleNode("//VPU/DeviceInformation");
 
                     // "<S-Unit>MPH</S-Unit>", MPH, KMH 
-                    vwdata[8] = node.SelectSingleNode("S-Unit").InnerText.Equals("MPH") ? SpeedUnit.MPH : SpeedUnit.KMH;
+                    vwdata[8] = node.SelectSingleNode("S-Unit").InnerText.Equals("MPH") ? SpeedUnit.MPH : SpeedUnit.KPH;
                 }
                 catch { }
                 #endregion vwdata
@@ -337,7 +337,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 try
                 {
                     object objRadarGun = null;
-                    res = CommandGetRadarGunCommand(com, StreamingCmndType.GetRadarGun, null, out objRadarGun);
+                    res = CommandDirectCommand(com, StreamingCmndType.GetRadarGun, null, out objRadarGun);
                     //参照するイベントをリセットしないと応答できない
                     com.UserWaitEvent.Reset();
                     // This return inside the try block ends the whole initialisation whenever the
@@ -672,6 +672,131 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                         res = GetChkStatusResult(objReturn.config.chkStat.Value);
                         throw new Exception("Fail command.");
                     }
+
+                    return BesErrorID.ErrorSuccess;
+                }
+                catch (Exception ex)
+                {
+                    BesOutputLog.OutputStreamingEventLog(BesOutputLog.StringList("<RES>BESStreamingServer.Streaming.Exception", ex.Message), false);
+                    if (BesErrorUtl.IsSuccess(res))
+                    {
+                        res = BesErrorID.ErrorStreamingCommand;
+                    }
+                    return res;
+                }
+                finally
+                {
+                    com.UserWaitEvent.Reset();
+                }
+            }
+
+            // **********************************************************************
+            // *   Streaming Server - direct command with reply(v25)
+            // **********************************************************************
+            /// <summary>
+            /// Sends the unit's ev command for type as a direct command and turns the unit's
+            /// reply into the notification data of that type (CreateReplyData) in reply.
+            /// </summary>
+            protected BesErrorID CommandDirectCommand(ITcpCom com, StreamingCmndType type, object param, out object reply)
+            {
+                BesErrorID res = BesErrorID.ErrorSuccess;
+                reply = null;
+
+                try
+                {
+                    string cmdParam;
+                    if (!BesErrorUtl.IsSuccess(vpuCommand.CreateEVCommand(type, param, true, out cmdParam)))
+                    {
+                        throw new Exception("Cannot create ev command.");
+                    }
+
+                    StreamingCommandFE.ParamDirectCommand direct = new StreamingCommandFE.ParamDirectCommand();
+                    direct.command = cmdParam;
+                    StreamingCommandFE.Parameter param_ST1102 = new StreamingCommandFE.Parameter();
+                    param_ST1102.type = StreamingCmndTypeFE.DirectCommand;
+                    param_ST1102.cmdParam = direct;
+                    param_ST1102.chkState = false;
+
+                    SendDataPack sendData = new SendDataPack(SendDataPack.NORMAL_DATA, (int)StreamingCmndTypeFE.DirectCommand, new StreamingCommandFE(param_ST1102));
+                    NTErrorID ntRes;
+                    if (!NTErrorUtl.IsSuccess((ntRes = com.SendData(ref sendData, false, null))))
+                    {
+                        throw new Exception("Cannot sent object. / " + ntRes.ToString());
+                    }
+                    //応答までスレッドを止める
+                    if (!com.UserWaitEvent.WaitOne(GetCommandTimeout(), false))
+                    {
+                        res = BesErrorID.ErrorStreamingTimeOut;
+                        throw new Exception("Replay timeout");
+                    }
+
+                    //コマンド応答判定
+                    StreamingResultFE objReturn = (StreamingResultFE)com.UserObject;
+                    if (!BesErrorUtl.IsSuccess((NTErrorID)objReturn.config.result))
+                    {
+                        throw new Exception("Fail command.");
+                    }
+                    reply = vpuCommand.CreateReplyData(type, param, ((StreamingResultFE.ParamDirectCommand)objReturn.config.cmdParam).response);
+
+                    return BesErrorID.ErrorSuccess;
+                }
+                catch (Exception ex)
+                {
+                    BesOutputLog.OutputStreamingEventLog(BesOutputLog.StringList("<RES>BESStreamingServer.Streaming.Exception", ex.Message), false);
+                    if (BesErrorUtl.IsSuccess(res))
+                    {
+                        res = BesErrorID.ErrorStreamingCommand;
+                    }
+                    return res;
+                }
+                finally
+                {
+                    com.UserWaitEvent.Reset();
+                }
+            }
+
+            // **********************************************************************
+            // *   Streaming Server - get settings by CAGetXML/CAGetExtraXML(v25)
+            // **********************************************************************
+            /// <summary>
+            /// Sends "PIRequest &lt;command&gt;" with the opening tags of one settings section and
+            /// returns the unit's XML reply for it (response[0]).
+            /// </summary>
+            protected BesErrorID StrmInitSettingV25GetConfigXML(ITcpCom com, string command, string xmlParam, out string xml)
+            {
+                BesErrorID res = BesErrorID.ErrorSuccess;
+                xml = null;
+
+                try
+                {
+                    StreamingCommandFE.ParamDirectCommandXml direct = new StreamingCommandFE.ParamDirectCommandXml();
+                    direct.command = "PIRequest " + command;
+                    direct.xmlParam = xmlParam;
+                    StreamingCommandFE.Parameter param_ST1102 = new StreamingCommandFE.Parameter();
+                    param_ST1102.type = StreamingCmndTypeFE.DirectCommandXML;
+                    param_ST1102.cmdParam = direct;
+                    param_ST1102.chkState = false;
+
+                    SendDataPack sendData = new SendDataPack(SendDataPack.NORMAL_DATA, (int)StreamingCmndTypeFE.DirectCommand, new StreamingCommandFE(param_ST1102));
+                    NTErrorID ntRes;
+                    if (!NTErrorUtl.IsSuccess((ntRes = com.SendData(ref sendData, false, null))))
+                    {
+                        throw new Exception("Cannot sent object. / " + ntRes.ToString());
+                    }
+                    //応答までスレッドを止める
+                    if (!com.UserWaitEvent.WaitOne(GetCommandTimeout(), false))
+                    {
+                        res = BesErrorID.ErrorStreamingTimeOut;
+                        throw new Exception("Replay timeout");
+                    }
+
+                    //コマンド応答判定
+                    StreamingResultFE objReturn = (StreamingResultFE)com.UserObject;
+                    if (!BesErrorUtl.IsSuccess((NTErrorID)objReturn.config.result))
+                    {
+                        throw new Exception("Fail command.");
+                    }
+                    xml = ((StreamingResultFE.ParamDirectCommand)objReturn.config.cmdParam).response[0];
 
                     return BesErrorID.ErrorSuccess;
                 }

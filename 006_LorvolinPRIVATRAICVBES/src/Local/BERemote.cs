@@ -330,17 +330,17 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Local
 
                 // Only a failed upload of contents, log list or trash list writes an access rule
                 // log entry. Other notify kinds and successful uploads write nothing here.
-                if( UploadUpdateNotify.HttpUploadContentsNotify == notify ) {
+                if( UploadUpdateNotify.RequestOfContentsListForServer == notify ) {
                     if( !ULErrorUtl.IsSuccess(err) ) {
                         // ADD:20150916 Access Permit Deny log(ICV CR865)
                         PermitChk.OutLog_AccessRules(file, null);
                     }
-                } else if( UploadUpdateNotify.HttpUploadLogListNotify == notify ) {
+                } else if( UploadUpdateNotify.RequestOfLogListForServer == notify ) {
                     if( !ULErrorUtl.IsSuccess(err) ) {
                         // ADD:20150916 Access Permit Deny log(ICV CR865)
                         PermitChk.OutLog_AccessRules(file, null);
                     }
-                } else if( UploadUpdateNotify.HttpUploadTrashListNotify == notify ) {
+                } else if( UploadUpdateNotify.RequestOfTrashListForServer == notify ) {
                     if( !ULErrorUtl.IsSuccess(err) ) {
                         // ADD:20150916 Access Permit Deny log(ICV CR865)
                         PermitChk.OutLog_AccessRules(file, null);
@@ -358,7 +358,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Local
                 string key;
                 string[] pars;
 
-                if( UploadUpdateNotify.HttpUploadContentsNotify == notify ) {
+                if( UploadUpdateNotify.RequestOfContentsListForServer == notify ) {
                     if( ULErrorUtl.IsSuccess(err) ) {
                         key = "<RES>BERemoteClass_MngDB.ContentsListUpload.CanUploadContentsList";
                         pars = new string[] { info.Value.name, info.Value.macaddress };
@@ -368,7 +368,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Local
                         // string can show it.
                         pars = new string[] { info.Value.name, info.Value.macaddress, ((ushort)err).ToString() };
                     }
-                } else if( UploadUpdateNotify.HttpUploadLogListNotify == notify ) {
+                } else if( UploadUpdateNotify.RequestOfLogListForServer == notify ) {
                     if( ULErrorUtl.IsSuccess(err) ) {
                         key = "<RES>BERemoteClass_MngDB.LogListUpload.CanUploadLogList";
                         pars = new string[] { info.Value.name, info.Value.macaddress };
@@ -376,7 +376,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Local
                         key = "<RES>BERemoteClass_MngDB.LogListUpload.CannotUploadLogList";
                         pars = new string[] { info.Value.name, info.Value.macaddress, ((ushort)err).ToString() };
                     }
-                } else if( UploadUpdateNotify.HttpUploadTrashListNotify == notify ) {
+                } else if( UploadUpdateNotify.RequestOfTrashListForServer == notify ) {
                     if( ULErrorUtl.IsSuccess(err) ) {
                         key = "<RES>BERemoteClass_MngDB.TrashListUpload.CanUploadTrashList";
                         pars = new string[] { info.Value.name, info.Value.macaddress };
@@ -442,17 +442,17 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Local
 
                 // Each notify kind maps to a resource label. Notify kinds not listed here log
                 // nothing.
-                if( UploadUpdateNotify.UpdateFSNotify == notify ) {
+                if( UploadUpdateNotify.RequestOfFieldName == notify ) {
                     OutputUpdateLog(ICVResource.GetString("<RES>BERemoteClass_MngDB.UpdateUpload.FieldName"), info.Value, version, newverison, ULErrorID.Success, true, false);
-                } else if( UploadUpdateNotify.UpdateVPUFsNotify == notify ) {
+                } else if( UploadUpdateNotify.RequestOfVPUFirmware == notify ) {
                     OutputUpdateLog(ICVResource.GetString("<RES>BERemoteClass_MngDB.UpdateUpload.VPUFirmware"), info.Value, version, newverison, ULErrorID.Success, true, false);
-                } else if( UploadUpdateNotify.UpdateVPUConfigFileNotify == notify ) {
+                } else if( UploadUpdateNotify.RequestOfVPUConfig == notify ) {
                     OutputUpdateLog(ICVResource.GetString("<RES>BERemoteClass_MngDB.UpdateUpload.VPUConfig"), info.Value, version, newverison, ULErrorID.Success, true, false);
-                } else if( UploadUpdateNotify.UpdateFeAppNotify == notify ) {
+                } else if( UploadUpdateNotify.RequestOfFEApp == notify ) {
                     OutputUpdateLog(ICVResource.GetString("<RES>BERemoteClass_MngDB.UpdateUpload.FEApp"), info.Value, version, newverison, ULErrorID.Success, true, false);
-                } else if( UploadUpdateNotify.UpdateUserlistNotify == notify ) {
+                } else if( UploadUpdateNotify.RequestOfUserList == notify ) {
                     OutputUpdateLog(ICVResource.GetString("<RES>BERemoteClass_MngDB.UpdateUpload.UserList"), info.Value, version, newverison, ULErrorID.Success, true, false);
-                } else if( UploadUpdateNotify.UpdateCameraFsNotify == notify ) {
+                } else if( UploadUpdateNotify.RequestOfCameraFirmware == notify ) {
                     OutputUpdateLog(ICVResource.GetString("<RES>BERemoteClass_MngDB.UpdateUpload.CameraFirmware"), info.Value, version, newverison, ULErrorID.Success, true, false);
                 }
             } catch { }
@@ -465,19 +465,19 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Local
                     return;
                 }
 
-                if( UploadUpdateNotify.UpdateFSNotify == notify ) {
+                if( UploadUpdateNotify.RequestOfFieldName == notify ) {
                     // The old version is not known at finish time, so null is passed. The finish
                     // branch of OutputUpdateLog does not use it.
                     OutputUpdateLog(ICVResource.GetString("<RES>BERemoteClass_MngDB.UpdateUpload.FieldName"), info.Value, null, newverison, err, ULErrorUtl.IsSuccess(err), true);
-                } else if( UploadUpdateNotify.UpdateVPUFsNotify == notify ) {
+                } else if( UploadUpdateNotify.RequestOfVPUFirmware == notify ) {
                     OutputUpdateLog(ICVResource.GetString("<RES>BERemoteClass_MngDB.UpdateUpload.VPUFirmware"), info.Value, null, newverison, err, ULErrorUtl.IsSuccess(err), true);
-                } else if( UploadUpdateNotify.UpdateVPUConfigFileNotify == notify ) {
+                } else if( UploadUpdateNotify.RequestOfVPUConfig == notify ) {
                     OutputUpdateLog(ICVResource.GetString("<RES>BERemoteClass_MngDB.UpdateUpload.VPUConfig"), info.Value, null, newverison, err, ULErrorUtl.IsSuccess(err), true);
-                } else if( UploadUpdateNotify.UpdateFeAppNotify == notify ) {
+                } else if( UploadUpdateNotify.RequestOfFEApp == notify ) {
                     OutputUpdateLog(ICVResource.GetString("<RES>BERemoteClass_MngDB.UpdateUpload.FEApp"), info.Value, null, newverison, err, ULErrorUtl.IsSuccess(err), true);
-                } else if( UploadUpdateNotify.UpdateUserlistNotify == notify ) {
+                } else if( UploadUpdateNotify.RequestOfUserList == notify ) {
                     OutputUpdateLog(ICVResource.GetString("<RES>BERemoteClass_MngDB.UpdateUpload.UserList"), info.Value, null, newverison, err, ULErrorUtl.IsSuccess(err), true);
-                } else if( UploadUpdateNotify.UpdateCameraFsNotify == notify ) {
+                } else if( UploadUpdateNotify.RequestOfCameraFirmware == notify ) {
                     OutputUpdateLog(ICVResource.GetString("<RES>BERemoteClass_MngDB.UpdateUpload.CameraFirmware"), info.Value, null, newverison, err, ULErrorUtl.IsSuccess(err), true);
                 }
             } catch { }

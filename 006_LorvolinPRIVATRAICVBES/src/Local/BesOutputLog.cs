@@ -86,7 +86,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Local
 		/// </summary>
 		/// <param name="mesRes">出力するイベントログ</param>
 		/// <param name="success">成功／失敗</param>
-		public static void OutputDiskEventLog(string mesRes, bool success)
+		public static void OutputDiskEventLog(string mesRes, bool success = false)
 		{
 			List<string> list = new List<string>();
 			list.Add(mesRes);
@@ -100,7 +100,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Local
 		/// </summary>
 		/// <param name="mesRes">出力するイベントログ</param>
 		/// <param name="success">成功／失敗</param>
-		public static void OutputDiskEventLog(List<string> mesRes, bool success)
+		public static void OutputDiskEventLog(List<string> mesRes, bool success = false)
 		{
 			// The list is passed by ref, but WriteEventLogEntry only reads it, so the caller's
 			// list is left unchanged.
@@ -112,7 +112,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Local
 		/// </summary>
 		/// <param name="mesRes">出力するイベントログ</param>
 		/// <param name="success">成功／失敗</param>
-		public static void OutputNetworkEventLog(string mesRes, bool success)
+		public static void OutputNetworkEventLog(string mesRes, bool success = false)
 		{
 			List<string> list = new List<string>();
 			list.Add(mesRes);
@@ -124,7 +124,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Local
 		/// </summary>
 		/// <param name="mesRes">出力するイベントログ</param>
 		/// <param name="success">成功／失敗</param>
-		public static void OutputNetworkEventLog(List<string> mesRes, bool success)
+		public static void OutputNetworkEventLog(List<string> mesRes, bool success = false)
 		{
 			WriteEventLogEntry(EventTaskCategory.Network, success ? EventLogEntryType.Information : EventLogEntryType.Error, EventID.Nothing, ref mesRes);
 		}
@@ -134,7 +134,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Local
 		/// </summary>
 		/// <param name="mesRes">出力するイベントログ</param>
 		/// <param name="success">成功／失敗</param>
-		public static void OutputAddToLibEventLog(string mesRes, bool success)
+		public static void OutputAddToLibEventLog(string mesRes, bool success = false)
 		{
 			List<string> list = new List<string>();
 			list.Add(mesRes);
@@ -146,7 +146,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Local
 		/// </summary>
 		/// <param name="mesRes">出力するイベントログ</param>
 		/// <param name="success">成功／失敗</param>
-		public static void OutputAddToLibEventLog(List<string> mesRes, bool success)
+		public static void OutputAddToLibEventLog(List<string> mesRes, bool success = false)
 		{
 			WriteEventLogEntry(EventTaskCategory.AddToLib, success ? EventLogEntryType.Information : EventLogEntryType.Error, EventID.AddToLib, ref mesRes);
 		}
@@ -156,7 +156,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Local
 		/// </summary>
 		/// <param name="mesRes">出力するイベントログ</param>
 		/// <param name="success">成功／失敗</param>
-		public static void OutputUploadEventLog(string mesRes, bool success)
+		public static void OutputUploadEventLog(string mesRes, bool success = false)
 		{
 			List<string> list = new List<string>();
 			list.Add(mesRes);
@@ -170,7 +170,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Local
 		/// </summary>
 		/// <param name="mesRes">出力するイベントログ</param>
 		/// <param name="success">成功／失敗</param>
-		public static void OutputUploadEventLog(List<string> mesRes, bool success)
+		public static void OutputUploadEventLog(List<string> mesRes, bool success = false)
 		{
 			WriteEventLogEntry(EventTaskCategory.AddToLib, success ? EventLogEntryType.Information : EventLogEntryType.Error, EventID.Upload, ref mesRes);
 		}
@@ -224,7 +224,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Local
 		/// </summary>
 		/// <param name="mesRes">出力するイベントログ</param>
 		/// <param name="success">成功／失敗</param>
-		public static void OutputBECEventLog(string mesRes, bool success)
+		public static void OutputBECEventLog(string mesRes, bool success = false)
 		{
 			List<string> list = new List<string>();
 			list.Add(mesRes);
@@ -236,7 +236,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Local
 		/// </summary>
 		/// <param name="mesRes">出力するイベントログ</param>
 		/// <param name="success">成功／失敗</param>
-		public static void OutputBECEventLog(List<string> mesRes, bool success)
+		public static void OutputBECEventLog(List<string> mesRes, bool success = false)
 		{
 			WriteEventLogEntry(EventTaskCategory.AddToLib, success ? EventLogEntryType.Information : EventLogEntryType.Error, EventID.BECWork, ref mesRes);
 		}
@@ -268,7 +268,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Local
 		/// </summary>
 		/// <param name="mesRes">出力するイベントログ</param>
 		/// <param name="success">成功／失敗</param>
-		public static void OutputElseEventLog(string mesRes, bool success)
+		public static void OutputElseEventLog(string mesRes, bool success = false)
 		{
 			List<string> list = new List<string>();
 			list.Add(mesRes);
@@ -279,7 +279,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Local
 		/// </summary>
 		/// <param name="mesRes">出力するイベントログ</param>
 		/// <param name="success">成功／失敗</param>
-		public static void OutputElseEventLog(List<string> mesRes, bool success)
+		public static void OutputElseEventLog(List<string> mesRes, bool success = false)
 		{
 			WriteEventLogEntry(EventTaskCategory.AddToLib, success ? EventLogEntryType.Information : EventLogEntryType.Error, EventID.Else, ref mesRes);
 		}

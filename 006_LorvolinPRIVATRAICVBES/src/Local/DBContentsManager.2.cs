@@ -53,7 +53,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Local
                 if (!cont.SearchKey(searchKeyParam, out keyResult, out err).IsSuccess())
                 {
                     ret = ConvertErr.Convert(BesErrorID.ErrorDB, err);
-                    throw new Exception(ConvertErr.GetErrMessage("Cannot search entity info.(search divided event)", err));
+                    throw new Exception(ConvertErr.GetErrMessage("Cannot search entity info.(search divided event)", err, false));
                 }
 
                 if ((keyResult.contInfo == null) || (keyResult.contInfo.Count == 0))
@@ -305,7 +305,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Local
                             // The unique ID is computed from names with the uploading extension
                             // removed, so an upload in progress and a finished one give the same
                             // ID.
-                            newUniqueID = EventUtility.GetEventUniqueID(detail.file.ConvertAll<string>(item => this.RemoveUploadingExtention(item.fileName)).ToArray(), sizeList);
+                            newUniqueID = EventUtility.GetEventUniqueID(detail.file.ConvertAll<string>(item => RemoveUploadingExtention(item.fileName)).ToArray(), sizeList);
                         }
                         return err;
                     }
@@ -426,7 +426,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Local
                 Utility.DBErrorInfo err;
                 if (!cont.SearchKey(searchKeyParam, out keyResult, out err).IsSuccess())
                 {
-                    throw new Exception(ConvertErr.GetErrMessage("Cannot search entity info.(search divided failure event)", err));
+                    throw new Exception(ConvertErr.GetErrMessage("Cannot search entity info.(search divided failure event)", err, false));
                 }
             }
             if ((keyResult.contInfo != null) && (0 < keyResult.contInfo.Count))
@@ -523,7 +523,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Local
                     this.entityID,
                     this.GetSavePath(),
                     fileList,
-                    this.GetWcamTitle(fileList),
+                    GetWcamTitle(fileList),
                     isUploading);
             }
             else if (Utility.ContentsKindExtension.IsAv3EventContents(contentsKind))
@@ -606,7 +606,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Local
                 BesErrorID bErrIC;
                 string tail;
                 long checkfsize;
-                errIC = this.Integritycheck(
+                errIC = Integritycheck(
                     checker,
                     Utility.AddtoLibCheck.AllExFileSize,
                     this.sysID, 

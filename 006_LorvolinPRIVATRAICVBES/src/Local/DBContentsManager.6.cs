@@ -45,7 +45,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Local
 					};
 					if (!BesErrorUtl.IsSuccess(iContentsManager.GetContentsInformation(param, out contentsDetailInfo, out dBErrorInfo)) || contentsDetailInfo == null)
 					{
-						throw new Exception(ConvertErr.GetErrMessage("Cannot get the contents information", dBErrorInfo, alarm: false));
+						throw new Exception(ConvertErr.GetErrMessage("Cannot get the contents information", dBErrorInfo, false));
 					}
 					if (contentsDetailInfo.drive == null || contentsDetailInfo.drive.Count == 0)
 					{
@@ -84,7 +84,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Local
 						result2 = iContentsManager.ChangeInfo(createUnverifiedChangeInfo(contentsDetailInfo, driveDetailInfo.driveID, reason), out dBErrorInfo);
 						if (!BesErrorUtl.IsSuccess(result2))
 						{
-							throw new Exception(ConvertErr.GetErrMessage("Cannot change info.", dBErrorInfo, alarm: false));
+							throw new Exception(ConvertErr.GetErrMessage("Cannot change info.", dBErrorInfo, false));
 						}
 					}
 					finally

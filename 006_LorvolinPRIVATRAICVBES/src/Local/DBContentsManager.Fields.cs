@@ -5,6 +5,15 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Local
         /// <summary>Extension a file carries while it is being uploaded (RemoveUploadingExtention takes it off).</summary>
         private const string FILE_EXTENTION_UPLOADING = ".par";
 
+        /// <summary>Extension of an ordinary event bookmark.</summary>
+        private const string FILE_EXTENTION_NORMAL_BOOKMARK = ".xml";
+
+        /// <summary>Extension of the bookmark of one part of a divided event.</summary>
+        private const string FILE_EXTENTION_DIVIDED_BOOKMARK = ".x_1";
+
+        /// <summary>Extension of the full bookmark of a divided event (renamed to .xml once every file is there).</summary>
+        private const string FILE_EXTENTION_FULL_BOOKMARK = ".x_2";
+
         /// <summary>System ID of the contents this instance registers files of.</summary>
         private short sysID;
 
@@ -16,5 +25,8 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Local
 
         /// <summary>Save folder of the contents, found by GetSavePath and kept.</summary>
         private string savePath;
+
+        /// <summary>Request ID of the MP4 conversion the uploaded files belong to (MP4 contents only).</summary>
+        private long requestID;
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Security.Permissions;
 using System.IO;
 using Lorvolin.PRIVATRA.ICV.BES.Local;
+using Lorvolin.PRIVATRA.ICV.BES.Logger;
 using Lorvolin.PRIVATRA.ICV.BES.Extend;
 using Lorvolin.PRIVATRA.ICV.BES.Base;
 using System.ServiceProcess;

@@ -6,7 +6,7 @@ namespace Lorvolin.PRIVATRA.ICV.NETWORK.Base {
     /// <summary>アップデート情報</summary>
     public enum UploadUpdateNotify {
         /// <summary>
-        /// This value is 0. Client-side codes take 1 to 13, server-side codes 50 to 61, and
+        /// This value is 0. Client-side codes take 1 to 14, server-side codes 50 to 61, and
         /// connection control 90 and 91, so the range alone tells the direction. New codes have to
         /// stay inside their own block.
         /// </summary>
@@ -41,6 +41,20 @@ namespace Lorvolin.PRIVATRA.ICV.NETWORK.Base {
 
         /// <summary>アップロード終了</summary>
         EndForClient = 13,
+        /// <summary>進捗</summary>
+        Progress = 14,
+        // FE(FESDK BECommunication)での呼び名
+        None = Nothing,
+        RequestVideoFiles = RequestOfContentsList,
+        RequestVPUFirmawareUpdate = RequestOfVPUFirmware,
+        RequestVPUConfigUpdate = RequestOfVPUConfig,
+        RequestAppUpdate = RequestOfFEApp,
+        RequestLoggingUpdate = RequestOfLogList,
+        RequestUserListUpdate = RequestOfUserList,
+        RequestFieldName = RequestOfFieldName,
+        RequestCameraFirmawareUpdate = RequestOfCameraFirmware,
+        RequestUserPermissionListUpdate = RequestOfUserPermissionList,
+        RequestTrashListUpdate = RequestOfTrashList,
         #endregion
 
         #region サーバ側から
@@ -109,6 +123,28 @@ namespace Lorvolin.PRIVATRA.ICV.NETWORK.Base {
         UserPermissionList = 12,
         /// <summary>ゴミ箱リスト</summary>
         TrashList = 13,
+        // FE(FESDK)での呼び名: 送受信するパケットIDと、BECommunicationが覚える処理段階
+        Unknown = Nothing,
+        UpdateUpload = Result,
+        Param = ExeProc,
+        FieldFileUpdate = FieldName,
+        VPUFirmUpdate = VPUFirmware,
+        VPUConfigUpdate = VPUConfig,
+        FEUpdate = FEApp,
+        LogUpload = LogList,
+        CameraFirmUpdate = CameraFw,
+        CtsTrashList = TrashList,
+        IMORTED_VIDEO_COUNT_NOTIFICATION = Importing,
+        RequestFieldName = FieldName,
+        RequestVPUFirmawareUpdate = VPUFirmware,
+        RequestVPUConfigUpdate = VPUConfig,
+        RequestAppUpdate = FEApp,
+        RequestUserListUpdate = UserList,
+        RequestUserPermissionListUpdate = UserPermissionList,
+        RequestLoggingUpdate = LogList,
+        RequestVideoFiles = ContentsList,
+        RequestCameraFirmawareUpdate = CameraFw,
+        RequestTrashListUpdate = TrashList,
     }
 
     /// <summary>アップロード要求系列</summary>

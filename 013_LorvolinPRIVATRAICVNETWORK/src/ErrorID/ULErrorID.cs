@@ -285,6 +285,14 @@ namespace Lorvolin.PRIVATRA.ICV.NETWORK.ErrorID
         UploadCapacity = 2095,
         VersionLateAlready = 2096,
         VersionUpSuccess = 2097,
+        OK = Success,
+        ErrorDB = DB,
+        INVALID_PARAM = ParameterError,
+        Discontinuous = 2098,
+        AntiVirusError = 2099,
+        Par = 2100,
+        ERR_OTHERS = 2101,
+        UNSUPPORTED_MODEL_PAIR = 2102,
         #endregion
 
 

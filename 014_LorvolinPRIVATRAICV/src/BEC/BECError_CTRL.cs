@@ -15,7 +15,7 @@ namespace Lorvolin.PRIVATRA.ICV.BEC
         /// <summary>
         /// Plain resource-ID error with no DB details.
         /// </summary>
-        public static ShowErrorInfo CreateShowErrorInfo(string resID, ShowErrorInfo stackShowErrorInfo)
+        public static ShowErrorInfo CreateShowErrorInfo(string resID, ShowErrorInfo stackShowErrorInfo = null)
         {
             return CreateShowErrorInfo(new BECException(resID), "", stackShowErrorInfo);
         }
@@ -25,7 +25,7 @@ namespace Lorvolin.PRIVATRA.ICV.BEC
         /// and code suffix are added.
         /// </summary>
         public static ShowErrorInfo CreateShowErrorInfo(string resID, DBErrorInfo dbErrorID
-            , BES.ErrorID.BesErrorID besErrorID, ShowErrorInfo stackShowErrorInfo)
+            , BES.ErrorID.BesErrorID besErrorID, ShowErrorInfo stackShowErrorInfo = null)
         {
             return CreateShowErrorInfo(new BECException(resID, dbErrorID.err, dbErrorID.errID.ToString()
                 , besErrorID.ToString()), "", stackShowErrorInfo);

@@ -19,6 +19,7 @@ namespace Lorvolin.PRIVATRA.ICV.BEC {
     using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
 	using Lorvolin.PRIVATRA.ICV.SDK;
 	using static Lorvolin.PRIVATRA.ICV.SDK.FEBase;
+	using UtilFunc = Lorvolin.PRIVATRA.ICV.COMMON.UtilFunc;
 
 	/// <summary>
 	/// 検索画面に関する共通関数クラス

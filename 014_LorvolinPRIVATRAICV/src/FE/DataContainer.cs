@@ -1736,7 +1736,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE
             {
                 // Officer info is fetched once per reset and not while the display mode is NONE;
                 // on failure the converted value stays cached and null is returned.
-                if (this.loginOfficerInfo == null && GetSDKMode() != DisplayMode.NONE)
+                if (this.loginOfficerInfo == null && GetSDKMode() != DisplayMode.DISCONNECT)
                 {
                     Lorvolin.PRIVATRA.ICV.SDK.FEBase.OfficerInfo info;
                     Lorvolin.PRIVATRA.ICV.FESDK.ResultCode res = ctrlApiBase.VpuControl_LiveOpeIF_GetOfficerInfo(out info);
@@ -2186,7 +2186,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE
         {
             get
             {
-                if (this.classifyTagList == null && GetSDKMode() != DisplayMode.NONE)
+                if (this.classifyTagList == null && GetSDKMode() != DisplayMode.DISCONNECT)
                 {
                     //VPUの存在確認のために3回の再試行
                     this.ctrlApiBase.VpuControl_ConfigIF_SetDownloadListFileRetryMax(3);
@@ -2225,7 +2225,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE
             get
             {
                 if (this.defaultClassifyTag == null &&
-                    GetSDKMode() != DisplayMode.NONE)
+                    GetSDKMode() != DisplayMode.DISCONNECT)
                 {
                     if (this.ctrlApiBase.VpuControl_ConfigIF_GetDefaultClassifyTag(out this.defaultClassifyTag) != Lorvolin.PRIVATRA.ICV.FESDK.ResultCode.Success)
                     {
@@ -2252,7 +2252,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE
             get
             {
                 if (this.caseFileNumberList == null &&
-                    GetSDKMode() != DisplayMode.NONE)
+                    GetSDKMode() != DisplayMode.DISCONNECT)
                 {
                     if (this.ctrlApiBase.VpuControl_ConfigIF_GetCFNRuleFile(out this.caseFileNumberList) != Lorvolin.PRIVATRA.ICV.FESDK.ResultCode.Success)
                     {
@@ -2278,7 +2278,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE
             get
             {
                 // In display mode NONE nothing is fetched and the last stored list is returned.
-                if (GetSDKMode() != DisplayMode.NONE)
+                if (GetSDKMode() != DisplayMode.DISCONNECT)
                 {
                     Lorvolin.PRIVATRA.ICV.FESDK.ResultCode res = this.ctrlApiBase.VpuControl_ConfigIF_GetPermissionRuleFile(out this.permissionList);
                     if (res != Lorvolin.PRIVATRA.ICV.FESDK.ResultCode.Success)
@@ -2591,7 +2591,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE
         {
             // With no display mode and no reconnect in progress, nothing is fetched and null is
             // returned.
-            if (GetSDKMode() == DisplayMode.NONE && FEUICommonData.reconnectPhaseCounter == 0)
+            if (GetSDKMode() == DisplayMode.DISCONNECT && FEUICommonData.reconnectPhaseCounter == 0)
                 return default(SettingsType);
 
             // During a reconnect, version 2.5 wireless LAN settings are always fetched again, even

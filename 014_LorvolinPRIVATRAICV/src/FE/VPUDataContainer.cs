@@ -5,6 +5,7 @@ using Lorvolin.PRIVATRA.ICV.SDK;
 namespace Lorvolin.PRIVATRA.ICV.FE
 {
     using Lorvolin.PRIVATRA.ICV.COMMON;
+    using Utility = Lorvolin.PRIVATRA.ICV.Utility;
     /// <summary>
     /// 設定値、情報値を保持するクラス
     /// </summary>

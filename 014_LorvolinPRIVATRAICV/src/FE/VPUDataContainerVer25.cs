@@ -613,7 +613,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE
 
             // Starts from the current mode, so an unknown init mode string, including "2", keeps
             // the mode as it is.
-            FESDK.InitNightViewMode nightViewMode = this._defaultInfo.NightViewMode;
+            Lorvolin.PRIVATRA.ICV.FESDK.InitNightViewMode nightViewMode = this._defaultInfo.NightViewMode;
 
             // set night view mode by init mode
             switch (initMode)
@@ -622,7 +622,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE
                     nightViewMode = Lorvolin.PRIVATRA.ICV.FESDK.InitNightViewMode.Off;
                     break;
                 case "1":
-                    nightViewMode = FESDK.InitNightViewMode._1;
+                    nightViewMode = Lorvolin.PRIVATRA.ICV.FESDK.InitNightViewMode._1;
                     break;
                 case "3":
                     nightViewMode = Lorvolin.PRIVATRA.ICV.FESDK.InitNightViewMode.Night;

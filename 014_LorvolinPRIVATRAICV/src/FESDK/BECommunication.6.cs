@@ -64,7 +64,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 
             // ret holds the result code of the most recent read, so each error message reports the
             // code of the read that failed.
-            ResultCode ret = ResultCode.None;
+            ResultCode ret = ResultCode.Success;
 
             // On Ver20 each section is read by its own call. Each failing read throws, except the
             // service and network reads, which only log. Later reads are not attempted once one

@@ -478,12 +478,12 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 }
 
                 InternalMode wkMode = vpuControl.GetMode();
-                if (InternalMode.NONE_MODE == wkMode)
+                if (InternalMode.DISCONNECT_MODE == wkMode)
                 {
                     return;
                 }
                 VpuType wkType = vpuControl.GetVpuVersion();
-                if (VpuType.None == wkType)
+                if (VpuType.Unknown == wkType)
                 {
                     return;
                 }
@@ -610,11 +610,11 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                         ResultCode retResultCode;
                         if (portInfo.ManualUpload == broad.port)
                         {
-                            retResultCode = fileTransfer.Start(e.Remote.Address.ToString(), broad.port, sendBufferSizeForUpload, appBufferSizeForUpload, OnUpdateTransfer, upInfo);  //エラーとはしない
+                            retResultCode = fileTransfer.Start(e.Remote.Address.ToString(), broad.port, sendBufferSizeForUpload, appBufferSizeForUpload, OnUpdateTransfer, upInfo, bufferingThread.UseHDDBuffering);  //エラーとはしない
                         }
                         else
                         {
-                            retResultCode = fileTransfer.Start(e.Remote.Address.ToString(), broad.port, OnUpdateTransfer, upInfo);  //エラーとはしない
+                            retResultCode = fileTransfer.Start(e.Remote.Address.ToString(), broad.port, OnUpdateTransfer, upInfo, bufferingThread.UseHDDBuffering);  //エラーとはしない
                         }
                         if (retResultCode == ResultCode.Success)
                         {

@@ -25,6 +25,9 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             SD,       //!< SD Card
             SDHC,     //!< SDHC Card
             SSD,      //!< SSD(スロット3時)
+            NG,       //!< 異常
+            CARD_EMMC,//!< eMMC(内蔵メモリ)
+            None = NONE,
 		};
 		
 		/// <summary>

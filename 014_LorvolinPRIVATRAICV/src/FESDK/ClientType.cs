@@ -9,6 +9,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
     {
         Unknown,
         Frontend,
-        Backend
+        Backend,
+        FESDK = Frontend
     }
 }

@@ -46,7 +46,8 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         public enum DeleteVideoMethod
         {
             Force,
-            Confirmation
+            Confirmation,
+            No_Confirmation = Force
         };
 
         /// <summary>
@@ -57,6 +58,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             Force,
             Confirmation,
             None,
+            No_Confirmation = Force,
         };
 
         /// <summary>

@@ -415,10 +415,10 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                         StreamingNotifyFE.ParamRequestClose param_request_close = new StreamingNotifyFE.ParamRequestClose();
                         param_request_close.result = 0;
                         StreamingNotifyFE.Parameter param = new StreamingNotifyFE.Parameter();
-                        param.type = StreamingCmndTypeFE.NOTIFY_EXIT;
+                        param.type = StreamingCmndTypeFE.ReqClose;
                         param.cmdParam = param_request_close;
                         param.result = 0;
-                        this.reqList.SendData(beCom.PortInformation.StreamingSendCommand, StreamingCmndTypeFE.NOTIFY_STATUS, 0,
+                        this.reqList.SendData(beCom.PortInformation.StreamingSendCommand, StreamingCmndTypeFE.ChangeState, 0,
                             new StreamingNotifyFE(param), true, true, false, true);
                     }
                     else
@@ -471,12 +471,12 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             {
                 ICVApplication.AppLogger.Info("{0} Start system command. / {1}", logHead, type.ToString());
 
-                if (StreamingCmndTypeFE.REQUEST_OPEN == type)
+                if (StreamingCmndTypeFE.Open == type)
                 {
                     // 映像配信開始
                     CommandOpen(host, (OpenStreamingFE)obj, out id, out sendobj);
                 }
-                else if (StreamingCmndTypeFE.REQUEST_CLOSE == type)
+                else if (StreamingCmndTypeFE.Close == type)
                 {
                     // 映像配信終了
                     CommandClose(host, (CloseStreamingFE)obj, out id, out sendobj);
@@ -647,7 +647,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 
                 id = resultCmdId;
                 StreamingResultFE.Parameter param = new StreamingResultFE.Parameter();
-                param.type = StreamingCmndTypeFE.REQUEST_OPEN;
+                param.type = StreamingCmndTypeFE.Open;
                 param.cmdParam = result;
                 param.result = 0;
                 param.chkStat = chkStat;
@@ -668,7 +668,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 
                 id = resultCmdId;
                 StreamingResultFE.Parameter param = new StreamingResultFE.Parameter();
-                param.type = StreamingCmndTypeFE.REQUEST_OPEN;
+                param.type = StreamingCmndTypeFE.Open;
                 param.cmdParam = result;
                 param.result = resultFailure;
                 param.chkStat = chkStat;
@@ -701,7 +701,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                     StreamingResultFE.ParamClose result;
                     result = new StreamingResultFE.ParamClose();
                     StreamingResultFE.Parameter param = new StreamingResultFE.Parameter();
-                    param.type = StreamingCmndTypeFE.REQUEST_CLOSE;
+                    param.type = StreamingCmndTypeFE.Close;
                     param.cmdParam = result;
                     param.result = 0;
                     param.chkStat = null;
@@ -717,7 +717,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 StreamingResultFE.ParamClose result;
                 result = new StreamingResultFE.ParamClose();
                 StreamingResultFE.Parameter param = new StreamingResultFE.Parameter();
-                param.type = StreamingCmndTypeFE.REQUEST_CLOSE;
+                param.type = StreamingCmndTypeFE.Close;
                 param.cmdParam = result;
                 param.result = resultFailure;
                 param.chkStat = null;
@@ -746,55 +746,55 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 cmdType = GetCmdTypeString(command);
                 ICVApplication.AppLogger.Info("{0} Start command. /  {1}", logHead, cmdType);
 
-                if (StreamingCmndTypeFE.REQUEST_DIRECTMESSAGE == command.config.type)
+                if (StreamingCmndTypeFE.DirectCommand == command.config.type)
                 {
                     // コマンド送信
                     CommandDirectCommand((StreamingCommandFE.ParamDirectCommand)command.config.cmdParam,
                         command.config.chkState, out id, out sendobj);
                 }
-                else if (StreamingCmndTypeFE.REQUEST_DEFAULT_CHANNEL == command.config.type)
+                else if (StreamingCmndTypeFE.GetDefaultChannel == command.config.type)
                 {
                     // デフォルトチャンネル情報取得
                     CommandGetDefaultChannel((StreamingCommandFE.ParamGetDefaultChannel)command.config.cmdParam,
                         out id, out sendobj);
                 }
-                else if (StreamingCmndTypeFE.REQUEST_ENABLE_CHANNEL == command.config.type)
+                else if (StreamingCmndTypeFE.GetEnableChannel == command.config.type)
                 {
                     // 配信チャンネル情報取得
                     CommandGetEnableChannel((StreamingCommandFE.ParamGetEnableChannel)command.config.cmdParam,
                         out id, out sendobj);
                 }
-                else if (StreamingCmndTypeFE.REQUEST_ENABLE_AUDIO_CHANNEL == command.config.type)
+                else if (StreamingCmndTypeFE.GetEnableAudioChannel == command.config.type)
                 {
                     // 配信音声チャンネル情報取得
                     CommandGetEnableAudioChannel((StreamingCommandFE.ParamGetEnableAudioChannel)command.config.cmdParam,
                         out id, out sendobj);
                 }
-                else if (StreamingCmndTypeFE.REQUEST_OFFICER_INFO == command.config.type)
+                else if (StreamingCmndTypeFE.GetOfficerInfo == command.config.type)
                 {
                     // 制服PC情報取得
                     CommandGetOfficerInfo((StreamingCommandFE.ParamGetOfficerInfo)command.config.cmdParam,
                         out id, out sendobj);
                 }
-                else if (StreamingCmndTypeFE.REQUEST_RADARGUN == command.config.type)
+                else if (StreamingCmndTypeFE.GetRadarGun == command.config.type)
                 {
                     // RADARGUN情報取得
                     CommandGetRadarGun((StreamingCommandFE.ParamGetRadarGun)command.config.cmdParam,
                         out id, out sendobj);
                 }
-                else if (StreamingCmndTypeFE.REQUEST_DIRECTMESSAGE_XML == command.config.type)
+                else if (StreamingCmndTypeFE.DirectCommandXML == command.config.type)
                 {
                     // XML付きコマンド送信
                     CommandDirectCommandXML((StreamingCommandFE.ParamDirectCommandXml)command.config.cmdParam,
                         command.config.chkState, out id, out sendobj);
                 }
-                else if (StreamingCmndTypeFE.REQUEST_GPIO == command.config.type)
+                else if (StreamingCmndTypeFE.GetGPIConfig == command.config.type)
                 {
                     // GPIO情報取得
                     CommandGetGPIConfig((StreamingCommandFE.ParamGetGPIConfig)command.config.cmdParam,
                         out id, out sendobj);
                 }
-                else if (StreamingCmndTypeFE.REQUEST_IROPERATION == command.config.type)
+                else if (StreamingCmndTypeFE.GetCameraIROperation == command.config.type)
                 {
                     // IR操作可能不能取得
                     CommandGetCameraIROperation((StreamingCommandFE.ParamGetCameraIROperation)command.config.cmdParam, out id, out sendobj);
@@ -886,7 +886,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 param = new StreamingResultFE.ParamDirectCommand();
                 param.response = response;
                 StreamingResultFE.Parameter rslt = new StreamingResultFE.Parameter();
-                rslt.type = StreamingCmndTypeFE.REQUEST_DIRECTMESSAGE;
+                rslt.type = StreamingCmndTypeFE.DirectCommand;
                 rslt.cmdParam = param;
                 rslt.result = 0;
                 rslt.chkStat = chkStat;
@@ -904,7 +904,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 param = new StreamingResultFE.ParamDirectCommand();
                 param.response = null;
                 StreamingResultFE.Parameter rslt = new StreamingResultFE.Parameter();
-                rslt.type = StreamingCmndTypeFE.REQUEST_DIRECTMESSAGE;
+                rslt.type = StreamingCmndTypeFE.DirectCommand;
                 rslt.cmdParam = param;
                 rslt.result = resultFailure;
                 rslt.chkStat = chkStat;
@@ -969,7 +969,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 param = new StreamingResultFE.ParamDirectCommand();
                 param.response = response;
                 StreamingResultFE.Parameter rslt = new StreamingResultFE.Parameter();
-                rslt.type = StreamingCmndTypeFE.REQUEST_DIRECTMESSAGE;
+                rslt.type = StreamingCmndTypeFE.DirectCommand;
                 rslt.cmdParam = param;
                 rslt.result = 0;
                 rslt.chkStat = chkStat;
@@ -992,7 +992,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                     param = new StreamingResultFE.ParamDirectCommand();
                     param.response = new string[] { "error" };
                     rslt = new StreamingResultFE.Parameter();
-                    rslt.type = StreamingCmndTypeFE.REQUEST_DIRECTMESSAGE;
+                    rslt.type = StreamingCmndTypeFE.DirectCommand;
                     rslt.cmdParam = param;
                     rslt.result = 0;
                     rslt.chkStat = chkStat;
@@ -1007,7 +1007,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 param = new StreamingResultFE.ParamDirectCommand();
                 param.response = null;
                 rslt = new StreamingResultFE.Parameter();
-                rslt.type = StreamingCmndTypeFE.REQUEST_DIRECTMESSAGE;
+                rslt.type = StreamingCmndTypeFE.DirectCommand;
                 rslt.cmdParam = param;
                 rslt.result = resultFailure;
                 rslt.chkStat = chkStat;
@@ -1051,7 +1051,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 param.ch = main;
                 param.chMain = chMain;
                 StreamingResultFE.Parameter rslt = new StreamingResultFE.Parameter();
-                rslt.type = StreamingCmndTypeFE.REQUEST_DEFAULT_CHANNEL;
+                rslt.type = StreamingCmndTypeFE.GetDefaultChannel;
                 rslt.cmdParam = param;
                 rslt.result = 0;
                 rslt.chkStat = null;
@@ -1069,7 +1069,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 param.ch = -1;
                 param.chMain = -1;
                 StreamingResultFE.Parameter rslt = new StreamingResultFE.Parameter();
-                rslt.type = StreamingCmndTypeFE.REQUEST_DEFAULT_CHANNEL;
+                rslt.type = StreamingCmndTypeFE.GetDefaultChannel;
                 rslt.cmdParam = param;
                 rslt.result = resultFailure;
                 rslt.chkStat = null;
@@ -1098,7 +1098,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 param = new StreamingResultFE.ParamGetEnableChannel();
                 param.chlist = GetEnableChannel(-1, out param.chMain);
                 StreamingResultFE.Parameter rslt = new StreamingResultFE.Parameter();
-                rslt.type = StreamingCmndTypeFE.REQUEST_ENABLE_CHANNEL;
+                rslt.type = StreamingCmndTypeFE.GetEnableChannel;
                 rslt.cmdParam = param;
                 rslt.result = 0;
                 rslt.chkStat = null;
@@ -1116,7 +1116,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 param.chlist = null;
                 param.chMain = -1;
                 StreamingResultFE.Parameter rslt = new StreamingResultFE.Parameter();
-                rslt.type = StreamingCmndTypeFE.REQUEST_ENABLE_CHANNEL;
+                rslt.type = StreamingCmndTypeFE.GetEnableChannel;
                 rslt.cmdParam = param;
                 rslt.result = resultFailure;
                 rslt.chkStat = null;
@@ -1145,7 +1145,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 param = new StreamingResultFE.ParamGetEnableAudioChannel();
                 param.chlist = GetEnableAudioChannel();
                 StreamingResultFE.Parameter rslt = new StreamingResultFE.Parameter();
-                rslt.type = StreamingCmndTypeFE.REQUEST_ENABLE_AUDIO_CHANNEL;
+                rslt.type = StreamingCmndTypeFE.GetEnableAudioChannel;
                 rslt.cmdParam = param;
                 rslt.result = 0;
                 rslt.chkStat = null;
@@ -1162,7 +1162,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 param = new StreamingResultFE.ParamGetEnableAudioChannel();
                 param.chlist = null;
                 StreamingResultFE.Parameter rslt = new StreamingResultFE.Parameter();
-                rslt.type = StreamingCmndTypeFE.REQUEST_ENABLE_AUDIO_CHANNEL;
+                rslt.type = StreamingCmndTypeFE.GetEnableAudioChannel;
                 rslt.cmdParam = param;
                 rslt.result = resultFailure;
                 rslt.chkStat = null;
@@ -1191,7 +1191,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 param = new StreamingResultFE.ParamGetOfficerInfo();
                 param.officerInfo = GetOfficerInfo();
                 StreamingResultFE.Parameter rslt = new StreamingResultFE.Parameter();
-                rslt.type = StreamingCmndTypeFE.REQUEST_OFFICER_INFO;
+                rslt.type = StreamingCmndTypeFE.GetOfficerInfo;
                 rslt.cmdParam = param;
                 rslt.result = 0;
                 rslt.chkStat = null;
@@ -1209,7 +1209,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 param = new StreamingResultFE.ParamGetOfficerInfo();
                 param.officerInfo = null;
                 StreamingResultFE.Parameter rslt = new StreamingResultFE.Parameter();
-                rslt.type = StreamingCmndTypeFE.REQUEST_OFFICER_INFO;
+                rslt.type = StreamingCmndTypeFE.GetOfficerInfo;
                 rslt.cmdParam = param;
                 rslt.result = resultFailure;
                 rslt.chkStat = null;
@@ -1243,7 +1243,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 param.target = info.Target;
 
                 StreamingResultFE.Parameter rslt = new StreamingResultFE.Parameter();
-                rslt.type = StreamingCmndTypeFE.REQUEST_RADARGUN;
+                rslt.type = StreamingCmndTypeFE.GetRadarGun;
                 rslt.cmdParam = param;
                 rslt.result = 0;
                 rslt.chkStat = null;
@@ -1264,7 +1264,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 param.target = null;
 
                 StreamingResultFE.Parameter rslt = new StreamingResultFE.Parameter();
-                rslt.type = StreamingCmndTypeFE.REQUEST_RADARGUN;
+                rslt.type = StreamingCmndTypeFE.GetRadarGun;
                 rslt.cmdParam = param;
                 rslt.result = resultFailure;
                 rslt.chkStat = null;
@@ -1293,7 +1293,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 param = new StreamingResultFE.ParamGetGPIConfig();
                 param.gpiInfo = GetGPIConfig();
                 StreamingResultFE.Parameter rslt = new StreamingResultFE.Parameter();
-                rslt.type = StreamingCmndTypeFE.REQUEST_GPIO;
+                rslt.type = StreamingCmndTypeFE.GetGPIConfig;
                 rslt.cmdParam = param;
                 rslt.result = 0;
                 rslt.chkStat = null;
@@ -1311,7 +1311,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 param = new StreamingResultFE.ParamGetGPIConfig();
                 param.gpiInfo = null;
                 StreamingResultFE.Parameter rslt = new StreamingResultFE.Parameter();
-                rslt.type = StreamingCmndTypeFE.REQUEST_GPIO;
+                rslt.type = StreamingCmndTypeFE.GetGPIConfig;
                 rslt.cmdParam = param;
                 rslt.result = resultFailure;
                 rslt.chkStat = null;
@@ -1339,7 +1339,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 var param = new StreamingResultFE.ParamGetCameraIROPeration();
                 param.cameraIROperation = beCom.VPUControl.GetCameraIROperation();
                 var rslt = new StreamingResultFE.Parameter();
-                rslt.type = StreamingCmndTypeFE.REQUEST_IROPERATION;
+                rslt.type = StreamingCmndTypeFE.GetCameraIROperation;
                 rslt.cmdParam = param;
                 rslt.result = 0;
                 rslt.chkStat = null;
@@ -1356,7 +1356,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 var param = new StreamingResultFE.ParamGetCameraIROPeration();
                 param.cameraIROperation = true;
                 var rslt = new StreamingResultFE.Parameter();
-                rslt.type = StreamingCmndTypeFE.REQUEST_IROPERATION;
+                rslt.type = StreamingCmndTypeFE.GetCameraIROperation;
                 rslt.cmdParam = param;
                 rslt.result = resultFailure;
                 rslt.chkStat = null;
@@ -1591,7 +1591,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 param2.info = new HardwareInfoEx(param);
 
                 reqList.SendData(beCom.PortInformation.StreamingSendCommand,
-                    StreamingCmndTypeFE.REQUEST_RESERVE, 0, new RegistStreamingFE(param2), false, null, false, true);
+                    StreamingCmndTypeFE.RegistTarget, 0, new RegistStreamingFE(param2), false, null, false, true);
             }
             catch (Exception ex)
             {
@@ -1699,7 +1699,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 if (reqList.Active)
                 {
                     reqList.SendData(beCom.PortInformation.StreamingSendCommand,
-                        StreamingCmndTypeFE.NOTIFY_KEEP_ALIVE,
+                        StreamingCmndTypeFE.KeepAlive,
                         0, new StreamingKeepAliveFE(new StreamingKeepAliveFE.Parameter()),
                         true, true, true, false);
 
@@ -1742,7 +1742,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 
                 // 一旦すべてを同時に削除
                 list.SendData(beCom.PortInformation.StreamingSendCommand,
-                    StreamingCmndTypeFE.REQUEST_DELETE,
+                    StreamingCmndTypeFE.UnRegistTarget,
                      0, new UnRegistStreamingFE(param2), false, null, false, true);
             }
             catch (Exception ex)
@@ -1821,7 +1821,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 result = new StreamingNotifyFE.ParamState();
                 result.code = (int)code;
                 result.param = param;
-                param2.type = StreamingCmndTypeFE.NOTIFY_BE_STATUS;
+                param2.type = StreamingCmndTypeFE.ChgState;
                 param2.cmdParam = result;
 
                 // 例外対応が必要なis??系プロパティがなくget以外を使って要求を守れない物
@@ -1847,7 +1847,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                         StreamingNotifyFE.ParamEnableChannel param4 = new StreamingNotifyFE.ParamEnableChannel();
                         param4.chlist = chs;
                         param4.main = main;
-                        param2.type = StreamingCmndTypeFE.NOTIFY_ENABLE_CHANNEL;
+                        param2.type = StreamingCmndTypeFE.ChgEnableChannel;
                         param2.cmdParam = param4;
                     }
                     else if ("IR" == (string)param[0])
@@ -1918,7 +1918,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                     StreamingNotifyFE.ParamOfficerInfo param4 = new StreamingNotifyFE.ParamOfficerInfo();
                     param4.officerInfo = officerInfo;
 
-                    param2.type = StreamingCmndTypeFE.NOTIFY_REFLECT_OFFICER_INFO;
+                    param2.type = StreamingCmndTypeFE.ChgOfficerInfo;
                     param2.cmdParam = param4;
                 }
                 else if (NotifyCode.UpdateStreamingCamStatusBE == code)
@@ -1933,7 +1933,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 
                 // 配信状況の変化を通知
                 reqList.SendData(beCom.PortInformation.StreamingSendCommand,
-                        StreamingCmndTypeFE.NOTIFY_STATUS, 0, new StreamingNotifyFE(param2),
+                        StreamingCmndTypeFE.ChangeState, 0, new StreamingNotifyFE(param2),
                         tcp, true, false, true);
             }
             catch (Exception ex)

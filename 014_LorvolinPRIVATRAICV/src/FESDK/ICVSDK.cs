@@ -18,6 +18,14 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK {
 		/// show either name for a zero result. A switch cannot list both as separate cases.
 		/// </summary>
 		Success = 0,
+		// 成功の別名
+		NORMAL = Success,
+		Succeed = Success,
+		NOTICE_OK = Success,
+		S_OK = Success,
+		RES_SUCCESS = Success,
+		OK = Success,
+		SUCCESS = Success,
 
 		/// <summary>処理の開始、終了などのNotify系</summary>
 		__StartNotifyParameter = 10000,
@@ -58,6 +66,14 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK {
 		NextDiskInsert = 10025,
 		DVDMultiWrite = 10026,
 		DVDMultiWriteProgress = 10027,
+
+		/// <summary>録画器からの要求受付通知(NotifyCode.ReceiveRequestAccept)の種別</summary>
+		UnderUploadContents = 10028,
+		WaitStartupSync = 10029,
+		UploadFileRequest = 10030,
+		EndOfFile = 10031,
+		CompleteUpload = 10032,
+		FinishUpload = 10033,
 		__EndNotifyParameter = 19999,
 
 		/// <summary>エラー系</summary>
@@ -68,6 +84,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK {
 
 		/// <summary>非対応メソッド</summary>
 		NotSupportMethod = 20002,
+		ApUnimplementedErr = NotSupportMethod,
 
 		/// <summary>SDKにインスタンスが無い</summary>
 		NoInstance = 20003,
@@ -397,6 +414,15 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK {
 		WriteDRMFileFailed = 20418,
 		UpdateFailed = 20419,
 		PINotifyVS_Eve05 = 20420,
+		ERR_BADSTATE = 20421,
+		UnexpectedExclusivityID = 20422,
+		/// <summary>既に登録済み</summary>
+		ALREADY_REGISTERED = 20423,
+		/// <summary>被疑者リスト/権限ファイルのAES暗号化・復号失敗</summary>
+		FailedAESEncodeOfficerList = 20424,
+		FailedAESEncodePermission = 20425,
+		FailedAESDecodeOfficerList = 20426,
+		FailedAESDecodePermission = 20427,
 
 		/// <summary>
 		/// This closes the SDK error band. New SDK-side codes must stay below this value so range
@@ -572,11 +598,13 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK {
 		LockFailed_arg = 34300,
 		LockFailed_FE = 34301,
 		LockFailed_BE = 34302,
+		BESDK_ERROR_LOCKED = LockFailed_BE,
 		LockFailed_VUP = 34303,
 		LockFailed_Other = 34304,
 
 		/// <summary>アンロック失敗</summary>
 		UnLockFailed_alr = 34305,
+		BESDK_ERROR_HASNOT_LOCK = UnLockFailed_alr,
 		UnLockFailed_arg = 34306,
 		UnLockFailed_FE = 34307,
 		UnLockFailed_BE = 34308,
@@ -933,6 +961,12 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK {
 		Off = 1,
 		/// <summary>Onと同じ</summary>
 		ON = On,
+		Enable = On,
+		Use = On,
+		SW_ON = On,
+		Disable = Off,
+		NotUse = Off,
+		SW_OFF = Off,
 	}
 
 	/// <summary>
@@ -1007,7 +1041,10 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK {
 		Speed = 5,
 
 		//未初期化
-		N = 6
+		N = 6,
+
+		//検出しない
+		Off = 7
 	};
 	/// <summary>
 	/// The numeric values are fixed explicitly. Inserting a member between existing ones without
@@ -1098,6 +1135,8 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK {
 	public enum UploadType {
 		Auto = 0,
 		Manual = 1,
+		/// <summary>定期</summary>
+		Periodic = 2,
 	}
 	public enum VPUConnectRoute {
 		Wired,
@@ -1188,7 +1227,6 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK {
 		N01,
 		Common4,
 		// 同じ種別の別名: 一覧にない版は直前の版と同じ扱い(1.3/1.5/1.6→1.2, 2.1→2.0, 3.1→3.0)
-		None = Unknown,
 		VPU_UNKNOWN = Unknown,
 		VPU1_0 = Ver12,
 		Ver13 = Ver12,
@@ -1252,6 +1290,28 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK {
 		Ver30_110 = 13,
 		Ver30_120 = 14,
 		Ver30_130 = 15,
+		/// <summary>VPU4.0(設定変換で100以上はVPU4.0以降)</summary>
+		Ver40 = 100,
+		/// <summary>全項目(どの版の判定よりも大きい値)</summary>
+		CmpAll = int.MaxValue,
+		/// <summary>CMで展開する: 版を絞らず最新の設定ファイルから読む</summary>
+		CMDecompress = CmpAll,
+		// 録画機ファームウェアの版(5.x.y)での呼び名: 古い順にVer30_10～Ver30_130
+		VpuVer5_0_0 = Ver30_10,
+		VpuVer5_2_0 = Ver30_12,
+		VpuVer5_3_0 = Ver30_20,
+		VpuVer5_4_0 = Ver30_30,
+		VpuVer5_7_0 = Ver30_40,
+		VpuVer5_10_0 = Ver30_50,
+		VpuVer5_11_0 = Ver30_51,
+		VpuVer5_12_1 = Ver30_60,
+		VpuVer5_13_1 = Ver30_70,
+		VpuVer5_15_0 = Ver30_80,
+		VpuVer5_16_0 = Ver30_90,
+		VpuVer5_17_0 = Ver30_100,
+		VpuVer5_19_0 = Ver30_110,
+		VpuVer5_20_0 = Ver30_120,
+		VpuVer5_21_0 = Ver30_130,
 	}
 
 	/// <summary>
@@ -1262,6 +1322,11 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK {
 		Unknown = 0,
 		Ver40_10 = 1,
 		Ver40_20 = 2,
+		/// <summary>CMで展開する</summary>
+		CMDecompress = 3,
+		// 録画機ファームウェアの版での呼び名
+		VpuVer4_0_0 = Ver40_10,
+		VpuVer6_0_0 = Ver40_20,
 	}
 
 	/// <summary>

@@ -628,7 +628,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
     /// </summary>
     public enum FrameRate { VideoRate, _15fps, _10fps, _5fps, FR_30 }
 
-    public enum FrontLidState { Open, Close }
+    public enum FrontLidState { Open, Close, OPEN = Open, LidOpen = Open }
 
     /// <summary>
     /// Off is 0 and RecStreaming is 8. Reordering changes the number behind every later signal.

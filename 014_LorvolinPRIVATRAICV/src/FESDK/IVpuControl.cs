@@ -557,6 +557,8 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 		Preset2 = 2,
 		Preset3 = 3,
 		LAST = 4,
+		/// <summary>未設定(2016年度以前の機種の設定には項目がない)</summary>
+		UNDEFINED = Non,
 	}
 
 	public enum InitCameraMode
@@ -640,6 +642,12 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 		DVD_MODE = 9,
 		// used by the UI (012)
 		GRAB,
+		// 別名
+		NONE_MODE = DISCONNECT_MODE,
+		NOCONNECT_MODE = DISCONNECT_MODE,
+		PLAY_MODE = ARCHIVE_MODE,
+		MODE_SPECIAL = ADMIN_MODE,
+		BUpdt = IDLE_MODE,
 	}
 
 	public enum KeyLockValue
@@ -767,6 +775,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 		AbnormalStopStreaming = 41,
 		UpdatedOfficerList = 42,
 		ChangedFESearchIPAddress = 43,
+		ChangedFEIpAddress = ChangedFESearchIPAddress,
 		BackgroundRec = 44,
 		UpdateCameraStatus = 45,
 		UpdateMicStatus = 46,
@@ -807,6 +816,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 		VideoWindow_EscapeKeyPressed = 81,
 		VideoWindow_AltF4KeyPressed = 82,
 		Archive_SetSelectFile_Result = 83,
+		CpStreamFilesInfo = Archive_SetSelectFile_Result,
 		ReCreateActiveX = 84,
 		UpdatePlayingTimeMP4 = 85,
 		UpdateReadFileCountMP4 = 86,
@@ -912,6 +922,8 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 		/// </summary>
 		Background1fpsSlot234 = 7,
 		EventEvent = 8,
+		/// <summary>バックグラウンド記録なし</summary>
+		Off = NormalRec,
 	}
 
 	public enum RecMuteOperation
@@ -927,9 +939,13 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 	public enum RecStartType
 	{
 		Trigger = 0,
+		/// <summary>GPIシンボルA～Z(1～26)の先頭</summary>
+		GPISymbol_1 = 1,
 		RecButton = 27,
 		Speed = 28,
 		PowerOn = 29,
+		/// <summary>シンボルのないトリガー</summary>
+		OtherTrigger = Trigger,
 	}
 
 	public enum RecordQualityValue
@@ -1014,5 +1030,18 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 		Nothing = 10,
 		RGB_1920_X_720 = 11,
 		RGB_1888_X_720 = 12,
+		/// <summary>どの解像度より大きい(4K等も判定できるように)</summary>
+		ResolutionMax = 13,
+		// W:ワイド映像 N:通常映像
+		ResolutionW1920x1080 = Resolution_1920x1080,
+		ResolutionW1280x720 = Resolution_1280x720,
+		ResolutionW640_360 = Resolution_640x360,
+		ResolutionW320x180 = Resolution_320x180,
+		ResolutionN320x240 = Resolution_320x240,
+		ResolutionN1600x1200 = Resolution_1600x1200,
+		ResolutionN1280x960 = Resolution_1280x960,
+		ResolutionN640x480 = Resolution_640x480,
+		ResolutionNothing = Nothing,
+		Undefine = Nothing,
 	}
 }

@@ -2227,7 +2227,12 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 				Yes = 0,
 				No,
 				Error,
-				Disabled
+				Disabled,
+				// 新しいファイルの既定値: バッファリング中は未バッファ、しないときは無効
+				ON = No,
+				HddBufferingBuffering = No,
+				OFF = Disabled,
+				HddBufferingClosing = Disabled,
 			}
 
 			private StreamFiles files = null;

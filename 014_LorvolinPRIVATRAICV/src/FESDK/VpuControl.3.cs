@@ -22,7 +22,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         /// <returns>処理結果</returns>
         public override ResultCode ChangeLiveOneCamera(VideoWindowType type, int channelNumber)
         {
-            if (this.vpuVersion <= VPUVersion.V11)
+            if (this.vpuVersion <= VpuType.Ver12)
             {
                 return ResultCode.NotSupportMethod;
             }
@@ -211,7 +211,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         /// <returns>処理結果</returns>
         public override ResultCode ChangeLiveTwoCameras(int mainChannelNumber, int subChannelNumber)
         {
-            if (this.vpuVersion <= VPUVersion.V11)
+            if (this.vpuVersion <= VpuType.Ver12)
             {
                 return ResultCode.NotSupportMethod;
             }
@@ -360,7 +360,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         /// <returns>処理結果</returns>
         public override ResultCode ChangeLiveCameraToStandard(bool recordingStoppedInSimpleMode)
         {
-            if (this.vpuVersion <= VPUVersion.V11)
+            if (this.vpuVersion <= VpuType.Ver12)
             {
                 return ResultCode.NotSupportMethod;
             }
@@ -429,7 +429,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                         }
 
                         SwitchValue[] masterCamera =
-                                ((Data.Property.VideoAllocationInfoVer25)videoInfo).GetCameraConnection();
+                                ((VideoAllocationInfoVer25)videoInfo).GetCameraConnection();
 
                         ConfigApplication.DefaultLiveViewSetting defaultLiveView = settingValue.ConfigApplication.DefaultLiveView;
                         bool[] defaultLiveViewArray =
@@ -498,7 +498,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                         }
 
                         SwitchValue[] masterCamera =
-                                ((Data.Property.VideoAllocationInfoVer25)videoInfo).GetCameraConnection();
+                                ((VideoAllocationInfoVer25)videoInfo).GetCameraConnection();
 
                         ConfigApplication.DefaultLiveViewSetting defaultLiveView = settingValue.ConfigApplication.DefaultLiveView;
                         bool[] defaultLiveViewArray =
@@ -624,7 +624,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                     }
 
                     SwitchValue[] masterCamera =
-                            ((Data.Property.VideoAllocationInfoVer25)videoInfo).GetCameraConnection();
+                            ((VideoAllocationInfoVer25)videoInfo).GetCameraConnection();
 
                     ConfigApplication.DefaultLiveViewSetting defaultLiveView = settingValue.ConfigApplication.DefaultLiveView;
                     bool[] defaultLiveViewArray =
@@ -684,7 +684,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                     }
 
                     SwitchValue[] masterCamera =
-                            ((Data.Property.VideoAllocationInfoVer25)videoInfo).GetCameraConnection();
+                            ((VideoAllocationInfoVer25)videoInfo).GetCameraConnection();
 
                     ConfigApplication.DefaultLiveViewSetting defaultLiveView = settingValue.ConfigApplication.DefaultLiveView;
                     bool[] defaultLiveViewArray =
@@ -789,7 +789,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                     }
 
                     SwitchValue[] masterCamera =
-                            ((Data.Property.VideoAllocationInfoVer25)videoInfo).GetCameraConnection();
+                            ((VideoAllocationInfoVer25)videoInfo).GetCameraConnection();
 
                     // Both saved channels being zero can only be reached here if
                     // lastDoubleViewChannels was changed by other code after the check above.

@@ -542,7 +542,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         protected override ResultCode fe_GetCardInfo(out CardInfo cardInfo)
         {
             cardInfo = null;
-            if (GetMode() == InternalMode.NOCONNECT_MODE)
+            if (GetMode() == InternalMode.DISCONNECT_MODE)
             {
                 return ResultCode.NoConnecting;
             }

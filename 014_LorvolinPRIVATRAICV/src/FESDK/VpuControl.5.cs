@@ -439,7 +439,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 
                 // The size is read before opening, so the caller knows the total length even if a
                 // later step fails.
-                length = inCarVideoX.FsGetSizeD(actXKey, convertedSource);
+                length = (long)inCarVideoX.FsGetSizeD(actXKey, convertedSource);
                 if (length < 0)
                 {
                     ICVApplication.AppLogger.Error(convertedSource);

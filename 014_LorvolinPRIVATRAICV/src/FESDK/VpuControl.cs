@@ -592,7 +592,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             switch (mode)
             {
                 case InternalMode.LIVE_MODE:
-                case InternalMode.PLAY_MODE:
+                case InternalMode.ARCHIVE_MODE:
                     break;
                 default:
                     return ResultCode.Error;

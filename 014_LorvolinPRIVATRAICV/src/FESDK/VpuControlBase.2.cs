@@ -267,7 +267,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 
             // Only the chosen monitor changes; the other keeps its last channel. If the last sub
             // channel is 0, the result is a main channel with sub 0.
-            if (type == VideoWindowType.MainMonitor)
+            if (type == VideoWindowType.MAIN)
             {
                 //メインモニタ切替
                 main = channelNumber;

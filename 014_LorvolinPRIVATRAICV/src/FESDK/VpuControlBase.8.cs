@@ -1,4 +1,8 @@
+using System;
+using System.Collections.Generic;
+using Lorvolin.PRIVATRA.ICV.EventPathLib;
 using Lorvolin.PRIVATRA.ICV.APFW.Core;
+using Lorvolin.PRIVATRA.ICV.SDK;
 
 namespace Lorvolin.PRIVATRA.ICV.FESDK
 {
@@ -306,5 +310,91 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             }
             return IsVpuVer40_20(info.FirmwareVersion);
         }
+        /// <summary>
+        /// 再生中イベントのファイルから、指定種類・指定チャンネルの再生リストを作る(ファイル名順)
+        /// </summary>
+        protected List<string> getPlayList(EventPathLib.DataType[] types, int channel)
+        {
+            List<string> list = new List<string>();
+            if (this.eventData == null || this.eventData.Av3FilePath == null)
+            {
+                return list;
+            }
+            foreach (string path in this.eventData.Av3FilePath)
+            {
+                EventFileInfo fi = _getEventFileInfo(path);
+                if (fi.Channel == channel && Array.IndexOf(types, fi.DataType) >= 0)
+                {
+                    list.Add(path);
+                }
+            }
+            list.Sort(_playListSortComparison);
+            return list;
+        }
+
+        /// <summary>
+        /// VPU4000のイベントの、指定チャンネルのマイク音声の再生リスト
+        /// </summary>
+        protected List<string> getVPU4000MicAudioPlayList(int audioCh)
+        {
+            return getPlayList(new EventPathLib.DataType[] { EventPathLib.DataType.MicAudio }, audioCh);
+        }
+
+        /// <summary>
+        /// 再生するファイルを選択し、アーカイブ再生を組み立てる。シングル表示中ならそのチャンネルで、
+        /// それ以外はファイルのあるチャンネルを表示順に2つ(メイン・サブ)選ぶ。
+        /// </summary>
+        /// <param name="avvCall">AVVからの呼出しか</param>
+        /// <param name="url">再生するファイル</param>
+        /// <param name="streamFiles">再生するイベントのファイル群</param>
+        protected ResultCode _setSelectFile(bool avvCall, string url, StreamFiles streamFiles)
+        {
+            if (GetMode() != InternalMode.ARCHIVE_MODE)
+            {
+                ICVApplication.AppLogger.Debug("{0} {1}", ResultCode.NotPlayForNoArchive.ToString(), mode.ToString());
+                return ResultCode.NotPlayForNoArchive;
+            }
+
+            this.eventData = EventDataGetter.ConvertStreamFilesToEventData(streamFiles, this);
+            this.playingStreamFiles = streamFiles;
+            this.initEventFlag = true;
+
+            int main = 0;
+            int sub = 0;
+            if (this.lastArchiveViewMode == LastStandardViewMode.Single && this.lastMainViewChannelForArchive > 0)
+            {
+                main = this.lastMainViewChannelForArchive;
+            }
+            else
+            {
+                int n = 0;
+                for (int i = 0; i < ConstDefine.LiveDisplayChannelOrder.Length && n < 2; ++i)
+                {
+                    int plgNum = ConstDefine.LiveDisplayChannelOrder[i];
+                    List<string> playList = this.getPlayList(this._changeArchiveCameraToDoubleDataTypeList(), plgNum);
+                    if (playList.Count == 0)
+                        continue;   // ファイルを含んでいないCH.
+
+                    if (n == 0)
+                        main = plgNum;
+                    else
+                        sub = plgNum;
+                    ++n;
+                }
+            }
+
+            ResultCode ret = this.ChangeArchiveCamera(main, sub, false, url, streamFiles);
+            if (ret != ResultCode.Success)
+            {
+                ICVApplication.AppLogger.Error("ChangeArchiveCamera = {0}", ret);
+                return ret;
+            }
+
+            this.lastMainViewChannelForArchive = main;
+            this.lastSubViewChannelForArchive = sub;
+            this.GUINotify(NotifyCode.ChangeArchiveCameraChannel, main, sub);
+            return ResultCode.Success;
+        }
+
     }
 }

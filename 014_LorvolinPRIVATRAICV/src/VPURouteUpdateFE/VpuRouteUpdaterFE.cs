@@ -171,7 +171,7 @@ namespace Lorvolin.PRIVATRA.ICV.VPURouteUpdateFE
             {
                 return false;
             }
-            if (cardInfo.ErrorStatus[0] != CardInfo.CardStatus.ALL_NORMAL)
+            if (cardInfo.ErrorStatus[0] != CardInfo.SecurityErrorStatus.Nothing)
             {
                 return false;
             }
@@ -228,7 +228,7 @@ namespace Lorvolin.PRIVATRA.ICV.VPURouteUpdateFE
                     }
                     break;
                 case NotifyCode.UpdateFrontLidState:
-                    if ((FrontLidState)param[0] == FrontLidState.OPEN)
+                    if ((FrontLidState)param[0] == FrontLidState.Open)
                     {
                         this.stop = true;
                     }

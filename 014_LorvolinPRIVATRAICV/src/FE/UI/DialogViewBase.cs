@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Media;
 using Lorvolin.PRIVATRA.ICV.APFW.UI;
 using Lorvolin.PRIVATRA.ICV.APFW.Resource;
@@ -16,7 +17,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
         /// </summary>
         public void ChangeTemplateResource()
         {
-            foreach (object key in new List<object>(this.Resources.Keys))
+            foreach (object key in new List<object>(this.Resources.Keys.Cast<object>()))
             {
                 string name = key as string;
                 if (name != null && this.Resources[key] is ImageSource)

@@ -1,0 +1,168 @@
+using System;
+using System.Diagnostics;
+using System.Threading;
+using ICV.Tests.NETWORK;
+using Lorvolin.PRIVATRA.ICV.BES.Base;
+using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
+using Lorvolin.PRIVATRA.ICV.BES.Extend;
+using Lorvolin.PRIVATRA.ICV.NETWORK.Base;
+using Lorvolin.PRIVATRA.ICV.NETWORK.ErrorID;
+using Xunit;
+
+namespace ICV.Tests.BES
+{
+    /// <summary>
+    /// The BEC request service (ServiceForBEC) on 127.0.0.1 and the Base managers in client mode.
+    /// No database: the BES here has no connection string, as when its SQL Server is missing.
+    /// </summary>
+    public class BecRequestServiceTests
+    {
+        /// <summary>The BES request service, started as BEServer starts it (with its update listeners).</summary>
+        private sealed class RequestService : IDisposable
+        {
+            public readonly int Port = NetworkTestSupport.FreeTcpPort();
+            private readonly IServiceForBEC service = CreateServerInstance.CreateServiceForBEC();
+
+            public RequestService()
+            {
+                ServiceForBECInfo info;
+                info.hostName = "127.0.0.1";
+                info.portBEC = Port;
+                info.portBEUpdate = NetworkTestSupport.FreeTcpPort();
+                info.portBEUpdateAdmin = NetworkTestSupport.FreeTcpPort();
+                Assert.Equal(BesErrorID.ErrorSuccess, service.Init(info));
+                Assert.Equal(BesErrorID.ErrorSuccess, service.Start(null));
+            }
+
+            public void Dispose()
+            {
+                service.Stop();
+                CreateServerInstance.Dispose(service);
+            }
+        }
+
+        /// <summary>
+        /// A settings manager in client mode, pointed at 127.0.0.1:port through the shared settings
+        /// (ISetManager.OnlyHost/OnlyPort) as the FE SDK does. The server's own managers, made per
+        /// request in this same process, read the same shared settings: they are put back to the
+        /// server's (no port; BEServer sets only the DB connection string, here none).
+        /// </summary>
+        private static ISettingsManager ClientSettingsManager(int port, int timeout)
+        {
+            using (ISetManager set = CreateBaseInstance.CreateSetManager())
+            {
+                int oldTimeout = set.OnlyTimeout;
+                set.OnlyHost = "127.0.0.1";
+                set.OnlyPort = port;
+                set.OnlyTimeout = timeout;
+                ISettingsManager manager = CreateBaseInstance.CreateSettingsManager(true);
+                set.OnlyHost = string.Empty;
+                set.OnlyPort = -1;
+                set.OnlyTimeout = oldTimeout;
+                return manager;
+            }
+        }
+
+        [Fact]
+        public void ClientManagerGetsTheServersClockFromTheRequestService()
+        {
+            using (var bes = new RequestService())
+            using (ISettingsManager manager = ClientSettingsManager(bes.Port, 10000))
+            {
+                DateTime before = DateTime.Now;
+                BESDateTimeNowInfo now;
+                DBErrorInfo err;
+                Assert.Equal(BesErrorID.ErrorSuccess, manager.GetBESDateTimeNow(out now, out err));
+                DateTime after = DateTime.Now;
+
+                Assert.NotNull(now._BESDateTime);
+                Assert.InRange(now._BESDateTime.Value, before.AddSeconds(-1), after.AddSeconds(1));
+                Assert.Equal(now._BESDateTime.Value.ToUniversalTime(), now._BESDateTimeUTC.Value);
+            }
+        }
+
+        [Fact]
+        public void RequestsTheServerCannotServeAreAnsweredWithErrorsTheClientReads()
+        {
+            using (var bes = new RequestService())
+            {
+                // a request that needs the database: the server's manager finds no connection
+                using (ISettingsManager manager = ClientSettingsManager(bes.Port, 10000))
+                {
+                    PasswordSetting policy;
+                    DBErrorInfo err;
+                    Assert.Equal(BesErrorID.ErrorGenericElse, manager.GetPasswordPolicy(out policy, out err));
+                    Assert.Equal(DBErrorID.InvalidDBConnection, err.errID);
+                }
+
+                // a request of a kind the service does not serve is answered, not dropped
+                ITcpCom client = CreateNetworkInstance.CreateTcpCom("127.0.0.1", bes.Port);
+                try
+                {
+                    SendDataPack reply = null;
+                    var replied = new ManualResetEvent(false);
+                    Assert.Equal(NTErrorID.ErrorSuccess, client.Connect());
+                    client.StartReceive((s, e) => { if (e != null && e.DataPack != null) { reply = e.DataPack; replied.Set(); } });
+                    var pack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)ProcID.InnerTaskKind | 1, "request");
+                    Assert.Equal(NTErrorID.ErrorSuccess, client.SendData(ref pack, false, null));
+
+                    Assert.True(replied.WaitOne(10000), "no answer");
+                    var answer = (BaseEventArgs)reply.DataObject;
+                    Assert.False(answer.IsSuccess);
+                    Assert.True(answer.End);
+                    Assert.Equal(DBErrorID.Nosupport, answer.ErrorErrID);
+                }
+                finally
+                {
+                    client.Close();
+                    client.Dispose();
+                }
+            }
+        }
+
+        [Fact]
+        public void ManagerEndsWithADefinedErrorWhenTheServerIsAwayOrSilentAndStaysUsable()
+        {
+            // nothing listens: the connection error, on every call (the manager is not left Busy)
+            using (ISettingsManager manager = ClientSettingsManager(NetworkTestSupport.FreeTcpPort(), 10000))
+            {
+                BESDateTimeNowInfo now;
+                DBErrorInfo err;
+                Assert.Equal(BesErrorID.ErrorNetConnect, manager.GetBESDateTimeNow(out now, out err));
+                Assert.Equal(BesErrorID.ErrorNetConnect, manager.GetBESDateTimeNow(out now, out err));
+            }
+
+            // a server that takes the request and never answers: the stall timeout ends the call
+            int port = NetworkTestSupport.FreeTcpPort();
+            ITcpCom listener = CreateNetworkInstance.CreateTcpCom("127.0.0.1", port);
+            var accepted = new System.Collections.Generic.List<ITcpCom>();
+            Assert.Equal(NTErrorID.ErrorSuccess, listener.StartListener((s, e) =>
+            {
+                lock (accepted) { accepted.Add(e.Com); }
+                e.Com.BlockReceive = true;
+                e.Com.StartReceive((s2, e2) => { });
+            }, null));
+            try
+            {
+                using (ISettingsManager manager = ClientSettingsManager(port, 500))
+                {
+                    for (int call = 0; call < 2; call++)
+                    {
+                        var watch = Stopwatch.StartNew();
+                        BESDateTimeNowInfo now;
+                        DBErrorInfo err;
+                        Assert.Equal(BesErrorID.ErrorGenericElse, manager.GetBESDateTimeNow(out now, out err));
+                        Assert.Equal(DBErrorID.TimeOut, err.errID);
+                        Assert.True(watch.ElapsedMilliseconds < 5000, "took " + watch.ElapsedMilliseconds + " ms");
+                    }
+                }
+            }
+            finally
+            {
+                lock (accepted) { foreach (ITcpCom com in accepted) { com.Close(); com.Dispose(); } }
+                listener.StopListener();
+                listener.Dispose();
+            }
+        }
+    }
+}
