@@ -376,7 +376,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                             ((UpClientInfo)comList[com]).upversion = args.Version;
                         }
 
-                        sendData = new SendDataPack(1, 1, new RemoteUpdatePack(ULErrorID.VersionUpSuccess, args.Version), ((RemoteUpdateArgsForServer)args).DownloadFileName);
+                        sendData = new SendDataPack(1, 1, new RemoteUpdatePack(ULErrorID.VersionUpSuccess, args.Version), ((RemoteUpdateArgsForServer)args).DownloadFileName, 0, 0);
                     }
                     else
                     {

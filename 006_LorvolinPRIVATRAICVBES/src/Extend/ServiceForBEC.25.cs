@@ -121,7 +121,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             // package. Every failure path sends the bare result.
             if (ret.IsSuccess)
             {
-                retPack = new SendDataPack((int)ProcID.MachineSettingRes, (int)pID, ret, updatePath);
+                retPack = new SendDataPack((int)ProcID.MachineSettingRes, (int)pID, ret, updatePath, 0, 0);
 
                 BesOutputLog.OutputBECEventLog(BesOutputLog.StringFormat("<RES>BESExtendServerClass.ForBEC.CanDownloadInstall", updatePath), true);
             }
@@ -620,6 +620,19 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 
             retPack = new SendDataPack((int)ProcID.MachineSettingRes, (int)pID, ret);
 
+        }
+
+        /// <summary>
+        /// The machine IDs of a change request as log text: the bulk list joined with commas, or
+        /// the single machineID when there is no list.
+        /// </summary>
+        private static string getIdString(System.Collections.Generic.List<int> idList, int id)
+        {
+            if (idList == null || idList.Count == 0)
+            {
+                return id.ToString();
+            }
+            return string.Join(",", idList);
         }
 
     }

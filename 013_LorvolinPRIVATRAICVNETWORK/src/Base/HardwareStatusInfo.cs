@@ -23,6 +23,10 @@ namespace Lorvolin.PRIVATRA.ICV.NETWORK.Base {
         /// </summary>
         Available,
         NotAvailable,
-        NotInserted
+        NotInserted,
+        // FE(FESDK BECommunication)での呼び名
+        Unconnected = Available,
+        Inaccessibility = NotAvailable,
+        Nonpresence = NotInserted
     }
 }

@@ -124,7 +124,7 @@ namespace Lorvolin.PRIVATRA.ICV.BEC {
                 // property.
                 if (owner.GetType().Name == "MP4PlayerView") {
                     WindowInteropHelper mp4Wih = new WindowInteropHelper(dialog);
-                    mp4Wih.Owner = FEUICommonData.mp4Handle;
+                    mp4Wih.Owner = (IntPtr)FEUICommonData.mp4Handle;
                     // Pumps messages for 1000 ms before the dialog is shown.
                     WPFUtil.SleepWithDoEvents(1000);
 

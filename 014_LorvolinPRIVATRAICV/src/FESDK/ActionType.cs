@@ -23,6 +23,10 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         EMER,
         CTBREC,
         CTBSTOP,
-        RECMIC
+        RECMIC,
+        // GPI記録: 全カメラ(REC)か選んだカメラ(RECSelect)
+        GPIREC = REC,
+        GPIREC_ALL = REC,
+        GPIREC_TARGET = RECSelect
     }
 }

@@ -8,6 +8,9 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
     public enum BWCMode
     {
         BWC,
-        CTB
+        CTB,
+        // CTBモードのオン・オフ
+        Off = BWC,
+        On = CTB
     }
 }

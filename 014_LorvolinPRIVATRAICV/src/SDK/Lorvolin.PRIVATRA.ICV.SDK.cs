@@ -911,6 +911,12 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
             /// ユーザー権限情報(2018/01/20 Ver2_8_00対応)
             /// </summary>
             UserPermissionList,
+
+            /// <summary>アプリケーション(FEAppliと同じ)</summary>
+            ApplicationList = FEAppli,
+
+            /// <summary>VPU2.0の環境設定(VPUConfigと同じ)</summary>
+            VPUConfigSettingVpu2_0 = VPUConfig,
         };
 
         /// <summary>
