@@ -17,7 +17,9 @@ namespace Lorvolin.PRIVATRA.ICV.EventPathLib
         UNKNOWN = Undefined,
         NOT_RECODE_TYPE = Undefined,
         MarkRecByRec = DividedEvent,
-        RestorationFailure = DividedRestFail,
+        Invalid = Undefined,
+        RestorationSuccess = Restraition,
+        RestorationFailure = RestFail,
         // 名前から種別文字を持たない種別(ParseRecTypeは返さない)
         TRIGGER = DividedRestFail + 1,
         ACTION,
@@ -34,5 +36,8 @@ namespace Lorvolin.PRIVATRA.ICV.EventPathLib
         Bookmark,
         Condition,
         EventEquipmentRegist,
+        Divided,
+        DividedByMediaFull,
+        DividedByPwrLost,
     }
 }

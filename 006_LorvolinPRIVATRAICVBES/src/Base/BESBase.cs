@@ -110,6 +110,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
         Active = 0,
         /// <summary>無効</summary>
         Disable = 1,
+        Valid = Active,
     }
 
     /// <summary>

@@ -106,6 +106,14 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
         /// コントロールパネル
         /// </summary>
         ControlPanel = 0x0A,
+        /// <summary>
+        /// WVカメラ(BWC以外)
+        /// </summary>
+        WV = 0x0B,
+        /// <summary>
+        /// Tornado WVカメラ(BWC以外)
+        /// </summary>
+        TornadoWV = 0x0C,
     }
 
     /// <summary>

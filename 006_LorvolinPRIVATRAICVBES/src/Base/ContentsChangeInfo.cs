@@ -410,6 +410,9 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
 
                 /// <summary>ドライブ変更ログ。</summary>
                 DriveChangeStatus = 1 << 0,
+                /// <summary>変更ログを最初から始める(リストア時)</summary>
+                Init = 1 << 1,
+                None = Normal,
             }
 
             #region メンバー

@@ -47,7 +47,10 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             MergeBookmarkForAVV,
             MergeBookmarkForExport,
             /// <summary>保存先にないファイルは無視する</summary>
-            IgnoreNotExists
+            IgnoreNotExists,
+            Nothing = None,
+            Merge = MergeBookmarkForAVV,
+            MergeForMKCont = MergeBookmarkForAVV
         }
     }
 }

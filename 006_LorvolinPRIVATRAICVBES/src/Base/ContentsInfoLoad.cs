@@ -129,6 +129,13 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
 		excludeFile = FileExistence,
 		CONT_MP4_DRIVE = MP4Drive,
 		None = Nothing,
+		MovieFile = Files,
+		/// <summary>退避ファイルも含める(ファイルの存在チェックで使う)</summary>
+		invalidFile = FileExistence,
+		/// <summary>基本情報とファイル</summary>
+		Values = Entity | Files,
+		/// <summary>ケースファイルの操作権限(ケースファイルと共に取得)</summary>
+		CaseFilePermission = 0x80,
 
 		/// <summary> サムネイル以外の主な項目 </summary>
 		AllNoThumbnail = ContentsInfoLoad.Entity |

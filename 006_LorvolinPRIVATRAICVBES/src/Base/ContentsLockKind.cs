@@ -35,6 +35,10 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
 		/// <summary>
 		/// コンテンツ詳細の表示
 		/// </summary>
-		ClusterViewContentsDetail = 0x20
+		ClusterViewContentsDetail = 0x20,
+		/// <summary>
+		/// BESだけのロック
+		/// </summary>
+		BESOnly = 0x40
 	}
 }

@@ -34,7 +34,10 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
         {
             None,
             MergeBookmarkForAVV,
-            ClassifyEdit
+            ClassifyEdit,
+            /// <summary>共有するブックマークごと更新する(分類権限あり/なし)</summary>
+            CleanUpdate,
+            CleanUpdateWithoutClassifyPerm
         }
     }
 }

@@ -32,7 +32,8 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
         /// <summary>
         /// アップデート完了
         /// </summary>
-        Complete = 0x4
+        Complete = 0x4,
+        Failed = UpdateError
     }
 
     #endregion

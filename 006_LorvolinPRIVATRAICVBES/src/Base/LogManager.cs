@@ -967,9 +967,9 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base {
                     // 無期限フラグ
                     lInfo.eternal = (Boolean)BesUtil.ConvertInt(info.data[i].data["Eternal"],1);
                     // エラーフラグ
-                    lInfo.errorID = BesUtil.ConvertInt(info.data[i].data["ErrorID"], 32);
+                    lInfo.errorID = (int?)BesUtil.ConvertInt(info.data[i].data["ErrorID"], 32);
                     // 動画ID
-                    lInfo.entityID = BesUtil.ConvertInt(info.data[i].data["EContentsID"],32);
+                    lInfo.entityID = (int?)BesUtil.ConvertInt(info.data[i].data["EContentsID"],32);
                     // 削除日
                     lInfo.deleteSource = BesUtil.ParseDateTime(info.data[i].data["DeleteSourceDate"]);
                     // 発生元オブジェクト名
@@ -985,7 +985,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base {
                     //操作パラメータ
                     lInfo.param2 = BesUtil.ConvertString(info.data[i].data["Param2"]);
                     //コンテンツ種別
-                    lInfo.ContentsKind = BesUtil.ConvertInt(info.data[i].data["ContentsKind"], 32);
+                    lInfo.ContentsKind = (int?)BesUtil.ConvertInt(info.data[i].data["ContentsKind"], 32);
                     tblResult.info.Add(lInfo);
                 }
                 info.retData = tblResult;

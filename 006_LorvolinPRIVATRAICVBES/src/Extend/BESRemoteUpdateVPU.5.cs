@@ -106,7 +106,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 // setting. If the VPU setting fails, the FE setting is never sent.
                 if (!string.IsNullOrEmpty(vpuSettingFile) && !string.IsNullOrEmpty(feSettingFile))
                 {
-                    if (feobj.VPUControl.GetConfigInterface().StartRemoteUpdate(vpuSettingFile, FE_SDK.AppliName.Rec) != FE_SDK.ResultCode.Success)
+                    if (feobj.VPUControl.GetConfigInterface().StartRemoteUpdate(vpuSettingFile, FE_SDK.AppliName.Rec, false) != FE_SDK.ResultCode.Success)
                     {
                         send = false;
                         throw new Exception("VPU Configuration : Update config file.");
@@ -280,7 +280,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     {
                         for (int i = 0; i < radarLib.Length; i++)
                         {
-                            ret = feobj.VPUControl.GetConfigInterface().SendFileToVpu(radarLib[i]);
+                            ret = feobj.VPUControl.GetConfigInterface().SendFileToVpu(radarLib[i], null);
                             if (ret != FE_SDK.ResultCode.Success)
                             {
                                 send = false;
@@ -460,7 +460,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     {
                         for (int i = 0; i < radarLib.Length; i++)
                         {
-                            ret = feobj.VPUControl.GetConfigInterface().SendFileToVpu(radarLib[i]);
+                            ret = feobj.VPUControl.GetConfigInterface().SendFileToVpu(radarLib[i], null);
                             if (ret != FE_SDK.ResultCode.Success)
                             {
                                 send = false;

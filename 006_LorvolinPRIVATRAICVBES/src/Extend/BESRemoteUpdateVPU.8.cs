@@ -321,7 +321,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                                 var hwInfoUpdResult = feobj.UpdateHardwareInfo(null, null);
                                 if (!BesErrorUtl.IsSuccess(hwInfoUpdResult))
                                 {
-                                    String logStr = BesOutputLog.StringList(
+                                    var logStr = BesOutputLog.StringList(
                                         BesOutputLog.StringFormat("<RES>BESRemoteUpdateBase.DirectConnectWithVPU.Exception", ipaddress, macaddress, evstat.GetStatus()),
                                         "Cannot update officer information."
                                     );

@@ -702,7 +702,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                         if (evstat.IsErrRequestUploadByCP())
                         {
                             // アップロード先が親機の場合はエラーを返す
-                            feobj.VPUControl.ExtendCommand((int)APIExtendNumber.SetUploadErrStat, "430");
+                            feobj.VPUControl.ExtendCommand((int)ExtendCommandType.CompleteManualUpload, "430");
                             evstat.ClrErrRequestUploadByCP();
                             LogForUpdateRecorder.OutputEventLog(EventType.ERROR, BesOutputLog.StringFormat("<RES>BESRemoteUpdateBase.DirectConnectWithVPU.SendUploadResult", "430", ipaddress, macaddress, evstat.GetStatus()), true);
                         }

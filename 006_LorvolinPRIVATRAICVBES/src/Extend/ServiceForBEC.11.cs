@@ -112,7 +112,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 
 
                     // ドライブへのログイン
-                    if (!BesErrorUtl.IsSuccess(BesUtil.FWrapLoginDrive(new WrapperParam(detail.drive[0]), detail.drive[0].fullPath, detail.drive[0].account, detail.drive[0].password, true)))
+                    if (!BesErrorUtl.IsSuccess(BesUtil.FWrapLoginDrive(new WrapperParam(detail.drive[0]), detail.drive[0].fullPath, detail.drive[0].account, detail.drive[0].password, true, false)))
                     {
                         // Keeps any error ID that was already set on args. ContentsNoExistFile is
                         // used only when none was set.

@@ -110,9 +110,9 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 // A failed download check is tolerated only for an export merge over MSA1 when the
                 // requested file is a bookmark file that this method will build itself.
                 bool isExport = (param.downloadOption == ContentsDownLoadFile.DownloadOption.MergeBookmarkForExport);
-                if (!(((detail.entity.kind == ContentsKind.WCAMContents) && (param.protocol == (int)FileAccessInterface.MSA1) && isExport
+                if (!(((detail.entity.kind == ContentsKind.WCAMContents) && (param.protocol == (int)Protocol.MicrosoftAzureHttps) && isExport
                         && param.srcFileName.ToLower().EndsWith("m.xml"))   //WCAMの場合はDLしようとしているファイルがマージブックマーク
-                    || ((detail.entity.kind == ContentsKind.AVContents) && (param.protocol == (int)FileAccessInterface.MSA1) && isExport
+                    || ((detail.entity.kind == ContentsKind.AVContents) && (param.protocol == (int)Protocol.MicrosoftAzureHttps) && isExport
                         && (param.srcFileName.ToLower().EndsWith("b.xml") || param.srcFileName.ToLower().EndsWith("m.xml"))))) //AVViewの場合はDLしようとしているファイルがブックマークまたはマージブックマーク
                 {
                     // Every other failed check aborts the request with an exception that carries
@@ -170,11 +170,11 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 // 結合ブックマークをOutputPathでダウンロードブックマークを作成
                 string bookFilePath = param.srcFileName;
-                if ((param.downloadOption == ContentsDownLoadFile.DownloadOption.MergeBookmarkForExport) && (param.protocol == (int)FileAccessInterface.MSA1))
+                if ((param.downloadOption == ContentsDownLoadFile.DownloadOption.MergeBookmarkForExport) && (param.protocol == (int)Protocol.MicrosoftAzureHttps))
                 {
                     // An export merge over MSA1 writes to the local folder mapped for this entity
                     // and keeps the requested file name, for example "<local dir>\\x_m.xml".
-                    this.MSAzGetLocalPath(param.entityID, Path.GetDirectoryName(param.srcFileName), becAddress, out bookFilePath);
+                    MSAzGetLocalPath(param.entityID, Path.GetDirectoryName(param.srcFileName), becAddress, out bookFilePath);
                     bookFilePath = Path.Combine(bookFilePath, Path.GetFileName(param.srcFileName));
                 }
 

@@ -51,7 +51,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 bool mergeAll = param.mergeAllCaseFile ? true : false;
                 // The lock is a FileRead lock on the requested entity with a value of 300. The
                 // lock update below reuses the same value, so change both together.
-                ContentsLock vlo = ContentsLock.UseNewLock(BesEnviroment.SystemID, param.reqInfo.entityID, ContentsLockKind.FileRead, 300);
+                ContentsLock vlo = ContentsLock.UseNewLock(BesEnviroment.SystemID, param.reqInfo.entityID, ContentsLockKind.FileRead, 300, false);
                 // When mergeAll is true, the lock also takes the linked case files, and
                 // getLockedEntityIDList is asked for them with the same flag. The two flags must
                 // stay equal, or the listed IDs will not match what was locked.
@@ -249,7 +249,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 //参照ロックを行う
                 //GETMP4情報要求と互換性
                 //チェンジMP4情報要求と排他
-                ContentsLock vlo = ContentsLock.UseNewLock(BesEnviroment.SystemID, param.contentsID, ContentsLockKind.FileRead, 300);
+                ContentsLock vlo = ContentsLock.UseNewLock(BesEnviroment.SystemID, param.contentsID, ContentsLockKind.FileRead, 300, false);
                 // Publishing always locks only the single contents item given by contentsID.
                 // Linked files are never merged, so the flag below is also false.
                 vlo.NewLock.linkLock = false;
@@ -459,7 +459,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 bool mergeAll = param.mergeAllCaseFile ? true : false;
                 // This takes the same kind of lock as the MP4 add, including the 300 value and the
                 // mergeAll linked-file flag.
-                ContentsLock vlo = ContentsLock.UseNewLock(BesEnviroment.SystemID, param.reqInfo.entityID, ContentsLockKind.FileRead, 300);
+                ContentsLock vlo = ContentsLock.UseNewLock(BesEnviroment.SystemID, param.reqInfo.entityID, ContentsLockKind.FileRead, 300, false);
                 vlo.NewLock.linkLock = mergeAll;
                 if (!BesErrorUtl.IsSuccess(vManager.LockContents(vlo, out lockID, out ee)))
                 {

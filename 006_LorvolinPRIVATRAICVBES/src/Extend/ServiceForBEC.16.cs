@@ -489,7 +489,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
         private static bool MSAzDLFile(ContentsDownLoadFile param, string azurePath, IPAddress becAddress, IBESClient besClient = null)
         {
             // AzureプロトコルであればDL処理へ
-            if (Protocol.MicrosoftAzureHttps == param.protocol) {
+            if ((int)Protocol.MicrosoftAzureHttps == param.protocol) {
                 //ローカルBL保存フォルダ作成
                 string lockalPath;
                 CreateUniqBESTempFolderName(param.entityID, Path.GetDirectoryName(azurePath), becAddress, out lockalPath);

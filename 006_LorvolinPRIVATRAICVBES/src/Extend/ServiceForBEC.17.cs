@@ -301,14 +301,14 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 if (integrity)
                 {
                     BesOutputLog.OutputBECEventLog(
-                        BesOutputLog.StringFormat(result == BesErrorID.ErrorContentsIntegrityCheck ? Messages.BESExtendServerClass_ForBEC_FindInvalidVideo : Messages.BESExtendServerClass_ForBEC_ValidVideoFile,
+                        BesOutputLog.StringFormat(result == BesErrorID.ErrorContentsIntegrityCheck ? "<RES>BESExtendServerClass.ForBEC.FindInvalidVideo" : "<RES>BESExtendServerClass.ForBEC.ValidVideoFile",
                         Path.Combine(drive.fullPath, fileName),result),
                         BesErrorUtl.IsSuccess(result));
                 }
                 else
                 {
                     BesOutputLog.OutputBECEventLog(
-                        BesOutputLog.StringFormat(Messages.BESExtendServerClass_ForBEC_CannotProcessVerify, Path.Combine(drive.fullPath, fileName), result),false);
+                        BesOutputLog.StringFormat("<RES>BESExtendServerClass.ForBEC.CannotProcessVerify", Path.Combine(drive.fullPath, fileName), result),false);
                 }
             }
         }
@@ -352,7 +352,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             }
             catch (Exception ex)
             {
-                BesOutputLog.OutputBECEventLog(BesOutputLog.StringList(BesOutputLog.StringFormat(Messages.BESExtendServerClass_Basic_Exception, ProcID.VideoVerify), ex.Message),false);
+                BesOutputLog.OutputBECEventLog(BesOutputLog.StringList(BesOutputLog.StringFormat("<RES>BESExtendServerClass.Basic.Exception", ProcID.VideoVerify), ex.Message),false);
                 return BesErrorID.ErrorGenericElse;
             }
             finally

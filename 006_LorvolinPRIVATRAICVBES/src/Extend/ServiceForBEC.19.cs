@@ -35,7 +35,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 
             var param = (RestoreArchiveInfo)args;
 
-            var cManager = new ContentsManager(supportManageObject: true);
+            var cManager = new ContentsManager(useInfo: true);
             try
             {
                 ContentsEvidenceRuleAttach paramReq = new ContentsEvidenceRuleAttach();
@@ -131,7 +131,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             var recPack = (SendBECPack)pack.DataObject;
 
             var procOn = (ProcID)pack.PackID;
-            var uManager = CreateBaseInstance.CreateUserManager(supportManageObject: true);
+            var uManager = CreateBaseInstance.CreateUserManager(useInfo: true);
             SendDataPack retPack = null;
             UserEventArgs retData = null;
 
@@ -258,7 +258,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
         protected void LogoutUser(int param, ProcID pID, out SendDataPack retPack, string clientip = null, HardwareInfo? hardwareInfo = null)
         {
             var retData = new UserEventArgs(pID);
-            var uManager = CreateBaseInstance.CreateUserManager(supportManageObject: true);
+            var uManager = CreateBaseInstance.CreateUserManager(useInfo: true);
             retData.IsSuccess = true;
             retData.End = true;
             retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, retData);

@@ -269,7 +269,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 				// Send failures are turned into an exception. The catch below then tries a second
 				// send with ErrorInServer over the same connection.
 				if ( ( retPack != null ) &&
-					 ( SendResult( ref com, ref retPack ) != TcpComResult.Success ) )
+					 ( SendResult( ref com, ref retPack ) != BesErrorID.ErrorSuccess ) )
 					throw new Exception( "Error to send result" );
 			}
 			catch( Exception ex )
@@ -283,7 +283,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 				// A failed send of the error result replaces the original exception, so the caller
 				// then sees only "Error to send result".
 				if( ( retPack != null ) &&
-					( SendResult( ref com, ref retPack ) != TcpComResult.Success ) )
+					( SendResult( ref com, ref retPack ) != BesErrorID.ErrorSuccess ) )
 					throw new Exception( "Error to send result" );
 
 				// Rethrows after the error result has been sent, so the client gets its reply

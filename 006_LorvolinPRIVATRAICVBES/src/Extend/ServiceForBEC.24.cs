@@ -687,5 +687,20 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 
             retPack = new SendDataPack(1, (int)pID, retObj);
         }
+
+        /// <summary>
+        /// Answers the request for the server's version (InnerTaskSrvVer) on com itself: the file
+        /// version of this library in UserData.
+        /// </summary>
+        protected void ProcServerVersion(ProcID pID, ref SendBECPack pack, ref ITcpCom com)
+        {
+            BaseEventArgs args = new BaseEventArgs();
+            args.ProcID = pID;
+            args.End = true;
+            args.IsSuccess = true;
+            args.UserData = System.Diagnostics.FileVersionInfo.GetVersionInfo(System.Reflection.Assembly.GetExecutingAssembly().Location).FileVersion;
+            SendDataPack retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, args);
+            SendResult(ref com, ref retPack);
+        }
     }
 }

@@ -229,7 +229,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 			ContentsDetailInfo detail;
 			// A FileDelete lock on the entity keeps the content locked for the whole restore, so
 			// the restore runs against content nobody else changes.
-			ContentsLock lockInfo = ContentsLock.UseNewLock((short)ServerKindID.SmallServer, param.entityID, ContentsLockKind.FileDelete, 300, false);
+			ContentsLock lockInfo = ContentsLock.UseNewLock(BesEnviroment.SystemID, param.entityID, ContentsLockKind.FileDelete, 300, false);
 			long entityID;
 			Thread tUpdLock = null;
 			Thread tRestore = null;

@@ -51,5 +51,62 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             SendDataPack pack = new SendDataPack(1, (int)ProcID.InnerTaskSrvPrg, args);
             SendResult(ref com, ref pack);
         }
+
+        /// <summary>Time between two dummy packets (ms).</summary>
+        private const int DUMMY_PACKET_INTERVAL = 5000;
+
+        /// <summary>
+        /// Starts a thread that sends an inner-task packet on com every DUMMY_PACKET_INTERVAL ms,
+        /// so that the client keeps waiting (its reply timeout restarts) during a long request.
+        /// </summary>
+        private void StartDummyPacketThread(ref ITcpCom com, out System.Threading.Thread thread, out DummyPackectThreadInfo info)
+        {
+            info = new DummyPackectThreadInfo();
+            info.com = com;
+            thread = new System.Threading.Thread(DummyPacketThread);
+            thread.Name = "Dummy Packet Thread (ServiceForBEC)";
+            thread.IsBackground = true;
+            thread.Start(info);
+        }
+
+        /// <summary>Stops the dummy packet thread and waits for it to end.</summary>
+        private void StopDummyPacketThread(ref System.Threading.Thread thread, ref DummyPackectThreadInfo info)
+        {
+            if (info != null)
+            {
+                lock (info)
+                {
+                    info.stop = true;
+                    System.Threading.Monitor.Pulse(info);
+                }
+            }
+            if (thread != null)
+            {
+                thread.Join();
+                thread = null;
+            }
+        }
+
+        private void DummyPacketThread(object param)
+        {
+            DummyPackectThreadInfo info = (DummyPackectThreadInfo)param;
+            lock (info)
+            {
+                while (!info.stop)
+                {
+                    System.Threading.Monitor.Wait(info, DUMMY_PACKET_INTERVAL);
+                    if (info.stop)
+                    {
+                        break;
+                    }
+                    BaseEventArgs args = new BaseEventArgs();
+                    args.ProcID = ProcID.InnerTaskKind;
+                    args.IsSuccess = true;
+                    args.End = false;
+                    SendDataPack pack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)ProcID.InnerTaskKind, args);
+                    SendResult(ref info.com, ref pack);
+                }
+            }
+        }
     }
 }

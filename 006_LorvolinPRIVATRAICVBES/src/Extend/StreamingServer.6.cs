@@ -478,7 +478,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     // differ from defCh, the channel actually chosen for streaming.
                     ehParam.vchMain = defaultVidCh;
                     //FullHD To Native D1 Wide video configuration.needed to configure as main
-                    EventHandlerArgs.Parameter param2;
+                    EventHandlerArgs.Parameter param2 = new EventHandlerArgs.Parameter();
                     param2.type = EventHandlerArgs.EventType.InitSettingComplete;
                     param2.ipaddress = IPAddress;
                     param2.param = ehParam;
@@ -626,7 +626,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     {
                         EventHandlerArgs.ParamRecording param1 = new EventHandlerArgs.ParamRecording();
                         param1.recording = true;
-                        EventHandlerArgs.Parameter param2;
+                        EventHandlerArgs.Parameter param2 = new EventHandlerArgs.Parameter();
                         param2.type = EventHandlerArgs.EventType.FE_ChangeRecordingState;
                         param2.ipaddress = IPAddress;
                         param2.param = param1;

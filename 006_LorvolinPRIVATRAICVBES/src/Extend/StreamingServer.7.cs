@@ -333,7 +333,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                         throw new Exception("Cannot initialize vpu.");
                     }
 
-                    EventHandlerArgs.ParamInitSetting pramInit;
+                    EventHandlerArgs.ParamInitSetting pramInit = new EventHandlerArgs.ParamInitSetting();
                     pramInit.vch = rs.vch;
                     pramInit.vchMain = rs.vchMain;
                     pramInit.ach = rs.ach;
@@ -341,7 +341,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     pramInit.framerate = rs.framerate;
                     pramInit.rslt = rs.rslt;
 
-                    EventHandlerArgs.Parameter args;
+                    EventHandlerArgs.Parameter args = new EventHandlerArgs.Parameter();
                     args.type = EventHandlerArgs.EventType.InitSettingComplete;
                     args.ipaddress = this.IPAddress;
                     args.param = pramInit;

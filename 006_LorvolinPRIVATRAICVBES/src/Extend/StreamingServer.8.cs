@@ -473,7 +473,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 /// <summary>
                 /// ハードウェア情報
                 /// </summary>
-                protected HardwareInfo hdInfo = new HardwareInfo("VPUStreaming");
+                protected HardwareInfo hdInfo = new HardwareInfo("VPUStreaming", null);
                 protected object lockObj = new object();
                 protected object lockHdInfo = new object();
                 /// <summary>

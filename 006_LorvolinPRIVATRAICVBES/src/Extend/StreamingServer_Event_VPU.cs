@@ -663,8 +663,8 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 					RequestElement req = tgt.GetGuest(sender.Host);
 
                     bool? level = null;
-					Byte userid = 0;
-					UInt16 usernum = 0;
+					int userid = 0;
+					string usernum = null;
 					lock (req)
 					{
 						userid = req.UserID;
@@ -682,7 +682,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                                 tgt.UpdateCameraConnectStatus();
                                 level = tgt.NoSignal;
 
-                                StreamingNotify.ParamCameraSelect chgcam;
+                                StreamingNotify.ParamCameraSelect chgcam = new StreamingNotify.ParamCameraSelect();
                                 // The channel in the notice comes from the existing sendobj, and
                                 // main is checked against the target's new channel.
                                 chgcam.channel = ((StreamingNotify.ParamCameraSelect)((StreamingNotify.Parameter)sendobj).cmdParam).channel;

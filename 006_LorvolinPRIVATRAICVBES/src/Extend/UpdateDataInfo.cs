@@ -609,7 +609,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 return ULErrorID.ERROR_FILE_UPDATE_ERROR;
             }
 
-            if ( ((UploadUpdateArgsOfVersionUpForServer)args).UpdateResult == UPDATE_RESULT.UPDATE_RESULT_UNKNOWN ) {
+            if ( ((UploadUpdateArgsOfVersionUpForServer)args).UpdateResult == ULErrorID.ErrorUnknown ) {
                 
                 return ULErrorID.ERROR_FILE_UPDATE_ERROR;
                 
@@ -634,7 +634,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 return ULErrorID.ERROR_FILE_UPDATE_ERROR;
             }
 
-            if (((UploadUpdateArgsOfVersionUpForServer)args).UpdateResult == UPDATE_RESULT.UPDATE_RESULT_UNKNOWN)
+            if (((UploadUpdateArgsOfVersionUpForServer)args).UpdateResult == ULErrorID.ErrorUnknown)
             {
 
                 return ULErrorID.ERROR_FILE_UPDATE_ERROR;
@@ -669,7 +669,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 return ULErrorID.ERROR_FILE_UPDATE_ERROR;
             }
 
-            if (obj.camUpdaterRslt[0].cameraModel == "" || obj.camUpdaterRslt[0].cameraModel == null || obj.camUpdaterRslt[0].Result == CAM_UPDATE_RESULT.CAM_UPDATE_RESULT_UNKNOWN)
+            if (obj.camUpdaterRslt[0].cameraModel == "" || obj.camUpdaterRslt[0].cameraModel == null || obj.camUpdaterRslt[0].Result == ULErrorID.ErrorUnknown)
             {
                 return ULErrorID.ERROR_FILE_UPDATE_ERROR;
             }

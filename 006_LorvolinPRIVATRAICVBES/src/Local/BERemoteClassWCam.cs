@@ -42,6 +42,24 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Local
             catch { }
         }
 
+        /// <summary>
+        /// Hands one request to the WCam remote object (WearableCameraInfo.ipcServerName) and
+        /// returns its reply in pack. false when the object cannot be reached or fails.
+        /// </summary>
+        public bool Start(ref RemoteObjectWCam.WearableCameraInfo.WCamPack pack)
+        {
+            try
+            {
+                RemoteObjectWCam.WearableCamera obj = (RemoteObjectWCam.WearableCamera)System.Activator.GetObject(
+                    typeof(RemoteObjectWCam.WearableCamera), RemoteObjectWCam.WearableCameraInfo.ipcServerName);
+                return obj.getData(ref pack);
+            }
+            catch
+            {
+                return false;
+            }
+        }
+
         public void Stop()
         {
             try

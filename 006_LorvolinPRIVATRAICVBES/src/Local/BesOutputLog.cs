@@ -595,7 +595,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Local
 		/// 、上記以外の場合はRESULT_NGで固定。</param>
 		/// <param name="success">処理が成功したか否か。</param>
 		/// <param name="eID">エラーID。成功時はnullを代入する。</param>
-		public static void OutputVerifyResult(string name, int entityID, string path, string result, bool success, int? eID)
+		public static void OutputVerifyResult(string name, int entityID, string path, string result, bool success, int? eID = null)
 		{
 			ICVLoggingForBE operationLog = new ICVLoggingForBE(name, OperationKind.OpeKindGenereContentsIntegritycheck, entityID,
 																"<FILENAME>", "Result", path, result, success, eID);
@@ -629,7 +629,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Local
 		/// 、上記以外の場合はRESULT_NGで固定。</param>
 		/// <param name="success">処理が成功したか否か。</param>
 		/// <param name="eID">エラーID。成功時はnullを代入する。</param>
-		public static void OutputAV3VerifyResult(string name, int entityID, string path, IntegrityChecker checker, string result, bool success, int? eID)
+		public static void OutputAV3VerifyResult(string name, int entityID, string path, IntegrityChecker checker, string result = "0", bool success = false, int? eID = null)
 		{
 			// A null checker skips all per-file lines, but the event-level line below is still
 			// written.
@@ -722,7 +722,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Local
 		/// 、上記以外の場合はRESULT_NGで固定。</param>
 		/// <param name="success">処理が成功したか否か。</param>
 		/// <param name="eID">エラーID。成功時はnullを代入する。</param>
-		public static void OutputNonAVVerifyResult(string name, int entityID, string path, IntegrityChecker checker, string result, bool success, int? eID)
+		public static void OutputNonAVVerifyResult(string name, int entityID, string path, IntegrityChecker checker, string result = "0", bool success = false, int? eID = null)
 		{
 			// Per-file lines are written first only for fixed-security checks, and those are
 			// followed by a single event-level line.
@@ -817,7 +817,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Local
 		/// 、上記以外の場合はRESULT_NGで固定。</param>
 		/// <param name="success">処理が成功したか否か</param>
 		/// <param name="eID">エラーID</param>
-		public static void OutputWcamVerifyResult(string name, int entityID, string path, string fileName, string result, bool success, int? eID)
+		public static void OutputWcamVerifyResult(string name, int entityID, string path, string fileName, string result, bool success, int? eID = null)
 		{
 			ICVLoggingForBE operationLog = new ICVLoggingForBE(name, OperationKind.OpeKindGenereContentsWcamIntegrityCheck, entityID,
 																fileName, "Result", path, result, success, eID);

@@ -128,7 +128,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Local
 				// was chosen for deletion.
 				if (!string.IsNullOrEmpty(text) && wrapperParam != null)
 				{
-					BesUtil.FWrapDeleteFolder(wrapperParam, text, wrapperParam.account, wrapperParam.password, ignoreMJRInactiveTime: true);
+					BesUtil.FWrapDeleteFolder(wrapperParam, text, wrapperParam.account, wrapperParam.password, true);
 				}
 			}
 		}

@@ -26,6 +26,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
         HTTP_TIMEOUT = 408,
         HTTP_OTHER_ERROR = -1,
         HTTP_SUCCESS = 0,
+        SUCCESS = HTTP_SUCCESS,
     }
 
     /// <summary>

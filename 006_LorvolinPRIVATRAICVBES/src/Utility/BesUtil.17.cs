@@ -6,6 +6,7 @@ using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
 using System.Net;
 using Lorvolin.PRIVATRA.ICV.BES.Local;
 using Lorvolin.PRIVATRA.ICV.BES.Base;
+using Result = Lorvolin.PRIVATRA.ICV.BES.Utility.HTTP_STATUS_CODE;
 
 namespace Lorvolin.PRIVATRA.ICV.BES.Utility
 {

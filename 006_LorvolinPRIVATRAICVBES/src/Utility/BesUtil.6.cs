@@ -1157,6 +1157,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                 //events
                 if (metaData.pInfo != null)
                 {
+                    bool detalExist;
                     // With no stored events, eventsClear is set and every metadata event is added.
                     if (det == null || det.events == null)
                     {

@@ -189,7 +189,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
             catch (Exception e)
             {
                 // 変換失敗のエラー出力
-                BesOutputLog.OutputElseEventLog(BesOutputLog.StringList(new string[] { BesOutputLog.StringFormat(resourceStr.Res("BESExtendServerClass.ForBEC.CannotConvertFromBook"), bookPath), e.Message }), false);
+                BesOutputLog.OutputElseEventLog(BesOutputLog.StringList(new string[] { BesOutputLog.StringFormat("<RES>BESExtendServerClass.ForBEC.CannotConvertFromBook", bookPath), e.Message }), false);
                 return BesErrorID.ErrorGenericCntChg;
             }
         }
@@ -279,7 +279,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
             catch (Exception e)
             {
                 // 変換失敗のエラー出力
-                BesOutputLog.OutputElseEventLog(BesOutputLog.StringList(new string[] { BesOutputLog.StringFormat(resourceStr.Res("BESExtendServerClass.ForBEC.CannotConvertFromBook"), bookPath), e.Message }), false);
+                BesOutputLog.OutputElseEventLog(BesOutputLog.StringList(new string[] { BesOutputLog.StringFormat("<RES>BESExtendServerClass.ForBEC.CannotConvertFromBook", bookPath), e.Message }), false);
                 return BesErrorID.ErrorGenericCntChg;
             }
 
@@ -377,7 +377,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                         bookset.field5 = bm.field5;
                         // Msec takes priority over frame whenever it is non-empty; the same rule
                         // is used in the key, so adds and matching stay consistent.
-                        bookset.frame = string.IsNullOrEmpty(bm.msec) ? ConvertInt((object)bm.frame, 32) : ConvertInt((object)bm.msec, 32);
+                        bookset.frame = (int?)(string.IsNullOrEmpty(bm.msec) ? ConvertInt((object)bm.frame, 32) : ConvertInt((object)bm.msec, 32));
                         bookset.md5Key = bm.md5Key;
                         // ParseDateTime(...).Value throws if the stamp cannot be parsed. The catch
                         // in the callers turns that into ErrorGenericCntChg for the whole file.
@@ -484,7 +484,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                                 newBook.eventType = first.evType;
                                 newBook.field4 = first.field4;
                                 newBook.field5 = first.field5;
-                                newBook.frame = string.IsNullOrEmpty(first.msec) ? ConvertInt((object)first.frame, 32) : ConvertInt((object)first.msec, 32);
+                                newBook.frame = (int?)(string.IsNullOrEmpty(first.msec) ? ConvertInt((object)first.frame, 32) : ConvertInt((object)first.msec, 32));
                                 newBook.md5Key = first.md5Key;
                                 newBook.timeStamp = utcTs && !string.IsNullOrEmpty(first.utcTs) ? ParseDateTime(first.utcTs).Value : ParseDateTime(first.ts).Value;
                                 newBook.bookmarkKind = first.bookKind;
@@ -570,7 +570,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                             newBook.eventType = filebook.evType;
                             newBook.field4 = filebook.field4;
                             newBook.field5 = filebook.field5;
-                            newBook.frame = string.IsNullOrEmpty(filebook.msec) ? ConvertInt((object)filebook.frame, 32) : ConvertInt((object)filebook.msec, 32);
+                            newBook.frame = (int?)(string.IsNullOrEmpty(filebook.msec) ? ConvertInt((object)filebook.frame, 32) : ConvertInt((object)filebook.msec, 32));
                             newBook.md5Key = filebook.md5Key;
                             newBook.timeStamp = utcTs && !string.IsNullOrEmpty(filebook.utcTs) ? ParseDateTime(filebook.utcTs).Value : ParseDateTime(filebook.ts).Value;
                             newBook.bookmarkKind = filebook.bookKind;

@@ -108,6 +108,9 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
             Online=1,
             Nearline=2,
             Offline=3,
+            /// <summary>DAMの管理外</summary>
+            NoManaged=4,
+            None=NoManaged,
         }
 
         public enum DAMDeletionType

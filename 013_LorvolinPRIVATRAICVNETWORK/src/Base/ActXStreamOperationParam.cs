@@ -20,6 +20,8 @@ namespace Lorvolin.PRIVATRA.ICV.NETWORK.Base {
         ReadXml = 6,
         /// <summary>ファイルの内容をLogとして取得する</summary>
         OutputLog = 7,
+        ReadXmlFile = ReadXml,
+        Warning = OutputLog,
     }
     #endregion
 

@@ -35,6 +35,8 @@ namespace Lorvolin.PRIVATRA.ICV.NETWORK.Base
         public CameraHardwareInfoNT[] cameraHardwareInfo;
         /// <summary>旧形式レコーダーの情報</summary>
         public HardwareInfo_Legacy hardware_legacy;
+        /// <summary>FE: 1 when the request names the VPU configuration file of a Ver19 or later VPU, else 0.</summary>
+        public int option;
 
         public HardwareInfo(string type, string macaddress)
             : this(type, null, macaddress)

@@ -8,6 +8,10 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
     public enum AppliName
     {
         BE,
-        FE
+        FE,
+        /// <summary>録画機</summary>
+        Rec,
+        /// <summary>すべてのアプリケーション</summary>
+        ALL_APPLI
     }
 }

@@ -182,14 +182,14 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                     // update, or a failure to get server information, tells the VPU side to stop
                     // the FE update. The second test compares the values as ints because the two
                     // constants are compared against the same Result field.
-                    if (ErrorID.ULErrorID.ResultFailUpdate == (e as UploadUpdateResult).Result ||
-                        (int)ErrorID.ULErrorID.ResultFailGetServerInformation == (int)(e as UploadUpdateResult).Result)
+                    if (NETWORK.ErrorID.ULErrorID.ResultFailUpdate == (e as UploadUpdateResult).Result ||
+                        (int)NETWORK.ErrorID.ULErrorID.ResultFailGetServerInformation == (int)(e as UploadUpdateResult).Result)
                     {
                         try
                         {
                             // Any exception from the stop notification is swallowed, so a dead VPU
                             // connection cannot break event dispatch.
-                            if (NotifyCommandAPIError.APIErrOk != vpuControl.NotifyCommand.UIStopUpdateFE())
+                            if (ResultCode.Success != vpuControl.NotifyCommand.UIStopUpdateFE())
                             {
                                 ICVApplication.AppLogger.Error("Cannot send update finish notify.");
                             }
@@ -239,7 +239,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 // The IP address is cleared so that the VPU is identified by its MAC address only.
                 hi.ipaddress = null;
                 SystemInfo si;
-                if (Lorvolin.PRIVATRA.ICV.NETWORK.Base.VPUAPIErrors.VpuOk == VPUControl.GetConfigInterface().GetSystemInfo(out si))
+                if (ResultCode.Success == VPUControl.GetConfigInterface().GetSystemInfo(out si))
                 {
                     // Camera details are added only when the VPU reports camera-update support, or
                     // when GetSystemInfo succeeded but returned null. In the null case the cast
@@ -304,7 +304,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 this.SetVPUInfo(ref hi);
                 hi.ipaddress = null;
                 SystemInfo si;
-                if (Lorvolin.PRIVATRA.ICV.NETWORK.Base.VPUAPIErrors.VpuOk == VPUControl.GetConfigInterface().GetSystemInfo(out si))
+                if (ResultCode.Success == VPUControl.GetConfigInterface().GetSystemInfo(out si))
                 {
                     if (vpuControl.IsVpuSportCAMupdate(si) || si == null)
                     {
@@ -604,7 +604,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 
                     string LogFolder = null;
                     string vpulogFolder = GetVPULogFolder(true);
-                    if (Lorvolin.PRIVATRA.ICV.NETWORK.Base.VPUAPIErrors.VpuOk == vpuControl.GetConfigInterface().SaveServiceLog(vpulogFolder, out LogFolder))
+                    if (ResultCode.Success == vpuControl.GetConfigInterface().SaveServiceLog(vpulogFolder, out LogFolder))
                     {
                         // Uploads every file the VPU saved into the folder. If saving fails or
                         // yields no files, no parameters are set.

@@ -840,7 +840,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 
             try
             {
-                if (!Utility.DirFileUtil.DeleteFile(dstGeneral_GeneralNwinfo_Si))
+                if (!DirFileUtil.DeleteFile(dstGeneral_GeneralNwinfo_Si))
                 {
                     ICVApplication.AppLogger.Warn("Cannot Delete File. {0}", dstGeneral_GeneralNwinfo_Si);
                 }

@@ -368,7 +368,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 						{
 							if (this.sysInfo != null && !string.IsNullOrEmpty(this.sysInfo.RecorderVersion))
 							{
-								if (UtilFunc.checkVPUAesEncryptVersion(this.sysInfo.RecorderVersion))
+								if (COMMON.UtilFunc.checkVPUAesEncryptVersion(this.sysInfo.RecorderVersion))
 								{
 									resultCode = this.vpuControl.GetConfigInterface().SendFileToVpu(array[0], null);
 								}

@@ -750,7 +750,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                     // A Ver25 unit whose recorder firmware passes the 6.0.0 check is reported as
                     // "4.0". This value then controls where user list and field versions are read
                     // from.
-                    if (UtilFunc.checkVPUVersion(this.sysInfo.RecorderVersion, 6, 0, 0))
+                    if (COMMON.UtilFunc.checkVPUVersion(this.sysInfo.RecorderVersion, 6, 0, 0))
                     {
                         this.vpuVersion = "4.0";
                     }

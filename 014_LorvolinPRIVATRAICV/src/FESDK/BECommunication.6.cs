@@ -318,7 +318,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 hdInfo_Legacy.RecordingMode = GetRecordingModeMk2(recordInfo).ToString();
                 // The Last selection maps to "0". Any other selection is sent as its value plus
                 // one, so the first entry becomes "1".
-                hdInfo_Legacy.RecordingChannels = (defaultInfo.CameraSelection == DefaultInfo.InitCameraSelection.Last) ? "0" : ((byte)(defaultInfo.CameraSelection + 1)).ToString();
+                hdInfo_Legacy.RecordingChannels = (defaultInfo.CameraSelection == InitCameraSelection.Last) ? "0" : ((byte)(defaultInfo.CameraSelection + 1)).ToString();
 				// Unlike RecordingChannels, BackRecPreset is sent without the plus-one offset, and
 				// LAST maps to "0".
 				hdInfo_Legacy.BackgroundRecordingChannels = (recordInfo.BackRecPreset == InitBackRecPreset.LAST) ? "0" : ((byte)(recordInfo.BackRecPreset)).ToString();
@@ -405,7 +405,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 hdInfo_Legacy.TimeZoneRule = timeInfo.CurrentTimeZone.TimeDifference;
 
                 //  - Speed Unit                           ->    radarGunInfo.Unit
-                hdInfo_Legacy.SpeedUnit = (radarGunInfo.Unit == RadarGunInfo.SpeedUnit.KPH) ? "KPH" : "MPH";
+                hdInfo_Legacy.SpeedUnit = (radarGunInfo.Unit == SpeedUnit.KPH) ? "KPH" : "MPH";
 				// The early return keeps the Ver25 branch below from running again for a Ver20
 				// unit.
 				return;
@@ -621,9 +621,9 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 
                 // AUDIO
                 //   -   Analog Audio 1        ->  AudioSelect
-                hdInfo_Legacy.AnalogAudio1Enabled = (audioAllocationInfoVer25.AudioSelect[0] == AudioAllocationInfoVer25.SwitchValue.Off) ? "0" : "1";
-                hdInfo_Legacy.AnalogAudio2Enabled = (audioAllocationInfoVer25.AudioSelect[1] == AudioAllocationInfoVer25.SwitchValue.Off) ? "0" : "1";
-                hdInfo_Legacy.AnalogAudio3Enabled = (audioAllocationInfoVer25.AudioSelect[2] == AudioAllocationInfoVer25.SwitchValue.Off) ? "0" : "1";
+                hdInfo_Legacy.AnalogAudio1Enabled = (audioAllocationInfoVer25.AudioSelect[0] == SwitchValue.Off) ? "0" : "1";
+                hdInfo_Legacy.AnalogAudio2Enabled = (audioAllocationInfoVer25.AudioSelect[1] == SwitchValue.Off) ? "0" : "1";
+                hdInfo_Legacy.AnalogAudio3Enabled = (audioAllocationInfoVer25.AudioSelect[2] == SwitchValue.Off) ? "0" : "1";
 
 
 				
@@ -705,7 +705,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 hdInfo_Legacy.DeviceForCalculatingOwnSpeed = (((RadarGunInfoVer25)radarGunInfo).OwnSpeedSource == 0) ? "1" : "2";
 
                 //  - Speed Unit                           ->    radarGunInfo.Unit
-                hdInfo_Legacy.SpeedUnit = (radarGunInfo.Unit == RadarGunInfo.SpeedUnit.KPH) ? "KPH" : "MPH";
+                hdInfo_Legacy.SpeedUnit = (radarGunInfo.Unit == SpeedUnit.KPH) ? "KPH" : "MPH";
 
             }
         }

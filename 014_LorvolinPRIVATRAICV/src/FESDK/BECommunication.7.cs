@@ -729,9 +729,9 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             // Every per-card array must have an entry at index, or an IndexOutOfRangeException is
             // thrown. The detail values are read but do not affect the result.
             CardInfo.CardType card = cardInfo.Card[index];
-            byte byteDetailCard = cardInfo.DetailCard[index];
-            byte byteDetailState = cardInfo.DetailState[index];
-            byte byteDetailFormat = cardInfo.DetailFormat[index];
+            byte byteDetailCard = (byte)cardInfo.DetailCard[index];
+            byte byteDetailState = (byte)cardInfo.DetailState[index];
+            byte byteDetailFormat = (byte)cardInfo.DetailFormat[index];
             CardInfo.ReadWriteType readWrite = cardInfo.ReadWrite[index];
             CardInfo.FormatState format = cardInfo.Format[index];
             bool replace = cardInfo.NeedReplaceCard[index];
@@ -782,8 +782,8 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 
             CardInfo.CardType card = cardInfo.Card[index];
             CardInfo.DetailCardType byteDetailCard = cardInfo.DetailCard[index];
-            CardInfo.DetailStateType byteDetailState = cardInfo.DetailState[index];
-            byte byteDetailFormat = cardInfo.DetailFormat[index];
+            CardInfo.DetailCardState byteDetailState = cardInfo.DetailState[index];
+            byte byteDetailFormat = (byte)cardInfo.DetailFormat[index];
             CardInfo.ReadWriteType readWrite = cardInfo.ReadWrite[index];
             CardInfo.FormatState format = cardInfo.Format[index];
             bool selected = cardInfo.Occupied[index];
@@ -854,12 +854,12 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                     throw new Exception("");
                 }
                 officer = offInfo;
-                return Lorvolin.PRIVATRA.ICV.COMMON.ResultCode.Success;
+                return ResultCode.Success;
             }
             catch
             {
                 officer = null;
-                return Lorvolin.PRIVATRA.ICV.COMMON.ResultCode.Error;
+                return ResultCode.Error;
             }
         }
 

@@ -9,6 +9,11 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
     {
         LAN,
         WirelessLAN,
-        Unknown
+        Unknown,
+        /// <summary>接続・切断(無線情報の通知)</summary>
+        Connect,
+        DisConnect,
+        On = Connect,
+        Off = DisConnect
     }
 }

@@ -29,6 +29,14 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         USER13,
         USER14,
         USER15,
-        USER16
+        USER16,
+        /// <summary>ユーザー権限リスト</summary>
+        PERMISSION,
+        /// <summary>フィールド名とその既定属性(名称・入出力・記録・機能)のファイル</summary>
+        FieldData,
+        DefAttrPname,
+        DefAttrIO,
+        DefAttrRec,
+        DefAttrFunc
     }
 }

@@ -887,6 +887,8 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK {
 		Nothing,
 		AscendingOrder,
 		DescendingOrder,
+		/// <summary>日付順(古い順)</summary>
+		date = AscendingOrder,
 	}
 	public enum SpeedSource {
 		GPS = 0,

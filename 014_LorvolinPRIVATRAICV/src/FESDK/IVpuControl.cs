@@ -837,6 +837,12 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 		UploadEventLockFailed = 101,
 		UploadEventUnLockFailed = 102,
 		BWCDetectNumUSB = 103,
+		/// <summary>要求の結果(param[0]は要求名)</summary>
+		RequestResult = 104,
+		// BE(ストリーミングサーバー)での呼び名
+		ChangeIllumination = ChangeModeState,
+		NOTIFY_ChangeConnectState = RecordingCameraChanged,
+		ChangeLightChange = UpdateStreamingCamStatusBE,
 	}
 
 	/// <summary>

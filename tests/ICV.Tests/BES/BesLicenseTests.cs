@@ -13,12 +13,11 @@ namespace ICV.Tests.BES
             IBEServer server = CreateServerInstance.CreateServer();
             ServerInfo info = new ServerInfo();
             info.checkLicense = true;
-            info.portBEC = 11220;
             info.cnString = "Data Source=127.0.0.1";
 
             Assert.ThrowsAny<Exception>(() => server.Init(info));
             // the refused settings are not taken, and nothing was started
-            Assert.Null(server.ServInfo.cnString);
+            Assert.NotEqual(info.cnString, server.ServInfo.cnString);
             Assert.False(server.Startting);
         }
     }

@@ -9,6 +9,7 @@ namespace BESDK.Utility
     public enum HashType
     {
         CRC32 = 1,
+        MD5 = 2,
     }
 
     /// <summary>
@@ -17,6 +18,9 @@ namespace BESDK.Utility
     public enum DataType
     {
         FE = 1,
-        CP = 2
+        CP = 2,
+        /// <summary>FE/Androidのインストーラー(.tmp/.apk)</summary>
+        LocalFE = 3,
+        LocalAndroid = 4
     }
 }

@@ -24,12 +24,12 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
         Plus1,
         Plus2,
         Zero,
-        LAST,
-        MINUS_1_0,
-        MINUS_2_0,
-        PLUS_1_0,
-        PLUS_2_0,
-        ZERO,
+        LAST = Last,
+        MINUS_1_0 = Minus1,
+        MINUS_2_0 = Minus2,
+        PLUS_1_0 = Plus1,
+        PLUS_2_0 = Plus2,
+        ZERO = Zero,
     }
 
     public class AESetting : SettingBase
@@ -41,24 +41,24 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
     {
         _24GHz,
         _5GHz,
-        band_24GHz,
-        band_5GHz,
+        band_24GHz = _24GHz,
+        band_5GHz = _5GHz,
     }
 
     public enum ApBonding
     {
         OFF,
         ON,
-        DISABLE,
-        ENABLE,
+        DISABLE = OFF,
+        ENABLE = ON,
     }
 
     public enum ApBroadcastSSID
     {
         OFF,
         ON,
-        DISABLE,
-        ENABLE,
+        DISABLE = OFF,
+        ENABLE = ON,
     }
 
     public class APConfSetting : SettingBase
@@ -106,7 +106,7 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
         None,
         WPA,
         WPA2,
-        NONE,
+        NONE = None,
     }
 
     public class APSetting : SettingBase
@@ -384,10 +384,10 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
         Low,
         Middle,
         High,
-        OFF,
-        LOW,
-        MIDDLE,
-        HIGH,
+        OFF = Off,
+        LOW = Low,
+        MIDDLE = Middle,
+        HIGH = High,
         Level_Max,
     }
 
@@ -658,8 +658,8 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
         LEVEL_H,
         LOW,
         LEVEL_L,
-        LEVEL_HIGH,
-        LEVEL_LOW,
+        LEVEL_HIGH = LEVEL_H,
+        LEVEL_LOW = LEVEL_L,
     }
 
     public class GPIItemSetting : SettingBase
@@ -843,10 +843,10 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
         On,
         Last,
         Auto,
-        OFF,
-        ON,
-        LAST,
-        AUTO,
+        OFF = Off,
+        ON = On,
+        LAST = Last,
+        AUTO = Auto,
     }
 
     public class ModeSetting : SettingBase
@@ -950,9 +950,9 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
         Off,
         On,
         Last,
-        OFF,
-        ON,
-        LAST,
+        OFF = Off,
+        ON = On,
+        LAST = Last,
     }
 
     public class OptionOSDItemSetting : SettingBase
@@ -1003,10 +1003,10 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
         UpperRight,
         BottomLeft,
         BottomRight,
-        UL,
-        UR,
-        BL,
-        BR,
+        UL = UpperLeft,
+        UR = UpperRight,
+        BL = BottomLeft,
+        BR = BottomRight,
     }
 
     public class OSDSetting : SettingBase
@@ -1096,9 +1096,9 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
         Even,
         None,
         Odd,
-        EVEN,
-        NONE,
-        ODD,
+        EVEN = Even,
+        NONE = None,
+        ODD = Odd,
     }
 
     public class ProtocolSettingsSetting : SettingBase
@@ -1204,8 +1204,8 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
         OFF,
         ON,
         FORCE,
-        DISABLE,
-        ENABLE,
+        DISABLE = OFF,
+        ENABLE = ON,
     }
 
     public enum RecContinue
@@ -1263,22 +1263,22 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
         val_10240Kps,
         val_12288Kps,
         val_14336Kps,
-        BPS14336,
-        BPS12288,
-        BPS10240,
-        BPS8192,
-        BPS6144,
-        BPS5120,
-        BPS4096,
-        BPS3072,
-        BPS2048,
-        BPS1536,
-        BPS1024,
-        BPS768,
-        BPS512,
-        BPS256,
-        Bps_6144,
-        Bps_2048,
+        BPS14336 = val_14336Kps,
+        BPS12288 = val_12288Kps,
+        BPS10240 = val_10240Kps,
+        BPS8192 = val_8192Kps,
+        BPS6144 = val_6144Kps,
+        BPS5120 = val_5120Kps,
+        BPS4096 = val_4096Kps,
+        BPS3072 = val_3072Kps,
+        BPS2048 = val_2048Kps,
+        BPS1536 = val_1536Kps,
+        BPS1024 = val_1024Kps,
+        BPS768 = val_768Kps,
+        BPS512 = val_512Kps,
+        BPS256 = val_256Kps,
+        Bps_6144 = val_6144Kps,
+        Bps_2048 = val_2048Kps,
     }
 
     public class RecordingItemSetting : SettingBase
@@ -1487,8 +1487,8 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
     {
         Order,
         Random,
-        ORDER,
-        RANDOM,
+        ORDER = Order,
+        RANDOM = Random,
     }
 
     public enum StationSecurity
@@ -1560,8 +1560,8 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
     {
         Off,
         Stop,
-        OFF,
-        STOP,
+        OFF = Off,
+        STOP = Stop,
     }
 
     public class SystemNameSetting : SettingBase
@@ -1582,8 +1582,8 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
     {
         Auto,
         Manual,
-        AUTO,
-        MANUAL,
+        AUTO = Auto,
+        MANUAL = Manual,
     }
 
     public class TimeSettingsSetting : SettingBase
