@@ -8,6 +8,7 @@ using Lorvolin.PRIVATRA.ICV.BES.Local;
 using Lorvolin.PRIVATRA.ICV.BES.LOG;
 using Lorvolin.PRIVATRA.ICV.COMMON;
 using Sonic.ManagedStorage;
+using Device = Sonic.ManagedStorage.Device;
 using System;
 using System.Collections.Generic;
 using System.IO;

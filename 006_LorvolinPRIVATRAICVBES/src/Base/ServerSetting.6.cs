@@ -283,7 +283,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
 			sqlParam = new List<SQLParameter>();
 			paramTmp.param = "@SystemID";
 			// A system ID given in the request takes the place of this server's own system ID.
-			paramTmp.value = BesUtil.IsNullEmpty<int>(requestParam.sysID,BesEnviroment.SystemID);
+			paramTmp.value = BesUtil.IsNullEmpty(requestParam.sysID,BesEnviroment.SystemID);
 			sqlParam.Add(paramTmp);
 			paramTmp.param = "@Type";
 

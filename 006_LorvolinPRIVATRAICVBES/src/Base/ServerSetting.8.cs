@@ -374,7 +374,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             // The system ID comes from the search parameter through IsNullEmpty, with
             // BesEnviroment.SystemID and 0 passed as its arguments, rather than always being the
             // environment value.
-            tempParam.value = param.sysID.IsNullEmpty(BesEnviroment.SystemID, 0);
+            tempParam.value = BesUtil.IsNullEmpty(param.sysID, BesEnviroment.SystemID, 0);
             sqlParams.Add(tempParam);
             tempParam.param = "@DriveID";
             tempParam.value = param.driveID;
@@ -726,7 +726,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                 // Unlike withNumeric and mixStringSize, this flag is sent as a string from
                 // BoolString() rather than as the raw value.
                 tempParam.param = "@ValB";
-                tempParam.value = info.osLogin.BoolString();
+                tempParam.value = BesUtil.BoolString(info.osLogin);
                 param.Add(tempParam);
                 tempParam.param = "@ErrorCode";
                 tempParam.value = 515;
@@ -756,7 +756,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                 tempParam.value = ParamName.ServerPassSaveADuserPassValid.ToString();
                 param.Add(tempParam);
                 tempParam.param = "@ValB";
-                tempParam.value = info.saveADuserPassword.BoolString();
+                tempParam.value = BesUtil.BoolString(info.saveADuserPassword);
                 param.Add(tempParam);
                 tempParam.param = "@ErrorCode";
                 tempParam.value = 515;
@@ -790,7 +790,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                 tempParam.value = ParamName.ServerPassPolicyValid.ToString();
                 param.Add(tempParam);
                 tempParam.param = "@ValB";
-                tempParam.value = info.serverPassPolicyValid.BoolString();
+                tempParam.value = BesUtil.BoolString(info.serverPassPolicyValid);
                 param.Add(tempParam);
                 tempParam.param = "@ErrorCode";
                 tempParam.value = 515;

@@ -1696,7 +1696,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             item.Command = "dbo.gsp_UserAdd";
             list2 = new List<SQLParameter>();
             parameter2.param = "@MaxRegCount";
-            parameter2.value = BesUtil.IsNull<long>((long?) info.regMax, 0L, 0L);
+            parameter2.value = BesUtil.IsNull((long?) info.regMax, 0L, 0L);
             list2.Add(parameter2);
             parameter2.param = "@SystemID";
             parameter2.value = BesEnviroment.SystemID;
@@ -2086,7 +2086,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             item.Command = "dbo.gsp_UserSearchDetail";
             list2 = new List<SQLParameter>();
             parameter2.param = "@SystemID";
-            parameter2.value = BesUtil.IsNull<long>((long?) info.sysID, (long) BesEnviroment.SystemID, 0L);
+            parameter2.value = BesUtil.IsNull((long?) info.sysID, (long) BesEnviroment.SystemID, 0L);
             list2.Add(parameter2);
             parameter2.param = "@Email";
             parameter2.value = info.email;
@@ -2162,7 +2162,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             parameter2.value = BesEnviroment.SystemID;
             list2.Add(parameter2);
             parameter2.param = "@UserID";
-            parameter2.value = BesUtil.IsNull<long>((long) info.reqInfo.userID, (long) BesEnviroment.SystemID, 0L);
+            parameter2.value = BesUtil.IsNull((long) info.reqInfo.userID, (long) BesEnviroment.SystemID, 0L);
             list2.Add(parameter2);
             parameter2.param = "@Name";
             parameter2.value = info.reqInfo.name;

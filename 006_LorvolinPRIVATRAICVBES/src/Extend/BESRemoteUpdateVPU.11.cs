@@ -102,7 +102,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                         {
                             // ExtendCommand returns an object array whose element 0 is the
                             // ResultCode and element 1 the OfficerInfo.
-                            Object[] tmp = (Object[])ctrl.ExtendCommand((int)Command.GetOfficerInfo, null);
+                            Object[] tmp = (Object[])ctrl.ExtendCommand((int)ExtendCommandType.GetOfficerInfo, null);
                             if ((ret = (ResultCode)tmp[0]) != ResultCode.Success)
                             {
                                 throw new Exception("VPU Configuration : Error get officer infomation. / " + (int)ret);
@@ -245,11 +245,11 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                             }
                             if (slotcount == 0)
                             {
-                                if (FESDK.Status.None == cardInfo.Card[0])
+                                if (FESDK.CardInfo.CardType.None == cardInfo.Card[0])
                                 {
                                     hdStatusInfo.ssdStatus1 = SSDStatus.NotInserted;
                                 }
-                                else if (FESDK.ErrorStatus.None != cardInfo.ErrorStatus[0])
+                                else if (FESDK.CardInfo.SecurityErrorStatus.Nothing != cardInfo.ErrorStatus[0])
                                 {
                                     hdStatusInfo.ssdStatus1 = SSDStatus.NotAvailable;
                                 }
@@ -260,11 +260,11 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                             }
                             else if (slotcount == 1)
                             {
-                                if (FESDK.Status.None == cardInfo.Card[1])
+                                if (FESDK.CardInfo.CardType.None == cardInfo.Card[1])
                                 {
                                     hdStatusInfo.ssdStatus2 = SSDStatus.NotInserted;
                                 }
-                                else if (FESDK.ErrorStatus.None != cardInfo.ErrorStatus[1])
+                                else if (FESDK.CardInfo.SecurityErrorStatus.Nothing != cardInfo.ErrorStatus[1])
                                 {
                                     hdStatusInfo.ssdStatus2 = SSDStatus.NotAvailable;
                                 }
@@ -555,7 +555,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     ResultCode ret;
                     // Stops the import started by StartDownloading through handleDownload; the
                     // handle is not cleared here.
-                    if ((ret = (ResultCode)VPUControl.ExtendCommand((int)Command.StopImporting, handleDownload)) != ResultCode.Success)
+                    if ((ret = (ResultCode)VPUControl.ExtendCommand((int)ExtendCommandType.StopImportingJoin, handleDownload)) != ResultCode.Success)
                     {
                         throw new Exception(BesOutputLog.StringFormat("<RES>BESRemoteUpdateBase.DirectConnectWithVPU.DownloadVideoFile", ((Int32)ret).ToString(), hdInfo.ipaddress, hdInfo.macaddress));
                     }

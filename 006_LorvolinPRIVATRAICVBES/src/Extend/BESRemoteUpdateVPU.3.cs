@@ -663,7 +663,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 }
                 else
                 {
-                    BESDK.VPURouteUpdateBE.VPURouteUpdaterBE updater = new BESDK.VPURouteUpdateBE.VPURouteUpdaterBE(feobj.VPUControl, feobj.HardwareInformation);
+                    global::BESDK.VPURouteUpdateBE.VPURouteUpdaterBE updater = new global::BESDK.VPURouteUpdateBE.VPURouteUpdaterBE(feobj.VPUControl, feobj.HardwareInformation);
                     result = updater.execute();
                 }
                 return result;

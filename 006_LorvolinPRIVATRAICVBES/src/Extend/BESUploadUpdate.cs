@@ -100,6 +100,8 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 // result.
                 lastErr = null;
 
+                // Received files are saved in the temp folder (a TempPath ending in "\\" is a folder).
+                this.com.TempPath = Lorvolin.PRIVATRA.ICV.Utility.TempManager.GetTempPath() + "\\";
                 if (!NTErrorUtl.IsSuccess(this.com.StartReceive(new ReceiveDataHandler(ReceiveData))))
                 {
                     throw new Exception("");

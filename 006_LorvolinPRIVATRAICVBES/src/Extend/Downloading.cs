@@ -303,11 +303,11 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 		{
 			if (null == com) { return false; }
 			if (string.IsNullOrEmpty(path)) { return false; }
-			if (!path.EndsWith(Path.DirectorySeparatorChar.ToString()))
+			if (!path.EndsWith("\\"))
 			{
-				// TempPath is kept with a trailing separator, so received files land inside the
-				// folder and not beside it.
-				path += Path.DirectorySeparatorChar.ToString();
+				// TempPath is kept with a trailing "\\" (NetBase's folder mark), so received files
+				// land inside the folder and not beside it.
+				path += "\\";
 			}
 
 			try

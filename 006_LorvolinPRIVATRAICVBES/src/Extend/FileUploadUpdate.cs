@@ -176,7 +176,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend {
                 return;
             }
 
-            if(!ArgsChecker.ArgsCheck(e, "Lorvolin.PRIVATRA.ICV.BES.Local.BroadCastInfo")) {
+            if(!ArgsChecker.ArgsCheck(e, "Lorvolin.PRIVATRA.ICV.NETWORK.Base.BroadCastInfo")) {
                 BesOutputLog.OutputError("Invalid send object");
                 return;
             }
@@ -291,7 +291,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend {
                                 args = new UploadUpdateArgsOfVPUFirmwareForClient();
                                 this.UpHandler(this, ref args);
 
-                                this.com.TempPath = Path.GetDirectoryName(((UploadUpdateArgsOfVPUFirmwareForClient)args).DownloadFileName);
+                                this.com.TempPath = Path.GetDirectoryName(((UploadUpdateArgsOfVPUFirmwareForClient)args).DownloadFileName) + "\\";
                                 this.dwnFile = ((UploadUpdateArgsOfVPUFirmwareForClient)args).DownloadFileName;
                                 SendData(UploadUpdateID.VPUFirmware, new UploadPackOfVPUFirmware((UploadUpdateArgsOfVPUFirmwareForClient)args), false);
                             }
@@ -309,7 +309,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend {
                                 args = new UploadUpdateArgsOfVPUConfigForClient();
                                 this.UpHandler(this, ref args);
 
-                                this.com.TempPath = Path.GetDirectoryName(((UploadUpdateArgsOfVPUConfigForClient)args).DownloadFileName);
+                                this.com.TempPath = Path.GetDirectoryName(((UploadUpdateArgsOfVPUConfigForClient)args).DownloadFileName) + "\\";
                                 this.dwnFile = ((UploadUpdateArgsOfVPUConfigForClient)args).DownloadFileName;
                                 SendData(UploadUpdateID.VPUConfig, new UploadPackOfVPUConfig((UploadUpdateArgsOfVPUConfigForClient)args), false);
                             }
@@ -327,7 +327,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend {
                                 args = new UploadUpdateArgsOfFEAppForClient();
                                 this.UpHandler(this, ref args);
 
-                                this.com.TempPath = Path.GetDirectoryName(((UploadUpdateArgsOfFEAppForClient)args).DownloadFileName);
+                                this.com.TempPath = Path.GetDirectoryName(((UploadUpdateArgsOfFEAppForClient)args).DownloadFileName) + "\\";
                                 this.dwnFile = ((UploadUpdateArgsOfFEAppForClient)args).DownloadFileName;
                                 SendData(UploadUpdateID.FEApp, new UploadPackOfFEApp((UploadUpdateArgsOfFEAppForClient)args), false);
                             }
@@ -363,7 +363,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend {
                                 args = new UploadUpdateArgsOfUserListForClient();
                                 this.UpHandler(this, ref args);
 
-                                this.com.TempPath = Path.GetDirectoryName(((UploadUpdateArgsOfUserListForClient)args).DownloadFileName);
+                                this.com.TempPath = Path.GetDirectoryName(((UploadUpdateArgsOfUserListForClient)args).DownloadFileName) + "\\";
                                 this.dwnFile = ((UploadUpdateArgsOfUserListForClient)args).DownloadFileName;
                                 SendData(UploadUpdateID.UserList, new UploadPackOfUserList((UploadUpdateArgsOfUserListForClient)args), false);
                             }

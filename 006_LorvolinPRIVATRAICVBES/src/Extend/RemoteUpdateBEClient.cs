@@ -98,7 +98,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 //parameters check
                 this.handler = handler;
-                tcpCom.TempPath = instPath + (instPath.EndsWith(Path.DirectorySeparatorChar.ToString()) ? string.Empty : Path.DirectorySeparatorChar.ToString());
+                tcpCom.TempPath = instPath + (instPath.EndsWith("\\") ? string.Empty : "\\");
 
                 //connect
 

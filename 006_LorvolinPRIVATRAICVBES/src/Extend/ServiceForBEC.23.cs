@@ -311,6 +311,59 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, sCTRLEA);
         }
 
+        // ライセンス情報検索
+        protected void SearchLicense(ref ISettingsManager sSetting, ProcID pID, ref LicenseSearchParam param, out SendDataPack retPack)
+        {
+            ISettingsManager set = sSetting;
+            LicenseSearchParam p = param;
+            retPack = ManagerReply(new SrvSettingEventArgs(pID), set, pID, p != null, delegate (out object result, out DBErrorInfo err)
+            {
+                LicenseSearchResult r;
+                BesErrorID ret = set.GetLicenseInfo(p, out r, out err);
+                result = r;
+                return ret;
+            });
+        }
+
+        // 機能有効設定取得
+        protected void GetFeatureEnabled(ref ISettingsManager sSetting, ProcID pID, out SendDataPack retPack)
+        {
+            ISettingsManager set = sSetting;
+            retPack = ManagerReply(new SrvSettingEventArgs(pID), set, pID, true, delegate (out object result, out DBErrorInfo err)
+            {
+                FeatureEnabledInfo r;
+                BesErrorID ret = set.GetFeatureEnabled(out r, out err);
+                result = r;
+                return ret;
+            });
+        }
+
+        // 許可されたストレージの取得
+        protected void GetPermittedStorage(ref ISettingsManager sSetting, ProcID pID, ref GetPermittedStorageParam param, out SendDataPack retPack)
+        {
+            ISettingsManager set = sSetting;
+            GetPermittedStorageParam p = param;
+            retPack = ManagerReply(new SrvSettingEventArgs(pID), set, pID, p != null, delegate (out object result, out DBErrorInfo err)
+            {
+                PermittedStorageInfo r;
+                BesErrorID ret = set.GetPermittedStorage(p, out r, out err);
+                result = r;
+                return ret;
+            });
+        }
+
+        // パスワード履歴の登録
+        protected void SettingPasswordHistoryAdd(ref ISettingsManager sSetting, ProcID pID, ref PasswordHistorySetting param, out SendDataPack retPack)
+        {
+            ISettingsManager set = sSetting;
+            PasswordHistorySetting p = param;
+            retPack = ManagerReply(new SrvSettingEventArgs(pID), set, pID, p != null, delegate (out object result, out DBErrorInfo err)
+            {
+                result = null;
+                return set.SetPasswordSetting(p, out err);
+            });
+        }
+
         // 配置Sourceデータ獲得日算出元日付設定
         protected void GetReallocateBaseDateTypeSetting(ref ISettingsManager sSetting, ProcID pID, out SendDataPack retPack)
         {

@@ -286,20 +286,19 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend {
             retPack = new SendDataPack(1, (int)pID, evt);
         }
 
-        private delegate BesErrorID ContentsRequest(out object result, out DBErrorInfo err);
+        private delegate BesErrorID ManagerRequest(out object result, out DBErrorInfo err);
 
         /// <summary>
-        /// Runs one contents request and answers it the way GetVerifyTimeout does: the result in
-        /// UserData on success, the manager's error otherwise.
+        /// Runs one manager request and answers it in args the way GetVerifyTimeout does: the
+        /// result in UserData on success, the manager's error otherwise.
         /// </summary>
-        private static SendDataPack ContentsReply(IContentsManager vManager, ProcID pID, bool paramGiven, ContentsRequest request)
+        private static SendDataPack ManagerReply(BaseEventArgs args, object manager, ProcID pID, bool paramGiven, ManagerRequest request)
         {
-            ContentsEventArgs args = new ContentsEventArgs(pID);
             args.End = true;
-            if (vManager == null || !paramGiven)
+            if (manager == null || !paramGiven)
             {
                 args.IsSuccess = false;
-                args.ErrorErrID = (vManager == null) ? DBErrorID.ErrorInServer : DBErrorID.InvalidParam;
+                args.ErrorErrID = (manager == null) ? DBErrorID.ErrorInServer : DBErrorID.InvalidParam;
                 return new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, args);
             }
             try
@@ -331,7 +330,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend {
         {
             IContentsManager api = vManager;
             ContentsAllGetSearchParam p = param;
-            retPack = ContentsReply(api, pID, p != null, delegate (out object result, out DBErrorInfo err)
+            retPack = ManagerReply(new ContentsEventArgs(pID), api, pID, p != null, delegate (out object result, out DBErrorInfo err)
             {
                 ContentsAllGetSearchParamResult r;
                 BesErrorID ret = api.GetAllContents(p, out r, out err);
@@ -345,7 +344,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend {
         {
             IContentsManager api = vManager;
             ContentsGetDAInfo p = param;
-            retPack = ContentsReply(api, pID, p != null, delegate (out object result, out DBErrorInfo err)
+            retPack = ManagerReply(new ContentsEventArgs(pID), api, pID, p != null, delegate (out object result, out DBErrorInfo err)
             {
                 ContentsGetDAInfo r;
                 BesErrorID ret = api.GetContentsDAInformation(p, out r, out err);
@@ -359,7 +358,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend {
         {
             IContentsManager api = vManager;
             ContentsSendMail p = param;
-            retPack = ContentsReply(api, pID, p != null, delegate (out object result, out DBErrorInfo err)
+            retPack = ManagerReply(new ContentsEventArgs(pID), api, pID, p != null, delegate (out object result, out DBErrorInfo err)
             {
                 result = null;
                 err = new DBErrorInfo();
@@ -371,7 +370,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend {
         protected void DeleteAzureTempFile(ref IContentsManager vManager, ProcID pID, ref ITcpCom com, out SendDataPack retPack)
         {
             IContentsManager api = vManager;
-            retPack = ContentsReply(api, pID, true, delegate (out object result, out DBErrorInfo err)
+            retPack = ManagerReply(new ContentsEventArgs(pID), api, pID, true, delegate (out object result, out DBErrorInfo err)
             {
                 result = null;
                 return api.AzureTempFileDelete(out err);
@@ -383,7 +382,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend {
         {
             IContentsManager api = vManager;
             ContentsEvidenceRuleAttach p = param;
-            retPack = ContentsReply(api, pID, p != null, delegate (out object result, out DBErrorInfo err)
+            retPack = ManagerReply(new ContentsEventArgs(pID), api, pID, p != null, delegate (out object result, out DBErrorInfo err)
             {
                 ContentsEvidenceRuleAttachResult r;
                 BesErrorID ret = api.SearchEvidenceRuleAttach(p, out r, out err);
@@ -397,7 +396,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend {
         {
             IContentsManager api = vManager;
             GetCaseFileLinkContentsParam p = param;
-            retPack = ContentsReply(api, pID, p != null, delegate (out object result, out DBErrorInfo err)
+            retPack = ManagerReply(new ContentsEventArgs(pID), api, pID, p != null, delegate (out object result, out DBErrorInfo err)
             {
                 CaseFileLinkContents r;
                 BesErrorID ret = api.GetContentsForLinkCaseFile(p, out r, out err);

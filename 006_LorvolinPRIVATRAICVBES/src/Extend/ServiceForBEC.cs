@@ -244,6 +244,9 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 
             ITcpCom com = (ITcpCom)e.Com;
             com.BlockReceive = true;
+            // Files that come with a request are saved in the temp folder (NetBase takes a
+            // TempPath ending in "\\" as a folder).
+            com.TempPath = Lorvolin.PRIVATRA.ICV.Utility.TempManager.GetTempPath() + "\\";
             com.StartReceive(ReceiveTcpHandler);
         }
 

@@ -460,7 +460,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                             target.TargetList.GetTarget(IPAddress).CameraIROperation = cameraIROperation;
                         }
                         object officerInfoForDetectAnomalyObj = null;
-                        this.CommandDirectCommand(com, StreamingCmndType.GetOfficerInfo, null, out officerInfoForDetectAnomalyObj);
+                        this.CommandGetOfficerInfoCommand(com, StreamingCmndType.GetOfficerInfo, null, out officerInfoForDetectAnomalyObj);
                         if (null != officerInfoForDetectAnomalyObj)
                         {
                             officerInfoForStreamingLog = new OfficerInfoForStreamingLog(officerInfoForDetectAnomalyObj);

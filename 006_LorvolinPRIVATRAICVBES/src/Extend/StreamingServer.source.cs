@@ -39,7 +39,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     {
                         // Units reporting a VPU version above 3 take a structured command built
                         // from the stored target settings. Older units take a text command from
-                        // CreateEVCommand, pushed through SetLiveControlCmdBuf. Every method in
+                        // CreateEVCommand, pushed through the SendRequest extended command. Every method in
                         // this class branches on the same test.
                         if ((int)VPUControl.GetVpuVersion() > 3)
                         {
@@ -102,9 +102,9 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                                 throw new Exception("Cannot create evcommand. / " +
                                                     StreamingCmndType.SetAudioSelect.ToString());
                             }
-                            // SetLiveControlCmdBuf returns an object array whose element 0 is the
+                            // SendRequest returns an object array whose element 0 is the
                             // ResultCode. Any further elements are ignored here.
-                            var ret = (object[])ctrl.ExtendCommand((int)FESDK.ExtendCommand.SetLiveControlCmdBuf, cmd);
+                            var ret = (object[])ctrl.ExtendCommand((int)FESDK.ExtendCommandType.SendRequest, cmd);
                             resultCode = (ResultCode)ret[0];
                             if (resultCode != ResultCode.Success)
                             {
@@ -170,7 +170,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                             {
                                 throw new Exception("Cannot create evcommand. / " + StreamingCmndType.SetBitrate.ToString());
                             }
-                            var ret = (object[])ctrl.ExtendCommand((int)FESDK.ExtendCommand.SetLiveControlCmdBuf, cmd);
+                            var ret = (object[])ctrl.ExtendCommand((int)FESDK.ExtendCommandType.SendRequest, cmd);
                             resultCode = (ResultCode)ret[0];
                             if (resultCode != ResultCode.Success)
                             {
@@ -228,7 +228,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                             {
                                 throw new Exception("Cannot create evcommand. / " + StreamingCmndType.SetResolution.ToString());
                             }
-                            var ret = (object[])ctrl.ExtendCommand((int)FESDK.ExtendCommand.SetLiveControlCmdBuf, cmd);
+                            var ret = (object[])ctrl.ExtendCommand((int)FESDK.ExtendCommandType.SendRequest, cmd);
                             resultCode = (ResultCode)ret[0];
                             if (resultCode != ResultCode.Success)
                             {
@@ -286,7 +286,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                             {
                                 throw new Exception("Cannot create evcommand. / " + StreamingCmndType.SetFramerate.ToString());
                             }
-                            var ret = (object[])ctrl.ExtendCommand((int)FESDK.ExtendCommand.SetLiveControlCmdBuf, cmd);
+                            var ret = (object[])ctrl.ExtendCommand((int)FESDK.ExtendCommandType.SendRequest, cmd);
                             resultCode = (ResultCode)ret[0];
                             if (resultCode != ResultCode.Success)
                             {
@@ -655,6 +655,33 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 }
 
                 /// <summary>
+                /// レーダーガン情報を取得
+                /// StreamingNotify.Parameter.cmdParam 取得用 ⇒ StreamingNotify.ParamRadarGun
+                /// </summary>
+                /// <returns>実行結果</returns>
+                protected BesErrorID GetRadarGun()
+                {
+                    try
+                    {
+                        COMMON.RadarGun info = ctrl.RadarGunInfo;
+                        var notify = new StreamingNotify.ParamRadarGun();
+                        notify.own = info.Own;
+                        notify.target = info.Target;
+                        var paramNoty = new StreamingNotify.Parameter();
+                        paramNoty.type = StreamingCmndType.ChgRadarGun;
+                        paramNoty.cmdParam = notify;
+                        param.notifyData = paramNoty;
+                        return BesErrorID.ErrorSuccess;
+                    }
+                    catch (Exception ex)
+                    {
+                        BesOutputLog.OutputStreamingEventLog(BesOutputLog.StringList(new string[] { "<RES>BESStreamingServer.Streaming.Exception", ex.Message }), false);
+                        param.notifyData = null;
+                        return BesErrorID.ErrorStreamingCommand;
+                    }
+                }
+
+                /// <summary>
                 /// スピード単位を取得
                 /// StreamingNotify.Parameter.cmdParam 取得用 ⇒ StreamingNotify.ParamSpeedUnit
                 /// </summary>
@@ -670,7 +697,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                         {
                             // On newer units the speed unit comes from an extended command. It
                             // returns the ResultCode in element 0 and a RadarGunInfo in element 1.
-                            var ret = (object[]) ctrl.ExtendCommand((int) FESDK.ExtendCommand.GetSpdUnit, null);
+                            var ret = (object[]) ctrl.ExtendCommand((int) FESDK.ExtendCommandType.GetRadarGunConfig, null);
                             resultCode = (ResultCode) ret[0];
                             rgi = (FESDK.RadarGunInfo) ret[1];
                         }
@@ -718,7 +745,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                         {
                             // On newer units the time zone comes from an extended command. It
                             // returns the ResultCode in element 0 and a TimeInfo in element 1.
-                            var ret = (object[]) ctrl.ExtendCommand((int) FESDK.ExtendCommand.GetTimezone, null);
+                            var ret = (object[]) ctrl.ExtendCommand((int) FESDK.ExtendCommandType.GetTargetLocale, null);
                             resultCode = (ResultCode) ret[0];
                             timeinfo = (FESDK.TimeInfo) ret[1];
                         }

@@ -337,7 +337,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 try
                 {
                     object objRadarGun = null;
-                    res = CommandDirectCommand(com, StreamingCmndType.GetRadarGun, null, out objRadarGun);
+                    res = CommandGetRadarGunCommand(com, StreamingCmndType.GetRadarGun, null, out objRadarGun);
                     //参照するイベントをリセットしないと応答できない
                     com.UserWaitEvent.Reset();
                     // This return inside the try block ends the whole initialisation whenever the
@@ -687,6 +687,154 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 finally
                 {
                     com.UserWaitEvent.Reset();
+                }
+            }
+
+            // **********************************************************************
+            // *   Streaming Server - queries of older FEs
+            // **********************************************************************
+            /// <summary>
+            /// Sends one query of type (with an empty parameter of that type) to the FE and returns
+            /// the parameter of its reply. A failed send, a timeout or a failed result throws.
+            /// </summary>
+            protected object CommandQueryFE(ITcpCom com, StreamingCmndTypeFE type, object cmdParam)
+            {
+                try
+                {
+                    StreamingCommandFE.Parameter param = new StreamingCommandFE.Parameter();
+                    param.type = type;
+                    param.cmdParam = cmdParam;
+                    param.chkState = false;
+
+                    SendDataPack sendData = new SendDataPack(SendDataPack.NORMAL_DATA, (int)type, new StreamingCommandFE(param));
+                    NTErrorID ntRes;
+                    if (!NTErrorUtl.IsSuccess((ntRes = com.SendData(ref sendData, false, null))))
+                    {
+                        throw new Exception("Cannot sent object. / " + ntRes.ToString());
+                    }
+                    //応答までスレッドを止める
+                    if (!com.UserWaitEvent.WaitOne(GetCommandTimeout(), false))
+                    {
+                        throw new Exception("Replay timeout");
+                    }
+                    StreamingResultFE objReturn = (StreamingResultFE)com.UserObject;
+                    if (!BesErrorUtl.IsSuccess((NTErrorID)objReturn.config.result))
+                    {
+                        throw new Exception("Fail command. / " + type.ToString());
+                    }
+                    return objReturn.config.cmdParam;
+                }
+                finally
+                {
+                    com.UserWaitEvent.Reset();
+                }
+            }
+
+            /// <summary>
+            /// The FE's default camera channel; main is its main channel. Nothing when the FE
+            /// cannot tell.
+            /// </summary>
+            protected StrmVideoChannel GetDefaultChannel(ITcpCom com, out StrmVideoChannel main)
+            {
+                main = StrmVideoChannel.Nothing;
+                try
+                {
+                    StreamingResultFE.ParamGetDefaultChannel ch = (StreamingResultFE.ParamGetDefaultChannel)CommandQueryFE(com,
+                        StreamingCmndTypeFE.GetDefaultChannel, new StreamingCommandFE.ParamGetDefaultChannel());
+                    main = (StrmVideoChannel)ch.chMain;
+                    return (StrmVideoChannel)ch.ch;
+                }
+                catch (Exception ex)
+                {
+                    BesOutputLog.OutputStreamingEventLog(BesOutputLog.StringList("<RES>BESStreamingServer.Streaming.Exception", ex.Message), false);
+                    return StrmVideoChannel.Nothing;
+                }
+            }
+
+            /// <summary>
+            /// The FE's default audio channel: the first of its enabled audio channels, Nothing
+            /// when there is none or the FE cannot tell.
+            /// </summary>
+            protected StrmAudioChannel GetDefaultAudioChannel(ITcpCom com)
+            {
+                try
+                {
+                    StreamingResultFE.ParamGetEnableAudioChannel ach = (StreamingResultFE.ParamGetEnableAudioChannel)CommandQueryFE(com,
+                        StreamingCmndTypeFE.GetEnableAudioChannel, new StreamingCommandFE.ParamGetEnableAudioChannel());
+                    return ((ach.chlist == null) || (ach.chlist.Length == 0)) ? StrmAudioChannel.Nothing : (StrmAudioChannel)ach.chlist[0];
+                }
+                catch (Exception ex)
+                {
+                    BesOutputLog.OutputStreamingEventLog(BesOutputLog.StringList("<RES>BESStreamingServer.Streaming.Exception", ex.Message), false);
+                    return StrmAudioChannel.Nothing;
+                }
+            }
+
+            /// <summary>
+            /// The FE's officer information as a ChgOfficerInfo notification in reply.
+            /// </summary>
+            protected BesErrorID CommandGetOfficerInfoCommand(ITcpCom com, StreamingCmndType type, object param, out object reply)
+            {
+                reply = null;
+                try
+                {
+                    StreamingResultFE.ParamGetOfficerInfo info = (StreamingResultFE.ParamGetOfficerInfo)CommandQueryFE(com,
+                        StreamingCmndTypeFE.GetOfficerInfo, new StreamingCommandFE.ParamGetOfficerInfo());
+                    StreamingNotify.ParamOfficerInfo notify = new StreamingNotify.ParamOfficerInfo();
+                    notify.officerlist = VPUCommand.ConvertFEData((COMMON.OfficerInfo)info.officerInfo, out notify.fieldName, out notify.fieldValue);
+                    StreamingNotify.Parameter notifyData = new StreamingNotify.Parameter();
+                    notifyData.type = StreamingCmndType.ChgOfficerInfo;
+                    notifyData.cmdParam = notify;
+                    reply = notifyData;
+                    return BesErrorID.ErrorSuccess;
+                }
+                catch (Exception ex)
+                {
+                    BesOutputLog.OutputStreamingEventLog(BesOutputLog.StringList("<RES>BESStreamingServer.Streaming.Exception", ex.Message), false);
+                    return BesErrorID.ErrorStreamingCommand;
+                }
+            }
+
+            /// <summary>
+            /// The FE's radar gun speeds (own, target) as a ChgRadarGun notification in reply.
+            /// </summary>
+            protected BesErrorID CommandGetRadarGunCommand(ITcpCom com, StreamingCmndType type, object param, out object reply)
+            {
+                reply = null;
+                try
+                {
+                    StreamingResultFE.ParamGetRadarGun radar = (StreamingResultFE.ParamGetRadarGun)CommandQueryFE(com,
+                        StreamingCmndTypeFE.GetRadarGun, new StreamingCommandFE.ParamGetRadarGun());
+                    StreamingNotify.ParamRadarGun notify = new StreamingNotify.ParamRadarGun();
+                    notify.own = radar.own;
+                    notify.target = radar.target;
+                    StreamingNotify.Parameter notifyData = new StreamingNotify.Parameter();
+                    notifyData.type = StreamingCmndType.ChgRadarGun;
+                    notifyData.cmdParam = notify;
+                    reply = notifyData;
+                    return BesErrorID.ErrorSuccess;
+                }
+                catch (Exception ex)
+                {
+                    BesOutputLog.OutputStreamingEventLog(BesOutputLog.StringList("<RES>BESStreamingServer.Streaming.Exception", ex.Message), false);
+                    return BesErrorID.ErrorStreamingCommand;
+                }
+            }
+
+            /// <summary>
+            /// Whether the FE lets the camera IR be operated; false when the FE cannot tell.
+            /// </summary>
+            protected bool GetCameraIROperationFromFE(ITcpCom com)
+            {
+                try
+                {
+                    return ((StreamingResultFE.ParamGetCameraIROPeration)CommandQueryFE(com,
+                        StreamingCmndTypeFE.GetCameraIROperation, new StreamingCommandFE.ParamGetCameraIROperation())).cameraIROperation;
+                }
+                catch (Exception ex)
+                {
+                    BesOutputLog.OutputStreamingEventLog(BesOutputLog.StringList("<RES>BESStreamingServer.Streaming.Exception", ex.Message), false);
+                    return false;
                 }
             }
 

@@ -616,7 +616,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 try
                 {
                     //Mk2.5
-                    if (VPUControl.GetVpuVersion() > VersionType.Plus)
+                    if (VPUControl.GetVpuVersion() > VpuType.Ver30)
                     {
                         // The target for this client is looked up again for each field. All ports
                         // and the audio channel come from the stored target, and only the video

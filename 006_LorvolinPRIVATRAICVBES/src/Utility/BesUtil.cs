@@ -241,6 +241,19 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
             return src;
         }
 
+        /// <summary>
+        /// A null or zero input gives whenEmpty.
+        /// </summary>
+        public static Int16 IsNullEmpty(Nullable<Int16> src, Int16 whenEmpty)
+        {
+            if (src == null || src.Value == 0)
+            {
+                return whenEmpty;
+            }
+
+            return src.Value;
+        }
+
         public static Int64 IsNull(Int64 src, Int64 whenNull, Int64 nullVal)
         {
             if (src == nullVal || src.Equals(nullVal)) return whenNull;

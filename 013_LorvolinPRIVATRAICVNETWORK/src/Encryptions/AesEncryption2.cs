@@ -103,7 +103,7 @@ namespace Lorvolin.PRIVATRA.ICV.Encryptions
             }
         }
 
-        private static int TransformFile(string format, bool encrypt, string srcFile, string dstFile)
+        internal static int TransformFile(string format, bool encrypt, string srcFile, string dstFile)
         {
             try
             {

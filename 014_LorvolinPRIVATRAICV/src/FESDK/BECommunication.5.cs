@@ -72,7 +72,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             // A file whose buffering status is Ok can always keep going on the buffering thread,
             // whatever the upload side is doing.
             if (this.videoProgress.GetCurrentFileBufferingStatus() ==
-                    VideoFileTransferProgress.FileInformation.BufferingStatus.Ok)
+                    VideoFileTransferProgress.FileInformation.HddBufferingStatus.Yes)
             {
                 return true;
             }

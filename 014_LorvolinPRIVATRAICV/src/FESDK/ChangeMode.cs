@@ -25,7 +25,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             vpuControl = vpu;
             // The logger is fetched once per instance and shared with subclasses through this
             // field.
-            log = ICVSDK_Data.FESDK.GetLogging();
+            log = FESDK.GetLogging();
 
             // Row order must match the numeric values of InternalMode, and within each row the
             // columns follow the same order. Adding a mode means growing both dimensions and

@@ -940,7 +940,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         /// </summary>
         protected override ResultCode ExportToDisconnect()
         {
-            vpuControl.StopImporting();
+            vpuControl.StopImporting(null);
             return vpuControl.RequestCommand.Disonnect();
         }
         protected override ResultCode ExportToLive()

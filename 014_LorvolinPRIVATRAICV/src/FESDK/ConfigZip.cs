@@ -1355,7 +1355,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             RecordInfo rinfo = objlist.FirstOrDefault(item => item is RecordInfo) as RecordInfo;
 
             if (asi != null)
-                ca.UseAutoUpdate = asi.UploadMode == UploadMode.IMMDTLY ? true : false;
+                ca.UseAutoUpdate = asi.UploadMode == UploadType.Auto ? true : false;
             if (rinfo != null)
                 ca.ForceClassify = rinfo.ForceClassify;
 
@@ -2560,6 +2560,18 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 writer.Close();
             }
             return true;
+        }
+
+        /// <summary>
+        /// 日付入力規制を文字列(XML)に変換
+        /// </summary>
+        public static string serializeCFNRule(CFNRule rule)
+        {
+            XmlSerializer serializer = new XmlSerializer(typeof(CFNRule));
+            StringWriter writer = new StringWriter();
+            serializer.Serialize(writer, rule);
+            writer.Close();
+            return writer.ToString();
         }
 
         /// <summary>

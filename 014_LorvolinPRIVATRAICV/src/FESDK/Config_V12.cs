@@ -271,7 +271,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 
             bool uploadMode;
 
-            if (info.UploadMode == UploadModeValue.Auto)
+            if (info.UploadMode == UploadType.Auto)
             {
                 uploadMode = true;
             }

@@ -370,7 +370,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             }
 
             // Setting Upload Mode
-            bool enable = (info.UploadMode == UploadMode.OffOnly) ? false : true;
+            bool enable = (info.UploadMode == UploadType.Manual) ? false : true;
             vpuControl.GetBECommunicationInterface().AutoUpload(enable, null, null);
 
             // Admin Setting
@@ -1767,7 +1767,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             }
             for (int i = 0; i < val.Length;i++ )
             {
-                string tag = val[i].TrimAllSpace();
+                string tag = UtilFunc.TrimAllSpace(val[i]);
                 if (!string.IsNullOrEmpty(tag))
                     tagList.Add(tag);
             }

@@ -1904,7 +1904,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 return ResultCode.FailedForNoAdminMode;
             }
 
-            bool automatic = (UploadMode.MANUAL != info.UploadMode) ? true : false;
+            bool automatic = (UploadType.Manual != info.UploadMode) ? true : false;
             vpuControl.GetBECommunicationInterface().AutoUpload(automatic, null, null);
 
             object[] arr = new object[1];

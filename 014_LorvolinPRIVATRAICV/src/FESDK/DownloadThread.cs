@@ -817,7 +817,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             ResultCode rc = ResultCode.Success;
 
             // 画面のスレッドを開けてあげる
-            UtilFunc.SleepWithDoEvents(10);
+            APFW.Util.WPFUtil.SleepWithDoEvents(10);
 
             // The key joins a millisecond time stamp, the source handle and the thread id, so
             // concurrent downloads on other threads or handles get distinct keys in the shared

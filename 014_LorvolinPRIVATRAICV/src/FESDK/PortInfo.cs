@@ -64,14 +64,14 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         {
             // Each field is initialized before its own lookup, so it serves as the default when
             // the key is absent.
-            this.autoupload = Utility.ConfigUtil.GetConfigData("AutoUploadPort", this.autoupload);
-            this.manualupload = Utility.ConfigUtil.GetConfigData("ManualUploadPort", this.manualupload);
-            this.streamingRcvCmd = Utility.ConfigUtil.GetConfigData("StreamingRcvCmdPort", this.streamingRcvCmd);
-            this.streamingSendCmd = Utility.ConfigUtil.GetConfigData("StreamingSendCmdPort", this.streamingSendCmd);
-            this.streamingVideoRcv = Utility.ConfigUtil.GetConfigData("StreamingVideoReceivePort", this.streamingVideoRcv);
-            this.streamingAudioRcv = Utility.ConfigUtil.GetConfigData("StreamingAudioReceivePort", this.streamingAudioRcv);
-            this.streamingMetaRcv = Utility.ConfigUtil.GetConfigData("StreamingMetaReceivePort", this.streamingMetaRcv);
-            this.searchFE = Utility.ConfigUtil.GetConfigData("SearchFEPort", this.searchFE);
+            this.autoupload = ICV.Utility.ConfigUtil.GetConfigData("AutoUploadPort", this.autoupload);
+            this.manualupload = ICV.Utility.ConfigUtil.GetConfigData("ManualUploadPort", this.manualupload);
+            this.streamingRcvCmd = ICV.Utility.ConfigUtil.GetConfigData("StreamingRcvCmdPort", this.streamingRcvCmd);
+            this.streamingSendCmd = ICV.Utility.ConfigUtil.GetConfigData("StreamingSendCmdPort", this.streamingSendCmd);
+            this.streamingVideoRcv = ICV.Utility.ConfigUtil.GetConfigData("StreamingVideoReceivePort", this.streamingVideoRcv);
+            this.streamingAudioRcv = ICV.Utility.ConfigUtil.GetConfigData("StreamingAudioReceivePort", this.streamingAudioRcv);
+            this.streamingMetaRcv = ICV.Utility.ConfigUtil.GetConfigData("StreamingMetaReceivePort", this.streamingMetaRcv);
+            this.searchFE = ICV.Utility.ConfigUtil.GetConfigData("SearchFEPort", this.searchFE);
 
         }
     }

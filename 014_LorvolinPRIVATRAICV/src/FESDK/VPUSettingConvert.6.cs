@@ -449,7 +449,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                     if (null == this._vpuSetting.StreamSettings.RecAudio.RecACam[i])
                         this._vpuSetting.StreamSettings.RecAudio.RecACam[i] = new RecACamSetting.RecACamValue();
                     this._vpuSetting.StreamSettings.RecAudio.RecACam[i].Id.Value = i + 2;
-                    this._vpuSetting.StreamSettings.RecAudio.RecACam[i].CaLast = this.convertOnOffLast(info.AudioRec[i]);
+                    this._vpuSetting.StreamSettings.RecAudio.RecACam[i].CaLast = convertOnOffLast(info.AudioRec[i]);
                 }
             }
 
@@ -463,7 +463,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 if (null == this._vpuSetting.StreamSettings.RecAudio.RecAAudio[i])
                     this._vpuSetting.StreamSettings.RecAudio.RecAAudio[i] = new RecAAudioSetting.RecAAudioValue();
                 this._vpuSetting.StreamSettings.RecAudio.RecAAudio[i].Id.Value = i + 1;
-                this._vpuSetting.StreamSettings.RecAudio.RecAAudio[i].CaLast = this.convertOnOffLast(info.AudioRec[i]);
+                this._vpuSetting.StreamSettings.RecAudio.RecAAudio[i].CaLast = convertOnOffLast(info.AudioRec[i]);
             }
 
             // Every nested CH[0] object is created when missing, so the assignments below never

@@ -459,8 +459,8 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             {
                 _vpuSetting.DeviceSettings.GPS.GSend = new GSendSetting();
             }
-            _vpuSetting.DeviceSettings.GPS.GSend.Sw.SetValue((info.GpsSendSw == GPSInfoVer25.GpsSendSwType.On) ? ON : OFF);
-            _vpuSetting.DeviceSettings.GPS.GSend.Mode = (info.GpsSendTarget == GPSInfoVer25.GpsSendTargetType.FE) ? GPSSendMode.FE : GPSSendMode.Other;  
+            _vpuSetting.DeviceSettings.GPS.GSend.Sw.SetValue((info.GpsSendSw == SwitchValue.On) ? ON : OFF);
+            _vpuSetting.DeviceSettings.GPS.GSend.Mode = (info.GpsSendTarget == GPSTarget.FE) ? GPSSendMode.FE : GPSSendMode.Other;  
             _vpuSetting.DeviceSettings.GPS.GSend.FE = info.FEIPAddress;
             // Null or empty is copied through as is, so STATIC may end up null here.
             if (string.IsNullOrEmpty(info.StaticIPAddress))

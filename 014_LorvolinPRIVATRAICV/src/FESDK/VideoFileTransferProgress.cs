@@ -1049,7 +1049,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 			OFFBase.OffloadCtrlManager ctlMng = new OFFBase.OffloadCtrlManager();
 			// Offload rules apply only on VPU4 or later. Without a rule check, chkInfo stays null
 			// and every file is allowed.
-			if ((int)control.GetVpuVersion() >= (int)VpuVersion.VPU4)
+			if ((int)control.GetVpuVersion() >= (int)VpuType.Ver40)
 			{
 				SystemInfo sysInfo;
 				ResultCode res = control.NotifyCommand.SGGetSystemInfo(out sysInfo);

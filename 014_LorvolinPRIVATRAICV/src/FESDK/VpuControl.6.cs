@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using Lorvolin.PRIVATRA.ICV.APFW.Core;
-using Lorvolin.PRIVATRA.ICV.Authentication;
 using Lorvolin.PRIVATRA.ICV.EventPathLib;
 using Lorvolin.PRIVATRA.ICV.SDK;
 
@@ -31,6 +30,15 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 
         /// <summary>接続先VPUのIPアドレス</summary>
         private string ipAddress;
+
+        /// <summary>接続先VPUのポート</summary>
+        private int port;
+
+        /// <summary>接続に使うEVのバージョン</summary>
+        private string evVersion;
+
+        /// <summary>接続時に名乗るシステム名</summary>
+        private string systemName;
 
         /// <summary>モード切替表</summary>
         private ChangeMode changeMode;
@@ -93,10 +101,11 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         protected Resolution VCF41PResolution = Resolution.Resolution_3840x1080;
 
         /// <summary>
-        /// Constructor
+        /// Constructor. The connection values are kept for the VPU connection (VPUNet.Connect takes them in
+        /// the same order).
         /// </summary>
-        public VpuControl(IoTAuthInfoCFG authInfo,
-                          BECommunication beCommunication,
+        public VpuControl(string evVersion,
+                          string systemName,
                           string ipAddress,
                           int port,
                           ClientType client,
@@ -110,9 +119,10 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             res = ResultCode.Success;
             try
             {
-                this.authInfo = authInfo;
-                this.beCommunication = beCommunication;
+                this.evVersion = evVersion;
+                this.systemName = systemName;
                 this.ipAddress = ipAddress;
+                this.port = port;
                 this.clientType = client;
                 this.vpuVersion = version;
                 log = FECommon.GetLogging();

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using Lorvolin.PRIVATRA.ICV.EventPathLib;
 using Lorvolin.PRIVATRA.ICV.APFW.Core;
 using Lorvolin.PRIVATRA.ICV.SDK;
@@ -393,6 +394,51 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             this.lastMainViewChannelForArchive = main;
             this.lastSubViewChannelForArchive = sub;
             this.GUINotify(NotifyCode.ChangeArchiveCameraChannel, main, sub);
+            return ResultCode.Success;
+        }
+
+        /// <summary>
+        /// AVV: 映像ファイルに対応するブックマークファイルを探す(キャッシュ優先)。
+        /// BEのパスなら起動時のブックマークファイルを写して使い、それ以外は拡張子を置き換える。
+        /// </summary>
+        protected ResultCode _getBookmarkFileForAVV(string avFile, out string bookmarkFile)
+        {
+            bookmarkFile = null;
+
+            if (avFile == null) return ResultCode.InvalidArgument;
+
+            bookmarkFile = bookmarkFileCache.Find(avFile);
+            if (bookmarkFile != null && File.Exists(bookmarkFile))
+            {
+                return ResultCode.Success;
+            }
+
+            bool copyFlag = false;
+            string bookmarkFileTemp = string.Empty;
+            if (EventUtilityEx.IsBEFilePath(avFile) == true)
+            {
+                copyFlag = true;
+                bookmarkFileTemp = FECtrlCommonData.startupPlayFiles.BookmarkFile;
+            }
+            else
+            {
+                bookmarkFileTemp = EventUtilityEx.ReplaceVideoToBookmarkFileExtention(avFile);
+            }
+
+            bookmarkFile = null;
+            if (bookmarkFileTemp == null)
+            {
+                ICVApplication.AppLogger.Error(ResultCode.FailedReadBookmark.ToString());
+                return ResultCode.FailedReadBookmark;
+            }
+            if (!File.Exists(bookmarkFileTemp))
+            {
+                ICVApplication.AppLogger.Debug(string.Format("Not Found. {0}", bookmarkFileTemp));
+                return ResultCode.FailedReadBookmark;
+            }
+
+            bookmarkFileCache.Add(avFile, bookmarkFileTemp, copyFlag);
+            bookmarkFile = bookmarkFileTemp;
             return ResultCode.Success;
         }
 

@@ -235,7 +235,7 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
 
     public class BEScanSetting : SettingBase
     {
-        public StringSettingValue Sw { get; set; } = new StringSettingValue();
+        public BoolSettingValue Sw { get; set; } = new BoolSettingValue();
         public BEScanPeriodSetting BEScanPeriod { get; set; }
     }
 
@@ -1597,11 +1597,6 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
         public StringSettingValue ShortName { get; set; } = new StringSettingValue();
         public StringSettingValue LongName { get; set; } = new StringSettingValue();
         public StringSettingValue Rule { get; set; } = new StringSettingValue();
-    }
-
-    public enum TriggerActionCode
-    {
-        ON,
     }
 
     public class TriggerFilterSettingsSetting : SettingBase
