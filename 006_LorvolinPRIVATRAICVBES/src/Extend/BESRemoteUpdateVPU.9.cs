@@ -450,8 +450,8 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 //取得
                 MetaInfo metaInfo = new MetaInfo();
 
-                // Only the MD5 key and option fields are requested.
-                metaInfo.Mask = (int)MetaInfo.EnumMask.MD5KEY | (int)MetaInfo.EnumMask.OPTION;
+                // Only the MD5 key and the fields read below (record end time, time zone) are requested.
+                metaInfo.Mask = MetaInfo.MD5_KEY1 | MetaInfo.RECORD_END_TIME | MetaInfo.TIME_ZONE;
                 ResultCode getMetaInfoCode;
 
                 if((getMetaInfoCode = feobj.VPUControl.GetFileOperationInterface().GetMetaInfo(files.StreamFile, ref metaInfo)) != ResultCode.Success)                {

@@ -510,7 +510,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 object ret = null;
                 try
                 {
-                    if (code == NotifyCode.FileUpload)
+                    if (code == NotifyCode.ReceiveRequestAccept)
                     {
                         try
                         {

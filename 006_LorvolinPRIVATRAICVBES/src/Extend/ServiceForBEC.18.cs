@@ -700,5 +700,37 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             }
             return BesErrorID.ErrorSuccess;
         }
+
+        /// <summary>
+        /// Copies (with delete: moves) the listed files of a contents from srcFolder (logged in
+        /// with account and password) to dstFolder on the drives of wparam, one file at a time,
+        /// and tells the client the progress from stProgress to edProgress.
+        /// </summary>
+        private BesErrorID FWrapCopyFolder(WrapperParam wparam, string srcFolder, string account, string password,
+            ref string dstFolder, List<ContentsDetailInfo.ContentsFilesDetail> files, bool delete, bool overwrite,
+            ITcpCom com, int stProgress, int edProgress, out DBErrorInfo err)
+        {
+            err = new DBErrorInfo();
+            BesErrorID ret = BesUtil.FWrapLoginDrive(wparam, srcFolder, account, password, true, false);
+            if (!BesErrorUtl.IsSuccess(ret))
+            {
+                err.errID = DBErrorID.ContentsNoExistFile;
+                return ret;
+            }
+            bool stop = false;
+            for (int i = 0; i < files.Count; ++i)
+            {
+                double status = 0;
+                ret = BesUtil.FWrapCopyFile(wparam, Path.Combine(srcFolder, files[i].fileName), Path.Combine(dstFolder, files[i].fileName),
+                    overwrite, delete, ref stop, ref status);
+                if (!BesErrorUtl.IsSuccess(ret))
+                {
+                    err.errID = DBErrorID.ErrorInServer;
+                    return ret;
+                }
+                SendProgress(com, stProgress + (edProgress - stProgress) * (i + 1) / files.Count, true);
+            }
+            return BesErrorID.ErrorSuccess;
+        }
     }                   
 }

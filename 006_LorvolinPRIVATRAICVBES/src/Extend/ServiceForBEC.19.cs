@@ -84,7 +84,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 AllocateContentsResponseInfo responseInfo = null;
                 param.ret = BESContentsAllocator.AllocateContents(ReallocateMode.FromArchive, tertiaryGroups, ref responseInfo, param.entityID,
                     primaryGroups, priorityGroups, secondaryGroups, ref this.stopFlag, ref param.status, ref param.curCount, ref param.maxCount, ContentsStatus.NormalArea,
-                    changeControlFile: true, userID: param.userID);
+                    noAutoDelete: null, setUserID: param.userID, changeDrive: true, isAbnormalData: false, isRestore: true, isMP4Regist: false);
 
                 if (param.ret == BesErrorID.ErrorFileWrite || param.ret == BesErrorID.ErrorFileCreate)
                 {

@@ -1312,6 +1312,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                 //caseFile
                 if (metaData.becInfo != null && metaData.becInfo.Value.caseFileID != null)
                 {
+                    bool detalExist;
                     // Nothing is stored yet, so every metadata ID is added and no deletions are
                     // needed.
                     if (det == null || det.casefile == null)

@@ -37,6 +37,10 @@ namespace Lorvolin.PRIVATRA.ICV.NETWORK.Base
         public HardwareInfo_Legacy hardware_legacy;
         /// <summary>FE: 1 when the request names the VPU configuration file of a Ver19 or later VPU, else 0.</summary>
         public int option;
+        /// <summary>BWC: names, default values and states of free fields 1 to 5.</summary>
+        public string fieldName1, fieldName2, fieldName3, fieldName4, fieldName5;
+        public string fieldDefault1, fieldDefault2, fieldDefault3, fieldDefault4, fieldDefault5;
+        public string fieldState1, fieldState2, fieldState3, fieldState4, fieldState5;
 
         public HardwareInfo(string type, string macaddress)
             : this(type, null, macaddress)

@@ -1641,6 +1641,37 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         /// </summary>
         /// <param name="fieldNo">項目番号</param>
         /// <returns>FileType</returns>
+        /// <summary>
+        /// 設定ファイルの5項目リスト(field1.txt～field5.txt)を項目のファイル名にして登録する
+        /// </summary>
+        /// <param name="rootPath">設定情報フォルダパス</param>
+        /// <param name="fieldfile">5項目リストファイル</param>
+        /// <returns>登録結果</returns>
+        private ResultCode RemoteUpdateFieldList(string rootPath, string[] fieldfile)
+        {
+            ResultCode ret = ResultCode.Success;
+            foreach (string file in fieldfile)
+            {
+                for (int fieldNo = 0; fieldNo < 5; fieldNo++)
+                {
+                    if (string.Compare(Path.GetFileName(file), "field" + (fieldNo + 1).ToString() + ".txt") != 0)
+                    {
+                        continue;
+                    }
+                    string fieldPath = Path.Combine(rootPath, Path.GetDirectoryName(file), GetFieldFilename(fieldNo));
+                    File.Move(Path.Combine(rootPath, file), fieldPath);
+                    ret = SetListFile(fieldPath, AppliName.FE, getFileType(fieldNo), true);
+                    if (ResultCode.Success != ret)
+                    {
+                        ICVApplication.AppLogger.Error(ret.ToString());
+                        return ret;
+                    }
+                    break;
+                }
+            }
+            return ret;
+        }
+
         private FileType getFileType(int fieldNo)
         {
             switch (fieldNo)

@@ -32,11 +32,11 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         USER16,
         /// <summary>ユーザー権限リスト</summary>
         PERMISSION,
-        /// <summary>フィールド名とその既定属性(名称・入出力・記録・機能)のファイル</summary>
-        FieldData,
-        DefAttrPname,
-        DefAttrIO,
-        DefAttrRec,
-        DefAttrFunc
+        // BEが5項目リスト(wagency/wunit/wshift/warea/wsource.txt)を順に送るときの呼び名
+        FieldData = WAGENCY,
+        DefAttrPname = WUNIT,
+        DefAttrIO = WSHIFT,
+        DefAttrRec = WAREA,
+        DefAttrFunc = WVEHICLEID
     }
 }

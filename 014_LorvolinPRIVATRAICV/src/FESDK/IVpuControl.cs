@@ -839,6 +839,8 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 		BWCDetectNumUSB = 103,
 		/// <summary>要求の結果(param[0]は要求名)</summary>
 		RequestResult = 104,
+		/// <summary>録画器の要求受付(param[0]はResultCodeのUnderUploadContents～FinishUpload)</summary>
+		ReceiveRequestAccept = 105,
 		// BE(ストリーミングサーバー)での呼び名
 		ChangeIllumination = ChangeModeState,
 		NOTIFY_ChangeConnectState = RecordingCameraChanged,
