@@ -907,7 +907,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base {
 
                 // Between attempts the failure goes to the event log only, not the service log,
                 // because the caller already reports the final error itself.
-                BesOutputLog.OutputElseEventLog(BesOutputLog.StringFormat("**** DB error occurred in ChangeContentsIDLog. Retrying... ****"), isOutputServiceLog: false);
+                BesOutputLog.OutputElseEventLog(BesOutputLog.StringFormat("**** DB error occurred in ChangeContentsIDLog. Retrying... ****"), false);
                 System.Threading.Thread.Sleep(1000);
             }
 

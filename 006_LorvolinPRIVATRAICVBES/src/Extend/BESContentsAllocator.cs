@@ -54,8 +54,8 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 			status = 0.0;
 			copyMax = 0;
 
-			Base.IContentsManager csManager = Base.CreateBaseInstance.CreateContentsManager(callByBEC: true);
-			Base.ServerSetting settingMngr = new Base.ServerSetting(callByBEC: true);
+			Base.IContentsManager csManager = Base.CreateBaseInstance.CreateContentsManager(true);
+			Base.ServerSetting settingMngr = new Base.ServerSetting(true);
 
 			Base.ServerProcMemoSet itemServerProcMemoAdd = null;
 			long memoID = 0;
@@ -965,7 +965,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 		/// </summary>
 		public static ErrorID.BesErrorID CopyContents(Base.ContentsDetailInfo detail, Utility.PhysicalAllocateDrive srcDrive, Utility.LogicalAllocateDrive copyDrive, out Utility.PhysicalAllocateDrive dstDrive)
 		{
-			using (Base.ServerSetting settingMngr = new Base.ServerSetting(callByBEC: true))
+			using (Base.ServerSetting settingMngr = new Base.ServerSetting(true))
 			{
 				List<Utility.PhysicalAllocateDrive> copyList = new List<Utility.PhysicalAllocateDrive>();
 				List<Base.ServerProcMemoSet> trashList = new List<Base.ServerProcMemoSet>();
@@ -1406,7 +1406,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 
 						if (copyBookmark)
 						{
-							using (Base.IContentsManager contManager = Base.CreateBaseInstance.CreateContentsManager(callByBEC: true))
+							using (Base.IContentsManager contManager = Base.CreateBaseInstance.CreateContentsManager(true))
 							{
 								Utility.PhysicalAllocateDrive tempDrive = new Utility.PhysicalAllocateDrive(tempCopyFolder);
 
@@ -1567,7 +1567,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 			subDrives.AddRange(parentDrive.SubDrives);
 
 			// Check the life and death of the drive
-			using (Base.ISettingsManager mngr = Base.CreateBaseInstance.CreateSettingsManager(callByBEC: true))
+			using (Base.ISettingsManager mngr = Base.CreateBaseInstance.CreateSettingsManager(true))
 			{
 				Base.DBErrorInfo dbError = new Base.DBErrorInfo();
 				Base.DriveSearchResult drives = new Base.DriveSearchResult();

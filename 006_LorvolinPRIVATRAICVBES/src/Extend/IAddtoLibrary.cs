@@ -399,7 +399,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 err = new DBErrorInfo();
 
-                IContentsManager contents = new ContentsManager();
+                IContentsManager contents = new ContentsManager(true);
                 try
                 {
                     List<LogicalAllocateDrive> tmpLogicalAllocateDriveList = null;
@@ -508,7 +508,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 err = new DBErrorInfo();
 
-                IContentsManager contents = new ContentsManager();
+                IContentsManager contents = new ContentsManager(true);
                 ISettingsManager settings = CreateBaseInstance.CreateSettingsManager(true);
                 BesErrorID errID;
                 List<LogicalAllocateDrive> bucketLogicalAllocateDriveList = new List<LogicalAllocateDrive>();
@@ -677,7 +677,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 BesErrorID errID = BesErrorID.ErrorSuccess;
 
-                IContentsManager contents = new ContentsManager();
+                IContentsManager contents = new ContentsManager(true);
                 long LockID2 = 0;
                 try
                 {
@@ -809,7 +809,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             /// </summary>
             private ContentsDetailInfo GetContentsDetailInfo(int entityID)
             {
-                ContentsManager cont = new ContentsManager();
+                ContentsManager cont = new ContentsManager(true);
                 try
                 {
                     DBErrorInfo err = new DBErrorInfo();

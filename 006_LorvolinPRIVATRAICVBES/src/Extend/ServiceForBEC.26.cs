@@ -604,6 +604,31 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
     }
 
     #endregion // [インストール適用情報変更]
+
+    /// <summary>
+    /// Stores an uploaded release module (the file received at filePath) under its name filename
+    /// in a folder of its own below the server's "UpdateModule\&lt;softwareID&gt;" folder, so a
+    /// later change can delete the folder as a whole. filename comes back as the stored file.
+    /// </summary>
+    protected BesErrorID CopyUpdateModule(string filePath, SoftwareID softwareID, ref string filename, ref ITcpCom com, out DBErrorInfo err)
+    {
+      err = new DBErrorInfo();
+      try
+      {
+        string folder = Lorvolin.PRIVATRA.ICV.Utility.TempManager.GetUniqTempFolder(
+          Path.Combine(Path.Combine(BesUtil.GetInstallPath(), "UpdateModule"), ((int)softwareID).ToString()));
+        string dest = Path.Combine(folder, Path.GetFileName(filename));
+        File.Copy(filePath, dest, true);
+        filename = dest;
+        return BesErrorID.ErrorSuccess;
+      }
+      catch (Exception ex)
+      {
+        err.errID = DBErrorID.MachineReleasedCopyErr;
+        err.err = ex.Message;
+        return BesErrorID.ErrorGenericElse;
+      }
+    }
     #endregion // [非公開メソッド]
   }
 }

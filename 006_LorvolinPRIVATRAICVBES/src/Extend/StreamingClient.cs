@@ -2577,7 +2577,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 {
                     throw new Exception("Receive error. / " + net.ToString());
                 }
-                if (!((net = com.SendData(ref pack)).IsSuccess()))
+                if (!((net = com.SendData(ref pack, false, null)).IsSuccess()))
                 {
                     throw new Exception("Send error. / " + net.ToString());
                 }
@@ -3344,7 +3344,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 // The pack carries the target host; the receiving side defines the meaning of ID
                 // 1.
                 pack = new SendDataPack((uint)1, 1, openInfo.Value.config.host, null, 0, 0L);
-                if (!(com.SendData(ref pack)).IsSuccess())
+                if (!(com.SendData(ref pack, false, null)).IsSuccess())
                 {
                     throw new Exception("Error send data.");
                 }
@@ -4242,7 +4242,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     {
                         throw new Exception("Start receive error. / " + net.ToString());
                     }
-                    if (!((net = com.SendData(ref pack)).IsSuccess()))
+                    if (!((net = com.SendData(ref pack, false, null)).IsSuccess()))
                     {
                         throw new Exception("Start send error. / " + net.ToString());
                     }

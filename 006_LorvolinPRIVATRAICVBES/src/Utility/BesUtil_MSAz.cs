@@ -90,7 +90,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                 }
                 if (wparam.destprotocol != Protocol.MicrosoftAzureHttps)
                 {
-                    PermitChk.OutLog_AccessRules(dest);
+                    PermitChk.OutLog_AccessRules(dest, ex);
                 }
                 Local.BesOutputLog.OutputError(ex.Message);
                 // On failure a partly written or already copied destination is removed, so the

@@ -39,6 +39,14 @@ namespace Lorvolin.PRIVATRA.ICV.Utility
         }
 
         /// <summary>
+        /// Creates a new, empty folder with a unique name in the work folder and returns its path.
+        /// </summary>
+        public static string GetUniqTempFolder()
+        {
+            return GetUniqTempFolder(GetTempPath());
+        }
+
+        /// <summary>
         /// Creates a new, empty folder with a unique name under root and returns its path.
         /// </summary>
         public static string GetUniqTempFolder(string root)
