@@ -52,7 +52,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.ErrorID
             return ULErrorUtl.IsSuccess(err);
         }
 
-        public static BesErrorID ConvertID(NTErrorID err)
+        public static BesErrorID ConvertID(this NTErrorID err)
         {
             return (BesErrorID)err;
         }

@@ -18,7 +18,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
             {
                 tcpCom = CreateNetworkInstance.CreateTcpCom(targetip, targetport);
 
-                BesErrorID ret = tcpCom.Connect();
+                BesErrorID ret = tcpCom.Connect().ConvertID();
                 if (false == BesErrorUtl.IsSuccess(ret))
                 {
                     return null;

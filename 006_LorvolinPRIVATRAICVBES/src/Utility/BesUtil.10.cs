@@ -56,7 +56,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                 ServerNetworkSetting snset;
                 // The SMTP server and port come from the stored server network setting, read on
                 // every call rather than cached.
-                int ret3 = isc.GetServerNetworkSetting(out snset, out err);
+                BesErrorID ret3 = isc.GetServerNetworkSetting(out snset, out err);
 
                 if (!BesErrorUtl.IsSuccess(ret3))
                 {
@@ -968,12 +968,12 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                         }
 
                         //すべて空であれば回避
-                        if (string.IsNullOrEmpty(
+                        if (string.IsNullOrEmpty((
                                 (string.IsNullOrEmpty(buf.first) ? string.Empty : buf.first) +
                                 (string.IsNullOrEmpty(buf.middle) ? string.Empty : buf.middle) +
                                 (string.IsNullOrEmpty(buf.last) ? string.Empty : buf.last) +
                                 (string.IsNullOrEmpty(buf.oid) ? string.Empty : buf.oid)
-                            ).Replace("-", string.Empty))
+                            ).Replace("-", string.Empty)))
                         {
                             buf.first = null;
                             buf.middle = null;

@@ -702,7 +702,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
 			{
 				// Login uses the directory of the first path only, so all paths are assumed to
 				// share that drive.
-				BesErrorID ret = LoginDrive(Path.GetDirectoryName(xmlPath[0]), account, password, true);
+				BesErrorID ret = LoginDrive(Path.GetDirectoryName(xmlPath[0]), account, password, true, false);
 
 				if (!BesErrorUtl.IsSuccess(ret))
 				{
@@ -741,7 +741,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
 			data = new XMLMetaData();
 
 			{
-				BesErrorID ret = LoginDrive(Path.GetDirectoryName(xmlPath), account, password, true);
+				BesErrorID ret = LoginDrive(Path.GetDirectoryName(xmlPath), account, password, true, false);
 
 				if (!BesErrorUtl.IsSuccess(ret))
 				{
