@@ -47,6 +47,10 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             GPIO = 512,
             GPIOAndEv = 2048,
             Source = 4096,
+            /// <summary>Camera settings</summary>
+            CameraParam = 8192,
+            /// <summary>Camera settings with the display mode settings</summary>
+            ScreenParam = 16384,
             /// <summary>
             /// 5119 = 1+2+4+...+512 (1023) + 4096. It excludes GPIOAndEv (2048) and the unused
             /// 1024, so All does not include GPIOAndEv.

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using Lorvolin.PRIVATRA.ICV.BES.Utility;
+using ContentsParamItem = Lorvolin.PRIVATRA.ICV.BES.Base.ContentsGetParam.ParamKind;
 
 namespace Lorvolin.PRIVATRA.ICV.BES.Base
 {

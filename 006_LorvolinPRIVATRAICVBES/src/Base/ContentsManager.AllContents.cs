@@ -45,6 +45,109 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             return ret;
         }
 
+        /// <summary>
+        /// Entity IDs of all contents that reference the given contents (gsp_ContentsAllGet).
+        /// </summary>
+        private void GetAllContentsQuery(ref GetQueryArgs e)
+        {
+            AllContentsQuery(ref e, "dbo.gsp_ContentsAllGet");
+        }
+
+        /// <summary>
+        /// As GetAllContentsQuery, including the contents split by the operation server
+        /// (gsp_ContentsAllGetForSplit).
+        /// </summary>
+        private void GetAllContentsForSplitQuery(ref GetQueryArgs e)
+        {
+            AllContentsQuery(ref e, "dbo.gsp_ContentsAllGetForSplit");
+        }
+
+        private void AllContentsQuery(ref GetQueryArgs e, string command)
+        {
+            QueryParameter query = new QueryParameter();
+            List<QueryParameter> querys = new List<QueryParameter>();
+            ContentsAllGetSearchParam info = (ContentsAllGetSearchParam)e.Info;
+
+            if (info == null)
+            {
+                // 引数エラー
+                e.ErrID = DBErrorID.InvalidParam;
+                throw new Exception();
+            }
+
+            e.Transaction = false;
+
+            query.Stored = true;
+            query.ErrorCheck = true;
+            query.Command = command;
+
+            List<SQLParameter> param = new List<SQLParameter>();
+            {
+                SQLParameter p = new SQLParameter();
+                p.param = "@SystemID";
+                p.value = BesUtil.IsNullEmpty(info.systemId, BesEnviroment.SystemID);
+                param.Add(p);
+                p.param = "@EContentsID";
+                p.value = info.ContentsId;
+                param.Add(p);
+            }
+
+            query.Parameter = param;
+            querys.Add(query);
+            e.Query = querys;
+        }
+
+        /// <summary>
+        /// Contents that have an integrity error, on the same conditions as SearchContentsQuery
+        /// (gsp_ContentsSearchIntegrityError).
+        /// </summary>
+        protected void SearchContentsIntegrityErrorQuery(ref GetQueryArgs e)
+        {
+            QueryParameter wkQuery = new QueryParameter();
+            List<QueryParameter> queryList = new List<QueryParameter>();
+            ContentsSearchParam wkData = (ContentsSearchParam)e.Info;
+            SQLParameter wkItem = new SQLParameter();
+
+            // 引数チェック
+            if (wkData == null)
+            {
+                e.ErrID = DBErrorID.InvalidParam;
+                throw new Exception();
+            }
+
+            e.Transaction = false;
+
+            wkQuery.Stored = true;
+            wkQuery.ErrorCheck = true;
+            wkQuery.Command = "gsp_ContentsSearchIntegrityError";
+
+            List<SQLParameter> paramList = new List<SQLParameter>();
+
+            wkItem.param = "@SystemID";
+            wkItem.value = BesEnviroment.SystemID;
+            paramList.Add(wkItem);
+
+            wkItem.param = "@MaxLimit";
+            wkItem.value = wkData.maxLimit;
+            paramList.Add(wkItem);
+
+            wkItem.param = "@ContStatus";
+            wkItem.value = (wkData.contStatus == null ? (int?)null : (int)wkData.contStatus);
+            paramList.Add(wkItem);
+
+            wkItem.param = "@Param";
+            wkItem.value = CreateSearchParam(wkData);
+            paramList.Add(wkItem);
+
+            wkItem.param = "@ProcUserID";
+            wkItem.value = procUserID;
+            paramList.Add(wkItem);
+
+            wkQuery.Parameter = paramList;
+            queryList.Add(wkQuery);
+            e.Query = queryList;
+        }
+
         private BesErrorID RequestAllContents(ProcID proc, ContentsAllGetSearchParam param, out ContentsAllGetSearchParamResult result, out DBErrorInfo err)
         {
             object data;

@@ -11,6 +11,7 @@ using Lorvolin.PRIVATRA.ICV.BES.Utility;
 using Lorvolin.PRIVATRA.ICV.BES.Local;
 using System.Net.NetworkInformation;
 using Lorvolin.PRIVATRA.ICV.FESDK;
+using SSDStatus = Lorvolin.PRIVATRA.ICV.NETWORK.Base.SSDStatus;
 
 namespace Lorvolin.PRIVATRA.ICV.BES.Base
 {
@@ -2411,18 +2412,18 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                 // cameraSoftIdList, through CheckSoftwareID.
                 prm.softwareID = SoftwareID.CameraFirmwareAll;
 
-                ProcInfo info = new ProcInfo(0);
+                ProcInfo procInfo = new ProcInfo(0);
                 base.ProcInit();
-                info.proc = ProcID.InstallSearch;
-                info.obj = prm;
+                procInfo.proc = ProcID.InstallSearch;
+                procInfo.obj = prm;
 
-                BesErrorID iRet = this.InstallSearch(ref info);
+                BesErrorID iRet = this.InstallSearch(ref procInfo);
                 if (BesErrorUtl.IsSuccess(iRet) == false)
                 {
                     throw new Exception("Search install information err");
                 }
 
-                result = (InstallSearchResult)info.retData;
+                result = (InstallSearchResult)procInfo.retData;
             }
             catch
             {	// ERRORの場合は情報が無い可能性あり

@@ -635,7 +635,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 BesOutputLog.OutputBWCShiftChange(
                     aUserName, aTarget, aType, aPrmA, aPrmB,
-                    true);
+                    true, null);
             }
 
             /// <summary>

@@ -2461,7 +2461,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                             StreamingNotify.Parameter param = new StreamingNotify.Parameter();
                             param.type = StreamingCmndType.RequestClose;
                             param.cmdParam = reqClose;
-                            param.result = (uint)BesErrorID.ErrorStreamingKeepAliveGuest;
+                            param.result = (int)BesErrorID.ErrorStreamingKeepAliveGuest;
                             // Raised asynchronously so that a slow handler does not block the
                             // timer thread. EndReceiveThread completes the call and swallows any
                             // exception from the handler.
@@ -3530,7 +3530,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                         StreamingNotify.Parameter param = new StreamingNotify.Parameter();
                         param.type = StreamingCmndType.RequestClose;
                         param.cmdParam = reqClose;
-                        param.result = (uint)BesErrorID.ErrorStreamingOpenTimeout;
+                        param.result = (int)BesErrorID.ErrorStreamingOpenTimeout;
                         this.handler.BeginInvoke(this, new StreamingCommandArgs(StreamingCmndType.RequestClose,
                             new StreamingNotify(param), BesErrorID.ErrorStreamingOpenTimeout, null, true), new AsyncCallback(EndReceiveThread), handler);
                         // Set to NoWait so that a later keep-alive failure is allowed to raise its

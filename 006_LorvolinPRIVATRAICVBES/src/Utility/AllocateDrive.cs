@@ -427,7 +427,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
         /// </summary>
         public static Int32 EmergencyID
         {
-            get { return BesEnviroment.EmergencyID; }
+            get { return (Int32)BesEnviroment.EmergencyID; }
         }
 
         /// <summary>

@@ -220,7 +220,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 }
 
                 // WaitForCheckedHashKeyEnd中にバッファリングが停止していたら (End == ThreadStatus)
-                if (ThreadStatus.End == bufferingThread.ThreadStatus)
+                if (BufferingThread.BufferingThreadStatus.End == bufferingThread.ThreadStatus)
                 {
                     // スタック解除
                     uploadStack = null;

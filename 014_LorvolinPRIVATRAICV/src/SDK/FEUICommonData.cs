@@ -455,7 +455,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
             // The cache is filled only for VPU Version4 and later. On older units, or when the
             // query fails, the current values are left as they are. dataContainer must already be
             // assigned.
-            if (dataContainer.VpuVersion >= VpuVersion.Version4)
+            if (dataContainer.VpuVersion >= VpuType.VPU4_0)
             {
                 SystemInfo systemInfo = new SystemInfo();
                 ResultCode ret = ctrlApiBase.VpuControl_ConfigIF_GetSystemInfo(out systemInfo);

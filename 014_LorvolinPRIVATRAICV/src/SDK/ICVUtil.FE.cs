@@ -1,3 +1,5 @@
+using System.IO;
+using Lorvolin.PRIVATRA.ICV.FE;
 using Lorvolin.PRIVATRA.ICV.FESDK;
 
 namespace Lorvolin.PRIVATRA.ICV.SDK
@@ -43,6 +45,21 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
                 case FEDef.DisplayMode.CONFIG: return InternalMode.ADMIN_MODE;
                 default: return InternalMode.DISCONNECT_MODE;
             }
+        }
+
+        /// <summary>
+        /// BWC アップローダサービスの設定(VPU設定フォルダの BWCUploaderSrvSetting.xml)を読む。
+        /// ファイルが無い・読めない場合は既定値(全項目 0 番目の値)を返す
+        /// </summary>
+        public static bool readBWCUploaderSrvSetting(out BWCUploaderSrvSetting setting)
+        {
+            string fileName = Path.Combine(UtilityFE.GetVpuSettingFileDirectory(), "BWCUploaderSrvSetting.xml");
+            if (File.Exists(fileName) && XMLFileToObject(fileName, out setting) && setting != null)
+            {
+                return true;
+            }
+            setting = new BWCUploaderSrvSetting();
+            return false;
         }
     }
 }

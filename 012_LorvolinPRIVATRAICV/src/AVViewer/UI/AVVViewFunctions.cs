@@ -1024,8 +1024,8 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
                 var officerInfo = this.dataContainer.FileOfficerInfo;
                 if (officerInfo != null)
                 {
-                    classify.VehicleId = officerInfo.GetFieldValue((uint)Classes.fieldType.eTag);
-                    classify.Area = officerInfo.GetFieldValue((uint)Classes.fieldType.eArea);
+                    classify.VehicleId = officerInfo.GetFieldValue((int)Classes.fieldType.eTag);
+                    classify.Area = officerInfo.GetFieldValue((int)Classes.fieldType.eArea);
                 }
             }
 
@@ -1210,8 +1210,8 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
                     officer = this.dataContainer.FileOfficerInfo;
                     if (officer != null)
                     {
-                        mark.VehicleId = officer.GetFieldValue((uint)Classes.fieldType.eTag);
-                        mark.Area = officer.GetFieldValue((uint)Classes.fieldType.eArea);
+                        mark.VehicleId = officer.GetFieldValue((int)Classes.fieldType.eTag);
+                        mark.Area = officer.GetFieldValue((int)Classes.fieldType.eArea);
                     }
                 }
                 result = this.ctrlApiFile.VpuControl_FileOpeIF_SetBookmark(mark);
@@ -1295,7 +1295,7 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
             COMMON.Snapshot Snapshot = new COMMON.Snapshot(utc, frame, "", "", "");
             // FileOfficerInfo must be non-null here; unlike CreateBookmark, there is no null
             // check.
-            Snapshot.VehicleId = this.dataContainer.FileOfficerInfo.GetFieldValue((uint)Classes.fieldType.eTag);
+            Snapshot.VehicleId = this.dataContainer.FileOfficerInfo.GetFieldValue((int)Classes.fieldType.eTag);
             DateTime SS_DateTime = Snapshot.TimeStamp;
             bool IsExist_flag = false;
             result = this.GetSnapshotList(out existing_list);

@@ -557,7 +557,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
                     && FEUICommonData.viewFunctions != null)
                 {
                     MetaInfo metaInfoStruct = new MetaInfo();
-                    metaInfoStruct.Mask = (long)MetaInfo.MaskFlag.RADAR_GUN_SETTING;
+                    metaInfoStruct.Mask = MetaInfo.SPEED_UNIT;
                     ResultCode result_GetMetaInfo = FEUICommonData.viewFunctions.GetMetaInfo(ref metaInfoStruct);
                     if (result_GetMetaInfo != ResultCode.Success)
                     {

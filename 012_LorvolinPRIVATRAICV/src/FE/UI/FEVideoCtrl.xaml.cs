@@ -198,21 +198,21 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
                     break;
                 case BroadcastEventType.VideoWindow_MouseUp:
                     int pipkind = (int)param[0];
-                    if (pipkind == (int)AVVDef.PipKind.Main)
+                    if (pipkind == (int)APL.ACTX.AltF4StoppedForm.WindowType.Main)
                     {
                         Main_MouseUp(this, null);
                     }
                     break;
 
                 case BroadcastEventType.AVV_MAIN_MAXIMIZED:
-                    if (FEUICommonData.isAVViewer && ((int)param[0] == (int)AVVDef.PipKind.Main))
+                    if (FEUICommonData.isAVViewer && ((int)param[0] == (int)APL.ACTX.AltF4StoppedForm.WindowType.Main))
                     {
                         NavigatorManager.ControlNotify("FEArchiveBaseCtrl",
                                               "ChangeNormalScreen");
                     }
                     break;
                 case BroadcastEventType.AVV_MAIN_EXIT_FULLSCREEN:
-                    if (FEUICommonData.isAVViewer && ((int)param[0] == (int)AVVDef.PipKind.Main))
+                    if (FEUICommonData.isAVViewer && ((int)param[0] == (int)APL.ACTX.AltF4StoppedForm.WindowType.Main))
                     {
                         NavigatorManager.ControlNotify("FEArchiveBaseCtrl",
                                               "PlayFullScreenClose");

@@ -259,7 +259,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
             // Events are ignored until the data container exists and reports at least version
             // Ver25_9, so nothing here runs against older allocation data.
             if (FEUICommonData.dataContainer == null
-                || FEUICommonData.dataContainer.VpuVersion < VpuVersion.Ver25_9)
+                || FEUICommonData.dataContainer.VpuVersion < VpuType.Ver25)
             {
                 return;
             }
@@ -524,7 +524,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
                         MetaInfo info = new MetaInfo();
                         // Both the video settings and the recorded-video status are requested, but
                         // only VideoSetting is used here.
-                        info.Mask = (long)(MetaInfoMask.SettingVideo | MetaInfoMask.RecStatVideo);
+                        info.Mask = MetaInfo.VIDEO_SETTING | MetaInfo.VIDEO_CHANNEL;
                         ResultCode result = FEUICommonData.viewFunctions.GetMetaInfo(ref info);
 
                         if (result != ResultCode.Success)
@@ -1192,7 +1192,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
         private void GetMetaInfo()
         {
             MetaInfo info = new MetaInfo();
-            info.Mask = (long)(MetaInfoMask.SettingVideo | MetaInfoMask.RecStatVideo);
+            info.Mask = MetaInfo.VIDEO_SETTING | MetaInfo.VIDEO_CHANNEL;
             ResultCode result = FEUICommonData.viewFunctions.GetMetaInfo(ref info);
 
             if (result != ResultCode.Success)

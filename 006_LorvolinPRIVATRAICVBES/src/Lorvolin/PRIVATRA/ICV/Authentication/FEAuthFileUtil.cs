@@ -4,6 +4,7 @@ using Lorvolin.PRIVATRA.ICV.COMMON;
 using Lorvolin.PRIVATRA.ICV.NETWORK.ErrorID;
 using Lorvolin.PRIVATRA.ICV.SDK;
 using Lorvolin.PRIVATRA.ICV.Utility;
+using MGZip = Lorvolin.PRIVATRA.ICV.COMMON.MGZip;
 using System;
 using System.IO;
 using System.Collections.Generic;
