@@ -24,6 +24,9 @@ namespace AXProcesserObj
         /// <summary>Queues reading the integrity check information of the video; returns the ticket.</summary>
         public abstract UInt64 GetIntChkInfo(string avFile);
 
+        /// <summary>Set by the server to ask the helper process to end.</summary>
+        public abstract System.Threading.EventWaitHandle EndObject { get; }
+
         /// <summary>True when the job of the ticket is done; result and retObj are its outcome.</summary>
         public abstract bool EndProcess(UInt64 ticket, out bool result, out object retObj);
     }

@@ -164,6 +164,11 @@ namespace Sonic.ManagedStorage
             return (uint)0;
         }
 
+        public object GetMediaObjectProperty(MediaProp_Type type, uint reserved, object value)
+        {
+            return GetMediaObjectProperty(type, reserved);
+        }
+
         public int GetErrorSense(uint reserved, out Error error)
         {
             error = new Error();

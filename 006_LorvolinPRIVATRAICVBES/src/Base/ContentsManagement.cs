@@ -198,6 +198,11 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
 			/// </summary>
 			[OptionalField(VersionAdded = 2)]
 			public int contentsID;
+			/// <summary>
+			/// Drive that holds the file (matches ContentsDriveDetail.driveID).
+			/// </summary>
+			[OptionalField(VersionAdded = 2)]
+			public int driveID;
 		}
 
 		/// <summary>

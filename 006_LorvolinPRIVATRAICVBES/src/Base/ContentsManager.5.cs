@@ -712,7 +712,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             {
                 if (false == System.IO.File.Exists(updateMetaFile.localFile))
                 {
-                    info.err.errID = ErrorID.DBErrorID.InvalidFilePath;
+                    info.err.errID = DBErrorID.InvalidFilePath;
                     return BesErrorID.ErrorPathNoExists;
                 }
                 // The file path is passed to ExecuteSQL through info.fileObj, so it must be set

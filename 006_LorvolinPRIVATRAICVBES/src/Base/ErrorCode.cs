@@ -18,4 +18,18 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
         /// <summary>The server (network) setting could not be written.</summary>
         SettingServerDb = 60000 + (int)DBErrorID.SettingServerNetworkAddErr,
     }
+
+    /// <summary>
+    /// Error numbers handed to gsp_SystemSettingAdd (@ErrorCode) for single system settings, as
+    /// ErrorCode.
+    /// </summary>
+    internal enum ProcessCode
+    {
+        /// <summary>The period of invalid videos could not be written.</summary>
+        CSettingPeriodInvalidVideoName = 60000 + (int)DBErrorID.SettingSysConfigAddErr,
+        /// <summary>The period of user logs could not be written.</summary>
+        CSettingPeriodUserLogName = 60000 + (int)DBErrorID.SettingSysConfigAddErr,
+        /// <summary>The remote update of the network authentication file could not be written.</summary>
+        CSettingNWAuthFileRemoteUpdate = 60000 + (int)DBErrorID.SettingNWAuthFileRemoteUpdateAddErr,
+    }
 }

@@ -318,7 +318,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             {
                 string dbName;
 
-                IDBAccess dbAccess = base.CreateBaseInstance.CreateDBAccess(false);
+                IDBAccess dbAccess = CreateBaseInstance.CreateDBAccess(false);
 
                 try
                 {

@@ -44,8 +44,8 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 			bool changeDrive,
 			bool isAbnormalData,
 
-											  bool isRestore,
-			bool isMP4Regist
+											  bool isRestore = false,
+			bool isMP4Regist = false
 		)
 		{
 			// Progress outputs are reset first, so a caller sees zero even when the call returns

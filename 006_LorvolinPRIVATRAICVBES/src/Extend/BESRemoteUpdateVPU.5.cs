@@ -38,7 +38,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 // unpacked. The callers only reach this method under that same condition.
                 if (fieldfile != null || radarLib != null)
                 {
-                    ret = (FE_SDK.ResultCode)feobj.VPUControl.ExtendCommand((int)FE_SDK.ExtendCommand.CancelTransmitWait, null);
+                    ret = (FE_SDK.ResultCode)feobj.VPUControl.ExtendCommand((int)FE_SDK.ExtendCommandType.UpdateConfigFile, null);
                     if (ret != FE_SDK.ResultCode.Success)
                     {
                         LogForUpdateRecorder.OutputEventLog((int)LogForUpdateRecorder.BESLogRecorderVPULISTID.ActionExecute,

@@ -1736,6 +1736,24 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 		}
 
 		/// <summary>
+		/// DBから取得する更新データ (ダウンロードファイル、カメラ更新情報一覧) のクリア
+		/// </summary>
+		private void crearInfoDB(ref FileUploadUpdateArgs args)
+		{
+			UploadUpdateArgsOfVersionUpForServer upArgs = args as UploadUpdateArgsOfVersionUpForServer;
+			if (null != upArgs)
+			{
+				// Version keeps the value the caller gave (the recorder's version).
+				upArgs.SetUpdateData(string.Empty, upArgs.Version);
+			}
+			UploadUpdateArgsOfCameraFirmwareForServer camArgs = args as UploadUpdateArgsOfCameraFirmwareForServer;
+			if (null != camArgs)
+			{
+				camArgs.ClearUpdateData();
+			}
+		}
+
+		/// <summary>
 		/// 一時作業フォルダ消去
 		/// </summary>
 		private void deleteCamWork()

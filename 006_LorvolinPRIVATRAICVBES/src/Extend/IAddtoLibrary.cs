@@ -475,7 +475,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     // The stop flag is passed by reference, so the allocator can see Stop being
                     // called while it is working.
                     errID = BESContentsAllocator.AllocateContents(ReallocateMode.Regist, tmpLogicalAllocateDriveList, ref info, entityID, logicalAllocateDriveList, pendingIDList
-                                                                                                      , bucketLogicalAllocateDriveList, ref this.stop, ref maxUsedRate, ref successCount, ref failCount, maxStatus, forceReallocate, null, true, isAbnormal);
+                                                                                                      , bucketLogicalAllocateDriveList, ref this.stop, ref maxUsedRate, ref successCount, ref failCount, maxStatus, forceReallocate, null, true, isAbnormal, false, false);
 
                     if (!BesErrorUtl.IsSuccess(errID))
                     {
@@ -521,7 +521,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 long contentsLockID = 0;
                 try
                 {
-                    ContentsLock contentsLock = ContentsLock.UseNewLock(BesEnviroment.SystemID, entityID, ContentsLockKind.FileDelete);
+                    ContentsLock contentsLock = ContentsLock.UseNewLock(BesEnviroment.SystemID, entityID, ContentsLockKind.FileDelete, 300, false);
                     errID = contents.LockContents(contentsLock, out contentsLockID, out err);
                     if (!BesErrorUtl.IsSuccess(errID))
                     {
@@ -682,7 +682,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 try
                 {
                     {
-                        ContentsLock contentsLock = ContentsLock.UseNewLock(BesEnviroment.SystemID, entityID, ContentsLockKind.FileDelete);
+                        ContentsLock contentsLock = ContentsLock.UseNewLock(BesEnviroment.SystemID, entityID, ContentsLockKind.FileDelete, 300, false);
                         // The MP4 link lock is also taken so that linked entries do not change
                         // while the files and the entry are being deleted.
                         contentsLock.NewLock.mp4linkLock = true;

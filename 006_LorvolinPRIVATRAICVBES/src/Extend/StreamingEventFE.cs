@@ -72,6 +72,19 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             }
 
             /// <summary>
+            /// FEの状態変化通知. The FE sends ReqClose when it ends the live streaming; the target is
+            /// then finished as for a close request from the unit, and its viewers are told.
+            /// </summary>
+            protected void ChangeState(object sender, EventHandlerArgs e)
+            {
+                NETWORK.Base.StreamingNotifyFE notify = (NETWORK.Base.StreamingNotifyFE)e.config.param;
+                if (NETWORK.Base.StreamingCmndTypeFE.ReqClose == notify.config.type)
+                {
+                    FinishTarget(e, ErrorID.BesErrorID.ErrorStreamingReqClose, true, false);
+                }
+            }
+
+            /// <summary>
             /// The device is registered with its address taken from the event rather than the
             /// payload. Its encryption requirement is then recorded under that same address.
             /// </summary>

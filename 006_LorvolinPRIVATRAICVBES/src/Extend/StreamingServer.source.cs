@@ -70,7 +70,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                                 // video channel, audio channel is positional in the object array
                                 // and must match what the extended command expects.
                                 resultCode = (ResultCode) VPUControl.ExtendCommand(
-                                    (int) StrmExtendedCommand.SetLivePlayProcParam,
+                                    (int) FESDK.ExtendCommandType.InitLiveBE,
                                     new object[] {ipaddress, akh, vkh, mkh, vch, ach});
                             }
                             else
@@ -80,7 +80,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                                     targetList.GetTarget(ipaddress).AudioChannelForVPU = StrmAudioChannel.Nothing;
                                 }
                                 resultCode = (ResultCode) VPUControl.ExtendCommand(
-                                    (int) StrmExtendedCommand.SetLivePlayProcParam,
+                                    (int) FESDK.ExtendCommandType.InitLiveBE,
                                     new object[] {ipaddress, akh, vkh, mkh, vch, StrmAudioChannel.Nothing});
                             }
 

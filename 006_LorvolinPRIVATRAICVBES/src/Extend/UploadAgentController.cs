@@ -774,6 +774,22 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 		}
 
 		/// <summary>
+		/// バージョンアップモジュールをupdateHandlerへ問い合わせる
+		/// </summary>
+		/// <param name="args">問い合わせる更新情報</param>
+		/// <param name="file">モジュールのファイルパス</param>
+		/// <param name="version">モジュールのバージョン</param>
+		/// <returns>ファイルのあるモジュールが返された場合はtrue</returns>
+		private bool isVersionUpdate(FileUploadUpdateArgs args, out string file, out string version)
+		{
+			_uploadhandler(this, ref args);
+			UploadUpdateArgsOfVersionUpForServer upArgs = (UploadUpdateArgsOfVersionUpForServer)args;
+			file = upArgs.DownloadFileName;
+			version = upArgs.Version;
+			return upArgs.IsVersionUp();
+		}
+
+		/// <summary>
 		/// 一ファイルの転送が完了したことをupdateHandlerへ通知する
 		/// </summary>
 		/// <param name="args">通知する更新情報</param>

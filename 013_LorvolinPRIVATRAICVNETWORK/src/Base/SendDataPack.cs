@@ -47,6 +47,13 @@ namespace Lorvolin.PRIVATRA.ICV.NETWORK.Base
             this.dataOffset = dataOffset;
         }
 
+        /// <summary>データとファイルの送信 (filePath の dataOffset から dataEndPos の手前までを送る)</summary>
+        public SendDataPack(long kind, int packID, object dataObject, string filePath, int code, long dataOffset, long dataEndPos)
+            : this(kind, packID, dataObject, filePath, code, dataOffset)
+        {
+            this.dataEndPos = dataEndPos;
+        }
+
         /// <summary>パックID (処理種別)</summary>
         public int PackID
         {

@@ -232,7 +232,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 
         private void setUploadEvent()
         {
-            if (VPUControl.IsUEMSMode() == false || VPUControl.Ver40_Detail() < Ver40_SubVersion.Ver43)
+            if (VPUControl.IsUEMSMode() == false || VPUControl.Ver40_Detail() < VpuVer40_Detail.Ver40_20)
             {
                 return;
             }

@@ -872,11 +872,11 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                             // A slot starts as Unconnected. Removed takes priority over an error
                             // status, and a slot with no error stays Unconnected.
                             SSDStatus stat = SSDStatus.Unconnected;
-                            if (cardInfo.Card[index] == Card.Remove)
+                            if (cardInfo.Card[index] == CardInfo.CardType.NONE)
                             {
                                 stat = SSDStatus.Nonpresence;
                             }
-                            else if (cardInfo.ErrorStatus[index] != ErrorStatus.NoneError)
+                            else if (cardInfo.ErrorStatus[index] != CardInfo.SecurityErrorStatus.Nothing)
                             {
                                 stat = SSDStatus.Inaccessibility;
                             }

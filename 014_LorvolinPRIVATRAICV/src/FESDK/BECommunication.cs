@@ -636,7 +636,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 
                 if (!IsSentFromAutoUpload && CanAutoUpload(e.Remote.Address))
                 {
-                    if ((Int32)vpuControl.ExtendCommand(SDKConst.EX_START_UPLOADING_INTERNAL, null) == (Int32)ResultCode.Success)
+                    if ((Int32)vpuControl.ExtendCommand((int)ExtendCommandType.StartAutoUpload, null) == (Int32)ResultCode.Success)
                     {
 
                         //カスタマイズフリーズ対策　バグ報告書【No.302】2016/07/06
@@ -653,7 +653,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                     }
                     else
                     {
-                        vpuControl.ExtendCommand(SDKConst.EX_STOP_UPLOADING_INTERNAL, null);
+                        vpuControl.ExtendCommand((int)ExtendCommandType.EndAutoUpload, null);
                     }
                 }
 
@@ -773,7 +773,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 
         private void stopAutoUpload()
         {
-            vpuControl.ExtendCommand(SDKConst.EX_STOP_UPLOADING_INTERNAL, null);
+            vpuControl.ExtendCommand((int)ExtendCommandType.EndAutoUpload, null);
         }
 
         //Udp受信時のスタック処理

@@ -446,6 +446,43 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             return VpuCtrlInstance;
         }
 
+        /// <summary>
+        /// SDK of method for creating a new instance of VpuControl for one recorder, on the BES side.
+        /// </summary>
+        /// <param name="actXApi"></param>
+        /// <param name="evVersion">Evのバージョン</param>
+        /// <param name="systemName">システム名</param>
+        /// <param name="ipAddress">IPアドレス</param>
+        /// <param name="port">ポート番号</param>
+        /// <param name="reserve">予約</param>
+        /// <param name="vpuType">VPU種別</param>
+        /// <param name="authInfo">認証情報パック (null: 認証なし)</param>
+        /// <returns></returns>
+        public static IVpuControl CreateObject(IICVActiveXAPI actXApi, string evVersion, string systemName, string ipAddress, int port, int reserve, VpuType vpuType, IoTAuthInfoCFG authInfo)
+        {
+            return CreateObject(actXApi, evVersion, systemName, ipAddress, port, reserve, vpuType, false, authInfo);
+        }
+
+        /// <summary>
+        /// SDK of method for creating a new instance of VpuControl for one recorder, on the BES side.
+        /// Unlike the FE overloads it does not replace VpuCtrlInstance: BES holds one object per recorder.
+        /// </summary>
+        /// <param name="callFromBES">BESからコールされたか</param>
+        /// <returns>null when creation failed</returns>
+        public static IVpuControl CreateObject(IICVActiveXAPI actXApi, string evVersion, string systemName, string ipAddress, int port, int reserve, VpuType vpuType, bool callFromBES, IoTAuthInfoCFG authInfo)
+        {
+            ResultCode resCode = ResultCode.Success;
+
+            VpuControl vpuControl = new VpuControl(evVersion, systemName, ipAddress, port, ClientType.Backend, out resCode, vpuType, actXApi, FESDK.ActXID_FE, null, null);
+            if (resCode != ResultCode.Success)
+            {
+                vpuControl.Dispose();
+                return null;
+            }
+            vpuControl.authInfo = authInfo;
+            return vpuControl;
+        }
+
 
         /// <summary>
         /// SDK of method for creating a new instance of VpuControl for AVV.

@@ -983,7 +983,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 StreamingResultFE.Parameter rslt;
 
                 // 【警告暫定対策】VSStartRec BEに対するエラー戻りで、5.0では警告画面が出てしまうので応答を戻す
-                if ((int)beCom.VPUControl.GetVpuVersion() >= (int)VERTYPE.VER_50
+                if ((int)beCom.VPUControl.GetVpuVersion() >= (int)VpuType.VPU5
                     && obj.command != null
                     && obj.command.StartsWith("PIRequest VSStartRec BE"))
                 {
@@ -1396,7 +1396,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                         }
                     }
                 }
-                else if ((int)beCom.VPUControl.GetVpuVersion() >= (int)VERTYPE.VER_50
+                else if ((int)beCom.VPUControl.GetVpuVersion() >= (int)VpuType.VPU5
                     && "VSStartLiveBE" == cmds[1])
                 {
                     // 【警告暫定対策】V50に対するコマンド置き換え
@@ -1535,7 +1535,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         {
             try
             {
-                object[] ret = (object[])beCom.VPUControl.ExtendCommand((int)ExtendReqCd.OFFICER_INFO, null);
+                object[] ret = (object[])beCom.VPUControl.ExtendCommand((int)ExtendCommandType.GetOfficerInfo, null);
                 if (ResultCode.Success != (ResultCode)ret[0])
                 {
                     throw new Exception("");
@@ -1556,7 +1556,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         {
             try
             {
-                object[] ret = (object[])beCom.VPUControl.ExtendCommand((int)ExtendReqCd.GPI_STATE, null);
+                object[] ret = (object[])beCom.VPUControl.ExtendCommand((int)ExtendCommandType.GetGPIConfig, null);
                 if (ResultCode.Success != (ResultCode)ret[0])
                 {
                     throw new Exception("");
@@ -1615,7 +1615,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             }
 
             // HomeViewer非対応のシステム構成の場合は、登録しない
-            if (VERSION.VER_40_DETAIL_2 <= beCom.VPUControl.Ver40_Detail())
+            if (VpuVer40_Detail.Ver40_20 <= beCom.VPUControl.Ver40_Detail())
             {
                 SystemInfo info;
                 if (ResultCode.Success != beCom.VPUControl.GetConfigInterface().GetSystemInfo(out info))

@@ -606,6 +606,82 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         }
 
         /// <summary>
+        /// VSGetCardInfo の応答からカード情報を作る。
+        /// 項目0は使わず、1:空き容量, 2:記録スロット, 3～:スロット毎の"種類,RW,フォーマット,総容量(KB),残容量(KB)"
+        /// (スロット数はカンマを含む項目の数), 続いて登録件数, 残り時間, イベント記録カードのエラー状態。
+        /// Ver25以降はParseCardInfoV25で読む。解析できなければnull
+        /// </summary>
+        private CardInfo GetCardInfo(string[] data)
+        {
+            int cardNo = 0;
+            while (data.Length > 3 + cardNo && data[3 + cardNo].Contains(","))
+            {
+                cardNo++;
+            }
+            if (cardNo == 0)
+            {
+                return null;
+            }
+
+            if (vpuVersion >= VpuType.Ver25)
+            {
+                CardInfoVer25 info25 = new CardInfoVer25(cardNo);
+                ParseCardInfoV25(cardNo, info25, data);
+                return info25;
+            }
+
+            CardInfo info = new CardInfo(cardNo);
+            var vCardType = CardInfo.CardType.NONE;
+            var vReadWriteType = CardInfo.ReadWriteType.ReadWrite;
+            var vFormatState = CardInfo.FormatState.Formatted;
+            try
+            {
+                int index = 1;
+                info.FreeSpace = int.Parse(data[index++]);
+                info.RecordingSlot = int.Parse(data[index++]);
+                for (int i = 0; i < cardNo; i++)
+                {
+                    var buf = data[index++].Split(',');
+                    Utility.VPUStringToEnum(buf[0], ref vCardType);
+                    info.Card[i] = vCardType;
+                    Utility.VPUStringToEnum(buf[1], ref vReadWriteType);
+                    info.ReadWrite[i] = vReadWriteType;
+                    Utility.VPUStringToEnum(buf[2], ref vFormatState);
+                    info.Format[i] = vFormatState;
+                    info.TotalCapacity[i] = long.Parse(buf[3]);
+                    info.RemainCapacity[i] = long.Parse(buf[4]);
+                    if (info.TotalCapacity[i] < info.RemainCapacity[i])
+                    {
+                        info.RemainCapacity[i] = info.TotalCapacity[i] - 1;
+                    }
+                    //KBをByteに変換する
+                    info.TotalCapacity[i] *= 1024;
+                    info.RemainCapacity[i] *= 1024;
+                }
+                if (data.Length > index)
+                {
+                    info.EntryNumber = int.Parse(data[index++]);
+                }
+                if (data.Length > index)
+                {
+                    info.RemainMinutes = int.Parse(data[index++]);
+                }
+                if (data.Length > index)
+                {
+                    // 0001, 0003, 0005, 0007 はリストア要(ParseCardInfoV25と同じ)
+                    int code;
+                    info.NeedRestore = int.TryParse(data[index++], out code) && ((code & 0x1) == 1);
+                }
+            }
+            catch (Exception e)
+            {
+                ICVApplication.AppLogger.Error(e.Message);
+                return null;
+            }
+            return info;
+        }
+
+        /// <summary>
         /// Fills cardInfo from the split card-status reply of a Ver25 or later recorder. On older
         /// versions it returns without touching cardInfo.
         /// </summary>

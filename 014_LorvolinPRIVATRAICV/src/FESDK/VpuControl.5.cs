@@ -192,6 +192,68 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         }
 
         /// <summary>
+        /// 5フィールドの表示用名取得
+        /// BESから配信された最新の項目名ファイル(*.fld)があればその名前、なければ既定名
+        /// </summary>
+        /// <param name="fiveField"></param>
+        /// <returns></returns>
+        public override ResultCode GetFiveFieldName(out string[] fiveField)
+        {
+            fiveField = new string[] { "Agency", "Unit", "Shift", "Area", "Vehicle ID" };
+
+            FileInfo newest = null;
+            foreach (string file in Directory.GetFiles(config.GetConfigDirectory(), "*.fld"))
+            {
+                FileInfo info = new FileInfo(file);
+                if (newest == null || newest.LastWriteTimeUtc < info.LastWriteTimeUtc)
+                {
+                    newest = info;
+                }
+            }
+            if (newest == null)
+            {
+                return ResultCode.Success;
+            }
+
+            string[] names;
+            ResultCode ret = GetFiveFieldName(newest.FullName, out names);
+            if (ResultCode.Success == ret)
+            {
+                fiveField = names;
+            }
+            return ret;
+        }
+
+        /// <summary>
+        /// 項目名ファイル("FieldN=名前"の行)から5フィールドの名前を読む
+        /// </summary>
+        /// <param name="srcFilePath">項目名ファイル</param>
+        /// <param name="fiveField">項目名(読めなかった項目は空文字列)</param>
+        /// <returns></returns>
+        public override ResultCode GetFiveFieldName(string srcFilePath, out string[] fiveField)
+        {
+            fiveField = new string[] { "", "", "", "", "" };
+            try
+            {
+                foreach (string line in File.ReadAllLines(srcFilePath, System.Text.Encoding.UTF8))
+                {
+                    int pos = line.IndexOf('=');
+                    int no;
+                    if (pos > 5 && line.StartsWith("Field") && int.TryParse(line.Substring(5, pos - 5), out no) && 1 <= no && no <= 5)
+                    {
+                        fiveField[no - 1] = line.Substring(pos + 1);
+                    }
+                }
+                return ResultCode.Success;
+            }
+            catch (Exception e)
+            {
+                ICVApplication.AppLogger.Error(srcFilePath, e);
+                return ResultCode.FileError;
+            }
+        }
+
+        /// <summary>
         /// 5Fields情報1行分を作成しファイルに記述する
         /// </summary>
         /// <param name="info">Officer情報</param>
@@ -650,9 +712,9 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 return result;
             }
 
-            // On units at 4.2.7 or later, an empty recording list is reported before any card is
-            // checked.
-            if (info.EntryNumber == 0 && vpuVersion >= VpuVersion.Version4_2_7)
+            // On units at 4.2.7 or later (VpuType tells no firmware below VPU4.0, so every VPU4.0
+            // or later unit), an empty recording list is reported before any card is checked.
+            if (info.EntryNumber == 0 && vpuVersion >= VpuType.Ver40)
             {
                 return ResultCode.VideoNotFound;
             }

@@ -601,9 +601,9 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 
             foreach (int n in slotList)
             {
-                // Ver1.2 lists only slots holding a P2 card in P2_XAVC format. Other slots are
+                // Ver1.2 lists only slots holding a P2 card that is formatted. Other slots are
                 // skipped silently.
-                if ((vpuVersion == VpuType.Ver12) && ((card.Card[n] != CardInfo.CardType.P2) || (card.Format[n] != CardInfo.CardFormat.P2_XAVC))) { continue; }
+                if ((vpuVersion == VpuType.Ver12) && ((card.Card[n] != CardInfo.CardType.P2) || (card.Format[n] != CardInfo.FormatState.Formatted))) { continue; }
 
                 string[] fileList;
                 result = _getFileListFromVPU(vpuIPAddress, n, dir, out fileList);
@@ -662,7 +662,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             List<string> ret_url = new List<string>();
             foreach (int n in slotList)
             {
-                if ((vpuVersion == VpuType.Ver12) && ((card.Card[n] != CardInfo.CardType.P2) || (card.Format[n] != CardInfo.CardFormat.P2_XAVC))) { continue; }
+                if ((vpuVersion == VpuType.Ver12) && ((card.Card[n] != CardInfo.CardType.P2) || (card.Format[n] != CardInfo.FormatState.Formatted))) { continue; }
 
                 string[] fileList;
                 ret = _getFileListFromVPU(vpuIPAddress, n, out fileList);

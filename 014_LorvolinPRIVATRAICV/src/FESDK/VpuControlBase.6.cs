@@ -924,5 +924,234 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             return ResultCode.Success;
         }
         #endregion
+
+        #region AVV / BWC ブックマークファイル書き込み
+        // AVV と BWC(USB) は再生中のブックマークファイル(GENERAL 直下の BOOKMARK, SNAPSHOT, USERINFO)
+        // を直接書き換える。BWC(LAN) は BWEditBookmark 要求でカメラ側のファイルを書き換える(…EV)。
+
+        /// <summary>ブックマークファイルを開く(なければ GENERAL だけの文書)</summary>
+        private static XmlDocument avv_LoadBookmarkFile(string bookmarkFile)
+        {
+            XmlDocument doc = new XmlDocument();
+            if (File.Exists(bookmarkFile))
+            {
+                doc.Load(bookmarkFile);
+            }
+            else
+            {
+                doc.AppendChild(doc.CreateElement("GENERAL"));
+            }
+            return doc;
+        }
+
+        private static void avv_AddElement(XmlDocument doc, XmlElement parent, string tag, string text)
+        {
+            XmlElement element = doc.CreateElement(tag);
+            element.InnerText = text ?? string.Empty;
+            parent.AppendChild(element);
+        }
+
+        /// <summary>ブックマーク(isClassify=true のときクラシファイ)を TS で置き換えて書き込む</summary>
+        protected ResultCode avv_SetBookmarkTagInfo(bool isClassify, string bookmarkFile, BookmarkTagInfo info)
+        {
+            try
+            {
+                XmlDocument doc = avv_LoadBookmarkFile(bookmarkFile);
+                XmlNode root = doc.SelectSingleNode("GENERAL");
+                string ts = Utility.ConvertDateTimeToString(info.TimeStamp);
+                avv_RemoveBookmarkNodes(root, isClassify, ts);
+
+                XmlElement node = doc.CreateElement("BOOKMARK");
+                avv_AddElement(doc, node, "VID", info.VehicleId);
+                avv_AddElement(doc, node, "AREA", info.Area);
+                avv_AddElement(doc, node, "TS", ts);
+                if (!string.IsNullOrEmpty(info.BID))
+                {
+                    avv_AddElement(doc, node, "BID", info.BID);
+                }
+                avv_AddElement(doc, node, "EVENTTYPE", isClassify ? info.EventType : string.Empty);
+                avv_AddElement(doc, node, "DESC", info.Note);
+                root.AppendChild(node);
+                doc.Save(bookmarkFile);
+                return ResultCode.Success;
+            }
+            catch (Exception e)
+            {
+                ICVApplication.AppLogger.Error(bookmarkFile, e);
+                return ResultCode.FailedCreateBookmarkClassify;
+            }
+        }
+
+        /// <summary>TS が一致するブックマーク(またはクラシファイ)を消す。消したものがなければ失敗</summary>
+        protected ResultCode avv_DeleteBookmarkTagInfo(bool isClassify, string bookmarkFile, DateTime dateTime)
+        {
+            try
+            {
+                XmlDocument doc = avv_LoadBookmarkFile(bookmarkFile);
+                if (avv_RemoveBookmarkNodes(doc.SelectSingleNode("GENERAL"), isClassify, Utility.ConvertDateTimeToString(dateTime)) == 0)
+                {
+                    return ResultCode.FailedDeleteBookmarkClassify;
+                }
+                doc.Save(bookmarkFile);
+                return ResultCode.Success;
+            }
+            catch (Exception e)
+            {
+                ICVApplication.AppLogger.Error(bookmarkFile, e);
+                return ResultCode.FailedDeleteBookmarkClassify;
+            }
+        }
+
+        /// <summary>EVENTTYPE のあるものがクラシファイ、ないものがブックマーク</summary>
+        private static int avv_RemoveBookmarkNodes(XmlNode root, bool isClassify, string ts)
+        {
+            int count = 0;
+            foreach (XmlNode node in root.SelectNodes("BOOKMARK"))
+            {
+                XmlNode tsNode = node.SelectSingleNode("TS");
+                XmlNode etNode = node.SelectSingleNode("EVENTTYPE");
+                bool classify = etNode != null && !string.IsNullOrEmpty(UtilFunc.TrimAllSpace(etNode.InnerText));
+                if (tsNode != null && tsNode.InnerText == ts && classify == isClassify)
+                {
+                    root.RemoveChild(node);
+                    count++;
+                }
+            }
+            return count;
+        }
+
+        /// <summary>スナップショットを TS で置き換えて書き込む</summary>
+        protected ResultCode avv_SetSnapshotTagInfo(string bookmarkFile, Snapshot snapshot)
+        {
+            try
+            {
+                XmlDocument doc = avv_LoadBookmarkFile(bookmarkFile);
+                XmlNode root = doc.SelectSingleNode("GENERAL");
+                string ts = Utility.ConvertDateTimeToString(snapshot.TimeStamp);
+                foreach (XmlNode old in root.SelectNodes("SNAPSHOT"))
+                {
+                    XmlNode tsNode = old.SelectSingleNode("TS");
+                    if (tsNode != null && tsNode.InnerText == ts)
+                    {
+                        root.RemoveChild(old);
+                    }
+                }
+
+                // 読み出し側と同じく、Ver30 以前(BWC以外)は FRAME/MD5_Key、以降は MSEC/Hash-Key
+                XmlElement node = doc.CreateElement("SNAPSHOT");
+                avv_AddElement(doc, node, "VID", snapshot.VehicleId);
+                avv_AddElement(doc, node, "TS", ts);
+                if (vpuVersion <= VpuType.Ver30 && !FECtrlCommonData.isCallerBWCUSB())
+                {
+                    avv_AddElement(doc, node, "FRAME", snapshot.Frame.ToString());
+                    avv_AddElement(doc, node, "DESC", snapshot.Note);
+                    avv_AddElement(doc, node, "MD5_Key", snapshot.Md5key);
+                }
+                else
+                {
+                    avv_AddElement(doc, node, "MSEC", String.Format("{0:000}", snapshot.TimeStamp.Millisecond));
+                    avv_AddElement(doc, node, "DESC", snapshot.Note);
+                    avv_AddElement(doc, node, "Hash-Key", snapshot.Md5key);
+                }
+                root.AppendChild(node);
+                doc.Save(bookmarkFile);
+                return ResultCode.Success;
+            }
+            catch (Exception e)
+            {
+                ICVApplication.AppLogger.Error(bookmarkFile, e);
+                return ResultCode.FailedCreateSnapshot;
+            }
+        }
+
+        /// <summary>TS(とFRAMEがあればFRAME)が一致するスナップショットを消す</summary>
+        protected ResultCode avv_DeleteSnapshot(string bookmarkFile, DateTime dateTime, int frame)
+        {
+            try
+            {
+                XmlDocument doc = avv_LoadBookmarkFile(bookmarkFile);
+                XmlNode root = doc.SelectSingleNode("GENERAL");
+                string ts = Utility.ConvertDateTimeToString(dateTime);
+                int count = 0;
+                foreach (XmlNode node in root.SelectNodes("SNAPSHOT"))
+                {
+                    XmlNode tsNode = node.SelectSingleNode("TS");
+                    XmlNode frameNode = node.SelectSingleNode("FRAME");
+                    if (tsNode != null && tsNode.InnerText == ts && (frameNode == null || frameNode.InnerText == frame.ToString()))
+                    {
+                        root.RemoveChild(node);
+                        count++;
+                    }
+                }
+                if (count == 0)
+                {
+                    return ResultCode.FailedDeleteSnapshot;
+                }
+                doc.Save(bookmarkFile);
+                return ResultCode.Success;
+            }
+            catch (Exception e)
+            {
+                ICVApplication.AppLogger.Error(bookmarkFile, e);
+                return ResultCode.FailedDeleteSnapshot;
+            }
+        }
+
+        /// <summary>USERINFO(INFO_ID, DATA)を INFO_ID で置き換えて書き込む</summary>
+        protected ResultCode avv_SetUserTagInfo(string bookmarkFile, string id, string tag)
+        {
+            try
+            {
+                XmlDocument doc = avv_LoadBookmarkFile(bookmarkFile);
+                XmlNode root = doc.SelectSingleNode("GENERAL");
+                foreach (XmlNode old in root.SelectNodes("USERINFO"))
+                {
+                    XmlNode idNode = old.SelectSingleNode("INFO_ID");
+                    if (idNode != null && idNode.InnerText == id)
+                    {
+                        root.RemoveChild(old);
+                    }
+                }
+                XmlElement node = doc.CreateElement("USERINFO");
+                avv_AddElement(doc, node, "INFO_ID", id);
+                avv_AddElement(doc, node, "DATA", tag);
+                root.AppendChild(node);
+                doc.Save(bookmarkFile);
+                return ResultCode.Success;
+            }
+            catch (Exception e)
+            {
+                ICVApplication.AppLogger.Error(bookmarkFile, e);
+                return ResultCode.FailedCreateUserInfo;
+            }
+        }
+
+        /// <summary>BWC(LAN): ブックマークファイルのあるイベントフォルダ名</summary>
+        private static string avv_EventFolderName(string bookmarkFile)
+        {
+            return Path.GetFileName(Path.GetDirectoryName(bookmarkFile));
+        }
+
+        protected ResultCode avv_SetBookmarkTagInfoEV(bool isClassify, string bookmarkFile, BookmarkTagInfo info)
+        {
+            string ts = Utility.ConvertDateTimeToString(info.TimeStamp);
+            if (isClassify)
+            {
+                return FECtrlCommonData.bwcControl.BWEditBookmark_Classify(avv_EventFolderName(bookmarkFile), ts, info.EventType, info.Note);
+            }
+            return FECtrlCommonData.bwcControl.BWEditBookmark_Bookmark(avv_EventFolderName(bookmarkFile), ts, info.Note);
+        }
+
+        protected ResultCode avv_SetSnapshotTagInfoEV(string bookmarkFile, Snapshot snapshot)
+        {
+            return FECtrlCommonData.bwcControl.BWEditBookmark_Snapshot(avv_EventFolderName(bookmarkFile),
+                Utility.ConvertDateTimeToString(snapshot.TimeStamp), String.Format("{0:000}", snapshot.TimeStamp.Millisecond), snapshot.Note);
+        }
+
+        protected ResultCode avv_SetUserTagInfoEV(string bookmarkFile, string id, string tag)
+        {
+            return FECtrlCommonData.bwcControl.BWEditBookmark_CaseFileNumber(avv_EventFolderName(bookmarkFile), id, tag);
+        }
+        #endregion
     }
 }

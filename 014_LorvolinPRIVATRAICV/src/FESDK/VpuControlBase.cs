@@ -160,7 +160,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         /// <summary>
         /// IoT認証タイプ
         /// </summary>
-        protected IoTAuthInfoCFG authInfo;
+        protected internal IoTAuthInfoCFG authInfo;
 
         /// <summary>
         /// 再変換が必要かどうか

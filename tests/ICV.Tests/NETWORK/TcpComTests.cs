@@ -196,8 +196,10 @@ namespace ICV.Tests.NETWORK
             }
         }
 
-        [Fact]
-        public void FileSentWithAPackArrivesAsAFileInTheTempFolder()
+        [Theory]
+        [InlineData(0L, 0L)]
+        [InlineData(1000L, 5000L)] // a ranged send (ServiceForBEC's startByte/endByte) stops before DataEndPos
+        public void FileSentWithAPackArrivesAsAFileInTheTempFolder(long offset, long endPos)
         {
             int port = NetworkTestSupport.FreeTcpPort();
             string work = Path.Combine(Path.GetTempPath(), "icvnet" + Guid.NewGuid().ToString("N"));
@@ -221,15 +223,16 @@ namespace ICV.Tests.NETWORK
             try
             {
                 Assert.Equal(NTErrorID.ErrorSuccess, client.Connect());
-                var pack = new SendDataPack(SendDataPack.NORMAL_DATA, 77, "event.av3", source, 0, 0L);
+                var pack = new SendDataPack(SendDataPack.NORMAL_DATA, 77, "event.av3", source, 0, offset, endPos);
                 Assert.Equal(NTErrorID.ErrorSuccess, client.SendData(ref pack, false, null));
 
                 Assert.True(arrived.WaitOne(10000), "no file");
                 Assert.True(got.Success);
                 Assert.Equal(77, got.DataPack.PackID);
                 Assert.Equal("event.av3", got.DataPack.DataObject);
-                Assert.Equal(content.Length, got.Size);
-                Assert.Equal(content, File.ReadAllBytes(got.FilePath));
+                byte[] expected = content.Skip((int)offset).Take(endPos > offset ? (int)(endPos - offset) : content.Length).ToArray();
+                Assert.Equal(expected.Length, got.Size);
+                Assert.Equal(expected, File.ReadAllBytes(got.FilePath));
             }
             finally
             {

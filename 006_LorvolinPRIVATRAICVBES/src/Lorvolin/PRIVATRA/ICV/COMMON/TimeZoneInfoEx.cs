@@ -74,7 +74,11 @@ namespace Lorvolin.PRIVATRA.ICV.COMMON
         /// </summary>
         public static void ConvertTimeToUtc(DateTime local, string timeDiff, out DateTime utc1, out DateTime utc2, out bool isDSTDate)
         {
-            TimeZoneInfo tz = GetTimeZone(timeDiff);
+            ConvertTimeToUtc(local, GetTimeZone(timeDiff), out utc1, out utc2, out isDSTDate);
+        }
+
+        public static void ConvertTimeToUtc(DateTime local, TimeZoneInfo tz, out DateTime utc1, out DateTime utc2, out bool isDSTDate)
+        {
             DateTime time = DateTime.SpecifyKind(local, DateTimeKind.Unspecified);
             isDSTDate = tz.IsAmbiguousTime(time);
             if (isDSTDate)
