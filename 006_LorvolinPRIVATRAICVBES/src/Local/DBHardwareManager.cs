@@ -4225,16 +4225,16 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Local
 
             if (version == "4.0")
             {
-                isSucc = ConfigZip.CompressVer40(Hardware.recorderVersion, packageFile, objs, searchFiles, notSearchFiles);
+                isSucc = ConfigZip.CompressVer40(packageFile, objs, searchFiles, notSearchFiles);
             }
             else if (version == "2.5")
             {
-                isSucc = ConfigZip.CompressVer30(Hardware.recorderVersion, packageFile, objs, searchFiles, notSearchFiles);
+                isSucc = ConfigZip.CompressVer30(packageFile, objs, searchFiles, notSearchFiles);
             }
             else
             {
                 // The duplicate assignment has no effect beyond a single one.
-                isSucc = isSucc = ConfigZip.Compress(Hardware.recorderVersion, Hardware.appVer, packageFile, objs, searchFiles, notSearchFiles);
+                isSucc = isSucc = ConfigZip.Compress(packageFile, objs, searchFiles, notSearchFiles);
             }
             if (!isSucc)
             {

@@ -8,6 +8,7 @@ using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
 using System.DirectoryServices.AccountManagement;
 using Lorvolin.PRIVATRA.ICV.COMMON;
 using Lorvolin.PRIVATRA.ICV.BES.Base;
+using ContentsOfcrSet = Lorvolin.PRIVATRA.ICV.BES.Base.ContentsAddInfo.ContentsOfcrSet;
 using System.Web;
 
 namespace Lorvolin.PRIVATRA.ICV.BES.Utility

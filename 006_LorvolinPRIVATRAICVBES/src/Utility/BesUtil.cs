@@ -71,6 +71,13 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
         [DllImport("user32.dll", SetLastError = true)]
         static extern bool GetUserObjectInformation(IntPtr hObj, int nIndex, out ulong pvInfo, uint nLength, out uint lpnLengthNeeded);
 
+        /// <summary>GetUserObjectInformation の取得項目 (nIndex)</summary>
+        enum UserObjectInformationEnums
+        {
+            /// <summary>デスクトップヒープのサイズ (KB)</summary>
+            UOI_HEAPSIZE = 5,
+        }
+
         [DllImport("iphlpapi.dll", ExactSpelling = true)]
         static extern int SendARP(int DestIP, int SrcIP, byte[] pMacAddr, ref int PhyAddrLen);
 

@@ -261,19 +261,22 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 try
                 {
                     this.bufferFiles();
+                    bool buffered = (this.ThreadStatus == BufferingThreadStatus.Buffering);
+                    this.ThreadStatus = BufferingThreadStatus.None;
+                    this.CurrentFile = null;
+
+                    // バッファリング中に受けてスタックされたアップロード要求を、バッファリングを終えたところで振り分ける
+                    BECommunication beComm = buffered ? this.vpuControl.BEComm : null;
+                    if (beComm != null && beComm.uploadStack != null)
+                    {
+                        beComm.DispatchUpload(true);
+                    }
                 }
                 catch (Exception ex)
                 {
+                    this.ThreadStatus = BufferingThreadStatus.None;
+                    this.CurrentFile = null;
                     ICVApplication.AppLogger.Error(ex);
-                }
-                this.ThreadStatus = BufferingThreadStatus.None;
-                this.CurrentFile = null;
-
-                // バッファリング中に受けたアップロード要求を振り分ける
-                BECommunication beComm = this.vpuControl.BEComm;
-                if (beComm != null && beComm.uploadStack != null)
-                {
-                    beComm.DispatchUpload(true);
                 }
             }
         }

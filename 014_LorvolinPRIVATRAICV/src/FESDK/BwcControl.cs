@@ -859,7 +859,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         public ResultCode ConfigUpdate(string aIPAddress, string aConfigFilePath)
         {
             string name = System.IO.Path.GetFileName(aConfigFilePath);
-            string hash = FileHashKey.Create(aConfigFilePath);
+            string hash = Config_V25.getHashKey(aConfigFilePath);
             if (string.IsNullOrEmpty(hash))
             {
                 ICVApplication.AppLogger.Error("ConfigUpdate(aIPAddress={0}, aConfigFilePath={1}) : Cannot create hash.", aIPAddress, aConfigFilePath);

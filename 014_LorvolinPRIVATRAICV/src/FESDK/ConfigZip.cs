@@ -673,6 +673,13 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         {
             return CompressVer40(strFilePathName, infoList, radarGunLibrary, fieldFiles, false);
         }
+        /// <summary>
+        /// Ver4.0形式でSSD情報のみの設定ファイルを作成する
+        /// </summary>
+        public static bool CompressSSDVer40(string strFilePathName, SSDInfo ssdInfo)
+        {
+            return CompressVer40(strFilePathName, new object[] { ssdInfo }, null, null);
+        }
         public static bool CompressVer40(string strFilePathName, object[] infoList, string[] radarGunLibrary, string[] fieldFiles, bool modelListExport)
         {
             bool ret = false;

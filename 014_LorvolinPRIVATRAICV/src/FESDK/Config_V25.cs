@@ -1729,7 +1729,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         /// </summary>
         /// <param name="path">ファイルパス</param>
         /// <returns>MD5認証キー文字列</returns>
-        private string getHashKey(string path)
+        internal static string getHashKey(string path)
         {
             FileStream fs = null;
             string hashKeyStr = null;
@@ -3444,6 +3444,38 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             }
 
             return ((Notify_V25)vpuControl.NotifyCommand).SGSetSysDate(DateTime.UtcNow.ToString("MMddHHmmyy.ss"));
+        }
+
+        /// <summary>
+        /// VPUのタイムゾーンを当該FEのタイムゾーンに合わせる
+        /// (一覧のうち、標準時の時差と夏時間の有無が当該FEと一致する最初のもの)
+        /// </summary>
+        /// <returns>実行結果</returns>
+        private ResultCode SynchronizeTimeSub()
+        {
+            TimeInfo info;
+            ResultCode ret = GetTimeInfo(out info);
+            if (ResultCode.Success != ret)
+            {
+                return ret;
+            }
+
+            TimeZoneInfo local = TimeZoneInfo.Local;
+            foreach (var zone in info.TimeZoneList)
+            {
+                TimeZoneInfo tz = TimeZoneInfoEx.ConvertTimeZone(zone.TimeDifference);
+                if (tz != null && tz.BaseUtcOffset == local.BaseUtcOffset && tz.SupportsDaylightSavingTime == local.SupportsDaylightSavingTime)
+                {
+                    if (info.CurrentTimeZone != null && info.CurrentTimeZone.TimeDifference == zone.TimeDifference)
+                    {
+                        return ResultCode.Success;
+                    }
+                    info.CurrentTimeZone = zone;
+                    return SetTimeInfo(info);
+                }
+            }
+            ICVApplication.AppLogger.Error(local.Id);
+            return ResultCode.FailedSetting;
         }
 
         /// <summary>

@@ -279,6 +279,155 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             }
         }
 
+        private ResultCode SetBookmarkTagInfo_V12(BookmarkTagInfo bookmark)
+        {
+            return sendBookmarkTagInfo(bookmark, false, null);
+        }
+
+        private ResultCode SetBookmarkTagInfo_V19(BookmarkTagInfo bookmark, bool force, string url)
+        {
+            return sendBookmarkTagInfo(bookmark, false, url);
+        }
+
+        private ResultCode SetBookmarkTagInfo_V20(BookmarkTagInfo bookmark, string caseFileNumber, bool force, string wCamLink)
+        {
+            ResultCode wRet = sendBookmarkTagInfo(bookmark, true, null);
+            if (wRet != ResultCode.Success)
+            {
+                return wRet;
+            }
+            return sendCaseFileNumber(caseFileNumber, null);
+        }
+
+        private ResultCode SetBookmarkTagInfo_V25(BookmarkTagInfo bookmark, string caseFileNumber, bool force, string wCamLink, string caseFileNumberID)
+        {
+            ResultCode wRet = sendBookmarkTagInfo(bookmark, true, null);
+            if (wRet != ResultCode.Success)
+            {
+                return wRet;
+            }
+            return sendCaseFileNumber(caseFileNumber, caseFileNumberID);
+        }
+
+        /// <summary>
+        /// BOOKMARK要素(VID, AREA, TS, BID, EVENTTYPE, DESC)を作り、ライブ中は VSSetBMLive、
+        /// 再生ファイル(url指定時はurl)があれば VSSetBMPlay、なければ VSSetBMPost で送る。
+        /// 時刻は VSSetSnapLive/VSDelBMPlay と同じく、ローカル時刻のファイル名規則・イベントファイルではローカル時刻にする。
+        /// </summary>
+        private ResultCode sendBookmarkTagInfo(BookmarkTagInfo bookmark, bool withArea, string url)
+        {
+            if (bookmark == null) return ResultCode.InvalidArgument;
+
+            ResultCode wRet;
+            DateTime timeStamp = bookmark.TimeStamp;
+            string target = url ?? playingFilePath;
+            if (GetMode() == InternalMode.LIVE_MODE)
+            {
+                TimeInfo tInfo = null;
+                wRet = this.config.GetTimeInfo(out tInfo);
+                if (wRet != ResultCode.Success)
+                {
+                    ICVApplication.AppLogger.Error(wRet.ToString());
+                    return wRet;
+                }
+                if (tInfo != null && tInfo.TimeSelect == FilenameRule.LocalTime)
+                {
+                    timeStamp = Lorvolin.PRIVATRA.ICV.COMMON.TimeZoneInfoEx.ConvertTimeFromUtc(timeStamp, tInfo.CurrentTimeZone.TimeDifference);
+                }
+            }
+            else if (target != null && EventUtilityEx.IsLocalTimeEventFile(target))
+            {
+                MetaInfo metaInfo = new MetaInfo();
+                metaInfo.Mask = 8L;
+                wRet = GetMetaInfo(null, ref metaInfo);
+                if (wRet != ResultCode.Success || string.IsNullOrEmpty(metaInfo.TimeZone))
+                {
+                    ICVApplication.AppLogger.Error(wRet.ToString());
+                    return wRet;
+                }
+                timeStamp = Lorvolin.PRIVATRA.ICV.COMMON.TimeZoneInfoEx.ConvertTimeFromUtc(timeStamp, metaInfo.TimeZone);
+            }
+
+            string tagInfo = "<BOOKMARK>" + xmlTag("VID", bookmark.VehicleId)
+                + (withArea ? xmlTag("AREA", bookmark.Area) : string.Empty)
+                + "<TS>" + Utility.ConvertDateTimeToString(timeStamp) + "</TS>"
+                + (string.IsNullOrEmpty(bookmark.BID) ? string.Empty : xmlTag("BID", bookmark.BID))
+                + xmlTag("EVENTTYPE", bookmark.EventType)
+                + xmlTag("DESC", bookmark.Note) + "</BOOKMARK>";
+
+            try
+            {
+                if (GetMode() == InternalMode.LIVE_MODE)
+                {
+                    wRet = requestCommand.VSSetBMLive(tagInfo);
+                }
+                else if (target == null)
+                {
+                    wRet = requestCommand.VSSetBMPost(tagInfo);
+                }
+                else
+                {
+                    // fe_SetSnapshotTagInfo と同じく、Ver25以降はフォルダ、それより前は拡張子なしのパスで指定する
+                    string src = ConvertInternalPathToInCarVideoXPath(target, true);
+                    src = src.Substring(0, src.LastIndexOf(vpuVersion >= VpuType.Ver25 ? '/' : '.'));
+                    wRet = requestCommand.VSSetBMPlay(tagInfo, src);
+                }
+            }
+            finally
+            {
+                try
+                {
+                    bookmarkFileCache.Delete(target);
+                }
+                catch
+                {
+                    //何もしない。
+                }
+            }
+
+            if (wRet != ResultCode.Success)
+            {
+                if (wRet == ResultCode.Error)
+                {
+                    wRet = ResultCode.FailedCreateBookmarkClassify;
+                }
+                ICVApplication.AppLogger.Error(wRet.ToString());
+            }
+            return wRet;
+        }
+
+        /// <summary>
+        /// 事件番号を USERINFO(INFO_ID は caseFileNumberID、なければ"CFN"+番号、DATA は番号)で送る。
+        /// 再生中は再生ファイルへ(VSSetInfoPlay)、Ver25以降の再生外は VSSetInfoPost。
+        /// </summary>
+        private ResultCode sendCaseFileNumber(string caseFileNumber, string caseFileNumberID)
+        {
+            if (string.IsNullOrEmpty(caseFileNumber))
+            {
+                return ResultCode.Success;
+            }
+            string userInfoTag;
+            ResultCode wRet = createUserInfoTag(string.IsNullOrEmpty(caseFileNumberID) ? "CFN" + caseFileNumber : caseFileNumberID, caseFileNumber, out userInfoTag);
+            if (wRet != ResultCode.Success)
+            {
+                return wRet;
+            }
+            if (GetMode() == InternalMode.ARCHIVE_MODE && playingFilePath != null)
+            {
+                return fe_SetUserTagInfo(userInfoTag);
+            }
+            if (vpuVersion >= VpuType.Ver25)
+            {
+                return fe_AddCaseFileNumber(userInfoTag);
+            }
+            return ResultCode.Success;
+        }
+
+        private static string xmlTag(string name, string value)
+        {
+            return string.IsNullOrEmpty(value) ? "<" + name + " />" : "<" + name + ">" + System.Security.SecurityElement.Escape(value) + "</" + name + ">";
+        }
+
         /// <summary>
         /// VSDelSnapPlay
         /// </summary>

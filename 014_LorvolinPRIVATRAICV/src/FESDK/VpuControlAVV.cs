@@ -1116,6 +1116,14 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         }
 
         /// <summary>
+        /// AVVの再生ファイルはローカルのファイルなので、パスをそのままInCarVideoXに渡す
+        /// </summary>
+        private string _convertInternalPathToInCarVideoXPathForAVV(string filePath)
+        {
+            return filePath;
+        }
+
+        /// <summary>
         /// 指定ファイルのメタファイル取得
         /// </summary>
         /// <param name="avFile"></param>

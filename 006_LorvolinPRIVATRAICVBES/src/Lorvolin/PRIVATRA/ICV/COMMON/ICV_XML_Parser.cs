@@ -77,6 +77,30 @@ namespace Lorvolin.PRIVATRA.ICV.COMMON
             }
         }
 
+        /// <summary>Opens the meta files of one recording as one document: the first file, with the sections of the others added to its root.</summary>
+        public bool Open(string[] paths)
+        {
+            if (!Open(paths[0])) { return false; }
+            try
+            {
+                for (int i = 1; i < paths.Length; i++)
+                {
+                    XmlDocument other = new XmlDocument();
+                    other.Load(paths[i]);
+                    foreach (XmlNode node in other.DocumentElement.ChildNodes)
+                    {
+                        doc.DocumentElement.AppendChild(doc.ImportNode(node, true));
+                    }
+                }
+                return true;
+            }
+            catch
+            {
+                Close();
+                return false;
+            }
+        }
+
         public void Close()
         {
             doc = null;

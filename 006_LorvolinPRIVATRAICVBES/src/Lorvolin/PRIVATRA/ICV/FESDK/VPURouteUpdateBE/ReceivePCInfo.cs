@@ -205,7 +205,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK.VPURouteUpdateBE
             vpuhdinfo.type = fehdinfo.type;
 
             // Type "FrontEnd" selects VPU_FE; any other type, including null, selects VPU_BE.
-            DBHardwareManager DBHdManager = new DBHardwareManager(fehdinfo.type == "FrontEnd" ? SoftwareID.VPU_FE : SoftwareID.VPU_BE, vpuhdinfo);
+            DBHardwareManager DBHdManager = new DBHardwareManager(fehdinfo.type == "FrontEnd" ? SoftwareID.VPU_FE : SoftwareID.VPU_BE, vpuhdinfo, null);
 
             //必要な情報は、SetMachineSetにないようなので、ProcessFlagにDMSが画面起動させるための値を入れる。
             DBHdManager.ProcessFlag = (int)MasksType.IP_ADDRESS;
