@@ -14,6 +14,7 @@ using Lorvolin.PRIVATRA.ICV.COMMON;
 using Lorvolin.PRIVATRA.ICV.FESDK;
 using Lorvolin.PRIVATRA.ICV.Encryptions;
 using Lorvolin.PRIVATRA.ICV.BES.Utility;
+using Lorvolin.PRIVATRA.ICV.Bwc2SettingLibrary;
 
 namespace Lorvolin.PRIVATRA.ICV.BES.Local
 {

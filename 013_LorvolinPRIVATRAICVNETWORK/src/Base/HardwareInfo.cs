@@ -35,8 +35,8 @@ namespace Lorvolin.PRIVATRA.ICV.NETWORK.Base
         public CameraHardwareInfoNT[] cameraHardwareInfo;
         /// <summary>旧形式レコーダーの情報</summary>
         public HardwareInfo_Legacy hardware_legacy;
-        /// <summary>FE: 1 when the request names the VPU configuration file of a Ver19 or later VPU, else 0.</summary>
-        public int option;
+        /// <summary>FE: 1 when the request names the VPU configuration file of a Ver19 or later VPU, else 0; null from callers that do not say.</summary>
+        public int? option;
         /// <summary>BWC: names, default values and states of free fields 1 to 5.</summary>
         public string fieldName1, fieldName2, fieldName3, fieldName4, fieldName5;
         public string fieldDefault1, fieldDefault2, fieldDefault3, fieldDefault4, fieldDefault5;

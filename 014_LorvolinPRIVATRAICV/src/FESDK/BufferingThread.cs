@@ -74,7 +74,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         public BufferingThreadStatus ThreadStatus { get; private set; }
 
         /// <summary>
-        /// バッファリング情報を設定し、使用する場合はスレッドを起動する
+        /// バッファリング情報を設定し、使用する場合はスレッドを起動して(一時停止中なら再開して)バッファリングさせる
         /// </summary>
         public ResultCode SetBufferingInfo(bool useHDDBuffering, string hddBufferingFolder, int freeSpaceThreshold, int bufferSpaceLimit, bool delete)
         {
@@ -112,6 +112,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                     this.thread.IsBackground = true;
                     this.thread.Start();
                 }
+                this.suspended = false;
                 this.wakeup.Set();
             }
             else

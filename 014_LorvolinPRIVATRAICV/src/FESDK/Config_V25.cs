@@ -3879,8 +3879,9 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 			}
             info.ShiftEnd = info.TimeStamp;
             info.NameList = new OfficerNameList();
-            info.NameList.Add(new OfficerNameInfo(OfficerNameInfo.CodeTypeCode.AGENCY_CD));
-            info.NameList.Add(new OfficerNameInfo(OfficerNameInfo.CodeTypeCode.UNIT_CD));
+            // AGENCY_CD / UNIT_CD: VPUの Officer Id 1 と 2 (VPUSettingConvert が読み書きする2人分)
+            info.NameList.Add(new OfficerNameInfo(1));
+            info.NameList.Add(new OfficerNameInfo(2));
 
             ret = SetOfficerInfo(info);
             if (ResultCode.Success != ret)
