@@ -855,6 +855,17 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         }
 
         /// <summary>
+        /// 指定チャンネルのミュートON/OFF: the player takes the output mode of the channel through SelectAudio.
+        /// </summary>
+        /// <param name="audioInCh">入力チャンネル</param>
+        /// <param name="mode">出力モード</param>
+        /// <param name="force">強制: the player always takes the mode, so nothing more is done for it</param>
+        public ResultCode AudioMute(int audioInCh, AudioOutputMode mode, bool force)
+        {
+            return inCarVideoX.SelectAudio(actXKey, audioInCh, (int)mode) ? ResultCode.Success : ResultCode.Error;
+        }
+
+        /// <summary>
         /// ファイル一覧情報を取得する。
         /// ※若干AVV専用となります。
         /// </summary>
