@@ -78,7 +78,7 @@ namespace BESDK.VPURouteUpdateBE
                 return false;
             }
 
-            if (cardInfo.ErrorStatus[0] != CardInfo.CardErrorStatus.STATUS_NORMAL)
+            if (cardInfo.ErrorStatus[0] != CardInfo.SecurityErrorStatus.Nothing)
             {
                 return false;
             }
