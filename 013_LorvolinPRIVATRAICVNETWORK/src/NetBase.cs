@@ -1765,7 +1765,7 @@ namespace Lorvolin.PRIVATRA.ICV.NETWORK
 			protected long streamSize = 0;
 			protected int recvUnitSize = 1024 * 50;
 			protected int sendUnitSize = 1024 * 50;
-			protected string tempPath = TempManager.GetTempPath();
+			protected string tempPath = TempManager.GetTempPath() + "\\";
 			protected bool delFile = true;
 			protected ManualResetEvent userWaitEvent = null;
 			protected object userObject = null;

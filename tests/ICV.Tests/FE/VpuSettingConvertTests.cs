@@ -46,7 +46,8 @@ namespace ICV.Tests.FE
                 File.WriteAllText(file, SettingXml("BR"));
                 VPUSettingData data;
                 Assert.True(new VPUSettingConvert().ReadFile(out data, file));
-                string expected = "UTC|Coordinated Universal Time|STD+00:00:00|USA|BottomRight|Off|On";
+                // SwitchValue has several names for one value: the expected text takes the name that ToString gives.
+                string expected = "UTC|Coordinated Universal Time|STD+00:00:00|USA|BottomRight|" + SwitchValue.Off + "|" + SwitchValue.On;
                 Assert.Equal(expected, Summary(data));
 
                 string written = Path.Combine(dir, "VPUSetting2.xml");
