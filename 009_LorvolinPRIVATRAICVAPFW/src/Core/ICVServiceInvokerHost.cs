@@ -14,6 +14,8 @@ namespace Lorvolin.PRIVATRA.ICV.APFW.Core
     class ICVServiceInvokerHost : IICVServiceContract
     {
         private ServiceHost host = null;
+        /// <summary>The synchronization context of the thread that started the host (WCF's UseSynchronizationContext, which Mono ignores)</summary>
+        private System.Threading.SynchronizationContext syncContext = null;
 
         internal string ServiceAddress { get; private set; }
         internal string CertificatePath { get; private set; }
@@ -40,6 +42,7 @@ namespace Lorvolin.PRIVATRA.ICV.APFW.Core
         /// <param name="multiple">複数のプロセスから通信するか否か(falseなら要求を1件ずつ処理する)</param>
         internal void StartService(bool isNTF, bool multiple)
         {
+            this.syncContext = System.Threading.SynchronizationContext.Current;
             this.host = new ServiceHost(this);
             ServiceBehaviorAttribute behavior = this.host.Description.Behaviors.Find<ServiceBehaviorAttribute>();
             behavior.ConcurrencyMode = multiple ? ConcurrencyMode.Multiple : ConcurrencyMode.Single;
@@ -198,7 +201,15 @@ namespace Lorvolin.PRIVATRA.ICV.APFW.Core
             args.MsgSeqNo = data.MsgSeqNo;
             if (OnICVServiceCall != null)
             {
-                OnICVServiceCall(args);
+                // Requests run on the thread that started the host when it has a context (the ActiveX process's UI thread).
+                if (this.syncContext != null)
+                {
+                    this.syncContext.Send(state => OnICVServiceCall(args), null);
+                }
+                else
+                {
+                    OnICVServiceCall(args);
+                }
             }
             return args;
         }
