@@ -712,7 +712,19 @@ namespace Lorvolin.PRIVATRA.ICV.APFW.Core
 
                 try
                 {
-                    this._svc.ICVServiceCallOneWay(inData);
+                    // Under Mono the HTTP channel completes the send through the caller's
+                    // SynchronizationContext: called from the UI thread (the ActiveX process's
+                    // player events), it would wait on itself for ever, so the call runs without it.
+                    SynchronizationContext callerContext = SynchronizationContext.Current;
+                    SynchronizationContext.SetSynchronizationContext(null);
+                    try
+                    {
+                        this._svc.ICVServiceCallOneWay(inData);
+                    }
+                    finally
+                    {
+                        SynchronizationContext.SetSynchronizationContext(callerContext);
+                    }
                     connCheckTimerReset();
                 }
                 catch (CommunicationException e)
