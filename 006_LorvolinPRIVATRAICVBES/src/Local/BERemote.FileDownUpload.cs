@@ -138,15 +138,46 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Local
             }
         }
 
-        /// <summary>
-        /// Contents lists: the start side of DBContentsManager (entity registration and save
-        /// folder) is not in the parts, so a list cannot be started and is refused; the upload
-        /// then stops before any file is sent.
-        /// </summary>
         protected static void ContentsListHandler(UploadUpdateArgsOfContentsListForServer args) {
-            if( UploadUpdateTrans.StartFileList == args.UploadUpdateTransaction ) {
-                args.SetResultForStartingListofContentsFile(ULErrorID.ErrorAddContents, 0, null);
-                OutputUploadListLog(args.Notify, args.Hardware, ULErrorID.ErrorAddContents);
+            DBContentsManager mng = new DBContentsManager(args.EntityID, args.UserID, args.SavePath, args.MP4RequestID);
+            ULErrorID err;
+            switch( args.UploadUpdateTransaction ) {
+                case UploadUpdateTrans.StartFileList:
+                    err = mng.StartUploadList(args.Hardware, args.FileList, args.UniqueID, args.FileSizeList, args.DividedFlag);
+                    args.SetResultForStartingListofContentsFile(err, mng.EntityID, mng.SavePath);
+                    if( !ULErrorUtl.IsSuccess(err) ) {
+                        OutputUploadListLog(args.Notify, args.Hardware, err);
+                    }
+                    break;
+                case UploadUpdateTrans.StartFile:
+                    long pos;
+                    err = mng.StartUploadFile(args.FileName, args.FileSize, out pos);
+                    args.SetResultForStartingContentsFile(err, pos);
+                    break;
+                case UploadUpdateTrans.FinishFile:
+                    // A failed transfer is recorded on the file as an upload error.
+                    err = mng.FinishUploadFile(args.FileName, args.UniqueID, args.FileSize,
+                        ULErrorUtl.IsSuccess(args.Result) ? ContentsFileStatus.Complete : ContentsFileStatus.UploadError,
+                        args.AddtoLibrarySource, args.OnlyUpload, args.DividedFlag);
+                    err = ULErrorUtl.IsSuccess(args.Result) ? err : args.Result;
+                    args.SetResultForFinishingContentsFile(err);
+                    OutputUploadFileLog(args.Notify, args.Hardware, args.FileName, args.FileSize, err);
+                    break;
+                case UploadUpdateTrans.FinishFileList:
+                    ULErrorID errIC;
+                    err = mng.FinishUploadList(args.Hardware, args.FileList, args.UniqueID, args.DummyUniqueID, args.FileSizeList,
+                        args.AddtoLibrarySource, args.OnlyUpload, args.DividedFlag, args.IntegrityCheckObject as IIntegrityChecker, out errIC, args.RetryCtrl);
+                    args.SetResultForFinishingListofContentsFile(err, errIC);
+                    OutputUploadListLog(args.Notify, args.Hardware, err);
+                    break;
+                case UploadUpdateTrans.StopFileList:
+                    err = mng.StopUploadList();
+                    args.SetResultForStoppingListofContentsFile(err);
+                    OutputUploadListLog(args.Notify, args.Hardware, ULErrorID.ERROR_UL_STOP);
+                    break;
+                case UploadUpdateTrans.CancelFile:
+                    args.SetResultForCancelContentsFile(mng.CancelUploadFile(args.FileName, args.UniqueID));
+                    break;
             }
         }
 

@@ -12,7 +12,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Local
     internal partial class DBContentsManager
     {
         /// <summary>Save folder of the contents (GetSavePath fills it).</summary>
-        private string SavePath
+        public string SavePath
         {
             get { return savePath; }
             set { savePath = value; }
