@@ -19,8 +19,14 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         /// <summary>5Fields.txtの項目名の接頭辞</summary>
         private const string FIELD_STR = "Field";
 
+        /// <summary>VPUとの通信(ActiveXのVPUNet)</summary>
+        private IVPUNet vpuNet;
+
         /// <summary>VPUへの要求</summary>
         private Request requestCommand;
+
+        /// <summary>VPUへの通知</summary>
+        private Notify notifyCommand;
 
         /// <summary>VPU設定</summary>
         private Config_V12 config;
@@ -132,6 +138,10 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 this.subView = viewInfoSub;
                 this.inCarVideoX = actXApi;
                 this.actXKey = actXKey;
+                if (actXApi != null)
+                {
+                    this.vpuNet = new VPUNetStub(client, actXApi, actXKey);
+                }
 
                 currentChannelList = new List<ChannelWindowRelation>();
                 archiveChannelList = new List<ChannelWindowRelation>();
@@ -155,6 +165,14 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         internal override ResultCode ChangeMode(bool internalFlg, InternalMode newMode)
         {
             if (mode == newMode) { return ResultCode.Success; }
+            if (mode == InternalMode.DISCONNECT_MODE)
+            {
+                ResultCode connected = Connect();
+                if (connected != ResultCode.Success)
+                {
+                    return connected;
+                }
+            }
             if (changeMode == null)
             {
                 switch (vpuVersion)
@@ -188,6 +206,100 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             }
             GUINotify(NotifyCode.ChangeInternalMode, mode, internalFlg);
             return ResultCode.Success;
+        }
+
+        /// <summary>
+        /// VPUへ接続し、接続したVPUの種別で要求・通知・設定の経路と、BEとの通信を作る。
+        /// </summary>
+        private ResultCode Connect()
+        {
+            if (vpuNet == null) { return ResultCode.NoInstance; }
+
+            ResultCode resWaitNotify;
+            VPUNetConnectRetCD retDetail;
+            VpuType connected = vpuNet.Connect(authInfo, evVersion, ref ipAddress, port, systemName, clientType, out resWaitNotify, out retDetail);
+            if (connected == VpuType.Unknown)
+            {
+                ICVApplication.AppLogger.Error("Cannot connect VPU. / {0}", retDetail);
+                return ResultCode.CannotConnectToVPU;
+            }
+
+            vpuVersion = connected;
+            if (vpuVersion == VpuType.Ver25)
+            {
+                requestCommand = new Request_V25(vpuNet, this, vpuVersion, clientType);
+                notifyCommand = new Notify_V25(vpuNet, clientType);
+            }
+            else
+            {
+                requestCommand = new Request(vpuNet, this, vpuVersion);
+                notifyCommand = new Notify(vpuNet, clientType);
+            }
+            switch (vpuVersion)
+            {
+                case VpuType.Ver12:
+                    config = new Config_V12(this, inCarVideoX, actXKey);
+                    break;
+                case VpuType.Ver19:
+                    config = new Config_V19(this, inCarVideoX, actXKey);
+                    break;
+                case VpuType.Ver25:
+                    config = new Config_V25(this, inCarVideoX, actXKey);
+                    break;
+                default:
+                    config = new Config_V20(this, inCarVideoX, actXKey);
+                    break;
+            }
+            if (beCommunication == null)
+            {
+                beCommunication = new BECommunication(inCarVideoX, this, actXKey);
+            }
+            GUINotify(NotifyCode.Connect, vpuVersion);
+            return ResultCode.Success;
+        }
+
+        /// <summary>VPUNet_ConnectASyncの返答をVPUNetへ渡す</summary>
+        public override void VPUNet_ConnectASync_Response(VpuType type, string ipAddress, ResultCode resWaitNotify, VPUNetConnectRetCD retDetail)
+        {
+            ((VPUNetStub)vpuNet).VPUNet_ConnectASync_Response(type, ipAddress, resWaitNotify, retDetail);
+        }
+
+        /// <summary>
+        /// 通知経路
+        /// </summary>
+        public override Notify NotifyCommand
+        {
+            get { return notifyCommand; }
+        }
+
+        /// <summary>
+        /// BE通信I/F
+        /// </summary>
+        public override BECommunication BEComm
+        {
+            get { return beCommunication; }
+        }
+
+        public override IBECommunication GetBECommunicationInterface()
+        {
+            return beCommunication;
+        }
+
+        /// <summary>
+        /// Dispose: BEとの通信を止め、VPUとの通信を切る。
+        /// </summary>
+        public override void Dispose()
+        {
+            if (beCommunication != null)
+            {
+                beCommunication.Dispose();
+                beCommunication = null;
+            }
+            if (vpuNet != null && mode != InternalMode.DISCONNECT_MODE)
+            {
+                vpuNet.Disconnect();
+            }
+            mode = InternalMode.DISCONNECT_MODE;
         }
 
         public override void MainView_Resize(int width, int height)

@@ -1,59 +1,100 @@
 using System;
-using System.Diagnostics;
+using System.Collections.Generic;
 using System.Reflection;
 using System.Threading;
-using ICV.Tests.NETWORK;
+using ICV.Tests.APFW;
+using Lorvolin.PRIVATRA.ICV.Authentication;
 using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
 using Lorvolin.PRIVATRA.ICV.BES.Extend;
 using Lorvolin.PRIVATRA.ICV.BES.Local;
+using Lorvolin.PRIVATRA.ICV.FESDK;
+using Lorvolin.PRIVATRA.ICV.SDK;
+using Moq;
 using Xunit;
+using FrontEnd = Lorvolin.PRIVATRA.ICV.FESDK.FESDK;
 
 namespace ICV.Tests.FESDK
 {
     [Collection("NETWORK")] // the UDP transport reads shared appSettings
     public class BECommunicationScanTests
     {
-        private const BindingFlags Any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-
         /// <summary>
-        /// The FE's server polling (BECommunication.SetPollingInfo hands the range to PollingServerIntervalThread)
-        /// scans 127.0.0.1; the BES's scan receiver (BERemoteScan, started by BERemote on ServerBEScanPortForFE)
-        /// takes the BEScan request and queues the FE's address for its answer (BERemoteFE).
+        /// The FE's VpuControl connects a recorder (ChangeMode out of disconnect; a V1.2 recorder stands by for the officer mode), which starts its BECommunication;
+        /// the FE polls 127.0.0.1, the server's scan receiver (BERemoteScan) queues the FE and the server's FE search
+        /// (BERemoteFE) answers on the FE's auto upload port, where BECommunication takes the server as its upload
+        /// address. It runs inside the FE application, as its logging asks the application context for its name.
         /// </summary>
         [Fact]
-        public void PollingScanReachesTheServerScanReceiver()
+        public void FrontEndFindsTheServerByItsScanOnLocalhost()
         {
-            Assembly icv = typeof(BEScanRecvInfo).Assembly;
-            int besScanPort = NetworkTestSupport.FreeUdpPort();
-            BEScanRecvInfo.Init();
+            using (var app = new ApfwDomain(new Dictionary<string, string> { { "AppName", "FE" } }))
+            {
+                app.Runner.Start();
+                Assert.True(app.Runner.WaitAppMain(20000), app.Runner.Error());
+                var domain = (AppDomain)typeof(ApfwDomain).GetField("domain", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(app);
+                var runner = (BECommunicationScanRunner)domain.CreateInstanceAndUnwrap(typeof(BECommunicationScanRunner).Assembly.FullName, typeof(BECommunicationScanRunner).FullName);
+                string ok = ResultCode.Success.ToString();
+                Assert.Equal(new[] { ok, VpuType.Ver12.ToString(), ok, "127.0.0.1" }, runner.FindServer());
+            }
+        }
+    }
 
-            object server = Activator.CreateInstance(icv.GetType("Lorvolin.PRIVATRA.ICV.BES.Local.BERemoteScan", true), true);
-            object poller = Activator.CreateInstance(icv.GetType("Lorvolin.PRIVATRA.ICV.FESDK.PollingServerIntervalThread", true), true);
+    /// <summary>The part of the test that runs inside the FE application's AppDomain.</summary>
+    public class BECommunicationScanRunner : MarshalByRefObject
+    {
+        public string[] FindServer()
+        {
+            // the ActiveX process's VPUNet, with a V1.2 recorder that takes every request
+            var actX = new Mock<IICVActiveXAPI>();
+            actX.Setup(a => a.CreateVPUNet(ClientType.Frontend, FrontEnd.ActXID_FE)).Returns(true);
+            actX.Setup(a => a.VPUNet_ConnectASync(It.IsAny<IoTAuthInfoCFG>(), It.IsAny<string>(), It.IsAny<string>(), It.IsAny<int>(), It.IsAny<string>(), ClientType.Frontend, It.IsAny<bool>()))
+                .Callback(() => ThreadPool.QueueUserWorkItem(_ =>
+                {
+                    Thread.Sleep(300);
+                    FrontEnd.VPUNet_ConnectASync_Response(VpuType.Ver12, "127.0.0.1", ResultCode.Success, VPUNetConnectRetCD.Success);
+                }));
+            actX.Setup(a => a.VPUNet_SendRequest(It.IsAny<string[]>())).Returns(new[] { "300", "OK" });
+
+            Assembly icv = typeof(BEScanRecvInfo).Assembly;
+            BEScanRecvInfo.Init();
+            object scan = Activator.CreateInstance(icv.GetType("Lorvolin.PRIVATRA.ICV.BES.Local.BERemoteScan", true), true);
+            object search = Activator.CreateInstance(icv.GetType("Lorvolin.PRIVATRA.ICV.BES.Local.BERemoteFE", true), true);
+            var upload = (FileUploadUpdateHandler)Delegate.CreateDelegate(typeof(FileUploadUpdateHandler),
+                icv.GetType("Lorvolin.PRIVATRA.ICV.BES.Local.BERemote", true).GetMethod("FileDownUploadHandler"));
+            var result = new List<string>();
             try
             {
-                server.GetType().GetMethod("Init").Invoke(server, new object[] { besScanPort, NetworkTestSupport.FreeUdpPort() });
-                Assert.Equal(BesErrorID.ErrorSuccess, (BesErrorID)server.GetType().GetMethod("Start").Invoke(server, null));
-                Thread.Sleep(300); // the receive socket is opened by the receive thread
-
-                // the FE names the BES search port in no setting: it is a field (43212, the BES's default)
-                poller.GetType().GetField("besSearchPort", Any).SetValue(poller, besScanPort);
-                poller.GetType().GetMethod("SetPollingInfo", new[] { typeof(string), typeof(string), typeof(int) })
-                    .Invoke(poller, new object[] { "127.0.0.1", "127.0.0.1", 30 });
-
-                Stopwatch sw = Stopwatch.StartNew();
-                while (!BEScanRecvInfo.HasNextFE() && sw.ElapsedMilliseconds < 10000)
+                // the BES's defaults: scans come in on 43212, the FE is answered on its auto upload port 11223
+                scan.GetType().GetMethod("Init").Invoke(scan, new object[] { 43212, NETWORK.NetworkTestSupport.FreeUdpPort() });
+                if ((BesErrorID)scan.GetType().GetMethod("Start").Invoke(scan, null) != BesErrorID.ErrorSuccess
+                    || (BesErrorID)search.GetType().GetMethod("Init").Invoke(search, new object[] { 11223, 16, 100, NETWORK.NetworkTestSupport.FreeTcpPort(), 65536, 65536, upload }) != BesErrorID.ErrorSuccess
+                    || (BesErrorID)search.GetType().GetMethod("Start").Invoke(search, new object[] { new List<IPAddressRange>() }) != BesErrorID.ErrorSuccess)
                 {
-                    Thread.Sleep(50);
+                    return new[] { "the server did not start" };
                 }
-                Assert.True(BEScanRecvInfo.HasNextFE(), "the server received no scan");
-                IPAddressRange fe = BEScanRecvInfo.NextFE();
-                Assert.Equal("127.0.0.1", fe.Start);
-                Assert.False(BEScanRecvInfo.HasNextFE()); // one scan round, one queued FE
+
+                IVpuControl vpu = FrontEnd.CreateObject(actX.Object, null, null);
+                result.Add(vpu.ChangeMode(InternalMode.OFFICER_MODE).ToString());
+                result.Add(vpu.GetVpuVersion().ToString());
+                result.Add(vpu.GetBECommunicationInterface().SetPollingInfo("127.0.0.1", "127.0.0.1", 30, true).ToString());
+                // the address that the FE uploads to
+                for (int i = 0; i < 300 && string.IsNullOrEmpty(vpu.GetBECommunicationInterface().GetUploadIPAddress()); i++)
+                {
+                    Thread.Sleep(100);
+                }
+                result.Add(vpu.GetBECommunicationInterface().GetUploadIPAddress());
+                return result.ToArray();
+            }
+            catch (Exception ex)
+            {
+                result.Add(ex.ToString());
+                return result.ToArray();
             }
             finally
             {
-                poller.GetType().GetMethod("Stop").Invoke(poller, null);
-                server.GetType().GetMethod("Stop").Invoke(server, null);
+                FrontEnd.DisposeObject();
+                search.GetType().GetMethod("Stop").Invoke(search, null);
+                scan.GetType().GetMethod("Stop").Invoke(scan, null);
             }
         }
     }
