@@ -243,11 +243,12 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 case VpuType.Ver19:
                     config = new Config_V19(this, inCarVideoX, actXKey);
                     break;
-                case VpuType.Ver25:
-                    config = new Config_V25(this, inCarVideoX, actXKey);
+                case VpuType.Ver20:
+                    config = new Config_V20(this, inCarVideoX, actXKey);
                     break;
                 default:
-                    config = new Config_V20(this, inCarVideoX, actXKey);
+                    // Ver30もVer25と同じ設定(StartLiveはConfig_V25を使う)
+                    config = new Config_V25(this, inCarVideoX, actXKey);
                     break;
             }
             if (beCommunication == null)

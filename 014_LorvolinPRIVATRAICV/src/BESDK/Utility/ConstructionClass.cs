@@ -20,7 +20,7 @@ namespace BESDK.Utility
 		/// <summary>
 		/// HashType name
 		/// </summary>
-		public static Dictionary<HashType, string> HashType2Value = new Dictionary<HashType, string>() { {HashType.CRC32, "crc32"}};
+		public static Dictionary<HashType, string> HashType2Value = new Dictionary<HashType, string>() { {HashType.CRC32, "crc32"}, {HashType.MD5, "md5"}};
 	};
 
 	#region PCInfo.xml
