@@ -19,8 +19,8 @@ namespace ICV.Tests.FESDK
     public class BECommunicationScanTests
     {
         /// <summary>
-        /// The FE's VpuControl connects a recorder (ChangeMode out of disconnect; a V1.2 recorder stands by for the officer mode), which starts its BECommunication;
-        /// the FE polls 127.0.0.1, the server's scan receiver (BERemoteScan) queues the FE and the server's FE search
+        /// The FE's VpuControl connects a recorder (ChangeMode out of disconnect; a V1.2 recorder stands by for the
+        /// officer mode), which starts its BECommunication; the FE polls 127.0.0.1, the server's scan receiver (BERemoteScan) queues the FE and the server's FE search
         /// (BERemoteFE) answers on the FE's auto upload port, where BECommunication takes the server as its upload
         /// address. It runs inside the FE application, as its logging asks the application context for its name.
         /// </summary>
