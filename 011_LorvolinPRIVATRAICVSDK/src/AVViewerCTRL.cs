@@ -42,7 +42,7 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.CTRL
 
         /// <summary>
         /// AVViewer単体で起動します。
-        /// 起動パラメータを共通データへ保持し、VPU制御SDKを作成してUIへ結果を返す。
+        /// 起動パラメータを共通データへ保持し、VPU制御SDKを作成してUIを起動し、UIへ結果を返す。
         /// </summary>
         public void AVViewer_ExecuteRequest(AVVDef.AVViewerUIStartupInfo info)
         {
@@ -71,6 +71,8 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.CTRL
             }
             FECtrlCommonData.vpuControl = vpuControl;
 
+            // UIプロセスのビューワを呼出元の起動パラメータで開き(再生ウィンドウは作成済み)、結果を返す
+            this.UIApi.AVViewer_Start(prm);
             this.UIApi.AVViewer_ExecuteResponse(vpuControl != null, vpuControl != null ? ErrorCode.Success : ErrorCode.ModuleError);
         }
 

@@ -180,6 +180,16 @@ namespace ICV.Tests.Programs
             return new[] { (created == ResultCode.Success).ToString(), (instanceId >= 0).ToString(), opened.ToString(), played.ToString(), time };
         }
 
+        /// <summary>
+        /// As a caller (BEC, FE) does: asks the controller of the given process to start the AVViewer with a
+        /// start parameter of this caller kind and parameter file.
+        /// </summary>
+        public void ExecuteAVViewerRequest(string processId, string caller, string prmFileName)
+        {
+            var prm = new AVVDef.AVViewerStartParam { AvvCaller = (AVVDef.AVViewerCaller)Enum.Parse(typeof(AVVDef.AVViewerCaller), caller), PrmFileName = prmFileName };
+            ICVApplication.GetApi<IICVAVVArchiveControllerAPI>(processId).AVViewer_ExecuteRequest(new AVVDef.AVViewerUIStartupInfo { AvvStartPrm = prm });
+        }
+
         /// <summary>The controller's PC settings file (AVViewerCTRL.PcSettingFilePath) in this domain.</summary>
         public void SetPcSettingFilePath(string path)
         {

@@ -1,0 +1,87 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using ICV.Tests.APFW;
+using Lorvolin.PRIVATRA.ICV.AVViewer.CTRL;
+using Lorvolin.PRIVATRA.ICV.SDK;
+using Xunit;
+using static Lorvolin.PRIVATRA.ICV.FE.Error;
+
+namespace ICV.Tests.Programs
+{
+    /// <summary>
+    /// The UI process's receiver in place of the WPF program (which does not run here): built on the SDK's
+    /// receiver base as the UI's own is, it records the controller's calls in the test application's calls.
+    /// </summary>
+    public class TestAVViewerUIReceiver : ICVAVVArchiveUIAPIImplBase
+    {
+        public override void AVViewer_Start(AVVDef.AVViewerStartParam prm)
+        {
+            Record("AVViewer_Start " + prm.AvvCaller + " " + prm.PrmFileName);
+        }
+
+        public override void AVViewer_ExecuteResponse(bool result, ErrorCode code)
+        {
+            Record("AVViewer_ExecuteResponse " + result + " " + code);
+        }
+
+        private static void Record(string call)
+        {
+            lock (TestApfwApp.Calls)
+            {
+                TestApfwApp.Calls.Add(call);
+            }
+        }
+    }
+
+    public class AVViewerStartTests
+    {
+        /// <summary>
+        /// A caller's AVViewer_ExecuteRequest to the controller (with its ActiveX child) starts the UI process's
+        /// viewer with the caller's start parameters (AVViewer_Start), then answers the request.
+        /// </summary>
+        [Fact]
+        public void TheCallersRequestStartsTheUIWithItsParametersAndIsAnswered()
+        {
+            int uiPort = ApfwDomain.FreePort();
+            int ctrlPort = ApfwDomain.FreePort();
+            using (var ui = new ApfwDomain(new Dictionary<string, string>
+            {
+                { "AppKind", "SVC" },
+                { "ProcessServiceUniqueID", "UIProcess" },
+                { "ProcessServiceProtocol", "HTTP" },
+                { "ProcessServicePort", uiPort.ToString() },
+                { "ProcessServiceNTFPort", ApfwDomain.FreePort().ToString() },
+            }))
+            using (var ctrl = new ControllerDomain(new Dictionary<string, string>
+            {
+                { "AppKind", "SVC" },
+                { "ProcessServicePort", ctrlPort.ToString() },
+                { "ChildProcesses", AVViewerCTRL.ActiveXProcessId + "=" + Path.Combine(ControllerDomain.ExeDir, "AVViewerACTX.exe") },
+                { "ICVService." + AVViewerCTRL.UIProcessId, "http://localhost:" + uiPort + "/" + AVViewerCTRL.UIProcessId },
+                { "ICVService.ControllerProcess", "http://localhost:" + ctrlPort + "/ControllerProcess" },
+            }))
+            {
+                ui.Runner.Start();
+                Assert.True(ui.Runner.WaitAppMain(20000), ui.Runner.Error());
+                ctrl.Runner.Start();
+                Assert.True(ctrl.Runner.WaitConnected(AVViewerCTRL.ActiveXProcessId, 30000), ctrl.Runner.State() + ctrl.LogText());
+
+                ctrl.Runner.ExecuteAVViewerRequest("ControllerProcess", "USB_BEC", "BECtoAVV.prm");
+                string[] calls = null;
+                for (var limit = DateTime.Now.AddSeconds(30); DateTime.Now < limit; Thread.Sleep(100))
+                {
+                    calls = ui.Runner.Calls().Where(c => c.StartsWith("AVViewer_")).ToArray();
+                    if (calls.Length == 2)
+                    {
+                        break;
+                    }
+                }
+                Assert.True(calls.Contains("AVViewer_Start USB_BEC BECtoAVV.prm"), string.Join("|", calls) + ctrl.LogText());
+                Assert.Contains("AVViewer_ExecuteResponse True Success", calls);
+            }
+        }
+    }
+}
