@@ -14,10 +14,11 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
     /// <summary>
     /// AV viewer main window ("avvmain"). The controller process starts it through
     /// ICVAVVArchiveUIAPIImpl and sends its responses to the one instance, myInstance; the
-    /// operation bar is shown in "header" and the archive screen in "body".
+    /// operation bar is shown in "header" and the archive screen in "body". It is also the UI's
+    /// shutdown callback (FEUICommonData.iAplUIShutdown).
     /// </summary>
     [ParentView("avvmain")]
-    public partial class AVViewerUI : WindowViewBase
+    public partial class AVViewerUI : WindowViewBase, APLUIShutdown
     {
         /// <summary>The window of this UI process; every controller response goes to it.</summary>
         public static AVViewerUI myInstance;
@@ -33,9 +34,11 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
 
         #region 起動
         /// <summary>
-        /// Keeps the start parameters, creates and shows the main window on the UI thread the first
-        /// time, and tells the archive screen to (re)load: a viewer that is already running keeps
-        /// its selection.
+        /// Keeps the start parameters and, the first time, creates on the UI thread what the
+        /// screens share (the data container, the view functions, the video view over the
+        /// controller's play windows and the property view) and the main window, and shows it.
+        /// The archive screen loads once the controller has answered and the SDK is in archive
+        /// mode (AVViewer_ExecuteResponse, AVViewer_SetSDKModeASyncResult).
         /// </summary>
         public static void AVViewer_Start(AVVDef.AVViewerStartParam prm)
         {
@@ -43,40 +46,61 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
             {
                 FEUICommonData.isAVViewer = true;
                 FEUICommonData.avvPrm = prm;
-                bool reload = (myInstance != null);
                 if (myInstance == null)
                 {
+                    IICVAVVArchiveControllerAPI ctrlApi = ControllerApi;
+                    FEUICommonData.dataContainer = new AVVDataContainer(ctrlApi);
+                    FEUICommonData.viewFunctions = new AVVViewFunctions();
+                    int mainHandle, subHandle;
+                    ctrlApi.GetWindowHandle(out mainHandle, out subHandle);
                     myInstance = new AVViewerUI();
                     FEUICommonData.mainView = myInstance;
+                    FEUICommonData.iAplUIShutdown = myInstance;
+                    FEUICommonData.videoView = new FEVideoCtrl(mainHandle, subHandle);
+                    FEUICommonData.propertyView = new FEPropertyCtrl();
                     Application.Current.MainWindow = myInstance;
                     myInstance.ControlForward("avvmain", "header", "BEPlayerOperationCtrl");
                     myInstance.ControlForward("avvmain", "body", "FEArchiveBaseCtrl");
                     myInstance.Show();
                 }
                 myInstance.Activate();
-                NavigatorManager.ControlNotify("FEArchiveBaseCtrl", reload ? "AVViewerReload" : "AVViewerStart");
             }));
+        }
+
+        /// <summary>
+        /// The UI process ends (AppTerm): the archive screen stops and the controller ends the
+        /// viewer's SDK. A controller that is already gone is only logged.
+        /// </summary>
+        public void AplShutdown()
+        {
+            try
+            {
+                this.Dispatcher.Invoke(new Action(() => NavigatorManager.ControlNotify("FEArchiveBaseCtrl", "AVViewerStop")));
+                ControllerApi.AVViewer_UIStop();
+            }
+            catch (Exception e)
+            {
+                ICVApplication.AppLogger.Error(e);
+            }
         }
         #endregion
 
         #region コントローラからの応答
         /// <summary>
-        /// Result of AVViewer_ExecuteRequest: on success the archive screen loads the files now
-        /// set, on failure the error is shown.
+        /// Result of AVViewer_ExecuteRequest: on success the SDK is asked to go to archive (play)
+        /// mode, on failure the error is shown.
         /// </summary>
         public void AVViewer_ExecuteResponse(bool result, ErrorCode code)
         {
+            if (result)
+            {
+                ControllerApi.AVViewer_SetSDKModeASync(InternalMode.ARCHIVE_MODE);
+                return;
+            }
             this.Dispatcher.BeginInvoke(new Action(() =>
             {
-                if (result)
-                {
-                    NavigatorManager.ControlNotify("FEArchiveBaseCtrl", "AVViewerStart");
-                }
-                else
-                {
-                    ErrorDialog.Show(ICVResource.GetString("IDS_APPNAME"), ICVResource.GetString(code.ToString()),
-                                     ErrorDialog.Buttons.OK, MessageBoxImage.Error);
-                }
+                ErrorDialog.Show(ICVResource.GetString("IDS_APPNAME"), ICVResource.GetString(code.ToString()),
+                                 ErrorDialog.Buttons.OK, MessageBoxImage.Error);
             }));
         }
 
@@ -93,13 +117,19 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
         }
 
         /// <summary>
-        /// The AV application finished starting; a failed start is shown and ends the viewer.
+        /// The AV application finished starting: the SDK is in archive mode and the archive
+        /// screen loads the files now set; a failed start is shown and ends the viewer.
         /// </summary>
         public void AVViewer_SetSDKModeASyncResult(ResultCode code)
         {
             ICVApplication.AppLogger.Debug(string.Format("code={0}", code));
             if (code == ResultCode.Success)
             {
+                ((AVVDataContainer)FEUICommonData.dataContainer).SDKMode = InternalMode.ARCHIVE_MODE;
+                this.Dispatcher.BeginInvoke(new Action(() =>
+                {
+                    NavigatorManager.ControlNotify("FEArchiveBaseCtrl", "AVViewerStart");
+                }));
                 return;
             }
             this.Dispatcher.BeginInvoke(new Action(() =>
