@@ -545,7 +545,7 @@ namespace Lorvolin.PRIVATRA.ICV.APFW.Core
             }
             foreach (Type t in AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => GetLoadableTypes(a)))
             {
-                if (!IsConcreteSubclass(t, typeof(ICVAPIReceiver)) || t.GetConstructor(Type.EmptyTypes) == null)
+                if (!IsConcreteSubclass(t, typeof(ICVAPIReceiver)) || GetDefaultConstructor(t) == null)
                 {
                     continue;
                 }
@@ -576,6 +576,21 @@ namespace Lorvolin.PRIVATRA.ICV.APFW.Core
             catch (Exception)
             {
                 return false;
+            }
+        }
+
+        /// <summary>
+        /// 引数なしのコンストラクタ(型を読み込めないもの(実行環境に無いアセンブリの型をAPIが使う)はnull)
+        /// </summary>
+        private static ConstructorInfo GetDefaultConstructor(Type t)
+        {
+            try
+            {
+                return t.GetConstructor(Type.EmptyTypes);
+            }
+            catch (TypeLoadException)
+            {
+                return null;
             }
         }
 

@@ -83,5 +83,28 @@ namespace ICV.Tests.Programs
                 Assert.Contains("AVViewer_ExecuteResponse True Success", calls);
             }
         }
+
+        /// <summary>
+        /// The UI's screens call the controller through IICVFEBaseControllerAPI ("ControllerProcess"): its
+        /// receiver keeps what a screen sets for the next one. The API names WPF types (WindowState), so
+        /// its receiver loads only where WPF is (not under Mono, where the controller leaves it out).
+        /// </summary>
+        [WpfFact]
+        public void TheUIsBaseControllerCallsReachTheController()
+        {
+            int port = ApfwDomain.FreePort();
+            using (var ctrl = new ControllerDomain(new Dictionary<string, string>
+            {
+                { "AppKind", "SVC" },
+                { "ProcessServicePort", port.ToString() },
+                { "ChildProcesses", "" },
+                { "ICVService.ControllerProcess", "http://localhost:" + port + "/ControllerProcess" },
+            }))
+            {
+                ctrl.Runner.Start();
+                Assert.True(ctrl.Runner.WaitRegistered("ControllerProcess", 20000), ctrl.Runner.State() + ctrl.LogText());
+                Assert.Equal("Traffic", ctrl.Runner.SetAndGetForceClassifyTag("ControllerProcess", "Traffic"));
+            }
+        }
     }
 }

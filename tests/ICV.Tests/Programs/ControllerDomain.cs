@@ -190,6 +190,14 @@ namespace ICV.Tests.Programs
             ICVApplication.GetApi<IICVAVVArchiveControllerAPI>(processId).AVViewer_ExecuteRequest(new AVVDef.AVViewerUIStartupInfo { AvvStartPrm = prm });
         }
 
+        /// <summary>As the UI's classify dialog does: keeps a tag in the controller's last memory and reads it back.</summary>
+        public string SetAndGetForceClassifyTag(string processId, string tag)
+        {
+            IICVFEBaseControllerAPI api = ICVApplication.GetApi<IICVFEBaseControllerAPI>(processId);
+            api.LMem_Set_ForceClassify_Tag(tag);
+            return api.LMem_Get_ForceClassify_Tag();
+        }
+
         /// <summary>The controller's PC settings file (AVViewerCTRL.PcSettingFilePath) in this domain.</summary>
         public void SetPcSettingFilePath(string path)
         {
