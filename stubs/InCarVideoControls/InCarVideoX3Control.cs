@@ -19,7 +19,7 @@ namespace InCarVideoControls
         private readonly List<_DInCarVideoX3Events> sinks = new List<_DInCarVideoX3Events>();
         private readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
         private readonly Dictionary<string, string> parameters = new Dictionary<string, string>();
-        private readonly X3VpuEvControl vpuEv = new X3VpuEvControl();
+        private readonly X3VpuEvControl vpuEv;
         private string fileName;
         private DateTime startTime;
         private DateTime position;
@@ -31,6 +31,7 @@ namespace InCarVideoControls
 
         public InCarVideoX3Control()
         {
+            vpuEv = new X3VpuEvControl(sinks);
             timer.Tick += (sender, e) => Advance(timer.Interval * speed);
         }
 

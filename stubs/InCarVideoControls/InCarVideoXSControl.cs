@@ -40,11 +40,12 @@ namespace InCarVideoControls
         private readonly Dictionary<int, Instance> instances = new Dictionary<int, Instance>();
         private readonly Dictionary<string, string> parameters = new Dictionary<string, string>();
         private readonly Dictionary<int, string> metaList = new Dictionary<int, string>();
-        private readonly XSVpuEvControl vpuEv = new XSVpuEvControl();
+        private readonly XSVpuEvControl vpuEv;
         private int lastInstanceId;
 
         public InCarVideoXSControl()
         {
+            vpuEv = new XSVpuEvControl(sinks);
             timer.Tick += (sender, e) =>
             {
                 foreach (KeyValuePair<int, Instance> item in instances.Where(i => i.Value.Playing).ToArray())

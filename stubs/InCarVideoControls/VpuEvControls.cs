@@ -1,15 +1,47 @@
 // Stands in for the VPU event (EV) session objects of the X3 and XS player controls (the VpuEv
-// property and GetVpuEv()). They keep the parameters set on them; there is no VPU to talk to, so
-// connecting, requests, notifies and alive checks fail, and the XS device authentication (scan,
-// challenge code, authenticated connect, registration) always refuses.
+// property and GetVpuEv()) and for the recorder (VPU) they reach, which can't be had here. Which
+// recorder is on the network is the appSetting "StandInRecorder": "VPU1.2" answers the X3 object
+// (it does not know the VPU3.0 version request), "VPU2.5" answers the XS object; none, no recorder.
+// A recorder answers the connect and scan calls with the codes the callers wait for, gives the
+// scanned address as its open address, answers each request with an empty well-formed reply
+// ("300" and empty fields), and sends the ready notice after connecting. It has no cards, no files
+// and no settings. The XS device authentication gives a challenge code but refuses every answer:
+// the challenge-response key is not here.
 namespace InCarVideoControls
 {
+    using System;
     using System.Collections.Generic;
+    using System.Configuration;
     using System.Diagnostics;
+    using System.Threading;
 
-    public class X3VpuEvControl : InCarVideoX3Lib.IVpuEvControl
+    /// <summary>The recorder that a VPU event object connects to, and its session.</summary>
+    internal class StandInRecorder
     {
         private readonly Dictionary<string, string> parameters = new Dictionary<string, string>();
+        private readonly string type;
+        private readonly Action<object> notify;
+        private readonly SynchronizationContext context = SynchronizationContext.Current;
+        private bool connected;
+
+        /// <param name="type">The recorder type this EV object reaches ("VPU1.2", "VPU2.5").</param>
+        /// <param name="notify">Raises a notice to the control's event sinks.</param>
+        public StandInRecorder(string type, Action<object> notify)
+        {
+            this.type = type;
+            this.notify = notify;
+        }
+
+        /// <summary>Whether the recorder of this EV object's type is on the network.</summary>
+        public bool Present
+        {
+            get { return type == ConfigurationManager.AppSettings["StandInRecorder"]; }
+        }
+
+        public bool Connected
+        {
+            get { return connected; }
+        }
 
         public bool SetParam(string name, string value)
         {
@@ -17,45 +49,183 @@ namespace InCarVideoControls
             return true;
         }
 
+        public string Param(string name)
+        {
+            string value;
+            return parameters.TryGetValue(name, out value) ? value : null;
+        }
+
+        /// <summary>Connects: 300 and the ready notice, or -1 when there is no recorder.</summary>
+        public int Connect()
+        {
+            if (!Present)
+            {
+                return -1;
+            }
+            connected = true;
+            Notify("*FEReadyUI", "200");
+            return 300;
+        }
+
+        public bool Disconnect()
+        {
+            bool was = connected;
+            connected = false;
+            return was;
+        }
+
+        public string OpenAddress()
+        {
+            return connected ? Param("PIScanAddr") : string.Empty;
+        }
+
+        /// <summary>Answers a request ("PIRequest", command, arguments): null when not connected.</summary>
+        public object Request(object[] args)
+        {
+            if (!connected || args == null || args.Length < 2)
+            {
+                return null;
+            }
+            string command = args[1] as string;
+            string argument = args.Length > 2 ? args[2] as string : null;
+            if (command == "CAGetData" && argument == "CaVersion")
+            {
+                // A VPU1.2 does not know the request; a VPU2.5 takes an unauthenticated link.
+                return new object[] { type == "VPU1.2" ? "405" : "499" };
+            }
+            var reply = new List<object> { "300" };
+            switch (command)
+            {
+                case "VSSetMode":
+                    // the mode set, and for PLAY, RECOVER and CONFIG the (empty) share name
+                    reply.Add(argument);
+                    if (argument == "PLAY" || argument == "RECOVER" || argument == "CONFIG")
+                    {
+                        reply.Add(string.Empty);
+                        reply.Add(string.Empty);
+                    }
+                    break;
+                case "VSGetCardInfo":
+                    // free space, recording slot, then each slot holding no card
+                    if (type == "VPU1.2")
+                    {
+                        reply.Add(string.Empty);
+                    }
+                    reply.Add("0");
+                    reply.Add("0");
+                    for (int i = 0; i < (type == "VPU1.2" ? 2 : 4); i++)
+                    {
+                        reply.Add("NONE,R,U,0,0");
+                    }
+                    break;
+                case "VSGetRecorderStatus":
+                    reply.Add("STOP");
+                    break;
+            }
+            return reply.ToArray();
+        }
+
+        public bool SendNotify()
+        {
+            return connected;
+        }
+
+        /// <summary>Sends a notice to the control, later, on the thread the control lives on.</summary>
+        private void Notify(params string[] message)
+        {
+            if (notify == null)
+            {
+                return;
+            }
+            object msg = message;
+            if (context != null)
+            {
+                context.Post(state => notify(msg), null);
+            }
+            else
+            {
+                ThreadPool.QueueUserWorkItem(state => notify(msg));
+            }
+        }
+    }
+
+    public class X3VpuEvControl : InCarVideoX3Lib.IVpuEvControl
+    {
+        private readonly StandInRecorder recorder;
+
+        public X3VpuEvControl() : this(null)
+        {
+        }
+
+        /// <param name="sinks">The control's event sinks, which get the recorder's notices.</param>
+        public X3VpuEvControl(IList<InCarVideoX3Lib._DInCarVideoX3Events> sinks)
+        {
+            recorder = new StandInRecorder("VPU1.2", msg =>
+            {
+                if (sinks == null) return;
+                foreach (InCarVideoX3Lib._DInCarVideoX3Events sink in new List<InCarVideoX3Lib._DInCarVideoX3Events>(sinks))
+                {
+                    sink.OnVpuEvNotify(ref msg);
+                }
+            });
+        }
+
+        public bool SetParam(string name, string value) { return recorder.SetParam(name, value); }
         public void Log(string name, string value) { Trace.WriteLine(name + ": " + value); }
-        public bool EVConnectServer() { return false; }
-        public int EVConnectServer2() { return -1; }
-        public bool EVDisconnect() { return false; }
-        public object EVSendRequest(params object[] vaArgs) { return null; }
-        public bool EVSendNotify(params object[] vaArgs) { return false; }
-        public bool EVIsAlive() { return false; }
+        public bool EVConnectServer() { return recorder.Connect() == 300; }
+        public int EVConnectServer2() { return recorder.Connect(); }
+        public bool EVDisconnect() { return recorder.Disconnect(); }
+        public object EVSendRequest(params object[] vaArgs) { return recorder.Request(vaArgs); }
+        public bool EVSendNotify(params object[] vaArgs) { return recorder.SendNotify(); }
+        public bool EVIsAlive() { return recorder.Connected; }
         public bool SetEventWnd(object vWnd) { return true; }
-        public string GetPIOpenAddr() { return null; }
+        public string GetPIOpenAddr() { return recorder.OpenAddress(); }
     }
 
     public class XSVpuEvControl : InCarVideoXSLib.IVpuEvControl
     {
-        private readonly Dictionary<string, string> parameters = new Dictionary<string, string>();
+        private readonly StandInRecorder recorder;
 
-        public bool SetParam(string name, string value)
+        public XSVpuEvControl() : this(null)
         {
-            parameters[name] = value;
-            return true;
         }
 
+        /// <param name="sinks">The control's event sinks, which get the recorder's notices.</param>
+        public XSVpuEvControl(IList<InCarVideoXSLib._DInCarVideoXSEvents> sinks)
+        {
+            recorder = new StandInRecorder("VPU2.5", msg =>
+            {
+                if (sinks == null) return;
+                foreach (InCarVideoXSLib._DInCarVideoXSEvents sink in new List<InCarVideoXSLib._DInCarVideoXSEvents>(sinks))
+                {
+                    sink.OnVpuEvNotify(ref msg);
+                }
+            });
+        }
+
+        public bool SetParam(string name, string value) { return recorder.SetParam(name, value); }
         public void Log(string name, string value) { Trace.WriteLine(name + ": " + value); }
-        public int EVConnectServer() { return -1; }
-        public bool EVDisconnectServer() { return false; }
-        public bool EVSendNotify(params object[] vaArgs) { return false; }
-        public object EVSendRequest(params object[] vaArgs) { return null; }
-        public object EVRequest_AllowBlank(params object[] vaArgs) { return null; }
-        public bool EVIsAlive() { return false; }
+        public int EVConnectServer() { return recorder.Connect(); }
+        public bool EVDisconnectServer() { return recorder.Disconnect(); }
+        public bool EVSendNotify(params object[] vaArgs) { return recorder.SendNotify(); }
+        public object EVSendRequest(params object[] vaArgs) { return recorder.Request(vaArgs); }
+        public object EVRequest_AllowBlank(params object[] vaArgs) { return recorder.Request(vaArgs); }
+        public bool EVIsAlive() { return recorder.Connected; }
         public bool EVIsAlive_BWC() { return false; }
         public bool SetEventWnd(object vWnd) { return true; }
-        public string GetPIOpenAddr() { return null; }
+        public string GetPIOpenAddr() { return recorder.OpenAddress(); }
+
+        /// <summary>The authenticated connect: the answer to the challenge can't be checked here, so it is refused.</summary>
         public int EVConnectServerAuth(object vRcode) { return -1; }
         public int EVRegisterAuth() { return -1; }
-        public int EVScanAuth() { return -1; }
+
+        /// <summary>The scan for an authenticated link: 301 (go on to the challenge) when the recorder is there.</summary>
+        public int EVScanAuth() { return recorder.Present ? 301 : -1; }
 
         public object EVGetChallengeCode(out bool pbRet)
         {
-            pbRet = false;
-            return null;
+            pbRet = recorder.Present;
+            return pbRet ? Guid.NewGuid().ToString("N") : null;
         }
 
         public int EVSearchDevice() { return 0; }

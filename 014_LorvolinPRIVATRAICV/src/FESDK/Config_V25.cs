@@ -893,7 +893,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         /// VPUのバージョン(設定ファイルのバージョン）に合わせて、
         /// コンバーターの機能を切り替える
         /// </summary>
-        private void SetVpuVersionForDataOperation()
+        internal void SetVpuVersionForDataOperation()
         {
             if (this.vpuControl.IsVpuVer40_20())
             {

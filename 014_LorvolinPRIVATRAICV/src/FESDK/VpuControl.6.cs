@@ -141,6 +141,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 if (actXApi != null)
                 {
                     this.vpuNet = new VPUNetStub(client, actXApi, actXKey);
+                    subscribeVpuNet();
                 }
 
                 currentChannelList = new List<ChannelWindowRelation>();
@@ -200,9 +201,11 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             }
 
             mode = newMode;
+            vpuStatus.SetMode(newMode);
             if (newMode == InternalMode.DISCONNECT_MODE)
             {
                 changeMode = null;
+                vpuStatus.Disconnect();
             }
             GUINotify(NotifyCode.ChangeInternalMode, mode, internalFlg);
             return ResultCode.Success;
@@ -251,6 +254,9 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                     config = new Config_V25(this, inCarVideoX, actXKey);
                     break;
             }
+            vpuStatus.Start(clientType, log);
+            vpuStatus.Connect(vpuVersion);
+            getVpuVersion();
             if (beCommunication == null)
             {
                 beCommunication = new BECommunication(inCarVideoX, this, actXKey);
@@ -299,6 +305,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             if (vpuNet != null && mode != InternalMode.DISCONNECT_MODE)
             {
                 vpuNet.Disconnect();
+                vpuStatus.Disconnect();
             }
             mode = InternalMode.DISCONNECT_MODE;
         }

@@ -1,0 +1,196 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
+using System.Security;
+using System.Threading;
+using System.Xml.Linq;
+using ICV.Tests.APFW;
+using Lorvolin.PRIVATRA.ICV.APFW.Core;
+using Lorvolin.PRIVATRA.ICV.FESDK;
+using Lorvolin.PRIVATRA.ICV.SDK;
+
+namespace ICV.Tests.FESDK
+{
+    /// <summary>
+    /// An FE application (process "FEProcess") with the ActiveX program (003: its application class and shipped
+    /// AVViewerACTX.exe.config) as its child "ActiveXProcess", each in an AppDomain and linked as the programs are
+    /// (HTTP; the child gets the parent's addresses as its arguments). The stand-in recorder on the network is
+    /// the child's setting StandInRecorder. FE code runs in the FE domain through <see cref="Fe"/>.
+    /// </summary>
+    public sealed class FrontEndActiveX : IDisposable
+    {
+        private static readonly string ExeDir = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory,
+            "..", "..", "..", "..", "build", "app", "AVViewerACTX", "bin", "Debug"));
+
+        private readonly ApfwDomain fe;
+        private readonly ActiveXRunner activeX;
+        public readonly FrontEndRunner Fe;
+
+        public FrontEndActiveX(string recorder)
+        {
+            int port = ApfwDomain.FreePort(), ntfPort = ApfwDomain.FreePort(), childPort = ApfwDomain.FreePort();
+            fe = new ApfwDomain(new Dictionary<string, string>
+            {
+                { "AppName", "FE" },
+                { "AppKind", "SVC" },
+                { "ProcessServiceUniqueID", "FEProcess" },
+                { "ProcessServiceProtocol", "HTTP" },
+                { "ProcessServicePort", port.ToString() },
+                { "ProcessServiceNTFPort", ntfPort.ToString() },
+                { "ICVService.ActiveXProcess", "http://localhost:" + childPort + "/ActiveXProcess" },
+            });
+            fe.Runner.Start();
+            if (!fe.Runner.WaitAppMain(20000)) throw new InvalidOperationException(fe.Runner.Error());
+            Fe = (FrontEndRunner)Domain(fe).CreateInstanceAndUnwrap(typeof(FrontEndRunner).Assembly.FullName, typeof(FrontEndRunner).FullName);
+
+            var settings = XDocument.Load(Path.Combine(ExeDir, "AVViewerACTX.exe.config")).Descendants("appSettings").Elements("add")
+                .ToDictionary(e => (string)e.Attribute("key"), e => (string)e.Attribute("value"));
+            settings["LogConfigPath"] = Path.Combine(fe.Dir, "log4net.config");
+            settings["ProcessServicePort"] = childPort.ToString();
+            settings["ProcessServiceNTFPort"] = ApfwDomain.FreePort().ToString();
+            settings["StandInRecorder"] = recorder;
+            string config = Path.Combine(fe.Dir, "actx.config");
+            File.WriteAllText(config, "<?xml version=\"1.0\" encoding=\"utf-8\"?><configuration><appSettings>" +
+                string.Concat(settings.Select(kv => "<add key=\"" + SecurityElement.Escape(kv.Key) + "\" value=\"" + SecurityElement.Escape(kv.Value ?? "") + "\" />")) +
+                "</appSettings></configuration>");
+            AppDomain domain = AppDomain.CreateDomain("actx" + Guid.NewGuid().ToString("N"), null,
+                new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = config });
+            activeX = (ActiveXRunner)domain.CreateInstanceAndUnwrap(typeof(ActiveXRunner).Assembly.FullName, typeof(ActiveXRunner).FullName);
+            activeX.Start(new[] { "AVViewerACTX.exe", "ActiveXProcess", "{null}", "0", "0", "FEProcess",
+                "http://localhost:" + port + "/FEProcess", "http://localhost:" + ntfPort + "/FEProcessNTF" });
+            Fe.ActiveX = activeX;
+        }
+
+        private static AppDomain Domain(ApfwDomain app)
+        {
+            return (AppDomain)typeof(ApfwDomain).GetField("domain", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(app);
+        }
+
+        public string LogText()
+        {
+            return fe.LogText();
+        }
+
+        public void Dispose()
+        {
+            try { Fe.Dispose(); } catch { }
+            activeX.Term();
+            fe.Dispose();
+        }
+    }
+
+    /// <summary>The ActiveX program in its AppDomain, started as the child of the FE application.</summary>
+    public class ActiveXRunner : MarshalByRefObject
+    {
+        private ICVApplicationContext ctx;
+
+        public void Start(string[] args)
+        {
+            typeof(ICVApplication).GetProperty("CmdArgs").GetSetMethod(true).Invoke(null, new object[] { args });
+            ctx = new ICVApplicationContext();
+            ICVApplication.AppCtx = ctx;
+            var thread = new Thread(() => ctx.ApfwAppStart(false, null));
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            System.Reflection.PropertyInfo started = typeof(ICVApplication).GetProperty("isCommunicationStarted", BindingFlags.NonPublic | BindingFlags.Static);
+            for (int i = 0; i < 200 && !(bool)started.GetValue(null); i++)
+            {
+                Thread.Sleep(100);
+            }
+        }
+
+        /// <summary>
+        /// The first step after VPUNet.GetBroadcastAddress, whose WMI query Mono lacks: the recorder scan list it
+        /// makes, here this machine on the wired route.
+        /// </summary>
+        public void SetScanList(string address)
+        {
+            Type scanAddress = typeof(VPUNet).GetNestedType("VPUScanAddress", BindingFlags.NonPublic);
+            var list = (System.Collections.IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(scanAddress));
+            list.Add(Activator.CreateInstance(scanAddress, VPUConnectRoute.Wired, address, address));
+            typeof(VPUNet).GetField("broadcastAddress", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(RecorderNet._vpuNet, list);
+            typeof(VPUNet).GetField("forLoopIndex", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(RecorderNet._vpuNet, 0);
+        }
+
+        public void Term()
+        {
+            if (ctx != null) ctx.ApfwAppTerm();
+        }
+    }
+
+    /// <summary>FE code in the FE application's AppDomain.</summary>
+    public class FrontEndRunner : MarshalByRefObject, IDisposable
+    {
+        public ActiveXRunner ActiveX { get; set; }
+
+        /// <summary>
+        /// The FE's recorder control (FESDK.CreateObject) on the ActiveX process, which has its scan list
+        /// (<see cref="ActiveXRunner.SetScanList"/>): its connects go on from that list.
+        /// </summary>
+        public IVpuControl CreateVpuControl()
+        {
+            var actX = ICVApplication.GetApi<IICVActiveXAPI>("ActiveXProcess");
+            IVpuControl vpu = Lorvolin.PRIVATRA.ICV.FESDK.FESDK.CreateObject((IICVActiveXAPI)new ScanListKept(actX).GetTransparentProxy(), null, null);
+            ActiveX.SetScanList("127.0.0.1");
+            return vpu;
+        }
+
+        public string[] ConnectAndReadFileList()
+        {
+            var result = new List<string>();
+            try
+            {
+                IVpuControl vpu = CreateVpuControl();
+                result.Add(vpu.ChangeMode(InternalMode.ARCHIVE_MODE).ToString());
+                result.Add(vpu.GetVpuVersion().ToString());
+                StreamFiles[] files;
+                result.Add(vpu.GetUrlList(-1, out files, SortType.AscendingOrder).ToString());
+                result.Add(files == null ? "null" : files.Length.ToString());
+            }
+            catch (Exception e)
+            {
+                result.Add(e.ToString());
+            }
+            return result.ToArray();
+        }
+
+        public void Dispose()
+        {
+            Lorvolin.PRIVATRA.ICV.FESDK.FESDK.DisposeObject();
+        }
+
+        /// <summary>Passes every call to the ActiveX API, a connect as one that goes on from the scan list made.</summary>
+        private class ScanListKept : RealProxy
+        {
+            private readonly IICVActiveXAPI target;
+
+            public ScanListKept(IICVActiveXAPI target) : base(typeof(IICVActiveXAPI))
+            {
+                this.target = target;
+            }
+
+            public override IMessage Invoke(IMessage msg)
+            {
+                var call = (IMethodCallMessage)msg;
+                object[] args = call.Args;
+                if (call.MethodName == "VPUNet_ConnectASync")
+                {
+                    args[6] = false; // isFirstCall: the scan list is there
+                }
+                try
+                {
+                    object ret = call.MethodBase.Invoke(target, args);
+                    return new ReturnMessage(ret, args, args.Length, call.LogicalCallContext, call);
+                }
+                catch (TargetInvocationException e)
+                {
+                    return new ReturnMessage(e.InnerException, call);
+                }
+            }
+        }
+    }
+}
