@@ -5,6 +5,9 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
     /// </summary>
     public enum SelectAudio
     {
-        ChannelNULL = 0
+        /// <summary>
+        /// A flag: set, the title is authored without its audio stream; unset (the default), the audio is kept.
+        /// </summary>
+        ChannelNULL = 0x01
     }
 }

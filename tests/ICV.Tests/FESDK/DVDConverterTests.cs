@@ -7,6 +7,7 @@ using ICV.Tests.APFW;
 using Lorvolin.PRIVATRA.ICV.BES.Base;
 using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
 using Lorvolin.PRIVATRA.ICV.FESDK.DVD;
+using Lorvolin.PRIVATRA.ICV.Utility;
 using Xunit;
 
 namespace ICV.Tests.FESDK
@@ -19,7 +20,7 @@ namespace ICV.Tests.FESDK
     public class DVDConverterTests
     {
         [Fact]
-        public void AuthoringProgressAndTheBurnStepReachTheHandlerAndTheBurnFailsWithoutADrive()
+        public void TitlesKeepTheirAudioUnlessDroppedAndProgressAndTheBurnStepReachTheHandler()
         {
             using (var app = new ApfwDomain(new Dictionary<string, string> { { "AppName", "FE" } }))
             {
@@ -29,13 +30,14 @@ namespace ICV.Tests.FESDK
                 var runner = (DVDConverterRunner)domain.CreateInstanceAndUnwrap(typeof(DVDConverterRunner).Assembly.FullName, typeof(DVDConverterRunner).FullName);
                 string[] result = runner.Convert(app.Dir);
 
-                Assert.Equal(string.Join(" ", (int)BesErrorID.ErrorSuccess, (int)BesErrorID.ErrorGenericBusy, (int)BesErrorID.ErrorOutput), result[0]);
+                Assert.Equal(string.Join(" ", (int)BesErrorID.ErrorSuccess, (int)BesErrorID.ErrorGenericBusy, (int)BesErrorID.ErrorOutput), string.Join(" ", result[0].Split(' ').Take(3)));
                 // ProgressString, Warning, Step, Count, Progress, ProgressMode of each event
                 string[][] seen = result.Skip(1).Select(e => e.Split('|')).ToArray();
-                // The engine's alert (the title has no audio) and its steps come through 001's handlers,
-                // renumbered for the FE's dialog.
-                Assert.Equal(new[] { "Title 1 has no audio.", "True" }, seen[0].Take(2));
-                Assert.Contains(seen, e => e[0] == "Encoding title 1" && e[2] == "0" && e[3] == "5");
+                // Only the clip whose audio is dropped (SelectAudio.ChannelNULL) gets an audio-less title: the
+                // engine's alert for it and its steps come through 001's handlers, renumbered for the FE's dialog.
+                Assert.Equal(new[] { "Title 2 has no audio." }, seen.Where(e => e[1] == "True").Select(e => e[0]));
+                Assert.Contains(seen, e => e[0] == "Encoding title 3" && e[2] == "2" && e[3] == "7");
+                Assert.Equal(new[] { "a.mpg", "c.mpg" }, result[0].Split(' ').Skip(3));
                 Assert.Contains(seen, e => e[0] == "Done" && e[4] == "100");
                 // Then the burn step is announced before the drive is asked to write.
                 Assert.Contains(seen, e => e[2] == "9" && e[3] == "12" && e[5] == "-1");
@@ -51,26 +53,38 @@ namespace ICV.Tests.FESDK
     {
         public string[] Convert(string folder)
         {
-            string source = Path.Combine(folder, "a.mpg");
-            File.WriteAllBytes(source, new byte[1000000]);
+            var clips = new List<DVDBurnMovieInfo>();
+            foreach (string name in new[] { "a.mpg", "b.mpg", "c.mpg" })
+            {
+                File.WriteAllBytes(Path.Combine(folder, name), new byte[1000000]);
+                clips.Add(new DVDBurnMovieInfo { srcPath = Path.Combine(folder, name), selAudio = name == "b.mpg" ? SelectAudio.ChannelNULL : 0 });
+            }
             var seen = new List<string> { null };
+            IEnumerable<string> audio = null;
+            string appName = "ICVTest" + Guid.NewGuid().ToString("N");
 
             // The converter is internal to the shared assembly, as its 006 twin is.
             Type type = typeof(VideoConverterWrapper).Assembly.GetType("Lorvolin.PRIVATRA.ICV.FESDK.DVD.DVDConverter", true);
             using (var converter = (IDVDConverter)Activator.CreateInstance(type, true))
             {
-                BesErrorID init = converter.Initialize("ICVTest" + Guid.NewGuid().ToString("N"));
+                BesErrorID init = converter.Initialize(appName);
                 // The stand-in burner has no drive: opening one fails, but the converter stays set up for authoring.
                 BesErrorID open = converter.DeviceOpen(1);
-                converter.SetMovieList(new List<DVDBurnMovieInfo> { new DVDBurnMovieInfo { srcPath = source } });
+                converter.SetMovieList(clips);
 
                 BesErrorID result = converter.StartConvertFromAvToDVD(new DVDBurnInfo { isAspect16x9 = true },
                     (sender, e) =>
                     {
-                        if (e is ManagerDVDProgressArgs d)
+                        var d = e as ManagerDVDProgressArgs;
+                        if (d != null)
                             seen.Add(string.Join("|", d.ProgressString, d.Warning, d.Step, d.Count, d.Progress, d.ProgressMode));
+                        // Once built, the engine's disc listing (the image, until the burn deletes it) names the
+                        // clip of each audio track.
+                        if (d != null && d.ProgressString == "Done")
+                            audio = File.ReadAllLines(Directory.GetFiles(Path.Combine(TempManager.GetTempPath(), appName)).Single())
+                                .Where(l => l.Contains("AUDIO")).Select(l => Path.GetFileName(l.Split(' ')[3])).ToList();
                     });
-                seen[0] = string.Join(" ", (int)init, (int)open, (int)result);
+                seen[0] = string.Join(" ", new[] { (int)init, (int)open, (int)result }.Select(n => n.ToString()).Concat(audio));
             }
             return seen.ToArray();
         }
