@@ -51,11 +51,12 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
                     IICVAVVArchiveControllerAPI ctrlApi = ControllerApi;
                     FEUICommonData.dataContainer = new AVVDataContainer(ctrlApi);
                     FEUICommonData.viewFunctions = new AVVViewFunctions();
-                    int mainHandle, subHandle;
-                    ctrlApi.GetWindowHandle(out mainHandle, out subHandle);
+                    // The window is there before the controller's answers come (they go to myInstance).
                     myInstance = new AVViewerUI();
                     FEUICommonData.mainView = myInstance;
                     FEUICommonData.iAplUIShutdown = myInstance;
+                    int mainHandle, subHandle;
+                    ctrlApi.GetWindowHandle(out mainHandle, out subHandle);
                     FEUICommonData.videoView = new FEVideoCtrl(mainHandle, subHandle);
                     FEUICommonData.propertyView = new FEPropertyCtrl();
                     Application.Current.MainWindow = myInstance;
