@@ -491,9 +491,9 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 
                 spec.fullPath = path;
                 // The relative folder is made by removing root from the directory and trimming
-                // leading backslashes, for example root "C:\src" and dir "C:\src\a\b" give "a\b".
+                // leading separators, for example root "C:\src" and dir "C:\src\a\b" give "a\b".
                 // Files directly in root get "".
-                spec.path   = dir.Replace(root, "").TrimStart(new char[] { '\\' });
+                spec.path   = dir.Replace(root, "").TrimStart(new char[] { '\\', Path.DirectorySeparatorChar });
                 // The size is taken when the file is opened. If the file grows while it is being
                 // copied, more bytes are written than srcSize says.
                 spec.srcSize = fp.Length;

@@ -1,7 +1,12 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Text;
+using ICV.Tests.NETWORK;
+using Lorvolin.PRIVATRA.ICV.COMMON;
+using Lorvolin.PRIVATRA.ICV.Encryptions;
 using Lorvolin.PRIVATRA.ICV.FESDK;
+using Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary;
 using Xunit;
 
 namespace ICV.Tests.FE
@@ -85,6 +90,142 @@ namespace ICV.Tests.FE
                 Assert.Null(data);
                 Assert.False(new VPUSettingConvert().ReadFile(out data, Path.Combine(dir, "none.xml")));
                 Assert.Null(data);
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
+        /// <summary>
+        /// The default settings objects that the converter writes (CameraInfo, AdminSetInfo, GPS and
+        /// RadarGun defaults hold values it has no mapping for and refuses; reading FieldDefinition
+        /// builds a ConfigApplication, which asks Windows' shell32) are read back to what was written,
+        /// in the Ver2.5 layout and in the fullest (every version-gated section).
+        /// </summary>
+        [Fact]
+        public void DefaultSettingsAreReadBackAsWritten()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "vpusetting_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            try
+            {
+                foreach (int version in new[] { 0, (int)VpuVer30_Detail.CmpAll })
+                {
+                    DataOperation.CmpV30Control(version);
+                    object[] written = { new VideoAllocationInfoVer25(), new AudioAllocationInfoVer25(), new DefaultInfoVer25(),
+                        new TimeInfoVer25(), new OSDInfoVer25(), new NetworkInfoVer25(), new WLANInfoVer25(), new RecordInfoVer25(),
+                        new GPOInfoVer25(), new GPIInfoVer25(), new PCSetInfoVer25(), new OfficerInfo(), new BWCFEInfo(),
+                        new BWCModeInfo(), new TriggerFilterInfo(), new UDEModeInfo(), new SSDInfo(), new SSLInfo() };
+                    string file = Path.Combine(dir, "VPUSetting.xml"), again = Path.Combine(dir, "VPUSetting2.xml");
+                    Assert.True(new VPUSettingConvert().WriteFile(written, file));
+
+                    VPUSettingData data;
+                    Assert.True(new VPUSettingConvert().ReadFile(out data, file));
+                    object[] read = written.Select(info => typeof(VPUSettingData).GetProperties()
+                        .Single(p => p.PropertyType == info.GetType()).GetValue(data)).ToArray();
+                    Assert.True(new VPUSettingConvert().WriteFile(read, again));
+                    Assert.Equal(File.ReadAllText(file), File.ReadAllText(again));
+                }
+            }
+            finally
+            {
+                DataOperation.CmpV30Control(0);
+                Directory.Delete(dir, true);
+            }
+        }
+
+        /// <summary>
+        /// A section the file lacks is skipped and the data keeps its values; a camera without its
+        /// audio element has no audio; with no access point section, port 3 becomes a DHCP server
+        /// with range 1.
+        /// </summary>
+        [Fact]
+        public void MissingSectionsReadAsTheConverterSays()
+        {
+            var cameras = new StringBuilder();
+            for (int id = 1; id <= 5; id++)
+            {
+                cameras.Append("<CameraInValue><Sw>ON</Sw><Id>" + id + "</Id><Name>cam" + id + "</Name></CameraInValue>");
+            }
+            string xml = "<VPU><StreamSettings><CameraIn>" + cameras + "</CameraIn></StreamSettings>" +
+                "<NetworkSettings><UploadLAN><Mode>DHCP</Mode></UploadLAN></NetworkSettings></VPU>";
+            var osd = new OSDInfoVer25 { DisplayPosition = DisplayPosition.BottomRight };
+            var data = new VPUSettingData { OSDInfo = osd };
+
+            Assert.True(new VPUSettingConvert().ParseXML(ref data, xml));
+            Assert.Same(osd, data.OSDInfo);
+            Assert.Equal(DisplayPosition.BottomRight, data.OSDInfo.DisplayPosition);
+            Assert.Equal("cam3", data.VideoAllocationInfo.Other2CameraName);
+            Assert.Equal(new bool[4], data.AudioAllocationInfo.CameraAudioSelect);
+            Assert.Equal(DHCPType.Client, data.NetworkInfo.GetPortInfo(1).DHCP);
+            Assert.Equal(DHCPType.Server, data.NetworkInfo.GetPortInfo(3).DHCP);
+            Assert.Equal(1, ((NetworkInfoVer25.NetworkVer25)data.NetworkInfo.GetPortInfo(3)).Selected);
+        }
+
+        /// <summary>
+        /// While DataOperation.WirelessSettingEncryption is set, a setting file is read with the
+        /// wireless SSIDs and keys in the recorder's cipher (Config_V25 sends it so); otherwise as
+        /// written.
+        /// </summary>
+        [Fact]
+        public void WirelessSettingsAreReadEncryptedWhileAsked()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "vpusetting_" + Guid.NewGuid().ToString("N") + ".xml");
+            NetworkTestSupport.SetAppSetting("BlowfishKey.Ver25", Guid.NewGuid().ToString("N"));
+            try
+            {
+                var wlan = new WLANInfoVer25();
+                wlan.GetSetting(0).SSID = "patrol-ap";
+                wlan.GetSetting(0).NetworkID = "patrol-key";
+                Assert.True(new VPUSettingConvert().WriteFile(new object[] { wlan }, file));
+
+                string plain = DataOperation.GetXML(DataOperation.ReadFile(file));
+                Assert.Contains("<SSID>patrol-ap</SSID>", plain);
+                DataOperation.WirelessSettingEncryption = true;
+                string sent = DataOperation.GetXML(DataOperation.ReadFile(file));
+                Assert.Equal(plain.Replace("patrol-ap", BlowfishEncryption.EncodeBlowFish(BlowfishEncryption.VPUVER.Ver25, "patrol-ap"))
+                    .Replace("patrol-key", BlowfishEncryption.EncodeBlowFish(BlowfishEncryption.VPUVER.Ver25, "patrol-key")), sent);
+            }
+            finally
+            {
+                DataOperation.WirelessSettingEncryption = false;
+                NetworkTestSupport.SetAppSetting("BlowfishKey.Ver25", null);
+                File.Delete(file);
+            }
+        }
+
+        /// <summary>
+        /// A settings archive made by ConfigZip.CompressVer25 unpacks to the same files: the recorder
+        /// setting file, the radar library and the field files.
+        /// </summary>
+        [Fact]
+        public void SettingsArchiveUnpacksToTheSameFiles()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "configzip_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            try
+            {
+                string radar = Path.Combine(dir, "vendor.api"), field = Path.Combine(dir, "plates.txt");
+                File.WriteAllText(radar, "radar library");
+                File.WriteAllText(field, "ABC123\nXYZ789");
+                object[] infos = { new TimeInfoVer25(), new OSDInfoVer25() };
+                string expected = Path.Combine(dir, "expected.xml");
+                Assert.True(new VPUSettingConvert().WriteFile(infos, expected));
+
+                string archive = Path.Combine(dir, "settings.cz"), root = Path.Combine(dir, "out");
+                Assert.True(ConfigZip.CompressVer25(archive, infos, new[] { radar }, new[] { field }));
+                object[] read;
+                string[] radarlib, fields;
+                string vpuPath, fePath;
+                Assert.True(ConfigZip.DecompressVer25(archive, root, out read, out radarlib, out fields, out vpuPath, out fePath));
+
+                Assert.Equal(Path.Combine(root, "Config", "VPUSetting.xml"), vpuPath);
+                Assert.Equal(File.ReadAllText(expected), File.ReadAllText(vpuPath));
+                Assert.Equal("radar library", File.ReadAllText(radarlib.Single()));
+                Assert.Equal("ABC123\nXYZ789", File.ReadAllText(fields.Single()));
+                Assert.Equal("field1.txt", Path.GetFileName(fields[0]));
+                Assert.Contains(read, info => info is TimeInfoVer25);
             }
             finally
             {

@@ -7,6 +7,7 @@ using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Xml.Linq;
+using Lorvolin.PRIVATRA.ICV.Encryptions;
 
 namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
 {
@@ -36,7 +37,8 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
         }
 
         /// <summary>
-        /// 無線LAN設定のXMLを暗号化して扱うか
+        /// 無線LAN設定を暗号化して扱うか。trueの間に読み込んだ(ReadFile/ParseXML)設定は、無線LAN設定の
+        /// SSIDと鍵(接続先のSSID/Key、APのSSID/PSK)をVPUの暗号(Blowfish Ver25)で持つ。空の値はそのまま
         /// </summary>
         public static bool WirelessSettingEncryption { get; set; }
 
@@ -129,16 +131,14 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
             foreach (PropertyInfo p in Members(value.GetType()))
             {
                 object member = p.GetValue(value, null);
-                if (member == null) continue;
-                SettingValueBase sv = member as SettingValueBase;
-                if (sv != null && !sv.HasValue) continue;
+                if (!IsSet(member)) continue;
                 IDictionary dic = member as IDictionary;
                 if (dic != null)
                 {
                     XElement child = new XElement(p.Name);
                     foreach (DictionaryEntry entry in dic)
                     {
-                        if (entry.Value != null) child.Add(ToElement((string)entry.Key, entry.Value));
+                        if (IsSet(entry.Value)) child.Add(ToElement((string)entry.Key, entry.Value));
                     }
                     element.Add(child);
                     continue;
@@ -149,7 +149,7 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
                     XElement child = new XElement(p.Name);
                     foreach (object item in list)
                     {
-                        if (item != null) child.Add(ToElement(ElementName(item.GetType()), item));
+                        if (IsSet(item)) child.Add(ToElement(ElementName(item.GetType()), item));
                     }
                     element.Add(child);
                     continue;
@@ -158,13 +158,20 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
             }
             foreach (object item in setting.Items)
             {
-                if (item != null) element.Add(ToElement(ElementName(item.GetType()), item));
+                if (IsSet(item)) element.Add(ToElement(ElementName(item.GetType()), item));
             }
             foreach (KeyValuePair<string, object> item in setting.KeyedItems)
             {
-                if (item.Value != null) element.Add(ToElement(item.Key, item.Value));
+                if (IsSet(item.Value)) element.Add(ToElement(item.Key, item.Value));
             }
             return element;
+        }
+
+        /// <summary>出力する値か(nullと未設定の設定値は出力しない)</summary>
+        private static bool IsSet(object value)
+        {
+            SettingValueBase sv = value as SettingValueBase;
+            return value != null && (sv == null || sv.HasValue);
         }
 
         private static string Text(object value)
@@ -178,7 +185,41 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
         {
             Type type = FindType(root.Name.LocalName);
             if (type == null) return null;
-            return (SettingBase)FromElement(root, type);
+            SettingBase setting = (SettingBase)FromElement(root, type);
+            VPUSetting vpu = setting as VPUSetting;
+            if (WirelessSettingEncryption && vpu != null)
+            {
+                EncryptWireless(vpu.WirelessSettings);
+            }
+            return setting;
+        }
+
+        private static void EncryptWireless(WirelessSettingsSetting wireless)
+        {
+            if (wireless != null)
+            {
+                if (wireless.Station != null && wireless.Station.APConf != null)
+                {
+                    foreach (APConfSetting.APConfValue conf in wireless.Station.APConf.Items.OfType<APConfSetting.APConfValue>())
+                    {
+                        Encrypt(conf.SSID);
+                        Encrypt(conf.Key);
+                    }
+                }
+                if (wireless.AP != null)
+                {
+                    Encrypt(wireless.AP.SSID);
+                    Encrypt(wireless.AP.PSK);
+                }
+            }
+        }
+
+        private static void Encrypt(StringSettingValue value)
+        {
+            if (!string.IsNullOrEmpty(value.Value))
+            {
+                value.Value = BlowfishEncryption.EncodeBlowFish(BlowfishEncryption.VPUVER.Ver25, value.Value);
+            }
         }
 
         private static Type FindType(string elementName)
@@ -229,7 +270,8 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
             if (typeof(IDictionary).IsAssignableFrom(type))
             {
                 IDictionary dic = (IDictionary)Activator.CreateInstance(type);
-                Type valueType = type.IsGenericType ? type.GetGenericArguments()[1] : typeof(object);
+                Type generic = type.GetInterfaces().FirstOrDefault(i => i.IsGenericType && i.GetGenericTypeDefinition() == typeof(IDictionary<,>));
+                Type valueType = generic != null ? generic.GetGenericArguments()[1] : typeof(object);
                 foreach (XElement child in element.Elements()) dic[child.Name.LocalName] = Guess(child, valueType);
                 return dic;
             }

@@ -41,6 +41,10 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
 
         internal override string ToText()
         {
+            if (Value is bool)
+            {
+                return (bool)(object)Value ? "ON" : "OFF";
+            }
             return Value == null ? null : Convert.ToString(Value, CultureInfo.InvariantCulture);
         }
 
@@ -49,7 +53,11 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
             Type type = Nullable.GetUnderlyingType(typeof(T)) ?? typeof(T);
             try
             {
-                if (type.IsEnum)
+                if (type == typeof(bool) && (string.Equals(text, "ON", StringComparison.OrdinalIgnoreCase) || string.Equals(text, "OFF", StringComparison.OrdinalIgnoreCase)))
+                {
+                    Value = (T)(object)string.Equals(text, "ON", StringComparison.OrdinalIgnoreCase);
+                }
+                else if (type.IsEnum)
                 {
                     Value = (T)Enum.Parse(type, text, true);
                 }
@@ -83,24 +91,49 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
     /// </summary>
     public class BoolSettingValue : SettingValue<bool?>
     {
-        internal override string ToText()
-        {
-            return Value == null ? null : (Value.Value ? "ON" : "OFF");
-        }
+    }
 
-        internal override bool FromText(string text)
+    /// <summary>
+    /// キーで引くON/OFFの設定値の表。XMLにないキーは未設定の値として引け、設定できる
+    /// </summary>
+    public class SwitchTable : System.Collections.Generic.Dictionary<string, SettingValue<bool?>>
+    {
+        public new SettingValue<bool?> this[string key]
         {
-            if (string.Equals(text, "ON", StringComparison.OrdinalIgnoreCase) || string.Equals(text, "true", StringComparison.OrdinalIgnoreCase))
+            get
             {
-                Value = true;
-                return true;
+                SettingValue<bool?> value;
+                if (!TryGetValue(key, out value))
+                {
+                    value = new SettingValue<bool?>();
+                    base[key] = value;
+                }
+                return value;
             }
-            if (string.Equals(text, "OFF", StringComparison.OrdinalIgnoreCase) || string.Equals(text, "false", StringComparison.OrdinalIgnoreCase))
-            {
-                Value = false;
-                return true;
-            }
-            return false;
+            set { base[key] = value; }
+        }
+    }
+
+    /// <summary>
+    /// 番号で引く子要素の並び。ない番号はnull
+    /// </summary>
+    public class SettingList<T> : System.Collections.Generic.List<T> where T : class
+    {
+        public new T this[int index]
+        {
+            get { return (0 <= index && index < Count) ? base[index] : null; }
+            set { base[index] = value; }
+        }
+    }
+
+    /// <summary>
+    /// 列挙の名前(val_数値)で読まれる数値の設定値。XMLには数値を書き、未設定は0
+    /// </summary>
+    public class NumberNameSettingValue : Int32SettingValue
+    {
+        public override string ToString()
+        {
+            return "val_" + (Value ?? 0).ToString(CultureInfo.InvariantCulture);
         }
     }
 

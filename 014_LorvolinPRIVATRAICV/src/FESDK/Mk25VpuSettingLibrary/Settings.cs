@@ -1,12 +1,21 @@
 // Generated from the callers in FESDK (VPUSettingConvert*, Config_V25, ...); members are only those the callers use.
+// An enum member val_N is the value N of the FE's settings (VPUSettingConvert parses "val_" + N) and names the
+// same value as the member the converter reads back. A child setting that the converter reads without a null check
+// is created with its parent; other children stay null unless the XML has them.
 using System.Collections.Generic;
 
 namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
 {
     public class ActionSetting : SettingBase
     {
-        public System.Collections.Generic.List<string> AttributeList { get; set; } = new System.Collections.Generic.List<string>();
-        public SettingValue<bool?> this[string key] { get { return GetItem<SettingValue<bool?>>(key); } set { SetItem(key, value); } }
+        /// <summary>XMLにある動作名(キー)の並び</summary>
+        public System.Collections.Generic.List<string> AttributeList { get { return new System.Collections.Generic.List<string>(KeyedItems.Keys); } }
+        public SettingValue<bool?> this[string key]
+        {
+            // An action the XML does not name reads as unset and can be set.
+            get { if (GetItem<SettingValue<bool?>>(key) == null) SetItem(key, new SettingValue<bool?>()); return GetItem<SettingValue<bool?>>(key); }
+            set { SetItem(key, value); }
+        }
     }
 
     public class AddrSetting : SettingBase
@@ -90,8 +99,8 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
     {
         DHCPServerOn,
         DHCPServerOff,
-        DHCP,
-        STATIC,
+        DHCP = DHCPServerOn,
+        STATIC = DHCPServerOff,
     }
 
     public class ApLANSetting : SettingBase
@@ -176,6 +185,15 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
         Magnification15,
         Magnification30,
         Magnification_x8,
+        val_1 = Magnification1,
+        val_2 = Magnification2,
+        val_3 = Magnification3,
+        val_4 = Magnification4,
+        val_5 = Magnification5,
+        val_7 = Magnification7,
+        val_10 = Magnification10,
+        val_15 = Magnification15,
+        val_30 = Magnification30,
     }
 
     public class AutoZoomSetting : SettingBase
@@ -191,13 +209,16 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
         Time_5sec,
         Time_8sec,
         Time_Instantaneous,
+        val_3 = Time_3sec,
+        val_5 = Time_5sec,
+        val_8 = Time_8sec,
     }
 
     public class BackgroundRecModeSetting : SettingBase
     {
         public Int32SettingValue Slot { get; set; } = new Int32SettingValue();
-        public System.Collections.Generic.Dictionary<string, SettingValue<bool?>> Value { get; set; } = new System.Collections.Generic.Dictionary<string, SettingValue<bool?>>();
-        public System.Collections.Generic.Dictionary<string, SettingValue<bool?>> CAudioValue { get; set; } = new System.Collections.Generic.Dictionary<string, SettingValue<bool?>>();
+        public SwitchTable Value { get; set; } = new SwitchTable();
+        public SwitchTable CAudioValue { get; set; } = new SwitchTable();
     }
 
     public class BackLightSetting : SettingBase
@@ -283,14 +304,19 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
         fourHours,
         twelveHours,
         twentyFourHours,
+        val_0 = OFF,
+        val_8 = twoHours,
+        val_10 = fourHours,
+        val_12 = twelveHours,
+        val_24 = twentyFourHours,
     }
 
     public class BLESettingVer40 : SettingBase
     {
         public BLEregistrationSettingVer40 BLEregistration { get; set; }
-        public StringSettingValue BLERegOnTimer { get; set; } = new StringSettingValue();
+        public NumberNameSettingValue BLERegOnTimer { get; set; } = new NumberNameSettingValue();
         public BleRetentionOfPairingData RetentionOfPairingData { get; set; }
-        public System.Collections.Generic.List<BLEregisterdSetting> BLEregisterd { get; set; } = new System.Collections.Generic.List<BLEregisterdSetting>();
+        public SettingList<BLEregisterdSetting> BLEregisterd { get; set; } = new SettingList<BLEregisterdSetting>();
     }
 
     public class BluetoothSetting : SettingBase
@@ -330,8 +356,8 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
     {
         Off,
         On,
-        VT,
-        PC,
+        VT = On,
+        PC = Off,
     }
 
     public class BWCSetting : SettingBase
@@ -361,7 +387,7 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
             public StringSettingValue Sw { get; set; } = new StringSettingValue();
             public Int32SettingValue Id { get; set; } = new Int32SettingValue();
             public StringSettingValue Name { get; set; } = new StringSettingValue();
-            public CamAudioSetting CamAudio { get; set; }
+            public CamAudioSetting CamAudio { get; set; } = new CamAudioSetting();
         }
 
         public CameraInSetting.CameraInValue this[int index] { get { return GetItem<CameraInSetting.CameraInValue>(index); } set { SetItem(index, value); } }
@@ -369,8 +395,8 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
 
     public class CameraRecLEDSetting : SettingBase
     {
-        public FrontSetting Front { get; set; }
-        public BackSetting Back { get; set; }
+        public FrontSetting Front { get; set; } = new FrontSetting();
+        public BackSetting Back { get; set; } = new BackSetting();
     }
 
     public class CameraSettingsSetting : SettingBase
@@ -430,19 +456,19 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
             public StringSettingValue Group { get; set; } = new StringSettingValue();
             public StringSettingValue Model { get; set; } = new StringSettingValue();
             public Int32SettingValue Id { get; set; } = new Int32SettingValue();
-            public BackLightSetting BackLight { get; set; }
-            public NightViewSetting NightView { get; set; }
-            public IRSetting IR { get; set; }
-            public CameraRecLEDSetting CameraRecLED { get; set; }
-            public AESetting AE { get; set; }
-            public AutoZoomSetting AutoZoom { get; set; }
+            public BackLightSetting BackLight { get; set; } = new BackLightSetting();
+            public NightViewSetting NightView { get; set; } = new NightViewSetting();
+            public IRSetting IR { get; set; } = new IRSetting();
+            public CameraRecLEDSetting CameraRecLED { get; set; } = new CameraRecLEDSetting();
+            public AESetting AE { get; set; } = new AESetting();
+            public AutoZoomSetting AutoZoom { get; set; } = new AutoZoomSetting();
             public ChZoom ZOOM { get; set; }
             public ChAgc AGC { get; set; }
             public StringSettingValue Mirror { get; set; } = new StringSettingValue();
             public StringSettingValue Flip { get; set; } = new StringSettingValue();
             public NightEye NightEye { get; set; }
             public SuperDynamic SuperDynamic { get; set; }
-            public GsensorSetting Gsensor { get; set; }
+            public GsensorSetting Gsensor { get; set; } = new GsensorSetting();
             public StringSettingValue AuthID { get; set; } = new StringSettingValue();
             public StringSettingValue AuthPW { get; set; } = new StringSettingValue();
             public ChAngle Angle { get; set; }
@@ -456,6 +482,8 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
         Limit0,
         Limit1,
         Zoom_OfficialMax,
+        val_30 = Limit0,
+        val_360 = Limit1,
     }
 
     public class ClassifySetting : SettingBase
@@ -554,7 +582,16 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
         EndPos30,
         EndPos360,
         Prepositioning,
-        EndpositionLast,
+        EndpositionLast = EndPos360,
+        val_1 = EndPos1,
+        val_2 = EndPos2,
+        val_3 = EndPos3,
+        val_4 = EndPos4,
+        val_5 = EndPos5,
+        val_7 = EndPos7,
+        val_10 = EndPos10,
+        val_15 = EndPos15,
+        val_30 = EndPos30,
     }
 
     public class ErrorLogItemSetting : SettingBase
@@ -676,7 +713,7 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
             public RefTrigger RefTrigger { get; set; }
             public StringSettingValue Name { get; set; } = new StringSettingValue();
             public StringSettingValue Icon { get; set; } = new StringSettingValue();
-            public ActionSetting Action { get; set; }
+            public ActionSetting Action { get; set; } = new ActionSetting();
             public Int32SettingValue Id { get; set; } = new Int32SettingValue();
         }
 
@@ -717,6 +754,10 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
         GpsPeriod2,
         GpsPeriod5,
         GpsPeriod10,
+        val_1 = GpsPeriod1,
+        val_2 = GpsPeriod2,
+        val_5 = GpsPeriod5,
+        val_10 = GpsPeriod10,
     }
 
     public enum GPSSendMode
@@ -760,6 +801,16 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
         Threshold8,
         Threshold9,
         Threshold_3,
+        val_1 = Threshold0,
+        val_2 = Threshold1,
+        val_3 = Threshold2,
+        val_4 = Threshold3,
+        val_5 = Threshold4,
+        val_6 = Threshold5,
+        val_7 = Threshold6,
+        val_8 = Threshold7,
+        val_9 = Threshold8,
+        val_10 = Threshold9,
     }
 
     public class HTTPPortSetting : SettingBase
@@ -797,7 +848,7 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
 
     public class IRSetting : SettingBase
     {
-        public ModeSetting Mode { get; set; }
+        public ModeSetting Mode { get; set; } = new ModeSetting();
         public IrLevel Level { get; set; }
         public IrTime Time { get; set; }
     }
@@ -809,6 +860,10 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
         IrTime60,
         IrTime300,
         Time_OneThird,
+        val_10 = IrTime10,
+        val_30 = IrTime30,
+        val_60 = IrTime60,
+        val_300 = IrTime300,
     }
 
     public class KeyLockSetting : SettingBase
@@ -820,8 +875,8 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
     {
         FIXED_ADDRESS,
         OFF,
-        DHCP,
-        STATIC,
+        DHCP = FIXED_ADDRESS,
+        STATIC = OFF,
     }
 
     public class LoginInfoSetting : SettingBase
@@ -1035,8 +1090,8 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
     {
         DHCPServerON,
         DHCPServerOFF,
-        DHCP,
-        STATIC,
+        DHCP = DHCPServerON,
+        STATIC = DHCPServerOFF,
     }
 
     public class PcLANSetting : SettingBase
@@ -1083,12 +1138,22 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
         Baudrate_38400,
         Baudrate_57600,
         Baudrate_115200,
+        val_1200 = Baudrate_1200,
+        val_2400 = Baudrate_2400,
+        val_4800 = Baudrate_4800,
+        val_9600 = Baudrate_9600,
+        val_19200 = Baudrate_19200,
+        val_38400 = Baudrate_38400,
+        val_57600 = Baudrate_57600,
+        val_115200 = Baudrate_115200,
     }
 
     public enum ProtocolBit_length
     {
         Bitlength_7Bit,
         Bitlength_8Bit,
+        val_7 = Bitlength_7Bit,
+        val_8 = Bitlength_8Bit,
     }
 
     public enum ProtocolParity
@@ -1114,6 +1179,8 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
     {
         Stopbit_1,
         Stopbit_2,
+        val_1 = Stopbit_1,
+        val_2 = Stopbit_2,
     }
 
     public class ProxySetting : SettingBase
@@ -1175,6 +1242,12 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
         Audio30sec,
         Audio60sec,
         Audio90sec,
+        val_0 = Audio0sec,
+        val_3 = Audio3sec,
+        val_10 = Audio10sec,
+        val_30 = Audio30sec,
+        val_60 = Audio60sec,
+        val_90 = Audio90sec,
     }
 
     public class RecAudioSetting : SettingBase
@@ -1191,7 +1264,12 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
         PowerOff60,
         PowerOff120,
         PowerOff180,
-        RecAutoPowerOff,
+        RecAutoPowerOff = PowerOff180,
+        val_0 = PowerOff0,
+        val_10 = PowerOff10,
+        val_30 = PowerOff30,
+        val_60 = PowerOff60,
+        val_120 = PowerOff120,
     }
 
     public class RecAutoPowerOffSetting : SettingBase
@@ -1217,6 +1295,11 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
         Rec60sec,
         Rec24hour,
         ToRecordSwitchOn,
+        val_10 = Rec10sec,
+        val_15 = Rec15sec,
+        val_30 = Rec30sec,
+        val_60 = Rec60sec,
+        val_1440 = Rec24hour,
     }
 
     public class RecContinueTimeSetting : SettingBase
@@ -1235,11 +1318,15 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
         RecFCamRecAudioInLR2,
         RecFCamRecAudioInLR3,
         RecFCamRecAudioInLR4,
+        val_0 = RecFCamRecAudioInLR1,
+        val_1 = RecFCamRecAudioInLR2,
+        val_2 = RecFCamRecAudioInLR3,
+        val_3 = RecFCamRecAudioInLR4,
     }
 
     public class RecOperationSetting : SettingBase
     {
-        public System.Collections.Generic.Dictionary<string, SettingValue<bool?>> Value { get; set; } = new System.Collections.Generic.Dictionary<string, SettingValue<bool?>>();
+        public SwitchTable Value { get; set; } = new SwitchTable();
     }
 
     public class RecordByGsensorSetting : SettingBase
@@ -1336,12 +1423,12 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
 
     public class RecStartSetting : SettingBase
     {
-        public ActionSetting Action { get; set; }
+        public ActionSetting Action { get; set; } = new ActionSetting();
     }
 
     public class RecStopSetting : SettingBase
     {
-        public ActionSetting Action { get; set; }
+        public ActionSetting Action { get; set; } = new ActionSetting();
     }
 
     public enum RecVideo
@@ -1351,6 +1438,11 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
         Video30sec,
         Video60sec,
         Video90sec,
+        val_0 = Video0sec,
+        val_10 = Video10sec,
+        val_30 = Video30sec,
+        val_60 = Video60sec,
+        val_90 = Video90sec,
     }
 
     public enum RefTrigger
@@ -1530,7 +1622,7 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
         public StringSettingValue Name { get; set; } = new StringSettingValue();
         public StringSettingValue Icon { get; set; } = new StringSettingValue();
         public Int32SettingValue LimitSpeed { get; set; } = new Int32SettingValue();
-        public ActionSetting Action { get; set; }
+        public ActionSetting Action { get; set; } = new ActionSetting();
     }
 
     public class StyleSetting : SettingBase
@@ -1651,9 +1743,9 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
         OFF,
         DHCP_ON,
         FIXED_ADDRESS,
-        DHCP,
-        DHCPClient,
-        STATIC,
+        DHCP = DHCP_ON,
+        DHCPClient = FIXED_ADDRESS,
+        STATIC = OFF,
     }
 
     public class VpuBridgeSetting : SettingBase
@@ -1705,7 +1797,7 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
     public class WLANSettingVer40 : SettingBase
     {
         public RegOnTimer RegOnTimer { get; set; }
-        public System.Collections.Generic.List<BCHSetting> BCH { get; set; } = new System.Collections.Generic.List<BCHSetting>();
+        public SettingList<BCHSetting> BCH { get; set; } = new SettingList<BCHSetting>();
     }
 
 }
