@@ -35,13 +35,14 @@ namespace Lorvolin.PRIVATRA.ICV.EventPathLib
         MP4 = Bwc4Stream,
         FULLSIZEIMAGE = Snapshot,
         THUMBNAIL = SnapshotThumbnail,
+        // 再生リストが映像として選ぶ種別: 名前の種別文字の別名(スナップショットは静止画として表示する)
+        MovieSP = Snapshot,
+        MovieLRF = Bwc4Stream,
+        BE_IN_1 = Video,
+        SEI = Bwc2Stream,
+        BE_IN_2 = Bwc4Stream,
+        BE_IN_3 = Snapshot,
         // ParseDataTypeが返さない種別
-        MovieSP = Bwc4Stream + 1,
-        MovieLRF,
-        LINK,
-        SEI,
-        BE_IN_1,
-        BE_IN_2,
-        BE_IN_3,
+        LINK = Bwc4Stream + 1,
     }
 }

@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Xml.Serialization;
 using Lorvolin.PRIVATRA.ICV.APFW.Core;
+using Lorvolin.PRIVATRA.ICV.APFW.Util;
 using Lorvolin.PRIVATRA.ICV.FESDK;
 using Lorvolin.PRIVATRA.ICV.SDK;
 using static Lorvolin.PRIVATRA.ICV.FE.Error;
@@ -24,6 +26,9 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.CTRL
         /// <summary>PC設定ファイル</summary>
         public static string PcSettingFilePath { get; set; } = Path.Combine(
             Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Lorvolin", "ICV", "AVViewer", "PcSetting.xml");
+
+        /// <summary>通知の値としてJSONの既知の型に登録した型</summary>
+        private static readonly HashSet<Type> notifyTypes = new HashSet<Type>();
 
         /// <summary>MP4再生モジュールのインスタンスID</summary>
         private int mp4InstanceId = -1;
@@ -163,9 +168,23 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.CTRL
 
         /// <summary>
         /// VPU制御SDKからの通知をUIへ渡す。
+        /// 通知の値(列挙値、配列など)はobject[]で送られるため、その型をJSONの既知の型に登録してから送る。
         /// </summary>
         private object SDKNotify(NotifyCode code, params object[] param)
         {
+            if (param != null)
+            {
+                lock (notifyTypes)
+                {
+                    foreach (object value in param)
+                    {
+                        if (value != null && notifyTypes.Add(value.GetType()))
+                        {
+                            DataContractUtil.AddKnownType(value.GetType());
+                        }
+                    }
+                }
+            }
             this.UIApi.AVViewer_SDKNotifyCallback(code, param);
             return null;
         }

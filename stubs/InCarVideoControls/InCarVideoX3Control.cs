@@ -2,8 +2,9 @@
 // BDD0-2BDD149FA951), which needs COM and its Windows decoder. AxInCarVideoX3 attaches it where no
 // ActiveX object exists. It keeps what the calls set (the open file, play state, position, speed and
 // settings) and raises _DInCarVideoX3Events to the sinks handed to Advise: a frame and a UTC time each
-// step while playing, paced by a Windows Forms timer on the host's thread. It decodes no video and
-// reaches no VPU: streams, VPU files (Fs*), transfers (Dl*, Up*) and EV sessions report failure.
+// step while playing, paced by a Windows Forms timer on the host's thread. It decodes no video: a
+// snapshot is a blank image of the frame at the play position. It reaches no VPU: streams, VPU
+// files (Fs*), transfers (Dl*, Up*) and EV sessions report failure.
 namespace InCarVideoControls
 {
     using System;
@@ -25,6 +26,8 @@ namespace InCarVideoControls
         private DateTime position;
         private DateTime endTime;
         private double speed = 1;
+        /// <summary>The position of the last snapshot.</summary>
+        private DateTime? snapshotTime;
         private double aspectRatio = 4.0 / 3.0;
         private int volume;
         private bool fullScreen;
@@ -121,7 +124,14 @@ namespace InCarVideoControls
         }
 
         public bool Resize(int width, int height) { return true; }
-        public bool SnapShot(string filename) { return false; }
+        /// <summary>Writes the frame at the play position to the file, in the format of its extension.</summary>
+        public bool SnapShot(string filename)
+        {
+            if (fileName == null || !BlankFrame.Save(filename, BlankFrame.FormatOf(filename))) return false;
+            snapshotTime = position;
+            return true;
+        }
+
         public bool AudioSelect(bool ch1, bool ch2) { return fileName != null; }
         public DateTime GetStartTime() { return startTime; }
         /// <summary>Without a decoder the file's length is unknown; the end is the furthest point reached.</summary>
@@ -170,8 +180,9 @@ namespace InCarVideoControls
         public bool SetVideoChannel(int id, int ch) { return true; }
         public int AddVideoWindow(long hwnd, int ch, int left, int top, int width, int height) { return -1; }
         public bool RemoveVideoWindow(int id) { return false; }
-        public DateTime GetSnapShotTime() { return DateTime.MinValue; }
-        public int GetSnapShotFrameNumber() { return -1; }
+        public DateTime GetSnapShotTime() { return snapshotTime ?? DateTime.MinValue; }
+        /// <summary>Number of the snapshot's frame within its second.</summary>
+        public int GetSnapShotFrameNumber() { return snapshotTime.HasValue ? snapshotTime.Value.Millisecond * FrameRate / 1000 : -1; }
         public double GetFrameRate(int ch) { return FrameRate; }
         public int PlayGPI() { return 0; }
         public int PlayGlags() { return 0; }

@@ -4,8 +4,12 @@
 // ranges, play state, position and speed, and the settings) and raises _DInCarVideoXSEvents to the
 // sinks handed to Advise: the files read when play starts, then a frame and a time each step while an
 // instance plays, paced by a Windows Forms timer on the host's thread. Times are strings
-// "yyyy/MM/dd HH:mm:ss:fff". It decodes no video and reaches no VPU or camera: streams, VPU files
-// (Fs*), uploads and EV sessions report failure, and device authentication always refuses.
+// "yyyy/MM/dd HH:mm:ss:fff", except the play position and snapshot time that PlayTime and
+// GetSnapShotTime give, "yyyy/MM/dd HH:mm:ss" (their frame number gives the rest). Instance ID 0
+// (or below) names all play modules, which play in step.
+// It decodes no video: a snapshot or thumbnail is a blank image of the frame at the position asked.
+// It reaches no VPU or camera: streams, VPU files (Fs*), uploads and EV sessions report failure, and
+// device authentication always refuses.
 namespace InCarVideoControls
 {
     using System;
@@ -18,6 +22,7 @@ namespace InCarVideoControls
     public class InCarVideoXSControl : _DInCarVideoXS
     {
         private const string TimeFormat = "yyyy/MM/dd HH:mm:ss:fff";
+        private const string PositionFormat = "yyyy/MM/dd HH:mm:ss";
         /// <summary>Frames per second of the play timeline (frame steps).</summary>
         private const int FrameRate = 30;
 
@@ -33,6 +38,8 @@ namespace InCarVideoControls
             public DateTime Position;
             public DateTime? RangeStart;
             public DateTime? RangeEnd;
+            /// <summary>The position of the last snapshot.</summary>
+            public DateTime? Snapshot;
         }
 
         private readonly List<_DInCarVideoXSEvents> sinks = new List<_DInCarVideoXSEvents>();
@@ -71,7 +78,7 @@ namespace InCarVideoControls
 
         private static bool TryParseTime(string text, out DateTime time)
         {
-            return DateTime.TryParseExact(text, new[] { TimeFormat, "yyyy/MM/dd HH:mm:ss.fff", "yyyy/MM/dd HH:mm:ss" },
+            return DateTime.TryParseExact(text, new[] { TimeFormat, "yyyy/MM/dd HH:mm:ss.fff", PositionFormat },
                 DateTimeFormatInfo.InvariantInfo, DateTimeStyles.None, out time);
         }
 
@@ -93,10 +100,32 @@ namespace InCarVideoControls
             }
         }
 
+        /// <summary>The play module of the ID; for 0 and below the first one with a play list.</summary>
         private Instance Find(int instance_id)
         {
             Instance instance;
+            if (instance_id <= 0)
+            {
+                return instances.OrderBy(i => i.Key).Select(i => i.Value).FirstOrDefault(i => i.PlayList.Count > 0);
+            }
             return instances.TryGetValue(instance_id, out instance) ? instance : null;
+        }
+
+        /// <summary>Does an action on the play module of the ID, or on each one for 0 and below; true when one succeeds.</summary>
+        private bool Each(int instance_id, Func<int, bool> action)
+        {
+            bool done = false;
+            foreach (int id in instance_id > 0 ? new[] { instance_id } : instances.Keys.ToArray())
+            {
+                done |= action(id);
+            }
+            return done;
+        }
+
+        /// <summary>Number of the frame at a time within its second.</summary>
+        private static int FrameOf(DateTime time)
+        {
+            return time.Millisecond * FrameRate / 1000;
         }
 
         private bool SetSpeed(int instance_id, double speed)
@@ -121,18 +150,22 @@ namespace InCarVideoControls
 
         private bool JumpTo(int instance_id, string time, bool play)
         {
-            Instance instance = Find(instance_id);
             DateTime position;
-            if (instance == null || instance.PlayList.Count == 0 || !TryParseTime(time, out position)) return false;
-            instance.Position = position;
-            return !play || SetSpeed(instance_id, 1);
+            return TryParseTime(time, out position) && Each(instance_id, id =>
+            {
+                Instance instance = Find(id);
+                if (instance == null || instance.PlayList.Count == 0) return false;
+                instance.Position = position;
+                return !play || SetSpeed(id, 1);
+            });
         }
 
         private bool AddFile(int instance_id, int file_no, string filepath, string file_start, bool mp4)
         {
             Instance instance = Find(instance_id);
-            DateTime start;
-            if (instance == null || !File.Exists(filepath) || !TryParseTime(file_start, out start)) return false;
+            DateTime start = default(DateTime);
+            // Without a start time the file's own is unknown here (nothing is decoded): the play time range gives it.
+            if (instance == null || !File.Exists(filepath) || (!string.IsNullOrEmpty(file_start) && !TryParseTime(file_start, out start))) return false;
             instance.PlayList[file_no] = new KeyValuePair<string, DateTime>(filepath, start);
             instance.Mp4 = mp4;
             instance.Read = false;
@@ -140,11 +173,11 @@ namespace InCarVideoControls
             return true;
         }
 
-        private string TimeOf(int instance_id, Func<Instance, DateTime?> select)
+        private string TimeOf(int instance_id, Func<Instance, DateTime?> select, string format = TimeFormat)
         {
             Instance instance = Find(instance_id);
             DateTime? time = instance == null || instance.PlayList.Count == 0 ? null : select(instance);
-            return time.HasValue ? time.Value.ToString(TimeFormat, DateTimeFormatInfo.InvariantInfo) : "";
+            return time.HasValue && time.Value != default(DateTime) ? time.Value.ToString(format, DateTimeFormatInfo.InvariantInfo) : "";
         }
 
         public void AboutBox() { }
@@ -161,7 +194,7 @@ namespace InCarVideoControls
             return lastInstanceId;
         }
 
-        public bool RemovePlayModule(int instance_id) { return instances.Remove(instance_id); }
+        public bool RemovePlayModule(int instance_id) { return Each(instance_id, id => instances.Remove(id)); }
         public bool AddPlayList(int instance_id, int file_no, string filepath, string file_start) { return AddFile(instance_id, file_no, filepath, file_start, false); }
         public bool AddPlayListMP4(int instance_id, int file_no, string filepath, string file_start) { return AddFile(instance_id, file_no, filepath, file_start, true); }
 
@@ -203,26 +236,32 @@ namespace InCarVideoControls
         public string GetPlayTimeRange(int instance_id, int time_flg) { return TimeOf(instance_id, i => time_flg == 0 ? i.RangeStart : i.RangeEnd); }
         public string GetPlayTimeRangeMP4(int instance_id) { return TimeOf(instance_id, i => i.RangeEnd); }
         public bool SetFileGapTime(int instance_id, int gap_time) { return Find(instance_id) != null; }
-        public bool Play(int instance_id) { return SetSpeed(instance_id, 1); }
-        public bool FastForward(int instance_id, int mode) { return mode > 0 && SetSpeed(instance_id, mode); }
-        public bool FastBackward(int instance_id, int mode) { return mode > 0 && SetSpeed(instance_id, -mode); }
-        public bool SlowPlay(int instance_id, int direction, int mode) { return mode > 0 && SetSpeed(instance_id, (direction == 0 ? 1.0 : -1.0) / mode); }
+        public bool Play(int instance_id) { return Each(instance_id, id => SetSpeed(id, 1)); }
+        public bool FastForward(int instance_id, int mode) { return mode > 0 && Each(instance_id, id => SetSpeed(id, mode)); }
+        public bool FastBackward(int instance_id, int mode) { return mode > 0 && Each(instance_id, id => SetSpeed(id, -mode)); }
+        public bool SlowPlay(int instance_id, int direction, int mode) { return mode > 0 && Each(instance_id, id => SetSpeed(id, (direction == 0 ? 1.0 : -1.0) / mode)); }
 
         public bool Pause(int instance_id)
         {
-            Instance instance = Find(instance_id);
-            if (instance == null) return false;
-            instance.Playing = false;
-            return true;
+            return Each(instance_id, id =>
+            {
+                Instance instance = Find(id);
+                if (instance == null) return false;
+                instance.Playing = false;
+                return true;
+            });
         }
 
         public bool Stop(int instance_id)
         {
-            Instance instance = Find(instance_id);
-            if (instance == null) return false;
-            instance.Playing = false;
-            if (instance.PlayList.Count > 0) instance.Position = instance.RangeStart ?? instance.PlayList.Values.First().Value;
-            return true;
+            return Each(instance_id, id =>
+            {
+                Instance instance = Find(id);
+                if (instance == null) return false;
+                instance.Playing = false;
+                if (instance.PlayList.Count > 0) instance.Position = instance.RangeStart ?? instance.PlayList.Values.First().Value;
+                return true;
+            });
         }
 
         public bool NextFrame(int instance_id) { return Step(instance_id, 1); }
@@ -251,8 +290,8 @@ namespace InCarVideoControls
         }
 
         public int PlayFlags(int instance_id) { return 0; }
-        public string PlayTime(int instance_id) { return TimeOf(instance_id, i => i.Position); }
-        public string PlayTimeMP4(int instance_id) { return TimeOf(instance_id, i => i.Position); }
+        public string PlayTime(int instance_id) { return TimeOf(instance_id, i => i.Position, PositionFormat); }
+        public string PlayTimeMP4(int instance_id) { return PlayTime(instance_id); }
         public string GetStartTime(int instance_id) { return TimeOf(instance_id, i => i.PlayList.Values.First().Value); }
         public string GetStartTimeMP4(int instance_id) { return GetStartTime(instance_id); }
         /// <summary>Without a decoder a file's length is unknown; the end is the range end if one is set.</summary>
@@ -306,13 +345,33 @@ namespace InCarVideoControls
         public bool SetPlayOSD(int Agency, int Unit, int Shift, int Area, int VehicleID, int Officer1_ID, int Officer1_Name, int Officer2_ID, int Officer2_Name, int Camera_ID, int GPS_LAT, int GPS_LON, int GPS_SPD, int Radar_OWN, int Radar_TGT, int FiveFields, int FiveFields_BWC, int Trigger, int TimeStamp, int TextLine, int StrColor, int BorderColor, int StrPos, string StrFont, int DisplayMode, int DisplayOrder) { return true; }
         public bool SetOsdInfo(object pLoginInfo, object pStreamSettings, object pTriggerSettings, object pSpeedTriggerSettings, object pTimeSettings, object pDeviceInformation) { return true; }
 
-        // No decoded frames: snapshots and thumbnails fail.
-        public bool SnapShot(int instance_id, string file_name, int format) { return false; }
-        public string GetSnapShotTime(int instance_id) { return ""; }
-        public string GetSnapShotTimeMP4(int instance_id) { return ""; }
-        public int GetSnapShotFrameNumber(int instance_id) { return -1; }
-        public bool SaveThumbnail(int instance_id, string utc_time, string file_name, int format) { return false; }
-        public bool SaveThumbnailMP4(int instance_id, string process_time, string file_name, int format) { return false; }
+        // No decoded frames: a snapshot is a blank image of the frame at the play position, a
+        // thumbnail one of the frame at the time asked (format 0 BMP, 1 PNG, 2 JPEG).
+        public bool SnapShot(int instance_id, string file_name, int format)
+        {
+            Instance instance = Find(instance_id);
+            if (instance == null || instance.PlayList.Count == 0 || !BlankFrame.Save(file_name, format)) return false;
+            instance.Snapshot = instance.Position;
+            return true;
+        }
+
+        public string GetSnapShotTime(int instance_id) { return TimeOf(instance_id, i => i.Snapshot, PositionFormat); }
+        public string GetSnapShotTimeMP4(int instance_id) { return GetSnapShotTime(instance_id); }
+
+        public int GetSnapShotFrameNumber(int instance_id)
+        {
+            Instance instance = Find(instance_id);
+            return instance != null && instance.Snapshot.HasValue ? FrameOf(instance.Snapshot.Value) : -1;
+        }
+
+        public bool SaveThumbnail(int instance_id, string utc_time, string file_name, int format)
+        {
+            Instance instance = Find(instance_id);
+            DateTime time;
+            return instance != null && instance.PlayList.Count > 0 && TryParseTime(utc_time, out time) && BlankFrame.Save(file_name, format);
+        }
+
+        public bool SaveThumbnailMP4(int instance_id, string process_time, string file_name, int format) { return SaveThumbnail(instance_id, process_time, file_name, format); }
         public bool SavePlayData(int videoCh, int audioCh, uint pClass) { return false; }
 
         // No VPU, camera or network stream here: these report failure.

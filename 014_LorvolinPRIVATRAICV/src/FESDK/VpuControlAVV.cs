@@ -5,7 +5,10 @@ using static Lorvolin.PRIVATRA.ICV.COMMON.Utility;
 using Lorvolin.PRIVATRA.ICV.EventPathLib;
 using Lorvolin.PRIVATRA.ICV.SDK;
 using System;
+using System.Globalization;
 using System.IO;
+using System.Linq;
+using System.Threading;
 using System.Collections;
 using System.Collections.Generic;
 
@@ -743,6 +746,351 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 this.bookmarkFileCache.RemoveAll();
             }
         }
+        #region 録画再生・ファイル操作(AVV)
+
+        /// <summary>取込み(コピー)を行うスレッド</summary>
+        private Thread importThread;
+
+        /// <summary>
+        /// 表示画質(SetViewQualityForAVVで指定されたもの)
+        /// </summary>
+        public override ViewQuality GetViewQuality()
+        {
+            return viewQuality;
+        }
+
+        /// <summary>
+        /// コピーする対象のファイル: 選択して再生しているファイル
+        /// </summary>
+        public override ResultCode GetSelectFile(out string url)
+        {
+            url = this.playingFilePath;
+            return url == null ? ResultCode.NotPlayForNoSelectFile : ResultCode.Success;
+        }
+
+        /// <summary>
+        /// アーカイブモードでファイルを選択しているか
+        /// </summary>
+        private ResultCode checkArchiveFile(ResultCode noArchive, ResultCode noFile)
+        {
+            if (GetMode() != InternalMode.ARCHIVE_MODE)
+            {
+                ICVApplication.AppLogger.Debug("{0} {1}", noArchive, mode);
+                return noArchive;
+            }
+            if (this.playingFilePath == null)
+            {
+                ICVApplication.AppLogger.Debug(noFile.ToString());
+                return noFile;
+            }
+            return ResultCode.Success;
+        }
+
+        /// <summary>
+        /// 指定チャンネルの映像の再生モジュール(無ければnull)
+        /// </summary>
+        private ChannelWindowRelation cameraOf(int channel)
+        {
+            lock (channelListLock)
+            {
+                return archiveChannelList.Find(item => item.IsCamera && item.CameraId == channel);
+            }
+        }
+
+        /// <summary>
+        /// 再生(streamIdの再生モジュール、0は全再生モジュール)
+        /// </summary>
+        public override ResultCode Play(int streamId)
+        {
+            ResultCode ret = checkArchiveFile(ResultCode.NotPlayForNoArchive, ResultCode.NotPlayForNoSelectFile);
+            if (ret != ResultCode.Success)
+            {
+                return ret;
+            }
+            return inCarVideoX.Play(activeActXKey(), streamId) ? ResultCode.Success : ResultCode.Error;
+        }
+
+        /// <summary>
+        /// 一時停止(streamIdの再生モジュール、0は全再生モジュール)
+        /// </summary>
+        public override ResultCode Pause(int streamId)
+        {
+            ResultCode ret = checkArchiveFile(ResultCode.NotPlayForNoArchive, ResultCode.NotPlayForNoSelectFile);
+            if (ret != ResultCode.Success)
+            {
+                return ret;
+            }
+            return inCarVideoX.Pause(activeActXKey(), streamId) ? ResultCode.Success : ResultCode.Error;
+        }
+
+        /// <summary>
+        /// メイン映像を再生しているか
+        /// </summary>
+        public override bool IsPlaying()
+        {
+            if (checkArchiveFile(ResultCode.NotPlayForNoArchive, ResultCode.NotPlayForNoSelectFile) != ResultCode.Success)
+            {
+                return false;
+            }
+            ChannelWindowRelation main = cameraOf(this.lastMainViewChannelForArchive);
+            return main != null && inCarVideoX.IsActive(activeActXKey(), main.InstanceId);
+        }
+
+        /// <summary>
+        /// 再生しているファイルの記録開始・終了(メタ情報。プレーヤーから得た時刻で更新されたものを含む)
+        /// </summary>
+        public override ResultCode GetPlayTimeInfo(out PlayTimeInfo playTimeInfo)
+        {
+            playTimeInfo = null;
+            ResultCode ret = checkArchiveFile(ResultCode.NotTrackTimeForNoArchiveMode, ResultCode.NotTrackTimeForNoSelectFile);
+            if (ret != ResultCode.Success)
+            {
+                return ret;
+            }
+            MetaInfo meta = new MetaInfo();
+            meta.Mask = MetaInfo.RECORD_START_TIME | MetaInfo.RECORD_END_TIME;
+            ret = GetMetaInfo(null, ref meta);
+            if (ret != ResultCode.Success)
+            {
+                return ret;
+            }
+            playTimeInfo = new PlayTimeInfo();
+            playTimeInfo.StartTime = meta.RecordStartTime;
+            playTimeInfo.EndTime = meta.RecordEndTime;
+            playTimeInfo.Duration = meta.RecordEndTime - meta.RecordStartTime;
+            this.playingTimeInfo = playTimeInfo;
+            return ResultCode.Success;
+        }
+
+        public override ResultCode GetMetaInfo(string avFile, ref MetaInfo info)
+        {
+            return GetMetaInfo(avFile, ref info, null);
+        }
+
+        /// <summary>
+        /// 指定ファイル(nullは再生中のファイル)のメタ情報。イベントのメタファイルを解析してファイルごとにキャッシュする。
+        /// </summary>
+        public override ResultCode GetMetaInfo(string url, ref MetaInfo info, string anotherBookmark)
+        {
+            string avFile = url ?? this.playingFilePath;
+            if (avFile == null)
+            {
+                return ResultCode.NotPlayForNoSelectFile;
+            }
+            MetaInfo meta = this.metaInfoCache.Find(avFile);
+            if (meta == null)
+            {
+                string metaFile;
+                ResultCode ret = getEventMetaFile(avFile, out metaFile);
+                if (ret != ResultCode.Success)
+                {
+                    return ret;
+                }
+                string name = EventUtilityEx.GetFileNameFromFilePath(avFile);
+                meta = new MetaInfo();
+                meta.IsBWC = EventFileInfo.IsBwc2FileName(name) || EventFileInfo.IsBwc4FileName(name);
+                ret = MetaParser.MetaFile(metaFile, ref meta);
+                if (ret != ResultCode.Success)
+                {
+                    ICVApplication.AppLogger.Error("{0} {1}", ret, metaFile);
+                    return ret;
+                }
+                this.metaInfoCache.Add(avFile, meta);
+            }
+            meta.Mask = info == null ? 0 : info.Mask;
+            info = meta;
+            return ResultCode.Success;
+        }
+
+        /// <summary>
+        /// 映像ファイルのメタファイル: 記録機のイベントは同じフォルダにある同じイベントのメタファイル、それ以外はGetMetaFile
+        /// </summary>
+        private ResultCode getEventMetaFile(string avFile, out string metaFile)
+        {
+            if (EventUtilityEx.IsBEFilePath(avFile) || !EventFileInfo.IsEventFile(avFile))
+            {
+                return GetMetaFile(avFile, out metaFile);
+            }
+            string eventId = EventUtility.GetSameEventCheckKey(avFile);
+            string dir = Path.GetDirectoryName(avFile);
+            metaFile = Directory.Exists(dir) ? Directory.GetFiles(dir).FirstOrDefault(file =>
+                EventUtility.IsMetaFile(file) && eventId.Equals(EventUtility.GetSameEventCheckKey(file), StringComparison.OrdinalIgnoreCase)) : null;
+            if (metaFile == null)
+            {
+                ICVApplication.AppLogger.Debug("Not Found. meta of {0}", avFile);
+                return ResultCode.FailedReadMetaInfo;
+            }
+            return ResultCode.Success;
+        }
+
+        /// <summary>
+        /// デコード解像度: 再生中のファイルのメタ情報の、カメラの中で最も大きい解像度
+        /// </summary>
+        public override Resolution GetDecResolution(int mode, string anotherBookmarkFile)
+        {
+            MetaInfo meta = new MetaInfo();
+            meta.Mask = MetaInfo.VIDEO_SETTING;
+            VideoAllocationInfoVer25 video = GetMetaInfo(null, ref meta, anotherBookmarkFile) == ResultCode.Success ? meta.VideoSetting as VideoAllocationInfoVer25 : null;
+            if (video == null)
+            {
+                return Resolution.Resolution_1280x720;
+            }
+            return new[] { video.ResolutionFrontCamera, video.ResolutionOtherCamera1, video.ResolutionOtherCamera2, video.ResolutionOtherCamera3, video.ResolutionOtherCamera4 }
+                .Aggregate((largest, camera) => largest.IsLarge(camera) ? camera : largest);
+        }
+
+        /// <summary>
+        /// 再生位置のスナップショット(VPU3.0より前)。プレーヤーの画像をフォルダに保存し、
+        /// VPU2.0以降は「日時-フレーム_Main.bmp」、それより前は「日時.bmp」の名前にする。
+        /// </summary>
+        public override ResultCode SnapShotFile(int streamId, string path, out DateTime dt, out int frame)
+        {
+            dt = new DateTime();
+            frame = 0;
+            ResultCode ret = checkArchiveFile(ResultCode.NotSnapshotOperationInCurrentMode, ResultCode.NotSnapshotOperationForNoSelectFile);
+            if (ret != ResultCode.Success)
+            {
+                return ret;
+            }
+            string tempFile = Path.Combine(path, "tmp_snapshot.bmp");
+            if (!inCarVideoX.SnapShot(activeActXKey(), streamId, tempFile, 0) ||
+                !DateTime.TryParse(inCarVideoX.GetSnapshotTime(activeActXKey(), streamId), out dt))
+            {
+                ICVApplication.AppLogger.Error(tempFile);
+                return ResultCode.FailedCreateSnapshotFile;
+            }
+            frame = inCarVideoX.GetSnapShotFrameNumber(activeActXKey(), streamId);
+            string name = dt.ToString("yyyy-MM-dd_HH-mm-ss", CultureInfo.InvariantCulture);
+            name = vpuVersion >= VpuType.Ver20 ? string.Format("{0}-{1:00}_Main.bmp", name, frame) : name + ".bmp";
+            File.Move(tempFile, Path.Combine(path, name));
+            return ResultCode.Success;
+        }
+
+        /// <summary>
+        /// 再生位置のスナップショット(VPU3.0以降)。メイン映像をtmp_snapshot_main.jpg、サブ映像をtmp_snapshot_sub.jpgに保存し、
+        /// 撮影時刻(UTC)とフレーム、各映像のチャンネル(サブの保存に失敗すれば-1)を返す。
+        /// </summary>
+        public override ResultCode SnapShotFileVer25(string folderPath, bool isStabilize, bool datetime, bool trigger, bool vehicleid, bool officerid, bool cameraid, out DateTime dt, out int mainChannel, out int subChannel, out int frame)
+        {
+            dt = new DateTime();
+            mainChannel = 0;
+            subChannel = 0;
+            frame = 0;
+            ResultCode ret = checkArchiveFile(ResultCode.NotSnapshotOperationInCurrentMode, ResultCode.NotSnapshotOperationForNoSelectFile);
+            if (ret != ResultCode.Success)
+            {
+                return ret;
+            }
+            ChannelWindowRelation main = cameraOf(this.lastMainViewChannelForArchive);
+            if (main == null || !inCarVideoX.SnapShot(activeActXKey(), main.InstanceId, Path.Combine(folderPath, "tmp_snapshot_main.jpg"), 2) ||
+                !DateTime.TryParse(inCarVideoX.GetSnapshotTime(activeActXKey(), main.InstanceId), out dt))
+            {
+                ICVApplication.AppLogger.Error(ResultCode.FailedCreateSnapshotFile.ToString());
+                return ResultCode.FailedCreateSnapshotFile;
+            }
+            mainChannel = main.CameraId;
+            frame = inCarVideoX.GetSnapShotFrameNumber(activeActXKey(), main.InstanceId);
+            ChannelWindowRelation sub = cameraOf(this.lastSubViewChannelForArchive);
+            if (sub != null)
+            {
+                subChannel = inCarVideoX.SnapShot(activeActXKey(), sub.InstanceId, Path.Combine(folderPath, "tmp_snapshot_sub.jpg"), 2) ? sub.CameraId : -1;
+            }
+            return ResultCode.Success;
+        }
+
+        /// <summary>
+        /// ファイルのサイズ(サーバーのファイルはプレーヤーから、それ以外はファイルシステムから)
+        /// </summary>
+        public override ResultCode GetFileSize(string url, out long size)
+        {
+            try
+            {
+                size = EventUtilityEx.IsBEFilePath(url) ? (long)inCarVideoX.FsGetSizeD(activeActXKey(), url) : new FileInfo(url).Length;
+            }
+            catch (Exception e)
+            {
+                ICVApplication.AppLogger.Error(e.Message);
+                size = -1;
+            }
+            return size < 0 ? ResultCode.FailedGetFileSize : ResultCode.Success;
+        }
+
+        /// <summary>
+        /// ファイルの取込み: url[i]をlocalPath[i]へ別スレッドでコピーし、開始・完了(または失敗)をImportingで通知する
+        /// </summary>
+        public override ResultCode StartImporting(string[] url, string[] localPath, out object handle, long totalSize)
+        {
+            Thread thread = new Thread(() => importFiles(url, localPath));
+            thread.Name = "Import Thread (AVV)";
+            thread.IsBackground = true;
+            this.importThread = thread;
+            thread.Start();
+            handle = thread;
+            return ResultCode.Success;
+        }
+
+        private void importFiles(string[] url, string[] localPath)
+        {
+            GUINotify(NotifyCode.Importing, ResultCode.StartFileListTransfer);
+            for (int i = 0; i < url.Length; i++)
+            {
+                try
+                {
+                    Directory.CreateDirectory(Path.GetDirectoryName(localPath[i]));
+                    File.Copy(url[i], localPath[i], true);
+                }
+                catch (Exception e)
+                {
+                    ICVApplication.AppLogger.Error("{0} {1}", url[i], e.Message);
+                    GUINotify(NotifyCode.Importing, File.Exists(url[i]) ? ResultCode.FileWriteErrorInImporting : ResultCode.FileNotFoundInImporting, url[i]);
+                    return;
+                }
+            }
+            GUINotify(NotifyCode.Importing, ResultCode.CompleteFileTransfer);
+        }
+
+        /// <summary>
+        /// 取込み中か
+        /// </summary>
+        public override bool IsImporting()
+        {
+            Thread thread = this.importThread;
+            return thread != null && thread.IsAlive;
+        }
+
+        /// <summary>
+        /// ファイルの削除(サーバーのファイルはプレーヤーから、それ以外はファイルシステムから)
+        /// </summary>
+        public override ResultCode DeleteFile(string url)
+        {
+            bool deleted;
+            try
+            {
+                int status;
+                if (EventUtilityEx.IsBEFilePath(url))
+                {
+                    deleted = inCarVideoX.FsDelete(activeActXKey(), url, out status);
+                }
+                else if (deleted = File.Exists(url))
+                {
+                    File.Delete(url);
+                }
+            }
+            catch (Exception e)
+            {
+                ICVApplication.AppLogger.Error("{0} {1}", url, e.Message);
+                deleted = false;
+            }
+            if (!deleted)
+            {
+                return ResultCode.FailedDeleteFile;
+            }
+            this.metaInfoCache.Delete(url);
+            return ResultCode.Success;
+        }
+
+        #endregion
+
         #region (override) VpuControlBase
 
         /// <summary>

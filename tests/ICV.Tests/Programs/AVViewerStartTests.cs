@@ -5,6 +5,7 @@ using System.Linq;
 using System.Threading;
 using ICV.Tests.APFW;
 using Lorvolin.PRIVATRA.ICV.AVViewer.CTRL;
+using Lorvolin.PRIVATRA.ICV.FESDK;
 using Lorvolin.PRIVATRA.ICV.SDK;
 using Xunit;
 using static Lorvolin.PRIVATRA.ICV.FE.Error;
@@ -27,6 +28,11 @@ namespace ICV.Tests.Programs
             Record("AVViewer_ExecuteResponse " + result + " " + code);
         }
 
+        public override void AVViewer_SDKNotifyCallback(NotifyCode code, object[] param)
+        {
+            Record("AVViewer_SDKNotifyCallback " + code + " " + string.Join(",", param));
+        }
+
         private static void Record(string call)
         {
             lock (TestApfwApp.Calls)
@@ -45,30 +51,10 @@ namespace ICV.Tests.Programs
         [Fact]
         public void TheCallersRequestStartsTheUIWithItsParametersAndIsAnswered()
         {
-            int uiPort = ApfwDomain.FreePort();
-            int ctrlPort = ApfwDomain.FreePort();
-            using (var ui = new ApfwDomain(new Dictionary<string, string>
+            using (var run = new ControllerWithUI())
             {
-                { "AppKind", "SVC" },
-                { "ProcessServiceUniqueID", "UIProcess" },
-                { "ProcessServiceProtocol", "HTTP" },
-                { "ProcessServicePort", uiPort.ToString() },
-                { "ProcessServiceNTFPort", ApfwDomain.FreePort().ToString() },
-            }))
-            using (var ctrl = new ControllerDomain(new Dictionary<string, string>
-            {
-                { "AppKind", "SVC" },
-                { "ProcessServicePort", ctrlPort.ToString() },
-                { "ChildProcesses", AVViewerCTRL.ActiveXProcessId + "=" + Path.Combine(ControllerDomain.ExeDir, "AVViewerACTX.exe") },
-                { "ICVService." + AVViewerCTRL.UIProcessId, "http://localhost:" + uiPort + "/" + AVViewerCTRL.UIProcessId },
-                { "ICVService.ControllerProcess", "http://localhost:" + ctrlPort + "/ControllerProcess" },
-            }))
-            {
-                ui.Runner.Start();
-                Assert.True(ui.Runner.WaitAppMain(20000), ui.Runner.Error());
-                ctrl.Runner.Start();
-                Assert.True(ctrl.Runner.WaitConnected(AVViewerCTRL.ActiveXProcessId, 30000), ctrl.Runner.State() + ctrl.LogText());
-
+                ControllerDomain ctrl = run.Controller;
+                ApfwDomain ui = run.UI;
                 ctrl.Runner.ExecuteAVViewerRequest("ControllerProcess", "USB_BEC", "BECtoAVV.prm");
                 string[] calls = null;
                 for (var limit = DateTime.Now.AddSeconds(30); DateTime.Now < limit; Thread.Sleep(100))

@@ -78,6 +78,49 @@ namespace ICV.Tests.Programs
     }
 
     /// <summary>
+    /// The controller as shipped with its ActiveX child, and a UI process of the test application in place of the
+    /// WPF program (its receiver is the test's): both services at fixed addresses, started and connected. The
+    /// controller calls its own service as the UI or another caller does.
+    /// </summary>
+    public sealed class ControllerWithUI : IDisposable
+    {
+        public readonly ApfwDomain UI;
+        public readonly ControllerDomain Controller;
+
+        public ControllerWithUI()
+        {
+            int uiPort = ApfwDomain.FreePort();
+            int ctrlPort = ApfwDomain.FreePort();
+            UI = new ApfwDomain(new Dictionary<string, string>
+            {
+                { "AppKind", "SVC" },
+                { "ProcessServiceUniqueID", AVViewerCTRL.UIProcessId },
+                { "ProcessServiceProtocol", "HTTP" },
+                { "ProcessServicePort", uiPort.ToString() },
+                { "ProcessServiceNTFPort", ApfwDomain.FreePort().ToString() },
+            });
+            Controller = new ControllerDomain(new Dictionary<string, string>
+            {
+                { "AppKind", "SVC" },
+                { "ProcessServicePort", ctrlPort.ToString() },
+                { "ChildProcesses", AVViewerCTRL.ActiveXProcessId + "=" + Path.Combine(ControllerDomain.ExeDir, "AVViewerACTX.exe") },
+                { "ICVService." + AVViewerCTRL.UIProcessId, "http://localhost:" + uiPort + "/" + AVViewerCTRL.UIProcessId },
+                { "ICVService.ControllerProcess", "http://localhost:" + ctrlPort + "/ControllerProcess" },
+            });
+            UI.Runner.Start();
+            Xunit.Assert.True(UI.Runner.WaitAppMain(20000), UI.Runner.Error());
+            Controller.Runner.Start();
+            Xunit.Assert.True(Controller.Runner.WaitConnected(AVViewerCTRL.ActiveXProcessId, 30000), Controller.Runner.State() + Controller.LogText());
+        }
+
+        public void Dispose()
+        {
+            Controller.Dispose();
+            UI.Dispose();
+        }
+    }
+
+    /// <summary>
     /// The part of a test that runs inside the controller's AppDomain.
     /// </summary>
     public class ControllerDomainRunner : MarshalByRefObject
@@ -188,6 +231,87 @@ namespace ICV.Tests.Programs
         {
             var prm = new AVVDef.AVViewerStartParam { AvvCaller = (AVVDef.AVViewerCaller)Enum.Parse(typeof(AVVDef.AVViewerCaller), caller), PrmFileName = prmFileName };
             ICVApplication.GetApi<IICVAVVArchiveControllerAPI>(processId).AVViewer_ExecuteRequest(new AVVDef.AVViewerUIStartupInfo { AvvStartPrm = prm });
+        }
+
+        /// <summary>
+        /// As a caller of the AVViewer does for a folder of recordings (a body-worn camera's USB folder): starts the
+        /// viewer on the folder with one recording as the start file, enters archive mode, lists and converts the
+        /// folder's files, selects the first recording, plays, pauses and jumps to jumpTo, takes a snapshot into
+        /// snapshotFolder, copies it to copyFile (StartImporting) and deletes the copy. Returns each step's answer.
+        /// </summary>
+        public string[] RunArchiveJobs(string processId, string folder, string[] startEvent, string jumpTo, string snapshotFolder, string copyFile)
+        {
+            var result = new List<string>();
+            try
+            {
+                ArchiveJobs(result, processId, folder, startEvent, jumpTo, snapshotFolder, copyFile);
+            }
+            catch (Exception e)
+            {
+                // the framework's exceptions do not cross the domain
+                result.Add(e.ToString());
+            }
+            return result.ToArray();
+        }
+
+        private static void ArchiveJobs(List<string> result, string processId, string folder, string[] startEvent, string jumpTo, string snapshotFolder, string copyFile)
+        {
+            IICVAVVArchiveControllerAPI archive = ICVApplication.GetApi<IICVAVVArchiveControllerAPI>(processId);
+            IICVFEFileControllerAPI file = ICVApplication.GetApi<IICVFEFileControllerAPI>(processId);
+            var prm = new AVVDef.AVViewerStartParam { AvvCaller = AVVDef.AVViewerCaller.BWC_USB, PrmBWCUSBPath = folder };
+            var start = new FEBase.StreamFiles { stream = new List<string> { startEvent[0] }, meta = new List<string> { startEvent[1] }, bookmark = startEvent[2], isMk25 = true, isAVV = true };
+            // The video is shown in the ActiveX process's windows, as the UI asks for them.
+            int mainHandle, subHandle;
+            archive.GetWindowHandle(out mainHandle, out subHandle);
+            archive.AVViewer_ExecuteRequest(new AVVDef.AVViewerUIStartupInfo
+            {
+                AvvStartPrm = prm,
+                playFiles = start,
+                mainViewInfo = new FEDef.VideoViewInfo { Handle = mainHandle, Width = 640, Height = 480 },
+                subViewInfo = new FEDef.VideoViewInfo { Handle = subHandle, Width = 640, Height = 480 },
+            });
+            // The request is one-way: the recorder control is there once it answers.
+            Until(() => { try { archive.VpuControl_GetMode(); return true; } catch (ICVApplicationException) { return false; } });
+
+            // Enum names have aliases (ToString may give another name of the value): answers are written as Success or the number.
+            Func<ResultCode, string> text = code => code == ResultCode.Success ? "Success" : ((int)code).ToString();
+            result.Add(text(archive.VpuControl_ChangeMode(InternalMode.ARCHIVE_MODE)) + " " + (archive.VpuControl_GetMode() == InternalMode.ARCHIVE_MODE));
+            string[] urls;
+            result.Add(text(file.VpuControl_FileOpeIF_GetUrlList(-1, out urls)) + " " + urls.Length);
+            List<FEBase.StreamFiles> list = file.VpuControl_FileOpeIF_ConvertUrlList25(urls.ToList());
+            result.Add(string.Join(",", list.Select(item => Path.GetFileName(item.stream[0]))));
+            if (list.Count == 0)
+            {
+                return;
+            }
+
+            file.VpuControl_FileOpeIF_SetSelectFile(list[0].stream[0], list[0]);
+            string selected = null;
+            Until(() => file.VpuControl_FileOpeIF_GetSelectFile(out selected) == ResultCode.Success);
+            result.Add(Path.GetFileName(selected));
+            result.Add(text(file.VpuControl_FileOpeIF_Play(0)) + " " + file.VpuControl_FileOpeIF_IsPlaying());
+            string position;
+            result.Add(text(file.VpuControl_FileOpeIF_Pause(0)) + " " + text(file.VpuControl_FileOpeIF_SetSeek(0, jumpTo)) + " " +
+                text(file.VpuControl_FileOpeIF_GetSeek(0, out position)) + " " + position + " " + file.VpuControl_FileOpeIF_IsPlaying());
+
+            string time;
+            int main, sub, frame;
+            result.Add(text(file.VpuControl_FileOpeIF_SnapShotFileVer25(snapshotFolder, false, true, true, false, false, false, out time, out main, out sub, out frame)) + " " + time + " " + main);
+            string snapshot = Path.Combine(snapshotFolder, "tmp_snapshot_main.jpg");
+            long size;
+            result.Add(text(file.VpuControl_FileOpeIF_GetFileSize(snapshot, out size)) + " " + (File.Exists(snapshot) && size == new FileInfo(snapshot).Length));
+            result.Add(text(file.VpuControl_FileOpeIF_StartImporting(new[] { snapshot }, new[] { copyFile }, size)));
+            Until(() => !file.VpuControl_FileOpeIF_IsImporting());
+            result.Add(File.Exists(copyFile) + " " + (File.Exists(copyFile) && new FileInfo(copyFile).Length == size));
+            result.Add(text(file.VpuControl_FileOpeIF_DeleteFile(copyFile)) + " " + File.Exists(copyFile));
+        }
+
+        /// <summary>Waits up to 20 s for a condition.</summary>
+        private static void Until(Func<bool> condition)
+        {
+            for (var limit = DateTime.Now.AddSeconds(20); DateTime.Now < limit && !condition(); Thread.Sleep(100))
+            {
+            }
         }
 
         /// <summary>As the UI's classify dialog does: keeps a tag in the controller's last memory and reads it back.</summary>

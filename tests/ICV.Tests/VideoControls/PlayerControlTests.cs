@@ -101,7 +101,7 @@ namespace ICV.Tests.VideoControls
                 Assert.Equal(id + " 2020/01/02 03:04:05:300", times[times.Count - 1]);
                 DateTime first = DateTime.ParseExact(times[0].Substring(times[0].IndexOf(' ') + 1), "yyyy/MM/dd HH:mm:ss:fff", DateTimeFormatInfo.InvariantInfo);
                 Assert.True(first > new DateTime(2020, 1, 2, 3, 4, 5));
-                Assert.Equal("2020/01/02 03:04:05:300", ax.PlayTime(id));
+                Assert.Equal("2020/01/02 03:04:05", ax.PlayTime(id));
             }
             File.Delete(file);
         }

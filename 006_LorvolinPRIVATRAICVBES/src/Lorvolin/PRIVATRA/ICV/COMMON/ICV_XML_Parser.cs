@@ -365,7 +365,7 @@ namespace Lorvolin.PRIVATRA.ICV.COMMON
             if (!parser.Open(path) || !parser.IsBookmarkFile()) { return false; }
             hash = Text(Find(parser.doc, "MD5_Key"));
             files = ReadFileList(parser.doc.SelectSingleNode("GENERAL/EVENTINFO")).FindAll(item =>
-                item.IsMeta ? withMeta : ((item.IsVideo || item.IsAudio || item.IsCamAudio) ? withStream : withOther));
+                item.IsMeta ? withMeta : ((item.IsVideo || item.IsAudio || item.IsCamAudio || item.IsBwc2Video || item.IsBwc2Snapshot) ? withStream : withOther));
             return true;
         }
 

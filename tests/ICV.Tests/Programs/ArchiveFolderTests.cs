@@ -1,0 +1,78 @@
+using System;
+using System.IO;
+using System.Linq;
+using Lorvolin.PRIVATRA.ICV.AVViewer.CTRL;
+using Lorvolin.PRIVATRA.ICV.FESDK;
+using Xunit;
+
+namespace ICV.Tests.Programs
+{
+    public class ArchiveFolderTests
+    {
+        private const string EventId = "ab12cd34_20260102030405e1";
+
+        /// <summary>
+        /// Writes one body-worn camera event as the recorder names it: a bookmark and a meta file listing a w.mp4
+        /// recording of channel 1 (20260102 03:04:05 to 03:05:05). Returns the recording, meta and bookmark paths.
+        /// </summary>
+        private static string[] WriteEvent(string folder)
+        {
+            string dir = Path.Combine(folder, EventId.ToUpperInvariant());
+            Directory.CreateDirectory(dir);
+            string video = Path.Combine(dir, EventId + "_20260102030405_01_000w.mp4");
+            string meta = Path.Combine(dir, EventId + "_20260102030405_00_000m.xml");
+            string bookmark = Path.Combine(dir, EventId + "_20260102030405_00_000b.xml");
+            File.WriteAllBytes(video, new byte[64]);
+            File.WriteAllText(meta, "<META><V-Info><RecorderVersion>400</RecorderVersion><FirmwareVersion>4.00.00</FirmwareVersion></V-Info>" +
+                "<F-Info><VideoIn><CH no=\"1\" sw=\"ON\"><NAME>BWC</NAME></CH></VideoIn>" +
+                "<AudioIn><CH no=\"1\" sw=\"OFF\" /><CH no=\"2\" sw=\"OFF\" /><CH no=\"3\" sw=\"OFF\" /></AudioIn>" +
+                "<PreST>2026/01/02 03:04:05</PreST><RecET>2026/01/02 03:05:05</RecET><RecMode interval=\"OFF\" />" +
+                "<F-Name>" + Path.GetFileName(video) + "</F-Name></F-Info></META>");
+            File.WriteAllText(bookmark, "<GENERAL><EVENTINFO><FileList>" +
+                "<File Name=\"" + Path.GetFileName(video) + "\" CH=\"1\" Split=\"0\" Type=\"w\" Size=\"64\" />" +
+                "<File Name=\"" + Path.GetFileName(meta) + "\" Type=\"m\" Size=\"" + new FileInfo(meta).Length + "\" />" +
+                "</FileList></EVENTINFO></GENERAL>");
+            return new[] { video, meta, bookmark };
+        }
+
+        /// <summary>
+        /// A caller opens a folder of recordings through the controller (with its ActiveX child; the UI process's
+        /// receiver in place of the WPF program): archive mode is entered and the UI hears of it with the mode's
+        /// value, the list holds the folder's recording, it plays and jumps, a snapshot of the frame is written,
+        /// copied by StartImporting and the copy deleted. A folder that is not there lists nothing.
+        /// </summary>
+        [Fact]
+        public void ACallerOpensAFolderOfRecordingsPlaysJumpsAndCopiesASnapshot()
+        {
+            using (var run = new ControllerWithUI())
+            {
+                ControllerDomain ctrl = run.Controller;
+                string folder = Path.Combine(ctrl.Dir, "usb");
+                string[] recording = WriteEvent(folder);
+                string snapshots = Directory.CreateDirectory(Path.Combine(ctrl.Dir, "snapshot")).FullName;
+                string copy = Path.Combine(ctrl.Dir, "copy", "snapshot.jpg");
+
+                string[] result = ctrl.Runner.RunArchiveJobs("ControllerProcess", folder, recording, "2026/01/02 03:04:20.000", snapshots, copy);
+                string log = string.Join("|", result) + ctrl.LogText();
+                Assert.True(result.Length == 11, log);
+                Assert.Equal("Success True", result[0]);
+                Assert.Equal("Success 3", result[1]);
+                Assert.Equal(Path.GetFileName(recording[0]), result[2]);
+                Assert.Equal(Path.GetFileName(recording[0]), result[3]);
+                Assert.Equal("Success True", result[4]);
+                Assert.Equal("Success Success Success 2026/01/02 03:04:20.000 False", result[5]);
+                Assert.Equal("Success 2026/01/02 03:04:20.000 1", result[6]);
+                Assert.Equal("Success True", result[7]);
+                Assert.Equal("Success", result[8]);
+                Assert.Equal("True True", result[9]);
+                Assert.Equal("Success False", result[10]);
+                string notice = "AVViewer_SDKNotifyCallback ChangeInternalMode " + (int)InternalMode.ARCHIVE_MODE + ",False";
+                Assert.Contains(notice, run.UI.Runner.Calls());
+
+                string[] missing = ctrl.Runner.RunArchiveJobs("ControllerProcess", Path.Combine(ctrl.Dir, "gone"),
+                    recording.Select(f => f.Replace(folder, Path.Combine(ctrl.Dir, "gone"))).ToArray(), null, null, null);
+                Assert.Equal(new[] { "Success True", "Success 0", "" }, missing);
+            }
+        }
+    }
+}
