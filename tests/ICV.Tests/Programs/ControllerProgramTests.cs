@@ -1,5 +1,10 @@
+using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using System.Threading;
 using ICV.Tests.APFW;
 using Lorvolin.PRIVATRA.ICV.AVViewer.CTRL;
 using Xunit;
@@ -27,6 +32,47 @@ namespace ICV.Tests.Programs
                 string[] result = ctrl.Runner.PlayMP4(file, "2026/01/02 03:04:05");
                 Assert.Equal(new[] { "True", "True", "True", "True" }, new[] { result[0], result[1], result[2], result[3] });
                 Assert.True(result[4] != null && result[4].StartsWith("2026/01/02 03:04:0"), result[4] + ctrl.LogText());
+            }
+        }
+
+        /// <summary>
+        /// The controller started as the README says (mono AVViewerCTRL.exe with its shipped configs; here in a copy of
+        /// its folder, on free ports) and its children write one log: each process's lines are kept, the ActiveX
+        /// child's and the UI process's among the controller's.
+        /// </summary>
+        [Fact]
+        public void TheControllerAndItsChildrenKeepTheirLinesInOneLog()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "icvlog_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            foreach (string file in Directory.GetFiles(ControllerDomain.ExeDir))
+            {
+                File.Copy(file, Path.Combine(dir, Path.GetFileName(file)));
+            }
+            foreach (string config in new[] { "AVViewerCTRL.exe.config", "AVViewerACTX.exe.config", "AVViewerUI.exe.config" })
+            {
+                string path = Path.Combine(dir, config);
+                File.WriteAllText(path, Regex.Replace(File.ReadAllText(path), "\"(ProcessServicePort|ProcessServiceNTFPort)\" value=\"\\d+\"",
+                    m => "\"" + m.Groups[1].Value + "\" value=\"" + ApfwDomain.FreePort() + "\""));
+            }
+            var start = new ProcessStartInfo("mono", "AVViewerCTRL.exe") { WorkingDirectory = dir, UseShellExecute = false };
+            start.EnvironmentVariables["MONO_IOMAP"] = "all";
+            string log = "";
+            using (Process controller = Process.Start(start))
+            {
+                for (var limit = DateTime.Now.AddSeconds(30); DateTime.Now < limit && !log.Contains("/" + AVViewerCTRL.ActiveXProcessId + "_"); Thread.Sleep(200))
+                {
+                    log = string.Concat(Directory.GetFiles(dir, "*.log", SearchOption.AllDirectories).Select(f =>
+                    {
+                        using (var r = new StreamReader(new FileStream(f, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))) return r.ReadToEnd();
+                    }));
+                }
+                controller.Kill();
+            }
+            Assert.Single(Directory.GetFiles(dir, "*.log", SearchOption.AllDirectories));
+            foreach (string app in new[] { "AVViewerCTRL (GUI, Parent", "AVViewerACTX (GUI, Child", "AVViewerUI (GUI, Child" })
+            {
+                Assert.True(log.Contains("ApfwAppStart : " + app), log);
             }
         }
 
