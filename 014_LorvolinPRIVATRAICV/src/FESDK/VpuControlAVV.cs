@@ -311,8 +311,9 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                     metaFile = playFiles.MetaFile;
                 }
                 // Body-worn camera footage is detected from the caller's flag, from the file
-                // itself, or from a name ending in "w.mp4".
-                bool isBWCFromArduino = isBWC || AVVUtil.IsEventByInCarVideoXS(file);
+                // itself, or from a name ending in "w.mp4"; the BWC USB caller opens a body-worn
+                // camera's folder, with or without a start file.
+                bool isBWCFromArduino = isBWC || FECtrlCommonData.isCallerBWCUSB() || AVVUtil.IsEventByInCarVideoXS(file);
 
                 if (!string.IsNullOrEmpty(file) && file.EndsWith("w.mp4", System.StringComparison.InvariantCultureIgnoreCase))
                 {

@@ -13,9 +13,9 @@ namespace ICV.Tests.Programs
 
         /// <summary>
         /// Writes one body-worn camera event as the recorder names it: a bookmark and a meta file listing a w.mp4
-        /// recording of channel 1 (20260102 03:04:05 to 03:05:05). Returns the recording, meta and bookmark paths.
+        /// recording of channel 1 (20260102 03:04:05 to 03:05:05). Returns the recording's path.
         /// </summary>
-        private static string[] WriteEvent(string folder)
+        private static string WriteEvent(string folder)
         {
             string dir = Path.Combine(folder, EventId.ToUpperInvariant());
             Directory.CreateDirectory(dir);
@@ -32,14 +32,14 @@ namespace ICV.Tests.Programs
                 "<File Name=\"" + Path.GetFileName(video) + "\" CH=\"1\" Split=\"0\" Type=\"w\" Size=\"64\" />" +
                 "<File Name=\"" + Path.GetFileName(meta) + "\" Type=\"m\" Size=\"" + new FileInfo(meta).Length + "\" />" +
                 "</FileList></EVENTINFO></GENERAL>");
-            return new[] { video, meta, bookmark };
+            return video;
         }
 
         /// <summary>
-        /// A caller opens a folder of recordings through the controller (with its ActiveX child; the UI process's
-        /// receiver in place of the WPF program): archive mode is entered and the UI hears of it with the mode's
-        /// value, the list holds the folder's recording, it plays and jumps, a snapshot of the frame is written,
-        /// copied by StartImporting and the copy deleted. A folder that is not there lists nothing.
+        /// A caller (the BWC USB tool) opens a folder of recordings through the controller (with its ActiveX child;
+        /// the UI process's receiver in place of the WPF program): archive mode is entered and the UI hears of it
+        /// with the mode's value, the list holds the folder's recording, it plays and jumps, a snapshot of the frame
+        /// is written, copied by StartImporting and the copy deleted. A folder that is not there lists nothing.
         /// </summary>
         [Fact]
         public void ACallerOpensAFolderOfRecordingsPlaysJumpsAndCopiesASnapshot()
@@ -48,29 +48,19 @@ namespace ICV.Tests.Programs
             {
                 ControllerDomain ctrl = run.Controller;
                 string folder = Path.Combine(ctrl.Dir, "usb");
-                string[] recording = WriteEvent(folder);
+                string recording = WriteEvent(folder);
                 string snapshots = Directory.CreateDirectory(Path.Combine(ctrl.Dir, "snapshot")).FullName;
                 string copy = Path.Combine(ctrl.Dir, "copy", "snapshot.jpg");
 
-                string[] result = ctrl.Runner.RunArchiveJobs("ControllerProcess", folder, recording, "2026/01/02 03:04:20.000", snapshots, copy);
-                string log = string.Join("|", result) + ctrl.LogText();
-                Assert.True(result.Length == 11, log);
-                Assert.Equal("Success True", result[0]);
-                Assert.Equal("Success 3", result[1]);
-                Assert.Equal(Path.GetFileName(recording[0]), result[2]);
-                Assert.Equal(Path.GetFileName(recording[0]), result[3]);
-                Assert.Equal("Success True", result[4]);
-                Assert.Equal("Success Success Success 2026/01/02 03:04:20.000 False", result[5]);
-                Assert.Equal("Success 2026/01/02 03:04:20.000 1", result[6]);
-                Assert.Equal("Success True", result[7]);
-                Assert.Equal("Success", result[8]);
-                Assert.Equal("True True", result[9]);
-                Assert.Equal("Success False", result[10]);
+                string[] result = ctrl.Runner.RunArchiveJobs("ControllerProcess", folder, "2026/01/02 03:04:20.000", snapshots, copy);
+                string name = Path.GetFileName(recording);
+                string[] expected = { "Success True", "Success 3", name, name, "Success True", "Success Success Success 2026/01/02 03:04:20.000 False",
+                    "Success 2026/01/02 03:04:20.000 1", "Success True", "Success", "True True", "Success False" };
+                Assert.True(expected.SequenceEqual(result), string.Join("|", result) + ctrl.LogText());
                 string notice = "AVViewer_SDKNotifyCallback ChangeInternalMode " + (int)InternalMode.ARCHIVE_MODE + ",False";
                 Assert.Contains(notice, run.UI.Runner.Calls());
 
-                string[] missing = ctrl.Runner.RunArchiveJobs("ControllerProcess", Path.Combine(ctrl.Dir, "gone"),
-                    recording.Select(f => f.Replace(folder, Path.Combine(ctrl.Dir, "gone"))).ToArray(), null, null, null);
+                string[] missing = ctrl.Runner.RunArchiveJobs("ControllerProcess", Path.Combine(ctrl.Dir, "gone"), null, null, null);
                 Assert.Equal(new[] { "Success True", "Success 0", "" }, missing);
             }
         }

@@ -235,16 +235,16 @@ namespace ICV.Tests.Programs
 
         /// <summary>
         /// As a caller of the AVViewer does for a folder of recordings (a body-worn camera's USB folder): starts the
-        /// viewer on the folder with one recording as the start file, enters archive mode, lists and converts the
-        /// folder's files, selects the first recording, plays, pauses and jumps to jumpTo, takes a snapshot into
-        /// snapshotFolder, copies it to copyFile (StartImporting) and deletes the copy. Returns each step's answer.
+        /// viewer on the folder, enters archive mode, lists and converts the folder's files, selects the first
+        /// recording, plays, pauses and jumps to jumpTo, takes a snapshot into snapshotFolder, copies it to copyFile
+        /// (StartImporting) and deletes the copy. Returns each step's answer.
         /// </summary>
-        public string[] RunArchiveJobs(string processId, string folder, string[] startEvent, string jumpTo, string snapshotFolder, string copyFile)
+        public string[] RunArchiveJobs(string processId, string folder, string jumpTo, string snapshotFolder, string copyFile)
         {
             var result = new List<string>();
             try
             {
-                ArchiveJobs(result, processId, folder, startEvent, jumpTo, snapshotFolder, copyFile);
+                ArchiveJobs(result, processId, folder, jumpTo, snapshotFolder, copyFile);
             }
             catch (Exception e)
             {
@@ -254,19 +254,17 @@ namespace ICV.Tests.Programs
             return result.ToArray();
         }
 
-        private static void ArchiveJobs(List<string> result, string processId, string folder, string[] startEvent, string jumpTo, string snapshotFolder, string copyFile)
+        private static void ArchiveJobs(List<string> result, string processId, string folder, string jumpTo, string snapshotFolder, string copyFile)
         {
             IICVAVVArchiveControllerAPI archive = ICVApplication.GetApi<IICVAVVArchiveControllerAPI>(processId);
             IICVFEFileControllerAPI file = ICVApplication.GetApi<IICVFEFileControllerAPI>(processId);
             var prm = new AVVDef.AVViewerStartParam { AvvCaller = AVVDef.AVViewerCaller.BWC_USB, PrmBWCUSBPath = folder };
-            var start = new FEBase.StreamFiles { stream = new List<string> { startEvent[0] }, meta = new List<string> { startEvent[1] }, bookmark = startEvent[2], isMk25 = true, isAVV = true };
             // The video is shown in the ActiveX process's windows, as the UI asks for them.
             int mainHandle, subHandle;
             archive.GetWindowHandle(out mainHandle, out subHandle);
             archive.AVViewer_ExecuteRequest(new AVVDef.AVViewerUIStartupInfo
             {
                 AvvStartPrm = prm,
-                playFiles = start,
                 mainViewInfo = new FEDef.VideoViewInfo { Handle = mainHandle, Width = 640, Height = 480 },
                 subViewInfo = new FEDef.VideoViewInfo { Handle = subHandle, Width = 640, Height = 480 },
             });
