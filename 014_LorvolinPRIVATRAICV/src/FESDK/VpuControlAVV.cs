@@ -1032,7 +1032,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 
         private void importFiles(string[] url, string[] localPath)
         {
-            GUINotify(NotifyCode.Importing, ResultCode.StartFileListTransfer);
+            notifyImporting(ResultCode.StartFileListTransfer);
             for (int i = 0; i < url.Length; i++)
             {
                 try
@@ -1043,11 +1043,26 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 catch (Exception e)
                 {
                     ICVApplication.AppLogger.Error("{0} {1}", url[i], e.Message);
-                    GUINotify(NotifyCode.Importing, File.Exists(url[i]) ? ResultCode.FileWriteErrorInImporting : ResultCode.FileNotFoundInImporting, url[i]);
+                    notifyImporting(File.Exists(url[i]) ? ResultCode.FileWriteErrorInImporting : ResultCode.FileNotFoundInImporting, url[i]);
                     return;
                 }
             }
-            GUINotify(NotifyCode.Importing, ResultCode.CompleteFileTransfer);
+            notifyImporting(ResultCode.CompleteFileTransfer);
+        }
+
+        /// <summary>
+        /// 取込みの経過の通知(取込みのスレッドから。通知先の失敗で取込みを止めない)
+        /// </summary>
+        private void notifyImporting(params object[] param)
+        {
+            try
+            {
+                GUINotify(NotifyCode.Importing, param);
+            }
+            catch (Exception e)
+            {
+                ICVApplication.AppLogger.Error(e);
+            }
         }
 
         /// <summary>
