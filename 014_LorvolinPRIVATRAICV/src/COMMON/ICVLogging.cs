@@ -56,6 +56,10 @@ namespace Lorvolin.PRIVATRA.ICV.COMMON
 
         private static readonly object lockObj = new object();
 
+        /// <summary>このスレッドが DB へ出力中か(その出力の失敗を記すログは DB へ出さない)</summary>
+        [ThreadStatic]
+        private static bool writingDB;
+
         protected LogLevel logLevel = LogLevel.LL_NON;
         protected OperationKind operate = OperationKind.OpeKindNothing;
         protected string objectData = string.Empty;
@@ -150,7 +154,7 @@ namespace Lorvolin.PRIVATRA.ICV.COMMON
             {
                 result = WriterFileOpen(ref info.fs, Path.Combine(RootPath, "UC"), prefix) && OutputLogging(ref info.fs, msg);
             }
-            return OutputDB() && result;
+            return OutputDBOnce() && result;
         }
 
         /// <summary>
@@ -168,7 +172,7 @@ namespace Lorvolin.PRIVATRA.ICV.COMMON
             bool result = WriteAnalyzeLog(FileErrLog && (EnableErrLog || ForAnalyze), "Error", "ErrLog-", msg);
             if (errLogInfo.enableLog)
             {
-                OutputDB();
+                OutputDBOnce();
             }
             return result;
         }
@@ -187,7 +191,7 @@ namespace Lorvolin.PRIVATRA.ICV.COMMON
             bool result = WriteAnalyzeLog(FileExceptLog && (EnableErrLog || ForAnalyze), "Error", "ErrLog-", msg);
             if (errLogInfo.enableLog)
             {
-                OutputDB();
+                OutputDBOnce();
             }
             return result;
         }
@@ -218,6 +222,27 @@ namespace Lorvolin.PRIVATRA.ICV.COMMON
                 ApfwLog(msg, null);
             }
             return WriteAnalyzeLog(FileProcLog && ForAnalyze, "Proc", "ProcLog-", msg);
+        }
+
+        /// <summary>
+        /// DB へ出力する。DB への出力が失敗を記すログはファイルと APFW ログにだけ出し、DB へは出さない
+        /// (DB に届かない間、そのログがまた DB へ向かうことはない)。
+        /// </summary>
+        private bool OutputDBOnce()
+        {
+            if (writingDB)
+            {
+                return true;
+            }
+            writingDB = true;
+            try
+            {
+                return OutputDB();
+            }
+            finally
+            {
+                writingDB = false;
+            }
         }
 
         /// <summary>
