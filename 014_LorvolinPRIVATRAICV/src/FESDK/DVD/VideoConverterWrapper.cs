@@ -11,8 +11,8 @@ using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
 namespace Lorvolin.PRIVATRA.ICV.FESDK.DVD
 {
     /// <summary>
-    /// Wraps a VideoConverter for the OSD overlay calls only; every other IVideoConverter member
-    /// throws NotSupportedException.
+    /// Wraps a VideoConverter for the OSD overlay calls; the conversion members, StartOSD(FESDK
+    /// OSDInfo) and NotifyOwnerMessage throw NotSupportedException.
     /// </summary>
     public class VideoConverterWrapper : IDisposable, IVideoConverter
     {
@@ -63,8 +63,8 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK.DVD
         #region IVideoConverter メンバー
 
         /// <summary>
-        /// The IVideoConverter members below always throw, so callers must use only the OSD methods
-        /// on this type.
+        /// The IVideoConverter members below up to NotifyOwnerMessage always throw, so callers must use
+        /// only the OSD methods on this type.
         /// </summary>
         public bool IsActive
         {
@@ -105,17 +105,17 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK.DVD
 
         public string AppendString
         {
-            set { throw new NotSupportedException(); }
+            set { converter.AppendString = value; }
         }
 
         public BesErrorID StartOSD(Lorvolin.PRIVATRA.ICV.BES.Base.OSDInfo info)
         {
-            throw new NotSupportedException();
+            return converter.StartOSD(info);
         }
 
         public BesErrorID SetOsdFontInfo(int fontNo, bool updateView)
         {
-            throw new NotSupportedException();
+            return converter.SetOsdFontInfo(fontNo, updateView);
         }
 
         #endregion
