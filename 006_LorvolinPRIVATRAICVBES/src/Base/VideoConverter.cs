@@ -288,7 +288,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
         }
 
         /// <summary>
-        /// OSD のフォント(フィルタのフォント表の fontNo 番目)を選び、使う項目を 1 行ずつ置く。
+        /// OSD のフォント(GetFonts のフォント表の fontNo 番目。表は高さ 0 の項目で終わる)を選び、使う項目を 1 行ずつ置く。
         /// AUTO は空の領域を渡し、置き場所をフィルタに任せる。
         /// </summary>
         private bool ApplyOsd(IP2OSDControl osd, OSDPosition position, int width, int height)
