@@ -116,6 +116,8 @@ namespace ICV.Tests.AuthorScriptSD
                 project.CleanUp();
                 project.Close(false);
                 AuthorScript.SD.AuthorScriptSD.Quit();
+                // The engine keeps its log file for the process: later tests delete this folder.
+                AuthorScript.SD.AuthorScriptSD.SetLogFile("");
             }
 
             Assert.Equal(new[] { "Title 2 has no audio." }, alert.Seen);
