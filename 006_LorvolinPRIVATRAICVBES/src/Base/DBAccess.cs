@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
+using MySqlConnector;
 
 using Lorvolin.PRIVATRA.ICV.COMMON;
 using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
@@ -11,18 +12,20 @@ using Lorvolin.PRIVATRA.ICV.BES.Utility;
 namespace Lorvolin.PRIVATRA.ICV.BES.Base
 {
     /// <summary>
-    /// SQL Server access of the managers in server mode (System.Data.SqlClient). Every open
-    /// instance is kept in a process-wide list (AllConnection, CloseAll). A manual transaction,
-    /// once begun, carries every query of the instance until EndManualTransaction.
+    /// Database access of the managers in server mode. MariaDB stands in for SQL Server here
+    /// (MySqlConnector); the connection string keeps the SqlConnectionStringBuilder form. Every
+    /// open instance is kept in a process-wide list (AllConnection, CloseAll). A manual
+    /// transaction, once begun, carries every query of the instance until EndManualTransaction.
     /// SQL errors come back as DBErrorID.DBTryCatch with "number message" in err, which
-    /// BaseManager.ConvertDBTryCatchKey turns into a DBErrorID.
+    /// BaseManager.ConvertDBTryCatchKey turns into a DBErrorID: a procedure raises 60000 + the
+    /// DBErrorID (SIGNAL ... MYSQL_ERRNO), a duplicate key comes as SQL Server's 2601.
     /// </summary>
     internal class DBAccess : IDBAccess
     {
         private static readonly List<DBAccess> openList = new List<DBAccess>();
 
-        private SqlConnection connection;
-        private SqlTransaction manualTransaction;
+        private MySqlConnection connection;
+        private MySqlTransaction manualTransaction;
         private string manualName;
         private int timeout = 30;
 
@@ -86,7 +89,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             try
             {
                 Close();
-                connection = new SqlConnection(cnctString);
+                connection = new MySqlConnection(cnctString);
                 connection.Open();
                 lock (openList) { openList.Add(this); }
                 return BesErrorID.ErrorSuccess;
@@ -107,7 +110,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                 if (connection != null)
                 {
                     lock (openList) { openList.Remove(this); }
-                    if (!SavePool) { SqlConnection.ClearPool(connection); }
+                    if (!SavePool) { MySqlConnection.ClearPool(connection); }
                     connection.Close();
                     connection.Dispose();
                     connection = null;
@@ -197,7 +200,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                 return BesErrorID.ErrorDBOpen;
             }
             // Inside a manual transaction the queries join it; otherwise they get their own.
-            SqlTransaction tran = manualTransaction;
+            MySqlTransaction tran = manualTransaction;
             bool own = (tran == null);
             try
             {
@@ -235,7 +238,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             try
             {
                 manualName = string.IsNullOrEmpty(name) ? "ManualTransaction" : name;
-                manualTransaction = connection.BeginTransaction(level, manualName);
+                manualTransaction = connection.BeginTransaction(level);
                 return BesErrorID.ErrorSuccess;
             }
             catch (Exception ex)
@@ -287,13 +290,15 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
         }
 
         /// <summary>
-        /// Runs one command. Output parameters are written back into param; with errCheck a stored
-        /// procedure's return value other than 0 is taken as its DBErrorID.
+        /// Runs one command. Output parameters are written back into param. A procedure named
+        /// "dbo.name" is the procedure name of the connected database; the parameters a call
+        /// leaves out go in as NULL. A procedure reports an error by raising it (no return value).
         /// </summary>
-        private List<SQLReadData> Execute(bool stored, bool errCheck, string query, List<SQLParameter> param, SqlTransaction tran, ref DBErrorInfo err)
+        private List<SQLReadData> Execute(bool stored, bool errCheck, string query, List<SQLParameter> param, MySqlTransaction tran, ref DBErrorInfo err)
         {
             List<SQLReadData> read = new List<SQLReadData>();
-            using (SqlCommand cmd = new SqlCommand(query, connection, tran))
+            string command = (stored && query.StartsWith("dbo.", StringComparison.OrdinalIgnoreCase)) ? query.Substring(4) : query;
+            using (MySqlCommand cmd = new MySqlCommand(command, connection, tran))
             {
                 cmd.CommandType = stored ? CommandType.StoredProcedure : CommandType.Text;
                 cmd.CommandTimeout = (timeout < 0) ? 0 : timeout;
@@ -301,35 +306,41 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                 {
                     foreach (SQLParameter p in param)
                     {
-                        SqlParameter sp;
+                        MySqlParameter sp;
                         if (p.output && p.value is SqlDbType)
                         {
-                            // An output parameter names its SQL type in value.
-                            sp = new SqlParameter(p.param, (SqlDbType)p.value);
+                            // An output parameter names its SQL Server type in value: the value
+                            // read back is converted to the matching .NET type.
+                            sp = new MySqlParameter(p.param, null);
+                            sp.DbType = new SqlParameter(p.param, (SqlDbType)p.value).DbType;
                             sp.Direction = ParameterDirection.Output;
                             if (p.size > 0) { sp.Size = p.size; }
-                            else if (sp.SqlDbType == SqlDbType.NVarChar || sp.SqlDbType == SqlDbType.VarChar || sp.SqlDbType == SqlDbType.Xml) { sp.Size = -1; }
                         }
                         else
                         {
-                            sp = new SqlParameter(p.param, p.value ?? DBNull.Value);
-                            if (p.output)
-                            {
-                                sp.Direction = ParameterDirection.InputOutput;
-                                if (p.value == null || p.value is string) { sp.DbType = DbType.String; sp.Size = -1; }
-                            }
+                            sp = new MySqlParameter(p.param, p.value ?? DBNull.Value);
+                            if (p.output) { sp.Direction = ParameterDirection.InputOutput; }
                         }
                         cmd.Parameters.Add(sp);
                     }
                 }
-                SqlParameter ret = null;
-                if (stored && errCheck)
+                if (stored)
                 {
-                    ret = new SqlParameter("@RETURN_VALUE", SqlDbType.Int);
-                    ret.Direction = ParameterDirection.ReturnValue;
-                    cmd.Parameters.Add(ret);
+                    // SQL Server gives a left-out parameter its default; here it is NULL.
+                    using (MySqlCommand proc = new MySqlCommand(command, connection, tran))
+                    {
+                        proc.CommandType = CommandType.StoredProcedure;
+                        MySqlCommandBuilder.DeriveParameters(proc);
+                        foreach (MySqlParameter dp in proc.Parameters)
+                        {
+                            if (cmd.Parameters.Contains(dp.ParameterName)) { continue; }
+                            MySqlParameter np = new MySqlParameter(dp.ParameterName, DBNull.Value);
+                            np.Direction = dp.Direction;
+                            cmd.Parameters.Add(np);
+                        }
+                    }
                 }
-                using (SqlDataReader reader = cmd.ExecuteReader())
+                using (MySqlDataReader reader = cmd.ExecuteReader())
                 {
                     do
                     {
@@ -368,11 +379,6 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                         param[i] = p;
                     }
                 }
-                if (ret != null && ret.Value is int && (int)ret.Value != 0)
-                {
-                    err.errID = (DBErrorID)(ushort)(int)ret.Value;
-                    err.err = query + " returned " + ret.Value;
-                }
             }
             return read;
         }
@@ -380,8 +386,14 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
         private static void SetError(Exception ex, DBErrorID id, ref DBErrorInfo err)
         {
             err.errID = id;
-            SqlException sqlEx = ex as SqlException;
-            err.err = (sqlEx != null) ? (sqlEx.Number + " " + sqlEx.Message) : ex.Message;
+            MySqlException sqlEx = ex as MySqlException;
+            if (sqlEx == null) { err.err = ex.Message; }
+            else
+            {
+                // MariaDB's duplicate key (1062, 1586) is SQL Server's 2601.
+                int number = (sqlEx.Number == 1062 || sqlEx.Number == 1586) ? 2601 : sqlEx.Number;
+                err.err = number + " " + sqlEx.Message;
+            }
             BesOutputLogWrite(err.err);
         }
 

@@ -31,12 +31,16 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
             return short.TryParse(BesUtil.ReadConfig("SID"), out sid) ? sid : (short)1;
         }
 
-        /// <summary>Key of the encoded strings in the config (connection user and password, ...).</summary>
+        /// <summary>
+        /// Key of the encoded strings in the config (connection user and password, ...). Its
+        /// encrypted text is not in the sources: the installation gives it as appSettings
+        /// "PassKey" (Base64, under the key BlowfishKey.VPUVER20).
+        /// </summary>
         public static String PassKey
         {
             get
             {
-                return Encryptions.BlowfishEncryption.DecodeBlowFish(Encryptions.BlowfishEncryption.VPUVER.VPUVER20, "<ENCRYPTED_PASS_KEY>");
+                return Encryptions.BlowfishEncryption.DecodeBlowFish(Encryptions.BlowfishEncryption.VPUVER.VPUVER20, System.Configuration.ConfigurationManager.AppSettings["PassKey"]);
             }
         }
 

@@ -5,6 +5,7 @@ using ICV.Tests.NETWORK;
 using Lorvolin.PRIVATRA.ICV.BES.Base;
 using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
 using Lorvolin.PRIVATRA.ICV.BES.Extend;
+using Lorvolin.PRIVATRA.ICV.Encryptions;
 using Lorvolin.PRIVATRA.ICV.NETWORK.Base;
 using Lorvolin.PRIVATRA.ICV.NETWORK.ErrorID;
 using Xunit;
@@ -12,55 +13,96 @@ using Xunit;
 namespace ICV.Tests.BES
 {
     /// <summary>
-    /// The BEC request service (ServiceForBEC) on 127.0.0.1 and the Base managers in client mode.
-    /// No database: the BES here has no connection string, as when its SQL Server is missing.
+    /// The BES request service (ServiceForBEC) on 127.0.0.1, started as BEServer starts it (with its
+    /// update listeners), with or without a database, and client-mode managers pointed at it.
     /// </summary>
-    public class BecRequestServiceTests
+    internal sealed class RequestService : IDisposable
     {
-        /// <summary>The BES request service, started as BEServer starts it (with its update listeners).</summary>
-        private sealed class RequestService : IDisposable
+        /// <summary>
+        /// The tests' database: ICV, as .ci/run creates it (user icv) and loads db/BES.sql into it;
+        /// the environment variable ICV_TEST_DB names another database on the same server.
+        /// </summary>
+        public static readonly string TestDatabase = "Data Source=127.0.0.1;Initial Catalog="
+            + (Environment.GetEnvironmentVariable("ICV_TEST_DB") ?? "ICV") + ";User ID=icv;Password=icv";
+
+        public readonly int Port = NetworkTestSupport.FreeTcpPort();
+        private readonly string database;
+        private readonly IServiceForBEC service = CreateServerInstance.CreateServiceForBEC();
+
+        /// <summary>
+        /// The service; its managers, made per request in this same process, read the shared
+        /// settings (ISetManager.OnlyHost/OnlyPort): as BEServer sets them, the connection string
+        /// (none: no database) and no port. With a database the pass key of the encoded strings is
+        /// set (a test key).
+        /// </summary>
+        public RequestService(string database = "")
         {
-            public readonly int Port = NetworkTestSupport.FreeTcpPort();
-            private readonly IServiceForBEC service = CreateServerInstance.CreateServiceForBEC();
-
-            public RequestService()
+            this.database = database;
+            if (database.Length > 0)
             {
-                ServiceForBECInfo info;
-                info.hostName = "127.0.0.1";
-                info.portBEC = Port;
-                info.portBEUpdate = NetworkTestSupport.FreeTcpPort();
-                info.portBEUpdateAdmin = NetworkTestSupport.FreeTcpPort();
-                Assert.Equal(BesErrorID.ErrorSuccess, service.Init(info));
-                Assert.Equal(BesErrorID.ErrorSuccess, service.Start(null));
+                NetworkTestSupport.SetAppSetting("BlowfishKey.VPUVER20", "test key of the BES");
+                NetworkTestSupport.SetAppSetting("PassKey", BlowfishEncryption.EncodeBlowFish(BlowfishEncryption.VPUVER.VPUVER20, "pass key"));
             }
+            ServerSettings();
+            ServiceForBECInfo info;
+            info.hostName = "127.0.0.1";
+            info.portBEC = Port;
+            info.portBEUpdate = NetworkTestSupport.FreeTcpPort();
+            info.portBEUpdateAdmin = NetworkTestSupport.FreeTcpPort();
+            Assert.Equal(BesErrorID.ErrorSuccess, service.Init(info));
+            Assert.Equal(BesErrorID.ErrorSuccess, service.Start(null));
+        }
 
-            public void Dispose()
+        private void ServerSettings()
+        {
+            using (ISetManager set = CreateBaseInstance.CreateSetManager())
             {
-                service.Stop();
-                CreateServerInstance.Dispose(service);
+                set.OnlyHost = database;
+                set.OnlyPort = -1;
             }
         }
 
-        /// <summary>
-        /// A settings manager in client mode, pointed at 127.0.0.1:port through the shared settings
-        /// (ISetManager.OnlyHost/OnlyPort) as the FE SDK does. The server's own managers, made per
-        /// request in this same process, read the same shared settings: they are put back to the
-        /// server's (no port; BEServer sets only the DB connection string, here none).
-        /// </summary>
-        private static ISettingsManager ClientSettingsManager(int port, int timeout)
+        /// <summary>A manager in client mode, pointed at this service as the FE SDK does.</summary>
+        public T Client<T>(Func<T> create, int timeout = 10000)
         {
+            return Client(Port, timeout, create, this);
+        }
+
+        /// <summary>A manager in client mode pointed at 127.0.0.1:port (the shared settings are put back after).</summary>
+        public static T Client<T>(int port, int timeout, Func<T> create, RequestService server = null)
+        {
+            T manager;
             using (ISetManager set = CreateBaseInstance.CreateSetManager())
             {
                 int oldTimeout = set.OnlyTimeout;
                 set.OnlyHost = "127.0.0.1";
                 set.OnlyPort = port;
                 set.OnlyTimeout = timeout;
-                ISettingsManager manager = CreateBaseInstance.CreateSettingsManager(true);
-                set.OnlyHost = string.Empty;
-                set.OnlyPort = -1;
+                manager = create();
                 set.OnlyTimeout = oldTimeout;
-                return manager;
             }
+            if (server != null) { server.ServerSettings(); }
+            else { using (ISetManager set = CreateBaseInstance.CreateSetManager()) { set.OnlyHost = string.Empty; set.OnlyPort = -1; } }
+            return manager;
+        }
+
+        public void Dispose()
+        {
+            service.Stop();
+            CreateServerInstance.Dispose(service);
+            using (ISetManager set = CreateBaseInstance.CreateSetManager()) { set.OnlyHost = string.Empty; }
+        }
+    }
+
+    /// <summary>
+    /// The BEC request service and the Base managers in client mode, with no database: the BES here
+    /// has no connection string, as when its database is missing.
+    /// </summary>
+    public class BecRequestServiceTests
+    {
+        private static ISettingsManager ClientSettingsManager(int port, int timeout)
+        {
+            return RequestService.Client(port, timeout, () => CreateBaseInstance.CreateSettingsManager(true));
         }
 
         [Fact]
