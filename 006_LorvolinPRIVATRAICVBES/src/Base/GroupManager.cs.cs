@@ -1062,7 +1062,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             prm.param = "@SystemID";
             // The detail read and the member read both fall back to the environment's system ID
             // when none is given. Both use IsNull, while the search uses IsNullEmpty.
-            prm.value = BesUtil.IsNull(grp.sysID, BesEnviroment.SystemID);
+            prm.value = BesUtil.IsNull(grp.sysID, BesEnviroment.SystemID, (short)0);
             paramList.Add(prm);
 
             prm.param = "@GroupID";
@@ -1099,7 +1099,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
 
             paramList = new List<SQLParameter>();
             prm.param = "@SystemID";
-            prm.value = BesUtil.IsNull(info.sysID, BesEnviroment.SystemID);
+            prm.value = BesUtil.IsNull(info.sysID, BesEnviroment.SystemID, (short)0);
             paramList.Add(prm);
 
             prm.param = "@GroupID";

@@ -6,9 +6,9 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
     /// </summary>
     internal enum SearchListType : byte
     {
-        /// <summary>OR list</summary>
-        OrSearch = 0,
         /// <summary>AND list</summary>
-        AndSearch = 1,
+        AndSearch = 0,
+        /// <summary>OR list (UserManager reads ListType 1 back as an OR list)</summary>
+        OrSearch = 1,
     }
 }

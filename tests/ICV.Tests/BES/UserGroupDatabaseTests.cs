@@ -13,7 +13,7 @@ namespace ICV.Tests.BES
     {
         private static readonly string run = Guid.NewGuid().ToString("N").Substring(0, 8);
 
-        private static int AddUser(RequestService bes, string number, string password)
+        private static BesErrorID AddUser(RequestService bes, string number, string password, out int userID, out DBErrorInfo err)
         {
             using (IUserManager users = bes.Client(() => CreateBaseInstance.CreateUserManager(true)))
             {
@@ -21,11 +21,16 @@ namespace ICV.Tests.BES
                 user.reqInfo.userNum = number + run;
                 user.reqInfo.userName = number;
                 user.reqInfo.password = password;
-                int userID;
-                DBErrorInfo err;
-                Assert.Equal(BesErrorID.ErrorSuccess, users.Add(user, true, out userID, out err));
-                return userID;
+                return users.Add(user, true, out userID, out err);
             }
+        }
+
+        private static int AddUser(RequestService bes, string number)
+        {
+            int userID;
+            DBErrorInfo err;
+            Assert.Equal(BesErrorID.ErrorSuccess, AddUser(bes, number, "secret", out userID, out err));
+            return userID;
         }
 
         [Fact]
@@ -33,7 +38,13 @@ namespace ICV.Tests.BES
         {
             using (var bes = new RequestService(RequestService.TestDatabase))
             {
-                int userID = AddUser(bes, "officer", "secret");
+                int userID = AddUser(bes, "officer");
+                // the user number is the login name: a second user of that number is refused
+                int otherID;
+                DBErrorInfo addErr;
+                Assert.NotEqual(BesErrorID.ErrorSuccess, AddUser(bes, "officer", "other", out otherID, out addErr));
+                Assert.Equal(DBErrorID.DuplicateKeyErr, addErr.errID);
+
                 using (IUserManager users = bes.Client(() => CreateBaseInstance.CreateUserManager(true)))
                 {
                     var login = new UserLogin { loginName = "officer" + run, passwd = "secret", version = "1.0" };
@@ -48,6 +59,55 @@ namespace ICV.Tests.BES
                     Assert.NotEqual(BesErrorID.ErrorSuccess, users.Login(login, true, out loginID, out version, out err));
                     Assert.Equal(DBErrorID.UserNomatchPasswd, err.errID);
                 }
+            }
+        }
+
+        [Fact]
+        public void AGroupGetsAMemberAndTheMembersGroupsListIt()
+        {
+            using (var bes = new RequestService(RequestService.TestDatabase))
+            using (IGroupManager groups = bes.Client(() => CreateBaseInstance.CreateGroupManager(true)))
+            using (IUserManager users = bes.Client(() => CreateBaseInstance.CreateUserManager(true)))
+            {
+                int userID = AddUser(bes, "member");
+                var group = new GroupSet();
+                group.reqInfo.name = "patrol" + run;
+                int groupID;
+                DBErrorInfo err;
+                Assert.Equal(BesErrorID.ErrorSuccess, groups.Add(group, out groupID, out err));
+
+                var belong = new GroupBelongUserSet { groupID = groupID };
+                belong.users.Add(new GroupBelongUserInfo { userID = userID });
+                Assert.Equal(BesErrorID.ErrorSuccess, groups.BelongUser(belong, out err));
+
+                UserDetailInfo user;
+                Assert.Equal(BesErrorID.ErrorSuccess, users.GetUserInformation(new UserGetInformation { userID = userID }, out user, out err));
+                Assert.Equal(new[] { groupID }, user.groups);
+                GroupDetailInfo detail;
+                Assert.Equal(BesErrorID.ErrorSuccess, groups.GetGroupInformation(new GroupGetInformation { groupID = groupID }, out detail, out err));
+                Assert.Equal(new[] { userID }, detail.member);
+
+                // a member who does not exist is refused with the procedure's error
+                belong.users.Add(new GroupBelongUserInfo { userID = -1 });
+                Assert.NotEqual(BesErrorID.ErrorSuccess, groups.BelongUser(belong, out err));
+                Assert.Equal(DBErrorID.UserNoExist, err.errID);
+            }
+        }
+
+        [Fact]
+        public void FreeFieldsSetAreReadBack()
+        {
+            using (var bes = new RequestService(RequestService.TestDatabase))
+            using (IFreeFieldManager fields = bes.Client(() => CreateBaseInstance.CreateFreeFieldManager(true)))
+            {
+                DBErrorInfo err;
+                var set = new FreeFieldSet { field1 = "Case " + run, field3 = "Unit" };
+                Assert.Equal(BesErrorID.ErrorSuccess, fields.SetFreeField(set, out err));
+
+                FreeFieldResult result;
+                Assert.Equal(BesErrorID.ErrorSuccess, fields.GetFreeFieldInfo(new FreeFieldGetParam { sysID = 0 }, out result, out err));
+                var info = Assert.Single(result.info);
+                Assert.Equal(new[] { "Case " + run, null, "Unit", null, null }, new[] { info.field1, info.field2, info.field3, info.field4, info.field5 });
             }
         }
     }
