@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using Lorvolin.PRIVATRA.ICV.BES.Base;
 using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
 using Xunit;
@@ -59,6 +61,62 @@ namespace ICV.Tests.BES
                     Assert.NotEqual(BesErrorID.ErrorSuccess, users.Login(login, true, out loginID, out version, out err));
                     Assert.Equal(DBErrorID.UserNomatchPasswd, err.errID);
                 }
+            }
+        }
+
+        [Fact]
+        public void TheUserSearchFiltersByWhatItIsHanded()
+        {
+            using (var bes = new RequestService(RequestService.TestDatabase))
+            using (IUserManager users = bes.Client(() => CreateBaseInstance.CreateUserManager(true)))
+            {
+                int kept = AddUser(bes, "search-kept");
+                int changed = AddUser(bes, "search-invalid");
+                var change = new UserChangeInfo();
+                change.reqInfo.userID = changed;
+                change.optInfo.validFlag = false;
+                DBErrorInfo err;
+                Assert.Equal(BesErrorID.ErrorSuccess, users.ChangeInfo(change, false, out err));
+
+                // user numbers are LIKE patterns, matched with the collation asked for
+                UserSearchResult found;
+                Assert.Equal(BesErrorID.ErrorSuccess, users.SearchList(new UserSearchParam { userNum = "search-%" + run }, out found, out err));
+                Assert.Equal(new[] { kept, changed }, found.userInfo.Select(u => u.userID));
+                Assert.Equal(BesErrorID.ErrorSuccess, users.SearchList(new UserSearchParam { userNum = "SEARCH-%" + run }, out found, out err));
+                Assert.Empty(found.userInfo);
+                var param = new UserSearchParam { userNum = "SEARCH-%" + run, validFlag = false, collate = StringCollate.GeneralCI };
+                Assert.Equal(BesErrorID.ErrorSuccess, users.SearchList(param, out found, out err));
+                Assert.Equal(new[] { changed }, found.userInfo.Select(u => u.userID));
+            }
+        }
+
+        [Fact]
+        public void ASavedVideoSearchIsReadBackWithItsOrAndAndLists()
+        {
+            using (var bes = new RequestService(RequestService.TestDatabase))
+            using (IUserManager users = bes.Client(() => CreateBaseInstance.CreateUserManager(true)))
+            {
+                int userID = AddUser(bes, "searcher");
+                var set = new UserContentsSearchSet();
+                set.reqInfo.userID = userID;
+                set.reqInfo.name = "night <shift>";
+                set.reqInfo.param.orItems.Add(new List<ContentsSearchParam.IContentsSearchItem>
+                    { ContentsSearchParam.SetAnyValue(ContentsSearchParam.ContentsSearchItemID.EntityTitle, "O'Brien", null, StringCollate.GeneralCI) });
+                set.reqInfo.param.andItems.Add(new List<ContentsSearchParam.IContentsSearchItem>
+                    { ContentsSearchParam.SetAnyValue(ContentsSearchParam.ContentsSearchItemID.EntityNote, "a", "b") });
+                int searchID;
+                DBErrorInfo err;
+                Assert.Equal(BesErrorID.ErrorSuccess, users.AddContentsSearchInfo(set, out searchID, out err));
+
+                UserSearchContentsSearchResult result;
+                Assert.Equal(BesErrorID.ErrorSuccess, users.SearchContentsSearchInfo(new UserSearchContentsSearch { userID = userID }, out result, out err));
+                UserSearchContentsInfo saved = Assert.Single(result.searchInfo);
+                Assert.Equal(new object[] { searchID, "night <shift>" }, new object[] { saved.searchID, saved.name });
+                var or = Assert.Single(Assert.Single(saved.searchParam.orItems));
+                Assert.Equal(new object[] { ContentsSearchParam.ContentsSearchItemID.EntityTitle, "O'Brien", null, StringCollate.GeneralCI },
+                    new object[] { or.ItemID, or.Item1, or.Item2, or.Collate });
+                var and = Assert.Single(Assert.Single(saved.searchParam.andItems));
+                Assert.Equal(new object[] { ContentsSearchParam.ContentsSearchItemID.EntityNote, "a", "b" }, new object[] { and.ItemID, and.Item1, and.Item2 });
             }
         }
 
