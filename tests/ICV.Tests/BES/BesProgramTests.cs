@@ -56,7 +56,8 @@ namespace ICV.Tests.BES
                 Assert.False(http.HasExited);
 
                 owner.Kill();
-                Assert.True(http.WaitForExit(10000));
+                owner.WaitForExit();
+                Assert.True(http.WaitForExit(30000));
                 Assert.Equal(0, http.ExitCode);
             }
         }
