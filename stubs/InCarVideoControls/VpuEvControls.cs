@@ -24,6 +24,12 @@ namespace InCarVideoControls
         private readonly SynchronizationContext context = SynchronizationContext.Current;
         private bool connected;
 
+        private static readonly string[] Answer200 =
+        {
+            "CACloseExtraConfig", "CACloseListFile", "CAOpenExtraConfig", "CAOpenListFile", "RGUpdateLibrary",
+            "UILockUDEUpload", "UIRequestPC", "UIUnLockUDEUpload", "VSDelEventLock", "VSDelEventUnlock", "VSSetInfoPost",
+        };
+
         /// <param name="type">The recorder type this EV object reaches ("VPU1.2", "VPU2.5").</param>
         /// <param name="notify">Raises a notice to the control's event sinks.</param>
         public StandInRecorder(string type, Action<object> notify)
@@ -93,7 +99,8 @@ namespace InCarVideoControls
                 // A VPU1.2 does not know the request; a VPU2.5 takes an unauthenticated link.
                 return new object[] { type == "VPU1.2" ? "405" : "499" };
             }
-            var reply = new List<object> { "300" };
+            // requests that the recorder answers with 200, the others with 300
+            var reply = new List<object> { Array.IndexOf(Answer200, command) >= 0 ? "200" : "300" };
             switch (command)
             {
                 case "VSSetMode":
@@ -119,7 +126,7 @@ namespace InCarVideoControls
                     }
                     break;
                 case "VSGetRecorderStatus":
-                    reply.Add("STOP");
+                    reply.Add(string.Empty);
                     break;
             }
             return reply.ToArray();

@@ -688,7 +688,16 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                     }
                     string resCode = null;
                     string pw = authInfo.GetAuthPW();
-                    bool res = ChallengeResponseVPU.CreateResponseCode(challengeStr, pw, out resCode);
+                    bool res;
+                    try
+                    {
+                        res = ChallengeResponseVPU.CreateResponseCode(challengeStr, pw, out resCode);
+                    }
+                    catch (TypeInitializationException)
+                    {
+                        // the challenge-response key was removed: no response code is made
+                        res = false;
+                    }
                     if (!res)
                     {
                         retDetail = VPUNetConnectRetCD.CCodeNone;

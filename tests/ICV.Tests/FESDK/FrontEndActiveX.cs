@@ -30,10 +30,13 @@ namespace ICV.Tests.FESDK
         private readonly ActiveXRunner activeX;
         public readonly FrontEndRunner Fe;
 
-        public FrontEndActiveX(string recorder)
+        /// <param name="recorder">The stand-in recorder on the network.</param>
+        /// <param name="settings">More appSettings of both applications.</param>
+        public FrontEndActiveX(string recorder, IDictionary<string, string> settings = null)
         {
+            settings = settings ?? new Dictionary<string, string>();
             int port = ApfwDomain.FreePort(), ntfPort = ApfwDomain.FreePort(), childPort = ApfwDomain.FreePort();
-            fe = new ApfwDomain(new Dictionary<string, string>
+            fe = new ApfwDomain(new Dictionary<string, string>(settings)
             {
                 { "AppName", "FE" },
                 { "AppKind", "SVC" },
@@ -47,8 +50,9 @@ namespace ICV.Tests.FESDK
             if (!fe.Runner.WaitAppMain(20000)) throw new InvalidOperationException(fe.Runner.Error());
             Fe = (FrontEndRunner)Domain(fe).CreateInstanceAndUnwrap(typeof(FrontEndRunner).Assembly.FullName, typeof(FrontEndRunner).FullName);
 
-            var settings = XDocument.Load(Path.Combine(ExeDir, "AVViewerACTX.exe.config")).Descendants("appSettings").Elements("add")
+            var shipped = XDocument.Load(Path.Combine(ExeDir, "AVViewerACTX.exe.config")).Descendants("appSettings").Elements("add")
                 .ToDictionary(e => (string)e.Attribute("key"), e => (string)e.Attribute("value"));
+            settings = settings.Concat(shipped).ToDictionary(kv => kv.Key, kv => kv.Value);
             settings["LogConfigPath"] = Path.Combine(fe.Dir, "log4net.config");
             settings["ProcessServicePort"] = childPort.ToString();
             settings["ProcessServiceNTFPort"] = ApfwDomain.FreePort().ToString();
@@ -156,6 +160,40 @@ namespace ICV.Tests.FESDK
                 result.Add(e.ToString());
             }
             return result.ToArray();
+        }
+
+        /// <summary>A recorder connected for upload; the BE communication's upload file list update runs.</summary>
+        public string ChangeToUploadAndUpdateFileList()
+        {
+            try
+            {
+                IVpuControl vpu = CreateVpuControl();
+                string changed = vpu.ChangeMode(InternalMode.UPLOAD_MODE).ToString();
+                vpu.GetBECommunicationInterface().UpdateFileList(false);
+                return changed;
+            }
+            catch (Exception e)
+            {
+                return e.ToString();
+            }
+        }
+
+        /// <summary>A connect with the recorder authentication (ID and password) set.</summary>
+        public string ConnectWithAuthentication()
+        {
+            try
+            {
+                IVpuControl vpu = CreateVpuControl();
+                var auth = new Lorvolin.PRIVATRA.ICV.Authentication.IoTAuthInfoCFG();
+                auth.SetAuthID("officer");
+                auth.SetAuthPW("password");
+                vpu.SetAuthInfo(auth);
+                return vpu.ChangeMode(InternalMode.ARCHIVE_MODE).ToString();
+            }
+            catch (Exception e)
+            {
+                return e.ToString();
+            }
         }
 
         public void Dispose()
