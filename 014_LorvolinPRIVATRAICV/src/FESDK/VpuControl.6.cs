@@ -297,6 +297,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         /// </summary>
         public override void Dispose()
         {
+            stopNotifyThread();
             if (beCommunication != null)
             {
                 beCommunication.Dispose();

@@ -60,10 +60,12 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         {
             lock (skipNotify)
             {
-                if (skipNotify.Exists(skip => Array.IndexOf(args.Message, skip[0]) >= 0
-                    && Array.IndexOf(args.Message, skip[1]) == Array.IndexOf(args.Message, skip[0]) + 1))
+                for (int i = 0; i + 1 < args.Message.Length; i++)
                 {
-                    return;
+                    if (skipNotify.Exists(skip => skip[0] == args.Message[i] && skip[1] == args.Message[i + 1]))
+                    {
+                        return;
+                    }
                 }
             }
             lock (notifyPool)
@@ -90,6 +92,11 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                         Monitor.Wait(notifyPool);
                     }
                     item = notifyPool.Dequeue();
+                    if (item == null)
+                    {
+                        notifyThread = null;
+                        return;
+                    }
                 }
                 try
                 {
@@ -98,6 +105,19 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 catch (Exception e)
                 {
                     ICVApplication.AppLogger.Error(e.ToString());
+                }
+            }
+        }
+
+        /// <summary>通知スレッドを終える(まだ届いていた通知は処理してから)</summary>
+        private void stopNotifyThread()
+        {
+            lock (notifyPool)
+            {
+                if (notifyThread != null)
+                {
+                    notifyPool.Enqueue(null);
+                    Monitor.Pulse(notifyPool);
                 }
             }
         }
@@ -367,18 +387,14 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         /// <summary>再生中のファイルの開始・終了時刻(メタ情報の記録開始・終了)</summary>
         public override ResultCode GetPlayTimeInfo(out PlayTimeInfo playTimeInfo)
         {
-            playTimeInfo = playingTimeInfo;
-            if (playTimeInfo != null)
-            {
-                return ResultCode.Success;
-            }
+            playTimeInfo = null;
             MetaInfo meta = new MetaInfo();
             ResultCode result = GetMetaInfo(null, ref meta);
             if (result != ResultCode.Success)
             {
                 return result;
             }
-            playingTimeInfo = playTimeInfo = new PlayTimeInfo
+            playTimeInfo = new PlayTimeInfo
             {
                 StartTime = meta.RecordStartTime,
                 EndTime = meta.RecordEndTime,
