@@ -2,14 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Threading;
-using ICV.Tests.APFW;
-using Lorvolin.PRIVATRA.ICV.Authentication;
 using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
 using Lorvolin.PRIVATRA.ICV.BES.Extend;
 using Lorvolin.PRIVATRA.ICV.BES.Local;
 using Lorvolin.PRIVATRA.ICV.FESDK;
 using Lorvolin.PRIVATRA.ICV.SDK;
-using Moq;
 using Xunit;
 using FrontEnd = Lorvolin.PRIVATRA.ICV.FESDK.FESDK;
 
@@ -19,22 +16,19 @@ namespace ICV.Tests.FESDK
     public class BECommunicationScanTests
     {
         /// <summary>
-        /// The FE's VpuControl connects a recorder (ChangeMode out of disconnect; a V1.2 recorder stands by for the
-        /// officer mode), which starts its BECommunication; the FE polls 127.0.0.1, the server's scan receiver (BERemoteScan) queues the FE and the server's FE search
-        /// (BERemoteFE) answers on the FE's auto upload port, where BECommunication takes the server as its upload
-        /// address. It runs inside the FE application, as its logging asks the application context for its name.
+        /// The FE's VpuControl connects the stand-in VPU1.2 (ChangeMode out of disconnect; it stands by for the officer
+        /// mode), which starts its BECommunication; the FE polls 127.0.0.1, the server's scan receiver (BERemoteScan)
+        /// queues the FE and the server's FE search (BERemoteFE) answers on the FE's auto upload port, where
+        /// BECommunication takes the server as its upload address. It runs inside the FE application (FrontEndActiveX).
         /// </summary>
         [Fact]
         public void FrontEndFindsTheServerByItsScanOnLocalhost()
         {
-            using (var app = new ApfwDomain(new Dictionary<string, string> { { "AppName", "FE" } }))
+            using (var apps = new FrontEndActiveX("VPU1.2"))
             {
-                app.Runner.Start();
-                Assert.True(app.Runner.WaitAppMain(20000), app.Runner.Error());
-                var domain = (AppDomain)typeof(ApfwDomain).GetField("domain", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(app);
-                var runner = (BECommunicationScanRunner)domain.CreateInstanceAndUnwrap(typeof(BECommunicationScanRunner).Assembly.FullName, typeof(BECommunicationScanRunner).FullName);
+                var runner = apps.Create<BECommunicationScanRunner>();
                 string ok = ResultCode.Success.ToString();
-                Assert.Equal(new[] { ok, VpuType.Ver12.ToString(), ok, "127.0.0.1" }, runner.FindServer());
+                Assert.Equal(new[] { ok, VpuType.Ver12.ToString(), ok, "127.0.0.1" }, runner.FindServer(apps.Fe));
             }
         }
     }
@@ -42,19 +36,8 @@ namespace ICV.Tests.FESDK
     /// <summary>The part of the test that runs inside the FE application's AppDomain.</summary>
     public class BECommunicationScanRunner : MarshalByRefObject
     {
-        public string[] FindServer()
+        public string[] FindServer(FrontEndRunner fe)
         {
-            // the ActiveX process's VPUNet, with a V1.2 recorder that takes every request
-            var actX = new Mock<IICVActiveXAPI>();
-            actX.Setup(a => a.CreateVPUNet(ClientType.Frontend, FrontEnd.ActXID_FE)).Returns(true);
-            actX.Setup(a => a.VPUNet_ConnectASync(It.IsAny<IoTAuthInfoCFG>(), It.IsAny<string>(), It.IsAny<string>(), It.IsAny<int>(), It.IsAny<string>(), ClientType.Frontend, It.IsAny<bool>()))
-                .Callback(() => ThreadPool.QueueUserWorkItem(_ =>
-                {
-                    Thread.Sleep(300);
-                    FrontEnd.VPUNet_ConnectASync_Response(VpuType.Ver12, "127.0.0.1", ResultCode.Success, VPUNetConnectRetCD.Success);
-                }));
-            actX.Setup(a => a.VPUNet_SendRequest(It.IsAny<string[]>())).Returns(new[] { "300", "OK" });
-
             Assembly icv = typeof(BEScanRecvInfo).Assembly;
             BEScanRecvInfo.Init();
             object scan = Activator.CreateInstance(icv.GetType("Lorvolin.PRIVATRA.ICV.BES.Local.BERemoteScan", true), true);
@@ -73,7 +56,7 @@ namespace ICV.Tests.FESDK
                     return new[] { "the server did not start" };
                 }
 
-                IVpuControl vpu = FrontEnd.CreateObject(actX.Object, null, null);
+                IVpuControl vpu = fe.CreateVpuControl();
                 result.Add(vpu.ChangeMode(InternalMode.OFFICER_MODE).ToString());
                 result.Add(vpu.GetVpuVersion().ToString());
                 result.Add(vpu.GetBECommunicationInterface().SetPollingInfo("127.0.0.1", "127.0.0.1", 30, true).ToString());

@@ -48,7 +48,7 @@ namespace ICV.Tests.FESDK
             });
             fe.Runner.Start();
             if (!fe.Runner.WaitAppMain(20000)) throw new InvalidOperationException(fe.Runner.Error());
-            Fe = (FrontEndRunner)Domain(fe).CreateInstanceAndUnwrap(typeof(FrontEndRunner).Assembly.FullName, typeof(FrontEndRunner).FullName);
+            Fe = Create<FrontEndRunner>();
 
             var shipped = XDocument.Load(Path.Combine(ExeDir, "AVViewerACTX.exe.config")).Descendants("appSettings").Elements("add")
                 .ToDictionary(e => (string)e.Attribute("key"), e => (string)e.Attribute("value"));
@@ -67,6 +67,12 @@ namespace ICV.Tests.FESDK
             activeX.Start(new[] { "AVViewerACTX.exe", "ActiveXProcess", "{null}", "0", "0", "FEProcess",
                 "http://localhost:" + port + "/FEProcess", "http://localhost:" + ntfPort + "/FEProcessNTF" });
             Fe.ActiveX = activeX;
+        }
+
+        /// <summary>An object of the test made in the FE application's AppDomain.</summary>
+        public T Create<T>() where T : MarshalByRefObject
+        {
+            return (T)Domain(fe).CreateInstanceAndUnwrap(typeof(T).Assembly.FullName, typeof(T).FullName);
         }
 
         private static AppDomain Domain(ApfwDomain app)
