@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Threading;
 using Lorvolin.PRIVATRA.ICV.APFW.Core;
 using Lorvolin.PRIVATRA.ICV.Authentication;
-using Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary;
 
 namespace Lorvolin.PRIVATRA.ICV.FESDK
 {
