@@ -176,5 +176,1867 @@ DELIMITER ;
 
 -- Contents, case files, evidence rules, classification
 
+-- Reloading drops the tables first (child tables, held by foreign keys, with them).
+SET FOREIGN_KEY_CHECKS = 0;
+DROP TABLE IF EXISTS Contents, ContentsAttr, ContentsPermit, ContentsEvidence, CaseFile, CaseFileContents, ContentsLock,
+    ContentsSearchItem, EvidenceRule, EvidenceRuleDrive, EvidenceRulePermit, Classify, ClassifyPattern, ClassifyPatternType,
+    ClassifyPatternBlng, ContentsParamList, PublishRule, ContentsPublish;
+SET FOREIGN_KEY_CHECKS = 1;
+
+-- The managers hand their lists to these procedures as XML: <Root> with one <Args .../> element
+-- a row, its values in single-quoted attributes (BaseManager.Create*Param and Create*XML).
+-- bes_args spreads one such document into tmp_Args (Doc, RowNo, Name, Value): one line an
+-- attribute, rows numbered from 1 in document order, values decoded. Doc keeps two documents
+-- of one call apart.
+DELIMITER //
+DROP PROCEDURE IF EXISTS bes_args //
+CREATE PROCEDURE bes_args(IN pDoc VARCHAR(16), IN pXml LONGTEXT)
+BEGIN
+    DECLARE v_pos INT DEFAULT 1;
+    DECLARE v_row INT DEFAULT 0;
+    DECLARE v_end INT;
+    DECLARE v_eq INT;
+    DECLARE v_close INT;
+    DECLARE v_quote CHAR(1);
+    CREATE TEMPORARY TABLE IF NOT EXISTS tmp_Args (
+        Doc VARCHAR(16) NOT NULL, RowNo INT NOT NULL, Name VARCHAR(64) NOT NULL, Value TEXT NULL,
+        PRIMARY KEY (Doc, RowNo, Name));
+    DELETE FROM tmp_Args WHERE tmp_Args.Doc = pDoc;
+    elements: LOOP
+        SET v_pos = LOCATE('<Args', IFNULL(pXml, ''), v_pos);
+        IF v_pos = 0 THEN LEAVE elements; END IF;
+        SET v_row = v_row + 1;
+        SET v_pos = v_pos + 5;
+        attrs: LOOP
+            SET v_eq = LOCATE('=', pXml, v_pos);
+            SET v_close = LOCATE('>', pXml, v_pos);
+            IF v_eq = 0 OR (v_close > 0 AND v_close < v_eq) THEN
+                SET v_pos = IF(v_close = 0, CHAR_LENGTH(pXml) + 1, v_close);
+                LEAVE attrs;
+            END IF;
+            SET v_quote = SUBSTRING(pXml, v_eq + 1, 1);
+            SET v_end = LOCATE(v_quote, pXml, v_eq + 2);
+            IF v_end = 0 THEN LEAVE elements; END IF;
+            INSERT INTO tmp_Args (Doc, RowNo, Name, Value) VALUES (pDoc, v_row,
+                TRIM(REPLACE(REPLACE(REPLACE(SUBSTRING(pXml, v_pos, v_eq - v_pos), '\r', ''), '\n', ''), '\t', ' ')),
+                REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(SUBSTRING(pXml, v_eq + 2, v_end - v_eq - 2),
+                    '&lt;', '<'), '&gt;', '>'), '&quot;', '"'), '&apos;', ''''), '&amp;', '&'))
+                ON DUPLICATE KEY UPDATE Value = VALUES(Value);
+            SET v_pos = v_end + 1;
+        END LOOP;
+    END LOOP;
+END //
+
+-- A date and time as the managers write them (DateTime.ToString() of the server's culture, or
+-- ISO); NULL when it is none of these.
+DROP FUNCTION IF EXISTS bes_date //
+CREATE FUNCTION bes_date(pText VARCHAR(64)) RETURNS DATETIME DETERMINISTIC
+BEGIN
+    DECLARE v_t VARCHAR(64) DEFAULT TRIM(REPLACE(pText, 'T', ' '));
+    DECLARE v_d DATETIME DEFAULT NULL;
+    DECLARE CONTINUE HANDLER FOR SQLWARNING, SQLEXCEPTION SET v_d = NULL;
+    IF v_t IS NULL OR v_t = '' THEN RETURN NULL; END IF;
+    IF v_t REGEXP '^[0-9]{4}-' THEN SET v_d = CAST(v_t AS DATETIME);
+    ELSEIF v_t REGEXP '^[0-9]{4}/' THEN SET v_d = STR_TO_DATE(v_t, '%Y/%c/%e %H:%i:%s');
+    ELSEIF v_t REGEXP '(AM|PM)$' THEN SET v_d = STR_TO_DATE(v_t, '%c/%e/%Y %l:%i:%s %p');
+    ELSEIF v_t REGEXP '^[0-9]{1,2}/' THEN SET v_d = STR_TO_DATE(v_t, '%c/%e/%Y %H:%i:%s');
+    ELSEIF v_t REGEXP '^[0-9]{1,2}\\.' THEN SET v_d = STR_TO_DATE(v_t, '%e.%c.%Y %H:%i:%s');
+    END IF;
+    IF v_d IS NULL AND v_t REGEXP '^[0-9]{1,2}:' THEN SET v_d = CAST(CONCAT('2000-01-01 ', v_t) AS DATETIME); END IF;
+    RETURN v_d;
+END //
+
+-- A flag as the managers write it: True/False (bool.ToString) or 1/0.
+DROP FUNCTION IF EXISTS bes_bit //
+CREATE FUNCTION bes_bit(pText VARCHAR(16)) RETURNS TINYINT DETERMINISTIC
+    RETURN CASE WHEN pText IS NULL OR pText = '' THEN NULL
+                WHEN LOWER(pText) IN ('true', '1') THEN 1 ELSE 0 END //
+
+DELIMITER ;
+
+-- Contents: one row an entity (the Type 1 row of gsp_ContentsAdd); status and kind typed, the
+-- counts of its redactions and publishings; every other value the managers send (Type 1 to 19,
+-- as CreateAddEntityParam numbers them) one line an attribute in ContentsAttr, by (Type, No).
+CREATE TABLE Contents (
+    EContentsID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    SystemID SMALLINT NOT NULL,
+    Status INT NOT NULL DEFAULT 0,
+    ContentsKind INT NOT NULL DEFAULT 0,
+    RedactCnt INT NOT NULL DEFAULT 0,
+    PublishCnt INT NOT NULL DEFAULT 0,
+    InsertDate DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    UpdateDate DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    KEY (SystemID)
+) DEFAULT CHARSET = utf8mb4;
+CREATE TABLE ContentsAttr (
+    EContentsID INT NOT NULL,
+    Type SMALLINT NOT NULL,
+    No INT NOT NULL,
+    Name VARCHAR(64) NOT NULL,
+    Value TEXT NULL,
+    PRIMARY KEY (EContentsID, Type, No, Name),
+    KEY (Type, Name, Value(64)),
+    FOREIGN KEY (EContentsID) REFERENCES Contents (EContentsID) ON DELETE CASCADE
+);
+-- Group (G) and user (U) permissions of a contents (Type 101 and 102), the evidence rules it
+-- took them from (Type 100).
+CREATE TABLE ContentsPermit (
+    EContentsID INT NOT NULL,
+    Kind CHAR(1) NOT NULL,
+    ID INT NOT NULL,
+    Permission BIGINT NOT NULL,
+    PRIMARY KEY (EContentsID, Kind, ID, Permission),
+    FOREIGN KEY (EContentsID) REFERENCES Contents (EContentsID) ON DELETE CASCADE
+) DEFAULT CHARSET = utf8mb4;
+CREATE TABLE ContentsEvidence (
+    EContentsID INT NOT NULL,
+    EvidenceID INT NOT NULL,
+    PRIMARY KEY (EContentsID, EvidenceID),
+    FOREIGN KEY (EContentsID) REFERENCES Contents (EContentsID) ON DELETE CASCADE
+);
+-- Case files (unique by number in a system) and the contents linked to them.
+CREATE TABLE CaseFile (
+    CaseFileID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    SystemID SMALLINT NOT NULL,
+    Number VARCHAR(255) NOT NULL,
+    Name VARCHAR(255) NULL,
+    InsertDate DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    UpdateDate DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    UNIQUE KEY (SystemID, Number)
+) DEFAULT CHARSET = utf8mb4;
+CREATE TABLE CaseFileContents (
+    CaseFileID INT NOT NULL,
+    EContentsID INT NOT NULL,
+    UpdateDate DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    PRIMARY KEY (CaseFileID, EContentsID),
+    FOREIGN KEY (CaseFileID) REFERENCES CaseFile (CaseFileID) ON DELETE CASCADE,
+    FOREIGN KEY (EContentsID) REFERENCES Contents (EContentsID) ON DELETE CASCADE
+);
+-- Locks on contents: a shared lock lets other shared locks in, an exclusive one (no Share) none
+-- of another user. A lock ends at Expire (DelaySec after it was taken or last updated); the
+-- locks of linked contents taken with it name it as their ParentID.
+CREATE TABLE ContentsLock (
+    LockID BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    SystemID SMALLINT NOT NULL,
+    EContentsID INT NOT NULL,
+    LockKind INT NOT NULL,
+    Share TINYINT NOT NULL,
+    UserID INT NULL,
+    Expire DATETIME NOT NULL,
+    ParentID BIGINT NULL,
+    KEY (SystemID, EContentsID),
+    KEY (ParentID),
+    FOREIGN KEY (EContentsID) REFERENCES Contents (EContentsID) ON DELETE CASCADE
+);
+
+DELIMITER //
+-- Spreads a contents document (doc 'p') into tmp_Rows: one row an element with its Type, its
+-- number among the rows of its type (Seq), the ID and Del of a change, and the values that
+-- name an item of some types.
+DROP PROCEDURE IF EXISTS bes_contents_rows //
+CREATE PROCEDURE bes_contents_rows(IN pXml LONGTEXT)
+BEGIN
+    CALL bes_args('p', pXml);
+    DROP TEMPORARY TABLE IF EXISTS tmp_Rows;
+    CREATE TEMPORARY TABLE tmp_Rows (RowNo INT PRIMARY KEY)
+        SELECT g.*, ROW_NUMBER() OVER (PARTITION BY g.Type ORDER BY g.RowNo) AS Seq, CAST(NULL AS SIGNED) AS No
+        FROM (SELECT a.RowNo,
+               CAST(MAX(CASE WHEN a.Name = 'Type' THEN a.Value END) AS SIGNED) AS Type,
+               CAST(MAX(CASE WHEN a.Name = 'ID' THEN a.Value END) AS SIGNED) AS ID,
+               bes_bit(MAX(CASE WHEN a.Name = 'Del' THEN a.Value END)) AS Del,
+               CAST(MAX(CASE WHEN a.Name IN ('PortNo', 'Number', 'RequestID', 'HistoryNo') THEN a.Value END) AS SIGNED) AS ItemKey,
+               CAST(MAX(CASE WHEN a.Name = 'StrmType' THEN a.Value END) AS SIGNED) AS StrmType,
+               MAX(a.Name = 'IncrementRedact') AS IsCount
+        FROM tmp_Args a WHERE a.Doc = 'p' GROUP BY a.RowNo) g;
+END //
+
+-- Sets a case file by number (made when missing, within pRegMax case files of the system) or
+-- names it by pCaseFileID, and links the contents (when one is given) to it.
+DROP PROCEDURE IF EXISTS bes_casefile_link //
+CREATE PROCEDURE bes_casefile_link(IN pSystemID SMALLINT, IN pNumber VARCHAR(255), IN pName VARCHAR(255),
+    IN pRegMax INT, IN pEContentsID INT, INOUT pCaseFileID INT)
+BEGIN
+    IF pCaseFileID IS NULL THEN
+        SELECT MAX(f.CaseFileID) INTO pCaseFileID FROM CaseFile f WHERE f.SystemID = pSystemID AND f.Number = pNumber;
+        IF pCaseFileID IS NULL THEN
+            IF pRegMax > 0 AND (SELECT COUNT(*) FROM CaseFile f WHERE f.SystemID = pSystemID) >= pRegMax THEN
+                CALL bes_raise(203, 'CaseFleMaxErr');
+            END IF;
+            INSERT INTO CaseFile (SystemID, Number, Name) VALUES (pSystemID, pNumber, IFNULL(pName, ''));
+            SET pCaseFileID = LAST_INSERT_ID();
+        END IF;
+    ELSEIF NOT EXISTS (SELECT 1 FROM CaseFile f WHERE f.CaseFileID = pCaseFileID) THEN
+        CALL bes_raise(201, 'CaseFileNoExists');
+    END IF;
+    IF IFNULL(pEContentsID, 0) <> 0 THEN
+        IF NOT EXISTS (SELECT 1 FROM Contents c WHERE c.EContentsID = pEContentsID) THEN
+            CALL bes_raise(101, 'ContentsNoExist');
+        END IF;
+        INSERT INTO CaseFileContents (CaseFileID, EContentsID) VALUES (pCaseFileID, pEContentsID)
+            ON DUPLICATE KEY UPDATE UpdateDate = CURRENT_TIMESTAMP;
+        UPDATE CaseFile f SET f.UpdateDate = CURRENT_TIMESTAMP WHERE f.CaseFileID = pCaseFileID;
+    END IF;
+END //
+
+-- Writes the rows of tmp_Rows into a contents: Type 1's status and kind into Contents, case
+-- files (5: by ID, 14: by number within the RegMax of 15), evidence rules and permissions (100
+-- to 102), redaction and publishing counts; every other value into ContentsAttr. An item is
+-- named by its number among the rows of its type, by its port (8), number (10, 12, 13), stream
+-- ID (11) or MP4 request (17); pChange: a change document, whose rows name their item by ID
+-- and may delete it (Del) and whose Type 14 to 16 are the MP4 (17), clip history (19) and MP4
+-- history (18) rows; otherwise new rows follow those of their type. pDelFileName: the name of
+-- a file deleted.
+DROP PROCEDURE IF EXISTS bes_contents_write //
+CREATE PROCEDURE bes_contents_write(IN pSystemID SMALLINT, IN pEContentsID INT, IN pChange TINYINT,
+    IN pEventsWrite TINYINT, OUT pDelFileName VARCHAR(255))
+BEGIN
+    DECLARE v_regMax INT;
+    DECLARE v_row INT;
+    DECLARE v_type INT;
+    DECLARE v_del INT;
+    DECLARE v_caseFile INT;
+    DECLARE v_done INT DEFAULT 0;
+    DECLARE cf CURSOR FOR SELECT r.RowNo, r.Type, IFNULL(r.Del, 0), IF(pChange, r.ID, r.ItemKey) FROM tmp_Rows r
+        WHERE r.Type IN (5, 14) ORDER BY r.RowNo;
+    DECLARE CONTINUE HANDLER FOR NOT FOUND SET v_done = 1;
+
+    UPDATE tmp_Rows r SET r.Type = 24 WHERE r.Type = 17 AND r.IsCount;
+    IF pChange THEN
+        UPDATE tmp_Rows r SET r.Type = CASE r.Type WHEN 14 THEN 17 WHEN 15 THEN 19 ELSE 18 END WHERE r.Type IN (14, 15, 16);
+    END IF;
+    IF NOT IFNULL(pEventsWrite, 1) THEN DELETE FROM tmp_Rows WHERE tmp_Rows.Type = 3; END IF;
+    UPDATE tmp_Rows r SET r.No = CASE
+        WHEN r.Type IN (1, 7) THEN 1
+        WHEN r.Type IN (8, 13, 17) THEN COALESCE(r.ItemKey, r.ID)
+        WHEN r.Type IN (10, 12) THEN IFNULL(r.StrmType, 0) * 1000 + COALESCE(r.ItemKey, r.ID)
+        WHEN r.Type = 11 THEN IFNULL(r.StrmType, 0) * 1000 + r.ID
+        WHEN pChange AND r.Type = 19 THEN r.ItemKey
+        WHEN pChange AND r.Type <> 18 THEN r.ID
+        ELSE r.Seq + IFNULL((SELECT MAX(x.No) FROM ContentsAttr x WHERE x.EContentsID = pEContentsID AND x.Type = r.Type), 0)
+    END;
+
+    UPDATE Contents c SET
+        c.Status = IFNULL((SELECT CAST(a.Value AS SIGNED) FROM tmp_Args a JOIN tmp_Rows r ON r.RowNo = a.RowNo
+            WHERE a.Doc = 'p' AND r.Type = 1 AND a.Name = 'Status' LIMIT 1), c.Status),
+        c.ContentsKind = IFNULL((SELECT CAST(a.Value AS SIGNED) FROM tmp_Args a JOIN tmp_Rows r ON r.RowNo = a.RowNo
+            WHERE a.Doc = 'p' AND r.Type = 1 AND a.Name = 'ContentsKind' LIMIT 1), c.ContentsKind),
+        c.RedactCnt = c.RedactCnt + IFNULL((SELECT SUM(CAST(a.Value AS SIGNED)) FROM tmp_Args a JOIN tmp_Rows r ON r.RowNo = a.RowNo
+            WHERE a.Doc = 'p' AND r.Type = 24 AND a.Name = 'IncrementRedact'), 0),
+        c.PublishCnt = c.PublishCnt + IFNULL((SELECT SUM(CAST(a.Value AS SIGNED)) FROM tmp_Args a JOIN tmp_Rows r ON r.RowNo = a.RowNo
+            WHERE a.Doc = 'p' AND r.Type = 24 AND a.Name = 'IncrementPublish'), 0),
+        c.UpdateDate = CURRENT_TIMESTAMP
+    WHERE c.EContentsID = pEContentsID;
+
+    -- deleted items
+    SELECT MAX(x.Value) INTO pDelFileName FROM ContentsAttr x JOIN tmp_Rows r ON r.Type = x.Type AND r.No = x.No
+        WHERE x.EContentsID = pEContentsID AND x.Type = 6 AND x.Name = 'FileName' AND r.Del = 1;
+    DELETE x FROM ContentsAttr x JOIN tmp_Rows r ON r.Type = x.Type AND r.No = x.No
+        WHERE x.EContentsID = pEContentsID AND r.Del = 1;
+    IF EXISTS (SELECT 1 FROM tmp_Rows r WHERE r.Type IN (100, 101, 102)) THEN
+        DELETE FROM ContentsPermit WHERE ContentsPermit.EContentsID = pEContentsID;
+        DELETE FROM ContentsEvidence WHERE ContentsEvidence.EContentsID = pEContentsID;
+    END IF;
+
+    -- values
+    INSERT INTO ContentsAttr (EContentsID, Type, No, Name, Value)
+        SELECT pEContentsID, r.Type, r.No, a.Name, a.Value FROM tmp_Rows r JOIN tmp_Args a ON a.Doc = 'p' AND a.RowNo = r.RowNo
+        WHERE r.Type NOT IN (5, 14, 15, 24, 100, 101, 102) AND IFNULL(r.Del, 0) = 0 AND r.No IS NOT NULL
+          AND a.Name NOT IN ('No', 'Type', 'Del', 'Edit') AND NOT (a.Name = 'ID' AND r.Type <> 11)
+          AND NOT (r.Type = 1 AND a.Name IN ('Status', 'ContentsKind'))
+        ON DUPLICATE KEY UPDATE Value = VALUES(Value);
+    INSERT IGNORE INTO ContentsEvidence (EContentsID, EvidenceID)
+        SELECT pEContentsID, CAST(a.Value AS SIGNED) FROM tmp_Rows r JOIN tmp_Args a ON a.Doc = 'p' AND a.RowNo = r.RowNo
+        WHERE r.Type = 100 AND a.Name = 'FromEvidenceID';
+    INSERT IGNORE INTO ContentsPermit (EContentsID, Kind, ID, Permission)
+        SELECT pEContentsID, IF(r.Type = 101, 'G', 'U'), CAST(i.Value AS SIGNED), CAST(p.Value AS SIGNED)
+        FROM tmp_Rows r JOIN tmp_Args i ON i.Doc = 'p' AND i.RowNo = r.RowNo AND i.Name IN ('GroupID', 'UserID')
+                        JOIN tmp_Args p ON p.Doc = 'p' AND p.RowNo = r.RowNo AND p.Name = 'Permission'
+        WHERE r.Type IN (101, 102);
+
+    -- case files
+    SELECT MAX(CAST(a.Value AS SIGNED)) INTO v_regMax FROM tmp_Rows r JOIN tmp_Args a ON a.Doc = 'p' AND a.RowNo = r.RowNo
+        WHERE r.Type = 15 AND a.Name = 'RegMax';
+    OPEN cf;
+    links: LOOP
+        FETCH cf INTO v_row, v_type, v_del, v_caseFile;
+        IF v_done THEN LEAVE links; END IF;
+        IF v_type = 5 AND v_del = 1 THEN
+            DELETE FROM CaseFileContents WHERE CaseFileContents.CaseFileID = v_caseFile AND CaseFileContents.EContentsID = pEContentsID;
+        ELSEIF v_type = 5 THEN
+            IF v_caseFile IS NULL THEN
+                SET v_caseFile = (SELECT CAST(a.Value AS SIGNED) FROM tmp_Args a WHERE a.Doc = 'p' AND a.RowNo = v_row AND a.Name = 'CaseFileID');
+            END IF;
+            CALL bes_casefile_link(pSystemID, NULL, NULL, NULL, pEContentsID, v_caseFile);
+        ELSE
+            SET v_caseFile = NULL;
+            CALL bes_casefile_link(pSystemID,
+                (SELECT a.Value FROM tmp_Args a WHERE a.Doc = 'p' AND a.RowNo = v_row AND a.Name = 'CaseFileNumber'),
+                (SELECT a.Value FROM tmp_Args a WHERE a.Doc = 'p' AND a.RowNo = v_row AND a.Name = 'CaseFileName'),
+                v_regMax, pEContentsID, v_caseFile);
+        END IF;
+    END LOOP;
+    CLOSE cf;
+END //
+DELIMITER ;
+
+DELIMITER //
+-- Adds a contents from its Type 1 row (EContentID: the new ID), or, with ProcEContID, adds the
+-- rows to that contents after clearing the kinds of rows its flags name. An MP4 request row
+-- (Type 17) without a request ID gets a new one (RequestID). AutoLink: a previous contents
+-- (PreLink) gets this one as its next. EventsWrite off: no event rows.
+DROP PROCEDURE IF EXISTS gsp_ContentsAdd //
+CREATE PROCEDURE gsp_ContentsAdd(IN SystemID SMALLINT, IN ProcEContID INT, IN AutoLink TINYINT, IN EventsWrite TINYINT,
+    IN Param LONGTEXT, IN FileClear TINYINT, IN BookClear TINYINT, IN OfficerClear TINYINT, IN EventsClear TINYINT,
+    IN FileInfoClear TINYINT, IN GPIOClear TINYINT, IN CaseFileClear TINYINT, IN DriveClear TINYINT,
+    IN InputInfoClear TINYINT, IN StreamInfoClear TINYINT, IN PresetInfoClear TINYINT, IN ParamInfoClear TINYINT,
+    IN LoginInfoClear TINYINT, IN ProcUserID INT, OUT EContentID INT, OUT RequestID BIGINT)
+BEGIN
+    DECLARE v_del VARCHAR(255);
+    DECLARE v_pre INT;
+    DECLARE EXIT HANDLER FOR SQLEXCEPTION BEGIN ROLLBACK; RESIGNAL; END;
+    CALL bes_contents_rows(Param);
+    START TRANSACTION;
+    IF ProcEContID IS NULL THEN
+        IF NOT EXISTS (SELECT 1 FROM tmp_Rows r WHERE r.Type = 1) THEN
+            CALL bes_raise(103, 'ContentsAddEntityErr');
+        END IF;
+        INSERT INTO Contents (SystemID) VALUES (SystemID);
+        SET EContentID = LAST_INSERT_ID();
+    ELSE
+        IF NOT EXISTS (SELECT 1 FROM Contents c WHERE c.EContentsID = ProcEContID) THEN
+            CALL bes_raise(101, 'ContentsNoExist');
+        END IF;
+        SET EContentID = ProcEContID;
+        DELETE FROM ContentsAttr WHERE ContentsAttr.EContentsID = EContentID AND (
+            (ContentsAttr.Type = 6 AND FileClear) OR (ContentsAttr.Type = 4 AND BookClear)
+            OR (ContentsAttr.Type = 9 AND OfficerClear) OR (ContentsAttr.Type = 3 AND EventsClear)
+            OR (ContentsAttr.Type = 7 AND FileInfoClear) OR (ContentsAttr.Type = 8 AND GPIOClear)
+            OR (ContentsAttr.Type = 2 AND DriveClear) OR (ContentsAttr.Type = 10 AND InputInfoClear)
+            OR (ContentsAttr.Type = 11 AND StreamInfoClear) OR (ContentsAttr.Type = 12 AND PresetInfoClear)
+            OR (ContentsAttr.Type = 13 AND ParamInfoClear) OR (ContentsAttr.Type = 16 AND LoginInfoClear));
+        IF CaseFileClear THEN DELETE FROM CaseFileContents WHERE CaseFileContents.EContentsID = EContentID; END IF;
+    END IF;
+    SELECT MAX(r.ItemKey) INTO RequestID FROM tmp_Rows r WHERE r.Type = 17;
+    IF EXISTS (SELECT 1 FROM tmp_Rows r WHERE r.Type = 17 AND IFNULL(r.ItemKey, 0) = 0) THEN
+        SET RequestID = 1 + IFNULL((SELECT MAX(CAST(x.Value AS SIGNED)) FROM ContentsAttr x WHERE x.Type = 17 AND x.Name = 'RequestID'), 0);
+        UPDATE tmp_Rows r SET r.ItemKey = RequestID WHERE r.Type = 17 AND IFNULL(r.ItemKey, 0) = 0;
+        UPDATE tmp_Args a SET a.Value = RequestID WHERE a.Doc = 'p' AND a.Name = 'RequestID'
+            AND a.RowNo IN (SELECT r.RowNo FROM tmp_Rows r WHERE r.Type = 17 AND r.ItemKey = RequestID);
+    END IF;
+    CALL bes_contents_write(SystemID, EContentID, 0, EventsWrite, v_del);
+    CALL bes_paramlist_add(SystemID, EContentID, -1);
+    SET v_pre = (SELECT CAST(x.Value AS SIGNED) FROM ContentsAttr x WHERE x.EContentsID = EContentID AND x.Type = 1 AND x.Name = 'PreLink');
+    IF AutoLink AND v_pre IS NOT NULL AND EXISTS (SELECT 1 FROM Contents c WHERE c.EContentsID = v_pre) THEN
+        INSERT INTO ContentsAttr (EContentsID, Type, No, Name, Value) VALUES (v_pre, 1, 1, 'NextLink', EContentID)
+            ON DUPLICATE KEY UPDATE Value = VALUES(Value);
+    END IF;
+    COMMIT;
+END //
+DELIMITER ;
+
+-- Where gsp_ContentsSearch finds the value of an item (ContentsSearchParam.ContentsSearchItemID):
+-- the attribute Name of the rows of Type (of row No when given), compared as text (S), number
+-- (N), flag (B), date (D), time (T) or both (DT). Items the procedure reads elsewhere (system,
+-- kind, registration date, officer names, classifications, case files, groups, full text) are
+-- not listed.
+CREATE TABLE ContentsSearchItem (
+    ItemID INT NOT NULL,
+    Type SMALLINT NOT NULL,
+    No INT NULL,
+    Name VARCHAR(64) NOT NULL,
+    Kind VARCHAR(2) NOT NULL,
+    PRIMARY KEY (ItemID, Type, Name)
+);
+INSERT INTO ContentsSearchItem (ItemID, Type, No, Name, Kind) VALUES
+    (103, 1, NULL, 'RecVersion', 'S'), (104, 1, NULL, 'MetaVersion', 'S'), (105, 1, NULL, 'TVSystem', 'S'),
+    (106, 1, NULL, 'Title', 'S'), (107, 1, NULL, 'Note', 'S'), (108, 1, NULL, 'AddtoLib', 'D'),
+    (109, 1, NULL, 'AddtoLib', 'T'), (110, 1, NULL, 'AddtoLib', 'DT'), (111, 1, NULL, 'Source', 'S'),
+    (112, 1, NULL, 'Key1', 'S'), (113, 1, NULL, 'Key2', 'S'), (114, 1, NULL, 'Key3', 'S'),
+    (115, 1, NULL, 'PreLink', 'N'), (116, 1, NULL, 'NextLink', 'N'),
+    (170, 13, NULL, 'Number', 'N'), (171, 13, NULL, 'Param1', 'S'), (172, 13, NULL, 'Param2', 'S'),
+    (173, 13, NULL, 'Param3', 'S'), (174, 13, NULL, 'Param4', 'S'), (175, 13, NULL, 'Param5', 'S'),
+    (176, 13, NULL, 'Param6', 'S'), (177, 13, NULL, 'Param7', 'S'), (178, 13, NULL, 'Param8', 'S'),
+    (179, 13, NULL, 'Param9', 'S'), (180, 13, NULL, 'Param10', 'S'),
+    (200, 2, NULL, 'Path', 'S'), (201, 2, NULL, 'DriveID', 'N'),
+    (300, 4, NULL, 'Field4', 'S'), (301, 4, NULL, 'Field5', 'S'), (302, 4, NULL, 'TimeStamp', 'D'),
+    (303, 4, NULL, 'TimeStamp', 'T'), (304, 4, NULL, 'TimeStamp', 'DT'), (305, 4, NULL, 'Kind', 'S'),
+    (306, 4, NULL, 'EDesc', 'S'), (307, 4, NULL, 'Frame', 'N'), (308, 4, NULL, 'MD5Key', 'S'),
+    (400, 6, NULL, 'Kind', 'N'), (401, 6, NULL, 'FKey', 'S'), (402, 6, NULL, 'FileName', 'S'),
+    (403, 6, NULL, 'Status', 'N'), (404, 6, NULL, 'RegStart', 'D'), (405, 6, NULL, 'RegStart', 'T'),
+    (406, 6, NULL, 'RegStart', 'DT'), (407, 6, NULL, 'RegEnd', 'D'), (408, 6, NULL, 'RegEnd', 'T'),
+    (409, 6, NULL, 'RegEnd', 'DT'), (410, 6, NULL, 'RegSource', 'S'), (411, 6, NULL, 'CompSize', 'N'),
+    (600, 7, NULL, 'FileName', 'S'), (601, 7, NULL, 'TimeZone', 'S'), (602, 7, NULL, 'RecEvent', 'S'),
+    (603, 7, NULL, 'StopEvent', 'S'), (604, 7, NULL, 'PreStart', 'D'), (605, 7, NULL, 'PreStart', 'T'),
+    (606, 7, NULL, 'PreStart', 'DT'), (607, 7, NULL, 'RecStart', 'D'), (608, 7, NULL, 'RecStart', 'T'),
+    (609, 7, NULL, 'RecStart', 'DT'), (610, 7, NULL, 'RecEnd', 'D'), (611, 7, NULL, 'RecEnd', 'T'),
+    (612, 7, NULL, 'RecEnd', 'DT'), (613, 7, NULL, 'RecTime', 'N'), (614, 11, NULL, 'RecRate', 'S'),
+    (615, 7, NULL, 'Interval', 'B'), (616, 7, NULL, 'Loop', 'B'), (617, 7, NULL, 'VCH', 'S'),
+    (618, 7, NULL, 'VCH', 'S'), (619, 7, NULL, 'VCH', 'S'), (620, 7, NULL, 'VCH', 'S'), (621, 7, NULL, 'VCH', 'S'),
+    (622, 7, NULL, 'ShiftStart', 'S'), (623, 7, NULL, 'ShiftEnd', 'S'), (624, 11, NULL, 'OSDSW', 'S'),
+    (625, 11, NULL, 'OSDGpio', 'S'), (626, 11, NULL, 'OSDDate', 'S'), (627, 11, NULL, 'OSDPos', 'S'),
+    (628, 7, NULL, 'RadTargetSpeed', 'N'), (629, 7, NULL, 'RadOwnSpeed', 'N'), (630, 7, NULL, 'RadUnit', 'S'),
+    (631, 7, NULL, 'Field1', 'S'), (632, 7, NULL, 'Field2', 'S'), (633, 7, NULL, 'Field3', 'S'),
+    (634, 7, NULL, 'Field4', 'S'), (635, 7, NULL, 'Field5', 'S'), (636, 7, NULL, 'LinkSource', 'S'),
+    (637, 1, NULL, 'PreLink', 'N'), (638, 1, NULL, 'NextLink', 'N'),
+    (700, 9, 1, 'First', 'S'), (701, 9, 1, 'Middle', 'S'), (702, 9, 1, 'Last', 'S'), (703, 9, 1, 'OID', 'S'),
+    (750, 9, 2, 'First', 'S'), (751, 9, 2, 'Middle', 'S'), (752, 9, 2, 'Last', 'S'), (753, 9, 2, 'OID', 'S'),
+    (800, 3, NULL, 'TimeStamp', 'D'), (801, 3, NULL, 'TimeStamp', 'T'), (802, 3, NULL, 'TimeStamp', 'DT'),
+    (803, 3, NULL, 'GpioStatus', 'N'), (804, 3, NULL, 'RadTargetSpeed', 'N'), (805, 3, NULL, 'RadOwnSpeed', 'N'),
+    (806, 3, NULL, 'GpsOwnSpeed', 'N'), (807, 3, NULL, 'GpsLatitude', 'S'), (808, 3, NULL, 'GpsLongitude', 'S'),
+    (809, 3, NULL, 'VCH', 'S'), (810, 3, NULL, 'TimeSync', 'D'), (811, 3, NULL, 'TimeSync', 'T'),
+    (812, 3, NULL, 'SpeedMtr', 'N'),
+    (900, 8, NULL, 'PortNo', 'N'), (901, 8, NULL, 'PortSW', 'S'), (902, 8, NULL, 'AsnEV', 'S'),
+    (903, 8, NULL, 'Name', 'S'), (904, 8, NULL, 'PortOsd', 'N'), (905, 8, NULL, 'Name', 'S'), (905, 7, NULL, 'RecEvent', 'S');
+
+DELIMITER //
+-- Whether a stored value matches a search item: both values given, it lies between them; only
+-- the first, it equals it (a text item: is like it, bes_like, case-sensitive unless pCollate is 1); only the
+-- second, it is not above it.
+DROP FUNCTION IF EXISTS bes_match //
+CREATE FUNCTION bes_match(pKind VARCHAR(2), pCollate INT, pValue TEXT, p1 TEXT, p2 TEXT) RETURNS TINYINT DETERMINISTIC
+BEGIN
+    DECLARE v TEXT DEFAULT pValue;
+    IF v IS NULL OR (p1 IS NULL AND p2 IS NULL) THEN RETURN 0; END IF;
+    IF pKind = 'S' THEN
+        IF p2 IS NOT NULL AND p1 IS NOT NULL THEN RETURN v BETWEEN p1 AND p2; END IF;
+        IF p1 IS NULL THEN RETURN v <= p2; END IF;
+        RETURN bes_like(v, p1, IFNULL(pCollate, 0));
+    END IF;
+    IF pKind = 'B' THEN RETURN bes_bit(v) = bes_bit(IFNULL(p1, p2)); END IF;
+    IF pKind = 'N' THEN
+        RETURN IF(v REGEXP '^-?[0-9.]+$', CASE
+            WHEN p1 IS NOT NULL AND p2 IS NOT NULL THEN CAST(v AS DECIMAL(30, 6)) BETWEEN CAST(p1 AS DECIMAL(30, 6)) AND CAST(p2 AS DECIMAL(30, 6))
+            WHEN p1 IS NOT NULL THEN CAST(v AS DECIMAL(30, 6)) = CAST(p1 AS DECIMAL(30, 6))
+            ELSE CAST(v AS DECIMAL(30, 6)) <= CAST(p2 AS DECIMAL(30, 6)) END, 0);
+    END IF;
+    SET v = CASE pKind WHEN 'D' THEN DATE(bes_date(v)) WHEN 'T' THEN TIME(bes_date(v)) ELSE bes_date(v) END;
+    SET p1 = CASE pKind WHEN 'D' THEN DATE(bes_date(p1)) WHEN 'T' THEN TIME(bes_date(p1)) ELSE bes_date(p1) END;
+    SET p2 = CASE pKind WHEN 'D' THEN DATE(bes_date(p2)) WHEN 'T' THEN TIME(bes_date(p2)) ELSE bes_date(p2) END;
+    RETURN IFNULL(CASE WHEN p1 IS NOT NULL AND p2 IS NOT NULL THEN v BETWEEN p1 AND p2
+                       WHEN p1 IS NOT NULL THEN v = p1 ELSE v <= p2 END, 0);
+END //
+DELIMITER ;
+
+-- One line a contents with the values its lists show: the entity, its file information (Type
+-- 7), officers 1 and 2, first drive path and main file (the first AV file, else the first file).
+DROP VIEW IF EXISTS ContentsView;
+CREATE VIEW ContentsView AS
+SELECT c.SystemID, c.EContentsID, c.Status, c.ContentsKind, c.RedactCnt, c.PublishCnt, c.InsertDate, c.UpdateDate,
+    MAX(CASE WHEN x.Type = 1 AND x.Name = 'Title' THEN x.Value END) AS Title,
+    MAX(CASE WHEN x.Type = 1 AND x.Name = 'Note' THEN x.Value END) AS Note,
+    MAX(CASE WHEN x.Type = 1 AND x.Name = 'Key1' THEN x.Value END) AS Key1,
+    MAX(CASE WHEN x.Type = 1 AND x.Name = 'Key2' THEN x.Value END) AS Key2,
+    MAX(CASE WHEN x.Type = 1 AND x.Name = 'Key3' THEN x.Value END) AS Key3,
+    MAX(CASE WHEN x.Type = 1 AND x.Name = 'RecVersion' THEN x.Value END) AS RecVersion,
+    MAX(CASE WHEN x.Type = 1 AND x.Name = 'MetaVersion' THEN x.Value END) AS MetaVersion,
+    MAX(CASE WHEN x.Type = 1 AND x.Name = 'TVSystem' THEN x.Value END) AS TVSystem,
+    MAX(CASE WHEN x.Type = 1 AND x.Name = 'FirmwareVersion' THEN x.Value END) AS FirmwareVersion,
+    MAX(CASE WHEN x.Type = 1 AND x.Name = 'AddtoLib' THEN x.Value END) AS AddtoLib,
+    MAX(CASE WHEN x.Type = 1 AND x.Name = 'Source' THEN x.Value END) AS Source,
+    MAX(CASE WHEN x.Type = 1 AND x.Name = 'NoAutoDelete' THEN x.Value END) AS NoAutoDelete,
+    CAST(NULLIF(MAX(CASE WHEN x.Type = 1 AND x.Name = 'PreLink' THEN x.Value END), '') AS SIGNED) AS PreEContentsID,
+    CAST(NULLIF(MAX(CASE WHEN x.Type = 1 AND x.Name = 'NextLink' THEN x.Value END), '') AS SIGNED) AS NextEContentsID,
+    bes_date(MAX(CASE WHEN x.Type = 7 AND x.Name = 'PreStart' THEN x.Value END)) AS PreRecST,
+    bes_date(MAX(CASE WHEN x.Type = 7 AND x.Name = 'RecStart' THEN x.Value END)) AS RecST,
+    bes_date(MAX(CASE WHEN x.Type = 7 AND x.Name = 'RecEnd' THEN x.Value END)) AS RecET,
+    MAX(CASE WHEN x.Type = 7 AND x.Name = 'RecTime' THEN x.Value END) AS RecDR,
+    MAX(CASE WHEN x.Type = 11 AND x.Name = 'RecRate' THEN x.Value END) AS RecRate,
+    bes_bit(MAX(CASE WHEN x.Type = 7 AND x.Name = 'Interval' THEN x.Value END)) AS RecInterval,
+    MAX(CASE WHEN x.Type = 7 AND x.Name = 'Field1' THEN x.Value END) AS Field1,
+    MAX(CASE WHEN x.Type = 7 AND x.Name = 'Field2' THEN x.Value END) AS Field2,
+    MAX(CASE WHEN x.Type = 7 AND x.Name = 'Field3' THEN x.Value END) AS Field3,
+    MAX(CASE WHEN x.Type = 7 AND x.Name = 'Field4' THEN x.Value END) AS Field4,
+    MAX(CASE WHEN x.Type = 7 AND x.Name = 'Field5' THEN x.Value END) AS Field5,
+    MAX(CASE WHEN x.Type = 7 AND x.Name = 'TimeZone' THEN x.Value END) AS TZone,
+    MAX(CASE WHEN x.Type = 7 AND x.Name = 'TimeZone2' THEN x.Value END) AS TZone2,
+    MAX(CASE WHEN x.Type = 7 AND x.Name = 'TimeZoneGmt' THEN x.Value END) AS TZoneGmt,
+    MAX(CASE WHEN x.Type = 7 AND x.Name = 'ShiftStart' THEN x.Value END) AS ShiftStart,
+    MAX(CASE WHEN x.Type = 9 AND x.No = 1 AND x.Name = 'OID' THEN x.Value END) AS Ofc1OID,
+    MAX(CASE WHEN x.Type = 9 AND x.No = 2 AND x.Name = 'OID' THEN x.Value END) AS Ofc2OID,
+    NULLIF(CONCAT_WS(' ', MAX(CASE WHEN x.Type = 9 AND x.No = 1 AND x.Name = 'First' THEN x.Value END),
+        MAX(CASE WHEN x.Type = 9 AND x.No = 1 AND x.Name = 'Middle' THEN x.Value END),
+        MAX(CASE WHEN x.Type = 9 AND x.No = 1 AND x.Name = 'Last' THEN x.Value END)), '') AS Ofc1Name,
+    NULLIF(CONCAT_WS(' ', MAX(CASE WHEN x.Type = 9 AND x.No = 2 AND x.Name = 'First' THEN x.Value END),
+        MAX(CASE WHEN x.Type = 9 AND x.No = 2 AND x.Name = 'Middle' THEN x.Value END),
+        MAX(CASE WHEN x.Type = 9 AND x.No = 2 AND x.Name = 'Last' THEN x.Value END)), '') AS Ofc2Name,
+    (SELECT d.Value FROM ContentsAttr d WHERE d.EContentsID = c.EContentsID AND d.Type = 2 AND d.Name = 'Path' ORDER BY d.No LIMIT 1) AS Path,
+    (SELECT CAST(d.Value AS SIGNED) FROM ContentsAttr d WHERE d.EContentsID = c.EContentsID AND d.Type = 2 AND d.Name = 'DriveID' ORDER BY d.No LIMIT 1) AS DriveID,
+    (SELECT f.Value FROM ContentsAttr f LEFT JOIN ContentsAttr k ON k.EContentsID = f.EContentsID AND k.Type = 6 AND k.No = f.No AND k.Name = 'Kind'
+        WHERE f.EContentsID = c.EContentsID AND f.Type = 6 AND f.Name = 'FileName' ORDER BY IFNULL(k.Value, '') <> '2', f.No LIMIT 1) AS FileName,
+    (SELECT f.Value FROM ContentsAttr f LEFT JOIN ContentsAttr k ON k.EContentsID = f.EContentsID AND k.Type = 6 AND k.No = f.No AND k.Name = 'Kind'
+        WHERE f.EContentsID = c.EContentsID AND f.Type = 6 AND f.Name = 'FKey' ORDER BY IFNULL(k.Value, '') <> '2', f.No LIMIT 1) AS FileKey,
+    EXISTS (SELECT 1 FROM ContentsAttr k WHERE k.EContentsID = c.EContentsID AND k.Type = 6 AND k.Name = 'Kind' AND k.Value = '2') AS MainVideo
+FROM Contents c LEFT JOIN ContentsAttr x ON x.EContentsID = c.EContentsID AND x.Type IN (1, 7, 9, 11)
+GROUP BY c.EContentsID;
+
+-- The classifications of contents: their bookmarks of kind user input (99) with an event type.
+DROP VIEW IF EXISTS ContentsTag;
+CREATE VIEW ContentsTag AS
+SELECT x.EContentsID, x.No, x.Value AS Tag, d.Value AS TagDesc
+FROM ContentsAttr x JOIN ContentsAttr k ON k.EContentsID = x.EContentsID AND k.Type = 4 AND k.No = x.No AND k.Name = 'Kind' AND k.Value = '99'
+    LEFT JOIN ContentsAttr d ON d.EContentsID = x.EContentsID AND d.Type = 4 AND d.No = x.No AND d.Name = 'EDesc'
+WHERE x.Type = 4 AND x.Name = 'EType' AND x.Value <> '';
+
+DELIMITER //
+-- One step of a search's sums (tmp_SearchH: the item's hits, L: the list, G: the group, T: the
+-- whole): pDst gets its source (L from H, G from L, T from G) when pOp is NULL, keeps what is
+-- in both when pOp is 0 (SearchPattern: and), takes both when 1 (or).
+DROP PROCEDURE IF EXISTS bes_search_fold //
+CREATE PROCEDURE bes_search_fold(IN pDst CHAR(1), IN pOp INT)
+BEGIN
+    IF pDst = 'L' THEN
+        IF pOp IS NULL THEN DELETE FROM tmp_SearchL; END IF;
+        IF pOp = 0 THEN DELETE FROM tmp_SearchL WHERE tmp_SearchL.ID NOT IN (SELECT h.ID FROM tmp_SearchH h);
+        ELSE INSERT IGNORE INTO tmp_SearchL SELECT h.ID FROM tmp_SearchH h; END IF;
+    ELSEIF pDst = 'G' THEN
+        IF pOp IS NULL THEN DELETE FROM tmp_SearchG; END IF;
+        IF pOp = 0 THEN DELETE FROM tmp_SearchG WHERE tmp_SearchG.ID NOT IN (SELECT l.ID FROM tmp_SearchL l);
+        ELSE INSERT IGNORE INTO tmp_SearchG SELECT l.ID FROM tmp_SearchL l; END IF;
+    ELSE
+        IF pOp IS NULL THEN DELETE FROM tmp_SearchT; END IF;
+        IF pOp = 0 THEN DELETE FROM tmp_SearchT WHERE tmp_SearchT.ID NOT IN (SELECT g.ID FROM tmp_SearchG g);
+        ELSE INSERT IGNORE INTO tmp_SearchT SELECT g.ID FROM tmp_SearchG g; END IF;
+    END IF;
+END //
+
+-- The contents of tmp_SearchU that match one search item (into tmp_SearchH).
+DROP PROCEDURE IF EXISTS bes_search_item //
+CREATE PROCEDURE bes_search_item(IN pItem INT, IN p1 TEXT, IN p2 TEXT, IN pCollate INT)
+BEGIN
+    DELETE FROM tmp_SearchH;
+    IF pItem = 0 THEN
+        INSERT IGNORE INTO tmp_SearchH SELECT x.EContentsID FROM ContentsAttr x JOIN tmp_SearchU u ON u.ID = x.EContentsID
+            WHERE bes_like(x.Value, CONCAT('%', p1, '%'), IFNULL(pCollate, 0));
+    ELSEIF pItem IN (100, 102, 117, 118, 704, 754, 10001) THEN
+        INSERT IGNORE INTO tmp_SearchH SELECT v.EContentsID FROM ContentsView v JOIN tmp_SearchU u ON u.ID = v.EContentsID
+            WHERE CASE pItem
+                WHEN 100 THEN bes_match('N', pCollate, v.SystemID, p1, p2)
+                WHEN 102 THEN bes_match('N', pCollate, v.ContentsKind, p1, p2)
+                WHEN 117 THEN bes_match('D', pCollate, v.InsertDate, p1, p2)
+                WHEN 118 THEN bes_match('T', pCollate, v.InsertDate, p1, p2)
+                WHEN 704 THEN bes_match('S', pCollate, v.Ofc1Name, p1, p2)
+                WHEN 754 THEN bes_match('S', pCollate, v.Ofc2Name, p1, p2)
+                ELSE bes_match('N', pCollate, DATEDIFF(CURRENT_DATE, v.RecST), p1, p2) END;
+    ELSEIF pItem IN (350, 351) THEN
+        INSERT IGNORE INTO tmp_SearchH SELECT t.EContentsID FROM ContentsTag t JOIN tmp_SearchU u ON u.ID = t.EContentsID
+            WHERE bes_match('S', pCollate, IF(pItem = 350, t.Tag, t.TagDesc), p1, p2);
+    ELSEIF pItem IN (500, 501) THEN
+        INSERT IGNORE INTO tmp_SearchH SELECT l.EContentsID FROM CaseFileContents l JOIN tmp_SearchU u ON u.ID = l.EContentsID
+            JOIN CaseFile f ON f.CaseFileID = l.CaseFileID
+            WHERE bes_match('S', pCollate, IF(pItem = 500, f.Name, f.Number), p1, p2);
+    ELSEIF pItem = 10000 THEN
+        INSERT IGNORE INTO tmp_SearchH SELECT p.EContentsID FROM ContentsPermit p JOIN tmp_SearchU u ON u.ID = p.EContentsID
+            WHERE p.Kind = 'G' AND bes_match('N', pCollate, p.ID, p1, p2);
+    ELSE
+        INSERT IGNORE INTO tmp_SearchH SELECT x.EContentsID FROM ContentsSearchItem i
+            JOIN ContentsAttr x ON x.Type = i.Type AND x.Name = i.Name AND (i.No IS NULL OR x.No = i.No)
+            JOIN tmp_SearchU u ON u.ID = x.EContentsID
+            WHERE i.ItemID = pItem AND bes_match(i.Kind, pCollate, x.Value, p1, p2);
+    END IF;
+END //
+
+-- Contents of the system in the status ContStatus (any of its bits) that match the conditions of
+-- Param (BaseManager.CreateSearchParam: groups of lists of items, each joined to the next by
+-- its Pattern, 0 and, 1 or), MP4 contents only with SearchMP4, within DevideTargetIDs when given.
+-- One row a contents (by ID) with its ItemCount, and one more a classification and a case file;
+-- past MaxLimit only the count and the IDs (onlyHitCount, id).
+DROP PROCEDURE IF EXISTS gsp_ContentsSearch //
+CREATE PROCEDURE gsp_ContentsSearch(IN SystemID SMALLINT, IN MaxLimit INT, IN ContStatus INT, IN Param LONGTEXT,
+    IN ProcUserID INT, IN SearchAV3 TINYINT, IN SearchMP4 TINYINT, IN CanDevideResult TINYINT,
+    IN DevideTargetIDs TEXT, IN ExcludeDivideUnmanaged TINYINT, IN boSplitIncludeCtrlFlag TINYINT)
+BEGIN
+    DECLARE v_no INT;
+    DECLARE v_st INT;
+    DECLARE v_ed INT;
+    DECLARE v_item INT;
+    DECLARE v_p1 TEXT;
+    DECLARE v_p2 TEXT;
+    DECLARE v_col INT;
+    DECLARE v_pattern INT;
+    DECLARE v_itemOp INT;
+    DECLARE v_listOp INT;
+    DECLARE v_groupOp INT;
+    DECLARE v_inGroup INT DEFAULT 0;
+    DECLARE v_groupEmpty INT;
+    DECLARE v_total INT DEFAULT 0;
+    DECLARE v_count INT;
+    DECLARE v_done INT DEFAULT 0;
+    DECLARE cur CURSOR FOR SELECT t.No, t.ST, t.ED, t.ID, t.P1, t.P2, t.Col, t.Pattern FROM tmp_SearchCond t ORDER BY t.TNo;
+    DECLARE CONTINUE HANDLER FOR NOT FOUND SET v_done = 1;
+
+    DROP TEMPORARY TABLE IF EXISTS tmp_SearchU, tmp_SearchH, tmp_SearchL, tmp_SearchG, tmp_SearchT, tmp_SearchCond;
+    CREATE TEMPORARY TABLE tmp_SearchU (ID INT PRIMARY KEY)
+        SELECT c.EContentsID AS ID FROM Contents c
+        WHERE (SystemID IS NULL OR c.SystemID = SystemID) AND (ContStatus IS NULL OR (c.Status & ContStatus) <> 0)
+          AND (IFNULL(SearchMP4, 0) OR c.ContentsKind <> 7)
+          AND (DevideTargetIDs IS NULL OR FIND_IN_SET(c.EContentsID, REPLACE(DevideTargetIDs, ' ', '')) > 0);
+    CREATE TEMPORARY TABLE tmp_SearchH (ID INT PRIMARY KEY);
+    CREATE TEMPORARY TABLE tmp_SearchL (ID INT PRIMARY KEY);
+    CREATE TEMPORARY TABLE tmp_SearchG (ID INT PRIMARY KEY);
+    CREATE TEMPORARY TABLE tmp_SearchT (ID INT PRIMARY KEY);
+    CALL bes_args('q', Param);
+    CREATE TEMPORARY TABLE tmp_SearchCond
+        SELECT CAST(MAX(CASE WHEN a.Name = 'TNo' THEN a.Value END) AS SIGNED) AS TNo,
+               CAST(MAX(CASE WHEN a.Name = 'No' THEN a.Value END) AS SIGNED) AS No,
+               CAST(MAX(CASE WHEN a.Name = 'ST' THEN a.Value END) AS SIGNED) AS ST,
+               CAST(MAX(CASE WHEN a.Name = 'ED' THEN a.Value END) AS SIGNED) AS ED,
+               CAST(MAX(CASE WHEN a.Name = 'ID' THEN a.Value END) AS SIGNED) AS ID,
+               REPLACE(MAX(CASE WHEN a.Name = 'Param1' THEN a.Value END), '''''', '''') AS P1,
+               REPLACE(MAX(CASE WHEN a.Name = 'Param2' THEN a.Value END), '''''', '''') AS P2,
+               CAST(MAX(CASE WHEN a.Name = 'Col' THEN a.Value END) AS SIGNED) AS Col,
+               CAST(MAX(CASE WHEN a.Name = 'Pattern' THEN a.Value END) AS SIGNED) AS Pattern
+        FROM tmp_Args a WHERE a.Doc = 'q' GROUP BY a.RowNo;
+
+    IF NOT EXISTS (SELECT 1 FROM tmp_SearchCond t WHERE t.No > 0) THEN
+        INSERT INTO tmp_SearchT SELECT u.ID FROM tmp_SearchU u;
+    ELSE
+        OPEN cur;
+        conds: LOOP
+            FETCH cur INTO v_no, v_st, v_ed, v_item, v_p1, v_p2, v_col, v_pattern;
+            IF v_done THEN LEAVE conds; END IF;
+            IF v_no = 0 AND v_st = 1 THEN
+                SET v_inGroup = 1, v_groupEmpty = 1, v_listOp = NULL;
+            ELSEIF v_no = 0 AND v_ed = 1 THEN
+                CALL bes_search_fold('T', IF(v_total, IFNULL(v_groupOp, 0), NULL));
+                SET v_inGroup = 0, v_total = 1;
+            ELSEIF v_no = 0 AND v_inGroup THEN
+                SET v_listOp = v_pattern;
+            ELSEIF v_no = 0 THEN
+                SET v_groupOp = v_pattern;
+            ELSE
+                CALL bes_search_item(v_item, v_p1, v_p2, v_col);
+                CALL bes_search_fold('L', IF(v_st = 1, NULL, IFNULL(v_itemOp, 0)));
+                SET v_itemOp = v_pattern;
+                IF v_ed = 1 THEN
+                    CALL bes_search_fold('G', IF(v_groupEmpty, NULL, IFNULL(v_listOp, 0)));
+                    SET v_groupEmpty = 0;
+                END IF;
+            END IF;
+        END LOOP;
+        CLOSE cur;
+    END IF;
+
+    SET v_count = (SELECT COUNT(*) FROM tmp_SearchT);
+    IF IFNULL(MaxLimit, 0) > 0 AND v_count > MaxLimit THEN
+        SELECT v_count AS onlyHitCount, t.ID AS id FROM tmp_SearchT t ORDER BY t.ID;
+    ELSE
+        SELECT v.SystemID, v.EContentsID, v.PreRecST, v.RecST, v.RecET, v.RecDR, v.RecRate, v.RecInterval,
+               v.Ofc1Name, v.Ofc2Name, v.Field1, v.Field2, v.Field3, v.Field4, v.Field5, v.TZone, v.TZone2, v.TZoneGmt,
+               v.Path, v.FileName, v.PreEContentsID, v.NextEContentsID, NULL AS LinkID, NULL AS LinkSortNo,
+               NULL AS Classify, NULL AS CaseFile, v.ContentsKind, v.MainVideo, 0 AS SubVideo, NULL AS Note,
+               NULL AS Duration, v.InsertDate, v.RecVersion AS recVersion, v.RedactCnt, v.PublishCnt,
+               v.Status AS ContentsStatus, v_count AS ItemCount, 0 AS Part
+        FROM ContentsView v JOIN tmp_SearchT t ON t.ID = v.EContentsID
+        UNION ALL
+        SELECT c.SystemID, c.EContentsID, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL,
+               NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, x.Tag, NULL, NULL, NULL, NULL, NULL, NULL, NULL,
+               NULL, NULL, NULL, NULL, NULL, 1
+        FROM Contents c JOIN tmp_SearchT t ON t.ID = c.EContentsID JOIN ContentsTag x ON x.EContentsID = c.EContentsID
+        UNION ALL
+        SELECT c.SystemID, c.EContentsID, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL,
+               NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, f.Number, NULL, NULL, NULL, NULL, NULL, NULL,
+               NULL, NULL, NULL, NULL, NULL, 2
+        FROM Contents c JOIN tmp_SearchT t ON t.ID = c.EContentsID
+            JOIN CaseFileContents l ON l.EContentsID = c.EContentsID JOIN CaseFile f ON f.CaseFileID = l.CaseFileID
+        ORDER BY EContentsID, Part;
+    END IF;
+END //
+DELIMITER ;
+
+DELIMITER //
+-- Whether another user than pUserID holds a lock on the contents that a new lock (shared when
+-- pShare) can't stand beside.
+DROP FUNCTION IF EXISTS bes_locked //
+CREATE FUNCTION bes_locked(pEContentsID INT, pShare TINYINT, pUserID INT) RETURNS TINYINT NOT DETERMINISTIC READS SQL DATA
+    RETURN EXISTS (SELECT 1 FROM ContentsLock l WHERE l.EContentsID = pEContentsID AND l.Expire > NOW()
+        AND NOT (l.UserID <=> pUserID) AND NOT (l.Share AND IFNULL(pShare, 0))) //
+
+-- Locks a contents for DelaySec seconds (LockID: the lock). A lock of another user that the
+-- new one can't stand beside refuses it (ContentsLocking). LinkLock: the contents linked
+-- before and after it are locked with it; MP4LinkLock: the MP4 contents made from it.
+DROP PROCEDURE IF EXISTS gsp_ContentsLock //
+CREATE PROCEDURE gsp_ContentsLock(IN SystemID SMALLINT, IN EContentsID INT, IN LockKind INT, IN DelaySec INT,
+    IN Share TINYINT, IN LinkLock TINYINT, IN MP4LinkLock TINYINT, OUT LockID BIGINT, IN ProcUserID INT)
+BEGIN
+    DECLARE EXIT HANDLER FOR SQLEXCEPTION BEGIN ROLLBACK; RESIGNAL; END;
+    IF NOT EXISTS (SELECT 1 FROM Contents c WHERE c.EContentsID = EContentsID) THEN
+        CALL bes_raise(101, 'ContentsNoExist');
+    END IF;
+    START TRANSACTION;
+    DROP TEMPORARY TABLE IF EXISTS tmp_LockSet;
+    CREATE TEMPORARY TABLE tmp_LockSet (ID INT PRIMARY KEY) SELECT EContentsID AS ID;
+    IF LinkLock THEN
+        INSERT IGNORE INTO tmp_LockSet SELECT CAST(x.Value AS SIGNED) FROM ContentsAttr x
+            WHERE x.EContentsID = EContentsID AND x.Type = 1 AND x.Name IN ('PreLink', 'NextLink') AND x.Value REGEXP '^[0-9]+$'
+              AND EXISTS (SELECT 1 FROM Contents c WHERE c.EContentsID = CAST(x.Value AS SIGNED));
+    END IF;
+    IF MP4LinkLock THEN
+        INSERT IGNORE INTO tmp_LockSet SELECT CAST(x.Value AS SIGNED) FROM ContentsAttr x
+            WHERE x.EContentsID = EContentsID AND x.Type = 17 AND x.Name = 'MP4EContentsID' AND x.Value REGEXP '^[0-9]+$'
+              AND EXISTS (SELECT 1 FROM Contents c WHERE c.EContentsID = CAST(x.Value AS SIGNED));
+    END IF;
+    SELECT COUNT(*) INTO LockID FROM Contents c JOIN tmp_LockSet s ON s.ID = c.EContentsID FOR UPDATE;
+    DELETE FROM ContentsLock WHERE ContentsLock.Expire <= NOW();
+    IF EXISTS (SELECT 1 FROM tmp_LockSet s WHERE bes_locked(s.ID, Share, ProcUserID)) THEN
+        CALL bes_raise(138, 'ContentsLocking');
+    END IF;
+    INSERT INTO ContentsLock (SystemID, EContentsID, LockKind, Share, UserID, Expire)
+        VALUES (SystemID, EContentsID, LockKind, IFNULL(Share, 0), ProcUserID, NOW() + INTERVAL IFNULL(DelaySec, 0) SECOND);
+    SET LockID = LAST_INSERT_ID();
+    INSERT INTO ContentsLock (SystemID, EContentsID, LockKind, Share, UserID, Expire, ParentID)
+        SELECT SystemID, s.ID, LockKind, IFNULL(Share, 0), ProcUserID, NOW() + INTERVAL IFNULL(DelaySec, 0) SECOND, LockID
+        FROM tmp_LockSet s WHERE s.ID <> EContentsID;
+    COMMIT;
+END //
+DELIMITER ;
+
+DELIMITER //
+-- Whether the contents could be locked so (ContentsLocking when not); locks nothing.
+DROP PROCEDURE IF EXISTS gsp_ContentsIsLock //
+CREATE PROCEDURE gsp_ContentsIsLock(IN SystemID SMALLINT, IN EContentsID INT, IN LockKind INT, IN Share TINYINT, IN ProcUserID INT)
+BEGIN
+    IF NOT EXISTS (SELECT 1 FROM Contents c WHERE c.EContentsID = EContentsID) THEN
+        CALL bes_raise(101, 'ContentsNoExist');
+    END IF;
+    IF bes_locked(EContentsID, Share, ProcUserID) THEN
+        CALL bes_raise(138, 'ContentsLocking');
+    END IF;
+END //
+
+-- Keeps a lock (and those taken with it) for DelaySec seconds more from now; ContentsNolock
+-- when it has ended.
+DROP PROCEDURE IF EXISTS gsp_ContentsLockUpdate //
+CREATE PROCEDURE gsp_ContentsLockUpdate(IN LockID BIGINT, IN DelaySec INT, IN ProcUserID INT)
+BEGIN
+    UPDATE ContentsLock l SET l.Expire = NOW() + INTERVAL IFNULL(DelaySec, 0) SECOND
+        WHERE (l.LockID = LockID OR l.ParentID = LockID) AND l.Expire > NOW();
+    IF ROW_COUNT() = 0 THEN
+        CALL bes_raise(139, 'ContentsNolock');
+    END IF;
+END //
+
+-- Ends a lock and those taken with it; ContentsNolock when there is none.
+DROP PROCEDURE IF EXISTS gsp_ContentsUnlock //
+CREATE PROCEDURE gsp_ContentsUnlock(IN LockID BIGINT, IN ProcUserID INT)
+BEGIN
+    DELETE FROM ContentsLock WHERE ContentsLock.LockID = LockID OR ContentsLock.ParentID = LockID;
+    IF ROW_COUNT() = 0 THEN
+        CALL bes_raise(139, 'ContentsNolock');
+    END IF;
+END //
+
+-- The contents a lock holds (it and those taken with it).
+DROP PROCEDURE IF EXISTS gsp_ContentsGetLocked //
+CREATE PROCEDURE gsp_ContentsGetLocked(IN LockID BIGINT, IN ProcUserID INT)
+    SELECT l.SystemID, l.EContentsID, l.LockID FROM ContentsLock l
+    WHERE (l.LockID = LockID OR l.ParentID = LockID) AND l.Expire > NOW() ORDER BY l.LockID //
+DELIMITER ;
+
+DELIMITER //
+-- Sets a case file by its number: makes it when the system has none of that number (within
+-- RegMax case files, CaseFleMaxErr past it), gives it Name when one is given, and links the
+-- contents EntityID to it. CaseFileID: the case file.
+DROP PROCEDURE IF EXISTS gsp_CaseFileSet //
+CREATE PROCEDURE gsp_CaseFileSet(IN SystemID SMALLINT, IN Number VARCHAR(255), IN RegMax INT, IN Name VARCHAR(255),
+    IN ProcUserID INT, IN EntityID INT, OUT CaseFileID INT)
+BEGIN
+    DECLARE EXIT HANDLER FOR SQLEXCEPTION BEGIN ROLLBACK; RESIGNAL; END;
+    START TRANSACTION;
+    SET CaseFileID = NULL;
+    CALL bes_casefile_link(SystemID, Number, Name, RegMax, EntityID, CaseFileID);
+    IF IFNULL(Name, '') <> '' THEN
+        UPDATE CaseFile f SET f.Name = Name, f.UpdateDate = CURRENT_TIMESTAMP WHERE f.CaseFileID = CaseFileID;
+    END IF;
+    COMMIT;
+END //
+
+-- Gives a case file the name and number given (a NULL keeps it); CaseFileNoExists when there
+-- is no such case file.
+DROP PROCEDURE IF EXISTS gsp_CaseFileChange //
+CREATE PROCEDURE gsp_CaseFileChange(IN SystemID SMALLINT, IN CaseFileID INT, IN Name VARCHAR(255), IN Number VARCHAR(255), IN ProcUserID INT)
+BEGIN
+    IF NOT EXISTS (SELECT 1 FROM CaseFile f WHERE f.CaseFileID = CaseFileID AND f.SystemID = SystemID) THEN
+        CALL bes_raise(201, 'CaseFileNoExists');
+    END IF;
+    UPDATE CaseFile f SET f.Name = IFNULL(Name, f.Name), f.Number = IFNULL(NULLIF(TRIM(Number), ''), f.Number),
+        f.UpdateDate = CURRENT_TIMESTAMP WHERE f.CaseFileID = CaseFileID;
+END //
+
+-- Deletes a case file; with CheckAssgin, not while contents are linked to it (CaseFileExistsAsgn).
+DROP PROCEDURE IF EXISTS gsp_CaseFileDel //
+CREATE PROCEDURE gsp_CaseFileDel(IN SystemID SMALLINT, IN CaseFileID INT, IN CheckAssgin TINYINT, IN ProcUserID INT)
+BEGIN
+    IF NOT EXISTS (SELECT 1 FROM CaseFile f WHERE f.CaseFileID = CaseFileID AND f.SystemID = SystemID) THEN
+        CALL bes_raise(201, 'CaseFileNoExists');
+    END IF;
+    IF CheckAssgin AND EXISTS (SELECT 1 FROM CaseFileContents l WHERE l.CaseFileID = CaseFileID) THEN
+        CALL bes_raise(206, 'CaseFileExistsAsgn');
+    END IF;
+    DELETE FROM CaseFile WHERE CaseFile.CaseFileID = CaseFileID;
+END //
+
+-- The case files of the system whose name and number are like those given (all when NULL;
+-- case-sensitive unless Collate is 1), by number.
+DROP PROCEDURE IF EXISTS gsp_CaseFileSearch //
+CREATE PROCEDURE gsp_CaseFileSearch(IN SystemID SMALLINT, IN Name VARCHAR(255), IN Number VARCHAR(255), IN `Collate` INT, IN ProcUserID INT)
+    SELECT f.SystemID, f.CaseFileID, f.Number FROM CaseFile f
+    WHERE (SystemID IS NULL OR f.SystemID = SystemID)
+      AND (Name IS NULL OR bes_match('S', `Collate`, f.Name, Name, NULL))
+      AND (Number IS NULL OR bes_match('S', `Collate`, f.Number, Number, NULL))
+    ORDER BY f.Number, f.CaseFileID //
+
+-- The contents linked to a case file, with their drive and how long they are kept.
+DROP PROCEDURE IF EXISTS gsp_GetCaseFileLinkContents //
+CREATE PROCEDURE gsp_GetCaseFileLinkContents(IN SystemID SMALLINT, IN CaseFileID INT)
+    SELECT l.EContentsID, l.UpdateDate, bes_retention(l.EContentsID) IS NULL AS Unlimited,
+           IFNULL(bes_retention(l.EContentsID), 0) AS Retention, 0 AS NextDriveAttr, IFNULL(v.DriveID, 0) AS DriveID
+    FROM CaseFileContents l JOIN CaseFile f ON f.CaseFileID = l.CaseFileID JOIN ContentsView v ON v.EContentsID = l.EContentsID
+    WHERE l.CaseFileID = CaseFileID AND (SystemID IS NULL OR f.SystemID = SystemID)
+    ORDER BY l.EContentsID //
+
+-- Links every contents a lock holds to every case file one of them is linked to.
+DROP PROCEDURE IF EXISTS gsp_ContentsMergeCaseFile //
+CREATE PROCEDURE gsp_ContentsMergeCaseFile(IN LockID BIGINT, IN ProcUserID INT)
+    INSERT IGNORE INTO CaseFileContents (CaseFileID, EContentsID)
+    SELECT DISTINCT l.CaseFileID, k2.EContentsID
+    FROM ContentsLock k1 JOIN CaseFileContents l ON l.EContentsID = k1.EContentsID
+        JOIN ContentsLock k2 ON (k2.LockID = LockID OR k2.ParentID = LockID)
+    WHERE (k1.LockID = LockID OR k1.ParentID = LockID) //
+DELIMITER ;
+
+-- Evidence rules: which contents they take (the criteria Bookmark, Classify, Field1 to 5,
+-- Officer1 and 2, Shift, ContentsKind; empty ones take any), how long those are kept (Retention,
+-- days; a contents no rule takes is kept without limit), on which drives, with which user (U)
+-- and group (G) permissions (member IDs and rights of each entry No).
+CREATE TABLE EvidenceRule (
+    EvidenceID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    SystemID SMALLINT NOT NULL,
+    Name VARCHAR(255) NULL,
+    Priority INT NOT NULL DEFAULT 0,
+    ImpossibleDel TINYINT NOT NULL DEFAULT 0,
+    Retention INT NOT NULL DEFAULT 0,
+    Bookmark VARCHAR(255) NULL,
+    Classify VARCHAR(255) NULL,
+    Field1 VARCHAR(255) NULL, Field2 VARCHAR(255) NULL, Field3 VARCHAR(255) NULL, Field4 VARCHAR(255) NULL, Field5 VARCHAR(255) NULL,
+    Officer1 VARCHAR(255) NULL,
+    Officer2 VARCHAR(255) NULL,
+    Shift VARCHAR(255) NULL,
+    InvalidFlag TINYINT NOT NULL DEFAULT 0,
+    ContentsKind INT NULL,
+    PermissionDisabled TINYINT NOT NULL DEFAULT 0,
+    DriveDisabled TINYINT NOT NULL DEFAULT 0,
+    InsertDate DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    UpdateDate DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    KEY (SystemID)
+) DEFAULT CHARSET = utf8mb4;
+CREATE TABLE EvidenceRuleDrive (
+    EvidenceID INT NOT NULL,
+    No INT NOT NULL,
+    DriveID INT NOT NULL,
+    PRIMARY KEY (EvidenceID, No),
+    FOREIGN KEY (EvidenceID) REFERENCES EvidenceRule (EvidenceID) ON DELETE CASCADE
+) DEFAULT CHARSET = utf8mb4;
+CREATE TABLE EvidenceRulePermit (
+    EvidenceID INT NOT NULL,
+    Kind CHAR(1) NOT NULL,
+    No INT NOT NULL,
+    MemberID INT NULL,
+    Permission BIGINT NULL,
+    KEY (EvidenceID, Kind, No),
+    FOREIGN KEY (EvidenceID) REFERENCES EvidenceRule (EvidenceID) ON DELETE CASCADE
+);
+
+DELIMITER //
+-- Writes the drives (CreateEvidenceDriveXML) and permissions (CreateEvidencePermit) of a rule.
+DROP PROCEDURE IF EXISTS bes_evidence_lists //
+CREATE PROCEDURE bes_evidence_lists(IN pEvidenceID INT, IN pDrives LONGTEXT, IN pPermit LONGTEXT)
+BEGIN
+    IF pDrives IS NOT NULL THEN
+        DELETE FROM EvidenceRuleDrive WHERE EvidenceRuleDrive.EvidenceID = pEvidenceID;
+        CALL bes_args('d', pDrives);
+        INSERT IGNORE INTO EvidenceRuleDrive (EvidenceID, No, DriveID)
+            SELECT pEvidenceID, a.RowNo, CAST(a.Value AS SIGNED) FROM tmp_Args a WHERE a.Doc = 'd' AND a.Name = 'DriveID';
+    END IF;
+    IF pPermit IS NOT NULL THEN
+        DELETE FROM EvidenceRulePermit WHERE EvidenceRulePermit.EvidenceID = pEvidenceID;
+        CALL bes_args('r', pPermit);
+        INSERT INTO EvidenceRulePermit (EvidenceID, Kind, No, MemberID, Permission)
+            SELECT pEvidenceID, IF(v.Name LIKE 'User%', 'U', 'G'), CAST(n.Value AS SIGNED),
+                   IF(v.Name IN ('UserID', 'GroupID'), CAST(v.Value AS SIGNED), NULL),
+                   IF(v.Name IN ('UserID', 'GroupID'), NULL, CAST(v.Value AS SIGNED))
+            FROM tmp_Args v JOIN tmp_Args n ON n.Doc = 'r' AND n.RowNo = v.RowNo AND n.Name = 'No'
+            WHERE v.Doc = 'r' AND v.Name IN ('UserID', 'GroupID', 'UserPermissionID', 'GroupPermissionID');
+    END IF;
+END //
+
+-- Adds an evidence rule (EvidenceID: the new rule), within RegMax rules of the system
+-- (ContentsAddEvdMaxErr past it).
+DROP PROCEDURE IF EXISTS gsp_EvidenceRuleAdd //
+CREATE PROCEDURE gsp_EvidenceRuleAdd(IN SystemID SMALLINT, IN Priority INT, IN Impossible TINYINT, IN Retention INT,
+    IN Name VARCHAR(255), IN Drives LONGTEXT, IN Bookmark VARCHAR(255), IN Classify VARCHAR(255),
+    IN Field1 VARCHAR(255), IN Field2 VARCHAR(255), IN Field3 VARCHAR(255), IN Field4 VARCHAR(255), IN Field5 VARCHAR(255),
+    IN Officer1 VARCHAR(255), IN Officer2 VARCHAR(255), IN Shift VARCHAR(255), IN Permit LONGTEXT, IN Invalid TINYINT,
+    IN ContentsKind INT, IN PermissionDisabled TINYINT, IN DriveDisabled TINYINT, IN ProcUserID INT,
+    OUT EvidenceID INT, IN RegMax INT, IN CheckDrive TINYINT)
+BEGIN
+    DECLARE EXIT HANDLER FOR SQLEXCEPTION BEGIN ROLLBACK; RESIGNAL; END;
+    IF IFNULL(RegMax, 0) > 0 AND (SELECT COUNT(*) FROM EvidenceRule r WHERE r.SystemID = SystemID) >= RegMax THEN
+        CALL bes_raise(173, 'ContentsAddEvdMaxErr');
+    END IF;
+    START TRANSACTION;
+    INSERT INTO EvidenceRule (SystemID, Name, Priority, ImpossibleDel, Retention, Bookmark, Classify, Field1, Field2, Field3,
+        Field4, Field5, Officer1, Officer2, Shift, InvalidFlag, ContentsKind, PermissionDisabled, DriveDisabled)
+    VALUES (SystemID, Name, IFNULL(Priority, 0), IFNULL(Impossible, 0), IFNULL(Retention, 0), Bookmark, Classify, Field1, Field2,
+        Field3, Field4, Field5, Officer1, Officer2, Shift, IFNULL(Invalid, 0), ContentsKind, IFNULL(PermissionDisabled, 0),
+        IFNULL(DriveDisabled, 0));
+    SET EvidenceID = LAST_INSERT_ID();
+    CALL bes_evidence_lists(EvidenceID, Drives, Permit);
+    COMMIT;
+END //
+
+-- Changes an evidence rule (ContentsChangeEvdErr when there is none): with its values (Priority
+-- given) the rule becomes them.
+DROP PROCEDURE IF EXISTS gsp_EvidenceRuleChange //
+CREATE PROCEDURE gsp_EvidenceRuleChange(IN SystemID SMALLINT, IN EvidenceID INT, IN Priority INT, IN Impossible TINYINT,
+    IN Retention INT, IN Drives LONGTEXT, IN Bookmark VARCHAR(255), IN Name VARCHAR(255), IN Classify VARCHAR(255),
+    IN Field1 VARCHAR(255), IN Field2 VARCHAR(255), IN Field3 VARCHAR(255), IN Field4 VARCHAR(255), IN Field5 VARCHAR(255),
+    IN Officer1 VARCHAR(255), IN Officer2 VARCHAR(255), IN Shift VARCHAR(255), IN Invalid TINYINT, IN ContentsKind INT,
+    IN PermissionDisabled TINYINT, IN DriveDisabled TINYINT, IN Permit LONGTEXT, IN ProcUserID INT)
+BEGIN
+    DECLARE EXIT HANDLER FOR SQLEXCEPTION BEGIN ROLLBACK; RESIGNAL; END;
+    IF NOT EXISTS (SELECT 1 FROM EvidenceRule r WHERE r.EvidenceID = EvidenceID AND r.SystemID = SystemID) THEN
+        CALL bes_raise(151, 'ContentsChangeEvdErr');
+    END IF;
+    START TRANSACTION;
+    IF Priority IS NOT NULL THEN
+        UPDATE EvidenceRule r SET r.Name = Name, r.Priority = Priority, r.ImpossibleDel = IFNULL(Impossible, 0),
+            r.Retention = IFNULL(Retention, 0), r.Bookmark = Bookmark, r.Classify = Classify, r.Field1 = Field1,
+            r.Field2 = Field2, r.Field3 = Field3, r.Field4 = Field4, r.Field5 = Field5, r.Officer1 = Officer1,
+            r.Officer2 = Officer2, r.Shift = Shift, r.InvalidFlag = IFNULL(Invalid, 0), r.ContentsKind = ContentsKind,
+            r.PermissionDisabled = IFNULL(PermissionDisabled, 0), r.DriveDisabled = IFNULL(DriveDisabled, 0)
+        WHERE r.EvidenceID = EvidenceID;
+        CALL bes_evidence_lists(EvidenceID, Drives, Permit);
+    END IF;
+    UPDATE EvidenceRule r SET r.UpdateDate = CURRENT_TIMESTAMP WHERE r.EvidenceID = EvidenceID;
+    COMMIT;
+END //
+
+-- Deletes an evidence rule (ContentsDelEvdErr when there is none); the contents it took keep
+-- their permissions.
+DROP PROCEDURE IF EXISTS gsp_EvidenceRuleDel //
+CREATE PROCEDURE gsp_EvidenceRuleDel(IN SystemID SMALLINT, IN EvidenceID INT, IN ProcUserID INT)
+BEGIN
+    IF NOT EXISTS (SELECT 1 FROM EvidenceRule r WHERE r.EvidenceID = EvidenceID AND r.SystemID = SystemID) THEN
+        CALL bes_raise(150, 'ContentsDelEvdErr');
+    END IF;
+    DELETE FROM ContentsEvidence WHERE ContentsEvidence.EvidenceID = EvidenceID;
+    DELETE FROM EvidenceRule WHERE EvidenceRule.EvidenceID = EvidenceID;
+END //
+
+-- The rules of the system that match the values given (text: LIKE them), by priority: one row a
+-- rule, a drive, a user and a group entry (with its rights).
+DROP PROCEDURE IF EXISTS gsp_EvidenceRuleSearch //
+CREATE PROCEDURE gsp_EvidenceRuleSearch(IN SystemID SMALLINT, IN EvidenceID INT, IN Name VARCHAR(255), IN Priority INT,
+    IN Bookmark VARCHAR(255), IN Classify VARCHAR(255), IN Field1 VARCHAR(255), IN Field2 VARCHAR(255), IN Field3 VARCHAR(255),
+    IN Field4 VARCHAR(255), IN Field5 VARCHAR(255), IN Officer1 VARCHAR(255), IN Officer2 VARCHAR(255), IN Shift VARCHAR(255),
+    IN Impossible TINYINT, IN Retention INT, IN Invalid TINYINT, IN ProcUserID INT, IN ContentsKind INT)
+BEGIN
+    DROP TEMPORARY TABLE IF EXISTS tmp_Rules;
+    CREATE TEMPORARY TABLE tmp_Rules SELECT r.* FROM EvidenceRule r
+    WHERE (SystemID IS NULL OR r.SystemID = SystemID) AND (EvidenceID IS NULL OR r.EvidenceID = EvidenceID)
+      AND (Name IS NULL OR r.Name LIKE Name) AND (Priority IS NULL OR r.Priority = Priority)
+      AND (Bookmark IS NULL OR r.Bookmark LIKE Bookmark) AND (Classify IS NULL OR r.Classify LIKE Classify)
+      AND (Field1 IS NULL OR r.Field1 LIKE Field1) AND (Field2 IS NULL OR r.Field2 LIKE Field2)
+      AND (Field3 IS NULL OR r.Field3 LIKE Field3) AND (Field4 IS NULL OR r.Field4 LIKE Field4)
+      AND (Field5 IS NULL OR r.Field5 LIKE Field5) AND (Officer1 IS NULL OR r.Officer1 LIKE Officer1)
+      AND (Officer2 IS NULL OR r.Officer2 LIKE Officer2) AND (Shift IS NULL OR r.Shift LIKE Shift)
+      AND (Impossible IS NULL OR r.ImpossibleDel = Impossible) AND (Retention IS NULL OR r.Retention = Retention)
+      AND (Invalid IS NULL OR r.InvalidFlag = Invalid) AND (ContentsKind IS NULL OR r.ContentsKind = ContentsKind);
+    SELECT r.SystemID, r.EvidenceID, r.Name, r.Priority, r.ImpossibleDel, r.Retention, r.Bookmark, r.Classify, r.Field1, r.Field2,
+           r.Field3, r.Field4, r.Field5, r.Officer1, r.Officer2, r.Shift, r.InvalidFlag, r.ContentsKind, r.PermissionDisabled,
+           r.DriveDisabled, r.InsertDate, d.DriveID, NULL AS Path, NULL AS DriveName, 0 AS Unlimited, 0 AS DriveRetention,
+           0 AS NextDrive, p.EvidenceUserID, p.UserID, p.UserPermission, p.EvidenceGroupID, p.GroupID, p.GroupPermission
+    FROM tmp_Rules r
+    LEFT JOIN (SELECT e.EvidenceID, e.No, e.DriveID FROM EvidenceRuleDrive e
+               UNION ALL SELECT t.EvidenceID, NULL, NULL FROM tmp_Rules t) d ON d.EvidenceID = r.EvidenceID
+    LEFT JOIN (SELECT m.EvidenceID, IF(m.Kind = 'U', m.No, NULL) AS EvidenceUserID, IF(m.Kind = 'U', m.MemberID, NULL) AS UserID,
+                      IF(m.Kind = 'U', p.Rights, NULL) AS UserPermission, IF(m.Kind = 'G', m.No, NULL) AS EvidenceGroupID,
+                      IF(m.Kind = 'G', m.MemberID, NULL) AS GroupID, IF(m.Kind = 'G', p.Rights, NULL) AS GroupPermission
+               FROM EvidenceRulePermit m
+               LEFT JOIN (SELECT x.EvidenceID, x.Kind, x.No, BIT_OR(x.Permission) AS Rights FROM EvidenceRulePermit x
+                          WHERE x.Permission IS NOT NULL GROUP BY x.EvidenceID, x.Kind, x.No) p
+                   ON p.EvidenceID = m.EvidenceID AND p.Kind = m.Kind AND p.No = m.No
+               WHERE m.MemberID IS NOT NULL) p ON p.EvidenceID = r.EvidenceID AND d.DriveID IS NULL
+    ORDER BY r.Priority, r.EvidenceID, d.No, p.EvidenceUserID, p.EvidenceGroupID;
+END //
+
+-- Whether an evidence rule takes a contents: each of its criteria that is set is like a value
+-- of the contents (a bookmark, a classification, the free fields, the officers' IDs or names,
+-- the shift, the kind).
+DROP FUNCTION IF EXISTS bes_evidence_takes //
+CREATE FUNCTION bes_evidence_takes(pEvidenceID INT, pEContentsID INT) RETURNS TINYINT NOT DETERMINISTIC READS SQL DATA
+BEGIN
+    DECLARE v_ok TINYINT DEFAULT 0;
+    SELECT (IFNULL(r.Bookmark, '') = '' OR EXISTS (SELECT 1 FROM ContentsAttr x
+                WHERE x.EContentsID = v.EContentsID AND x.Type = 4 AND x.Name = 'EDesc' AND x.Value LIKE r.Bookmark))
+       AND (IFNULL(r.Classify, '') = '' OR EXISTS (SELECT 1 FROM ContentsTag t WHERE t.EContentsID = v.EContentsID AND t.Tag LIKE r.Classify))
+       AND (IFNULL(r.Field1, '') = '' OR v.Field1 LIKE r.Field1) AND (IFNULL(r.Field2, '') = '' OR v.Field2 LIKE r.Field2)
+       AND (IFNULL(r.Field3, '') = '' OR v.Field3 LIKE r.Field3) AND (IFNULL(r.Field4, '') = '' OR v.Field4 LIKE r.Field4)
+       AND (IFNULL(r.Field5, '') = '' OR v.Field5 LIKE r.Field5)
+       AND (IFNULL(r.Officer1, '') = '' OR v.Ofc1OID LIKE r.Officer1 OR v.Ofc1Name LIKE r.Officer1)
+       AND (IFNULL(r.Officer2, '') = '' OR v.Ofc2OID LIKE r.Officer2 OR v.Ofc2Name LIKE r.Officer2)
+       AND (IFNULL(r.Shift, '') = '' OR v.ShiftStart LIKE r.Shift)
+       AND (r.ContentsKind IS NULL OR r.ContentsKind = v.ContentsKind)
+    INTO v_ok
+    FROM EvidenceRule r JOIN ContentsView v ON v.EContentsID = pEContentsID
+    WHERE r.EvidenceID = pEvidenceID AND r.InvalidFlag = 0 AND r.SystemID = v.SystemID;
+    RETURN IFNULL(v_ok, 0);
+END //
+
+-- Days a contents is kept: the longest retention of the evidence rules it took; NULL: no limit.
+DROP FUNCTION IF EXISTS bes_retention //
+CREATE FUNCTION bes_retention(pEContentsID INT) RETURNS INT NOT DETERMINISTIC READS SQL DATA
+    RETURN (SELECT MAX(r.Retention) FROM ContentsEvidence e JOIN EvidenceRule r ON r.EvidenceID = e.EvidenceID
+            WHERE e.EContentsID = pEContentsID AND r.Retention > 0) //
+DELIMITER ;
+
+-- Classifications (unique by name in a system; one may be the default) and their patterns: the
+-- classifications a pattern offers, and the devices (HW) and device groups (HWGroup) using it.
+CREATE TABLE Classify (
+    CTypeID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    SystemID SMALLINT NOT NULL,
+    Name VARCHAR(255) NOT NULL,
+    Note TEXT NULL,
+    CFNRequired TINYINT NULL,
+    CFNFormat VARCHAR(255) NULL,
+    CFNExample VARCHAR(255) NULL,
+    CFNDescription TEXT NULL,
+    OffloadOrder INT NULL,
+    IsDefault TINYINT NOT NULL DEFAULT 0,
+    InsertDate DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    UpdateDate DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    UNIQUE KEY (SystemID, Name)
+) DEFAULT CHARSET = utf8mb4;
+CREATE TABLE ClassifyPattern (
+    CPatternID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    SystemID SMALLINT NOT NULL,
+    Name VARCHAR(255) NOT NULL,
+    Note TEXT NULL,
+    Share TINYINT NOT NULL DEFAULT 0,
+    InsertDate DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    UpdateDate DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    KEY (SystemID)
+) DEFAULT CHARSET = utf8mb4;
+CREATE TABLE ClassifyPatternType (
+    CPatternID INT NOT NULL,
+    CTypeID INT NOT NULL,
+    PRIMARY KEY (CPatternID, CTypeID),
+    FOREIGN KEY (CPatternID) REFERENCES ClassifyPattern (CPatternID) ON DELETE CASCADE,
+    FOREIGN KEY (CTypeID) REFERENCES Classify (CTypeID)
+) DEFAULT CHARSET = utf8mb4;
+CREATE TABLE ClassifyPatternBlng (
+    CPatternID INT NOT NULL,
+    Kind CHAR(1) NOT NULL,
+    ID INT NOT NULL,
+    PRIMARY KEY (CPatternID, Kind, ID),
+    FOREIGN KEY (CPatternID) REFERENCES ClassifyPattern (CPatternID) ON DELETE CASCADE
+);
+
+DELIMITER //
+-- Adds a classification (CTypeID: the new one), within RegMax classifications of the system
+-- (ClassifyAddMaxErr past it).
+DROP PROCEDURE IF EXISTS gsp_ClassifyAdd //
+CREATE PROCEDURE gsp_ClassifyAdd(IN SystemID SMALLINT, IN Name VARCHAR(255), IN Note TEXT, IN RegMax INT,
+    IN CFNRequired TINYINT, IN CFNFormat VARCHAR(255), IN CFNExample VARCHAR(255), IN CFNDescription TEXT,
+    IN OffloadOrder INT, IN ProcUserID INT, OUT CTypeID INT)
+BEGIN
+    IF IFNULL(RegMax, 0) > 0 AND (SELECT COUNT(*) FROM Classify c WHERE c.SystemID = SystemID) >= RegMax THEN
+        CALL bes_raise(903, 'ClassifyAddMaxErr');
+    END IF;
+    INSERT INTO Classify (SystemID, Name, Note, CFNRequired, CFNFormat, CFNExample, CFNDescription, OffloadOrder)
+        VALUES (SystemID, Name, Note, CFNRequired, CFNFormat, CFNExample, CFNDescription, OffloadOrder);
+    SET CTypeID = LAST_INSERT_ID();
+END //
+
+-- Changes a classification (ClassifyNoExist when there is none): with its values (Name given)
+-- it becomes them; made the default, no other one of the system stays it.
+DROP PROCEDURE IF EXISTS gsp_ClassifyChange //
+CREATE PROCEDURE gsp_ClassifyChange(IN SystemID SMALLINT, IN CTypeID INT, IN Name VARCHAR(255), IN Note TEXT,
+    IN CFNRequired TINYINT, IN CFNFormat VARCHAR(255), IN CFNExample VARCHAR(255), IN CFNDescription TEXT,
+    IN IsDefault TINYINT, IN OffloadOrder INT, IN ProcUserID INT)
+BEGIN
+    IF NOT EXISTS (SELECT 1 FROM Classify c WHERE c.CTypeID = CTypeID AND c.SystemID = SystemID) THEN
+        CALL bes_raise(900, 'ClassifyNoExist');
+    END IF;
+    IF Name IS NOT NULL THEN
+        IF IsDefault THEN UPDATE Classify c SET c.IsDefault = 0 WHERE c.SystemID = SystemID AND c.CTypeID <> CTypeID; END IF;
+        UPDATE Classify c SET c.Name = Name, c.Note = Note, c.CFNRequired = CFNRequired, c.CFNFormat = CFNFormat,
+            c.CFNExample = CFNExample, c.CFNDescription = CFNDescription, c.IsDefault = IFNULL(IsDefault, c.IsDefault),
+            c.OffloadOrder = OffloadOrder WHERE c.CTypeID = CTypeID;
+    END IF;
+    UPDATE Classify c SET c.UpdateDate = CURRENT_TIMESTAMP WHERE c.CTypeID = CTypeID;
+END //
+
+-- Deletes a classification (ClassifyNoExist when there is none). The default one, and one that
+-- a classification pattern offers, stay (ClassifyDelErr).
+DROP PROCEDURE IF EXISTS gsp_ClassifyDel //
+CREATE PROCEDURE gsp_ClassifyDel(IN SystemID SMALLINT, IN CTypeID INT, IN ProcUserID INT)
+BEGIN
+    IF NOT EXISTS (SELECT 1 FROM Classify c WHERE c.CTypeID = CTypeID AND c.SystemID = SystemID) THEN
+        CALL bes_raise(900, 'ClassifyNoExist');
+    END IF;
+    IF EXISTS (SELECT 1 FROM Classify c WHERE c.CTypeID = CTypeID AND c.IsDefault = 1)
+       OR EXISTS (SELECT 1 FROM ClassifyPatternType t WHERE t.CTypeID = CTypeID) THEN
+        CALL bes_raise(904, 'ClassifyDelErr');
+    END IF;
+    DELETE FROM Classify WHERE Classify.CTypeID = CTypeID;
+END //
+
+-- The classifications of the system with the values given (text: LIKE them, case-sensitive
+-- unless Collate is 1), by offload order and ID.
+DROP PROCEDURE IF EXISTS gsp_ClassifySearch //
+CREATE PROCEDURE gsp_ClassifySearch(IN SystemID SMALLINT, IN CTypeID INT, IN Name VARCHAR(255), IN Note TEXT,
+    IN `Collate` INT, IN ProcUserID INT, IN IsDefault TINYINT)
+    SELECT c.SystemID, c.CTypeID, c.Name, c.Note, c.InsertDate, c.CFNRequired, c.CFNFormat, c.CFNExample, c.CFNDescription,
+           c.OffloadOrder, c.IsDefault
+    FROM Classify c
+    WHERE (SystemID IS NULL OR c.SystemID = SystemID) AND (CTypeID IS NULL OR c.CTypeID = CTypeID)
+      AND (Name IS NULL OR bes_match('S', `Collate`, c.Name, Name, NULL))
+      AND (Note IS NULL OR bes_match('S', `Collate`, c.Note, Note, NULL))
+      AND (IsDefault IS NULL OR c.IsDefault = IsDefault)
+    ORDER BY c.OffloadOrder IS NULL, c.OffloadOrder, c.CTypeID //
+
+-- Puts the classifications of a list (CreateClassifyPatternXML) into a pattern, or takes them
+-- out (pAdd 0); ClassifyNoExist for one the system has not.
+DROP PROCEDURE IF EXISTS bes_pattern_types //
+CREATE PROCEDURE bes_pattern_types(IN pSystemID SMALLINT, IN pCPatternID INT, IN pXml LONGTEXT, IN pAdd TINYINT)
+BEGIN
+    IF pXml IS NOT NULL THEN
+        CALL bes_args('c', pXml);
+        IF pAdd THEN
+            IF EXISTS (SELECT 1 FROM tmp_Args a WHERE a.Doc = 'c' AND a.Name = 'CTypeID' AND NOT EXISTS
+                (SELECT 1 FROM Classify c WHERE c.SystemID = pSystemID AND c.CTypeID = CAST(a.Value AS SIGNED))) THEN
+                CALL bes_raise(900, 'ClassifyNoExist');
+            END IF;
+            INSERT IGNORE INTO ClassifyPatternType (CPatternID, CTypeID)
+                SELECT pCPatternID, CAST(a.Value AS SIGNED) FROM tmp_Args a WHERE a.Doc = 'c' AND a.Name = 'CTypeID';
+        ELSE
+            DELETE t FROM ClassifyPatternType t JOIN tmp_Args a ON a.Doc = 'c' AND a.Name = 'CTypeID' AND CAST(a.Value AS SIGNED) = t.CTypeID
+                WHERE t.CPatternID = pCPatternID;
+        END IF;
+    END IF;
+END //
+
+-- Adds a classification pattern offering the classifications of CTypeID (CPatternID: the new one).
+DROP PROCEDURE IF EXISTS gsp_ClassifyPatternAdd //
+CREATE PROCEDURE gsp_ClassifyPatternAdd(IN SystemID SMALLINT, IN CTypeID LONGTEXT, IN Name VARCHAR(255), IN Share TINYINT,
+    IN Note TEXT, IN ProcUserID INT, OUT CPatternID INT)
+BEGIN
+    DECLARE EXIT HANDLER FOR SQLEXCEPTION BEGIN ROLLBACK; RESIGNAL; END;
+    START TRANSACTION;
+    INSERT INTO ClassifyPattern (SystemID, Name, Note, Share) VALUES (SystemID, Name, Note, IFNULL(Share, 0));
+    SET CPatternID = LAST_INSERT_ID();
+    CALL bes_pattern_types(SystemID, CPatternID, CTypeID, 1);
+    COMMIT;
+END //
+
+-- Changes a pattern (ClassifyPatternNoExist when there is none): its name, note and share when
+-- given, the classifications of DelID out of it and those of AddId into it.
+DROP PROCEDURE IF EXISTS gsp_ClassifyPatternChange //
+CREATE PROCEDURE gsp_ClassifyPatternChange(IN SystemID SMALLINT, IN CPatternID INT, IN Name VARCHAR(255), IN Note TEXT,
+    IN Share TINYINT, IN DelID LONGTEXT, IN AddId LONGTEXT, IN ProcUserID INT)
+BEGIN
+    DECLARE EXIT HANDLER FOR SQLEXCEPTION BEGIN ROLLBACK; RESIGNAL; END;
+    IF NOT EXISTS (SELECT 1 FROM ClassifyPattern p WHERE p.CPatternID = CPatternID AND p.SystemID = SystemID) THEN
+        CALL bes_raise(909, 'ClassifyPatternNoExist');
+    END IF;
+    START TRANSACTION;
+    UPDATE ClassifyPattern p SET p.Name = IFNULL(Name, p.Name), p.Note = IF(Name IS NULL, p.Note, Note),
+        p.Share = IFNULL(Share, p.Share), p.UpdateDate = CURRENT_TIMESTAMP WHERE p.CPatternID = CPatternID;
+    CALL bes_pattern_types(SystemID, CPatternID, DelID, 0);
+    CALL bes_pattern_types(SystemID, CPatternID, AddId, 1);
+    COMMIT;
+END //
+
+-- Deletes a pattern (ClassifyPatternNoExist when there is none).
+DROP PROCEDURE IF EXISTS gsp_ClassifyPatternDel //
+CREATE PROCEDURE gsp_ClassifyPatternDel(IN SystemID SMALLINT, IN CPatternID INT, IN ProcUserID INT)
+BEGIN
+    IF NOT EXISTS (SELECT 1 FROM ClassifyPattern p WHERE p.CPatternID = CPatternID AND p.SystemID = SystemID) THEN
+        CALL bes_raise(909, 'ClassifyPatternNoExist');
+    END IF;
+    DELETE FROM ClassifyPattern WHERE ClassifyPattern.CPatternID = CPatternID;
+END //
+
+-- The patterns of the system with the values given (text: LIKE them), used by the device
+-- HardwareID or group GroupID when given: one row a pattern and classification it offers.
+DROP PROCEDURE IF EXISTS gsp_ClassifyPatternSearch //
+CREATE PROCEDURE gsp_ClassifyPatternSearch(IN SystemID SMALLINT, IN CPatternID INT, IN Name VARCHAR(255), IN Note TEXT,
+    IN Share TINYINT, IN `Collate` INT, IN HardwareID INT, IN GroupID INT, IN ProcUserID INT)
+    SELECT p.SystemID, p.CPatternID, p.Name, p.Note, p.Share, p.InsertDate, t.CTypeID
+    FROM ClassifyPattern p LEFT JOIN ClassifyPatternType t ON t.CPatternID = p.CPatternID
+    WHERE (SystemID IS NULL OR p.SystemID = SystemID) AND (CPatternID IS NULL OR p.CPatternID = CPatternID)
+      AND (Name IS NULL OR bes_match('S', `Collate`, p.Name, Name, NULL))
+      AND (Note IS NULL OR bes_match('S', `Collate`, p.Note, Note, NULL))
+      AND (Share IS NULL OR p.Share = Share)
+      AND (HardwareID IS NULL OR EXISTS (SELECT 1 FROM ClassifyPatternBlng b WHERE b.CPatternID = p.CPatternID AND b.Kind = 'H' AND b.ID = HardwareID))
+      AND (GroupID IS NULL OR EXISTS (SELECT 1 FROM ClassifyPatternBlng b WHERE b.CPatternID = p.CPatternID AND b.Kind = 'G' AND b.ID = GroupID))
+    ORDER BY p.CPatternID, t.CTypeID //
+
+-- Takes the devices (pKind H) or device groups (G) of DelID off a pattern and puts those of
+-- AddID on it; a device or group uses one pattern, so it leaves any other.
+DROP PROCEDURE IF EXISTS bes_pattern_blng //
+CREATE PROCEDURE bes_pattern_blng(IN pSystemID SMALLINT, IN pCPatternID INT, IN pKind CHAR(1), IN pDelID LONGTEXT, IN pAddID LONGTEXT)
+BEGIN
+    IF NOT EXISTS (SELECT 1 FROM ClassifyPattern p WHERE p.CPatternID = pCPatternID AND p.SystemID = pSystemID) THEN
+        CALL bes_raise(909, 'ClassifyPatternNoExist');
+    END IF;
+    CALL bes_args('b', pDelID);
+    DELETE b FROM ClassifyPatternBlng b JOIN tmp_Args a ON a.Doc = 'b' AND a.Name = 'ID' AND CAST(a.Value AS SIGNED) = b.ID
+        WHERE b.CPatternID = pCPatternID AND b.Kind = pKind;
+    CALL bes_args('b', pAddID);
+    DELETE b FROM ClassifyPatternBlng b JOIN tmp_Args a ON a.Doc = 'b' AND a.Name = 'ID' AND CAST(a.Value AS SIGNED) = b.ID
+        WHERE b.Kind = pKind;
+    INSERT INTO ClassifyPatternBlng (CPatternID, Kind, ID)
+        SELECT pCPatternID, pKind, CAST(a.Value AS SIGNED) FROM tmp_Args a WHERE a.Doc = 'b' AND a.Name = 'ID';
+END //
+
+DROP PROCEDURE IF EXISTS gsp_ClassifyPatternForHWBlng //
+CREATE PROCEDURE gsp_ClassifyPatternForHWBlng(IN SystemID SMALLINT, IN CPatternID INT, IN DelID LONGTEXT, IN AddID LONGTEXT, IN ProcUserID INT)
+    CALL bes_pattern_blng(SystemID, CPatternID, 'H', DelID, AddID) //
+
+DROP PROCEDURE IF EXISTS gsp_ClassifyPatternForHWGroupBlng //
+CREATE PROCEDURE gsp_ClassifyPatternForHWGroupBlng(IN SystemID SMALLINT, IN CPatternID INT, IN DelID LONGTEXT, IN AddID LONGTEXT, IN ProcUserID INT)
+    CALL bes_pattern_blng(SystemID, CPatternID, 'G', DelID, AddID) //
+DELIMITER ;
+
+DELIMITER //
+-- The contents of kinds pKinds (a list) recorded by the officer pOID (officer 1 or 2) while
+-- pRecSt to pRecEd, other than pContentsID: into tmp_Related.
+DROP PROCEDURE IF EXISTS bes_classify_related //
+CREATE PROCEDURE bes_classify_related(IN pOID VARCHAR(255), IN pRecSt DATETIME, IN pRecEd DATETIME, IN pSysID SMALLINT,
+    IN pContentsID INT, IN pKinds VARCHAR(64))
+BEGIN
+    DROP TEMPORARY TABLE IF EXISTS tmp_Related;
+    CREATE TEMPORARY TABLE tmp_Related (ID INT PRIMARY KEY)
+        SELECT v.EContentsID AS ID FROM ContentsView v
+        WHERE (pSysID IS NULL OR pSysID = 0 OR v.SystemID = pSysID) AND FIND_IN_SET(v.ContentsKind, pKinds) > 0
+          AND (v.Ofc1OID = pOID OR v.Ofc2OID = pOID) AND v.RecST <= pRecEd AND IFNULL(v.RecET, v.RecST) >= pRecSt
+          AND v.EContentsID <> IFNULL(pContentsID, 0);
+END //
+
+-- The classifications and case files of the in-car recordings (AV, Mk3, Mk4) of the officer OID
+-- made while RecSt to RecEd, one row each (EventType; CaseFileID, Name, Number), and one row a
+-- recording (TITLE WCAMEXISTS, EContentsID): the recordings a wearable camera's one belongs to.
+DROP PROCEDURE IF EXISTS bes_search_classify_file //
+CREATE PROCEDURE bes_search_classify_file(IN pOID VARCHAR(255), IN pRecSt DATETIME, IN pRecEd DATETIME, IN pSysID SMALLINT, IN pContentsID INT)
+BEGIN
+    CALL bes_classify_related(pOID, pRecSt, pRecEd, pSysID, pContentsID, '1,4,9');
+    SELECT x.Tag AS EventType, NULL AS CaseFileID, NULL AS Name, NULL AS Number, NULL AS TITLE, r.ID AS EContentsID
+    FROM tmp_Related r JOIN ContentsTag x ON x.EContentsID = r.ID
+    UNION ALL
+    SELECT NULL, f.CaseFileID, f.Name, f.Number, NULL, r.ID
+    FROM tmp_Related r JOIN CaseFileContents l ON l.EContentsID = r.ID JOIN CaseFile f ON f.CaseFileID = l.CaseFileID
+    UNION ALL
+    SELECT NULL, NULL, NULL, NULL, 'WCAMEXISTS', r.ID FROM tmp_Related r;
+END //
+
+DROP PROCEDURE IF EXISTS gsp_SearchClassifyFile //
+CREATE PROCEDURE gsp_SearchClassifyFile(IN OID VARCHAR(255), IN RecSt DATETIME, IN RecEd DATETIME, IN SysID SMALLINT, IN ContentsId INT)
+    CALL bes_search_classify_file(OID, RecSt, RecEd, SysID, ContentsId) //
+
+DROP PROCEDURE IF EXISTS gsp_SearchClassifyFileForBWC //
+CREATE PROCEDURE gsp_SearchClassifyFileForBWC(IN OID VARCHAR(255), IN RecSt DATETIME, IN RecEd DATETIME, IN SysID SMALLINT, IN ContentsId INT)
+    CALL bes_search_classify_file(OID, RecSt, RecEd, SysID, ContentsId) //
+
+-- The wearable camera recordings (pKinds) of the officer OID made while RecSt to RecEd, for the
+-- in-car recording ContentsId: one row with their classifications and case files (ClassifyData)
+-- and the recordings (ContentsWCAM, BaseID: ContentsId).
+DROP PROCEDURE IF EXISTS bes_search_classify_wcam //
+CREATE PROCEDURE bes_search_classify_wcam(IN pOID VARCHAR(255), IN pRecSt DATETIME, IN pRecEd DATETIME, IN pSysID SMALLINT,
+    IN pContentsID INT, IN pKinds VARCHAR(64))
+BEGIN
+    CALL bes_classify_related(pOID, pRecSt, pRecEd, pSysID, pContentsID, pKinds);
+    SELECT CONCAT('<Root>', IFNULL((SELECT GROUP_CONCAT(t.Item SEPARATOR '') FROM (
+                SELECT CONCAT('<Row EventType="', bes_xml(x.Tag), '" />') AS Item
+                FROM tmp_Related r JOIN ContentsTag x ON x.EContentsID = r.ID
+                UNION ALL
+                SELECT CONCAT('<Row CaseFileID="', f.CaseFileID, '" Name="', bes_xml(f.Name), '" Number="', bes_xml(f.Number), '" />')
+                FROM tmp_Related r JOIN CaseFileContents l ON l.EContentsID = r.ID JOIN CaseFile f ON f.CaseFileID = l.CaseFileID) t), ''),
+            '</Root>') AS ClassifyData,
+        CONCAT('<Root>', IFNULL((SELECT GROUP_CONCAT(CONCAT('<Row SystemID="', v.SystemID, '" EContentsID="', v.EContentsID,
+                '" Path="', bes_xml(IFNULL(v.Path, '')), '"',
+                IFNULL(CONCAT(' MetaName="', bes_xml((SELECT f.Value FROM ContentsAttr f JOIN ContentsAttr k ON k.EContentsID = f.EContentsID
+                    AND k.Type = 6 AND k.No = f.No AND k.Name = 'Kind' AND k.Value = '1'
+                    WHERE f.EContentsID = v.EContentsID AND f.Type = 6 AND f.Name = 'FileName' ORDER BY f.No LIMIT 1)), '"'), ''),
+                IFNULL(CONCAT(' FileName="', bes_xml(v.FileName), '"'), ''),
+                IFNULL(CONCAT(' Field4="', bes_xml(v.Field4), '"'), ''), IFNULL(CONCAT(' Field5="', bes_xml(v.Field5), '"'), ''),
+                IFNULL(CONCAT(' EventDesc="', bes_xml((SELECT x.TagDesc FROM ContentsTag x WHERE x.EContentsID = v.EContentsID
+                    ORDER BY x.No LIMIT 1)), '"'), ''),
+                ' ClassifyCount="', (SELECT COUNT(*) FROM ContentsTag x WHERE x.EContentsID = v.EContentsID),
+                '" CaseFileCount="', (SELECT COUNT(*) FROM CaseFileContents l WHERE l.EContentsID = v.EContentsID), '"',
+                IFNULL(CONCAT(' ClassifyTime="', DATE_FORMAT(v.UpdateDate, '%Y-%m-%dT%H:%i:%s'), '"'), ''),
+                ' CopyKind="', v.ContentsKind, '" BaseID="', IFNULL(pContentsID, 0), '" />') SEPARATOR '')
+            FROM tmp_Related r JOIN ContentsView v ON v.EContentsID = r.ID), ''), '</Root>') AS ContentsWCAM;
+END //
+
+DROP PROCEDURE IF EXISTS gsp_SearchClassifyWCam //
+CREATE PROCEDURE gsp_SearchClassifyWCam(IN OID VARCHAR(255), IN RecSt DATETIME, IN RecEd DATETIME, IN SysID SMALLINT, IN ContentsId INT)
+    CALL bes_search_classify_wcam(OID, RecSt, RecEd, SysID, ContentsId, '3') //
+
+DROP PROCEDURE IF EXISTS gsp_SearchClassifyWCamForBWC //
+CREATE PROCEDURE gsp_SearchClassifyWCamForBWC(IN OID VARCHAR(255), IN RecSt DATETIME, IN RecEd DATETIME, IN SysID SMALLINT, IN ContentsId INT)
+    CALL bes_search_classify_wcam(OID, RecSt, RecEd, SysID, ContentsId, '5,8') //
+DELIMITER ;
+
+DELIMITER //
+-- Changes a contents by the rows of Param (BaseManager.CreateChangeEntityParam): ContentsNoExist
+-- when there is none. ChangedStatus: its status after; DelFileName: a file deleted.
+DROP PROCEDURE IF EXISTS gsp_ContentsChange //
+CREATE PROCEDURE gsp_ContentsChange(IN SystemID SMALLINT, IN EContentID INT, IN AutoLink TINYINT, IN Param LONGTEXT,
+    IN EventsWrite TINYINT, IN ProcUserID INT, IN LogAdd INT, OUT ChangedStatus INT, OUT DelFileName VARCHAR(255))
+BEGIN
+    DECLARE v_pre INT;
+    DECLARE EXIT HANDLER FOR SQLEXCEPTION BEGIN ROLLBACK; RESIGNAL; END;
+    IF NOT EXISTS (SELECT 1 FROM Contents c WHERE c.EContentsID = EContentID) THEN
+        CALL bes_raise(101, 'ContentsNoExist');
+    END IF;
+    CALL bes_contents_rows(Param);
+    START TRANSACTION;
+    CALL bes_contents_write(SystemID, EContentID, 1, EventsWrite, DelFileName);
+    CALL bes_paramlist_add(SystemID, EContentID, -1);
+    SET v_pre = (SELECT CAST(x.Value AS SIGNED) FROM ContentsAttr x WHERE x.EContentsID = EContentID AND x.Type = 1 AND x.Name = 'PreLink');
+    IF AutoLink AND v_pre IS NOT NULL AND EXISTS (SELECT 1 FROM Contents c WHERE c.EContentsID = v_pre) THEN
+        INSERT INTO ContentsAttr (EContentsID, Type, No, Name, Value) VALUES (v_pre, 1, 1, 'NextLink', EContentID)
+            ON DUPLICATE KEY UPDATE Value = VALUES(Value);
+    END IF;
+    SET ChangedStatus = (SELECT c.Status FROM Contents c WHERE c.EContentsID = EContentID);
+    COMMIT;
+END //
+
+-- Deletes a contents with all it holds (ContentsNoExist when there is none). DelFileName: its
+-- main file.
+DROP PROCEDURE IF EXISTS gsp_ContentsDel //
+CREATE PROCEDURE gsp_ContentsDel(IN SystemID SMALLINT, IN EContentID INT, IN ProcUserID INT, OUT DelFileName VARCHAR(255))
+BEGIN
+    SET DelFileName = (SELECT v.FileName FROM ContentsView v WHERE v.EContentsID = EContentID);
+    DELETE FROM Contents WHERE Contents.EContentsID = EContentID AND Contents.SystemID = SystemID;
+    IF ROW_COUNT() = 0 THEN
+        CALL bes_raise(101, 'ContentsNoExist');
+    END IF;
+END //
+
+-- The contents with the key FileKey (ContentsKeySearchOption): 0 its entity key or a file key
+-- equal to it, 1 a bookmark's MD5 key, 2 an entity or file key like it (LIKE), 3 any of its keys.
+DROP PROCEDURE IF EXISTS gsp_ContentsKeySearch //
+CREATE PROCEDURE gsp_ContentsKeySearch(IN FileKey VARCHAR(255), IN ProcUserID INT, IN SearchOption INT)
+    SELECT c.SystemID, c.EContentsID, c.Status AS ContentsStatus FROM Contents c
+    WHERE EXISTS (SELECT 1 FROM ContentsAttr x WHERE x.EContentsID = c.EContentsID AND CASE IFNULL(SearchOption, 0)
+            WHEN 1 THEN x.Type = 4 AND x.Name = 'MD5Key' AND x.Value = FileKey
+            WHEN 2 THEN ((x.Type = 1 AND x.Name = 'Key1') OR (x.Type = 6 AND x.Name = 'FKey')) AND x.Value LIKE CONCAT('%', FileKey, '%')
+            WHEN 3 THEN ((x.Type = 1 AND x.Name IN ('Key1', 'Key2', 'Key3')) OR (x.Type = 6 AND x.Name = 'FKey')) AND x.Value = FileKey
+            ELSE ((x.Type = 1 AND x.Name = 'Key1') OR (x.Type = 6 AND x.Name = 'FKey')) AND x.Value = FileKey END)
+    ORDER BY c.EContentsID //
+
+-- The MP4 requests (Type 17 rows) of a contents, of the MP4 contents they made and of a request
+-- (each when given), in the queue states of Param (all when NULL).
+DROP PROCEDURE IF EXISTS gsp_ContentsMP4Search //
+CREATE PROCEDURE gsp_ContentsMP4Search(IN SystemID SMALLINT, IN EContentsID INT, IN MP4EContentsID INT, IN RequestID BIGINT, IN Param LONGTEXT)
+BEGIN
+    CALL bes_args('s', Param);
+    SELECT m.SystemID, m.EContentsID, m.RequestID, m.MP4EContentsID, m.Status, m.Progress, m.VideoChannel, m.AudioChannel,
+           m.AudioMode, IFNULL(bes_date(m.StartTime), m.InsertDate) AS StartTime, IFNULL(bes_date(m.EndTime), m.InsertDate) AS EndTime,
+           m.OSDDataInfo, m.InsertDate, m.RegistNo, m.MacAddress
+    FROM (SELECT c.SystemID, c.EContentsID, c.InsertDate, x.No AS RegistNo,
+                 CAST(MAX(CASE WHEN x.Name = 'RequestID' THEN x.Value END) AS SIGNED) AS RequestID,
+                 CAST(IFNULL(MAX(CASE WHEN x.Name = 'MP4EContentsID' THEN x.Value END), c.EContentsID) AS SIGNED) AS MP4EContentsID,
+                 CAST(IFNULL(MAX(CASE WHEN x.Name = 'Status' THEN x.Value END), 0) AS SIGNED) AS Status,
+                 CAST(IFNULL(MAX(CASE WHEN x.Name = 'Progress' THEN x.Value END), 0) AS SIGNED) AS Progress,
+                 CAST(IFNULL(MAX(CASE WHEN x.Name = 'VideoChannel' THEN x.Value END), 0) AS SIGNED) AS VideoChannel,
+                 CAST(IFNULL(MAX(CASE WHEN x.Name = 'AudioChannel' THEN x.Value END), 0) AS SIGNED) AS AudioChannel,
+                 CAST(IFNULL(MAX(CASE WHEN x.Name = 'AudioMode' THEN x.Value END), 0) AS SIGNED) AS AudioMode,
+                 MAX(CASE WHEN x.Name = 'StartTime' THEN x.Value END) AS StartTime,
+                 MAX(CASE WHEN x.Name = 'EndTime' THEN x.Value END) AS EndTime,
+                 MAX(CASE WHEN x.Name = 'OSDDataInfo' THEN x.Value END) AS OSDDataInfo,
+                 MAX(CASE WHEN x.Name = 'MacAddress' THEN x.Value END) AS MacAddress
+          FROM Contents c JOIN ContentsAttr x ON x.EContentsID = c.EContentsID AND x.Type = 17
+          WHERE (SystemID IS NULL OR c.SystemID = SystemID)
+          GROUP BY c.EContentsID, x.No) m
+    WHERE (IFNULL(EContentsID, 0) = 0 OR m.EContentsID = EContentsID)
+      AND (IFNULL(MP4EContentsID, 0) = 0 OR m.MP4EContentsID = MP4EContentsID)
+      AND (IFNULL(RequestID, 0) = 0 OR m.RequestID = RequestID)
+      AND (Param IS NULL OR m.Status IN (SELECT CAST(a.Value AS SIGNED) FROM tmp_Args a WHERE a.Doc = 's' AND a.Name = 'Status'))
+    ORDER BY m.EContentsID, m.RegistNo;
+END //
+
+-- A case file; with Retention, how long its contents are kept (the longest of theirs, NULL: no
+-- limit). No row when there is none.
+DROP PROCEDURE IF EXISTS gsp_CaseFileGet //
+CREATE PROCEDURE gsp_CaseFileGet(IN SystemID SMALLINT, IN CaseFileID INT, IN Retention TINYINT, IN ProcUserID INT,
+    IN SearchNewestRules TINYINT, IN SearchLinkContents TINYINT)
+    SELECT f.SystemID, f.CaseFileID, f.Name, f.Number, f.InsertDate,
+           IF(Retention, (SELECT MAX(bes_retention(l.EContentsID)) FROM CaseFileContents l WHERE l.CaseFileID = f.CaseFileID), NULL) AS Retention
+    FROM CaseFile f WHERE f.CaseFileID = CaseFileID AND f.SystemID = SystemID //
+
+-- The longest time, in days, the contents StartID to EndID are kept (0: no limit).
+DROP PROCEDURE IF EXISTS gsp_ContentsGetRetention //
+CREATE PROCEDURE gsp_ContentsGetRetention(IN SystemID SMALLINT, IN StartID INT, IN EndID INT, IN ProcUserID INT, OUT Retention INT)
+    SET Retention = IFNULL((SELECT MAX(bes_retention(c.EContentsID)) FROM Contents c
+        WHERE c.SystemID = SystemID AND c.EContentsID BETWEEN StartID AND EndID), 0) //
+
+-- The days left before a contents' retention ends, counted from its recording (-1: no limit).
+DROP PROCEDURE IF EXISTS gsp_GetContentsRetentionRemnant //
+CREATE PROCEDURE gsp_GetContentsRetentionRemnant(IN SystemID SMALLINT, IN EContentsID INT)
+    SELECT IF(bes_retention(v.EContentsID) IS NULL, -1,
+              GREATEST(0, bes_retention(v.EContentsID) - DATEDIFF(CURRENT_DATE, IFNULL(v.RecST, v.InsertDate)))) AS Retention
+    FROM ContentsView v WHERE v.EContentsID = EContentsID AND v.SystemID = SystemID //
+
+-- The contents StartID to EndID whose retention has ended (and may be deleted: not NoAutoDelete),
+-- in one row: Finish, and Result, their drives.
+DROP PROCEDURE IF EXISTS gsp_ContentsRetentionSearch //
+CREATE PROCEDURE gsp_ContentsRetentionSearch(IN SystemID SMALLINT, IN StartID INT, IN EndID INT)
+    SELECT 1 AS Finish, CONCAT('<Root>', IFNULL(GROUP_CONCAT(CONCAT('<Row EContentsID="', v.EContentsID, '" DriveId="',
+               IFNULL(v.DriveID, 0), '" NextDrive="0" NextDriveAttr="0" />') ORDER BY v.EContentsID SEPARATOR ''), ''), '</Root>') AS Result
+    FROM ContentsView v
+    WHERE v.SystemID = SystemID AND v.EContentsID BETWEEN StartID AND EndID AND IFNULL(bes_bit(v.NoAutoDelete), 0) = 0
+      AND bes_retention(v.EContentsID) IS NOT NULL
+      AND DATE(IFNULL(v.RecST, v.InsertDate)) + INTERVAL bes_retention(v.EContentsID) DAY <= CURRENT_DATE //
+
+-- Contents (the one given, else all) no drive needs to keep: being or already deleted; with
+-- IsVideoInbox also those whose upload failed.
+DROP PROCEDURE IF EXISTS gsp_ContentsUnnecessarySearch //
+CREATE PROCEDURE gsp_ContentsUnnecessarySearch(IN SystemID SMALLINT, IN EContentsID INT, IN IsVideoInbox INT, IN ProcUserID INT)
+    SELECT v.SystemID, v.EContentsID AS EcontentsID, v.Status AS ContentsStatus, v.Path, v.FileKey
+    FROM ContentsView v
+    WHERE v.SystemID = SystemID AND (IFNULL(EContentsID, 0) = 0 OR v.EContentsID = EContentsID)
+      AND (v.Status & (0x40 | 0x400 | IF(IsVideoInbox = 1, 0x4 | 0x8 | 0x100, 0))) <> 0
+    ORDER BY v.EContentsID //
+
+-- Whether a contents may be moved to another drive: in the normal area and locked by no one.
+DROP PROCEDURE IF EXISTS gsp_ContentsCanMoveCheck //
+CREATE PROCEDURE gsp_ContentsCanMoveCheck(IN SystemID SMALLINT, IN EContentsID INT, OUT Result BOOLEAN)
+BEGIN
+    IF NOT EXISTS (SELECT 1 FROM Contents c WHERE c.EContentsID = EContentsID) THEN
+        CALL bes_raise(101, 'ContentsNoExist');
+    END IF;
+    SET Result = (SELECT (c.Status & 0x10) <> 0 AND NOT bes_locked(c.EContentsID, 0, NULL)
+                  FROM Contents c WHERE c.EContentsID = EContentsID);
+END //
+
+-- The contents a change names: EContentsID, else the one whose main file is pSource.
+DROP FUNCTION IF EXISTS bes_contents_of //
+CREATE FUNCTION bes_contents_of(pEContentsID INT, pSource VARCHAR(255)) RETURNS INT NOT DETERMINISTIC READS SQL DATA
+BEGIN
+    DECLARE v_id INT DEFAULT (SELECT c.EContentsID FROM Contents c WHERE c.EContentsID = pEContentsID);
+    IF v_id IS NULL AND pSource IS NOT NULL THEN
+        SET v_id = (SELECT MIN(v.EContentsID) FROM ContentsView v WHERE v.FileName = pSource);
+    END IF;
+    IF v_id IS NULL THEN
+        CALL bes_raise(101, 'ContentsNoExist');
+    END IF;
+    RETURN v_id;
+END //
+
+-- Sets one value of a contents item (NULL removes it).
+DROP PROCEDURE IF EXISTS bes_attr_set //
+CREATE PROCEDURE bes_attr_set(IN pEContentsID INT, IN pType SMALLINT, IN pNo INT, IN pName VARCHAR(64), IN pValue TEXT)
+BEGIN
+    IF pValue IS NULL THEN
+        DELETE FROM ContentsAttr WHERE ContentsAttr.EContentsID = pEContentsID AND ContentsAttr.Type = pType
+            AND ContentsAttr.No = pNo AND ContentsAttr.Name = pName;
+    ELSE
+        INSERT INTO ContentsAttr (EContentsID, Type, No, Name, Value) VALUES (pEContentsID, pType, pNo, pName, pValue)
+            ON DUPLICATE KEY UPDATE Value = VALUES(Value);
+    END IF;
+END //
+
+-- The value of a contents item.
+DROP FUNCTION IF EXISTS bes_attr //
+CREATE FUNCTION bes_attr(pEContentsID INT, pType SMALLINT, pNo INT, pName VARCHAR(64)) RETURNS TEXT NOT DETERMINISTIC READS SQL DATA
+    RETURN (SELECT x.Value FROM ContentsAttr x WHERE x.EContentsID = pEContentsID AND x.Type = pType AND x.No = pNo AND x.Name = pName) //
+
+-- Sets the free fields of a contents to the new values, when they still hold the old ones
+-- (ContentsChgFreeFieldMultiInfoErr when another change came first).
+DROP PROCEDURE IF EXISTS gsp_ContentsFreeFieldUpdate //
+CREATE PROCEDURE gsp_ContentsFreeFieldUpdate(IN SystemID SMALLINT, IN EContentsID INT, IN SourceID VARCHAR(255),
+    IN Field1Old TEXT, IN Field2Old TEXT, IN Field3Old TEXT, IN Field4Old TEXT, IN Field5Old TEXT,
+    IN Field1New TEXT, IN Field2New TEXT, IN Field3New TEXT, IN Field4New TEXT, IN Field5New TEXT, IN ProcUserID INT)
+BEGIN
+    DECLARE v_id INT DEFAULT bes_contents_of(EContentsID, SourceID);
+    IF NOT (bes_attr(v_id, 7, 1, 'Field1') <=> Field1Old AND bes_attr(v_id, 7, 1, 'Field2') <=> Field2Old
+        AND bes_attr(v_id, 7, 1, 'Field3') <=> Field3Old AND bes_attr(v_id, 7, 1, 'Field4') <=> Field4Old
+        AND bes_attr(v_id, 7, 1, 'Field5') <=> Field5Old) THEN
+        CALL bes_raise(167, 'ContentsChgFreeFieldMultiInfoErr');
+    END IF;
+    CALL bes_attr_set(v_id, 7, 1, 'Field1', Field1New);
+    CALL bes_attr_set(v_id, 7, 1, 'Field2', Field2New);
+    CALL bes_attr_set(v_id, 7, 1, 'Field3', Field3New);
+    CALL bes_attr_set(v_id, 7, 1, 'Field4', Field4New);
+    CALL bes_attr_set(v_id, 7, 1, 'Field5', Field5New);
+    UPDATE Contents c SET c.UpdateDate = CURRENT_TIMESTAMP WHERE c.EContentsID = v_id;
+END //
+
+-- Sets officers 1 and 2 (ID, last, first and middle name) of a contents to the new values, when
+-- they still hold the old ones (ContentsChgOfficerMultiInfoErr when another change came first).
+DROP PROCEDURE IF EXISTS gsp_ContentsOfficerFieldUpdate //
+CREATE PROCEDURE gsp_ContentsOfficerFieldUpdate(IN SystemID SMALLINT, IN EContentsID INT, IN SourceID VARCHAR(255),
+    IN Officer1Old TEXT, IN Officer1LastOld TEXT, IN Officer1FirstOld TEXT, IN Officer1MiddleOld TEXT,
+    IN Officer1New TEXT, IN Officer1LastNew TEXT, IN Officer1FirstNew TEXT, IN Officer1MiddleNew TEXT,
+    IN Officer2Old TEXT, IN Officer2LastOld TEXT, IN Officer2FirstOld TEXT, IN Officer2MiddleOld TEXT,
+    IN Officer2New TEXT, IN Officer2LastNew TEXT, IN Officer2FirstNew TEXT, IN Officer2MiddleNew TEXT, IN ProcUserID INT)
+BEGIN
+    DECLARE v_id INT DEFAULT bes_contents_of(EContentsID, SourceID);
+    IF NOT (bes_attr(v_id, 9, 1, 'OID') <=> Officer1Old AND bes_attr(v_id, 9, 1, 'Last') <=> Officer1LastOld
+        AND bes_attr(v_id, 9, 1, 'First') <=> Officer1FirstOld AND bes_attr(v_id, 9, 1, 'Middle') <=> Officer1MiddleOld
+        AND bes_attr(v_id, 9, 2, 'OID') <=> Officer2Old AND bes_attr(v_id, 9, 2, 'Last') <=> Officer2LastOld
+        AND bes_attr(v_id, 9, 2, 'First') <=> Officer2FirstOld AND bes_attr(v_id, 9, 2, 'Middle') <=> Officer2MiddleOld) THEN
+        CALL bes_raise(168, 'ContentsChgOfficerMultiInfoErr');
+    END IF;
+    CALL bes_attr_set(v_id, 9, 1, 'OID', Officer1New);
+    CALL bes_attr_set(v_id, 9, 1, 'Last', Officer1LastNew);
+    CALL bes_attr_set(v_id, 9, 1, 'First', Officer1FirstNew);
+    CALL bes_attr_set(v_id, 9, 1, 'Middle', Officer1MiddleNew);
+    CALL bes_attr_set(v_id, 9, 2, 'OID', Officer2New);
+    CALL bes_attr_set(v_id, 9, 2, 'Last', Officer2LastNew);
+    CALL bes_attr_set(v_id, 9, 2, 'First', Officer2FirstNew);
+    CALL bes_attr_set(v_id, 9, 2, 'Middle', Officer2MiddleNew);
+    UPDATE Contents c SET c.UpdateDate = CURRENT_TIMESTAMP WHERE c.EContentsID = v_id;
+END //
+
+-- Whether the classifications of a contents are still those of Param (ClassifyTag, the list a
+-- change started from); ContentsChgClassifyMultiInfoErr when another change came first.
+DROP PROCEDURE IF EXISTS gsp_ContentsIsClassifyUpdate //
+CREATE PROCEDURE gsp_ContentsIsClassifyUpdate(IN SystemID SMALLINT, IN EContentsID INT, IN SourceID VARCHAR(255),
+    IN Param LONGTEXT, IN ProcUserID INT)
+BEGIN
+    DECLARE v_id INT DEFAULT bes_contents_of(EContentsID, SourceID);
+    CALL bes_args('k', Param);
+    DROP TEMPORARY TABLE IF EXISTS tmp_TagNow;
+    CREATE TEMPORARY TABLE tmp_TagNow (Tag VARCHAR(255) PRIMARY KEY)
+        SELECT DISTINCT x.Tag FROM ContentsTag x WHERE x.EContentsID = v_id;
+    IF EXISTS (SELECT 1 FROM tmp_TagNow t WHERE t.Tag NOT IN (SELECT a.Value FROM tmp_Args a WHERE a.Doc = 'k' AND a.Name = 'ClassifyTag'))
+       OR EXISTS (SELECT 1 FROM tmp_Args a WHERE a.Doc = 'k' AND a.Name = 'ClassifyTag' AND a.Value NOT IN (SELECT t.Tag FROM tmp_TagNow t)) THEN
+        CALL bes_raise(175, 'ContentsChgClassifyMultiInfoErr');
+    END IF;
+END //
+DELIMITER ;
+
+DELIMITER //
+-- XML elements of the contents detail (as XmlSerializer writes ContentsDetailInfo): text, a
+-- number, a flag, a date and time; nothing for a missing value.
+DROP FUNCTION IF EXISTS bes_xml_text //
+CREATE FUNCTION bes_xml_text(pName VARCHAR(64), pValue TEXT) RETURNS TEXT DETERMINISTIC
+    RETURN IF(pValue IS NULL, '', CONCAT('<', pName, '>', bes_xml(pValue), '</', pName, '>')) //
+DROP FUNCTION IF EXISTS bes_xml_number //
+CREATE FUNCTION bes_xml_number(pName VARCHAR(64), pValue TEXT) RETURNS TEXT DETERMINISTIC
+    RETURN IF(pValue REGEXP '^-?[0-9]+(\\.[0-9]+)?$', CONCAT('<', pName, '>', pValue, '</', pName, '>'), '') //
+DROP FUNCTION IF EXISTS bes_xml_flag //
+CREATE FUNCTION bes_xml_flag(pName VARCHAR(64), pValue TEXT) RETURNS TEXT DETERMINISTIC
+    RETURN IF(bes_bit(pValue) IS NULL, '', CONCAT('<', pName, '>', IF(bes_bit(pValue), 'true', 'false'), '</', pName, '>')) //
+DROP FUNCTION IF EXISTS bes_xml_date //
+CREATE FUNCTION bes_xml_date(pName VARCHAR(64), pValue DATETIME) RETURNS TEXT DETERMINISTIC
+    RETURN IF(pValue IS NULL, '', CONCAT('<', pName, '>', DATE_FORMAT(pValue, '%Y-%m-%dT%H:%i:%s'), '</', pName, '>')) //
+
+-- The name of a value of the enums the detail holds (NULL: no name, the element is left out).
+DROP FUNCTION IF EXISTS bes_enum_name //
+CREATE FUNCTION bes_enum_name(pEnum VARCHAR(32), pValue TEXT) RETURNS VARCHAR(64) DETERMINISTIC
+BEGIN
+    DECLARE v INT DEFAULT IF(pValue REGEXP '^[0-9]+$', CAST(pValue AS SIGNED), -1);
+    RETURN CASE pEnum
+        WHEN 'ContentsStatus' THEN ELT(FIND_IN_SET(v, '0,1,2,4,8,16,32,64,128,256,512,1024'), 'Nothing', 'Upload',
+            'UploadComp', 'UploadError', 'IntegrityError', 'NormalArea', 'Archive', 'DeletionProc', 'UploadNoIntChk',
+            'UploadIntChkErr', 'UploadIntChk', 'Deleted')
+        WHEN 'ContentsKind' THEN ELT(v + 1, 'Nothing', 'AVContents', 'ElseContents', 'WCAMContents', 'Mk3Contents',
+            'Bwc2Contents', 'FixedSecurityContents', 'MP4Contents', 'Bwc4Contents', 'Mk4Contents', 'WithOutAudio',
+            'Snapshot', 'Classify', 'BWCSnapshot', 'BWCClassify', 'eContentsAV3InputLive', 'eContentsUDLive',
+            'eContentsAV3InputVod', 'eContentsUDVod', 'AJ', 'LF', 'DD', 'FF', 'CA', 'ZZ')
+        WHEN 'ContentsFileKind' THEN ELT(FIND_IN_SET(v, '0,1,2,3,4,5,6,7,8,99'), 'Nothing', 'MetaFile', 'AvFile',
+            'Bookmark', 'Snapshot', 'Thumbnail', 'WCAMFile', 'MP4', 'VTT', 'ElseFile')
+        WHEN 'ContentsFileStatus' THEN ELT(v + 1, 'Nothing', 'Uploading', 'UploadStop', 'UploadError', 'Complete')
+        WHEN 'AddtoLibSource' THEN ELT(v + 1, 'Nothing', 'IngestArea', 'OutsideMedia', 'DirectoryDirect')
+        WHEN 'ContentsEventKind' THEN ELT(FIND_IN_SET(v, '0,1,99'), 'Nothing', 'Snapshot', 'UserInput')
+    END;
+END //
+
+-- One item of a contents list (Type) as the XML of its ContentsDetailInfo class.
+DROP FUNCTION IF EXISTS bes_item_xml //
+CREATE FUNCTION bes_item_xml(pEContentsID INT, pType SMALLINT, pNo INT) RETURNS TEXT NOT DETERMINISTIC READS SQL DATA
+BEGIN
+    DECLARE v_ins DATETIME DEFAULT (SELECT c.InsertDate FROM Contents c WHERE c.EContentsID = pEContentsID);
+    RETURN CASE pType
+        WHEN 2 THEN CONCAT('<ContentsDriveDetail>', bes_xml_number('pathNo', pNo),
+            bes_xml_number('driveID', bes_attr(pEContentsID, 2, pNo, 'DriveID')), bes_xml_text('path', bes_attr(pEContentsID, 2, pNo, 'Path')),
+            bes_xml_flag('invalid', bes_attr(pEContentsID, 2, pNo, 'Invalid')), bes_xml_date('insertDate', v_ins),
+            bes_xml_date('updateDate', bes_date(bes_attr(pEContentsID, 2, pNo, 'UpdateDate'))), bes_xml_number('contentsID', pEContentsID),
+            '</ContentsDriveDetail>')
+        WHEN 6 THEN CONCAT('<ContentsFilesDetail>', bes_xml_number('no', pNo),
+            bes_xml_text('kind', bes_enum_name('ContentsFileKind', bes_attr(pEContentsID, 6, pNo, 'Kind'))),
+            bes_xml_text('key', bes_attr(pEContentsID, 6, pNo, 'FKey')), bes_xml_text('fileName', bes_attr(pEContentsID, 6, pNo, 'FileName')),
+            bes_xml_text('status', bes_enum_name('ContentsFileStatus', bes_attr(pEContentsID, 6, pNo, 'Status'))),
+            bes_xml_date('regStart', bes_date(bes_attr(pEContentsID, 6, pNo, 'RegStart'))),
+            bes_xml_date('regEnd', bes_date(bes_attr(pEContentsID, 6, pNo, 'RegEnd'))),
+            bes_xml_text('regSource', bes_enum_name('AddtoLibSource', bes_attr(pEContentsID, 6, pNo, 'RegSource'))),
+            bes_xml_number('compSize', bes_attr(pEContentsID, 6, pNo, 'CompSize')), bes_xml_date('insertDate', v_ins),
+            bes_xml_number('contentsID', pEContentsID), '</ContentsFilesDetail>')
+        WHEN 4 THEN CONCAT('<ContentsBookDetail>', bes_xml_number('seq', pNo),
+            bes_xml_text('field4', bes_attr(pEContentsID, 4, pNo, 'Field4')), bes_xml_text('field5', bes_attr(pEContentsID, 4, pNo, 'Field5')),
+            bes_xml_number('frame', bes_attr(pEContentsID, 4, pNo, 'Frame')), bes_xml_text('md5Key', bes_attr(pEContentsID, 4, pNo, 'MD5Key')),
+            bes_xml_date('timeStamp', bes_date(bes_attr(pEContentsID, 4, pNo, 'TimeStamp'))),
+            bes_xml_text('eventKind', bes_enum_name('ContentsEventKind', bes_attr(pEContentsID, 4, pNo, 'Kind'))),
+            bes_xml_text('eventType', bes_attr(pEContentsID, 4, pNo, 'EType')), bes_xml_text('eventDesc', bes_attr(pEContentsID, 4, pNo, 'EDesc')),
+            bes_xml_date('insertDate', v_ins), '</ContentsBookDetail>')
+        WHEN 9 THEN CONCAT('<ContentsOfcrDetail>', bes_xml_number('no', pNo),
+            bes_xml_text('first', bes_attr(pEContentsID, 9, pNo, 'First')), bes_xml_text('middle', bes_attr(pEContentsID, 9, pNo, 'Middle')),
+            bes_xml_text('last', bes_attr(pEContentsID, 9, pNo, 'Last')), bes_xml_text('oid', bes_attr(pEContentsID, 9, pNo, 'OID')),
+            '</ContentsOfcrDetail>')
+        WHEN 13 THEN CONCAT('<ContentsParamDetail>', bes_xml_number('no', pNo),
+            bes_xml_text('param1', bes_attr(pEContentsID, 13, pNo, 'Param1')), bes_xml_text('param2', bes_attr(pEContentsID, 13, pNo, 'Param2')),
+            bes_xml_text('param3', bes_attr(pEContentsID, 13, pNo, 'Param3')), bes_xml_text('param4', bes_attr(pEContentsID, 13, pNo, 'Param4')),
+            bes_xml_text('param5', bes_attr(pEContentsID, 13, pNo, 'Param5')), bes_xml_text('param6', bes_attr(pEContentsID, 13, pNo, 'Param6')),
+            bes_xml_text('param7', bes_attr(pEContentsID, 13, pNo, 'Param7')), bes_xml_text('param8', bes_attr(pEContentsID, 13, pNo, 'Param8')),
+            bes_xml_text('param9', bes_attr(pEContentsID, 13, pNo, 'Param9')), bes_xml_text('param10', bes_attr(pEContentsID, 13, pNo, 'Param10')),
+            '</ContentsParamDetail>')
+    END;
+END //
+
+-- A list of a contents (Type, as the element pName) as XML.
+DROP FUNCTION IF EXISTS bes_list_xml //
+CREATE FUNCTION bes_list_xml(pEContentsID INT, pType SMALLINT, pName VARCHAR(32)) RETURNS TEXT NOT DETERMINISTIC READS SQL DATA
+    RETURN CONCAT('<', pName, '>', IFNULL((SELECT GROUP_CONCAT(bes_item_xml(pEContentsID, pType, n.No) ORDER BY n.No SEPARATOR '')
+        FROM (SELECT DISTINCT x.No FROM ContentsAttr x WHERE x.EContentsID = pEContentsID AND x.Type = pType) n), ''), '</', pName, '>') //
+
+-- The detail of a contents: in column Info the XML of ContentsDetailInfo with the parts Load
+-- (ContentsInfoLoad) asks for, of those the database holds (entity, files, bookmarks, officers,
+-- file information, drives, case files, parameters); no thumbnail. No row when there is none.
+DROP PROCEDURE IF EXISTS gsp_ContentsInfoGet //
+CREATE PROCEDURE gsp_ContentsInfoGet(IN SystemID SMALLINT, IN EContentID INT, IN `Load` INT, IN IsPrmtUserID TINYINT,
+    IN ProcUserID INT, IN RequestID BIGINT)
+    SELECT CONCAT('<ContentsDetailInfo>', bes_xml_number('sysID', v.SystemID), bes_xml_number('entityID', v.EContentsID),
+        IF(`Load` & 0x1, CONCAT('<entity>', bes_xml_text('status', bes_enum_name('ContentsStatus', v.Status)),
+            bes_xml_text('kind', bes_enum_name('ContentsKind', v.ContentsKind)), bes_xml_text('recVersion', v.RecVersion),
+            bes_xml_text('metaVersion', v.MetaVersion), bes_xml_text('tvSystem', v.TVSystem), bes_xml_text('firmwareVersion', v.FirmwareVersion),
+            bes_xml_text('title', v.Title), bes_xml_text('note', v.Note), bes_xml_date('addtoLib', bes_date(v.AddtoLib)),
+            bes_xml_text('source', bes_enum_name('AddtoLibSource', v.Source)), bes_xml_text('key1', v.Key1), bes_xml_text('key2', v.Key2),
+            bes_xml_text('key3', v.Key3), bes_xml_flag('noAutoDelete', v.NoAutoDelete), bes_xml_number('preEntityID', v.PreEContentsID),
+            bes_xml_number('nextEntityID', v.NextEContentsID), bes_xml_date('insertDate', v.InsertDate), '</entity>'), ''),
+        IF(`Load` & 0x100, bes_list_xml(v.EContentsID, 2, 'drive'), ''),
+        IF(`Load` & 0x2, bes_list_xml(v.EContentsID, 6, 'file'), ''),
+        IF(`Load` & 0x4, bes_list_xml(v.EContentsID, 4, 'book'), ''),
+        IF(`Load` & 0x20, CONCAT('<fileInfo>', bes_xml_text('fileName', bes_attr(v.EContentsID, 7, 1, 'FileName')),
+            bes_xml_text('timeZone', v.TZone), bes_xml_text('timeZone2', v.TZone2), bes_xml_text('timeZoneGmt', v.TZoneGmt),
+            bes_xml_text('recEvent', bes_attr(v.EContentsID, 7, 1, 'RecEvent')),
+            bes_xml_text('stopEvent', bes_attr(v.EContentsID, 7, 1, 'StopEvent')), bes_xml_date('preStart', v.PreRecST),
+            bes_xml_date('recStart', v.RecST), bes_xml_date('recEnd', v.RecET), bes_xml_number('recDR', v.RecDR),
+            bes_xml_flag('interval', bes_attr(v.EContentsID, 7, 1, 'Interval')), bes_xml_flag('loop', bes_attr(v.EContentsID, 7, 1, 'Loop')),
+            bes_xml_text('shiftStart', v.ShiftStart), bes_xml_text('shiftEnd', bes_attr(v.EContentsID, 7, 1, 'ShiftEnd')),
+            bes_xml_text('field1', v.Field1), bes_xml_text('field2', v.Field2), bes_xml_text('field3', v.Field3), bes_xml_text('field4', v.Field4),
+            bes_xml_text('field5', v.Field5), bes_xml_text('gs', bes_attr(v.EContentsID, 7, 1, 'GS')),
+            bes_xml_text('vCH', bes_attr(v.EContentsID, 7, 1, 'VCH')), bes_xml_text('linkSource', bes_attr(v.EContentsID, 7, 1, 'LinkSource')),
+            bes_xml_text('prevFName', bes_attr(v.EContentsID, 7, 1, 'PreFName')),
+            bes_xml_text('nextFName', bes_attr(v.EContentsID, 7, 1, 'NextFName')), '</fileInfo>'), ''),
+        IF(`Load` & 0x8, bes_list_xml(v.EContentsID, 9, 'officer'), ''),
+        IF(`Load` & 0x200, CONCAT('<casefile>', IFNULL((SELECT GROUP_CONCAT(CONCAT('<ContentsCaseFileDetail>', bes_xml_number('caseFileID', f.CaseFileID),
+            bes_xml_text('name', f.Name), bes_xml_text('number', f.Number), bes_xml_date('insertDate', f.InsertDate), '</ContentsCaseFileDetail>')
+            ORDER BY f.CaseFileID SEPARATOR '') FROM CaseFileContents l JOIN CaseFile f ON f.CaseFileID = l.CaseFileID
+            WHERE l.EContentsID = v.EContentsID), ''), '</casefile>'), ''),
+        IF(`Load` & 0x10000, bes_list_xml(v.EContentsID, 13, 'parameter'), ''),
+        '</ContentsDetailInfo>') AS Info, NULL AS Thumbnail
+    FROM ContentsView v WHERE v.EContentsID = EContentID AND (SystemID IS NULL OR v.SystemID = SystemID) //
+DELIMITER ;
+
+-- The values contents have been given, one list a kind (ContentsGetParam.ParamKind: 1 and 2 the
+-- officers' names, 4 to 64 the free fields, 128 the classifications, 256 the case file
+-- numbers, 512 the GPIO names), offered when more contents are named.
+CREATE TABLE ContentsParamList (
+    SystemID SMALLINT NOT NULL,
+    Kind INT NOT NULL,
+    Item VARCHAR(255) NOT NULL,
+    UpdateDate DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    PRIMARY KEY (SystemID, Kind, Item)
+);
+
+DELIMITER //
+-- Adds the values of the contents pEContentsID (all when NULL) to the lists of the kinds pKinds.
+DROP PROCEDURE IF EXISTS bes_paramlist_add //
+CREATE PROCEDURE bes_paramlist_add(IN pSystemID SMALLINT, IN pEContentsID INT, IN pKinds INT)
+    INSERT IGNORE INTO ContentsParamList (SystemID, Kind, Item)
+    SELECT c.SystemID, p.Kind, LEFT(p.Item, 255) FROM (
+        SELECT v.EContentsID, 1 AS Kind, v.Ofc1Name AS Item FROM ContentsView v
+        UNION ALL SELECT v.EContentsID, 2, v.Ofc2Name FROM ContentsView v
+        UNION ALL SELECT v.EContentsID, 4, v.Field1 FROM ContentsView v
+        UNION ALL SELECT v.EContentsID, 8, v.Field2 FROM ContentsView v
+        UNION ALL SELECT v.EContentsID, 16, v.Field3 FROM ContentsView v
+        UNION ALL SELECT v.EContentsID, 32, v.Field4 FROM ContentsView v
+        UNION ALL SELECT v.EContentsID, 64, v.Field5 FROM ContentsView v
+        UNION ALL SELECT t.EContentsID, 128, t.Tag FROM ContentsTag t
+        UNION ALL SELECT l.EContentsID, 256, f.Number FROM CaseFileContents l JOIN CaseFile f ON f.CaseFileID = l.CaseFileID
+        UNION ALL SELECT x.EContentsID, 512, x.Value FROM ContentsAttr x WHERE x.Type = 8 AND x.Name = 'Name') p
+    JOIN Contents c ON c.EContentsID = p.EContentsID
+    WHERE (pSystemID IS NULL OR c.SystemID = pSystemID) AND (pEContentsID IS NULL OR p.EContentsID = pEContentsID)
+      AND (p.Kind & pKinds) <> 0 AND IFNULL(p.Item, '') <> '' //
+
+-- The lists of the kinds LoadInfo asks for, one column each (Ofc1, Ofc2, Field1 to 5, Classify,
+-- CaseFile, GPIO): their last change (ValD) and, with Data, their values.
+DROP PROCEDURE IF EXISTS gsp_ContentsParameterGet //
+CREATE PROCEDURE gsp_ContentsParameterGet(IN SystemID SMALLINT, IN Data TINYINT, IN LoadInfo INT, IN ProcUserID INT)
+BEGIN
+    DROP TEMPORARY TABLE IF EXISTS tmp_ParamXml;
+    CREATE TEMPORARY TABLE tmp_ParamXml (Kind INT PRIMARY KEY, Xml MEDIUMTEXT)
+        SELECT k.Kind, CONCAT('<Root><Row SystemID="', IFNULL(SystemID, 0), '" ValD="',
+               DATE_FORMAT(IFNULL((SELECT MAX(l.UpdateDate) FROM ContentsParamList l WHERE (SystemID IS NULL OR l.SystemID = SystemID) AND l.Kind = k.Kind), NOW()), '%Y-%m-%dT%H:%i:%s'),
+               '">', IF(Data, IFNULL((SELECT GROUP_CONCAT(CONCAT('<Item Item="', bes_xml(l.Item), '" />') ORDER BY l.Item SEPARATOR '')
+                   FROM ContentsParamList l WHERE (SystemID IS NULL OR l.SystemID = SystemID) AND l.Kind = k.Kind), ''), ''), '</Row></Root>') AS Xml
+        FROM (SELECT 1 AS Kind UNION ALL SELECT 2 UNION ALL SELECT 4 UNION ALL SELECT 8 UNION ALL SELECT 16 UNION ALL SELECT 32
+              UNION ALL SELECT 64 UNION ALL SELECT 128 UNION ALL SELECT 256 UNION ALL SELECT 512) k
+        WHERE (k.Kind & LoadInfo) <> 0;
+    SELECT (SELECT p.Xml FROM tmp_ParamXml p WHERE p.Kind = 1) AS Ofc1, (SELECT p.Xml FROM tmp_ParamXml p WHERE p.Kind = 2) AS Ofc2,
+           (SELECT p.Xml FROM tmp_ParamXml p WHERE p.Kind = 4) AS Field1, (SELECT p.Xml FROM tmp_ParamXml p WHERE p.Kind = 8) AS Field2,
+           (SELECT p.Xml FROM tmp_ParamXml p WHERE p.Kind = 16) AS Field3, (SELECT p.Xml FROM tmp_ParamXml p WHERE p.Kind = 32) AS Field4,
+           (SELECT p.Xml FROM tmp_ParamXml p WHERE p.Kind = 64) AS Field5, (SELECT p.Xml FROM tmp_ParamXml p WHERE p.Kind = 128) AS Classify,
+           (SELECT p.Xml FROM tmp_ParamXml p WHERE p.Kind = 256) AS CaseFile, (SELECT p.Xml FROM tmp_ParamXml p WHERE p.Kind = 512) AS GPIO;
+END //
+
+-- Builds the lists of the kinds ItemID anew from the contents of the system.
+DROP PROCEDURE IF EXISTS gsp_ContentsParameterReconstruct //
+CREATE PROCEDURE gsp_ContentsParameterReconstruct(IN SystemID SMALLINT, IN ItemID INT, IN ProcUserID INT)
+BEGIN
+    DELETE FROM ContentsParamList WHERE (SystemID IS NULL OR ContentsParamList.SystemID = SystemID) AND (ContentsParamList.Kind & ItemID) <> 0;
+    CALL bes_paramlist_add(SystemID, NULL, ItemID);
+END //
+DELIMITER ;
+
+-- Publishing (disc writing) rules, and the publishing asked for contents.
+CREATE TABLE PublishRule (
+    PublishRuleID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    SystemID SMALLINT NOT NULL,
+    PublishRuleName VARCHAR(255) NOT NULL,
+    PublishRulePriority INT NOT NULL DEFAULT 0,
+    PublishRuleRetention INT NOT NULL DEFAULT 0
+) DEFAULT CHARSET = utf8mb4;
+CREATE TABLE ContentsPublish (
+    PublishID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    SystemID SMALLINT NOT NULL,
+    EContentsID INT NOT NULL,
+    PublishRuleID INT NULL,
+    PublishUserID INT NULL,
+    PublishPriority INT NULL,
+    PublishComments TEXT NULL,
+    PublishEmails TEXT NULL,
+    PublishRetention INT NULL,
+    PublishCaseFile VARCHAR(255) NULL,
+    InsertDate DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+    FOREIGN KEY (EContentsID) REFERENCES Contents (EContentsID) ON DELETE CASCADE
+);
+
+DELIMITER //
+DROP PROCEDURE IF EXISTS gsp_PublishRulesSearch //
+CREATE PROCEDURE gsp_PublishRulesSearch(IN SystemID SMALLINT)
+    SELECT r.PublishRuleID, r.PublishRuleName, r.PublishRulePriority, r.PublishRuleRetention FROM PublishRule r
+    WHERE (SystemID IS NULL OR r.SystemID = SystemID) ORDER BY r.PublishRulePriority, r.PublishRuleID //
+
+-- Asks for a contents to be published by a rule (PublishID: the request); ContentsNoExist when
+-- there is no such contents.
+DROP PROCEDURE IF EXISTS gsp_PublishAdd //
+CREATE PROCEDURE gsp_PublishAdd(IN SystemID SMALLINT, IN EContentsID INT, IN PublishRuleID INT, IN PublishUserID INT,
+    IN PublishPriority INT, IN PublishComments TEXT, IN PublishEmails TEXT, IN PublishRetention INT,
+    IN PublishCaseFile VARCHAR(255), OUT PublishID INT)
+BEGIN
+    IF NOT EXISTS (SELECT 1 FROM Contents c WHERE c.EContentsID = EContentsID) THEN
+        CALL bes_raise(101, 'ContentsNoExist');
+    END IF;
+    INSERT INTO ContentsPublish (SystemID, EContentsID, PublishRuleID, PublishUserID, PublishPriority, PublishComments,
+        PublishEmails, PublishRetention, PublishCaseFile)
+    VALUES (SystemID, EContentsID, PublishRuleID, PublishUserID, PublishPriority, PublishComments, PublishEmails,
+        PublishRetention, PublishCaseFile);
+    SET PublishID = LAST_INSERT_ID();
+END //
+
+-- For the contents StartID to EndID (in a status of ContStatus when given): the evidence rules
+-- that take them and they have not yet (NewEvd), that take them and they have (CurEvd), that
+-- they have and no longer take them (DelEvd); with IgnoreNoChange only contents that change.
+-- Finish: the last ID looked at.
+DROP PROCEDURE IF EXISTS gsp_EvideceRuleAllocate //
+CREATE PROCEDURE gsp_EvideceRuleAllocate(IN SystemID SMALLINT, IN StartID INT, IN EndID INT, IN ContStatus INT,
+    IN IgnoreNoChange TINYINT, IN CheckDrive TINYINT, IN CheckPermission TINYINT, IN boWithoutSplit TINYINT,
+    IN IncludeUnmanaged TINYINT, IN ProcUserID INT)
+BEGIN
+    DROP TEMPORARY TABLE IF EXISTS tmp_Alloc;
+    CREATE TEMPORARY TABLE tmp_Alloc (EContentsID INT, EvidenceID INT, Takes TINYINT, Has TINYINT, Priority INT)
+        SELECT c.EContentsID, r.EvidenceID, bes_evidence_takes(r.EvidenceID, c.EContentsID) AS Takes,
+               EXISTS (SELECT 1 FROM ContentsEvidence e WHERE e.EContentsID = c.EContentsID AND e.EvidenceID = r.EvidenceID) AS Has,
+               r.Priority
+        FROM Contents c JOIN EvidenceRule r ON r.SystemID = c.SystemID
+        WHERE c.SystemID = SystemID AND c.EContentsID BETWEEN StartID AND EndID
+          AND (ContStatus IS NULL OR ContStatus = 0 OR (c.Status & ContStatus) <> 0);
+    DELETE FROM tmp_Alloc WHERE tmp_Alloc.Takes = 0 AND tmp_Alloc.Has = 0;
+    SELECT EndID AS Finish, a.EContentsID,
+           IF(SUM(a.Takes AND NOT a.Has) > 0, CONCAT('<Root>', GROUP_CONCAT(IF(a.Takes AND NOT a.Has, CONCAT('<Evidence EvidenceID="', a.EvidenceID, '" />'), '')
+               ORDER BY a.Priority, a.EvidenceID SEPARATOR ''), '</Root>'), NULL) AS NewEvd,
+           IF(SUM(a.Takes AND a.Has) > 0, CONCAT('<Root>', GROUP_CONCAT(IF(a.Takes AND a.Has, CONCAT('<Evidence EvidenceID="', a.EvidenceID, '" />'), '')
+               ORDER BY a.Priority, a.EvidenceID SEPARATOR ''), '</Root>'), NULL) AS CurEvd,
+           IF(SUM(a.Has AND NOT a.Takes) > 0, CONCAT('<Root>', GROUP_CONCAT(IF(a.Has AND NOT a.Takes, CONCAT('<Evidence EvidenceID="', a.EvidenceID, '" />'), '')
+               ORDER BY a.Priority, a.EvidenceID SEPARATOR ''), '</Root>'), NULL) AS DelEvd,
+           NULL AS NoEvd, SUM(a.Takes <> a.Has) > 0 AS DrvChange, SUM(a.Takes <> a.Has) > 0 AS PmtChange, NULL AS DatEvd
+    FROM tmp_Alloc a GROUP BY a.EContentsID
+    HAVING NOT IFNULL(IgnoreNoChange, 0) OR SUM(a.Takes <> a.Has) > 0
+    UNION ALL
+    SELECT EndID, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL FROM DUAL
+    WHERE NOT EXISTS (SELECT 1 FROM tmp_Alloc a WHERE NOT IFNULL(IgnoreNoChange, 0) OR a.Takes <> a.Has)
+    ORDER BY EContentsID IS NULL, EContentsID;
+END //
+DELIMITER ;
+
+DELIMITER //
+-- The rights (Permission bits) a user has on a contents: those its permissions give the user
+-- and the user's groups, less those they deny (SystemDeny with the bit); a contents without
+-- permissions of its own leaves the user's rights (UserInfo and groups, as at login).
+DROP FUNCTION IF EXISTS bes_rights //
+CREATE FUNCTION bes_rights(pEContentsID INT, pUserID INT) RETURNS BIGINT NOT DETERMINISTIC READS SQL DATA
+BEGIN
+    DECLARE v_allow BIGINT DEFAULT 0;
+    DECLARE v_deny BIGINT DEFAULT 0;
+    IF EXISTS (SELECT 1 FROM ContentsPermit p WHERE p.EContentsID = pEContentsID) THEN
+        SELECT IFNULL(BIT_OR(IF(p.Permission & 0x0100000000000000, 0, p.Permission)), 0),
+               IFNULL(BIT_OR(IF(p.Permission & 0x0100000000000000, p.Permission & ~0x0F00000000000000, 0)), 0)
+        INTO v_allow, v_deny
+        FROM ContentsPermit p
+        WHERE p.EContentsID = pEContentsID AND ((p.Kind = 'U' AND p.ID = pUserID)
+            OR (p.Kind = 'G' AND EXISTS (SELECT 1 FROM GroupMember m WHERE m.GroupID = p.ID AND m.UserID = pUserID)));
+    ELSE
+        SELECT u.Permission | IFNULL((SELECT BIT_OR(g.Permission) FROM GroupMember m JOIN GroupInfo g ON g.GroupID = m.GroupID
+                   WHERE m.UserID = u.UserID), 0),
+               u.DenyPermission | IFNULL((SELECT BIT_OR(g.DenyPermission) FROM GroupMember m JOIN GroupInfo g ON g.GroupID = m.GroupID
+                   WHERE m.UserID = u.UserID), 0)
+        INTO v_allow, v_deny FROM UserInfo u WHERE u.UserID = pUserID;
+    END IF;
+    RETURN IFNULL(v_allow, 0) & ~IFNULL(v_deny, 0);
+END //
+
+-- What the user ProcUserID may do with each contents of Param (CreateGetPermissionXML), in one
+-- row: Permission, an element a contents (Result 0, or ContentsNoExist's 101) with its rights
+-- and the flags they give.
+DROP PROCEDURE IF EXISTS gsp_ContentsGetPermission //
+CREATE PROCEDURE gsp_ContentsGetPermission(IN Param LONGTEXT, IN ProcUserID INT)
+BEGIN
+    CALL bes_args('g', Param);
+    SELECT CONCAT('<Root>', IFNULL(GROUP_CONCAT(CONCAT('<Row Result="', IF(t.Found IS NULL, 101, 0),
+               '" SystemID="', IFNULL(t.Sys, ''), '" EContentsID="', t.ID, '"',
+               IF(t.Found IS NULL, '', CONCAT(' UserID="', IFNULL(ProcUserID, 0), '" Permission="', t.Rights,
+                   '" Play="', (t.Rights & 0x2) <> 0, '" RegInfo="', (t.Rights & 0x20) <> 0, '" Del="', (t.Rights & 0x40) <> 0,
+                   '" Verify="', (t.Rights & 0x80) <> 0, '" Export="', (t.Rights & 0x100) <> 0, '" Archive="', (t.Rights & 0x2000000) <> 0,
+                   '" AllFiles="', (t.Rights & 0x8000000) <> 0, '" OwnFile="', (t.Rights & 0x10000000) <> 0,
+                   '" NoAnyOID="', (t.Rights & 0x20000000) <> 0, '" Classify="', (t.Rights & 0x40000000) <> 0,
+                   '" Bookmark="', (t.Rights & 0x80000000) <> 0, '" Snapshots="', (t.Rights & 0x100000000) <> 0,
+                   '" Property="', (t.Rights & 0x200000000) <> 0, '" VerifyFile="', (t.Rights & 0x800000000) <> 0,
+                   '" Redact="', (t.Rights & 0x1000000000) <> 0, '" Publish="', (t.Rights & 0x2000000000) <> 0, '"')),
+               ' />') ORDER BY t.RowNo SEPARATOR ''), ''), '</Root>') AS Permission
+    FROM (SELECT i.RowNo, s.Value AS Sys, i.Value AS ID, c.EContentsID AS Found, bes_rights(c.EContentsID, ProcUserID) AS Rights
+          FROM tmp_Args i
+              LEFT JOIN tmp_Args s ON s.Doc = 'g' AND s.RowNo = i.RowNo AND s.Name = 'SystemID'
+              LEFT JOIN Contents c ON c.EContentsID = CAST(i.Value AS SIGNED) AND (s.Value IS NULL OR c.SystemID = CAST(s.Value AS SIGNED))
+          WHERE i.Doc = 'g' AND i.Name = 'ID') t;
+END //
+DELIMITER ;
+
 -- Server settings, machines, software, logs
 
