@@ -85,6 +85,25 @@ namespace ICV.Tests.BES
         }
 
         [Fact]
+        public void TheDetailOfAddedContentsHoldsWhatWasAdded()
+        {
+            using (var bes = new RequestService(RequestService.TestDatabase))
+            {
+                int id = AddContents(bes, "Detail", "x");
+                using (IContentsManager contents = bes.Client(() => CreateBaseInstance.CreateContentsManager(true)))
+                {
+                    ContentsDetailInfo detail;
+                    DBErrorInfo err;
+                    var get = new ContentsGetInfomation { entityID = id, load = ContentsInfoLoad.Entity | ContentsInfoLoad.Officer | ContentsInfoLoad.FileInfo | ContentsInfoLoad.Files };
+                    Assert.Equal(BesErrorID.ErrorSuccess, contents.GetContentsInformation(get, out detail, out err));
+                    Assert.Equal("007", detail.officer[0].oid);
+                    Assert.Equal(new DateTime(2024, 1, 2, 10, 0, 0), detail.fileInfo.recStart);
+                    Assert.Equal(ContentsKind.AVContents, detail.entity.kind);
+                }
+            }
+        }
+
+        [Fact]
         public void ContentsLockedByOneUserCannotBeLockedByASecondUntilUnlocked()
         {
             using (var bes = new RequestService(RequestService.TestDatabase))
