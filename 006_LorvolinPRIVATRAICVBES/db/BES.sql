@@ -608,6 +608,7 @@ CREATE PROCEDURE gsp_FreeFieldGet(IN SystemID SMALLINT, IN ProcUserID INT)
 DELIMITER ;
 
 -- Contents, case files, evidence rules, classification
+-- A search handed no system ID (BesUtil.IsNullEmpty keeps a null one) searches every system.
 
 -- Reloading drops the tables first (child tables, held by foreign keys, with them).
 SET FOREIGN_KEY_CHECKS = 0;
