@@ -2493,15 +2493,6 @@ BEGIN
         '&lt;', '<'), '&gt;', '>'), '&quot;', '"'), '&apos;', ''''), '&amp;', '&');
 END //
 
--- A flag as the managers write it into XML (bool.ToString() "True"/"False", or "1"/"0").
-DROP FUNCTION IF EXISTS bes_text_flag //
-CREATE FUNCTION bes_text_flag(v VARCHAR(16)) RETURNS TINYINT DETERMINISTIC
-BEGIN
-    RETURN CASE WHEN v IS NULL OR v = '' THEN NULL
-                WHEN LOWER(v) IN ('true', '1') THEN 1
-                ELSE 0 END;
-END //
-
 -- A date as the managers write it into XML (DateTime.ToString() of the server's culture).
 DROP FUNCTION IF EXISTS bes_text_date //
 CREATE FUNCTION bes_text_date(v VARCHAR(64)) RETURNS DATETIME(3) DETERMINISTIC
@@ -2820,7 +2811,7 @@ BEGIN
     WHILE i < n DO
         SET i = i + 1, p = CONCAT('/Root/Args[', i, ']/@');
         SET id = bes_xml_value(DelDrive, CONCAT(p, 'DriveID'));
-        IF bes_text_flag(bes_xml_value(DelDrive, CONCAT(p, 'CheckAssign'))) = 1 AND bes_drive_contents(id) > 0 THEN
+        IF bes_bit(bes_xml_value(DelDrive, CONCAT(p, 'CheckAssign'))) = 1 AND bes_drive_contents(id) > 0 THEN
             CALL bes_raise(517, 'The drive holds contents');
         END IF;
         DELETE r FROM DriveRollover r WHERE r.DriveID = id;
@@ -2855,7 +2846,7 @@ BEGIN
         SET id = LAST_INSERT_ID();
         IF IFNULL(nm, '') <> '' THEN
             INSERT INTO DriveRollover (DriveID, SystemID, Name, Unlimited, Retention, NextDrive)
-                VALUES (id, SystemID, nm, IFNULL(bes_text_flag(bes_xml_value(AddDrive, CONCAT(p, 'Unlimited'))), 0),
+                VALUES (id, SystemID, nm, IFNULL(bes_bit(bes_xml_value(AddDrive, CONCAT(p, 'Unlimited'))), 0),
                     IFNULL(bes_xml_value(AddDrive, CONCAT(p, 'Retention')), 0), IFNULL(bes_xml_value(AddDrive, CONCAT(p, 'NextDrive')), 0));
         END IF;
     END WHILE;
@@ -3396,9 +3387,9 @@ BEGIN
         END IF;
         UPDATE Machine m SET
             m.HardwareName = IFNULL(bes_xml_value(Param, CONCAT(p, 'HardwareName')), m.HardwareName),
-            m.Confirmation = IFNULL(bes_text_flag(bes_xml_value(Param, CONCAT(p, 'Confirm'))), m.Confirmation),
+            m.Confirmation = IFNULL(bes_bit(bes_xml_value(Param, CONCAT(p, 'Confirm'))), m.Confirmation),
             m.HardVersion = IFNULL(bes_xml_value(Param, CONCAT(p, 'Version')), m.HardVersion),
-            m.ValidInstall = IFNULL(bes_text_flag(bes_xml_value(Param, CONCAT(p, 'ValidInstall'))), m.ValidInstall),
+            m.ValidInstall = IFNULL(bes_bit(bes_xml_value(Param, CONCAT(p, 'ValidInstall'))), m.ValidInstall),
             m.MACaddress = IFNULL(mac, m.MACaddress),
             m.MACaddress2 = IFNULL(bes_xml_value(Param, CONCAT(p, 'MACaddress2')), m.MACaddress2),
             m.IPaddress = IFNULL(bes_xml_value(Param, CONCAT(p, 'IPaddress')), m.IPaddress),

@@ -60,6 +60,8 @@ namespace ICV.Tests.BES
                     login = new UserLogin { loginName = "officer" + run, passwd = "Secret", version = "1.0" };
                     Assert.NotEqual(BesErrorID.ErrorSuccess, users.Login(login, true, out loginID, out version, out err));
                     Assert.Equal(DBErrorID.UserNomatchPasswd, err.errID);
+                    // the server refuses every login for 3 s after a failed one: later tests log in
+                    System.Threading.Thread.Sleep(3100);
                 }
             }
         }
