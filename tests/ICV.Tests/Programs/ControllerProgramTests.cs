@@ -55,24 +55,38 @@ namespace ICV.Tests.Programs
                 File.WriteAllText(path, Regex.Replace(File.ReadAllText(path), "\"(ProcessServicePort|ProcessServiceNTFPort)\" value=\"\\d+\"",
                     m => "\"" + m.Groups[1].Value + "\" value=\"" + ApfwDomain.FreePort() + "\""));
             }
-            var start = new ProcessStartInfo("mono", "AVViewerCTRL.exe") { WorkingDirectory = dir, UseShellExecute = false };
-            start.EnvironmentVariables["MONO_IOMAP"] = "all";
-            string log = "";
-            using (Process controller = Process.Start(start))
+            try
             {
-                for (var limit = DateTime.Now.AddSeconds(30); DateTime.Now < limit && !log.Contains("/" + AVViewerCTRL.ActiveXProcessId + "_"); Thread.Sleep(200))
+                var start = new ProcessStartInfo("mono", "AVViewerCTRL.exe") { WorkingDirectory = dir, UseShellExecute = false };
+                start.EnvironmentVariables["MONO_IOMAP"] = "all";
+                string log = "";
+                using (Process controller = Process.Start(start))
                 {
-                    log = string.Concat(Directory.GetFiles(dir, "*.log", SearchOption.AllDirectories).Select(f =>
+                    for (var limit = DateTime.Now.AddSeconds(30); DateTime.Now < limit && !log.Contains("/" + AVViewerCTRL.ActiveXProcessId + "_"); Thread.Sleep(200))
                     {
-                        using (var r = new StreamReader(new FileStream(f, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))) return r.ReadToEnd();
-                    }));
+                        log = string.Concat(Directory.GetFiles(dir, "*.log", SearchOption.AllDirectories).Select(f =>
+                        {
+                            using (var r = new StreamReader(new FileStream(f, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))) return r.ReadToEnd();
+                        }));
+                    }
+                    controller.Kill();
                 }
-                controller.Kill();
+                Assert.Single(Directory.GetFiles(dir, "*.log", SearchOption.AllDirectories));
+                foreach (string app in new[] { "AVViewerCTRL (GUI, Parent", "AVViewerACTX (GUI, Child", "AVViewerUI (GUI, Child" })
+                {
+                    Assert.True(log.Contains("ApfwAppStart : " + app), log);
+                }
             }
-            Assert.Single(Directory.GetFiles(dir, "*.log", SearchOption.AllDirectories));
-            foreach (string app in new[] { "AVViewerCTRL (GUI, Parent", "AVViewerACTX (GUI, Child", "AVViewerUI (GUI, Child" })
+            finally
             {
-                Assert.True(log.Contains("ApfwAppStart : " + app), log);
+                try
+                {
+                    Directory.Delete(dir, true);
+                }
+                catch (IOException)
+                {
+                    // the ActiveX child may still be ending
+                }
             }
         }
 
