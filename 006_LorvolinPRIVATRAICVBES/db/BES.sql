@@ -1423,8 +1423,9 @@ CREATE PROCEDURE gsp_CaseFileSearch(IN SystemID SMALLINT, IN Name VARCHAR(255), 
 DROP PROCEDURE IF EXISTS gsp_GetCaseFileLinkContents //
 CREATE PROCEDURE gsp_GetCaseFileLinkContents(IN SystemID SMALLINT, IN CaseFileID INT)
     SELECT l.EContentsID, l.UpdateDate, bes_retention(l.EContentsID) IS NULL AS Unlimited,
-           IFNULL(bes_retention(l.EContentsID), 0) AS Retention, 0 AS NextDriveAttr, IFNULL(v.DriveID, 0) AS DriveID
+           IFNULL(bes_retention(l.EContentsID), 0) AS Retention, IFNULL(n.DriveAttr, 0) AS NextDriveAttr, IFNULL(v.DriveID, 0) AS DriveID
     FROM CaseFileContents l JOIN CaseFile f ON f.CaseFileID = l.CaseFileID JOIN ContentsView v ON v.EContentsID = l.EContentsID
+    LEFT JOIN DriveRollover ro ON ro.DriveID = v.DriveID LEFT JOIN Drive n ON n.DriveID = ro.NextDrive
     WHERE l.CaseFileID = CaseFileID AND (SystemID IS NULL OR f.SystemID = SystemID)
     ORDER BY l.EContentsID //
 
@@ -1588,11 +1589,12 @@ BEGIN
       AND (Invalid IS NULL OR r.InvalidFlag = Invalid) AND (ContentsKind IS NULL OR r.ContentsKind = ContentsKind);
     SELECT r.SystemID, r.EvidenceID, r.Name, r.Priority, r.ImpossibleDel, r.Retention, r.Bookmark, r.Classify, r.Field1, r.Field2,
            r.Field3, r.Field4, r.Field5, r.Officer1, r.Officer2, r.Shift, r.InvalidFlag, r.ContentsKind, r.PermissionDisabled,
-           r.DriveDisabled, r.InsertDate, d.DriveID, NULL AS Path, NULL AS DriveName, 0 AS Unlimited, 0 AS DriveRetention,
-           0 AS NextDrive, p.EvidenceUserID, p.UserID, p.UserPermission, p.EvidenceGroupID, p.GroupID, p.GroupPermission
+           r.DriveDisabled, r.InsertDate, d.DriveID, dv.Path, ro.Name AS DriveName, IFNULL(ro.Unlimited, 0) AS Unlimited,
+           IFNULL(ro.Retention, 0) AS DriveRetention, IFNULL(ro.NextDrive, 0) AS NextDrive, p.EvidenceUserID, p.UserID, p.UserPermission, p.EvidenceGroupID, p.GroupID, p.GroupPermission
     FROM tmp_Rules r
     LEFT JOIN (SELECT e.EvidenceID, e.No, e.DriveID FROM EvidenceRuleDrive e
                UNION ALL SELECT t.EvidenceID, NULL, NULL FROM tmp_Rules t) d ON d.EvidenceID = r.EvidenceID
+    LEFT JOIN Drive dv ON dv.DriveID = d.DriveID LEFT JOIN DriveRollover ro ON ro.DriveID = d.DriveID
     LEFT JOIN (SELECT m.EvidenceID, IF(m.Kind = 'U', m.No, NULL) AS EvidenceUserID, IF(m.Kind = 'U', m.MemberID, NULL) AS UserID,
                       IF(m.Kind = 'U', p.Rights, NULL) AS UserPermission, IF(m.Kind = 'G', m.No, NULL) AS EvidenceGroupID,
                       IF(m.Kind = 'G', m.MemberID, NULL) AS GroupID, IF(m.Kind = 'G', p.Rights, NULL) AS GroupPermission
