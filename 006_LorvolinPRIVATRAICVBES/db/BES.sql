@@ -27,6 +27,11 @@ DROP FUNCTION IF EXISTS bes_xml //
 CREATE FUNCTION bes_xml(s TEXT) RETURNS TEXT DETERMINISTIC
 RETURN REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(s, '&', '&amp;'), '<', '&lt;'), '>', '&gt;'), '"', '&quot;'), '''', '&apos;') //
 
+-- The text of an XML attribute value with its entities turned back.
+DROP FUNCTION IF EXISTS bes_unxml //
+CREATE FUNCTION bes_unxml(s LONGTEXT) RETURNS LONGTEXT DETERMINISTIC
+RETURN REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(s, '&lt;', '<'), '&gt;', '>'), '&quot;', '"'), '&apos;', ''''), '&amp;', '&') //
+
 -- A LIKE pattern as the client writes it (UtilFunc.Wild: '|' escapes), matched with the
 -- collation asked for (StringCollate: 0 case-sensitive, 1 not). A NULL pattern matches all.
 DROP FUNCTION IF EXISTS bes_like //
@@ -498,11 +503,26 @@ CREATE PROCEDURE gsp_GroupInfoSearchDetail(IN SystemID SMALLINT, IN Name VARCHAR
     IN StrCol INT)
     CALL bes_group_search(1, SystemID, Name, Note, MachineGroup, ADGroup, ADSync, ADGUID, UserID, StrCol) //
 
--- A date as BesUtil.CreateDateString writes it (yyyy-MM-dd HH:mm:ss:fff); the year-1 date of an
--- unset DateTime is NULL.
+-- A date and time as the managers write them (BesUtil.CreateDateString: yyyy-MM-dd HH:mm:ss:fff,
+-- DateTime.ToString() of the server's culture, or ISO); NULL for the year-1 date of an unset
+-- DateTime and when it is none of these.
 DROP FUNCTION IF EXISTS bes_date //
-CREATE FUNCTION bes_date(s VARCHAR(32)) RETURNS DATETIME DETERMINISTIC
-RETURN IF(s IS NULL OR s LIKE '0001-%', NULL, STR_TO_DATE(s, '%Y-%m-%d %H:%i:%s:%f')) //
+CREATE FUNCTION bes_date(pText VARCHAR(64)) RETURNS DATETIME DETERMINISTIC
+BEGIN
+    DECLARE v_t VARCHAR(64) DEFAULT TRIM(REPLACE(pText, 'T', ' '));
+    DECLARE v_d DATETIME DEFAULT NULL;
+    DECLARE CONTINUE HANDLER FOR SQLWARNING, SQLEXCEPTION SET v_d = NULL;
+    IF v_t IS NULL OR v_t = '' OR v_t LIKE '0001-%' THEN RETURN NULL; END IF;
+    IF v_t REGEXP '^[0-9]{4}-.*:.*:.*:' THEN SET v_d = STR_TO_DATE(v_t, '%Y-%m-%d %H:%i:%s:%f');
+    ELSEIF v_t REGEXP '^[0-9]{4}-' THEN SET v_d = CAST(v_t AS DATETIME);
+    ELSEIF v_t REGEXP '^[0-9]{4}/' THEN SET v_d = STR_TO_DATE(v_t, '%Y/%c/%e %H:%i:%s');
+    ELSEIF v_t REGEXP '(AM|PM)$' THEN SET v_d = STR_TO_DATE(v_t, '%c/%e/%Y %l:%i:%s %p');
+    ELSEIF v_t REGEXP '^[0-9]{1,2}/' THEN SET v_d = STR_TO_DATE(v_t, '%c/%e/%Y %H:%i:%s');
+    ELSEIF v_t REGEXP '^[0-9]{1,2}\\.' THEN SET v_d = STR_TO_DATE(v_t, '%e.%c.%Y %H:%i:%s');
+    END IF;
+    IF v_d IS NULL AND v_t REGEXP '^[0-9]{1,2}:' THEN SET v_d = CAST(CONCAT('2000-01-01 ', v_t) AS DATETIME); END IF;
+    RETURN v_d;
+END //
 
 DROP PROCEDURE IF EXISTS gsp_GroupInfoAdd //
 CREATE PROCEDURE gsp_GroupInfoAdd(IN SystemID SMALLINT, IN Name VARCHAR(50), IN MaxRegCount INT,
@@ -653,31 +673,11 @@ BEGIN
             IF v_end = 0 THEN LEAVE elements; END IF;
             INSERT INTO tmp_Args (Doc, RowNo, Name, Value) VALUES (pDoc, v_row,
                 TRIM(REPLACE(REPLACE(REPLACE(SUBSTRING(pXml, v_pos, v_eq - v_pos), '\r', ''), '\n', ''), '\t', ' ')),
-                REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(SUBSTRING(pXml, v_eq + 2, v_end - v_eq - 2),
-                    '&lt;', '<'), '&gt;', '>'), '&quot;', '"'), '&apos;', ''''), '&amp;', '&'))
+                bes_unxml(SUBSTRING(pXml, v_eq + 2, v_end - v_eq - 2)))
                 ON DUPLICATE KEY UPDATE Value = VALUES(Value);
             SET v_pos = v_end + 1;
         END LOOP;
     END LOOP;
-END //
-
--- A date and time as the managers write them (DateTime.ToString() of the server's culture, or
--- ISO); NULL when it is none of these.
-DROP FUNCTION IF EXISTS bes_date //
-CREATE FUNCTION bes_date(pText VARCHAR(64)) RETURNS DATETIME DETERMINISTIC
-BEGIN
-    DECLARE v_t VARCHAR(64) DEFAULT TRIM(REPLACE(pText, 'T', ' '));
-    DECLARE v_d DATETIME DEFAULT NULL;
-    DECLARE CONTINUE HANDLER FOR SQLWARNING, SQLEXCEPTION SET v_d = NULL;
-    IF v_t IS NULL OR v_t = '' THEN RETURN NULL; END IF;
-    IF v_t REGEXP '^[0-9]{4}-' THEN SET v_d = CAST(v_t AS DATETIME);
-    ELSEIF v_t REGEXP '^[0-9]{4}/' THEN SET v_d = STR_TO_DATE(v_t, '%Y/%c/%e %H:%i:%s');
-    ELSEIF v_t REGEXP '(AM|PM)$' THEN SET v_d = STR_TO_DATE(v_t, '%c/%e/%Y %l:%i:%s %p');
-    ELSEIF v_t REGEXP '^[0-9]{1,2}/' THEN SET v_d = STR_TO_DATE(v_t, '%c/%e/%Y %H:%i:%s');
-    ELSEIF v_t REGEXP '^[0-9]{1,2}\\.' THEN SET v_d = STR_TO_DATE(v_t, '%e.%c.%Y %H:%i:%s');
-    END IF;
-    IF v_d IS NULL AND v_t REGEXP '^[0-9]{1,2}:' THEN SET v_d = CAST(CONCAT('2000-01-01 ', v_t) AS DATETIME); END IF;
-    RETURN v_d;
 END //
 
 -- A flag as the managers write it: True/False (bool.ToString) or 1/0.
@@ -1864,10 +1864,10 @@ END //
 -- The classifications and case files of the in-car recordings (AV, Mk3, Mk4) of the officer OID
 -- made while RecSt to RecEd, one row each (EventType; CaseFileID, Name, Number), and one row a
 -- recording (TITLE WCAMEXISTS, EContentsID): the recordings a wearable camera's one belongs to.
-DROP PROCEDURE IF EXISTS bes_search_classify_file //
-CREATE PROCEDURE bes_search_classify_file(IN pOID VARCHAR(255), IN pRecSt DATETIME, IN pRecEd DATETIME, IN pSysID SMALLINT, IN pContentsID INT)
+DROP PROCEDURE IF EXISTS gsp_SearchClassifyFile //
+CREATE PROCEDURE gsp_SearchClassifyFile(IN OID VARCHAR(255), IN RecSt DATETIME, IN RecEd DATETIME, IN SysID SMALLINT, IN ContentsId INT)
 BEGIN
-    CALL bes_classify_related(pOID, pRecSt, pRecEd, pSysID, pContentsID, '1,4,9');
+    CALL bes_classify_related(OID, RecSt, RecEd, SysID, ContentsId, '1,4,9');
     SELECT x.Tag AS EventType, NULL AS CaseFileID, NULL AS Name, NULL AS Number, NULL AS TITLE, r.ID AS EContentsID
     FROM tmp_Related r JOIN ContentsTag x ON x.EContentsID = r.ID
     UNION ALL
@@ -1877,13 +1877,9 @@ BEGIN
     SELECT NULL, NULL, NULL, NULL, 'WCAMEXISTS', r.ID FROM tmp_Related r;
 END //
 
-DROP PROCEDURE IF EXISTS gsp_SearchClassifyFile //
-CREATE PROCEDURE gsp_SearchClassifyFile(IN OID VARCHAR(255), IN RecSt DATETIME, IN RecEd DATETIME, IN SysID SMALLINT, IN ContentsId INT)
-    CALL bes_search_classify_file(OID, RecSt, RecEd, SysID, ContentsId) //
-
 DROP PROCEDURE IF EXISTS gsp_SearchClassifyFileForBWC //
 CREATE PROCEDURE gsp_SearchClassifyFileForBWC(IN OID VARCHAR(255), IN RecSt DATETIME, IN RecEd DATETIME, IN SysID SMALLINT, IN ContentsId INT)
-    CALL bes_search_classify_file(OID, RecSt, RecEd, SysID, ContentsId) //
+    CALL gsp_SearchClassifyFile(OID, RecSt, RecEd, SysID, ContentsId) //
 
 -- The wearable camera recordings (pKinds) of the officer OID made while RecSt to RecEd, for the
 -- in-car recording ContentsId: one row with their classifications and case files (ClassifyData)
@@ -2155,9 +2151,7 @@ BEGIN
         CALL bes_raise(175, 'ContentsChgClassifyMultiInfoErr');
     END IF;
 END //
-DELIMITER ;
 
-DELIMITER //
 -- XML elements of the contents detail (as XmlSerializer writes ContentsDetailInfo): text, a
 -- number, a flag, a date and time; nothing for a missing value.
 DROP FUNCTION IF EXISTS bes_xml_text //
@@ -2491,21 +2485,7 @@ BEGIN
     IF xml IS NULL OR ExtractValue(xml, CONCAT('count(', path, ')')) = 0 THEN
         RETURN NULL;
     END IF;
-    RETURN REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(ExtractValue(xml, path),
-        '&lt;', '<'), '&gt;', '>'), '&quot;', '"'), '&apos;', ''''), '&amp;', '&');
-END //
-
--- A date as the managers write it into XML (DateTime.ToString() of the server's culture).
-DROP FUNCTION IF EXISTS bes_text_date //
-CREATE FUNCTION bes_text_date(v VARCHAR(64)) RETURNS DATETIME(3) DETERMINISTIC
-BEGIN
-    DECLARE d DATETIME(3);
-    IF v IS NULL OR v = '' THEN RETURN NULL; END IF;
-    SET d = STR_TO_DATE(v, '%Y-%m-%d %H:%i:%s');
-    IF d IS NULL THEN SET d = STR_TO_DATE(v, '%Y/%m/%d %H:%i:%s'); END IF;
-    IF d IS NULL THEN SET d = STR_TO_DATE(v, '%m/%d/%Y %h:%i:%s %p'); END IF;
-    IF d IS NULL THEN SET d = STR_TO_DATE(v, '%m/%d/%Y %H:%i:%s'); END IF;
-    RETURN d;
+    RETURN bes_unxml(ExtractValue(xml, path));
 END //
 DELIMITER ;
 
@@ -3173,8 +3153,8 @@ BEGIN
             m.SdFormat_flag = IF(sd, bes_xml_value(HardwareStatus, '/Root/Args/SdFormatflag'), m.SdFormat_flag),
             m.SdFormat_Result = IF(sd, bes_xml_value(HardwareStatus, '/Root/Args/SdFormatResult'), m.SdFormat_Result),
             m.SdFormat_Count = IF(sd, bes_xml_value(HardwareStatus, '/Root/Args/SdFormatCount'), m.SdFormat_Count),
-            m.SdFormat_Date_BES = IF(sd, bes_text_date(bes_xml_value(HardwareStatus, '/Root/Args/SdFormatDateBES')), m.SdFormat_Date_BES),
-            m.SdFormat_Date_BWC = IF(sd, bes_text_date(bes_xml_value(HardwareStatus, '/Root/Args/SdFormatDateBWC')), m.SdFormat_Date_BWC),
+            m.SdFormat_Date_BES = IF(sd, bes_date(bes_xml_value(HardwareStatus, '/Root/Args/SdFormatDateBES')), m.SdFormat_Date_BES),
+            m.SdFormat_Date_BWC = IF(sd, bes_date(bes_xml_value(HardwareStatus, '/Root/Args/SdFormatDateBWC')), m.SdFormat_Date_BWC),
             m.SdFormat_Ver = IF(sd, bes_xml_value(HardwareStatus, '/Root/Args/SdFormatVer'), m.SdFormat_Ver),
             m.ApplyStatus = IFNULL(bes_xml_value(HardwareStatus, '/Root/Args/SSDApplyStatus'), m.ApplyStatus),
             m.SSDStatus1 = IFNULL(bes_xml_value(HardwareStatus, '/Root/Args/SSDStatus1'), m.SSDStatus1),
@@ -3379,7 +3359,7 @@ BEGIN
         SET i = i + 1, p = CONCAT('/Root/Args[', i, ']/@');
         SET typ = bes_xml_value(Param, CONCAT(p, 'HardType')), mac = bes_xml_value(Param, CONCAT(p, 'MACaddress')),
             ser = bes_xml_value(Param, CONCAT(p, 'SerialNumber')), soft = bes_xml_value(Param, CONCAT(p, 'SoftId')),
-            ver = bes_xml_value(Param, CONCAT(p, 'SoftVer')), last = bes_text_date(bes_xml_value(Param, CONCAT(p, 'LastApplying'))),
+            ver = bes_xml_value(Param, CONCAT(p, 'SoftVer')), last = bes_date(bes_xml_value(Param, CONCAT(p, 'LastApplying'))),
             id = NULL;
         SELECT MIN(m.HardwareID) INTO id FROM Machine m WHERE m.SystemID = SystemID AND m.HardType = typ
             AND ((mac IS NOT NULL AND m.MACaddress = mac) OR (mac IS NULL AND ser IS NOT NULL AND m.SerialNumber = ser));

@@ -167,7 +167,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             }
             try
             {
-                read = Execute(stored, errCheck, query, param, manualTransaction, ref err);
+                read = Execute(stored, query, param, manualTransaction, ref err);
                 return err.IsSuccess() ? BesErrorID.ErrorSuccess : BesErrorID.ErrorDBRequest;
             }
             catch (Exception ex)
@@ -208,7 +208,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                 foreach (QueryParameter q in query)
                 {
                     List<SQLParameter> p = q.Parameter;
-                    Execute(q.Stored, q.ErrorCheck, q.Command, p, tran, ref err);
+                    Execute(q.Stored, q.Command, p, tran, ref err);
                     if (!err.IsSuccess()) { break; }
                 }
                 if (own)
@@ -294,7 +294,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
         /// "dbo.name" is the procedure name of the connected database; the parameters a call
         /// leaves out go in as NULL. A procedure reports an error by raising it (no return value).
         /// </summary>
-        private List<SQLReadData> Execute(bool stored, bool errCheck, string query, List<SQLParameter> param, MySqlTransaction tran, ref DBErrorInfo err)
+        private List<SQLReadData> Execute(bool stored, string query, List<SQLParameter> param, MySqlTransaction tran, ref DBErrorInfo err)
         {
             List<SQLReadData> read = new List<SQLReadData>();
             string command = (stored && query.StartsWith("dbo.", StringComparison.OrdinalIgnoreCase)) ? query.Substring(4) : query;

@@ -65,25 +65,39 @@ namespace ICV.Tests.BES
         /// <summary>A manager in client mode, pointed at this service as the FE SDK does.</summary>
         public T Client<T>(Func<T> create, int timeout = 10000)
         {
-            return Client(Port, timeout, create, this);
+            T manager = Client(Port, timeout, create);
+            ServerSettings();
+            return manager;
         }
 
-        /// <summary>A manager in client mode pointed at 127.0.0.1:port (the shared settings are put back after).</summary>
-        public static T Client<T>(int port, int timeout, Func<T> create, RequestService server = null)
+        /// <summary>A manager in client mode pointed at 127.0.0.1:port (the shared settings are emptied after).</summary>
+        public static T Client<T>(int port, int timeout, Func<T> create)
         {
-            T manager;
             using (ISetManager set = CreateBaseInstance.CreateSetManager())
             {
                 int oldTimeout = set.OnlyTimeout;
                 set.OnlyHost = "127.0.0.1";
                 set.OnlyPort = port;
                 set.OnlyTimeout = timeout;
-                manager = create();
+                T manager = create();
                 set.OnlyTimeout = oldTimeout;
+                set.OnlyHost = string.Empty;
+                set.OnlyPort = -1;
+                return manager;
             }
-            if (server != null) { server.ServerSettings(); }
-            else { using (ISetManager set = CreateBaseInstance.CreateSetManager()) { set.OnlyHost = string.Empty; set.OnlyPort = -1; } }
-            return manager;
+        }
+
+        /// <summary>Adds the user number (its name: name) through a client user manager.</summary>
+        public BesErrorID AddUser(string number, string name, string password, out int userID, out DBErrorInfo err)
+        {
+            using (IUserManager users = Client(() => CreateBaseInstance.CreateUserManager(true)))
+            {
+                var user = new UserSet();
+                user.reqInfo.userNum = number;
+                user.reqInfo.userName = name;
+                user.reqInfo.password = password;
+                return users.Add(user, true, out userID, out err);
+            }
         }
 
         public void Dispose()

@@ -47,16 +47,12 @@ namespace ICV.Tests.BES
 
         private static void LogIn(RequestService bes, string number)
         {
+            int userID, loginID;
+            string version;
+            DBErrorInfo err;
+            bes.AddUser(number + run, number, "pw", out userID, out err);
             using (IUserManager users = bes.Client(() => CreateBaseInstance.CreateUserManager(true)))
             {
-                var user = new UserSet();
-                user.reqInfo.userNum = number + run;
-                user.reqInfo.userName = number;
-                user.reqInfo.password = "pw";
-                int userID, loginID;
-                string version;
-                DBErrorInfo err;
-                users.Add(user, true, out userID, out err);
                 users.Logout();
                 var login = new UserLogin { loginName = number + run, passwd = "pw", version = "1.0" };
                 Assert.Equal(BesErrorID.ErrorSuccess, users.Login(login, true, out loginID, out version, out err));

@@ -40,12 +40,19 @@ namespace ICV.Tests.BES
         }
 
         [Fact]
-        public void ASystemSettingWrittenIsReadBackAndOneTheSystemLacksIsRefused()
+        public void TheSeededSettingsAreReadAndOneWrittenIsReadBackAndOneTheSystemLacksIsRefused()
         {
             using (var bes = new RequestService(RequestService.TestDatabase))
             using (ISettingsManager settings = bes.Client(() => CreateBaseInstance.CreateSettingsManager(true)))
             {
                 DBErrorInfo err;
+                ServerNetworkSetting network;
+                Assert.Equal(BesErrorID.ErrorSuccess, settings.GetServerNetworkSetting(out network, out err));
+                Assert.Equal(11220, network.becPort);
+                Assert.Equal(43210, network.broadCastPort);
+                Assert.NotNull(network.strmClientPort);
+                ScheduleSetting schedule;
+                Assert.Equal(BesErrorID.ErrorSuccess, settings.GetScheduleSetting(out schedule, out err));
                 Assert.Equal(BesErrorID.ErrorSuccess, settings.SetOtherSetting(Identifier("BES " + run), out err));
                 OtherSetting other;
                 Assert.Equal(BesErrorID.ErrorSuccess, settings.GetOtherSetting(out other, out err));
@@ -63,23 +70,6 @@ namespace ICV.Tests.BES
                 {
                     Sql("INSERT INTO SystemSetting (SystemID, IParamID, ParamName) VALUES (@SystemID, @IParamID, 'ServerBesIdentifer')", system, id);
                 }
-            }
-        }
-
-        [Fact]
-        public void TheServersStartReadsTheSeededNetworkAndScheduleSettings()
-        {
-            using (var bes = new RequestService(RequestService.TestDatabase))
-            using (ISettingsManager settings = CreateBaseInstance.CreateSettingsManager(true))
-            {
-                DBErrorInfo err;
-                ServerNetworkSetting network;
-                Assert.Equal(BesErrorID.ErrorSuccess, settings.GetServerNetworkSetting(out network, out err));
-                Assert.Equal(11220, network.becPort);
-                Assert.Equal(43210, network.broadCastPort);
-                Assert.NotNull(network.strmClientPort);
-                ScheduleSetting schedule;
-                Assert.Equal(BesErrorID.ErrorSuccess, settings.GetScheduleSetting(out schedule, out err));
             }
         }
 

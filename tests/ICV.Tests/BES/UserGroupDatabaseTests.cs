@@ -15,23 +15,11 @@ namespace ICV.Tests.BES
     {
         private static readonly string run = Guid.NewGuid().ToString("N").Substring(0, 8);
 
-        private static BesErrorID AddUser(RequestService bes, string number, string password, out int userID, out DBErrorInfo err)
-        {
-            using (IUserManager users = bes.Client(() => CreateBaseInstance.CreateUserManager(true)))
-            {
-                var user = new UserSet();
-                user.reqInfo.userNum = number + run;
-                user.reqInfo.userName = number;
-                user.reqInfo.password = password;
-                return users.Add(user, true, out userID, out err);
-            }
-        }
-
         private static int AddUser(RequestService bes, string number)
         {
             int userID;
             DBErrorInfo err;
-            Assert.Equal(BesErrorID.ErrorSuccess, AddUser(bes, number, "secret", out userID, out err));
+            Assert.Equal(BesErrorID.ErrorSuccess, bes.AddUser(number + run, number, "secret", out userID, out err));
             return userID;
         }
 
@@ -44,7 +32,7 @@ namespace ICV.Tests.BES
                 // the user number is the login name: a second user of that number is refused
                 int otherID;
                 DBErrorInfo addErr;
-                Assert.NotEqual(BesErrorID.ErrorSuccess, AddUser(bes, "officer", "other", out otherID, out addErr));
+                Assert.NotEqual(BesErrorID.ErrorSuccess, bes.AddUser("officer" + run, "officer", "other", out otherID, out addErr));
                 Assert.Equal(DBErrorID.DuplicateKeyErr, addErr.errID);
 
                 using (IUserManager users = bes.Client(() => CreateBaseInstance.CreateUserManager(true)))
@@ -132,6 +120,7 @@ namespace ICV.Tests.BES
                 int userID = AddUser(bes, "member");
                 var group = new GroupSet();
                 group.reqInfo.name = "patrol" + run;
+                group.optInfo.adLastSync = new DateTime(2020, 1, 2, 10, 11, 12);
                 int groupID;
                 DBErrorInfo err;
                 Assert.Equal(BesErrorID.ErrorSuccess, groups.Add(group, out groupID, out err));
@@ -146,6 +135,7 @@ namespace ICV.Tests.BES
                 GroupDetailInfo detail;
                 Assert.Equal(BesErrorID.ErrorSuccess, groups.GetGroupInformation(new GroupGetInformation { groupID = groupID }, out detail, out err));
                 Assert.Equal(new[] { userID }, detail.member);
+                Assert.Equal(new DateTime(2020, 1, 2, 10, 11, 12), detail.adLastSync);
 
                 // a member who does not exist is refused with the procedure's error
                 belong.users.Add(new GroupBelongUserInfo { userID = -1 });
