@@ -121,16 +121,7 @@ namespace DirectShow
             }
         }
 
-        public int Pause()
-        {
-            lock (sync)
-            {
-                StopClock();
-                foreach (Filter filter in filters) filter.Pause();
-                state = 1;
-                return HResult.S_OK;
-            }
-        }
+        public int Pause() { return HResult.E_NOTIMPL; }
 
         public int Stop()
         {
@@ -176,32 +167,12 @@ namespace DirectShow
 
         // ---- IMediaSeeking (media time only) -----------------------------------------------------------------
 
-        private const int CanGetCurrentPos = 0x8, CanGetStopPos = 0x10, CanGetDuration = 0x100;
-
-        public int GetCapabilities(out int pCapabilities)
-        {
-            pCapabilities = CanGetCurrentPos | CanGetStopPos | CanGetDuration;
-            return HResult.S_OK;
-        }
-
-        public int CheckCapabilities(ref int pCapabilities)
-        {
-            int asked = pCapabilities;
-            pCapabilities &= CanGetCurrentPos | CanGetStopPos | CanGetDuration;
-            return pCapabilities == asked ? HResult.S_OK : pCapabilities == 0 ? HResult.E_FAIL : HResult.S_FALSE;
-        }
-
-        public int IsFormatSupported(Guid pFormat) { return pFormat == TimeFormatClsid.timeFormatMediaTime ? HResult.S_OK : HResult.S_FALSE; }
-
-        public int QueryPreferredFormat(out Guid pFormat) { return GetTimeFormat(out pFormat); }
-
-        public int GetTimeFormat(out Guid pFormat)
-        {
-            pFormat = TimeFormatClsid.timeFormatMediaTime;
-            return HResult.S_OK;
-        }
-
-        public int IsUsingTimeFormat(Guid pFormat) { return IsFormatSupported(pFormat); }
+        public int GetCapabilities(out int pCapabilities) { pCapabilities = 0; return HResult.E_NOTIMPL; }
+        public int CheckCapabilities(ref int pCapabilities) { return HResult.E_NOTIMPL; }
+        public int IsFormatSupported(Guid pFormat) { return HResult.E_NOTIMPL; }
+        public int QueryPreferredFormat(out Guid pFormat) { pFormat = Guid.Empty; return HResult.E_NOTIMPL; }
+        public int GetTimeFormat(out Guid pFormat) { pFormat = Guid.Empty; return HResult.E_NOTIMPL; }
+        public int IsUsingTimeFormat(Guid pFormat) { return HResult.E_NOTIMPL; }
 
         public int SetTimeFormat(Guid pFormat)
         {
@@ -215,7 +186,7 @@ namespace DirectShow
             return HResult.S_OK;
         }
 
-        public int GetStopPosition(out long pStop) { return GetDuration(out pStop); }
+        public int GetStopPosition(out long pStop) { pStop = 0; return HResult.E_NOTIMPL; }
 
         public int GetCurrentPosition(out long pCurrent)
         {

@@ -67,21 +67,20 @@ namespace DirectShow
         }
     }
 
-    /// <summary>A filter: its pins, graph, name and state (0 stopped, 1 paused, 2 running).</summary>
+    /// <summary>A filter: its pins, graph, name and state (0 stopped, 2 running).</summary>
     public abstract class Filter : IBaseFilter
     {
         internal readonly List<Pin> Pins = new List<Pin>();
         internal string Name;
         private IFilterGraph graph;
-        private IReferenceClock syncSource;
         protected int State;
 
         protected void AddPin(PinDirection direction, string kind) { Pins.Add(new Pin(this, direction, kind)); }
 
         public int GetClassID(out Guid pClassID)
         {
-            pClassID = new Guid(((ProgIdAttribute)Attribute.GetCustomAttribute(GetType(), typeof(ProgIdAttribute))).Value);
-            return HResult.S_OK;
+            pClassID = Guid.Empty;
+            return HResult.E_NOTIMPL;
         }
 
         public virtual int Stop()
@@ -90,11 +89,7 @@ namespace DirectShow
             return HResult.S_OK;
         }
 
-        public int Pause()
-        {
-            State = 1;
-            return HResult.S_OK;
-        }
+        public int Pause() { return HResult.E_NOTIMPL; }
 
         public virtual int Run(long tStart)
         {
@@ -108,16 +103,12 @@ namespace DirectShow
             return HResult.S_OK;
         }
 
-        public int SetSyncSource(IReferenceClock pClock)
-        {
-            syncSource = pClock;
-            return HResult.S_OK;
-        }
+        public int SetSyncSource(IReferenceClock pClock) { return HResult.E_NOTIMPL; }
 
         public int GetSyncSource(out IReferenceClock pClock)
         {
-            pClock = syncSource;
-            return HResult.S_OK;
+            pClock = null;
+            return HResult.E_NOTIMPL;
         }
 
         public int EnumPins(out IEnumPins ppEnum)
@@ -178,12 +169,6 @@ namespace DirectShow
             AddPin(PinDirection.Output, "EncodedAudio");
             return HResult.S_OK;
         }
-
-        public int GetCurFile(out string ppszFileName, AMMediaType pmt)
-        {
-            ppszFileName = file;
-            return file == null ? HResult.E_FAIL : HResult.S_OK;
-        }
     }
 
     /// <summary>
@@ -195,16 +180,13 @@ namespace DirectShow
     {
         private class Entry
         {
-            public RECT Region;
             public OSDCALLBACK Callback;
-            public IntPtr Value, Region2;
-            public string Text;
+            public IntPtr Value, Region;
         }
 
         /// <summary>The fonts it has, ending with an empty one (GetFonts).</summary>
         private static readonly IntPtr Fonts = MakeFonts(new P2FontInf { Width = 8, Height = 16 }, new P2FontInf { Width = 12, Height = 24 }, new P2FontInf { Width = 16, Height = 32 });
         private readonly Dictionary<string, Entry> entries = new Dictionary<string, Entry>();
-        private readonly Dictionary<string, string> defaults = new Dictionary<string, string>();
         private P2FontInf font = Marshal.PtrToStructure<P2FontInf>(Fonts);
 
         public VideoDecoder()
@@ -225,19 +207,15 @@ namespace DirectShow
         public int SetOSD(RECT region, string tag, OSDCALLBACK cbfnc, IntPtr genval, IntPtr pregion)
         {
             if (string.IsNullOrEmpty(tag) || cbfnc == null) return HResult.E_INVALIDARG;
-            entries[tag] = new Entry { Region = region, Callback = cbfnc, Value = genval, Region2 = pregion };
+            entries[tag] = new Entry { Callback = cbfnc, Value = genval, Region = pregion };
             return HResult.S_OK;
         }
 
         public int DelOSD(string tag) { return entries.Remove(tag ?? string.Empty) ? HResult.S_OK : HResult.S_FALSE; }
 
-        public int SetDefVal(string tag, string val)
-        {
-            defaults[tag] = val;
-            return HResult.S_OK;
-        }
+        public int SetDefVal(string tag, string val) { return HResult.E_NOTIMPL; }
 
-        public int DelDefVal(string tag) { return defaults.Remove(tag ?? string.Empty) ? HResult.S_OK : HResult.S_FALSE; }
+        public int DelDefVal(string tag) { return HResult.E_NOTIMPL; }
 
         public int GetFonts(out IntPtr fi)
         {
@@ -254,16 +232,10 @@ namespace DirectShow
             return HResult.S_OK;
         }
 
-        /// <summary>A frame: each entry's text comes from its callback (else its default value).</summary>
+        /// <summary>A frame: each entry's callback is asked for its text.</summary>
         internal override void Advance(long position)
         {
-            foreach (KeyValuePair<string, Entry> entry in entries)
-            {
-                StringBuilder text = new StringBuilder(256);
-                string fallback;
-                entry.Value.Callback(text, entry.Value.Value, entry.Value.Region2);
-                entry.Value.Text = text.Length > 0 || !defaults.TryGetValue(entry.Key, out fallback) ? text.ToString() : fallback;
-            }
+            foreach (Entry entry in entries.Values) entry.Callback(new StringBuilder(256), entry.Value, entry.Region);
         }
     }
 
@@ -295,8 +267,6 @@ namespace DirectShow
     {
         private static readonly Guid[] AudioProfiles = typeof(WMClsid).GetFields().Where(f => f.Name.EndsWith("Audio")).Select(f => (Guid)f.GetValue(null)).ToArray();
         private string file;
-        private Guid profile;
-        private bool indexFile = true;
         private FileStream output;
         private FileStream input;
 
@@ -325,7 +295,6 @@ namespace DirectShow
         public int ConfigureFilterUsingProfileGuid(Guid guidProfile)
         {
             if (State != 0 || Pins.Any(p => p.Peer != null)) return HResult.VFW_E_WRONG_STATE;
-            profile = guidProfile;
             Pins.Clear();
             if (!AudioProfiles.Contains(guidProfile)) AddPin(PinDirection.Input, "Video");
             AddPin(PinDirection.Input, "Audio");
@@ -334,8 +303,8 @@ namespace DirectShow
 
         public int GetCurrentProfileGuid(out Guid pProfileGuid)
         {
-            pProfileGuid = profile;
-            return HResult.S_OK;
+            pProfileGuid = Guid.Empty;
+            return HResult.E_NOTIMPL;
         }
 
         public int ConfigureFilterUsingProfile(IWMProfile pProfile) { return HResult.E_NOTIMPL; }
@@ -346,16 +315,12 @@ namespace DirectShow
             return HResult.E_NOTIMPL;
         }
 
-        public int SetIndexMode(bool bIndexFile)
-        {
-            indexFile = bIndexFile;
-            return HResult.S_OK;
-        }
+        public int SetIndexMode(bool bIndexFile) { return HResult.E_NOTIMPL; }
 
         public int GetIndexMode(out bool pbIndexFile)
         {
-            pbIndexFile = indexFile;
-            return HResult.S_OK;
+            pbIndexFile = false;
+            return HResult.E_NOTIMPL;
         }
 
         /// <summary>Needs a file name and every input connected.</summary>

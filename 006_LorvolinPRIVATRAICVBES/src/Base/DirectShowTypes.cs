@@ -48,9 +48,6 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
     {
         [PreserveSig]
         int Load([In, MarshalAs(UnmanagedType.LPWStr)] string pszFileName, [In, MarshalAs(UnmanagedType.LPStruct)] AMMediaType pmt);
-
-        [PreserveSig]
-        int GetCurFile([MarshalAs(UnmanagedType.LPWStr)] out string ppszFileName, [Out, MarshalAs(UnmanagedType.LPStruct)] AMMediaType pmt);
     }
 
     /// <summary>
@@ -112,42 +109,104 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
     [ComImport, InterfaceType(ComInterfaceType.InterfaceIsDual), Guid("56a868b4-0ad4-11ce-b03a-0020af0ba770")]
     public interface IVideoWindow
     {
-        [PreserveSig] int put_Caption([MarshalAs(UnmanagedType.BStr)] string caption);
-        [PreserveSig] int get_Caption([MarshalAs(UnmanagedType.BStr)] out string caption);
-        [PreserveSig] int put_WindowStyle(int windowStyle);
-        [PreserveSig] int get_WindowStyle(out int windowStyle);
-        [PreserveSig] int put_WindowStyleEx(int windowStyleEx);
-        [PreserveSig] int get_WindowStyleEx(out int windowStyleEx);
-        [PreserveSig] int put_AutoShow(int autoShow);
-        [PreserveSig] int get_AutoShow(out int autoShow);
-        [PreserveSig] int put_WindowState(int windowState);
-        [PreserveSig] int get_WindowState(out int windowState);
-        [PreserveSig] int put_BackgroundPalette(int backgroundPalette);
-        [PreserveSig] int get_BackgroundPalette(out int backgroundPalette);
-        [PreserveSig] int put_Visible(int visible);
-        [PreserveSig] int get_Visible(out int visible);
-        [PreserveSig] int put_Left(int left);
-        [PreserveSig] int get_Left(out int left);
-        [PreserveSig] int put_Width(int width);
-        [PreserveSig] int get_Width(out int width);
-        [PreserveSig] int put_Top(int top);
-        [PreserveSig] int get_Top(out int top);
-        [PreserveSig] int put_Height(int height);
-        [PreserveSig] int get_Height(out int height);
-        [PreserveSig] int put_Owner(IntPtr owner);
-        [PreserveSig] int get_Owner(out IntPtr owner);
-        [PreserveSig] int put_MessageDrain(IntPtr drain);
-        [PreserveSig] int get_MessageDrain(out IntPtr drain);
-        [PreserveSig] int get_BorderColor(out int color);
-        [PreserveSig] int put_BorderColor(int color);
-        [PreserveSig] int get_FullScreenMode(out int fullScreenMode);
-        [PreserveSig] int put_FullScreenMode(int fullScreenMode);
-        [PreserveSig] int SetWindowForeground(int focus);
+        [PreserveSig]
+        int put_Caption([MarshalAs(UnmanagedType.BStr)] string caption);
+
+        [PreserveSig]
+        int get_Caption([MarshalAs(UnmanagedType.BStr)] out string caption);
+
+        [PreserveSig]
+        int put_WindowStyle(int windowStyle);
+
+        [PreserveSig]
+        int get_WindowStyle(out int windowStyle);
+
+        [PreserveSig]
+        int put_WindowStyleEx(int windowStyleEx);
+
+        [PreserveSig]
+        int get_WindowStyleEx(out int windowStyleEx);
+
+        [PreserveSig]
+        int put_AutoShow(int autoShow);
+
+        [PreserveSig]
+        int get_AutoShow(out int autoShow);
+
+        [PreserveSig]
+        int put_WindowState(int windowState);
+
+        [PreserveSig]
+        int get_WindowState(out int windowState);
+
+        [PreserveSig]
+        int put_BackgroundPalette(int backgroundPalette);
+
+        [PreserveSig]
+        int get_BackgroundPalette(out int backgroundPalette);
+
+        [PreserveSig]
+        int put_Visible(int visible);
+
+        [PreserveSig]
+        int get_Visible(out int visible);
+
+        [PreserveSig]
+        int put_Left(int left);
+
+        [PreserveSig]
+        int get_Left(out int left);
+
+        [PreserveSig]
+        int put_Width(int width);
+
+        [PreserveSig]
+        int get_Width(out int width);
+
+        [PreserveSig]
+        int put_Top(int top);
+
+        [PreserveSig]
+        int get_Top(out int top);
+
+        [PreserveSig]
+        int put_Height(int height);
+
+        [PreserveSig]
+        int get_Height(out int height);
+
+        [PreserveSig]
+        int put_Owner(IntPtr owner);
+
+        [PreserveSig]
+        int get_Owner(out IntPtr owner);
+
+        [PreserveSig]
+        int put_MessageDrain(IntPtr drain);
+
+        [PreserveSig]
+        int get_MessageDrain(out IntPtr drain);
+
+        [PreserveSig]
+        int get_BorderColor(out int color);
+
+        [PreserveSig]
+        int put_BorderColor(int color);
+
+        [PreserveSig]
+        int get_FullScreenMode(out int fullScreenMode);
+
+        [PreserveSig]
+        int put_FullScreenMode(int fullScreenMode);
+
+        [PreserveSig]
+        int SetWindowForeground(int focus);
 
         /// <summary>
         /// Hands a message of the owner window on to the video window.
         /// </summary>
-        [PreserveSig] int NotifyOwnerMessage(IntPtr hwnd, int msg, IntPtr wParam, IntPtr lParam);
+        [PreserveSig]
+        int NotifyOwnerMessage(IntPtr hwnd, int msg, IntPtr wParam, IntPtr lParam);
     }
 
     /// <summary>

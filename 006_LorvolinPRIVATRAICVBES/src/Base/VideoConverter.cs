@@ -101,10 +101,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                 {
                     IP2OSDControl osd;
                     convertGraph = BuildGraph(info.info.srcPath, info.mode, info.info.dstPath, out osd);
-                    if (osd != null)
-                    {
-                        Require(ApplyOsd(osd, info.info.osdpos, 0, 0), "OSD");
-                    }
+                    Require(osd == null || ApplyOsd(osd, info.info.osdpos, 0, 0), "OSD");
                     seeking = (IMediaSeeking)convertGraph;
                     Check(seeking.SetTimeFormat(TimeFormatClsid.timeFormatMediaTime), "SetTimeFormat");
                     Check(seeking.GetDuration(out duration), "GetDuration");
@@ -262,19 +259,13 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
         public BesErrorID ChangeVideo(int select, bool updateView)
         {
             videoSelect = select;
-            if (!updateView)
-            {
-                return BesErrorID.ErrorSuccess;
-            }
-            if (osdGraph == null)
-            {
-                return BesErrorID.ErrorGenericStandby;
-            }
-            StopOSD();
-            return ShowOsd();
+            return UpdateOsd(updateView, true);
         }
 
-        private BesErrorID UpdateOsd(bool updateView)
+        /// <summary>
+        /// 表示中なら OSD を描き直す(rebuild: グラフを組み直す)
+        /// </summary>
+        private BesErrorID UpdateOsd(bool updateView, bool rebuild = false)
         {
             if (!updateView)
             {
@@ -283,6 +274,11 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             if (osdGraph == null)
             {
                 return BesErrorID.ErrorGenericStandby;
+            }
+            if (rebuild)
+            {
+                StopOSD();
+                return ShowOsd();
             }
             return osdControl != null && ApplyOsd(osdControl, osdPosition, osdInfo.width, osdInfo.height) ? BesErrorID.ErrorSuccess : BesErrorID.ErrorOutputSettingOSDData;
         }
@@ -343,7 +339,6 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             {
                 Marshal.FreeHGlobal(entry.intptrString);
             }
-            entry.deftag = text;
             entry.intptrString = Marshal.StringToHGlobalAnsi(text);
         }
 

@@ -34,16 +34,24 @@ namespace ICV.Tests.BES
             string source = Source(1500000);
             string output = source + ".wmv";
             var progress = new List<int>();
-            using (IVideoConverter converter = CreateBaseInstance.CreateVideoConverter())
+            try
             {
-                Assert.Equal(BesErrorID.ErrorSuccess, converter.StartConvertFromAvToWMV(new WMVInfo { info = new ConvertInfo { srcPath = source, dstPath = output }, mode = ConvertMode.wmvMode },
-                    (s, e) => { lock (progress) progress.Add(e.Progress); }));
-                Assert.Equal(BesErrorID.ErrorGenericBusy, converter.StartConvertFromAvToWMV(new WMVInfo { info = new ConvertInfo { srcPath = source, dstPath = output } }, null));
-                Assert.True(Ended(converter));
-                Assert.Equal(100, converter.Progress);
+                using (IVideoConverter converter = CreateBaseInstance.CreateVideoConverter())
+                {
+                    Assert.Equal(BesErrorID.ErrorSuccess, converter.StartConvertFromAvToWMV(new WMVInfo { info = new ConvertInfo { srcPath = source, dstPath = output }, mode = ConvertMode.wmvMode },
+                        (s, e) => { lock (progress) progress.Add(e.Progress); }));
+                    Assert.Equal(BesErrorID.ErrorGenericBusy, converter.StartConvertFromAvToWMV(new WMVInfo { info = new ConvertInfo { srcPath = source, dstPath = output } }, null));
+                    Assert.True(Ended(converter));
+                    Assert.Equal(100, converter.Progress);
+                }
+                Assert.True(progress.Count > 2 && progress.Last() == 100 && progress.Zip(progress.Skip(1), (a, b) => a <= b).All(up => up), string.Join(",", progress));
+                Assert.Equal(File.ReadAllBytes(source), File.ReadAllBytes(output));
             }
-            Assert.True(progress.Count > 2 && progress.Last() == 100 && progress.Zip(progress.Skip(1), (a, b) => a <= b).All(up => up), string.Join(",", progress));
-            Assert.Equal(File.ReadAllBytes(source), File.ReadAllBytes(output));
+            finally
+            {
+                File.Delete(source);
+                File.Delete(output);
+            }
         }
 
         [Fact]
@@ -52,38 +60,52 @@ namespace ICV.Tests.BES
             string source = Source(30000000);
             string output = source + ".wma";
             var started = new ManualResetEvent(false);
-            using (IVideoConverter converter = CreateBaseInstance.CreateVideoConverter())
+            try
             {
-                Assert.Equal(BesErrorID.ErrorSuccess, converter.StartConvertFromAvToWMV(new WMVInfo { info = new ConvertInfo { srcPath = source, dstPath = output }, mode = ConvertMode.wmaMode_64K },
-                    (s, e) => started.Set()));
-                Assert.True(started.WaitOne(20000));
-                Assert.Equal(BesErrorID.ErrorSuccess, converter.StopConvert());
-                Assert.False(converter.IsActive);
-                Assert.InRange(converter.Progress, 0, 99);
+                using (IVideoConverter converter = CreateBaseInstance.CreateVideoConverter())
+                {
+                    Assert.Equal(BesErrorID.ErrorSuccess, converter.StartConvertFromAvToWMV(new WMVInfo { info = new ConvertInfo { srcPath = source, dstPath = output }, mode = ConvertMode.wmaMode_64K },
+                        (s, e) => started.Set()));
+                    Assert.True(started.WaitOne(20000));
+                    Assert.Equal(BesErrorID.ErrorSuccess, converter.StopConvert());
+                    Assert.False(converter.IsActive);
+                    Assert.InRange(converter.Progress, 0, 99);
+                }
+                long written = new FileInfo(output).Length;
+                Assert.InRange(written, 1, 29999999);
+                Assert.Equal(File.ReadAllBytes(source).Take((int)written), File.ReadAllBytes(output));
             }
-            long written = new FileInfo(output).Length;
-            Assert.InRange(written, 1, 29999999);
-            Assert.Equal(File.ReadAllBytes(source).Take((int)written), File.ReadAllBytes(output));
+            finally
+            {
+                File.Delete(source);
+                File.Delete(output);
+            }
         }
 
         [Fact]
         public void TheOsdPreviewTakesItsSettingsOnlyWhileShownAndWithinTheFiltersFonts()
         {
             string source = Source(1000000);
-            using (var osd = new VideoConverterWrapper())
+            try
             {
-                Assert.Equal(BesErrorID.ErrorGenericStandby, osd.SetOsdPosition(OSDPosition.L_Bottom, true));
-                Assert.Equal(BesErrorID.ErrorSuccess, osd.SetOsdPosition(OSDPosition.L_Bottom, false));
-                osd.AppendString = "Unit 12\nShift B";
-                Assert.Equal(BesErrorID.ErrorSuccess, osd.SetOsdDataInfo(new List<OSDDataInfo> { new OSDDataInfo { tag = OSDTag.Field2 }, new OSDDataInfo { tag = OSDTag.TS } }));
-                Assert.Equal(BesErrorID.ErrorSuccess, osd.StartOSDWH(new OSDInfoWH { srcPath = source, width = 640, height = 360 }));
-                Thread.Sleep(200);   // the frames ask the entries for their text
-                Assert.Equal(BesErrorID.ErrorSuccess, osd.SetOsdFontInfo(2, true));
-                // The stand-in's decoder has three fonts, and its splitter one video.
-                Assert.Equal(BesErrorID.ErrorOutputSettingOSDData, osd.SetOsdFontInfo(3, true));
-                Assert.Equal(BesErrorID.ErrorGenericCreate, osd.ChangeVideo(1, true));
-                Assert.Equal(BesErrorID.ErrorGenericStandby, osd.SetOsdPosition(OSDPosition.L_Upper, true));
-                Assert.Equal(BesErrorID.ErrorSuccess, osd.StopOSD());
+                using (var osd = new VideoConverterWrapper())
+                {
+                    Assert.Equal(BesErrorID.ErrorGenericStandby, osd.SetOsdPosition(OSDPosition.L_Bottom, true));
+                    Assert.Equal(BesErrorID.ErrorSuccess, osd.SetOsdPosition(OSDPosition.L_Bottom, false));
+                    osd.AppendString = "Unit 12\nShift B";
+                    Assert.Equal(BesErrorID.ErrorSuccess, osd.SetOsdDataInfo(new List<OSDDataInfo> { new OSDDataInfo { tag = OSDTag.Field2 }, new OSDDataInfo { tag = OSDTag.TS } }));
+                    Assert.Equal(BesErrorID.ErrorSuccess, osd.StartOSDWH(new OSDInfoWH { srcPath = source, width = 640, height = 360 }));
+                    Assert.Equal(BesErrorID.ErrorSuccess, osd.SetOsdFontInfo(2, true));
+                    // The stand-in's decoder has three fonts, and its splitter one video.
+                    Assert.Equal(BesErrorID.ErrorOutputSettingOSDData, osd.SetOsdFontInfo(3, true));
+                    Assert.Equal(BesErrorID.ErrorGenericCreate, osd.ChangeVideo(1, true));
+                    Assert.Equal(BesErrorID.ErrorGenericStandby, osd.SetOsdPosition(OSDPosition.L_Upper, true));
+                    Assert.Equal(BesErrorID.ErrorSuccess, osd.StopOSD());
+                }
+            }
+            finally
+            {
+                File.Delete(source);
             }
         }
     }

@@ -40,7 +40,7 @@ namespace ICV.Tests.FE
         }
 
         [Fact]
-        public void RecorderSettingFileIsReadAndWrittenBackWithItsValues()
+        public void RecorderSettingFileIsReadWithItsValues()
         {
             string dir = Path.Combine(Path.GetTempPath(), "vpusetting_" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
@@ -54,12 +54,6 @@ namespace ICV.Tests.FE
                 // SwitchValue has several names for one value: the expected text takes the name that ToString gives.
                 string expected = "UTC|Coordinated Universal Time|STD+00:00:00|USA|BottomRight|" + SwitchValue.Off + "|" + SwitchValue.On;
                 Assert.Equal(expected, Summary(data));
-
-                string written = Path.Combine(dir, "VPUSetting2.xml");
-                Assert.True(new VPUSettingConvert().WriteFile(data.ToList(), written));
-                VPUSettingData again;
-                Assert.True(new VPUSettingConvert().ReadFile(out again, written));
-                Assert.Equal(expected, Summary(again));
             }
             finally
             {

@@ -77,12 +77,14 @@ namespace ICV.Tests.FESDK
                     {
                         var d = e as ManagerDVDProgressArgs;
                         if (d != null)
+                        {
                             seen.Add(string.Join("|", d.ProgressString, d.Warning, d.Step, d.Count, d.Progress, d.ProgressMode));
-                        // Once built, the engine's disc listing (the image, until the burn deletes it) names the
-                        // clip of each audio track.
-                        if (d != null && d.ProgressString == "Done")
-                            audio = File.ReadAllLines(Directory.GetFiles(Path.Combine(TempManager.GetTempPath(), appName)).Single())
-                                .Where(l => l.Contains("AUDIO")).Select(l => Path.GetFileName(l.Split(' ')[3])).ToList();
+                            // Once built, the engine's disc listing (the image, until the burn deletes it) names the
+                            // clip of each audio track.
+                            if (d.ProgressString == "Done")
+                                audio = File.ReadAllLines(Directory.GetFiles(Path.Combine(TempManager.GetTempPath(), appName)).Single())
+                                    .Where(l => l.Contains("AUDIO")).Select(l => Path.GetFileName(l.Split(' ')[3])).ToList();
+                        }
                     });
                 seen[0] = string.Join(" ", new[] { (int)init, (int)open, (int)result }.Select(n => n.ToString()).Concat(audio));
             }

@@ -28,13 +28,6 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
             items[index] = value;
         }
 
-        protected T GetItem<T>(string key)
-        {
-            object value;
-            if (key == null || !keyedItems.TryGetValue(key, out value) || value == null) return default(T);
-            return (T)value;
-        }
-
         protected void SetItem(string key, object value)
         {
             keyedItems[key] = value;

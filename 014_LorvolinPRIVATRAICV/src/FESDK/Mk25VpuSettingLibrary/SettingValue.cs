@@ -100,17 +100,19 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
     {
         public new SettingValue<bool?> this[string key]
         {
-            get
-            {
-                SettingValue<bool?> value;
-                if (!TryGetValue(key, out value))
-                {
-                    value = new SettingValue<bool?>();
-                    base[key] = value;
-                }
-                return value;
-            }
+            get { return GetOrAdd(this, key); }
             set { base[key] = value; }
+        }
+
+        /// <summary>キーの値(なければ未設定の値を足す)。ActionSetting のキーで引く子要素も同じ</summary>
+        internal static SettingValue<bool?> GetOrAdd<TValue>(System.Collections.Generic.IDictionary<string, TValue> items, string key) where TValue : class
+        {
+            TValue value;
+            if (!items.TryGetValue(key, out value) || value == null)
+            {
+                items[key] = value = new SettingValue<bool?>() as TValue;
+            }
+            return value as SettingValue<bool?>;
         }
     }
 

@@ -13,7 +13,7 @@ namespace Lorvolin.PRIVATRA.ICV.Mk25VpuSettingLibrary
         public SettingValue<bool?> this[string key]
         {
             // An action the XML does not name reads as unset and can be set.
-            get { if (GetItem<SettingValue<bool?>>(key) == null) SetItem(key, new SettingValue<bool?>()); return GetItem<SettingValue<bool?>>(key); }
+            get { return SwitchTable.GetOrAdd(KeyedItems, key); }
             set { SetItem(key, value); }
         }
     }
