@@ -207,11 +207,11 @@ namespace DirectShow
         public int SetOSD(RECT region, string tag, OSDCALLBACK cbfnc, IntPtr genval, IntPtr pregion)
         {
             if (string.IsNullOrEmpty(tag) || cbfnc == null) return HResult.E_INVALIDARG;
-            entries[tag] = new Entry { Callback = cbfnc, Value = genval, Region = pregion };
+            lock (entries) entries[tag] = new Entry { Callback = cbfnc, Value = genval, Region = pregion };
             return HResult.S_OK;
         }
 
-        public int DelOSD(string tag) { return entries.Remove(tag ?? string.Empty) ? HResult.S_OK : HResult.S_FALSE; }
+        public int DelOSD(string tag) { lock (entries) return entries.Remove(tag ?? string.Empty) ? HResult.S_OK : HResult.S_FALSE; }
 
         public int SetDefVal(string tag, string val) { return HResult.E_NOTIMPL; }
 
@@ -232,10 +232,12 @@ namespace DirectShow
             return HResult.S_OK;
         }
 
-        /// <summary>A frame: each entry's callback is asked for its text.</summary>
+        /// <summary>A frame (on the graph's timer thread): each entry's callback is asked for its text.</summary>
         internal override void Advance(long position)
         {
-            foreach (Entry entry in entries.Values) entry.Callback(new StringBuilder(256), entry.Value, entry.Region);
+            Entry[] frame;
+            lock (entries) frame = entries.Values.ToArray();
+            foreach (Entry entry in frame) entry.Callback(new StringBuilder(256), entry.Value, entry.Region);
         }
     }
 
