@@ -1,5 +1,4 @@
 using Lorvolin.PRIVATRA.ICV.APFW.Core;
-using Lorvolin.PRIVATRA.ICV.AVViewer.CTRL;
 using Lorvolin.PRIVATRA.ICV.FESDK;
 
 namespace Lorvolin.PRIVATRA.ICV.SDK
@@ -7,12 +6,13 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
     /// <summary>
     /// Implement of the ICVFEBaseControllerAPI: the members that the UI process's screens call on the
     /// controller. The VpuControl_ members go to the shared FECtrlCommonData.vpuControl, the window to the
-    /// ActiveX process; the last memory (LMem_) is kept by this receiver for the controller's life.
+    /// ActiveX process; the last memory (LMem_) that is read back is kept by this receiver for the controller's
+    /// life, the screens' display states are only logged.
     /// </summary>
     public class ICVFEBaseControllerAPIImpl : ICVFEBaseControllerAPIImplBase
     {
-        /// <summary>最終メモリ(再生操作画面の表示状態)</summary>
-        private LastMemoryData lMemDat = new LastMemoryData();
+        /// <summary>再生ウィンドウの移動とビューのサイズ変更(AVViewerコントローラの受け手と同じ)</summary>
+        private readonly ICVAVVArchiveControllerAPIImpl archive = new ICVAVVArchiveControllerAPIImpl();
         /// <summary>最終メモリ(映像の明るさ 昼/夜)</summary>
         private int dayBrightness;
         private int nightBrightness;
@@ -22,13 +22,11 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         public override void LMem_Set_ArcOpeView(LastMemoryData_ArcOpeView arcOpeView)
         {
             ICVApplication.AppLogger.Debug("arcOpeView={0}", arcOpeView.toDbgStr());
-            this.lMemDat.arcOpeView = arcOpeView;
         }
 
         public override void LMem_Set_BWCArcOpeView(LastMemoryData_BWCArcOpeView bwcArcOpeView)
         {
             ICVApplication.AppLogger.Debug("bwcArcOpeView={0}", bwcArcOpeView.toDbgStr());
-            this.lMemDat.bwcArcOpeView = bwcArcOpeView;
         }
 
         public override int LMem_Get_VideoView_DayBrightness()
@@ -79,19 +77,17 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         public override void MoveWindow(int handleId, int x, int y, int width, int height)
         {
             ICVApplication.AppLogger.Debug("handleId={0}, x={1}, y={2}, w={3}, h={4}", handleId, x, y, width, height);
-            ICVApplication.GetApi<IICVActiveXAPI>(AVViewerCTRL.ActiveXProcessId).MoveWindow(handleId, x, y, width, height);
+            this.archive.MoveWindow(handleId, x, y, width, height);
         }
 
         public override void VpuControl_VideoViewMain_Resize(int width, int height)
         {
-            ICVApplication.AppLogger.Debug("main w={0}, h={1}", width, height);
-            ((IView)FECtrlCommonData.vpuControl).MainView_Resize(width, height);
+            this.archive.VpuControl_VideoViewMain_Resize(width, height);
         }
 
         public override void VpuControl_VideoViewSub_Resize(int width, int height)
         {
-            ICVApplication.AppLogger.Debug("sub  w={0}, h={1}", width, height);
-            ((IView)FECtrlCommonData.vpuControl).SubView_Resize(width, height);
+            this.archive.VpuControl_VideoViewSub_Resize(width, height);
         }
 
         public override ResultCode VpuControl_GetBWCState(out bool isConnectBwc1, out bool isConnectBwc2, out bool isConnectBLEBwc1,

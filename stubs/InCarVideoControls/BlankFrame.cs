@@ -1,5 +1,6 @@
-// Part of the player control stand-ins: the image they write for a snapshot or thumbnail. Nothing
-// is decoded here, so the frame is a blank (black) image of the control's picture size.
+// Part of the player control stand-ins: the image they write for a snapshot or thumbnail, and the
+// number of its frame. Nothing is decoded here, so the frame is a blank (black) image of the
+// control's picture size.
 namespace InCarVideoControls
 {
     using System;
@@ -32,6 +33,12 @@ namespace InCarVideoControls
             {
                 return false;
             }
+        }
+
+        /// <summary>Number of the frame at a time within its second.</summary>
+        public static int FrameOf(DateTime time, int frameRate)
+        {
+            return time.Millisecond * frameRate / 1000;
         }
 
         /// <summary>The format of a file name's extension (.png, .jpg/.jpeg, else BMP), as Save takes it.</summary>

@@ -3,8 +3,9 @@
 // ActiveX object exists. It keeps what the calls set (the open file, play state, position, speed and
 // settings) and raises _DInCarVideoX3Events to the sinks handed to Advise: a frame and a UTC time each
 // step while playing, paced by a Windows Forms timer on the host's thread. It decodes no video: a
-// snapshot is a blank image of the frame at the play position. It reaches no VPU: streams, VPU
-// files (Fs*), transfers (Dl*, Up*) and EV sessions report failure.
+// snapshot is a blank image of the frame at the play position. It reaches no VPU itself: streams, VPU
+// files (Fs*), transfers (Dl*, Up*) and the handle EV sessions (Ev*Ex) report failure. Its VPU event
+// object (VpuEv) reaches the stand-in recorder of VpuEvControls.cs.
 namespace InCarVideoControls
 {
     using System;
@@ -182,7 +183,7 @@ namespace InCarVideoControls
         public bool RemoveVideoWindow(int id) { return false; }
         public DateTime GetSnapShotTime() { return snapshotTime ?? DateTime.MinValue; }
         /// <summary>Number of the snapshot's frame within its second.</summary>
-        public int GetSnapShotFrameNumber() { return snapshotTime.HasValue ? snapshotTime.Value.Millisecond * FrameRate / 1000 : -1; }
+        public int GetSnapShotFrameNumber() { return snapshotTime.HasValue ? BlankFrame.FrameOf(snapshotTime.Value, FrameRate) : -1; }
         public double GetFrameRate(int ch) { return FrameRate; }
         public int PlayGPI() { return 0; }
         public int PlayGlags() { return 0; }

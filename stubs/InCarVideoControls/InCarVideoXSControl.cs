@@ -8,8 +8,10 @@
 // GetSnapShotTime give, "yyyy/MM/dd HH:mm:ss" (their frame number gives the rest). Instance ID 0
 // (or below) names all play modules, which play in step.
 // It decodes no video: a snapshot or thumbnail is a blank image of the frame at the position asked.
-// It reaches no VPU or camera: streams, VPU files (Fs*), uploads and EV sessions report failure, and
-// device authentication always refuses.
+// It reaches no VPU or camera itself: streams, VPU files (Fs*), uploads, the handle EV sessions (Ev*Ex)
+// and their device authentication report failure. Its VPU event object (GetVpuEv) reaches the
+// stand-in recorder of VpuEvControls.cs, whose device authentication gives the challenge and refuses
+// every answer.
 namespace InCarVideoControls
 {
     using System;
@@ -120,12 +122,6 @@ namespace InCarVideoControls
                 done |= action(id);
             }
             return done;
-        }
-
-        /// <summary>Number of the frame at a time within its second.</summary>
-        private static int FrameOf(DateTime time)
-        {
-            return time.Millisecond * FrameRate / 1000;
         }
 
         private bool SetSpeed(int instance_id, double speed)
@@ -361,7 +357,7 @@ namespace InCarVideoControls
         public int GetSnapShotFrameNumber(int instance_id)
         {
             Instance instance = Find(instance_id);
-            return instance != null && instance.Snapshot.HasValue ? FrameOf(instance.Snapshot.Value) : -1;
+            return instance != null && instance.Snapshot.HasValue ? BlankFrame.FrameOf(instance.Snapshot.Value, FrameRate) : -1;
         }
 
         public bool SaveThumbnail(int instance_id, string utc_time, string file_name, int format)

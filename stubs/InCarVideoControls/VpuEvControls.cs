@@ -160,16 +160,11 @@ namespace InCarVideoControls
     {
         private readonly StandInRecorder recorder;
 
-        public X3VpuEvControl() : this(null)
-        {
-        }
-
         /// <param name="sinks">The control's event sinks, which get the recorder's notices.</param>
         public X3VpuEvControl(IList<InCarVideoX3Lib._DInCarVideoX3Events> sinks)
         {
             recorder = new StandInRecorder("VPU1.2", msg =>
             {
-                if (sinks == null) return;
                 foreach (InCarVideoX3Lib._DInCarVideoX3Events sink in new List<InCarVideoX3Lib._DInCarVideoX3Events>(sinks))
                 {
                     sink.OnVpuEvNotify(ref msg);
@@ -193,16 +188,11 @@ namespace InCarVideoControls
     {
         private readonly StandInRecorder recorder;
 
-        public XSVpuEvControl() : this(null)
-        {
-        }
-
         /// <param name="sinks">The control's event sinks, which get the recorder's notices.</param>
         public XSVpuEvControl(IList<InCarVideoXSLib._DInCarVideoXSEvents> sinks)
         {
             recorder = new StandInRecorder("VPU2.5", msg =>
             {
-                if (sinks == null) return;
                 foreach (InCarVideoXSLib._DInCarVideoXSEvents sink in new List<InCarVideoXSLib._DInCarVideoXSEvents>(sinks))
                 {
                     sink.OnVpuEvNotify(ref msg);

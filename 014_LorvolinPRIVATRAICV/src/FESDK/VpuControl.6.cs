@@ -204,11 +204,18 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             vpuStatus.SetMode(newMode);
             if (newMode == InternalMode.DISCONNECT_MODE)
             {
-                changeMode = null;
-                vpuStatus.Disconnect();
+                setDisconnected();
             }
             GUINotify(NotifyCode.ChangeInternalMode, mode, internalFlg);
             return ResultCode.Success;
+        }
+
+        /// <summary>切断状態にする(モード変更はVPUの種別から作り直す)</summary>
+        private void setDisconnected()
+        {
+            mode = InternalMode.DISCONNECT_MODE;
+            changeMode = null;
+            vpuStatus.Disconnect();
         }
 
         /// <summary>

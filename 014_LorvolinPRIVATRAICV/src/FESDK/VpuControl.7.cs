@@ -163,9 +163,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             {
                 return;
             }
-            mode = InternalMode.DISCONNECT_MODE;
-            changeMode = null;
-            vpuStatus.Disconnect();
+            setDisconnected();
             GUINotify(NotifyCode.Disconnect, isDialogShow);
         }
 
@@ -349,90 +347,21 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         }
 
         /// <summary>
-        /// 映像ファイルのメタ情報(nullなら再生中のファイル)。メタファイルを読んだ結果をキャッシュする。
-        /// </summary>
-        public override ResultCode GetMetaInfo(string avFile, ref MetaInfo info)
-        {
-            string file = avFile ?? playingFilePath;
-            if (file == null)
-            {
-                return ResultCode.NotPlayForNoSelectFile;
-            }
-            MetaInfo cached = metaInfoCache.Find(file);
-            if (cached != null)
-            {
-                info = cached;
-                return ResultCode.Success;
-            }
-            string metaFile;
-            ResultCode result = GetMetaFile(file, out metaFile);
-            if (result != ResultCode.Success)
-            {
-                return result;
-            }
-            result = MetaParser.MetaFile(metaFile, ref info);
-            if (result == ResultCode.Success)
-            {
-                metaInfoCache.Add(file, info);
-            }
-            return result;
-        }
-
-        public override ResultCode GetMetaInfo(string url, ref MetaInfo info, string anotherBookmark)
-        {
-            return GetMetaInfo(url, ref info);
-        }
-
-        /// <summary>再生中のファイルの開始・終了時刻(メタ情報の記録開始・終了)</summary>
-        public override ResultCode GetPlayTimeInfo(out PlayTimeInfo playTimeInfo)
-        {
-            playTimeInfo = null;
-            MetaInfo meta = new MetaInfo();
-            ResultCode result = GetMetaInfo(null, ref meta);
-            if (result != ResultCode.Success)
-            {
-                return result;
-            }
-            playTimeInfo = new PlayTimeInfo
-            {
-                StartTime = meta.RecordStartTime,
-                EndTime = meta.RecordEndTime,
-                Duration = meta.RecordEndTime - meta.RecordStartTime,
-            };
-            return ResultCode.Success;
-        }
-
-        /// <summary>
         /// デコード解像度: ライブ(0)はVPUの映像設定、再生・ダウンロードは再生中のファイルのメタ情報の、
-        /// カメラの中で最も大きい解像度。
+        /// カメラの中で最も大きい解像度(VCF41P接続中はその解像度まで)。
         /// </summary>
         public override Resolution GetDecResolution(int mode, string anotherBookmarkFile)
         {
-            VideoAllocationInfo video = null;
+            Resolution resolution;
             if (mode == 0)
             {
+                VideoAllocationInfo video;
                 config.GetVideoAllocationInfo(out video);
+                resolution = largestResolution(video);
             }
             else
             {
-                MetaInfo meta = new MetaInfo();
-                if (GetMetaInfo(null, ref meta, anotherBookmarkFile) == ResultCode.Success)
-                {
-                    video = meta.VideoSetting;
-                }
-            }
-            Resolution resolution = Resolution.Resolution_1280x720;
-            VideoAllocationInfoVer25 video25 = video as VideoAllocationInfoVer25;
-            if (video25 != null)
-            {
-                resolution = video25.ResolutionFrontCamera;
-                foreach (Resolution other in new[] { video25.ResolutionOtherCamera1, video25.ResolutionOtherCamera2, video25.ResolutionOtherCamera3, video25.ResolutionOtherCamera4 })
-                {
-                    if (resolution.IsLarge(other))
-                    {
-                        resolution = other;
-                    }
-                }
+                resolution = base.GetDecResolution(mode, anotherBookmarkFile);
             }
             if (isConnectVCF41P && resolution.IsLarge(VCF41PResolution))
             {
@@ -480,31 +409,12 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 
         #region インポート
 
-        public override ResultCode StartImporting(string[] url, string localPath, out object handle)
-        {
-            handle = startImport(thread => thread.AsyncStart(url, localPath));
-            return ResultCode.Success;
-        }
-
-        public override ResultCode StartImporting(string[] url, string[] localPaths, out object handle)
-        {
-            handle = startImport(thread => thread.AsyncStart(url, localPaths));
-            return ResultCode.Success;
-        }
-
         public override ResultCode StartImporting(string[] url, string[] localPath, out object handle, long totalSize)
-        {
-            ResultCode result = ResultCode.Success;
-            handle = startImport(thread => result = thread.AsyncStart2(url, localPath, totalSize));
-            return result;
-        }
-
-        private DownloadThread startImport(Action<DownloadThread> start)
         {
             StopImporting(null);
             importThread = new DownloadThread(this, inCarVideoX, actXKey, callback);
-            start(importThread);
-            return importThread;
+            handle = importThread;
+            return importThread.AsyncStart2(url, localPath, totalSize);
         }
 
         public override bool IsImporting()
@@ -523,12 +433,6 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             return ResultCode.Success;
         }
 
-        public override ResultCode GetImportProgress(object handle, out IFileTransferProgress progress)
-        {
-            progress = handle as IFileTransferProgress;
-            return progress == null ? ResultCode.InvalidArgument : ResultCode.Success;
-        }
-
         #endregion
 
         /// <summary>DVD書込み: オプション(IDVDBurn)を搭載していないときはnull</summary>
@@ -539,7 +443,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 
         public override ILiveOperation GetLiveOperationInterface()
         {
-            return this as ILiveOperation;
+            return this;
         }
     }
 }

@@ -4,6 +4,7 @@ using Lorvolin.PRIVATRA.ICV.COMMON;
 using static Lorvolin.PRIVATRA.ICV.COMMON.Utility;
 using Lorvolin.PRIVATRA.ICV.EventPathLib;
 using Lorvolin.PRIVATRA.ICV.SDK;
+using Lorvolin.PRIVATRA.ICV.Utility;
 using System;
 using System.Globalization;
 using System.IO;
@@ -275,6 +276,9 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
     /// </summary>
     public class VpuControlAVV : VpuControlBase, IVpuControl, IView, IDisposable, ILiveOperation, IMetaInformation, IExternalInput, ISnapShot, IFileOperation
     {
+        /// <summary>取込み(コピー)を行うスレッド</summary>
+        private Thread importThread;
+
         /// <summary>
         /// Constructor
         /// </summary>
@@ -747,10 +751,8 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 this.bookmarkFileCache.RemoveAll();
             }
         }
-        #region 録画再生・ファイル操作(AVV)
 
-        /// <summary>取込み(コピー)を行うスレッド</summary>
-        private Thread importThread;
+        #region 録画再生・ファイル操作(AVV)
 
         /// <summary>
         /// 表示画質(SetViewQualityForAVVで指定されたもの)
@@ -838,106 +840,13 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         }
 
         /// <summary>
-        /// 再生しているファイルの記録開始・終了(メタ情報。プレーヤーから得た時刻で更新されたものを含む)
+        /// 再生しているファイルの記録開始・終了(アーカイブモードでファイルを選択しているとき)
         /// </summary>
         public override ResultCode GetPlayTimeInfo(out PlayTimeInfo playTimeInfo)
         {
             playTimeInfo = null;
             ResultCode ret = checkArchiveFile(ResultCode.NotTrackTimeForNoArchiveMode, ResultCode.NotTrackTimeForNoSelectFile);
-            if (ret != ResultCode.Success)
-            {
-                return ret;
-            }
-            MetaInfo meta = new MetaInfo();
-            meta.Mask = MetaInfo.RECORD_START_TIME | MetaInfo.RECORD_END_TIME;
-            ret = GetMetaInfo(null, ref meta);
-            if (ret != ResultCode.Success)
-            {
-                return ret;
-            }
-            playTimeInfo = new PlayTimeInfo();
-            playTimeInfo.StartTime = meta.RecordStartTime;
-            playTimeInfo.EndTime = meta.RecordEndTime;
-            playTimeInfo.Duration = meta.RecordEndTime - meta.RecordStartTime;
-            this.playingTimeInfo = playTimeInfo;
-            return ResultCode.Success;
-        }
-
-        public override ResultCode GetMetaInfo(string avFile, ref MetaInfo info)
-        {
-            return GetMetaInfo(avFile, ref info, null);
-        }
-
-        /// <summary>
-        /// 指定ファイル(nullは再生中のファイル)のメタ情報。イベントのメタファイルを解析してファイルごとにキャッシュする。
-        /// </summary>
-        public override ResultCode GetMetaInfo(string url, ref MetaInfo info, string anotherBookmark)
-        {
-            string avFile = url ?? this.playingFilePath;
-            if (avFile == null)
-            {
-                return ResultCode.NotPlayForNoSelectFile;
-            }
-            MetaInfo meta = this.metaInfoCache.Find(avFile);
-            if (meta == null)
-            {
-                string metaFile;
-                ResultCode ret = getEventMetaFile(avFile, out metaFile);
-                if (ret != ResultCode.Success)
-                {
-                    return ret;
-                }
-                string name = EventUtilityEx.GetFileNameFromFilePath(avFile);
-                meta = new MetaInfo();
-                meta.IsBWC = EventFileInfo.IsBwc2FileName(name) || EventFileInfo.IsBwc4FileName(name);
-                ret = MetaParser.MetaFile(metaFile, ref meta);
-                if (ret != ResultCode.Success)
-                {
-                    ICVApplication.AppLogger.Error("{0} {1}", ret, metaFile);
-                    return ret;
-                }
-                this.metaInfoCache.Add(avFile, meta);
-            }
-            meta.Mask = info == null ? 0 : info.Mask;
-            info = meta;
-            return ResultCode.Success;
-        }
-
-        /// <summary>
-        /// 映像ファイルのメタファイル: 記録機のイベントは同じフォルダにある同じイベントのメタファイル、それ以外はGetMetaFile
-        /// </summary>
-        private ResultCode getEventMetaFile(string avFile, out string metaFile)
-        {
-            if (EventUtilityEx.IsBEFilePath(avFile) || !EventFileInfo.IsEventFile(avFile))
-            {
-                return GetMetaFile(avFile, out metaFile);
-            }
-            string eventId = EventUtility.GetSameEventCheckKey(avFile);
-            string dir = Path.GetDirectoryName(avFile);
-            metaFile = Directory.Exists(dir) ? Directory.GetFiles(dir).FirstOrDefault(file =>
-                EventUtility.IsMetaFile(file) && eventId.Equals(EventUtility.GetSameEventCheckKey(file), StringComparison.OrdinalIgnoreCase)) : null;
-            if (metaFile == null)
-            {
-                ICVApplication.AppLogger.Debug("Not Found. meta of {0}", avFile);
-                return ResultCode.FailedReadMetaInfo;
-            }
-            return ResultCode.Success;
-        }
-
-        /// <summary>
-        /// デコード解像度: 再生中のファイルのメタ情報の、カメラの中で最も大きい解像度
-        /// </summary>
-        public override Resolution GetDecResolution(int mode, string anotherBookmarkFile)
-        {
-            MetaInfo meta = new MetaInfo();
-            meta.Mask = MetaInfo.VIDEO_SETTING;
-            VideoAllocationInfoVer25 video = GetMetaInfo(null, ref meta, anotherBookmarkFile) == ResultCode.Success ? meta.VideoSetting as VideoAllocationInfoVer25 : null;
-            if (video == null)
-            {
-                return Resolution.Resolution_1280x720;
-            }
-            return new[] { video.ResolutionFrontCamera, video.ResolutionOtherCamera1, video.ResolutionOtherCamera2, video.ResolutionOtherCamera3, video.ResolutionOtherCamera4 }
-                .Aggregate((largest, camera) => largest.IsLarge(camera) ? camera : largest);
+            return ret != ResultCode.Success ? ret : base.GetPlayTimeInfo(out playTimeInfo);
         }
 
         /// <summary>
@@ -1083,14 +992,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             try
             {
                 int status;
-                if (EventUtilityEx.IsBEFilePath(url))
-                {
-                    deleted = inCarVideoX.FsDelete(activeActXKey(), url, out status);
-                }
-                else if (deleted = File.Exists(url))
-                {
-                    File.Delete(url);
-                }
+                deleted = EventUtilityEx.IsBEFilePath(url) ? inCarVideoX.FsDelete(activeActXKey(), url, out status) : DirFileUtil.DeleteFile(url);
             }
             catch (Exception e)
             {
@@ -1529,6 +1431,13 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             {
                 copyFlag = true;
                 metaFileTemp = FECtrlCommonData.startupPlayFiles.MetaFile;
+            }
+            else if (EventFileInfo.IsEventFile(avFile))
+            {
+                // 記録機のイベントは同じフォルダにある同じイベントのメタファイル
+                string dir = Path.GetDirectoryName(avFile);
+                metaFileTemp = !Directory.Exists(dir) ? null :
+                    EventUtilityEx.getSameEventFileList(Mk25FileType.MetaFile, avFile, Directory.GetFiles(dir).ToList()).FirstOrDefault();
             }
             else
             {

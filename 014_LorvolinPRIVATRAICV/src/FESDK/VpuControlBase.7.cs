@@ -1,14 +1,18 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using Lorvolin.PRIVATRA.ICV.APFW.Core;
 using Lorvolin.PRIVATRA.ICV.Authentication;
 using Lorvolin.PRIVATRA.ICV.COMMON;
+using Lorvolin.PRIVATRA.ICV.EventPathLib;
 using Lorvolin.PRIVATRA.ICV.SDK;
 using static Lorvolin.PRIVATRA.ICV.SDK.FEDef;
 
 namespace Lorvolin.PRIVATRA.ICV.FESDK
 {
     /// <summary>
-    /// 派生クラス(VpuControl, VpuControlAVV)が対応しない操作の既定動作。NotSupportedExceptionをThrowする
+    /// 派生クラス(VpuControl, VpuControlAVV)が対応しない操作の既定動作(NotSupportedExceptionをThrowする)と、
+    /// 両方に共通のメタ情報の読出し
     /// </summary>
     public abstract partial class VpuControlBase
     {
@@ -109,7 +113,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 
         public virtual ResultCode GetMetaInfo(string avFile, ref MetaInfo info)
         {
-            throw new NotSupportedException();
+            return GetMetaInfo(avFile, ref info, null);
         }
 
         public virtual int DownloadFile_Open(string source, string destination, out long length)
@@ -372,9 +376,28 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             throw new NotSupportedException();
         }
 
+        /// <summary>
+        /// デコード解像度: 再生中のファイルのメタ情報の、カメラの中で最も大きい解像度
+        /// </summary>
         public virtual Resolution GetDecResolution(int mode, string anotherBookmarkFile)
         {
-            throw new NotSupportedException();
+            MetaInfo meta = new MetaInfo();
+            meta.Mask = MetaInfo.VIDEO_SETTING;
+            return largestResolution(GetMetaInfo(null, ref meta, anotherBookmarkFile) == ResultCode.Success ? meta.VideoSetting : null);
+        }
+
+        /// <summary>
+        /// 映像設定のカメラの中で最も大きい解像度(VPU2.5以降の設定でなければ1280x720)
+        /// </summary>
+        protected static Resolution largestResolution(VideoAllocationInfo video)
+        {
+            VideoAllocationInfoVer25 video25 = video as VideoAllocationInfoVer25;
+            if (video25 == null)
+            {
+                return Resolution.Resolution_1280x720;
+            }
+            return new[] { video25.ResolutionFrontCamera, video25.ResolutionOtherCamera1, video25.ResolutionOtherCamera2, video25.ResolutionOtherCamera3, video25.ResolutionOtherCamera4 }
+                .Aggregate((largest, camera) => largest.IsLarge(camera) ? camera : largest);
         }
 
         public virtual bool IsUDEMode
@@ -488,14 +511,60 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             throw new NotSupportedException();
         }
 
+        /// <summary>
+        /// 再生中のファイルの記録開始・終了(メタ情報)
+        /// </summary>
         public virtual ResultCode GetPlayTimeInfo(out PlayTimeInfo playTimeInfo)
         {
-            throw new NotSupportedException();
+            playTimeInfo = null;
+            MetaInfo meta = new MetaInfo();
+            meta.Mask = MetaInfo.RECORD_START_TIME | MetaInfo.RECORD_END_TIME;
+            ResultCode ret = GetMetaInfo(null, ref meta);
+            if (ret != ResultCode.Success)
+            {
+                return ret;
+            }
+            playTimeInfo = new PlayTimeInfo();
+            playTimeInfo.StartTime = meta.RecordStartTime;
+            playTimeInfo.EndTime = meta.RecordEndTime;
+            playTimeInfo.Duration = meta.RecordEndTime - meta.RecordStartTime;
+            this.playingTimeInfo = playTimeInfo;
+            return ResultCode.Success;
         }
 
+        /// <summary>
+        /// 指定ファイル(nullは再生中のファイル)のメタ情報。メタファイル(GetMetaFile)を解析してファイルごとにキャッシュする。
+        /// </summary>
         public virtual ResultCode GetMetaInfo(string url, ref MetaInfo info, string anotherBookmark)
         {
-            throw new NotSupportedException();
+            string avFile = url ?? this.playingFilePath;
+            if (avFile == null)
+            {
+                return ResultCode.NotPlayForNoSelectFile;
+            }
+            MetaInfo meta = this.metaInfoCache.Find(avFile);
+            if (meta == null)
+            {
+                string metaFile;
+                ResultCode ret = GetMetaFile(avFile, out metaFile);
+                if (ret != ResultCode.Success)
+                {
+                    return ret;
+                }
+                string name = EventUtilityEx.GetFileNameFromFilePath(avFile);
+                meta = new MetaInfo();
+                meta.IsBWC = EventFileInfo.IsBwc2FileName(name) || EventFileInfo.IsBwc4FileName(name);
+                ret = MetaParser.MetaFile(metaFile, ref meta);
+                if (ret != ResultCode.Success)
+                {
+                    ICVApplication.AppLogger.Error("{0} {1}", ret, metaFile);
+                    return ret;
+                }
+                this.metaInfoCache.Add(avFile, meta);
+            }
+            meta.Mask = info == null ? 0 : info.Mask;
+            info = meta;
+            return ResultCode.Success;
         }
 
         public virtual ResultCode StartImporting(string[] url, string localPath, out object handle)

@@ -785,7 +785,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         /// <param name="baseFile"></param>
         /// <param name="baseList"></param>
         /// <returns></returns>
-        private static List<string> getSameEventFileList ( Mk25FileType type , string baseFile , List<string> baseList )
+        internal static List<string> getSameEventFileList ( Mk25FileType type , string baseFile , List<string> baseList )
         {
             try
             {
