@@ -6,6 +6,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Security;
 using System.Threading;
+using System.Xml.Linq;
 using Lorvolin.PRIVATRA.ICV.APFW.Core;
 
 namespace ICV.Tests.APFW
@@ -33,19 +34,48 @@ namespace ICV.Tests.APFW
             var all = new Dictionary<string, string>(settings);
             all["ApplicatonClassTypeFullName"] = typeof(TestApfwApp).FullName;
             all["LogConfigPath"] = logConfig;
-            string config = Path.Combine(Dir, "app.config");
-            File.WriteAllText(config, "<?xml version=\"1.0\" encoding=\"utf-8\"?><configuration><appSettings>" +
-                string.Concat(all.Select(kv => "<add key=\"" + SecurityElement.Escape(kv.Key) + "\" value=\"" + SecurityElement.Escape(kv.Value) + "\" />")) +
-                "</appSettings></configuration>");
+            domain = NewDomain(Path.Combine(Dir, "app.config"), all);
+            Runner = Create<ApfwDomainRunner>(domain);
+        }
 
+        /// <summary>A new AppDomain whose configuration file, written to config, holds the appSettings given.</summary>
+        public static AppDomain NewDomain(string config, IEnumerable<KeyValuePair<string, string>> settings)
+        {
+            File.WriteAllText(config, "<?xml version=\"1.0\" encoding=\"utf-8\"?><configuration><appSettings>" +
+                string.Concat(settings.Select(kv => "<add key=\"" + SecurityElement.Escape(kv.Key) + "\" value=\"" + SecurityElement.Escape(kv.Value ?? "") + "\" />")) +
+                "</appSettings></configuration>");
             var setup = new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = config };
-            domain = AppDomain.CreateDomain("apfw" + Guid.NewGuid().ToString("N"), null, setup);
-            Runner = (ApfwDomainRunner)domain.CreateInstanceAndUnwrap(typeof(ApfwDomainRunner).Assembly.FullName, typeof(ApfwDomainRunner).FullName);
+            return AppDomain.CreateDomain("apfw" + Guid.NewGuid().ToString("N"), null, setup);
+        }
+
+        /// <summary>The appSettings of a program's shipped .exe.config.</summary>
+        public static Dictionary<string, string> AppSettingsOf(string exeConfig)
+        {
+            return XDocument.Load(exeConfig).Descendants("appSettings").Elements("add")
+                .ToDictionary(e => (string)e.Attribute("key"), e => (string)e.Attribute("value"));
+        }
+
+        /// <summary>An object of the test made in the AppDomain.</summary>
+        public static T Create<T>(AppDomain domain) where T : MarshalByRefObject
+        {
+            return (T)domain.CreateInstanceAndUnwrap(typeof(T).Assembly.FullName, typeof(T).FullName);
+        }
+
+        /// <summary>An object of the test made in the application's AppDomain.</summary>
+        public T Create<T>() where T : MarshalByRefObject
+        {
+            return Create<T>(domain);
         }
 
         public string LogText()
         {
-            return string.Concat(Directory.GetFiles(Path.Combine(Dir, "Log"), "*.log", SearchOption.AllDirectories)
+            return LogsIn(Path.Combine(Dir, "Log"));
+        }
+
+        /// <summary>The text of the log files under the folder (empty when there is none), read while they are written.</summary>
+        public static string LogsIn(string dir)
+        {
+            return !Directory.Exists(dir) ? "" : string.Concat(Directory.GetFiles(dir, "*.log", SearchOption.AllDirectories)
                 .Select(f => { using (var r = new StreamReader(new FileStream(f, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))) return r.ReadToEnd(); }));
         }
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using AxInCarVideoX3Lib;
@@ -41,8 +40,7 @@ namespace ICV.Tests.ActiveX
             {
                 app.Runner.Start();
                 Assert.True(app.Runner.WaitAppMain(20000), app.Runner.Error());
-                var domain = (AppDomain)typeof(ApfwDomain).GetField("domain", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(app);
-                var player = (ActXPlayer)domain.CreateInstanceAndUnwrap(typeof(ActXPlayer).Assembly.FullName, typeof(ActXPlayer).FullName);
+                var player = app.Create<ActXPlayer>();
                 return new List<string>(newer ? player.PlayXS() : player.PlayX3());
             }
         }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using ICV.Tests.APFW;
 using Lorvolin.PRIVATRA.ICV.BES.Base;
 using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
@@ -26,8 +25,7 @@ namespace ICV.Tests.FESDK
             {
                 app.Runner.Start();
                 Assert.True(app.Runner.WaitAppMain(20000), app.Runner.Error());
-                var domain = (AppDomain)typeof(ApfwDomain).GetField("domain", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(app);
-                var runner = (DVDConverterRunner)domain.CreateInstanceAndUnwrap(typeof(DVDConverterRunner).Assembly.FullName, typeof(DVDConverterRunner).FullName);
+                var runner = app.Create<DVDConverterRunner>();
                 string[] result = runner.Convert(app.Dir);
 
                 Assert.Equal(string.Join(" ", (int)BesErrorID.ErrorSuccess, (int)BesErrorID.ErrorGenericBusy, (int)BesErrorID.ErrorOutput), string.Join(" ", result[0].Split(' ').Take(3)));

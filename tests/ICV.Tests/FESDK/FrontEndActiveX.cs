@@ -5,10 +5,9 @@ using System.Linq;
 using System.Reflection;
 using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
-using System.Security;
 using System.Threading;
-using System.Xml.Linq;
 using ICV.Tests.APFW;
+using ICV.Tests.Programs;
 using Lorvolin.PRIVATRA.ICV.APFW.Core;
 using Lorvolin.PRIVATRA.ICV.FESDK;
 using Lorvolin.PRIVATRA.ICV.SDK;
@@ -50,20 +49,12 @@ namespace ICV.Tests.FESDK
             if (!fe.Runner.WaitAppMain(20000)) throw new InvalidOperationException(fe.Runner.Error());
             Fe = Create<FrontEndRunner>();
 
-            var shipped = XDocument.Load(Path.Combine(ExeDir, "AVViewerACTX.exe.config")).Descendants("appSettings").Elements("add")
-                .ToDictionary(e => (string)e.Attribute("key"), e => (string)e.Attribute("value"));
-            settings = settings.Concat(shipped).ToDictionary(kv => kv.Key, kv => kv.Value);
+            settings = settings.Concat(ApfwDomain.AppSettingsOf(Path.Combine(ExeDir, "AVViewerACTX.exe.config"))).ToDictionary(kv => kv.Key, kv => kv.Value);
             settings["LogConfigPath"] = Path.Combine(fe.Dir, "log4net.config");
             settings["ProcessServicePort"] = childPort.ToString();
             settings["ProcessServiceNTFPort"] = ApfwDomain.FreePort().ToString();
             settings["StandInRecorder"] = recorder;
-            string config = Path.Combine(fe.Dir, "actx.config");
-            File.WriteAllText(config, "<?xml version=\"1.0\" encoding=\"utf-8\"?><configuration><appSettings>" +
-                string.Concat(settings.Select(kv => "<add key=\"" + SecurityElement.Escape(kv.Key) + "\" value=\"" + SecurityElement.Escape(kv.Value ?? "") + "\" />")) +
-                "</appSettings></configuration>");
-            AppDomain domain = AppDomain.CreateDomain("actx" + Guid.NewGuid().ToString("N"), null,
-                new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = config });
-            activeX = (ActiveXRunner)domain.CreateInstanceAndUnwrap(typeof(ActiveXRunner).Assembly.FullName, typeof(ActiveXRunner).FullName);
+            activeX = ApfwDomain.Create<ActiveXRunner>(ApfwDomain.NewDomain(Path.Combine(fe.Dir, "actx.config"), settings));
             activeX.Start(new[] { "AVViewerACTX.exe", "ActiveXProcess", "{null}", "0", "0", "FEProcess",
                 "http://localhost:" + port + "/FEProcess", "http://localhost:" + ntfPort + "/FEProcessNTF" });
             Fe.ActiveX = activeX;
@@ -72,12 +63,7 @@ namespace ICV.Tests.FESDK
         /// <summary>An object of the test made in the FE application's AppDomain.</summary>
         public T Create<T>() where T : MarshalByRefObject
         {
-            return (T)Domain(fe).CreateInstanceAndUnwrap(typeof(T).Assembly.FullName, typeof(T).FullName);
-        }
-
-        private static AppDomain Domain(ApfwDomain app)
-        {
-            return (AppDomain)typeof(ApfwDomain).GetField("domain", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(app);
+            return fe.Create<T>();
         }
 
         public string LogText()
@@ -94,18 +80,13 @@ namespace ICV.Tests.FESDK
     }
 
     /// <summary>The ActiveX program in its AppDomain, started as the child of the FE application.</summary>
-    public class ActiveXRunner : MarshalByRefObject
+    public class ActiveXRunner : ControllerDomainRunner
     {
-        private ICVApplicationContext ctx;
-
+        /// <summary>Starts with the child's command line and waits until its communication is started.</summary>
         public void Start(string[] args)
         {
             typeof(ICVApplication).GetProperty("CmdArgs").GetSetMethod(true).Invoke(null, new object[] { args });
-            ctx = new ICVApplicationContext();
-            ICVApplication.AppCtx = ctx;
-            var thread = new Thread(() => ctx.ApfwAppStart(false, null));
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
+            Start();
             System.Reflection.PropertyInfo started = typeof(ICVApplication).GetProperty("isCommunicationStarted", BindingFlags.NonPublic | BindingFlags.Static);
             for (int i = 0; i < 200 && !(bool)started.GetValue(null); i++)
             {
@@ -124,11 +105,6 @@ namespace ICV.Tests.FESDK
             list.Add(Activator.CreateInstance(scanAddress, VPUConnectRoute.Wired, address, address));
             typeof(VPUNet).GetField("broadcastAddress", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(RecorderNet._vpuNet, list);
             typeof(VPUNet).GetField("forLoopIndex", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(RecorderNet._vpuNet, 0);
-        }
-
-        public void Term()
-        {
-            if (ctx != null) ctx.ApfwAppTerm();
         }
     }
 

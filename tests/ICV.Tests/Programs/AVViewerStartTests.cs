@@ -1,6 +1,4 @@
 using System;
-using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Threading;
 using ICV.Tests.APFW;
@@ -67,29 +65,6 @@ namespace ICV.Tests.Programs
                 }
                 Assert.True(calls.Contains("AVViewer_Start USB_BEC BECtoAVV.prm"), string.Join("|", calls) + ctrl.LogText());
                 Assert.Contains("AVViewer_ExecuteResponse True Success", calls);
-            }
-        }
-
-        /// <summary>
-        /// The UI's screens call the controller through IICVFEBaseControllerAPI ("ControllerProcess"): its
-        /// receiver keeps what a screen sets for the next one. The API names WPF types (WindowState), so
-        /// its receiver loads only where WPF is (not under Mono, where the controller leaves it out).
-        /// </summary>
-        [WpfFact]
-        public void TheUIsBaseControllerCallsReachTheController()
-        {
-            int port = ApfwDomain.FreePort();
-            using (var ctrl = new ControllerDomain(new Dictionary<string, string>
-            {
-                { "AppKind", "SVC" },
-                { "ProcessServicePort", port.ToString() },
-                { "ChildProcesses", "" },
-                { "ICVService.ControllerProcess", "http://localhost:" + port + "/ControllerProcess" },
-            }))
-            {
-                ctrl.Runner.Start();
-                Assert.True(ctrl.Runner.WaitRegistered("ControllerProcess", 20000), ctrl.Runner.State() + ctrl.LogText());
-                Assert.Equal("Traffic", ctrl.Runner.SetAndGetForceClassifyTag("ControllerProcess", "Traffic"));
             }
         }
     }

@@ -5,7 +5,6 @@ using System.IO;
 using System.Linq;
 using System.Security;
 using System.Threading;
-using System.Xml.Linq;
 using ICV.Tests.APFW;
 using Lorvolin.PRIVATRA.ICV.APFW.Core;
 using Lorvolin.PRIVATRA.ICV.AVViewer.CTRL;
@@ -39,8 +38,7 @@ namespace ICV.Tests.Programs
                 "<layout type=\"log4net.Layout.PatternLayout\"><conversionPattern value=\"%date [%property{pId}] %-5level %message%newline%exception\" /></layout>" +
                 "</appender><root><level value=\"ALL\" /><appender-ref ref=\"A\" /></root></log4net>");
 
-            var all = XDocument.Load(Path.Combine(ExeDir, "AVViewerCTRL.exe.config")).Descendants("appSettings").Elements("add")
-                .ToDictionary(e => (string)e.Attribute("key"), e => (string)e.Attribute("value"));
+            var all = ApfwDomain.AppSettingsOf(Path.Combine(ExeDir, "AVViewerCTRL.exe.config"));
             all["LogConfigPath"] = logConfig;
             all["ProcessServicePort"] = ApfwDomain.FreePort().ToString();
             all["ProcessServiceNTFPort"] = ApfwDomain.FreePort().ToString();
@@ -51,21 +49,12 @@ namespace ICV.Tests.Programs
             {
                 all[kv.Key] = kv.Value;
             }
-            string config = Path.Combine(Dir, "app.config");
-            File.WriteAllText(config, "<?xml version=\"1.0\" encoding=\"utf-8\"?><configuration><appSettings>" +
-                string.Concat(all.Select(kv => "<add key=\"" + SecurityElement.Escape(kv.Key) + "\" value=\"" + SecurityElement.Escape(kv.Value) + "\" />")) +
-                "</appSettings></configuration>");
-
-            var setup = new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = config };
-            AppDomain domain = AppDomain.CreateDomain("ctrl" + Guid.NewGuid().ToString("N"), null, setup);
-            Runner = (ControllerDomainRunner)domain.CreateInstanceAndUnwrap(typeof(ControllerDomainRunner).Assembly.FullName, typeof(ControllerDomainRunner).FullName);
+            Runner = ApfwDomain.Create<ControllerDomainRunner>(ApfwDomain.NewDomain(Path.Combine(Dir, "app.config"), all));
         }
 
         public string LogText()
         {
-            string dir = Path.Combine(Dir, "Log");
-            return !Directory.Exists(dir) ? "" : string.Concat(Directory.GetFiles(dir, "*.log", SearchOption.AllDirectories)
-                .Select(f => { using (var r = new StreamReader(new FileStream(f, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))) return r.ReadToEnd(); }));
+            return ApfwDomain.LogsIn(Path.Combine(Dir, "Log"));
         }
 
         /// <summary>
@@ -121,7 +110,8 @@ namespace ICV.Tests.Programs
     }
 
     /// <summary>
-    /// The part of a test that runs inside the controller's AppDomain.
+    /// The part of a test that runs inside the controller's AppDomain (or another program's: the start is the
+    /// program's, on an STA thread as its Main).
     /// </summary>
     public class ControllerDomainRunner : MarshalByRefObject
     {
@@ -144,6 +134,7 @@ namespace ICV.Tests.Programs
                     error = e.ToString();
                 }
             });
+            thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
         }
 
@@ -310,14 +301,6 @@ namespace ICV.Tests.Programs
             for (var limit = DateTime.Now.AddSeconds(20); DateTime.Now < limit && !condition(); Thread.Sleep(100))
             {
             }
-        }
-
-        /// <summary>As the UI's classify dialog does: keeps a tag in the controller's last memory and reads it back.</summary>
-        public string SetAndGetForceClassifyTag(string processId, string tag)
-        {
-            IICVFEBaseControllerAPI api = ICVApplication.GetApi<IICVFEBaseControllerAPI>(processId);
-            api.LMem_Set_ForceClassify_Tag(tag);
-            return api.LMem_Get_ForceClassify_Tag();
         }
 
         /// <summary>The controller's PC settings file (AVViewerCTRL.PcSettingFilePath) in this domain.</summary>

@@ -64,10 +64,7 @@ namespace ICV.Tests.Programs
                 {
                     for (var limit = DateTime.Now.AddSeconds(30); DateTime.Now < limit && !log.Contains("/" + AVViewerCTRL.ActiveXProcessId + "_"); Thread.Sleep(200))
                     {
-                        log = string.Concat(Directory.GetFiles(dir, "*.log", SearchOption.AllDirectories).Select(f =>
-                        {
-                            using (var r = new StreamReader(new FileStream(f, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))) return r.ReadToEnd();
-                        }));
+                        log = ApfwDomain.LogsIn(dir);
                     }
                     controller.Kill();
                 }

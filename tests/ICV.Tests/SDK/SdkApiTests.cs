@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using ICV.Tests.APFW;
 using Lorvolin.PRIVATRA.ICV.APFW.Core;
 using Lorvolin.PRIVATRA.ICV.FESDK;
@@ -36,8 +35,7 @@ namespace ICV.Tests.SDK
 
         private static SdkApiRunner Runner(ApfwDomain app)
         {
-            var domain = (AppDomain)typeof(ApfwDomain).GetField("domain", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(app);
-            return (SdkApiRunner)domain.CreateInstanceAndUnwrap(typeof(SdkApiRunner).Assembly.FullName, typeof(SdkApiRunner).FullName);
+            return app.Create<SdkApiRunner>();
         }
 
         /// <summary>
