@@ -1,7 +1,7 @@
 // Stand-in for the disc burner SDK (Sonic.ManagedStorage, a native optical drive and burn
 // engine) that the DVD export uses. The engine and its drives cannot be had here: this stand-in
-// finds no optical drive, opens none and burns nothing; every call that needs a drive answers
-// StorageError.DeviceError.
+// finds no optical drive, opens none and burns nothing. Every call on a device that did not open
+// fails: a call answers StorageError.DeviceError, a read or write of its state throws.
 using System;
 
 namespace Sonic.ManagedStorage
@@ -129,19 +129,25 @@ namespace Sonic.ManagedStorage
         {
         }
 
-        public uint DeviceType { get { return 0; } }
-        public string DeviceDrivePath { get { return string.Empty; } }
-        public string DeviceProduct { get { return string.Empty; } }
-        public string DeviceVendor { get { return string.Empty; } }
-        public string DeviceVersion { get { return string.Empty; } }
-        public State DeviceState { get { return State.DriveNoMediaPresent; } }
-        public uint DeviceTrayStatus { get { return TrayStatusUnknown; } }
-        public ulong MediaKind { get { return 0; } }
-        public ulong MediaCurrentState { get { return 0; } }
-        public ulong MediaFormatedCapacity { get { return 0; } }
-        public uint MediaNumLayers { get { return 0; } }
-        public uint MediaCurReadSpeed { get; set; }
-        public uint MediaCurWriteSpeed { get; set; }
+        public uint DeviceType { get { return NotOpen<uint>(); } }
+        public string DeviceDrivePath { get { return NotOpen<string>(); } }
+        public string DeviceProduct { get { return NotOpen<string>(); } }
+        public string DeviceVendor { get { return NotOpen<string>(); } }
+        public string DeviceVersion { get { return NotOpen<string>(); } }
+        public State DeviceState { get { return NotOpen<State>(); } }
+        public uint DeviceTrayStatus { get { return NotOpen<uint>(); } }
+        public ulong MediaKind { get { return NotOpen<ulong>(); } }
+        public ulong MediaCurrentState { get { return NotOpen<ulong>(); } }
+        public ulong MediaFormatedCapacity { get { return NotOpen<ulong>(); } }
+        public uint MediaNumLayers { get { return NotOpen<uint>(); } }
+        public uint MediaCurReadSpeed { get { return NotOpen<uint>(); } set { NotOpen<uint>(); } }
+        public uint MediaCurWriteSpeed { get { return NotOpen<uint>(); } set { NotOpen<uint>(); } }
+
+        /// <summary>No device opens here, so none has a state to read.</summary>
+        private static T NotOpen<T>()
+        {
+            throw new InvalidOperationException("No drive is open.");
+        }
 
         public int TrayControl(TrayCtrl control)
         {
@@ -161,7 +167,7 @@ namespace Sonic.ManagedStorage
 
         public object GetMediaObjectProperty(MediaProp_Type type, uint reserved)
         {
-            return (uint)0;
+            return NotOpen<object>();
         }
 
         public object GetMediaObjectProperty(MediaProp_Type type, uint reserved, object value)

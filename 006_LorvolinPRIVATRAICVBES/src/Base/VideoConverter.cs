@@ -123,23 +123,24 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
         }
 
         /// <summary>
-        /// 位置が終わりに着く(または停止する)まで進捗を出し、グラフを止めて出力を閉じる
+        /// 位置が終わりに着く(または停止する)まで進捗を出し、グラフを止めて出力を閉じる。長さ 0 のソースは 1 度 100 を出して終わる。
         /// </summary>
         private void Watch(IMediaSeeking seeking, long duration, ManagerWorkingProgressHandler working)
         {
             long position = 0;
             try
             {
-                while (!stopRequested && position < duration)
+                do
                 {
                     Thread.Sleep(WatchInterval);
                     Check(seeking.GetCurrentPosition(out position), "GetCurrentPosition");
-                    Progress = (int)(Math.Min(position, duration) * 100 / duration);
+                    Progress = duration > 0 ? (int)(Math.Min(position, duration) * 100 / duration) : 100;
                     if (working != null)
                     {
                         working(this, new ManagerProgressArgs { Type = ManagerProgressArgs.ProgressType.Working, Progress = Progress });
                     }
                 }
+                while (!stopRequested && position < duration);
             }
             catch (Exception e)
             {

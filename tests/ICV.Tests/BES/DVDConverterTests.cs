@@ -14,7 +14,7 @@ namespace ICV.Tests.BES
     public class DVDConverterTests
     {
         [Fact]
-        public async Task AMissingSourceEndsInTheConvertersErrorWithTheErrorLoggedOnce()
+        public async Task AMissingSourceOrDriveEndsTheExportInTheConvertersError()
         {
             string folder = Path.Combine(Path.GetTempPath(), "icvdvd" + Guid.NewGuid().ToString("N"));
             var progress = new List<string>();
@@ -35,6 +35,8 @@ namespace ICV.Tests.BES
                 string[] log = File.ReadAllLines(Directory.GetFiles(Path.Combine(folder, "Error")).Single());
                 Assert.Contains("missing.mpg", Assert.Single(log, l => l.Contains("[DVDConverter.")));
                 Assert.Contains("missing.mpg", progress.Last());
+                // With no drive the multi-disc export ends at the disc's status; it asks for no next disc (a prompt is cancelled).
+                Assert.Equal(BesErrorID.ErrorGeneric, converter.StartConvertFromAvToDVDMulti(new DVDBurnInfo(), (s, e) => e.Type = ManagerProgressArgs.ProgressType.Nothing));
             }
             finally
             {

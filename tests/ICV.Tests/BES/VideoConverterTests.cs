@@ -55,6 +55,30 @@ namespace ICV.Tests.BES
         }
 
         [Fact]
+        public void AnEmptySourceEndsFinishedWithItsEvent()
+        {
+            string source = Source(0);
+            string output = source + ".wmv";
+            var done = new ManualResetEvent(false);
+            try
+            {
+                using (IVideoConverter converter = CreateBaseInstance.CreateVideoConverter())
+                {
+                    Assert.Equal(BesErrorID.ErrorSuccess, converter.StartConvertFromAvToWMV(new WMVInfo { info = new ConvertInfo { srcPath = source, dstPath = output }, mode = ConvertMode.wmvMode },
+                        (s, e) => { if (e.Progress == 100) done.Set(); }));
+                    Assert.True(done.WaitOne(20000));
+                    Assert.True(Ended(converter));
+                    Assert.Equal(100, converter.Progress);
+                }
+            }
+            finally
+            {
+                File.Delete(source);
+                File.Delete(output);
+            }
+        }
+
+        [Fact]
         public void AStoppedConversionEndsWithWhatItWrote()
         {
             string source = Source(30000000);

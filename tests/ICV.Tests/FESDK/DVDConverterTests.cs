@@ -19,7 +19,7 @@ namespace ICV.Tests.FESDK
     public class DVDConverterTests
     {
         [Fact]
-        public void TitlesKeepTheirAudioUnlessDroppedAndProgressAndTheBurnStepReachTheHandler()
+        public void TitlesKeepTheirAudioUnlessDroppedAndProgressAndTheBurnStepReachTheHandlerAndNoDriveEndsTheMultiDiscExport()
         {
             using (var app = new ApfwDomain(new Dictionary<string, string> { { "AppName", "FE" } }))
             {
@@ -28,14 +28,14 @@ namespace ICV.Tests.FESDK
                 var runner = app.Create<DVDConverterRunner>();
                 string[] result = runner.Convert(app.Dir);
 
-                Assert.Equal(string.Join(" ", (int)BesErrorID.ErrorSuccess, (int)BesErrorID.ErrorGenericBusy, (int)BesErrorID.ErrorOutput), string.Join(" ", result[0].Split(' ').Take(3)));
+                Assert.Equal(string.Join(" ", (int)BesErrorID.ErrorSuccess, (int)BesErrorID.ErrorGenericBusy, (int)BesErrorID.ErrorOutput, (int)BesErrorID.ErrorGeneric), string.Join(" ", result[0].Split(' ').Take(4)));
                 // ProgressString, Warning, Step, Count, Progress, ProgressMode of each event
                 string[][] seen = result.Skip(1).Select(e => e.Split('|')).ToArray();
                 // Only the clip whose audio is dropped (SelectAudio.ChannelNULL) gets an audio-less title: the
                 // engine's alert for it and its steps come through 001's handlers, renumbered for the FE's dialog.
                 Assert.Equal(new[] { "Title 2 has no audio." }, seen.Where(e => e[1] == "True").Select(e => e[0]));
                 Assert.Contains(seen, e => e[0] == "Encoding title 3" && e[2] == "2" && e[3] == "7");
-                Assert.Equal(new[] { "a.mpg", "c.mpg" }, result[0].Split(' ').Skip(3));
+                Assert.Equal(new[] { "a.mpg", "c.mpg" }, result[0].Split(' ').Skip(4));
                 Assert.Contains(seen, e => e[0] == "Done" && e[4] == "100");
                 // Then the burn step is announced before the drive is asked to write.
                 Assert.Contains(seen, e => e[2] == "9" && e[3] == "12" && e[5] == "-1");
@@ -84,7 +84,9 @@ namespace ICV.Tests.FESDK
                                     .Where(l => l.Contains("AUDIO")).Select(l => Path.GetFileName(l.Split(' ')[3])).ToList();
                         }
                     });
-                seen[0] = string.Join(" ", new[] { (int)init, (int)open, (int)result }.Select(n => n.ToString()).Concat(audio));
+                // With no drive the multi-disc export ends at the disc's status; it asks for no next disc (a prompt is cancelled).
+                BesErrorID multi = converter.StartConvertFromAvToDVDMulti(new DVDBurnInfo(), (sender, e) => e.Type = ManagerProgressArgs.ProgressType.Nothing);
+                seen[0] = string.Join(" ", new[] { (int)init, (int)open, (int)result, (int)multi }.Select(n => n.ToString()).Concat(audio));
             }
             return seen.ToArray();
         }
