@@ -63,13 +63,16 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.CTRL
                 FECtrlCommonData.bufferingTime = prm.bufferingTime;
                 FECtrlCommonData.bufferingOnOffNoAPS = prm.bufferingOnOffNoAPS;
                 FECtrlCommonData.bufferingTimeNoAPS = prm.bufferingTimeNoAPS;
+                // 呼出元の再生ファイルは起動パラメータでUIへ渡す
+                prm.PrmPlayFiles = info.playFiles;
             }
 
             StreamFiles playFiles = info.playFiles == null ? null : FEBaseUtil.CnvFromStreamFiles(info.playFiles);
             FECtrlCommonData.startupPlayFiles = playFiles;
 
-            IVpuControl vpuControl = Lorvolin.PRIVATRA.ICV.FESDK.FESDK.CreateObjectForAVV(
-                this.ActXApi, info.mainViewInfo, info.subViewInfo, playFiles, AVVUtil.IsBWCEvent(playFiles));
+            // UIがBWC USBとして扱う呼出元(USB_FE、USB_BEC)のフォルダもBWCの記録として開く
+            IVpuControl vpuControl = Lorvolin.PRIVATRA.ICV.FESDK.FESDK.CreateObjectForAVV(this.ActXApi, info.mainViewInfo, info.subViewInfo,
+                playFiles, AVVUtil.IsBWCEvent(playFiles) || (prm != null && prm.isAvvBWCUSBCaller()));
             if (vpuControl != null)
             {
                 vpuControl.RegisterCallback(this.SDKNotify);

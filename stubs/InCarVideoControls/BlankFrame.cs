@@ -41,6 +41,17 @@ namespace InCarVideoControls
             return time.Millisecond * frameRate / 1000;
         }
 
+        /// <summary>
+        /// The time some frames on from a time: the first whole millisecond of the frame reached,
+        /// whose number FrameOf gives (a step of 1/frameRate s in whole milliseconds falls short).
+        /// </summary>
+        public static DateTime StepFrames(DateTime time, int frames, int frameRate)
+        {
+            long frame = time.Ticks / TimeSpan.TicksPerSecond * frameRate + FrameOf(time, frameRate) + frames;
+            return new DateTime(frame / frameRate * TimeSpan.TicksPerSecond
+                + (frame % frameRate * 1000 + frameRate - 1) / frameRate * TimeSpan.TicksPerMillisecond, time.Kind);
+        }
+
         /// <summary>The format of a file name's extension (.png, .jpg/.jpeg, else BMP), as Save takes it.</summary>
         public static int FormatOf(string fileName)
         {

@@ -118,9 +118,10 @@ namespace InCarVideoControls
 
         private bool Step(int frames)
         {
-            if (fileName == null || position.AddMilliseconds(frames * 1000.0 / FrameRate) < startTime) return false;
+            DateTime to = BlankFrame.StepFrames(position, frames, FrameRate);
+            if (fileName == null || to < startTime) return false;
             timer.Stop();
-            Advance(frames * 1000.0 / FrameRate);
+            Advance((to - position).TotalMilliseconds);
             return true;
         }
 

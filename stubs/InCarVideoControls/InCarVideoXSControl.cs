@@ -5,7 +5,8 @@
 // sinks handed to Advise: the files read when play starts, then a frame and a time each step while an
 // instance plays, paced by a Windows Forms timer on the host's thread. Times are strings
 // "yyyy/MM/dd HH:mm:ss:fff", except the play position and snapshot time that PlayTime and
-// GetSnapShotTime give, "yyyy/MM/dd HH:mm:ss" (their frame number gives the rest). Instance ID 0
+// GetSnapShotTime give, "yyyy/MM/dd HH:mm:ss" (their frame number gives the rest); an MP4 jump or play
+// time may also be the time elapsed from the start of the play list, "hh:mm:ss.fff". Instance ID 0
 // (or below) names all play modules, which play in step.
 // It decodes no video: a snapshot or thumbnail is a blank image of the frame at the position asked.
 // It reaches no VPU or camera itself: streams, VPU files (Fs*), uploads, the handle EV sessions (Ev*Ex)
@@ -144,14 +145,17 @@ namespace InCarVideoControls
             return true;
         }
 
-        private bool JumpTo(int instance_id, string time, bool play)
+        /// <summary>Moves to a time (for MP4 also the time elapsed from the play list's start, "hh:mm:ss.fff") and plays when asked.</summary>
+        private bool JumpTo(int instance_id, string time, bool play, bool mp4 = false)
         {
-            DateTime position;
-            return TryParseTime(time, out position) && Each(instance_id, id =>
+            DateTime position = default(DateTime);
+            TimeSpan elapsed = TimeSpan.Zero;
+            bool isElapsed = mp4 && TimeSpan.TryParse(time, CultureInfo.InvariantCulture, out elapsed);
+            return (isElapsed || TryParseTime(time, out position)) && Each(instance_id, id =>
             {
                 Instance instance = Find(id);
                 if (instance == null || instance.PlayList.Count == 0) return false;
-                instance.Position = position;
+                instance.Position = isElapsed ? instance.PlayList.Values.First().Value + elapsed : position;
                 return !play || SetSpeed(id, 1);
             });
         }
@@ -268,16 +272,16 @@ namespace InCarVideoControls
             Instance instance = Find(instance_id);
             if (instance == null || instance.PlayList.Count == 0) return false;
             instance.Playing = false;
-            Advance(instance_id, instance, frames * 1000.0 / FrameRate);
+            Advance(instance_id, instance, (BlankFrame.StepFrames(instance.Position, frames, FrameRate) - instance.Position).TotalMilliseconds);
             return true;
         }
 
         public bool Jump(int instance_id, string utc_time) { return JumpTo(instance_id, utc_time, false); }
-        public bool JumpMP4(int instance_id, string process_time) { return JumpTo(instance_id, process_time, false); }
+        public bool JumpMP4(int instance_id, string process_time) { return JumpTo(instance_id, process_time, false, true); }
         public bool PlaySyncJump(int instance_id, string jump_time) { return JumpTo(instance_id, jump_time, false); }
-        public bool PlaySyncJumpMP4(int instance_id, string jump_time) { return JumpTo(instance_id, jump_time, false); }
+        public bool PlaySyncJumpMP4(int instance_id, string jump_time) { return JumpTo(instance_id, jump_time, false, true); }
         public bool PlayByTime(int instance_id, string utc_time) { return JumpTo(instance_id, utc_time, true); }
-        public bool PlayByTimeMP4(int instance_id, string process_time) { return JumpTo(instance_id, process_time, true); }
+        public bool PlayByTimeMP4(int instance_id, string process_time) { return JumpTo(instance_id, process_time, true, true); }
 
         public bool IsActive(int instance_id)
         {

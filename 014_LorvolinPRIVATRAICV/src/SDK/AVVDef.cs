@@ -230,6 +230,13 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
             public string PrmBWCUSBPath { get; set; }
 
             /// <summary>
+            /// 起動時の再生ファイル(呼出元のAVViewerUIStartupInfo.playFiles、コントローラがUIへ渡す)
+            /// </summary>
+            [Obfuscation(Exclude = false, Feature = "-rename")]
+            [DataMember]
+            public FEBase.StreamFiles PrmPlayFiles { get; set; }
+
+            /// <summary>
             /// BWCからのイベント開始、終了時間情報
             /// </summary>
             [Obfuscation(Exclude = false, Feature = "-rename")]

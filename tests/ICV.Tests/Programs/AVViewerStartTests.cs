@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Threading;
 using ICV.Tests.APFW;
@@ -18,7 +19,7 @@ namespace ICV.Tests.Programs
     {
         public override void AVViewer_Start(AVVDef.AVViewerStartParam prm)
         {
-            Record("AVViewer_Start " + prm.AvvCaller + " " + prm.PrmFileName);
+            Record("AVViewer_Start " + prm.AvvCaller + " " + prm.PrmFileName + " " + (prm.PrmPlayFiles == null ? "" : Path.GetFileName(prm.PrmPlayFiles.stream[0])));
         }
 
         public override void AVViewer_ExecuteResponse(bool result, ErrorCode code)
@@ -29,6 +30,16 @@ namespace ICV.Tests.Programs
         public override void AVViewer_SDKNotifyCallback(NotifyCode code, object[] param)
         {
             Record("AVViewer_SDKNotifyCallback " + code + " " + string.Join(",", param));
+        }
+
+        public override void MP4Viewer_ExecuteSetParamResponse(bool result, bool aspect43)
+        {
+            Record("MP4Viewer_ExecuteSetParamResponse " + result);
+        }
+
+        public override void MP4Viewer_ExecuteSetPlayListResponse(bool result)
+        {
+            Record("MP4Viewer_ExecuteSetPlayListResponse " + result);
         }
 
         private static void Record(string call)
@@ -44,16 +55,16 @@ namespace ICV.Tests.Programs
     {
         /// <summary>
         /// A caller's AVViewer_ExecuteRequest to the controller (with its ActiveX child) starts the UI process's
-        /// viewer with the caller's start parameters (AVViewer_Start), then answers the request.
+        /// viewer with the caller's start parameters and start file (AVViewer_Start), then answers the request.
         /// </summary>
         [Fact]
-        public void TheCallersRequestStartsTheUIWithItsParametersAndIsAnswered()
+        public void TheCallersRequestStartsTheUIWithItsParametersAndStartFileAndIsAnswered()
         {
             using (var run = new ControllerWithUI())
             {
                 ControllerDomain ctrl = run.Controller;
                 ApfwDomain ui = run.UI;
-                ctrl.Runner.ExecuteAVViewerRequest("ControllerProcess", "USB_BEC", "BECtoAVV.prm");
+                ctrl.Runner.ExecuteAVViewerRequest("ControllerProcess", "USB_BEC", "BECtoAVV.prm", Path.Combine(ctrl.Dir, "20260102030405_00_001v.mp4"));
                 string[] calls = null;
                 for (var limit = DateTime.Now.AddSeconds(30); DateTime.Now < limit; Thread.Sleep(100))
                 {
@@ -63,7 +74,7 @@ namespace ICV.Tests.Programs
                         break;
                     }
                 }
-                Assert.True(calls.Contains("AVViewer_Start USB_BEC BECtoAVV.prm"), string.Join("|", calls) + ctrl.LogText());
+                Assert.True(calls.Contains("AVViewer_Start USB_BEC BECtoAVV.prm 20260102030405_00_001v.mp4"), string.Join("|", calls) + ctrl.LogText());
                 Assert.Contains("AVViewer_ExecuteResponse True Success", calls);
             }
         }

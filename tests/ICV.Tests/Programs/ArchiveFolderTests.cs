@@ -36,13 +36,15 @@ namespace ICV.Tests.Programs
         }
 
         /// <summary>
-        /// A caller (the BWC USB tool) opens a folder of recordings through the controller (with its ActiveX child;
-        /// the UI process's receiver in place of the WPF program): archive mode is entered and the UI hears of it
-        /// with the mode's value, the list holds the folder's recording, it plays and jumps, a snapshot of the frame
-        /// is written, copied by StartImporting and the copy deleted. A folder that is not there lists nothing.
+        /// Each caller that opens a folder of recordings (the BWC USB tool, and the BEC and FE USB callers, which the
+        /// UI lists as BWC USB) does so through the controller (with its ActiveX child; the UI process's receiver in
+        /// place of the WPF program): archive mode is entered and the UI hears of it with the mode's value, the list
+        /// holds the folder's recording; for the tool and the BEC its selection's result comes back to the UI, it
+        /// plays and jumps, a snapshot of the frame is written, copied by StartImporting and the copy deleted (the
+        /// FE's selection locks the event on a recorder). A folder that is not there lists nothing.
         /// </summary>
         [Fact]
-        public void ACallerOpensAFolderOfRecordingsPlaysJumpsAndCopiesASnapshot()
+        public void EachCallerOpensAFolderOfRecordingsPlaysJumpsAndCopiesASnapshot()
         {
             using (var run = new ControllerWithUI())
             {
@@ -52,15 +54,21 @@ namespace ICV.Tests.Programs
                 string snapshots = Directory.CreateDirectory(Path.Combine(ctrl.Dir, "snapshot")).FullName;
                 string copy = Path.Combine(ctrl.Dir, "copy", "snapshot.jpg");
 
-                string[] result = ctrl.Runner.RunArchiveJobs("ControllerProcess", folder, "2026/01/02 03:04:20.000", snapshots, copy);
                 string name = Path.GetFileName(recording);
                 string[] expected = { "Success True", "Success 3", name, name, "Success True", "Success Success Success 2026/01/02 03:04:20.000 False",
                     "Success 2026/01/02 03:04:20.000 1", "Success True", "Success", "True True", "Success False" };
-                Assert.True(expected.SequenceEqual(result), string.Join("|", result) + ctrl.LogText());
+                foreach (string caller in new[] { "BWC_USB", "USB_BEC" })
+                {
+                    string[] result = ctrl.Runner.RunArchiveJobs("ControllerProcess", caller, folder, "2026/01/02 03:04:20.000", snapshots, copy);
+                    Assert.True(expected.SequenceEqual(result), caller + ": " + string.Join("|", result) + ctrl.LogText());
+                }
+                Assert.Equal(expected.Take(3), ctrl.Runner.RunArchiveJobs("ControllerProcess", "USB_FE", folder, null, null, null));
                 string notice = "AVViewer_SDKNotifyCallback ChangeInternalMode " + (int)InternalMode.ARCHIVE_MODE + ",False";
                 Assert.Contains(notice, run.UI.Runner.Calls());
+                string selected = "AVViewer_SDKNotifyCallback " + NotifyCode.Archive_SetSelectFile_Result + " " + (int)ResultCode.Success;
+                Assert.Equal(2, run.UI.Runner.Calls().Count(c => c == selected));
 
-                string[] missing = ctrl.Runner.RunArchiveJobs("ControllerProcess", Path.Combine(ctrl.Dir, "gone"), null, null, null);
+                string[] missing = ctrl.Runner.RunArchiveJobs("ControllerProcess", "BWC_USB", Path.Combine(ctrl.Dir, "gone"), null, null, null);
                 Assert.Equal(new[] { "Success True", "Success 0", "" }, missing);
             }
         }

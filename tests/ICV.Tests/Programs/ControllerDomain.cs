@@ -216,26 +216,63 @@ namespace ICV.Tests.Programs
 
         /// <summary>
         /// As a caller (BEC, FE) does: asks the controller of the given process to start the AVViewer with a
-        /// start parameter of this caller kind and parameter file.
+        /// start parameter of this caller kind and parameter file, and the start file (or none).
         /// </summary>
-        public void ExecuteAVViewerRequest(string processId, string caller, string prmFileName)
+        public void ExecuteAVViewerRequest(string processId, string caller, string prmFileName, string startFile)
         {
             var prm = new AVVDef.AVViewerStartParam { AvvCaller = (AVVDef.AVViewerCaller)Enum.Parse(typeof(AVVDef.AVViewerCaller), caller), PrmFileName = prmFileName };
-            ICVApplication.GetApi<IICVAVVArchiveControllerAPI>(processId).AVViewer_ExecuteRequest(new AVVDef.AVViewerUIStartupInfo { AvvStartPrm = prm });
+            FEBase.StreamFiles playFiles = startFile == null ? null : new FEBase.StreamFiles { stream = new List<string> { startFile } };
+            ICVApplication.GetApi<IICVAVVArchiveControllerAPI>(processId).AVViewer_ExecuteRequest(new AVVDef.AVViewerUIStartupInfo { AvvStartPrm = prm, playFiles = playFiles });
         }
 
         /// <summary>
-        /// As a caller of the AVViewer does for a folder of recordings (a body-worn camera's USB folder): starts the
+        /// As the UI's MP4 viewer does, one step: "SetParam" (the file, of the given start time), "SetPlayList", or
+        /// "Seek" (SetSeek, then PlayByTime, at the given time); a seek returns both answers.
+        /// </summary>
+        public string MP4Viewer(string processId, string step, string file, string time)
+        {
+            IICVAVVArchiveControllerAPI archive = ICVApplication.GetApi<IICVAVVArchiveControllerAPI>(processId);
+            if (step == "SetParam")
+            {
+                var files = new List<MP4FileInfo> { new MP4FileInfo { filename = Path.GetFileName(file) } };
+                archive.MP4Viewer_ExecuteSetParam(new AVVDef.MP4ViewerUIStartupInfo { mp4SelInfo = new MP4ConvertInfo { path = Path.GetDirectoryName(file), files = files, startTime = time } });
+            }
+            else if (step == "SetPlayList")
+            {
+                archive.MP4Viewer_ExecuteSetPlayList();
+            }
+            else
+            {
+                return Text(archive.MP4Viewer_SetSeek(0, time)) + " " + Text(archive.MP4Viewer_PlayByTime(0, time));
+            }
+            return null;
+        }
+
+        /// <summary>As the AVViewer UI does for a body-worn camera's operation: asks the controller to log it as the user's.</summary>
+        public void OutputBWCUserLog(string processId, string data)
+        {
+            ICVApplication.GetApi<IICVBECImportControllerAPI>(processId).BWCAVViewerOutputUserLogging(
+                new AVVDef.BWCLogInfo { ope = Lorvolin.PRIVATRA.ICV.COMMON.OperationKind.DATA_ADD, data = data, type = "SnapShot", success = true });
+        }
+
+        /// <summary>Enum names have aliases (ToString may give another name of the value): an answer is written as Success or its number.</summary>
+        private static string Text(ResultCode code)
+        {
+            return code == ResultCode.Success ? "Success" : ((int)code).ToString();
+        }
+
+        /// <summary>
+        /// As a caller of the given kind does for a folder of recordings (a body-worn camera's USB folder): starts the
         /// viewer on the folder, enters archive mode, lists and converts the folder's files, selects the first
         /// recording, plays, pauses and jumps to jumpTo, takes a snapshot into snapshotFolder, copies it to copyFile
-        /// (StartImporting) and deletes the copy. Returns each step's answer.
+        /// (StartImporting) and deletes the copy (without jumpTo it ends at the list). Returns each step's answer.
         /// </summary>
-        public string[] RunArchiveJobs(string processId, string folder, string jumpTo, string snapshotFolder, string copyFile)
+        public string[] RunArchiveJobs(string processId, string caller, string folder, string jumpTo, string snapshotFolder, string copyFile)
         {
             var result = new List<string>();
             try
             {
-                ArchiveJobs(result, processId, folder, jumpTo, snapshotFolder, copyFile);
+                ArchiveJobs(result, processId, caller, folder, jumpTo, snapshotFolder, copyFile);
             }
             catch (Exception e)
             {
@@ -245,11 +282,11 @@ namespace ICV.Tests.Programs
             return result.ToArray();
         }
 
-        private static void ArchiveJobs(List<string> result, string processId, string folder, string jumpTo, string snapshotFolder, string copyFile)
+        private static void ArchiveJobs(List<string> result, string processId, string caller, string folder, string jumpTo, string snapshotFolder, string copyFile)
         {
             IICVAVVArchiveControllerAPI archive = ICVApplication.GetApi<IICVAVVArchiveControllerAPI>(processId);
             IICVFEFileControllerAPI file = ICVApplication.GetApi<IICVFEFileControllerAPI>(processId);
-            var prm = new AVVDef.AVViewerStartParam { AvvCaller = AVVDef.AVViewerCaller.BWC_USB, PrmBWCUSBPath = folder };
+            var prm = new AVVDef.AVViewerStartParam { AvvCaller = (AVVDef.AVViewerCaller)Enum.Parse(typeof(AVVDef.AVViewerCaller), caller), PrmBWCUSBPath = folder };
             // The video is shown in the ActiveX process's windows, as the UI asks for them.
             int mainHandle, subHandle;
             archive.GetWindowHandle(out mainHandle, out subHandle);
@@ -262,14 +299,13 @@ namespace ICV.Tests.Programs
             // The request is one-way: the recorder control is there once it answers.
             Until(() => { try { archive.VpuControl_GetMode(); return true; } catch (ICVApplicationException) { return false; } });
 
-            // Enum names have aliases (ToString may give another name of the value): answers are written as Success or the number.
-            Func<ResultCode, string> text = code => code == ResultCode.Success ? "Success" : ((int)code).ToString();
+            Func<ResultCode, string> text = Text;
             result.Add(text(archive.VpuControl_ChangeMode(InternalMode.ARCHIVE_MODE)) + " " + (archive.VpuControl_GetMode() == InternalMode.ARCHIVE_MODE));
             string[] urls;
             result.Add(text(file.VpuControl_FileOpeIF_GetUrlList(-1, out urls)) + " " + urls.Length);
             List<FEBase.StreamFiles> list = file.VpuControl_FileOpeIF_ConvertUrlList25(urls.ToList());
             result.Add(string.Join(",", list.Select(item => Path.GetFileName(item.stream[0]))));
-            if (list.Count == 0)
+            if (list.Count == 0 || jumpTo == null)
             {
                 return;
             }

@@ -36,6 +36,27 @@ namespace ICV.Tests.Programs
         }
 
         /// <summary>
+        /// The AVViewer UI's log of a body-worn camera's operation (IICVBECImportControllerAPI) reaches the
+        /// controller's receiver, which writes it as the user's operation log.
+        /// </summary>
+        [Fact]
+        public void TheControllerLogsTheViewersBodyWornCameraOperationAsTheUsers()
+        {
+            using (var run = new ControllerWithUI())
+            {
+                ControllerDomain ctrl = run.Controller;
+                ctrl.Runner.OutputBWCUserLog("ControllerProcess", "180416_020003_0003(3)");
+                string line = "Action:" + Lorvolin.PRIVATRA.ICV.COMMON.OperationKind.DATA_ADD + ", Data:180416_020003_0003(3), Before:, After:, Result:Success";
+                string log = "";
+                for (var limit = DateTime.Now.AddSeconds(20); DateTime.Now < limit && !log.Contains(line); Thread.Sleep(200))
+                {
+                    log = ctrl.LogText();
+                }
+                Assert.True(log.Contains(line), log);
+            }
+        }
+
+        /// <summary>
         /// The controller started as the README says (mono AVViewerCTRL.exe with its shipped configs; here in a copy of
         /// its folder, on free ports) and its children write one log: each process's lines are kept, the ActiveX
         /// child's and the UI process's among the controller's.

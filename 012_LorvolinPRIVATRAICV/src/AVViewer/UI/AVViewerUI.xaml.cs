@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Windows;
 using Lorvolin.PRIVATRA.ICV.APFW.Core;
 using Lorvolin.PRIVATRA.ICV.APFW.Resource;
@@ -34,9 +35,10 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
 
         #region 起動
         /// <summary>
-        /// Keeps the start parameters and, the first time, creates on the UI thread what the
-        /// screens share (the data container, the view functions, the video view over the
-        /// controller's play windows and the property view) and the main window, and shows it.
+        /// Keeps the start parameters and the caller's start files and, the first time, creates on
+        /// the UI thread what the screens share (the data container, the view functions, the video
+        /// view over the controller's play windows and the property view) and the main window, and
+        /// shows it.
         /// The archive screen loads once the controller has answered and the SDK is in archive
         /// mode (AVViewer_ExecuteResponse, AVViewer_SetSDKModeASyncResult).
         /// </summary>
@@ -46,6 +48,7 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
             {
                 FEUICommonData.isAVViewer = true;
                 FEUICommonData.avvPrm = prm;
+                FEUICommonData.avvPlayFile = FEBaseUtil.CnvFromStreamFiles(prm.PrmPlayFiles);
                 if (myInstance == null)
                 {
                     IICVAVVArchiveControllerAPI ctrlApi = ControllerApi;
@@ -142,12 +145,58 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
         }
 
         /// <summary>
-        /// A notification of the SDK; it is only logged (no screen of the viewer takes one).
+        /// A notification of the SDK (the controller's recorder control), on the thread it came in
+        /// on: the result of a file selection goes to the data container, whose PlayingFile waits
+        /// for it with the main window disabled, and the window is enabled again after it; the
+        /// recorder's version and mode go to the data container; each notice the screens read is
+        /// broadcast under the event type its name pairs with, with the notice's values.
         /// </summary>
-        public void AVViewerUI_SDKNotifyCallback(NotifyCode code, object[] param)
+        public static void AVViewerUI_SDKNotifyCallback(NotifyCode code, object[] param)
         {
             ICVApplication.AppLogger.Debug(string.Format("code={0}", code));
+            IDataContainer data = FEUICommonData.dataContainer;
+            switch (code)
+            {
+                case NotifyCode.Archive_SetSelectFile_Result:
+                    data.SetSelectFileResult((ResultCode)Convert.ToInt32(param[0]));
+                    Application.Current.Dispatcher.BeginInvoke(new Action(() =>
+                    {
+                        if (Application.Current.MainWindow != null)
+                        {
+                            Application.Current.MainWindow.IsEnabled = true;
+                        }
+                    }));
+                    return;
+                case NotifyCode.Connect:
+                    data.VpuVersion = (VpuType)Convert.ToInt32(param[0]);
+                    break;
+                case NotifyCode.ChangeInternalMode:
+                    data.SDKMode = (InternalMode)Convert.ToInt32(param[0]);
+                    break;
+            }
+            BroadcastEventType type;
+            if (NoticeEvents.TryGetValue(code, out type))
+            {
+                FEUICommonData.BroadCast(myInstance, type, param);
+            }
         }
+
+        /// <summary>The broadcast the screens read for each notice of the SDK.</summary>
+        private static readonly Dictionary<NotifyCode, BroadcastEventType> NoticeEvents = new Dictionary<NotifyCode, BroadcastEventType>
+        {
+            { NotifyCode.Connect, BroadcastEventType.ConnectVPU },
+            { NotifyCode.ChangeInternalMode, BroadcastEventType.ChangeInternalMode },
+            { NotifyCode.ChangeViewAreaType, BroadcastEventType.ChangeViewAreaType },
+            { NotifyCode.UpdateGPSInfo, BroadcastEventType.ChangedGPSInfo },
+            { NotifyCode.UpdateRadarGunInfo, BroadcastEventType.ChangedRadarGunInfo },
+            { NotifyCode.UpdateGPIOInfo, BroadcastEventType.ChangedGPIOInfo },
+            { NotifyCode.UpdateArchiveCameraStatus, BroadcastEventType.UpdateArchiveCameraStatus },
+            { NotifyCode.BWC_AMuteChanged, BroadcastEventType.BWC_AMuteChanged },
+            { NotifyCode.BWC_CameraInChanged, BroadcastEventType.BWC_CameraInChanged },
+            { NotifyCode.UpdatePlayingTime, BroadcastEventType.ChangedPlayingTime },
+            { NotifyCode.UpdateReadFileCount, BroadcastEventType.UpdateReadFileCount },
+            { NotifyCode.UpdatePlayingTimeMP4, BroadcastEventType.ChangedPlayingTimeMP4 },
+        };
         #endregion
 
         #region MP4ビューワ
