@@ -6,7 +6,8 @@
 // instance plays, paced by a Windows Forms timer on the host's thread. Times are strings
 // "yyyy/MM/dd HH:mm:ss:fff", except the play position and snapshot time that PlayTime and
 // GetSnapShotTime give, "yyyy/MM/dd HH:mm:ss" (their frame number gives the rest); an MP4 jump or play
-// time may also be the time elapsed from the start of the play list, "hh:mm:ss.fff". Instance ID 0
+// time may also be, and an MP4 time notice is, the time elapsed from the start of the play list,
+// "hh:mm:ss.fff". Instance ID 0
 // (or below) names all play modules, which play in step.
 // It decodes no video: a snapshot or thumbnail is a blank image of the frame at the position asked.
 // It reaches no VPU or camera itself: streams, VPU files (Fs*), uploads, the handle EV sessions (Ev*Ex)
@@ -98,7 +99,7 @@ namespace InCarVideoControls
             foreach (_DInCarVideoXSEvents sink in sinks.ToArray())
             {
                 sink.OnFrameReceived(id, ts);
-                if (instance.Mp4) sink.OnTimeChangedMP4(id, ts, 0, 0);
+                if (instance.Mp4) sink.OnTimeChangedMP4(id, (instance.Position - instance.PlayList.Values.First().Value).ToString(@"hh\:mm\:ss\.fff", CultureInfo.InvariantCulture), 0, 0);
                 else sink.OnUTCChanged(id, ts, 0, 0);
             }
         }

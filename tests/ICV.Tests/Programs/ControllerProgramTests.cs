@@ -31,7 +31,7 @@ namespace ICV.Tests.Programs
 
                 string[] result = ctrl.Runner.PlayMP4(file, "2026/01/02 03:04:05");
                 Assert.Equal(new[] { "True", "True", "True", "True" }, new[] { result[0], result[1], result[2], result[3] });
-                Assert.True(result[4] != null && result[4].StartsWith("2026/01/02 03:04:0"), result[4] + ctrl.LogText());
+                Assert.True(result[4] != null && result[4].StartsWith("00:00:0"), result[4] + ctrl.LogText());
             }
         }
 

@@ -21,7 +21,7 @@ namespace ICV.Tests.Programs
         /// <summary>
         /// The UI's MP4 viewer, through the controller (with its ActiveX child) in the viewer the caller opened: the
         /// MP4 of 03:04:05 is set and listed, a seek and a play by the elapsed time 00:00:15 are answered, and the
-        /// player's next time is 03:04:20.
+        /// player's next time notice is 00:00:15 from the start.
         /// </summary>
         [Fact]
         public void TheMP4ViewerSeeksAndPlaysByTheElapsedTime()
@@ -39,7 +39,7 @@ namespace ICV.Tests.Programs
                 WaitForCall(run.UI, "MP4Viewer_ExecuteSetPlayListResponse True");
 
                 Assert.Equal("Success Success", ctrl.Runner.MP4Viewer("ControllerProcess", "Seek", null, "00:00:15.000"));
-                WaitForCall(run.UI, "AVViewer_SDKNotifyCallback UpdatePlayingTimeMP4 2026/01/02 03:04:20");
+                WaitForCall(run.UI, "AVViewer_SDKNotifyCallback UpdatePlayingTimeMP4 00:00:15");
             }
         }
     }
