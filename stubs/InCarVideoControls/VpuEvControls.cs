@@ -4,9 +4,10 @@
 // (it does not know the VPU3.0 version request), "VPU2.5" answers the XS object; none, no recorder.
 // A recorder answers the connect and scan calls with the codes the callers wait for, gives the
 // scanned address as its open address, answers each request with an empty well-formed reply
-// ("300" and empty fields), and sends the ready notice after connecting. It has no cards, no files
-// and no settings. The XS device authentication gives a challenge code but refuses every answer:
-// the challenge-response key is not here.
+// (the "200" its caller waits for, e.g. the live start, else "300" and empty fields), and sends
+// the ready notice after connecting. It has no cards, no files and no settings. The XS device
+// authentication gives a challenge code but refuses every answer: the challenge-response key is
+// not here.
 namespace InCarVideoControls
 {
     using System;
@@ -27,7 +28,8 @@ namespace InCarVideoControls
         private static readonly string[] Answer200 =
         {
             "CACloseExtraConfig", "CACloseListFile", "CAOpenExtraConfig", "CAOpenListFile", "RGUpdateLibrary",
-            "UILockUDEUpload", "UIRequestPC", "UIUnLockUDEUpload", "VSDelEventLock", "VSDelEventUnlock", "VSSetInfoPost",
+            "UILockUDEUpload", "UIRequestPC", "UIUnLockUDEUpload", "VSDelEventLock", "VSDelEventUnlock", "VSRTPPortBE",
+            "VSSetInfoPost", "VSStartLive", "VSStartLiveBE", "VSStopLive", "VSStopLiveBE",
         };
 
         /// <param name="type">The recorder type this EV object reaches ("VPU1.2", "VPU2.5").</param>

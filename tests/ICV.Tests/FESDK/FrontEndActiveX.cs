@@ -54,10 +54,12 @@ namespace ICV.Tests.FESDK
             settings["ProcessServicePort"] = childPort.ToString();
             settings["ProcessServiceNTFPort"] = ApfwDomain.FreePort().ToString();
             settings["StandInRecorder"] = recorder;
-            activeX = ApfwDomain.Create<ActiveXRunner>(ApfwDomain.NewDomain(Path.Combine(fe.Dir, "actx.config"), settings));
+            AppDomain activeXDomain = ApfwDomain.NewDomain(Path.Combine(fe.Dir, "actx.config"), settings);
+            activeX = ApfwDomain.Create<ActiveXRunner>(activeXDomain);
             activeX.Start(new[] { "AVViewerACTX.exe", "ActiveXProcess", "{null}", "0", "0", "FEProcess",
                 "http://localhost:" + port + "/FEProcess", "http://localhost:" + ntfPort + "/FEProcessNTF" });
             Fe.ActiveX = activeX;
+            activeX.Notices = ApfwDomain.Create<ActiveXNotices>(activeXDomain);
         }
 
         /// <summary>An object of the test made in the FE application's AppDomain.</summary>
@@ -82,6 +84,9 @@ namespace ICV.Tests.FESDK
     /// <summary>The ActiveX program in its AppDomain, started as the child of the FE application.</summary>
     public class ActiveXRunner : ControllerDomainRunner
     {
+        /// <summary>The program's notices to its parent, raised in its AppDomain.</summary>
+        public ActiveXNotices Notices { get; set; }
+
         /// <summary>Starts with the child's command line and waits until its communication is started.</summary>
         public void Start(string[] args)
         {
@@ -105,6 +110,19 @@ namespace ICV.Tests.FESDK
             list.Add(Activator.CreateInstance(scanAddress, VPUConnectRoute.Wired, address, address));
             typeof(VPUNet).GetField("broadcastAddress", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(RecorderNet._vpuNet, list);
             typeof(VPUNet).GetField("forLoopIndex", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(RecorderNet._vpuNet, 0);
+        }
+    }
+
+    /// <summary>The ActiveX program's notices to its parent, as its form and player raise them.</summary>
+    public class ActiveXNotices : MarshalByRefObject
+    {
+        /// <summary>A click on the video window, a window lock, and a recorder disconnect with its handle.</summary>
+        public void ClickLockAndDisconnect(string actXKey)
+        {
+            IICVActXAPLReceiverAPI parent = ICVApplication.GetApi<IICVActXAPLReceiverAPI>(ICVApplication.GetParentProcessNTF());
+            parent.Form_Click(2);
+            parent.WindowLock(actXKey);
+            parent.ActX_OnVpuEvDisconnectEx(actXKey, 1);
         }
     }
 
@@ -171,6 +189,90 @@ namespace ICV.Tests.FESDK
                 auth.SetAuthPW("password");
                 vpu.SetAuthInfo(auth);
                 return vpu.ChangeMode(InternalMode.ARCHIVE_MODE).ToString();
+            }
+            catch (Exception e)
+            {
+                return e.ToString();
+            }
+        }
+
+        /// <summary>
+        /// A connected recorder's state and settings through the control's members, then the ActiveX child's click,
+        /// window lock and disconnect notices (the GUI's notices and the mode after them).
+        /// </summary>
+        public string[] ReadRecorderStateAndTakeNotices()
+        {
+            var result = new List<string>();
+            var notices = new List<string>();
+            try
+            {
+                IVpuControl vpu = CreateVpuControl();
+                vpu.RegisterCallback((code, param) =>
+                {
+                    lock (notices)
+                    {
+                        notices.Add(code + " " + string.Join(",", param ?? new object[0]));
+                    }
+                    return null;
+                });
+                result.Add(vpu.ChangeMode(InternalMode.ARCHIVE_MODE).ToString());
+                DateTime? date;
+                result.Add(vpu.GetAutoUploadMode() + " " + vpu.IsOpenFrontLid() + " " + vpu.GetOfficerListDynamicUpdate() + " " + vpu.GetCameraIROperation());
+                result.Add(vpu.IsVpuVer30_12() + " " + vpu.Ver30_Detail() + " " + vpu.ChangeVpuString("validate") + " " +
+                    vpu.GetFileOperationInterface().EventFileLock("slot0/data/EV1"));
+                result.Add(vpu.UnlockSDK() + " " + vpu.SDKLock + " " + vpu.GetVpuDateInfo(out date) + " " + date);
+                ActiveX.Notices.ClickLockAndDisconnect(Lorvolin.PRIVATRA.ICV.FESDK.FESDK.ActXID_FE);
+                for (int i = 0; i < 100 && vpu.GetMode() != InternalMode.DISCONNECT_MODE; i++)
+                {
+                    Thread.Sleep(100);
+                }
+                result.Add(vpu.GetMode().ToString());
+                lock (notices)
+                {
+                    result.AddRange(notices.Where(n => n.StartsWith("VideoWindow") || n.StartsWith("Disconnect")));
+                }
+            }
+            catch (Exception e)
+            {
+                result.Add(e.ToString());
+            }
+            return result.ToArray();
+        }
+
+        /// <summary>
+        /// The decode resolution of recordings of the connected recorder played in turn. The stand-in recorder has no
+        /// files: each recording's meta file is put in the control's meta file cache, as fetched before, and the
+        /// recording made the played one, as SetSelectFile makes it.
+        /// </summary>
+        public string[] ReadDecodeResolutionOfPlayedRecordings(string[] urls, string[] metaFiles)
+        {
+            var result = new List<string>();
+            try
+            {
+                IVpuControl vpu = CreateVpuControl();
+                result.Add(vpu.ChangeMode(InternalMode.ARCHIVE_MODE).ToString());
+                object cache = typeof(VpuControlBase).GetField("metaFileCache", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(vpu);
+                FieldInfo played = typeof(VpuControlBase).GetField("playingFilePath", BindingFlags.NonPublic | BindingFlags.Instance);
+                for (int i = 0; i < urls.Length; i++)
+                {
+                    cache.GetType().GetMethod("Add").Invoke(cache, new object[] { urls[i], metaFiles[i], false });
+                    played.SetValue(vpu, urls[i]);
+                    result.Add(vpu.GetDecResolution(1, null).ToString());
+                }
+            }
+            catch (Exception e)
+            {
+                result.Add(e.ToString());
+            }
+            return result.ToArray();
+        }
+
+        /// <summary>Live view of the connected recorder.</summary>
+        public string StartLive()
+        {
+            try
+            {
+                return CreateVpuControl().ChangeMode(InternalMode.LIVE_MODE).ToString();
             }
             catch (Exception e)
             {

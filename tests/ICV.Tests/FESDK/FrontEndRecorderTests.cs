@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using Lorvolin.PRIVATRA.ICV.FESDK;
 using Lorvolin.PRIVATRA.ICV.SDK;
@@ -21,6 +22,80 @@ namespace ICV.Tests.FESDK
             {
                 string[] result = apps.Fe.ConnectAndReadFileList();
                 Assert.True(new[] { ResultCode.Success.ToString(), VpuType.Ver12.ToString(), ResultCode.Success.ToString(), "0" }.SequenceEqual(result), string.Join("\n", result) + apps.LogText());
+            }
+        }
+
+        /// <summary>
+        /// A VPU1.2's state and settings answer through the control's members: manual upload (the BE communication's
+        /// setting), lid closed, officer list not dynamic, camera IR operation at the FE setting's default, no VPU3.0
+        /// revision (the version is not read from a VPU1.2), no coded five fields (so VALIDATE is unspecified), no event
+        /// lock request to make (a VPU1.2 has none), the SDK unlocked, and no date notice on a VPU1.2. The ActiveX
+        /// child's click reaches the GUI, its window lock stops no live, and its disconnect with a handle disconnects
+        /// the control.
+        /// </summary>
+        [Fact]
+        public void RecorderStateAndActiveXNoticesAnswerThroughTheControl()
+        {
+            using (var apps = new FrontEndActiveX("VPU1.2"))
+            {
+                string[] result = apps.Fe.ReadRecorderStateAndTakeNotices();
+                string[] expected =
+                {
+                    ResultCode.Success.ToString(), "Manual False False True", "False Unknown UNSPECIFIED " + ResultCode.Success,
+                    ResultCode.Success + " Unlock " + ResultCode.FailedNotifySending + " ", InternalMode.DISCONNECT_MODE.ToString(),
+                    "VideoWindow_Clicked 2", "Disconnect True",
+                };
+                Assert.True(expected.SequenceEqual(result), string.Join("\n", result) + apps.LogText());
+            }
+        }
+
+        /// <summary>
+        /// The decode resolution of a played recording is the largest camera resolution of its own meta file (a version
+        /// 310 meta): 1920x1080 for one, 640x360 for the other.
+        /// </summary>
+        [Fact]
+        public void DecodeResolutionIsThePlayedRecordingsOwn()
+        {
+            using (var apps = new FrontEndActiveX("VPU1.2"))
+            {
+                string dir = Path.Combine(Path.GetTempPath(), "icv_decres_" + Guid.NewGuid().ToString("N"));
+                Directory.CreateDirectory(dir);
+                try
+                {
+                    string[] metas = new[] { "1920x1080", "640x360" }.Select((resolution, i) =>
+                    {
+                        string meta = Path.Combine(dir, i + ".xml");
+                        File.WriteAllText(meta, "<META><V-Info><RecorderVersion>310</RecorderVersion></V-Info><F-Info><VideoIn>" +
+                            "<CH no=\"1\" sw=\"ON\" resolution=\"" + resolution + "\"><NAME>FRONT</NAME></CH>" +
+                            "<CH no=\"2\" sw=\"OFF\" resolution=\"320x180\"><NAME /></CH></VideoIn></F-Info></META>");
+                        return meta;
+                    }).ToArray();
+                    string[] urls = { "slot0/data/EV1/A0000001.av3", "slot0/data/EV2/A0000002.av3" };
+                    string[] result = apps.Fe.ReadDecodeResolutionOfPlayedRecordings(urls, metas);
+                    string[] expected = { ResultCode.Success.ToString(), Resolution.Resolution_1920x1080.ToString(), Resolution.Resolution_640x360.ToString() };
+                    Assert.True(expected.SequenceEqual(result), string.Join("\n", result) + apps.LogText());
+                }
+                finally
+                {
+                    Directory.Delete(dir, true);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Live view of a VPU1.2: the recorder takes the start request at once (200), and the start ends at the RTP
+        /// open, which the stand-in player refuses (it has no stream).
+        /// </summary>
+        [Fact]
+        public void LiveViewGetsPastTheStartRequest()
+        {
+            using (var apps = new FrontEndActiveX("VPU1.2"))
+            {
+                string result = apps.Fe.StartLive();
+                string log = apps.LogText();
+                Assert.True(result == ResultCode.FailedStartLive.ToString(), result + log);
+                Assert.Contains("PIRequest VSStartLive  :-> 200", log);
+                Assert.DoesNotContain("VSStartLive  :-> 300", log);
             }
         }
 
