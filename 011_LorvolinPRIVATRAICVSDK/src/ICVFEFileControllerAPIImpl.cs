@@ -202,9 +202,13 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         public override ResultCode VpuControl_FileOpeIF_SetSeek(int streamId, string dt)
         {
             ICVApplication.AppLogger.Debug("streamId={0}, dt={1}", streamId, dt);
-            // The dt string must parse. If CnvToDateTime gives no value, .Value throws
-            // InvalidOperationException before the seek is sent.
-            return FECtrlCommonData.vpuControl.GetFileOperationInterface().SetSeek(streamId, FEBaseUtil.CnvToDateTime(dt).Value);
+            // A dt string that is not a time is refused before the seek is sent.
+            DateTime? time = FEBaseUtil.CnvToDateTime(dt);
+            if (time == null)
+            {
+                return ResultCode.InvalidArgument;
+            }
+            return FECtrlCommonData.vpuControl.GetFileOperationInterface().SetSeek(streamId, time.Value);
         }
 
         /// <summary>

@@ -10,6 +10,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using System.Xml;
 using System.Collections;
 using System.Collections.Generic;
 
@@ -278,6 +279,9 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
     {
         /// <summary>取込み(コピー)を行うスレッド</summary>
         private Thread importThread;
+
+        /// <summary>取込みの中止を指示されたか(次のファイルへ進む前に見る)</summary>
+        private volatile bool stopImport;
 
         /// <summary>
         /// Constructor
@@ -827,6 +831,72 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         }
 
         /// <summary>
+        /// アーカイブモードでファイルを選択しているとき、プレーヤーを操作する(失敗はfailed)
+        /// </summary>
+        private ResultCode playerCall(ResultCode failed, Func<bool> call)
+        {
+            ResultCode ret = checkArchiveFile(ResultCode.NotPlayForNoArchive, ResultCode.NotPlayForNoSelectFile);
+            if (ret != ResultCode.Success)
+            {
+                return ret;
+            }
+            if (!call())
+            {
+                ICVApplication.AppLogger.Error(failed.ToString());
+                return failed;
+            }
+            return ResultCode.Success;
+        }
+
+        /// <summary>
+        /// コマ送り(streamIdの再生モジュール、0は全再生モジュール)
+        /// </summary>
+        public override ResultCode NextFrame(int streamId)
+        {
+            return playerCall(ResultCode.FailedNextFrame, () => inCarVideoX.NextFrame(activeActXKey(), streamId));
+        }
+
+        /// <summary>
+        /// コマ戻し
+        /// </summary>
+        public override ResultCode PrevFrame(int streamId)
+        {
+            return playerCall(ResultCode.FailedPrevFrame, () => inCarVideoX.PrevFrame(activeActXKey(), streamId));
+        }
+
+        /// <summary>
+        /// 早送り(speed倍。jumptimeがあればそこへ移ってから)
+        /// </summary>
+        public override ResultCode ForwardPlay(int streamId, int speed, string jumptime)
+        {
+            return playerCall(ResultCode.FailedForwardPlay, () => inCarVideoX.FastForward(activeActXKey(), streamId, speed, jumptime));
+        }
+
+        /// <summary>
+        /// 早戻し(speed倍。jumptimeがあればそこへ移ってから)
+        /// </summary>
+        public override ResultCode BackwardPlay(int streamId, int speed, string jumptime)
+        {
+            return playerCall(ResultCode.FailedBackwardPlay, () => inCarVideoX.FastBackward(activeActXKey(), streamId, speed, jumptime));
+        }
+
+        /// <summary>
+        /// スロー再生(1/speed倍、順方向)
+        /// </summary>
+        public override ResultCode SlowForwardPlay(int streamId, int speed)
+        {
+            return playerCall(ResultCode.FailedSlowForwardPlay, () => inCarVideoX.SlowPlay(activeActXKey(), streamId, 0, speed));
+        }
+
+        /// <summary>
+        /// スロー逆再生(1/speed倍、逆方向)
+        /// </summary>
+        public override ResultCode SlowBackwardPlay(int streamId, int speed)
+        {
+            return playerCall(ResultCode.FailedSlowBackwardPlay, () => inCarVideoX.SlowPlay(activeActXKey(), streamId, 1, speed));
+        }
+
+        /// <summary>
         /// メイン映像を再生しているか
         /// </summary>
         public override bool IsPlaying()
@@ -930,6 +1000,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         /// </summary>
         public override ResultCode StartImporting(string[] url, string[] localPath, out object handle, long totalSize)
         {
+            this.stopImport = false;
             Thread thread = new Thread(() => importFiles(url, localPath));
             thread.Name = "Import Thread (AVV)";
             thread.IsBackground = true;
@@ -944,6 +1015,11 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             notifyImporting(ResultCode.StartFileListTransfer);
             for (int i = 0; i < url.Length; i++)
             {
+                if (this.stopImport)
+                {
+                    notifyImporting(ResultCode.AbortFileTransfer);
+                    return;
+                }
                 try
                 {
                     Directory.CreateDirectory(Path.GetDirectoryName(localPath[i]));
@@ -984,6 +1060,28 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         }
 
         /// <summary>
+        /// 取込みを止める(handleは StartImporting の返したもの。nullなら実行中のもの)。コピー中のファイルの後で止まる
+        /// </summary>
+        public override ResultCode StopImporting(object handle)
+        {
+            Thread thread = (handle as Thread) ?? this.importThread;
+            if (thread != null)
+            {
+                this.stopImport = true;
+                thread.Join();
+            }
+            return ResultCode.Success;
+        }
+
+        /// <summary>
+        /// AVVの書出し(ファイルのコピー)を止める
+        /// </summary>
+        public override ResultCode StopExporting()
+        {
+            return StopImporting(null);
+        }
+
+        /// <summary>
         /// ファイルの削除(サーバーのファイルはプレーヤーから、それ以外はファイルシステムから)
         /// </summary>
         public override ResultCode DeleteFile(string url)
@@ -1005,6 +1103,226 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             }
             this.metaInfoCache.Delete(url);
             return ResultCode.Success;
+        }
+
+        #endregion
+
+        #region 再生中のファイルの情報(AVV)
+
+        /// <summary>事件番号のユーザー情報(ブックマークのUSERINFO)のINFO_IDの接頭辞</summary>
+        private const string CaseFileNumberIdPrefix = "CFN";
+
+        /// <summary>
+        /// 再生中のファイルの記録者情報: メタ情報の警察特有情報(ブックマークにログイン情報があればそれ)
+        /// </summary>
+        public override ResultCode GetFileOfficerInfo(out OfficerInfo info)
+        {
+            info = null;
+            ResultCode ret = checkArchiveFile(ResultCode.NotOfficerInfoOperationInCurrentMode, ResultCode.NotOfficerInfoOperationForNoSelectFile);
+            if (ret != ResultCode.Success)
+            {
+                return ret;
+            }
+            MetaInfo meta = new MetaInfo();
+            meta.Mask = MetaInfo.OFFICER_SETTING;
+            ret = GetMetaInfo(null, ref meta);
+            if (ret != ResultCode.Success)
+            {
+                return ret;
+            }
+            MetaInfo login = new MetaInfo();
+            login.OfficerSetting = meta.OfficerSetting;
+            string bookmarkFile;
+            if (GetBookmarkFile(this.playingFilePath, out bookmarkFile) == ResultCode.Success)
+            {
+                MetaParser.GetBookMarkOfficers(bookmarkFile, ref login);
+            }
+            info = login.OfficerSetting;
+            return ResultCode.Success;
+        }
+
+        /// <summary>
+        /// 再生中のファイルの事件番号(ブックマークの、INFO_IDが"CFN"で始まるユーザー情報)のINFO_IDと番号
+        /// </summary>
+        public override ResultCode GetCaseFileNumberList(out Dictionary<string, string> numberList)
+        {
+            numberList = null;
+            Dictionary<string, string> tags;
+            ResultCode ret = GetUserTagList(out tags);
+            if (ret != ResultCode.Success)
+            {
+                return ret;
+            }
+            numberList = tags.Where(tag => tag.Key.StartsWith(CaseFileNumberIdPrefix, StringComparison.Ordinal)).ToDictionary(tag => tag.Key, tag => tag.Value);
+            return ResultCode.Success;
+        }
+
+        /// <summary>
+        /// 再生中のファイルの事件番号(最初のもの。なければ空文字列)
+        /// </summary>
+        public override ResultCode GetCaseFileNumber(out string number)
+        {
+            Dictionary<string, string> numberList;
+            ResultCode ret = GetCaseFileNumberList(out numberList);
+            number = numberList == null ? null : numberList.Values.FirstOrDefault() ?? string.Empty;
+            return ret;
+        }
+
+        /// <summary>
+        /// 事件番号を加える(INFO_IDはcaseFileNumberID、なければ"CFN"+番号。同じINFO_IDのものは置き換える)
+        /// </summary>
+        public override ResultCode AddCaseFileNumber(string number, string caseFileNumberID)
+        {
+            string id = string.IsNullOrEmpty(caseFileNumberID) ? CaseFileNumberIdPrefix + number : caseFileNumberID;
+            return writeCaseFileNumber(id, number, numbers => new[] { id });
+        }
+
+        /// <summary>
+        /// 事件番号をこの番号だけにする
+        /// </summary>
+        public override ResultCode SetCaseFileNumber(string number)
+        {
+            return writeCaseFileNumber(CaseFileNumberIdPrefix + number, number, numbers => numbers.Keys);
+        }
+
+        /// <summary>
+        /// 事件番号をすべて消す
+        /// </summary>
+        public override ResultCode DeleteCaseFileNumber()
+        {
+            return writeCaseFileNumber(null, null, numbers => numbers.Keys);
+        }
+
+        /// <summary>
+        /// 再生中のファイルのブックマークの事件番号のユーザー情報を書き換える: removeの選んだINFO_IDのものを消し、
+        /// idがあればその番号を加える
+        /// </summary>
+        private ResultCode writeCaseFileNumber(string id, string number, Func<Dictionary<string, string>, IEnumerable<string>> remove)
+        {
+            Dictionary<string, string> numbers;
+            ResultCode ret = GetCaseFileNumberList(out numbers);
+            string userInfoTag;
+            if (ret == ResultCode.Success && id != null)
+            {
+                ret = createUserInfoTag(id, number, out userInfoTag);
+            }
+            string bookmarkFile;
+            if (ret != ResultCode.Success || (ret = GetBookmarkFile(this.playingFilePath, out bookmarkFile)) != ResultCode.Success)
+            {
+                ICVApplication.AppLogger.Error(ret.ToString());
+                return ret;
+            }
+            try
+            {
+                HashSet<string> removed = new HashSet<string>(remove(numbers));
+                XmlDocument doc = new XmlDocument();
+                doc.Load(bookmarkFile);
+                XmlNode root = doc.SelectSingleNode("GENERAL");
+                foreach (XmlNode tag in root.SelectNodes("USERINFO"))
+                {
+                    XmlNode idNode = tag.SelectSingleNode("INFO_ID");
+                    if (idNode != null && removed.Contains(idNode.InnerText))
+                    {
+                        root.RemoveChild(tag);
+                    }
+                }
+                if (id != null)
+                {
+                    XmlElement tag = doc.CreateElement("USERINFO");
+                    tag.AppendChild(doc.CreateElement("INFO_ID")).InnerText = id;
+                    tag.AppendChild(doc.CreateElement("DATA")).InnerText = number;
+                    root.AppendChild(tag);
+                }
+                doc.Save(bookmarkFile);
+            }
+            catch (Exception e)
+            {
+                ICVApplication.AppLogger.Error(bookmarkFile, e);
+                return ResultCode.FailedCreateUserInfo;
+            }
+            return ResultCode.Success;
+        }
+
+        /// <summary>
+        /// 再生中のファイルにウェアラブルカメラがリンクされているか(ブックマークにユーザー情報"WCAMEXISTS"がある)
+        /// </summary>
+        public override ResultCode GetWcamExists(out bool isExists)
+        {
+            Dictionary<string, string> tags;
+            ResultCode ret = GetUserTagList(out tags);
+            isExists = ret == ResultCode.Success && tags.ContainsKey("WCAMEXISTS");
+            return ret;
+        }
+
+        /// <summary>
+        /// ファイル(ブックマーク、または映像ファイル)のクラシファイのイベント種別と事件番号(それぞれ","区切り)
+        /// </summary>
+        public override ResultCode GetClassifyCaseFileInfo(string filePath, out string classify, out string number)
+        {
+            List<OfficerInfo> officerInfoList;
+            return GetClassifyCaseFileInfo(filePath, out classify, out number, false, out officerInfoList);
+        }
+
+        /// <summary>
+        /// ファイルのクラシファイのイベント種別と事件番号。boGetOfficerならブックマークのログイン情報も
+        /// </summary>
+        public override ResultCode GetClassifyCaseFileInfo(string filePath, out string classify, out string number, bool boGetOfficer, out List<OfficerInfo> officerInfoList)
+        {
+            classify = null;
+            number = null;
+            officerInfoList = null;
+            string bookmarkFile = filePath;
+            ResultCode ret = string.Equals(Path.GetExtension(filePath), ".xml", StringComparison.OrdinalIgnoreCase) ?
+                ResultCode.Success : GetBookmarkFile(filePath, out bookmarkFile);
+            if (ret != ResultCode.Success)
+            {
+                return ret;
+            }
+            try
+            {
+                XmlDocument doc = new XmlDocument();
+                doc.Load(bookmarkFile);
+                classify = string.Join(",", doc.SelectNodes("GENERAL/BOOKMARK/EVENTTYPE|GENERAL/MERGED_BOOKMARK/EVENTTYPE").Cast<XmlNode>()
+                    .Select(node => node.InnerText.Trim()).Where(type => type.Length > 0).Distinct());
+                number = string.Join(",", doc.SelectNodes("GENERAL/USERINFO").Cast<XmlNode>()
+                    .Where(node => node.SelectSingleNode("INFO_ID") != null && node.SelectSingleNode("INFO_ID").InnerText.StartsWith(CaseFileNumberIdPrefix, StringComparison.Ordinal))
+                    .Select(node => node.SelectSingleNode("DATA") == null ? string.Empty : node.SelectSingleNode("DATA").InnerText));
+            }
+            catch (Exception e)
+            {
+                ICVApplication.AppLogger.Error(bookmarkFile, e);
+                return ResultCode.FailedReadBookmark;
+            }
+            return boGetOfficer ? GetOfficerListFromBookmark(bookmarkFile, out officerInfoList) : ResultCode.Success;
+        }
+
+        /// <summary>
+        /// カード情報: 再生するのはPCのファイルで、記録機のカードはない
+        /// </summary>
+        public override ResultCode GetCardInfo(out CardInfo cardInfo)
+        {
+            cardInfo = null;
+            return ResultCode.NotSupportMethod;
+        }
+
+        /// <summary>
+        /// FEのBWC USBモードの開始: 以後の再生はBWC用のActiveXキーで行う
+        /// </summary>
+        public override ResultCode BWCUsbModeForFE_Start(string bwcActXKey)
+        {
+            this.bwcActXKey = bwcActXKey;
+            return ResultCode.Success;
+        }
+
+        /// <summary>
+        /// FEのBWC USBモードの終了: そのキーを使っていれば元のActiveXキーに戻す
+        /// </summary>
+        public override void BWCUsbModeForFE_Stop(string bwcActXKey)
+        {
+            if (this.bwcActXKey == bwcActXKey)
+            {
+                this.bwcActXKey = null;
+            }
         }
 
         #endregion
@@ -1434,10 +1752,12 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             }
             else if (EventFileInfo.IsEventFile(avFile))
             {
-                // 記録機のイベントは同じフォルダにある同じイベントのメタファイル
+                // 記録機のイベントは同じフォルダにある同じイベントのメタファイル(分割されていれば同じ分割番号のもの)
                 string dir = Path.GetDirectoryName(avFile);
-                metaFileTemp = !Directory.Exists(dir) ? null :
-                    EventUtilityEx.getSameEventFileList(Mk25FileType.MetaFile, avFile, Directory.GetFiles(dir).ToList()).FirstOrDefault();
+                List<string> metas = !Directory.Exists(dir) ? new List<string>() :
+                    EventUtilityEx.getSameEventFileList(Mk25FileType.MetaFile, avFile, Directory.GetFiles(dir).ToList());
+                int split = new EventFileInfo(avFile).Split;
+                metaFileTemp = metas.FirstOrDefault(meta => new EventFileInfo(meta).Split == split) ?? metas.FirstOrDefault();
             }
             else
             {
@@ -1459,6 +1779,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 
             // Only files that were found are cached.
             metaFileCache.Add(avFile, metaFileTemp, copyFlag);
+            metaFile = metaFileTemp;
             return ResultCode.Success;
         }
 

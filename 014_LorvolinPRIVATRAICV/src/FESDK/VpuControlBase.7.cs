@@ -560,6 +560,13 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                     ICVApplication.AppLogger.Error("{0} {1}", ret, metaFile);
                     return ret;
                 }
+                // マイク音声の記録状態: メタの音声入力設定で入力のあるもの(OFF・未設定以外)を記録している
+                AudioAllocationInfo audio = meta.AudioSetting;
+                if (audio != null)
+                {
+                    meta.RecStatAudio = Enumerable.Range(0, audio.MaxChannel).Select(ch =>
+                        audio.GetAudioInput(ch) == AudioInputSource.Off || audio.GetAudioInput(ch) == AudioInputSource.Unknown ? SwitchValue.Off : SwitchValue.On).ToArray();
+                }
                 this.metaInfoCache.Add(avFile, meta);
             }
             meta.Mask = info == null ? 0 : info.Mask;

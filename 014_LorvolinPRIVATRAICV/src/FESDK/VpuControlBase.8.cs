@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using Lorvolin.PRIVATRA.ICV.EventPathLib;
 using Lorvolin.PRIVATRA.ICV.APFW.Core;
 using Lorvolin.PRIVATRA.ICV.SDK;
@@ -356,7 +357,14 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 return ResultCode.NotPlayForNoArchive;
             }
 
-            this.eventData = EventDataGetter.ConvertStreamFilesToEventData(streamFiles, this);
+            EventData data = EventDataGetter.ConvertStreamFilesToEventData(streamFiles, this);
+            if (data == null)
+            {
+                // イベントのファイル(ブックマーク・メタ)が読めない
+                ICVApplication.AppLogger.Error("{0} {1}", ResultCode.VideoNotFound, url);
+                return ResultCode.VideoNotFound;
+            }
+            this.eventData = data;
             this.playingStreamFiles = streamFiles;
             this.initEventFlag = true;
 
@@ -419,6 +427,13 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             {
                 copyFlag = true;
                 bookmarkFileTemp = FECtrlCommonData.startupPlayFiles.BookmarkFile;
+            }
+            else if (EventFileInfo.IsEventFile(avFile))
+            {
+                // 記録機のイベントは同じフォルダにある同じイベントのブックマーク
+                string dir = Path.GetDirectoryName(avFile);
+                bookmarkFileTemp = !Directory.Exists(dir) ? null :
+                    EventUtilityEx.getSameEventFileList(Mk25FileType.BookmarkFile, avFile, Directory.GetFiles(dir).ToList()).FirstOrDefault();
             }
             else
             {

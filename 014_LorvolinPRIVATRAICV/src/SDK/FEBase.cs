@@ -3523,6 +3523,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         /// Camera allocation information storage structure
         /// </summary>
         [DataContract]
+        [KnownType(typeof(VideoAllocationInfoVer25))]
         public class VideoAllocationInfo
         {
             /// <summary>Camera connection</summary>
@@ -4277,6 +4278,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         /// Audio allocation information storage structure
         /// </summary>
         [DataContract]
+        [KnownType(typeof(AudioAllocationInfoVer25))]
         public class AudioAllocationInfo
         {
             /// <summary>Recording audio input of each channel</summary>

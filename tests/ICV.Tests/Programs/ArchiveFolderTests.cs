@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using Lorvolin.PRIVATRA.ICV.AVViewer.CTRL;
 using Lorvolin.PRIVATRA.ICV.FESDK;
 using Xunit;
@@ -12,27 +13,60 @@ namespace ICV.Tests.Programs
         private const string EventId = "ab12cd34_20260102030405e1";
 
         /// <summary>
-        /// Writes one body-worn camera event as the recorder names it: a bookmark and a meta file listing a w.mp4
-        /// recording of channel 1 (20260102 03:04:05 to 03:05:05). Returns the recording's path.
+        /// Writes one body-worn camera event as the recorder names it: for each part (one minute from its start) a
+        /// w.mp4 recording of channel 1 and a meta file (microphone 1's input as given, an officer's agency), and a
+        /// bookmark listing the files, followed by the given entries. Returns the recordings' paths.
         /// </summary>
-        private static string WriteEvent(string folder)
+        private static string[] WriteEvent(string folder, string eventId, string mic, string bookmarkEntries, params DateTime[] starts)
         {
-            string dir = Path.Combine(folder, EventId.ToUpperInvariant());
+            string dir = Path.Combine(folder, eventId.ToUpperInvariant());
             Directory.CreateDirectory(dir);
-            string video = Path.Combine(dir, EventId + "_20260102030405_01_000w.mp4");
-            string meta = Path.Combine(dir, EventId + "_20260102030405_00_000m.xml");
-            string bookmark = Path.Combine(dir, EventId + "_20260102030405_00_000b.xml");
-            File.WriteAllBytes(video, new byte[64]);
-            File.WriteAllText(meta, "<META><V-Info><RecorderVersion>400</RecorderVersion><FirmwareVersion>4.00.00</FirmwareVersion></V-Info>" +
-                "<F-Info><VideoIn><CH no=\"1\" sw=\"ON\"><NAME>BWC</NAME></CH></VideoIn>" +
-                "<AudioIn><CH no=\"1\" sw=\"OFF\" /><CH no=\"2\" sw=\"OFF\" /><CH no=\"3\" sw=\"OFF\" /></AudioIn>" +
-                "<PreST>2026/01/02 03:04:05</PreST><RecET>2026/01/02 03:05:05</RecET><RecMode interval=\"OFF\" />" +
-                "<F-Name>" + Path.GetFileName(video) + "</F-Name></F-Info></META>");
-            File.WriteAllText(bookmark, "<GENERAL><EVENTINFO><FileList>" +
-                "<File Name=\"" + Path.GetFileName(video) + "\" CH=\"1\" Split=\"0\" Type=\"w\" Size=\"64\" />" +
-                "<File Name=\"" + Path.GetFileName(meta) + "\" Type=\"m\" Size=\"" + new FileInfo(meta).Length + "\" />" +
-                "</FileList></EVENTINFO></GENERAL>");
-            return video;
+            string files = "";
+            string[] videos = new string[starts.Length];
+            for (int split = 0; split < starts.Length; split++)
+            {
+                string name = eventId + "_" + starts[split].ToString("yyyyMMddHHmmss") + "_{0}_" + split.ToString("000");
+                videos[split] = Path.Combine(dir, string.Format(name, "01") + "w.mp4");
+                string meta = Path.Combine(dir, string.Format(name, "00") + "m.xml");
+                File.WriteAllBytes(videos[split], new byte[64]);
+                File.WriteAllText(meta, "<META><V-Info><RecorderVersion>400</RecorderVersion><FirmwareVersion>4.00.00</FirmwareVersion></V-Info>" +
+                    "<F-Info><VideoIn><CH no=\"1\" sw=\"ON\"><NAME>BWC</NAME></CH></VideoIn>" +
+                    "<AudioIn><CH no=\"1\" sw=\"" + mic + "\" /><CH no=\"2\" sw=\"OFF\" /><CH no=\"3\" sw=\"OFF\" /></AudioIn><Agency>Metro</Agency>" +
+                    "<PreST>" + starts[split].ToString("yyyy/MM/dd HH:mm:ss") + "</PreST><RecET>" + starts[split].AddMinutes(1).ToString("yyyy/MM/dd HH:mm:ss") +
+                    "</RecET><RecMode interval=\"OFF\" /><F-Name>" + Path.GetFileName(videos[split]) + "</F-Name></F-Info></META>");
+                files += "<File Name=\"" + Path.GetFileName(videos[split]) + "\" CH=\"1\" Split=\"" + split + "\" Type=\"w\" Size=\"64\" />" +
+                    "<File Name=\"" + Path.GetFileName(meta) + "\" Type=\"m\" Size=\"" + new FileInfo(meta).Length + "\" />";
+            }
+            File.WriteAllText(Path.Combine(dir, eventId + "_" + starts[0].ToString("yyyyMMddHHmmss") + "_00_000b.xml"),
+                "<GENERAL><EVENTINFO><FileList>" + files + "</FileList></EVENTINFO>" + bookmarkEntries + "</GENERAL>");
+            return videos;
+        }
+
+        private static void Equal(string[] expected, string[] actual, ControllerDomain ctrl)
+        {
+            Assert.True(expected.SequenceEqual(actual), string.Join("|", actual) + ctrl.LogText());
+        }
+
+        private static DateTime At(int hour, int minute, int second)
+        {
+            return new DateTime(2026, 1, 2, hour, minute, second);
+        }
+
+        /// <summary>
+        /// The UI's place: selects a listed file through the controller and waits for the selection's notice to reach
+        /// the UI; returns the notice's answer.
+        /// </summary>
+        private static string Select(ControllerWithUI run, string name)
+        {
+            string notice = "AVViewer_SDKNotifyCallback " + NotifyCode.Archive_SetSelectFile_Result + " ";
+            Func<string[]> notices = () => run.UI.Runner.Calls().Where(c => c.StartsWith(notice)).ToArray();
+            int before = notices().Length;
+            run.Controller.Runner.Select(name);
+            for (var limit = DateTime.Now.AddSeconds(20); DateTime.Now < limit && notices().Length == before; Thread.Sleep(100))
+            {
+            }
+            string[] after = notices();
+            return after.Length > before ? after[before].Substring(notice.Length) : "no notice " + run.Controller.LogText();
         }
 
         /// <summary>
@@ -48,7 +82,7 @@ namespace ICV.Tests.Programs
             {
                 ControllerDomain ctrl = run.Controller;
                 string folder = Path.Combine(ctrl.Dir, "usb");
-                string recording = WriteEvent(folder);
+                string recording = WriteEvent(folder, EventId, "OFF", "", At(3, 4, 5))[0];
                 string snapshots = Directory.CreateDirectory(Path.Combine(ctrl.Dir, "snapshot")).FullName;
                 string copy = Path.Combine(ctrl.Dir, "copy", "snapshot.jpg");
 
@@ -62,6 +96,79 @@ namespace ICV.Tests.Programs
 
                 string[] missing = ctrl.Runner.RunArchiveJobs("ControllerProcess", Path.Combine(ctrl.Dir, "gone"), null, null, null);
                 Assert.Equal(new[] { "Success True", "Success 0", "" }, missing);
+            }
+        }
+
+        /// <summary>
+        /// A folder's recordings, one with a microphone on and one split in two, list and select through the
+        /// controller; each file's meta information (read first before any selection, for the split's second part)
+        /// crosses the process link from the file's own meta, and the playing file's play time is its own.
+        /// </summary>
+        [Fact]
+        public void ARecordingWithAMicrophoneAndEachPartOfASplitOneSelectWithTheirOwnMeta()
+        {
+            using (var run = new ControllerWithUI())
+            {
+                ControllerDomain ctrl = run.Controller;
+                string folder = Path.Combine(ctrl.Dir, "usb");
+                string mic = Path.GetFileName(WriteEvent(folder, EventId, "MIC", "", At(3, 4, 5))[0]);
+                string[] split = WriteEvent(folder, "ab12cd34_20260102031000e2", "OFF", "", At(3, 10, 0), At(3, 11, 0)).Select(Path.GetFileName).ToArray();
+
+                string[] listed = ctrl.Runner.ListRecordings("ControllerProcess", folder);
+                Assert.Equal(new[] { mic, split[0] + "," + split[1] }, listed.OrderBy(item => item).ToArray());
+
+                Equal(new[] { "Success", split[1], "Off False", ((int)ResultCode.NotTrackTimeForNoSelectFile).ToString() }, ctrl.Runner.Meta(split[1]), ctrl);
+                Assert.Equal("0", Select(run, mic));
+                Equal(new[] { "Success", mic, "Mic True", "Success 2026/01/02 03:04:05.000 2026/01/02 03:05:05.000" }, ctrl.Runner.Meta(null), ctrl);
+                Assert.Equal("0", Select(run, split[1]));
+                Equal(new[] { "Success", split[1], "Off False", "Success 2026/01/02 03:11:00.000 2026/01/02 03:12:00.000" }, ctrl.Runner.Meta(null), ctrl);
+            }
+        }
+
+        /// <summary>
+        /// On a selected recording the screens' calls answer through the controller: frame steps and speeds reach the
+        /// player (it plays after them), the file's officer comes from its meta, the case file number is read, set and
+        /// deleted in the recording's bookmark (with its classify), the wearable camera link is read from it, card
+        /// information is not supported for a folder and stopping a copy answers.
+        /// </summary>
+        [Fact]
+        public void TheScreensCallsOnASelectedRecordingAnswerFromItsFiles()
+        {
+            using (var run = new ControllerWithUI())
+            {
+                ControllerDomain ctrl = run.Controller;
+                string folder = Path.Combine(ctrl.Dir, "usb");
+                string recording = WriteEvent(folder, EventId, "OFF", "<BOOKMARK><VID /><AREA /><TS>2026/01/02 03:04:30</TS><EVENTTYPE>DUI</EVENTTYPE><DESC /></BOOKMARK>" +
+                    "<USERINFO><INFO_ID>CFN100</INFO_ID><DATA>100</DATA></USERINFO><USERINFO><INFO_ID>WCAMEXISTS</INFO_ID><DATA /></USERINFO>", At(3, 4, 5))[0];
+                string bookmark = Directory.GetFiles(Path.GetDirectoryName(recording), "*b.xml").Single();
+                ctrl.Runner.ListRecordings("ControllerProcess", folder);
+                Assert.Equal("0", Select(run, Path.GetFileName(recording)));
+
+                string[] expected = { "Success Success Success Success Success Success True", "Success Metro", "Success 100",
+                    "Success Success CFN200=200 Success DUI 200", "Success Success  Success DUI ", "Success True " + (int)ResultCode.NotSupportMethod + " Success" };
+                Equal(expected, ctrl.Runner.PlayingJobs("200", bookmark), ctrl);
+            }
+        }
+
+        /// <summary>
+        /// A seek to a text that is not a time and the selection of a recording whose files are gone answer the
+        /// API's codes (an invalid argument, the video not found) through the controller.
+        /// </summary>
+        [Fact]
+        public void ABadSeekTimeAndAMissingRecordingAnswerTheirCodes()
+        {
+            using (var run = new ControllerWithUI())
+            {
+                ControllerDomain ctrl = run.Controller;
+                string folder = Path.Combine(ctrl.Dir, "usb");
+                string recording = Path.GetFileName(WriteEvent(folder, EventId, "OFF", "", At(3, 4, 5))[0]);
+                string gone = WriteEvent(folder, "ab12cd34_20260102031000e2", "OFF", "", At(3, 10, 0))[0];
+                ctrl.Runner.ListRecordings("ControllerProcess", folder);
+                Assert.Equal("0", Select(run, recording));
+
+                Assert.Equal(((int)ResultCode.InvalidArgument).ToString(), ctrl.Runner.Seek("not a time"));
+                Directory.Delete(Path.GetDirectoryName(gone), true);
+                Assert.Equal(((int)ResultCode.VideoNotFound).ToString(), Select(run, Path.GetFileName(gone)));
             }
         }
     }

@@ -249,21 +249,10 @@ namespace ICV.Tests.Programs
         {
             IICVAVVArchiveControllerAPI archive = ICVApplication.GetApi<IICVAVVArchiveControllerAPI>(processId);
             IICVFEFileControllerAPI file = ICVApplication.GetApi<IICVFEFileControllerAPI>(processId);
-            var prm = new AVVDef.AVViewerStartParam { AvvCaller = AVVDef.AVViewerCaller.BWC_USB, PrmBWCUSBPath = folder };
-            // The video is shown in the ActiveX process's windows, as the UI asks for them.
-            int mainHandle, subHandle;
-            archive.GetWindowHandle(out mainHandle, out subHandle);
-            archive.AVViewer_ExecuteRequest(new AVVDef.AVViewerUIStartupInfo
-            {
-                AvvStartPrm = prm,
-                mainViewInfo = new FEDef.VideoViewInfo { Handle = mainHandle, Width = 640, Height = 480 },
-                subViewInfo = new FEDef.VideoViewInfo { Handle = subHandle, Width = 640, Height = 480 },
-            });
-            // The request is one-way: the recorder control is there once it answers.
-            Until(() => { try { archive.VpuControl_GetMode(); return true; } catch (ICVApplicationException) { return false; } });
+            OpenFolder(archive, folder);
 
             // Enum names have aliases (ToString may give another name of the value): answers are written as Success or the number.
-            Func<ResultCode, string> text = code => code == ResultCode.Success ? "Success" : ((int)code).ToString();
+            Func<ResultCode, string> text = Text;
             result.Add(text(archive.VpuControl_ChangeMode(InternalMode.ARCHIVE_MODE)) + " " + (archive.VpuControl_GetMode() == InternalMode.ARCHIVE_MODE));
             string[] urls;
             result.Add(text(file.VpuControl_FileOpeIF_GetUrlList(-1, out urls)) + " " + urls.Length);
@@ -293,6 +282,131 @@ namespace ICV.Tests.Programs
             Until(() => !file.VpuControl_FileOpeIF_IsImporting());
             result.Add(File.Exists(copyFile) + " " + (File.Exists(copyFile) && new FileInfo(copyFile).Length == size));
             result.Add(text(file.VpuControl_FileOpeIF_DeleteFile(copyFile)) + " " + File.Exists(copyFile));
+        }
+
+        private IICVFEFileControllerAPI file;
+        private List<FEBase.StreamFiles> recordings;
+
+        /// <summary>
+        /// As a caller does for a folder of recordings (see RunArchiveJobs): opens it in archive mode and lists its
+        /// recordings; returns the names of each recording's files in order.
+        /// </summary>
+        public string[] ListRecordings(string processId, string folder)
+        {
+            IICVAVVArchiveControllerAPI archive = ICVApplication.GetApi<IICVAVVArchiveControllerAPI>(processId);
+            file = ICVApplication.GetApi<IICVFEFileControllerAPI>(processId);
+            OpenFolder(archive, folder);
+            archive.VpuControl_ChangeMode(InternalMode.ARCHIVE_MODE);
+            string[] urls;
+            file.VpuControl_FileOpeIF_GetUrlList(-1, out urls);
+            recordings = file.VpuControl_FileOpeIF_ConvertUrlList25(urls.ToList());
+            return recordings.Select(item => string.Join(",", item.stream.Select(Path.GetFileName).OrderBy(name => name))).ToArray();
+        }
+
+        /// <summary>As the UI's data container does: selects a listed file with its recording (the answer comes as a notice).</summary>
+        public void Select(string name)
+        {
+            FEBase.StreamFiles recording = recordings.First(item => item.stream.Any(path => Path.GetFileName(path) == name));
+            file.VpuControl_FileOpeIF_SetSelectFile(recording.stream.First(path => Path.GetFileName(path) == name), recording);
+        }
+
+        /// <summary>
+        /// As the screens do: the meta information of a listed file (null: the playing one) across the process link
+        /// (converted as the UI converts it), and the play time of the playing file. Returns the answer, file name,
+        /// first microphone's input and record state, then the play time's answer, start and end.
+        /// </summary>
+        public string[] Meta(string name)
+        {
+            try
+            {
+                string url = name == null ? null : recordings.SelectMany(item => item.stream).First(path => Path.GetFileName(path) == name);
+                FEBase.MetaInfo answer;
+                ResultCode code = file.VpuControl_FileOpeIF_GetMetaInfo(url, FEBaseUtil.CnvToMetaInfo(new MetaInfo()), out answer);
+                MetaInfo meta = FEBaseUtil.CnvFromMetaInfo(answer);
+                FEBase.PlayTimeInfo time;
+                ResultCode timeCode = file.VpuControl_FileOpeIF_GetPlayTimeInfo(out time);
+                return new[] { Text(code), meta.FileName, meta.AudioSetting.GetAudioInput(0) + " " + (meta.RecStatAudio[0] == SwitchValue.On),
+                    Text(timeCode) + (time == null ? "" : " " + time.startTime + " " + time.endTime) };
+            }
+            catch (Exception e)
+            {
+                return new[] { e.ToString() };
+            }
+        }
+
+        /// <summary>
+        /// As the screens do on the playing recording: frame steps and speeds (and whether it plays after them), the
+        /// officer of the file, the case file number read, set to number and deleted (with the list, and the
+        /// classify and case file of the bookmark), the wearable camera link, card information and stopping a copy.
+        /// </summary>
+        public string[] PlayingJobs(string number, string bookmark)
+        {
+            var result = new List<string>();
+            try
+            {
+                result.Add(string.Join(" ", new[] { file.VpuControl_FileOpeIF_NextFrame(0), file.VpuControl_FileOpeIF_PrevFrame(0),
+                    file.VpuControl_FileOpeIF_ForwardPlay(0, 4, null), file.VpuControl_FileOpeIF_BackwardPlay(0, 2, null),
+                    file.VpuControl_FileOpeIF_SlowForwardPlay(0, 2), file.VpuControl_FileOpeIF_SlowBackwardPlay(0, 4) }.Select(Text)) +
+                    " " + file.VpuControl_FileOpeIF_IsPlaying());
+                FEBase.OfficerInfo officer;
+                result.Add(Text(file.VpuControl_FileOpeIF_GetFileOfficerInfo(out officer)) + " " + officer.GetFieldValue(0));
+                string read;
+                Dictionary<string, string> list;
+                string classify, caseFile;
+                Func<string> numbers = () => Text(file.VpuControl_FileOpeIF_GetCaseFileNumberList(out list)) + " " + string.Join(",", list.Select(item => item.Key + "=" + item.Value)) +
+                    " " + Text(file.VpuControl_FileOpeIF_GetClassifyCaseFileInfo(bookmark, out classify, out caseFile)) + " " + classify + " " + caseFile;
+                result.Add(Text(file.VpuControl_FileOpeIF_GetCaseFileNumber(out read)) + " " + read);
+                result.Add(Text(file.VpuControl_FileOpeIF_SetCaseFileNumber(number)) + " " + numbers());
+                result.Add(Text(file.VpuControl_FileOpeIF_DeleteCaseFileNumber()) + " " + numbers());
+                bool wcam;
+                CardInfo card;
+                result.Add(Text(file.VpuControl_FileOpeIF_GetWcamExists(out wcam)) + " " + wcam + " " + Text(file.VpuControl_FileOpeIF_GetCardInfo(out card)) +
+                    " " + Text(file.VpuControl_FileOpeIF_StopImporting()));
+            }
+            catch (Exception e)
+            {
+                result.Add(e.ToString());
+            }
+            return result.ToArray();
+        }
+
+        /// <summary>As the screens do: a seek to the given time; returns the answer.</summary>
+        public string Seek(string time)
+        {
+            try
+            {
+                return Text(file.VpuControl_FileOpeIF_SetSeek(0, time));
+            }
+            catch (Exception e)
+            {
+                return e.ToString();
+            }
+        }
+
+        /// <summary>An answer as Success or its number (enum names have aliases: ToString may give another name of the value).</summary>
+        private static string Text(ResultCode code)
+        {
+            return code == ResultCode.Success ? "Success" : ((int)code).ToString();
+        }
+
+        /// <summary>
+        /// As a caller of the AVViewer does for a folder of recordings (a body-worn camera's USB folder): starts the
+        /// viewer on the folder and waits until the recorder control answers.
+        /// </summary>
+        private static void OpenFolder(IICVAVVArchiveControllerAPI archive, string folder)
+        {
+            var prm = new AVVDef.AVViewerStartParam { AvvCaller = AVVDef.AVViewerCaller.BWC_USB, PrmBWCUSBPath = folder };
+            // The video is shown in the ActiveX process's windows, as the UI asks for them.
+            int mainHandle, subHandle;
+            archive.GetWindowHandle(out mainHandle, out subHandle);
+            archive.AVViewer_ExecuteRequest(new AVVDef.AVViewerUIStartupInfo
+            {
+                AvvStartPrm = prm,
+                mainViewInfo = new FEDef.VideoViewInfo { Handle = mainHandle, Width = 640, Height = 480 },
+                subViewInfo = new FEDef.VideoViewInfo { Handle = subHandle, Width = 640, Height = 480 },
+            });
+            // The request is one-way: the recorder control is there once it answers.
+            Until(() => { try { archive.VpuControl_GetMode(); return true; } catch (ICVApplicationException) { return false; } });
         }
 
         /// <summary>Waits up to 20 s for a condition.</summary>
