@@ -17,20 +17,23 @@ namespace Lorvolin.PRIVATRA.ICV.BES
     /// BesServiceController stops. It creates the server (CreateServerInstance.CreateServer), hands
     /// it the settings of BES.exe.config, starts it and stops it when the service stops. The
     /// licence check is in force: a refused start is logged and the program ends. Outside the
-    /// Windows service manager it runs in the console until Ctrl+C.
+    /// Windows service manager it runs in the console until Ctrl+C. With the argument
+    /// "streaming" it runs the streaming server alone (ServerInfo.modeStreaming).
     /// </summary>
     internal class BesService : ServiceBase
     {
         private IBEServer server;
+        private readonly bool streaming;
 
-        public BesService()
+        public BesService(string[] args)
         {
             ServiceName = "Arbitrator360-Back-EndServer";
+            streaming = args.Length > 0 && string.Equals(args[0], "streaming", StringComparison.OrdinalIgnoreCase);
         }
 
-        private static void Main()
+        private static void Main(string[] args)
         {
-            using (BesService service = new BesService())
+            using (BesService service = new BesService(args))
             {
                 if (Environment.OSVersion.Platform == PlatformID.Win32NT && !Environment.UserInteractive)
                 {
@@ -79,6 +82,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES
                 if (!string.IsNullOrEmpty(cn.Password)) { cn.Password = PasswordConvert.DecodingString(cn.Password, BesEnviroment.PassKey); }
                 info.cnString = cn.ConnectionString;
                 info.checkLicense = true;
+                info.modeStreaming = streaming;
 
                 server = CreateServerInstance.CreateServer();
                 try
@@ -87,19 +91,19 @@ namespace Lorvolin.PRIVATRA.ICV.BES
                 }
                 catch (Exception e)
                 {
-                    return Refused("the licence is not valid (" + e.Message + ")");
+                    return Refused(info.modeStreaming, "the licence is not valid (" + e.Message + ")");
                 }
-                return BesErrorUtl.IsSuccess(server.Start()) || Refused("the start failed");
+                return BesErrorUtl.IsSuccess(server.Start()) || Refused(info.modeStreaming, "the start failed");
             }
             catch (Exception e)
             {
-                return Refused(e.Message);
+                return Refused(streaming, e.Message);
             }
         }
 
-        private static bool Refused(string reason)
+        private static bool Refused(bool streaming, string reason)
         {
-            string message = string.Format("The back-end server (process {0}) did not start: {1}", Process.GetCurrentProcess().Id, reason);
+            string message = string.Format("The back-end {0}server (process {1}) did not start: {2}", streaming ? "streaming " : "", Process.GetCurrentProcess().Id, reason);
             ICVEventLog.OutputEventLog(EventTaskCategory.AddToLib, EventLogEntryType.Error, EventID.Else, message);
             Console.Error.WriteLine(message);
             return false;

@@ -2185,6 +2185,8 @@ BEGIN
         WHEN 'ContentsFileStatus' THEN ELT(v + 1, 'Nothing', 'Uploading', 'UploadStop', 'UploadError', 'Complete')
         WHEN 'AddtoLibSource' THEN ELT(v + 1, 'Nothing', 'IngestArea', 'OutsideMedia', 'DirectoryDirect')
         WHEN 'ContentsEventKind' THEN ELT(FIND_IN_SET(v, '0,1,99'), 'Nothing', 'Snapshot', 'UserInput')
+        WHEN 'DriveAttribute' THEN ELT(FIND_IN_SET(v, '0,1,2,4,8,16,32,64,128,256,512,1024,2048'), 'Nothing', 'ContentsInBox',
+            'Library', 'Archive', 'Invalid', 'FELog', 'ErrLog', 'Module', 'Temporary', 'Unmanaged', 'Deleted', 'Source', 'Rollover')
     END;
 END //
 
@@ -2195,7 +2197,9 @@ BEGIN
     DECLARE v_ins DATETIME DEFAULT (SELECT c.InsertDate FROM Contents c WHERE c.EContentsID = pEContentsID);
     RETURN CASE pType
         WHEN 2 THEN CONCAT('<ContentsDriveDetail>', bes_xml_number('pathNo', pNo),
-            bes_xml_number('driveID', bes_attr(pEContentsID, 2, pNo, 'DriveID')), bes_xml_text('path', bes_attr(pEContentsID, 2, pNo, 'Path')),
+            bes_xml_number('driveID', bes_attr(pEContentsID, 2, pNo, 'DriveID')),
+            bes_drive_detail_xml(bes_attr(pEContentsID, 2, pNo, 'DriveID'), bes_attr(pEContentsID, 2, pNo, 'Path')),
+            bes_xml_text('path', bes_attr(pEContentsID, 2, pNo, 'Path')),
             bes_xml_flag('invalid', bes_attr(pEContentsID, 2, pNo, 'Invalid')), bes_xml_date('insertDate', v_ins),
             bes_xml_date('updateDate', bes_date(bes_attr(pEContentsID, 2, pNo, 'UpdateDate'))), bes_xml_number('contentsID', pEContentsID),
             '</ContentsDriveDetail>')
@@ -2383,7 +2387,8 @@ END //
 
 -- For the contents StartID to EndID (in a status of ContStatus when given): the evidence rules
 -- that take them and they have not yet (NewEvd), that take them and they have (CurEvd), that
--- they have and no longer take them (DelEvd); with IgnoreNoChange only contents that change.
+-- they have and no longer take them (DelEvd), all that take them (DatEvd), each with the drive
+-- chains of its drives (bes_evidence_xml); with IgnoreNoChange only contents that change.
 -- Finish: the last ID looked at.
 DROP PROCEDURE IF EXISTS gsp_EvideceRuleAllocate //
 CREATE PROCEDURE gsp_EvideceRuleAllocate(IN SystemID SMALLINT, IN StartID INT, IN EndID INT, IN ContStatus INT,
@@ -2400,13 +2405,15 @@ BEGIN
           AND (ContStatus IS NULL OR ContStatus = 0 OR (c.Status & ContStatus) <> 0);
     DELETE FROM tmp_Alloc WHERE tmp_Alloc.Takes = 0 AND tmp_Alloc.Has = 0;
     SELECT EndID AS Finish, a.EContentsID,
-           IF(SUM(a.Takes AND NOT a.Has) > 0, CONCAT('<Root>', GROUP_CONCAT(IF(a.Takes AND NOT a.Has, CONCAT('<Evidence EvidenceID="', a.EvidenceID, '" />'), '')
+           IF(SUM(a.Takes AND NOT a.Has) > 0, CONCAT('<Root>', GROUP_CONCAT(IF(a.Takes AND NOT a.Has, bes_evidence_xml(a.EvidenceID), '')
                ORDER BY a.Priority, a.EvidenceID SEPARATOR ''), '</Root>'), NULL) AS NewEvd,
-           IF(SUM(a.Takes AND a.Has) > 0, CONCAT('<Root>', GROUP_CONCAT(IF(a.Takes AND a.Has, CONCAT('<Evidence EvidenceID="', a.EvidenceID, '" />'), '')
+           IF(SUM(a.Takes AND a.Has) > 0, CONCAT('<Root>', GROUP_CONCAT(IF(a.Takes AND a.Has, bes_evidence_xml(a.EvidenceID), '')
                ORDER BY a.Priority, a.EvidenceID SEPARATOR ''), '</Root>'), NULL) AS CurEvd,
-           IF(SUM(a.Has AND NOT a.Takes) > 0, CONCAT('<Root>', GROUP_CONCAT(IF(a.Has AND NOT a.Takes, CONCAT('<Evidence EvidenceID="', a.EvidenceID, '" />'), '')
+           IF(SUM(a.Has AND NOT a.Takes) > 0, CONCAT('<Root>', GROUP_CONCAT(IF(a.Has AND NOT a.Takes, bes_evidence_xml(a.EvidenceID), '')
                ORDER BY a.Priority, a.EvidenceID SEPARATOR ''), '</Root>'), NULL) AS DelEvd,
-           NULL AS NoEvd, SUM(a.Takes <> a.Has) > 0 AS DrvChange, SUM(a.Takes <> a.Has) > 0 AS PmtChange, NULL AS DatEvd
+           NULL AS NoEvd, SUM(a.Takes <> a.Has) > 0 AS DrvChange, SUM(a.Takes <> a.Has) > 0 AS PmtChange,
+           IF(SUM(a.Takes) > 0, CONCAT('<Root>', GROUP_CONCAT(IF(a.Takes, bes_evidence_xml(a.EvidenceID), '')
+               ORDER BY a.Priority, a.EvidenceID SEPARATOR ''), '</Root>'), NULL) AS DatEvd
     FROM tmp_Alloc a GROUP BY a.EContentsID
     HAVING NOT IFNULL(IgnoreNoChange, 0) OR SUM(a.Takes <> a.Has) > 0
     UNION ALL
@@ -2778,6 +2785,60 @@ CREATE TABLE DriveRollover (
     NextDrive   INT NOT NULL DEFAULT 0
 ) DEFAULT CHARSET = utf8mb4;
 DELIMITER //
+
+-- The full path of a place pPath on a drive: the drive's root and path and pPath, joined with the
+-- separator the root uses (file and S3 drives; a drive of another protocol is its root alone).
+DROP FUNCTION IF EXISTS bes_drive_path //
+CREATE FUNCTION bes_drive_path(pDriveID INT, pPath TEXT) RETURNS TEXT NOT DETERMINISTIC READS SQL DATA
+    RETURN (SELECT IF(v.Protocol IN (0, 3), CONCAT_WS(IF(v.Drive LIKE '/%', '/', '\\'),
+                TRIM(TRAILING '/' FROM TRIM(TRAILING '\\' FROM v.Drive)), NULLIF(v.Path, ''), NULLIF(pPath, '')), v.Drive)
+            FROM Drive v WHERE v.DriveID = pDriveID) //
+
+-- The drive of a contents' drive item (ContentsDriveDetail): the place's full path, the drive's
+-- account, password and attribute.
+DROP FUNCTION IF EXISTS bes_drive_detail_xml //
+CREATE FUNCTION bes_drive_detail_xml(pDriveID INT, pPath TEXT) RETURNS TEXT NOT DETERMINISTIC READS SQL DATA
+    RETURN IFNULL((SELECT CONCAT(bes_xml_text('fullPath', bes_drive_path(v.DriveID, pPath)), bes_xml_text('account', v.Account),
+                bes_xml_text('password', v.Password), bes_xml_text('attr', bes_enum_name('DriveAttribute', v.DriveAttr)))
+            FROM Drive v WHERE v.DriveID = pDriveID), '') //
+
+-- A drive as the attributes of an evidence rule's drive element (ContentsManager
+-- convertXmlToAttachDrive), closing its start tag, and its parent and priority (dh).
+DROP FUNCTION IF EXISTS bes_drive_attrs //
+CREATE FUNCTION bes_drive_attrs(pDriveID INT) RETURNS TEXT NOT DETERMINISTIC READS SQL DATA
+    RETURN (SELECT CONCAT(' DriveID="', v.DriveID, '" Path="', bes_xml(IFNULL(v.Path, '')),
+                '" FullPath="', bes_xml(IFNULL(bes_drive_path(v.DriveID, NULL), '')), '"',
+                IFNULL(CONCAT(' Account="', bes_xml(v.Account), '"'), ''), IFNULL(CONCAT(' Password="', bes_xml(v.Password), '"'), ''),
+                ' DriveAttr="', v.DriveAttr, '" Protocol="', v.Protocol, '" ReadRetry="', IFNULL(v.ReadRetry, 0),
+                '" ReadTimeout="', IFNULL(v.ReadTimeout, 0), '" WriteRetry="', IFNULL(v.WriteRetry, 0),
+                '" WriteTimeout="', IFNULL(v.WriteTimeout, 0), '"', IFNULL(CONCAT(' ServerAddress="', bes_xml(v.ServerAddress), '"'), ''),
+                IFNULL(CONCAT(' DeletionMethod="', v.DeletionMethod, '"'), ''), '><dh',
+                IFNULL(CONCAT(' ParentDriveID="', v.ParentDriveID, '"'), ''), IFNULL(CONCAT(' Priority="', v.Priority, '"'), ''), ' />')
+            FROM Drive v WHERE v.DriveID = pDriveID) //
+
+-- One drive chain of an evidence rule as the allocation reads it: a <row> of the drives from
+-- pDriveID on along their rollover's next drive (each once), a <td> each with its sub drives.
+DROP FUNCTION IF EXISTS bes_drive_chain //
+CREATE FUNCTION bes_drive_chain(pDriveID INT) RETURNS TEXT NOT DETERMINISTIC READS SQL DATA
+    RETURN (WITH RECURSIVE c (DriveID, NextDriveID) AS (
+                SELECT v.DriveID, IFNULL(r.NextDrive, 0) FROM Drive v LEFT JOIN DriveRollover r ON r.DriveID = v.DriveID
+                WHERE v.DriveID = pDriveID
+                UNION SELECT v.DriveID, IFNULL(r.NextDrive, 0) FROM c JOIN Drive v ON v.DriveID = c.NextDriveID
+                    LEFT JOIN DriveRollover r ON r.DriveID = v.DriveID)
+            SELECT CONCAT('<row>', GROUP_CONCAT(t.Xml SEPARATOR ''), '</row>')
+            FROM (SELECT CONCAT('<td Root="', c.DriveID = pDriveID, '" NextDriveID="', c.NextDriveID, '"><di', bes_drive_attrs(c.DriveID),
+                    '<SubDrive>', IFNULL(GROUP_CONCAT(CONCAT('<v', bes_drive_attrs(s.DriveID), '</v>') ORDER BY s.DriveID SEPARATOR ''), ''),
+                    '</SubDrive></di></td>') AS Xml
+                  FROM c LEFT JOIN Drive s ON s.ParentDriveID = c.DriveID GROUP BY c.DriveID, c.NextDriveID) t) //
+
+-- An evidence rule of an allocation (gsp_EvideceRuleAllocate): its ID and the drive chains of its
+-- drives (none when its drives are disabled).
+DROP FUNCTION IF EXISTS bes_evidence_xml //
+CREATE FUNCTION bes_evidence_xml(pEvidenceID INT) RETURNS TEXT NOT DETERMINISTIC READS SQL DATA
+    RETURN CONCAT('<Evidence EvidenceID="', pEvidenceID, '"><Drives><row><Drive>',
+        IFNULL((SELECT GROUP_CONCAT(bes_drive_chain(d.DriveID) ORDER BY d.No SEPARATOR '') FROM EvidenceRuleDrive d
+            JOIN EvidenceRule r ON r.EvidenceID = d.EvidenceID WHERE d.EvidenceID = pEvidenceID AND r.DriveDisabled = 0), ''),
+        '</Drive></row></Drives></Evidence>') //
 
 -- Deletes the drives of @DelDrive (<Args DriveID CheckAssign/>: a drive still holding contents is
 -- refused when CheckAssign is set) and adds those of @AddDrive (DriveSet.DriveParam as attributes).
@@ -3840,10 +3901,12 @@ DELIMITER ;
 
 -- The parameters of system 1 (BesEnviroment.SystemID when the config has no SID), so that
 -- gsp_SystemSettingAdd finds them. The numbers the network search reads as int have the defaults
--- the code gives: the BEC port 11220, the FE upload port 11222 and no update or HTTP port (0, as
+-- the code gives: the BEC port 11220, the FE upload port 11222 and no update port (0, as
 -- BES.exe); the FE search port 43210 (BERemoteFE); the streaming ports the FE's PortInfo uses (its
 -- command ports 22211 and 32211, its data ports 5088, 5028 and 5148); SMTP port 0 (the mail's own);
--- polling on (a missing value counts as 1), BWC polling off. The others are not set.
+-- polling on (a missing value counts as 1), BWC polling off. The code has none for the HTTP
+-- helper's port (11224, as the shipped BES.exe.config) and the recorders' stream control port
+-- (22212, BERemoteVPU's listener). The others are not set.
 INSERT INTO SystemSetting (SystemID, IParamID, ParamName, ValN) VALUES
     (1, 10000, 'ScheduleDelScheduleName', NULL),
     (1, 10003, 'SchedulePeriodUserLogName', NULL),
@@ -3886,12 +3949,12 @@ INSERT INTO SystemSetting (SystemID, IParamID, ParamName, ValN) VALUES
     (1, 12504, 'ServerSearchFEPortName', 43210),
     (1, 12505, 'ServerBecStreamPortName', 22211),
     (1, 12506, 'ServerFEStreamPortName', 32211),
-    (1, 12507, 'ServerHttpPortName', 0),
+    (1, 12507, 'ServerHttpPortName', 11224),
     (1, 12508, 'ServerStrmIPName', NULL),
     (1, 12509, 'ServerFEUpPort', 11222),
     (1, 12510, 'ServerBesStreamVideoPortName', 5088),
     (1, 12511, 'ServerBesStreamAudioPortName', 5028),
-    (1, 12512, 'ServerBeStreamCtrlPortName', 0),
+    (1, 12512, 'ServerBeStreamCtrlPortName', 22212),
     (1, 12513, 'ServerOfficeCodeName', NULL),
     (1, 12514, 'ServerSMTPServer', NULL),
     (1, 12515, 'ServerSMTPAccount', NULL),
@@ -3931,6 +3994,11 @@ INSERT INTO SystemSetting (SystemID, IParamID, ParamName, ValN) VALUES
     (1, 12560, 'ServerBesStreamTrigger', NULL),
     (1, 12561, 'ServerBesStreamTimestamp', NULL),
     (1, 12562, 'ServerBesIdentifer', NULL);
+-- What a viewer's open of a live stream reads: the streaming server's address (this machine) and
+-- the flags of the streaming setting (video and audio not only while recording, no remote
+-- recording start or stop).
+UPDATE SystemSetting SET ValS = '127.0.0.1' WHERE SystemID = 1 AND IParamID = 12508;
+UPDATE SystemSetting SET ValB = 0 WHERE SystemID = 1 AND IParamID IN (12531, 12532, 12533, 12544);
 
 -- This server's system (its login and install machine are written when it moves to another database).
 INSERT INTO ICVSystemInfo (SystemID, LoginUser, InstMachine) VALUES (1, '', '');

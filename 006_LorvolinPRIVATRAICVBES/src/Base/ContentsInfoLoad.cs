@@ -102,7 +102,8 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
 		casefile = CaseFile,
 		thumbnail = Thumbnail,
 		evidenceInfo = Evidence,
-		CONT_INFO = Entity,
+		// the allocator's contents information: the entity and the recording times it counts retention from
+		CONT_INFO = Entity | FileInfo,
 		CONT_FILE = Files,
 		CONT_DRIVE = Drive,
 		CONT_PARAMETER = Parameter,

@@ -642,7 +642,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Local
             }
         }
 
-        private bool SearchFiles(out string stream, out string meta, out string bookmark, out string main)
+        internal bool SearchFiles(out string stream, out string meta, out string bookmark, out string main)
         {
             stream = null;
             meta = null;

@@ -100,6 +100,27 @@ namespace ICV.Tests.BES
             }
         }
 
+        /// <summary>Runs SQL on the tests' database, as the server's DBAccess does (values: @p0, @p1, ...); the first value read.</summary>
+        public static object Sql(string sql, params object[] values)
+        {
+            using (IDBAccess db = CreateBaseInstance.CreateDBAccess(false))
+            {
+                Assert.Equal(BesErrorID.ErrorSuccess, db.Open(TestDatabase));
+                var param = new System.Collections.Generic.List<SQLParameter>();
+                for (int i = 0; i < values.Length; i++)
+                {
+                    var p = new SQLParameter();
+                    p.param = "@p" + i;
+                    p.value = values[i];
+                    param.Add(p);
+                }
+                System.Collections.Generic.List<SQLReadData> read;
+                var err = new DBErrorInfo();
+                Assert.Equal(BesErrorID.ErrorSuccess, db.Query(false, false, ref sql, ref param, out read, ref err));
+                return read != null && read.Count > 0 ? read[0].data["v"] : null;
+            }
+        }
+
         public void Dispose()
         {
             service.Stop();

@@ -1,8 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
 using ICV.Tests.NETWORK;
+using Lorvolin.PRIVATRA.ICV.BES.Base;
+using Lorvolin.PRIVATRA.ICV.FESDK;
+using Lorvolin.PRIVATRA.ICV.SDK;
 using Xunit;
 
 namespace ICV.Tests.BES
@@ -25,40 +29,101 @@ namespace ICV.Tests.BES
             return Process.Start(info);
         }
 
-        [Fact]
-        public void TheServerProgramEndsAtTheLicenceRefusalAndSaysSo()
+        [Theory]
+        [InlineData("", "The back-end server")]
+        [InlineData("streaming", "The back-end streaming server")]
+        public void TheServerProgramEndsAtTheLicenceRefusalAndSaysSo(string args, string server)
         {
-            using (Process bes = Start("BES.exe", ""))
+            using (Process bes = Start("BES.exe", args))
             {
                 string error = bes.StandardError.ReadToEnd();
                 Assert.True(bes.WaitForExit(60000));
                 Assert.Equal(1, bes.ExitCode);
-                Assert.Contains("did not start: the licence is not valid", error);
+                Assert.Contains(server + " (process " + bes.Id + ") did not start: the licence is not valid", error);
             }
         }
 
         [Fact]
-        public void TheHttpHelperAnswersOnItsPortUntilTheServerProcessEnds()
+        public void TheShippedConfigsPortKeyIsReadAsTheServerReadsIt()
+        {
+            Type util = typeof(CreateBaseInstance).Assembly.GetType("Lorvolin.PRIVATRA.ICV.BES.Utility.BesUtil", true);
+            var read = util.GetMethod("ReadConfig", new[] { typeof(string), typeof(string) });
+            Assert.Equal("11224", read.Invoke(null, new object[] { "ServerHttpPortName", Path.Combine(ExeDir, "BES.exe.config") }));
+        }
+
+        private static HttpStatusCode Get(string url, out byte[] body, out string type)
+        {
+            body = null;
+            type = null;
+            for (int i = 0; ; i++)
+            {
+                try
+                {
+                    using (var r = (HttpWebResponse)WebRequest.Create(url).GetResponse())
+                    using (var read = new MemoryStream())
+                    {
+                        r.GetResponseStream().CopyTo(read);
+                        body = read.ToArray();
+                        type = r.ContentType;
+                        return r.StatusCode;
+                    }
+                }
+                catch (WebException e) when (e.Response != null) { return ((HttpWebResponse)e.Response).StatusCode; }
+                catch (WebException) when (i < 50) { System.Threading.Thread.Sleep(200); }
+            }
+        }
+
+        [Fact]
+        public void TheHttpHelperServesTheMP4ViewersFilesUntilTheServerProcessEnds()
         {
             int port = NetworkTestSupport.FreeTcpPort();
+            string dir = Path.Combine(Path.GetTempPath(), "icv mp4 " + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            byte[] video = new byte[100000];
+            new Random(1).NextBytes(video);
+            File.WriteAllBytes(Path.Combine(dir, "clip 1.mp4"), video);
+            // the viewer's URLs, as the SDK hands them out: the server's host and HttpPortName
+            var convert = new MP4ConvertInfo { path = dir, files = new List<MP4FileInfo> {
+                new MP4FileInfo { kind = ContentsFileKind.MP4, filename = "clip 1.mp4" },
+                new MP4FileInfo { kind = ContentsFileKind.MP4, filename = "missing.mp4" } } };
+            var urls = new AVVDef.MP4ViewerStreamFiles();
+            // under Mono the first use of System.Web renews the configuration, dropping a setting set before it
+            System.Web.HttpUtility.UrlEncode(dir);
+            NetworkTestSupport.SetAppSetting("HttpPortName", port.ToString());
+            using (ISetManager set = CreateBaseInstance.CreateSetManager()) { set.OnlyHost = "127.0.0.1"; }
+            try
+            {
+                Assert.Equal(ResultCode.Success, BECCtrlCommonData.GetMP4ViewerStreamFiles(convert, ref urls));
+            }
+            finally
+            {
+                using (ISetManager set = CreateBaseInstance.CreateSetManager()) { set.OnlyHost = string.Empty; }
+                NetworkTestSupport.SetAppSetting("HttpPortName", null);
+            }
+
             using (Process owner = Process.Start(new ProcessStartInfo("sleep", "60") { UseShellExecute = false }))
             using (Process http = Start("BESHttpServer.exe", port + " " + owner.Id))
             {
-                // the listener answers every request, with 404 (HttpServer serves no page)
-                HttpStatusCode status = 0;
-                for (int i = 0; status == 0; i++)
+                try
                 {
-                    try { using (var r = (HttpWebResponse)WebRequest.Create("http://127.0.0.1:" + port + "/").GetResponse()) { status = r.StatusCode; } }
-                    catch (WebException e) when (e.Response != null) { status = ((HttpWebResponse)e.Response).StatusCode; }
-                    catch (WebException) when (i < 50) { System.Threading.Thread.Sleep(200); }
-                }
-                Assert.Equal(HttpStatusCode.NotFound, status);
-                Assert.False(http.HasExited);
+                    byte[] body;
+                    string type;
+                    Assert.Equal(HttpStatusCode.OK, Get(urls.mp4List[0], out body, out type));
+                    Assert.Equal(video, body);
+                    Assert.Equal("video/mp4", type);
+                    Assert.Equal(HttpStatusCode.NotFound, Get(urls.mp4List[1], out body, out type));
+                    Assert.False(http.HasExited);
 
-                owner.Kill();
-                owner.WaitForExit();
-                Assert.True(http.WaitForExit(30000));
-                Assert.Equal(0, http.ExitCode);
+                    owner.Kill();
+                    owner.WaitForExit();
+                    Assert.True(http.WaitForExit(30000));
+                    Assert.Equal(0, http.ExitCode);
+                }
+                finally
+                {
+                    if (!http.HasExited) { http.Kill(); }
+                    Directory.Delete(dir, true);
+                }
             }
         }
     }

@@ -17,22 +17,6 @@ namespace ICV.Tests.BES
     {
         private static readonly string run = Guid.NewGuid().ToString("N").Substring(0, 8);
 
-        /// <summary>Runs SQL on the tests' database, as the server's DBAccess does.</summary>
-        private static void Sql(string sql, short systemID, int paramID)
-        {
-            using (IDBAccess db = CreateBaseInstance.CreateDBAccess(false))
-            {
-                Assert.Equal(BesErrorID.ErrorSuccess, db.Open(RequestService.TestDatabase));
-                var param = new List<SQLParameter>();
-                var p = new SQLParameter();
-                p.param = "@SystemID"; p.value = systemID; param.Add(p);
-                p.param = "@IParamID"; p.value = paramID; param.Add(p);
-                List<SQLReadData> read;
-                var err = new DBErrorInfo();
-                Assert.Equal(BesErrorID.ErrorSuccess, db.Query(false, false, ref sql, ref param, out read, ref err));
-            }
-        }
-
         private static OtherSetting Identifier(string value)
         {
             var names = new List<string> { "1", "2", "3", "4", "5" };
@@ -51,16 +35,21 @@ namespace ICV.Tests.BES
                 Assert.Equal(11220, network.becPort);
                 Assert.Equal(43210, network.broadCastPort);
                 Assert.NotNull(network.strmClientPort);
+                // the HTTP helper's and the recorders' stream control ports, the streaming server's address
+                Assert.Equal(11224, network.httpPort);
+                Assert.Equal(22212, network.strmBeCtrlPort);
+                Assert.Equal("127.0.0.1", network.strmIPAddr.ToString());
                 ScheduleSetting schedule;
                 Assert.Equal(BesErrorID.ErrorSuccess, settings.GetScheduleSetting(out schedule, out err));
                 Assert.Equal(BesErrorID.ErrorSuccess, settings.SetOtherSetting(Identifier("BES " + run), out err));
                 OtherSetting other;
                 Assert.Equal(BesErrorID.ErrorSuccess, settings.GetOtherSetting(out other, out err));
                 Assert.Equal("BES " + run, other.besIdentifer);
+                Assert.False(other.strmVideoOnlyWhileRec.Value || other.strmAudioOnlyWhileRec.Value || other.strmRemoteRec.Value || other.strmRemoteRecStop.Value);
 
                 short system = BesEnviroment.SystemID;
                 int id = (int)ParamName.ServerBesIdentifer;
-                Sql("DELETE FROM SystemSetting WHERE SystemID = @SystemID AND IParamID = @IParamID", system, id);
+                RequestService.Sql("DELETE FROM SystemSetting WHERE SystemID = @p0 AND IParamID = @p1", system, id);
                 try
                 {
                     Assert.NotEqual(BesErrorID.ErrorSuccess, settings.SetOtherSetting(Identifier("other"), out err));
@@ -68,7 +57,7 @@ namespace ICV.Tests.BES
                 }
                 finally
                 {
-                    Sql("INSERT INTO SystemSetting (SystemID, IParamID, ParamName) VALUES (@SystemID, @IParamID, 'ServerBesIdentifer')", system, id);
+                    RequestService.Sql("INSERT INTO SystemSetting (SystemID, IParamID, ParamName) VALUES (@p0, @p1, 'ServerBesIdentifer')", system, id);
                 }
             }
         }
