@@ -186,6 +186,7 @@ namespace Lorvolin.PRIVATRA.ICV.NETWORK.ErrorID
         SCREX_SUCCESS = Success,
         ULAccountSuccess = Success,
         EncodeOK = Success,
+        NoAdvancedFileSys = Success,
         // その他の結果 (2000 から一意の値)
         ALREADY_EXISTS = 2000,
         ANRStoreExeError = 2001,
@@ -246,7 +247,6 @@ namespace Lorvolin.PRIVATRA.ICV.NETWORK.ErrorID
         MasterBinBlankFile = 2056,
         NOSHORTVERSION = 2057,
         NetworkError = 2058,
-        NoAdvancedFileSys = 2059,
         NoLicense = 2060,
         NoNeedToSend = 2061,
         NonUpdatedPack = 2062,
