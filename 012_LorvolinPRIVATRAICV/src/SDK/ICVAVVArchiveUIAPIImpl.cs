@@ -38,8 +38,8 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         {
             ICVApplication.AppLogger.Debug(string.Format("result={0}, code={1}", result, code));
             // Every response handler goes through the shared AVViewerUI.myInstance, so that
-            // instance must already exist when the SDK calls back; AVViewer_Start and the SDK's
-            // notices are the entries here that use a static call instead.
+            // instance must already exist when the SDK calls back; AVViewer_Start is the only
+            // entry here that uses a static call instead.
             AVViewerUI.myInstance.AVViewer_ExecuteResponse(result, code);
 
             return;
@@ -79,7 +79,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         {
             // Unlike every other handler here, this callback is forwarded without a debug log
             // line, so notifications from this path leave no trace in the application log.
-            AVViewerUI.AVViewerUI_SDKNotifyCallback(code, param);
+            AVViewerUI.myInstance.AVViewerUI_SDKNotifyCallback(code, param);
 		}
 
         /// <summary>

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Runtime.Serialization;
 using System.Windows;
 using ICV.Tests.APFW;
 using Lorvolin.PRIVATRA.ICV.AVViewer.UI;
@@ -23,6 +24,8 @@ namespace ICV.Tests.UI
             {
                 new Application();
             }
+            // the receiver calls the viewer's instance; the notices use no state of the window
+            var ui = (AVViewerUI)FormatterServices.GetUninitializedObject(typeof(AVViewerUI));
             var data = new InterfaceFake<IDataContainer>();
             FEUICommonData.dataContainer = data.Instance;
             var seen = new List<string>();
@@ -30,9 +33,9 @@ namespace ICV.Tests.UI
             FEUICommonData.BroadcastHandlerAdd(handler);
             try
             {
-                AVViewerUI.AVViewerUI_SDKNotifyCallback(NotifyCode.ChangeInternalMode, new object[] { (int)InternalMode.ARCHIVE_MODE, false });
-                AVViewerUI.AVViewerUI_SDKNotifyCallback(NotifyCode.Archive_SetSelectFile_Result, new object[] { (int)ResultCode.Success });
-                AVViewerUI.AVViewerUI_SDKNotifyCallback(NotifyCode.UpdatePlayingTime, new object[] { "2026/01/02 03:04:20:000", true });
+                ui.AVViewerUI_SDKNotifyCallback(NotifyCode.ChangeInternalMode, new object[] { (int)InternalMode.ARCHIVE_MODE, false });
+                ui.AVViewerUI_SDKNotifyCallback(NotifyCode.Archive_SetSelectFile_Result, new object[] { (int)ResultCode.Success });
+                ui.AVViewerUI_SDKNotifyCallback(NotifyCode.UpdatePlayingTime, new object[] { "2026/01/02 03:04:20:000", true });
             }
             finally
             {

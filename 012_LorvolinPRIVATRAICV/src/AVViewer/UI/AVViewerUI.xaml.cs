@@ -151,7 +151,7 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
         /// recorder's version and mode go to the data container; each notice the screens read is
         /// broadcast under the event type its name pairs with, with the notice's values.
         /// </summary>
-        public static void AVViewerUI_SDKNotifyCallback(NotifyCode code, object[] param)
+        public void AVViewerUI_SDKNotifyCallback(NotifyCode code, object[] param)
         {
             ICVApplication.AppLogger.Debug(string.Format("code={0}", code));
             IDataContainer data = FEUICommonData.dataContainer;
