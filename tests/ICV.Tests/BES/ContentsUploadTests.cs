@@ -10,7 +10,7 @@ namespace ICV.Tests.BES
     /// <summary>The server's contents list steps (BERemote.FileDownUploadHandler to DBContentsManager).</summary>
     public class ContentsUploadTests
     {
-        private static void Handle(FileUploadUpdateArgs args)
+        internal static void Handle(FileUploadUpdateArgs args)
         {
             Type remote = typeof(UploadUpdateArgsOfContentsListForServer).Assembly.GetType("Lorvolin.PRIVATRA.ICV.BES.Local.BERemote", true);
             remote.GetMethod("FileDownUploadHandler", BindingFlags.Public | BindingFlags.Static).Invoke(null, new object[] { null, args });

@@ -8,6 +8,9 @@ using System.Threading;
 using Lorvolin.PRIVATRA.ICV.BES.Base;
 using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
 using Lorvolin.PRIVATRA.ICV.COMMON;
+using Lorvolin.PRIVATRA.ICV.FESDK;
+using Lorvolin.PRIVATRA.ICV.NETWORK.Base;
+using Lorvolin.PRIVATRA.ICV.NETWORK.ErrorID;
 using Xunit;
 
 namespace ICV.Tests.BES
@@ -85,7 +88,7 @@ namespace ICV.Tests.BES
                 var get = new ContentsGetInfomation { entityID = entityID, load = ContentsInfoLoad.Entity | ContentsInfoLoad.Drive | ContentsInfoLoad.Files | ContentsInfoLoad.FileInfo };
                 Assert.Equal(BesErrorID.ErrorSuccess, contents.GetContentsInformation(get, out detail, out err));
                 if (detail.drive.Count == 1 && detail.drive[0].driveID == Library
-                    && detail.file.All(f => File.Exists(Path.Combine(Root, "library", "c1", f.fileName))))
+                    && detail.file.All(f => File.Exists(Path.Combine(detail.drive[0].fullPath, f.fileName))))
                 {
                     return detail;
                 }
@@ -149,6 +152,10 @@ namespace ICV.Tests.BES
             }
         }
 
+        /// <summary>
+        /// An FE upload played through the server's upload handler (list, files, end of list): the upload's last step
+        /// writes its meta data (field 1 is in the meta file only), and it ends complete on the rule's library.
+        /// </summary>
         [Fact]
         public void AContentsUploadedGetsItsMetaDataAndEndsCompleteInTheLibrary()
         {
@@ -161,17 +168,40 @@ namespace ICV.Tests.BES
                 using (IContentsManager contents = bes.Client(() => CreateBaseInstance.CreateContentsManager(true)))
                 {
                     drives.AddRule(contents);
-                    // an upload that passed its integrity check: its field 1 is in the meta file only
                     string meta = "<?xml version=\"1.0\" encoding=\"utf-8\"?><META><MetaVersion>4.0</MetaVersion><F-Info>"
                         + "<TZoneInfo name1=\"UTC\" name2=\"UTC\" gmt=\"+00:00\" /><RecST>2024/01/02 10:00:00</RecST><Agency>" + drives.Field1 + "</Agency></F-Info></META>";
-                    int entityID = drives.AddContents(contents, ContentsStatus.UploadIntChk, null, new Dictionary<string, byte[]> {
-                        { "ab12cd34_20240102100000e1_20240102100500_01_001v.mp4", new byte[2000] },
-                        { "ab12cd34_20240102100000e1_20240102100500_01_001m.xml", Encoding.UTF8.GetBytes(meta) } });
+                    // the FE's list (its event files; the server adds the uploading extension) and unique ID
+                    string name = drives.Run + "_20240102100000e1_20240102100500_01_001";
+                    var files = new Dictionary<string, byte[]> { { name + "v.mp4", new byte[2000] }, { name + "m.xml", Encoding.UTF8.GetBytes(meta) } };
+                    long[] sizes = files.Values.Select(v => (long)v.Length).ToArray();
+                    string uniqueID = EventUtility.GetEventUniqueID(files.Keys.ToArray(), sizes);
+                    string[] names = files.Keys.Select(f => f + ".par").ToArray();
+                    var fe = new HardwareInfo("FrontEnd", Environment.MachineName, "00-11-22-33-44-55");
 
-                    // the upload's last step (DBContentsManager.FinishUploadList)
-                    Type manager = typeof(CreateBaseInstance).Assembly.GetType("Lorvolin.PRIVATRA.ICV.BES.Local.DBContentsManager", true);
-                    Assert.True((bool)manager.GetMethod("RegistProcToAddXMLData").Invoke(null, new object[] { (short)1, entityID, -1 }));
+                    var list = new UploadUpdateArgsOfContentsListForServer();
+                    Assert.True(list.InitForStartingListofContentsFile(fe, 1, names, uniqueID, sizes, AddtoLibSrc.ADDED_BY_FM_USER, false, false));
+                    ContentsUploadTests.Handle(list);
+                    Assert.Equal(ULErrorID.Success, list.Result);
+                    string savePath = list.SavePath + Path.DirectorySeparatorChar;
+                    for (int i = 0; i < names.Length; i++)
+                    {
+                        var start = new UploadUpdateArgsOfContentsListForServer();
+                        Assert.True(start.InitForStartingContentsFile(fe, 1, list.EntityID, savePath, names[i], i == 0 ? uniqueID : null, sizes[i], AddtoLibSrc.ADDED_BY_FM_USER, false, false));
+                        ContentsUploadTests.Handle(start);
+                        Assert.Equal(ULErrorID.Success, start.Result);
+                        File.WriteAllBytes(Path.Combine(savePath, names[i]), files.Values.ElementAt(i));
+                        var finish = new UploadUpdateArgsOfContentsListForServer();
+                        Assert.True(finish.InitForFinishingContentsFile(fe, 1, list.EntityID, savePath, names[i], i == 0 ? uniqueID : null, sizes[i], AddtoLibSrc.ADDED_BY_FM_USER, false, false, ULErrorID.Success));
+                        ContentsUploadTests.Handle(finish);
+                        Assert.Equal(ULErrorID.Success, finish.Result);
+                    }
+                    var end = new UploadUpdateArgsOfContentsListForServer();
+                    Assert.True(end.InitForFinishingListofContentsFile(fe, 1, list.EntityID, savePath, names, uniqueID, null, sizes, AddtoLibSrc.ADDED_BY_FM_USER, false, false, null));
+                    ContentsUploadTests.Handle(end);
+                    Assert.Equal(ULErrorID.Success, end.Result);
 
+                    // the entry made at the list's end holds the FE's unique ID as its key
+                    int entityID = Convert.ToInt32(RequestService.Sql("SELECT EContentsID AS v FROM ContentsAttr WHERE Type = 6 AND Name = 'FKey' AND Value = @p0", uniqueID));
                     ContentsDetailInfo detail = drives.WaitInLibrary(contents, entityID);
                     Assert.NotNull(detail);
                     Assert.Equal(ContentsStatus.UploadComp, detail.entity.status);
