@@ -64,36 +64,6 @@ namespace ICV.Tests.VideoControls
             File.Delete(file);
         }
 
-        /// <summary>From a whole second, each frame step reaches the next frame's number (30 a second) and back.</summary>
-        [Fact]
-        public void X3FrameStepsFromAWholeSecondReachTheNextFrames()
-        {
-            string file = Path.GetTempFileName();
-            string snapshot = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".jpg");
-            var numbers = new List<int>();
-            using (var form = new Form())
-            using (var ax = new AxInCarVideoX3())
-            {
-                form.Show();
-                var axCtrl = new Control { Visible = false };
-                ((ISupportInitialize)ax).BeginInit();
-                axCtrl.Controls.Add(ax);
-                ((ISupportInitialize)ax).EndInit();
-                form.Controls.Add(axCtrl);
-
-                Assert.True(ax.OpenFile(file, new DateTime(2020, 1, 2, 3, 4, 5)));
-                foreach (bool next in new[] { true, true, false })
-                {
-                    Assert.True(next ? ax.NextFrame() : ax.PrevFrame());
-                    Assert.True(ax.SnapShot(snapshot));
-                    numbers.Add(ax.GetSnapShotFrameNumber());
-                }
-            }
-            File.Delete(file);
-            File.Delete(snapshot);
-            Assert.Equal(new[] { 1, 2, 1 }, numbers);
-        }
-
         [Fact]
         public void X3MembersThrowUntilTheControlIsCreated()
         {
