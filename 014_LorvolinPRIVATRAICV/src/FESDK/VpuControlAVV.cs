@@ -1184,8 +1184,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         /// </summary>
         public override ResultCode AddCaseFileNumber(string number, string caseFileNumberID)
         {
-            string id = string.IsNullOrEmpty(caseFileNumberID) ? CaseFileNumberIdPrefix + number : caseFileNumberID;
-            return writeCaseFileNumber(id, number, numbers => new[] { id });
+            return writeCaseFileNumber(string.IsNullOrEmpty(caseFileNumberID) ? CaseFileNumberIdPrefix + number : caseFileNumberID, number, false);
         }
 
         /// <summary>
@@ -1193,7 +1192,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         /// </summary>
         public override ResultCode SetCaseFileNumber(string number)
         {
-            return writeCaseFileNumber(CaseFileNumberIdPrefix + number, number, numbers => numbers.Keys);
+            return writeCaseFileNumber(CaseFileNumberIdPrefix + number, number, true);
         }
 
         /// <summary>
@@ -1201,57 +1200,51 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         /// </summary>
         public override ResultCode DeleteCaseFileNumber()
         {
-            return writeCaseFileNumber(null, null, numbers => numbers.Keys);
+            return writeCaseFileNumber(null, null, true);
         }
 
         /// <summary>
-        /// 再生中のファイルのブックマークの事件番号のユーザー情報を書き換える: removeの選んだINFO_IDのものを消し、
-        /// idがあればその番号を加える
+        /// 再生中のファイルのブックマークの事件番号のユーザー情報を書き換える: removeAllならすべて消し、
+        /// idがあればその番号を書く
         /// </summary>
-        private ResultCode writeCaseFileNumber(string id, string number, Func<Dictionary<string, string>, IEnumerable<string>> remove)
+        private ResultCode writeCaseFileNumber(string id, string number, bool removeAll)
         {
             Dictionary<string, string> numbers;
             ResultCode ret = GetCaseFileNumberList(out numbers);
-            string userInfoTag;
+            string userInfoTag, bookmarkFile = null;
             if (ret == ResultCode.Success && id != null)
             {
                 ret = createUserInfoTag(id, number, out userInfoTag);
             }
-            string bookmarkFile;
             if (ret != ResultCode.Success || (ret = GetBookmarkFile(this.playingFilePath, out bookmarkFile)) != ResultCode.Success)
             {
                 ICVApplication.AppLogger.Error(ret.ToString());
                 return ret;
             }
-            try
+            if (removeAll && numbers.Count > 0)
             {
-                HashSet<string> removed = new HashSet<string>(remove(numbers));
-                XmlDocument doc = new XmlDocument();
-                doc.Load(bookmarkFile);
-                XmlNode root = doc.SelectSingleNode("GENERAL");
-                foreach (XmlNode tag in root.SelectNodes("USERINFO"))
+                try
                 {
-                    XmlNode idNode = tag.SelectSingleNode("INFO_ID");
-                    if (idNode != null && removed.Contains(idNode.InnerText))
+                    XmlDocument doc = new XmlDocument();
+                    doc.Load(bookmarkFile);
+                    XmlNode root = doc.SelectSingleNode("GENERAL");
+                    foreach (XmlNode tag in root.SelectNodes("USERINFO"))
                     {
-                        root.RemoveChild(tag);
+                        XmlNode idNode = tag.SelectSingleNode("INFO_ID");
+                        if (idNode != null && numbers.ContainsKey(idNode.InnerText))
+                        {
+                            root.RemoveChild(tag);
+                        }
                     }
+                    doc.Save(bookmarkFile);
                 }
-                if (id != null)
+                catch (Exception e)
                 {
-                    XmlElement tag = doc.CreateElement("USERINFO");
-                    tag.AppendChild(doc.CreateElement("INFO_ID")).InnerText = id;
-                    tag.AppendChild(doc.CreateElement("DATA")).InnerText = number;
-                    root.AppendChild(tag);
+                    ICVApplication.AppLogger.Error(bookmarkFile, e);
+                    return ResultCode.FailedCreateUserInfo;
                 }
-                doc.Save(bookmarkFile);
             }
-            catch (Exception e)
-            {
-                ICVApplication.AppLogger.Error(bookmarkFile, e);
-                return ResultCode.FailedCreateUserInfo;
-            }
-            return ResultCode.Success;
+            return id == null ? ResultCode.Success : avv_SetUserTagInfo(bookmarkFile, id, number);
         }
 
         /// <summary>
