@@ -366,6 +366,11 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             }
             this.eventData = data;
             this.playingStreamFiles = streamFiles;
+            if (avvCall && (FECtrlCommonData.isCallerBWCUSB() || (FECtrlCommonData.avvStartPrm != null && FECtrlCommonData.avvStartPrm.isAvvBWCUSBCaller())))
+            {
+                // BWC USBの呼出元では、UIが選択ごとに登録する再生ファイル(avvPlayFile)と同じく、選択した記録に書き込む
+                FECtrlCommonData.startupPlayFiles = streamFiles;
+            }
             this.initEventFlag = true;
 
             int main = 0;

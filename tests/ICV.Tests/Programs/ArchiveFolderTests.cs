@@ -178,5 +178,40 @@ namespace ICV.Tests.Programs
                 Assert.Equal(((int)ResultCode.VideoNotFound).ToString(), Select(run, Path.GetFileName(gone)));
             }
         }
+
+        /// <summary>
+        /// For a BWC USB caller (the tool's, and the BEC's that the UI lists as BWC USB) started with no start file: a
+        /// bookmark, a classify and a user tag written while the second of two selected recordings plays land in that
+        /// recording's bookmark, and a snapshot of it is added there and deleted; the first's bookmark is unchanged.
+        /// The BEC's caller writes no user tag to a body-worn recording (a Ver2.5 file): only the tool's does.
+        /// </summary>
+        [Fact]
+        public void WritesGoToTheSelectedRecordingsBookmark()
+        {
+            using (var run = new ControllerWithUI())
+            {
+                ControllerDomain ctrl = run.Controller;
+                foreach (string caller in new[] { "BWC_USB", "USB_BEC" })
+                {
+                    string folder = Path.Combine(ctrl.Dir, caller);
+                    string first = WriteEvent(folder, EventId, "OFF", "", At(3, 4, 5))[0];
+                    string second = WriteEvent(folder, "ab12cd34_20260102031000e2", "OFF", "", At(3, 10, 0))[0];
+                    string firstBookmark = Directory.GetFiles(Path.GetDirectoryName(first), "*b.xml").Single();
+                    string bookmark = Directory.GetFiles(Path.GetDirectoryName(second), "*b.xml").Single();
+                    string unchanged = File.ReadAllText(firstBookmark);
+                    ctrl.Runner.ListRecordings("ControllerProcess", folder, caller);
+                    Assert.Equal("0", Select(run, Path.GetFileName(first)));
+                    Assert.Equal("0", Select(run, Path.GetFileName(second)));
+
+                    bool tool = caller == "BWC_USB";
+                    Equal(new[] { "Success Success " + (tool ? "Success" : ((int)ResultCode.NotSupportMethod).ToString()), "Success True", "Success False" },
+                        ctrl.Runner.WriteToPlaying(At(3, 10, 30), bookmark), ctrl);
+                    string written = File.ReadAllText(bookmark);
+                    Assert.True(written.Contains("bookmark note") && written.Contains("<EVENTTYPE>DUI</EVENTTYPE>") &&
+                        written.Contains("<DATA>user tag</DATA>") == tool, caller + ": " + written);
+                    Assert.Equal(unchanged, File.ReadAllText(firstBookmark));
+                }
+            }
+        }
     }
 }

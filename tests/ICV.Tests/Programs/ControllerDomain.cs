@@ -324,14 +324,14 @@ namespace ICV.Tests.Programs
         private List<FEBase.StreamFiles> recordings;
 
         /// <summary>
-        /// As a caller does for a folder of recordings (see RunArchiveJobs): opens it in archive mode and lists its
-        /// recordings; returns the names of each recording's files in order.
+        /// As a caller (of the given kind) does for a folder of recordings (see RunArchiveJobs): opens it in archive
+        /// mode and lists its recordings; returns the names of each recording's files in order.
         /// </summary>
-        public string[] ListRecordings(string processId, string folder)
+        public string[] ListRecordings(string processId, string folder, string caller = "BWC_USB")
         {
             IICVAVVArchiveControllerAPI archive = ICVApplication.GetApi<IICVAVVArchiveControllerAPI>(processId);
             file = ICVApplication.GetApi<IICVFEFileControllerAPI>(processId);
-            OpenFolder(archive, "BWC_USB", folder);
+            OpenFolder(archive, caller, folder);
             archive.VpuControl_ChangeMode(InternalMode.ARCHIVE_MODE);
             string[] urls;
             file.VpuControl_FileOpeIF_GetUrlList(-1, out urls);
@@ -404,6 +404,31 @@ namespace ICV.Tests.Programs
                 result.Add(e.ToString());
             }
             return result.ToArray();
+        }
+
+        /// <summary>
+        /// As the screens do on the playing recording at the given time: a bookmark, a classify and a user tag written,
+        /// then a snapshot added (and whether the given bookmark file then holds it) and deleted; returns the answers.
+        /// </summary>
+        public string[] WriteToPlaying(DateTime time, string bookmark)
+        {
+            try
+            {
+                string snapshotTime = time.ToString("yyyy/MM/dd HH:mm:ss.fff");
+                return new[]
+                {
+                    Text(file.VpuControl_FileOpeIF_SetBookmark(new Lorvolin.PRIVATRA.ICV.COMMON.Bookmark(time, "bookmark note", "car 1", "north"))) + " " +
+                    Text(file.VpuControl_FileOpeIF_SetClassify(new Lorvolin.PRIVATRA.ICV.COMMON.Classify(time, "DUI", "classify note", "car 1", "north"), false, null)) + " " +
+                    Text(file.VpuControl_FileOpeIF_SetUserTag("TAG1", "user tag")),
+                    Text(file.VpuControl_FileOpeIF_SetSnapshot(new FEBase.Snapshot { TimeStamp = snapshotTime, VehicleId = "car 1", Note = "snapshot note", Md5key = "0123" })) +
+                    " " + File.ReadAllText(bookmark).Contains("snapshot note"),
+                    Text(file.VpuControl_FileOpeIF_DeleteSnapshot(snapshotTime, 0)) + " " + File.ReadAllText(bookmark).Contains("snapshot note"),
+                };
+            }
+            catch (Exception e)
+            {
+                return new[] { e.ToString() };
+            }
         }
 
         /// <summary>As the screens do: a seek to the given time; returns the answer.</summary>
