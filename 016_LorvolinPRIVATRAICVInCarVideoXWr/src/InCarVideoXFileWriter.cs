@@ -14,7 +14,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.ACTX
         private Dictionary<string, FileStream> files = new Dictionary<string, FileStream>();
 
         /// <summary>
-        /// 書き込み先を開く。dataLenは書き込みできるサイズ(ドライブの空き容量)。
+        /// 書き込み先を開く。dataLenは開いた書き込み先ファイルのサイズ(書き込み済みのバイト数)。
         /// </summary>
         public ResultCode Open(string path, out long dataLen)
         {
@@ -24,7 +24,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.ACTX
                 this.Close(path);
                 FileStream fs = new FileStream(path, FileMode.OpenOrCreate, FileAccess.Write, FileShare.Read);
                 this.files[path] = fs;
-                dataLen = new DriveInfo(Path.GetPathRoot(Path.GetFullPath(path))).AvailableFreeSpace;
+                dataLen = fs.Length;
                 return ResultCode.Success;
             }
             catch (Exception)
