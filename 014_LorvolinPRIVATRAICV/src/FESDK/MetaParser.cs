@@ -654,22 +654,6 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                                 ((VideoAllocationInfoVer25)setting).Other4CameraName = cameraName;
                             }
                         }
-
-                        // カメラの記録解像度(resolution属性。VPU設定と同じ表記の"1920x1080"等)
-                        Resolution resolution = Resolution.Nothing;
-                        XmlAttribute resolutionAttr = node.Attributes["resolution"];
-                        if (resolutionAttr != null && Utility.VPUStringToEnum(resolutionAttr.Value, ref resolution))
-                        {
-                            VideoAllocationInfoVer25 setting25 = (VideoAllocationInfoVer25)setting;
-                            switch (cameraNo)
-                            {
-                                case 1: setting25.ResolutionFrontCamera = resolution; break;
-                                case 2: setting25.ResolutionOtherCamera1 = resolution; break;
-                                case 3: setting25.ResolutionOtherCamera2 = resolution; break;
-                                case 4: setting25.ResolutionOtherCamera3 = resolution; break;
-                                case 5: setting25.ResolutionOtherCamera4 = resolution; break;
-                            }
-                        }
                     }
                     setting.SetCameraConnection(cc);
                 }

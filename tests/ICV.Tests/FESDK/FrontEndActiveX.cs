@@ -239,34 +239,6 @@ namespace ICV.Tests.FESDK
             return result.ToArray();
         }
 
-        /// <summary>
-        /// The decode resolution of recordings of the connected recorder played in turn. The stand-in recorder has no
-        /// files: each recording's meta file is put in the control's meta file cache, as fetched before, and the
-        /// recording made the played one, as SetSelectFile makes it.
-        /// </summary>
-        public string[] ReadDecodeResolutionOfPlayedRecordings(string[] urls, string[] metaFiles)
-        {
-            var result = new List<string>();
-            try
-            {
-                IVpuControl vpu = CreateVpuControl();
-                result.Add(vpu.ChangeMode(InternalMode.ARCHIVE_MODE).ToString());
-                object cache = typeof(VpuControlBase).GetField("metaFileCache", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(vpu);
-                FieldInfo played = typeof(VpuControlBase).GetField("playingFilePath", BindingFlags.NonPublic | BindingFlags.Instance);
-                for (int i = 0; i < urls.Length; i++)
-                {
-                    cache.GetType().GetMethod("Add").Invoke(cache, new object[] { urls[i], metaFiles[i], false });
-                    played.SetValue(vpu, urls[i]);
-                    result.Add(vpu.GetDecResolution(1, null).ToString());
-                }
-            }
-            catch (Exception e)
-            {
-                result.Add(e.ToString());
-            }
-            return result.ToArray();
-        }
-
         /// <summary>Live view of the connected recorder.</summary>
         public string StartLive()
         {

@@ -50,39 +50,6 @@ namespace ICV.Tests.FESDK
         }
 
         /// <summary>
-        /// The decode resolution of a played recording is the largest camera resolution of its own meta file (a version
-        /// 310 meta): 1920x1080 for one, 640x360 for the other.
-        /// </summary>
-        [Fact]
-        public void DecodeResolutionIsThePlayedRecordingsOwn()
-        {
-            using (var apps = new FrontEndActiveX("VPU1.2"))
-            {
-                string dir = Path.Combine(Path.GetTempPath(), "icv_decres_" + Guid.NewGuid().ToString("N"));
-                Directory.CreateDirectory(dir);
-                try
-                {
-                    string[] metas = new[] { "1920x1080", "640x360" }.Select((resolution, i) =>
-                    {
-                        string meta = Path.Combine(dir, i + ".xml");
-                        File.WriteAllText(meta, "<META><V-Info><RecorderVersion>310</RecorderVersion></V-Info><F-Info><VideoIn>" +
-                            "<CH no=\"1\" sw=\"ON\" resolution=\"" + resolution + "\"><NAME>FRONT</NAME></CH>" +
-                            "<CH no=\"2\" sw=\"OFF\" resolution=\"320x180\"><NAME /></CH></VideoIn></F-Info></META>");
-                        return meta;
-                    }).ToArray();
-                    string[] urls = { "slot0/data/EV1/A0000001.av3", "slot0/data/EV2/A0000002.av3" };
-                    string[] result = apps.Fe.ReadDecodeResolutionOfPlayedRecordings(urls, metas);
-                    string[] expected = { ResultCode.Success.ToString(), Resolution.Resolution_1920x1080.ToString(), Resolution.Resolution_640x360.ToString() };
-                    Assert.True(expected.SequenceEqual(result), string.Join("\n", result) + apps.LogText());
-                }
-                finally
-                {
-                    Directory.Delete(dir, true);
-                }
-            }
-        }
-
-        /// <summary>
         /// Live view of a VPU1.2: the recorder takes the start request at once (200), and the start ends at the RTP
         /// open, which the stand-in player refuses (it has no stream).
         /// </summary>
