@@ -3,9 +3,10 @@
 // ActiveX object exists. It keeps what the calls set (the open file, play state, position, speed and
 // settings) and raises _DInCarVideoX3Events to the sinks handed to Advise: a frame and a UTC time each
 // step while playing, paced by a Windows Forms timer on the host's thread. It decodes no video: a
-// snapshot is a blank image of the frame at the play position. It reaches no VPU itself: streams, VPU
-// files (Fs*), transfers (Dl*, Up*) and the handle EV sessions (Ev*Ex) report failure. Its VPU event
-// object (VpuEv) reaches the stand-in recorder of VpuEvControls.cs.
+// snapshot is a blank image of the frame at the play position. Its VPU event object (VpuEv) reaches
+// the stand-in recorder of VpuEvControls.cs; the VPU file reads (FsOpen, FsRead, FsSeekD, FsClose,
+// FsGetSizeD) read that recorder's files while it is connected. Streams, the other VPU file calls,
+// transfers (Dl*, Up*) and the handle EV sessions (Ev*Ex) report failure.
 namespace InCarVideoControls
 {
     using System;
@@ -22,6 +23,9 @@ namespace InCarVideoControls
         private readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
         private readonly Dictionary<string, string> parameters = new Dictionary<string, string>();
         private readonly X3VpuEvControl vpuEv;
+        /// <summary>The recorder's files opened by FsOpen, by descriptor.</summary>
+        private readonly Dictionary<int, FileStream> vpuFiles = new Dictionary<int, FileStream>();
+        private int lastFd;
         private string fileName;
         private DateTime startTime;
         private DateTime position;
@@ -194,7 +198,52 @@ namespace InCarVideoControls
         public object GetHwnd() { return IntPtr.Zero; }
         public object VpuEv { get { return vpuEv; } }
 
-        // No VPU, network stream or XML engine here: these report failure.
+        // The recorder's files (read only): a descriptor, or -1 when the URL is no file of the connected recorder.
+        public int FsOpen(string url, int OpenFlags, string charset)
+        {
+            string path = vpuEv.Recorder.FilePath(url);
+            if (path == null || !File.Exists(path)) return -1;
+            vpuFiles[++lastFd] = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.Read);
+            return lastFd;
+        }
+
+        /// <summary>Up to len bytes from the position (none at the end); null for a descriptor not open.</summary>
+        public object FsRead(int fd, int len)
+        {
+            FileStream file;
+            if (!vpuFiles.TryGetValue(fd, out file) || len < 0) return null;
+            byte[] data = new byte[len];
+            int read = file.Read(data, 0, len);
+            Array.Resize(ref data, read);
+            return data;
+        }
+
+        /// <summary>whence: 0 from the start, 1 from the position, 2 from the end.</summary>
+        public bool FsSeekD(int fd, double offset, int whence)
+        {
+            FileStream file;
+            if (!vpuFiles.TryGetValue(fd, out file) || whence < 0 || whence > 2) return false;
+            long to = (long)offset + (whence == 0 ? 0 : whence == 1 ? file.Position : file.Length);
+            if (to < 0 || to > file.Length) return false;
+            file.Position = to;
+            return true;
+        }
+
+        public void FsClose(int fd)
+        {
+            FileStream file;
+            if (!vpuFiles.TryGetValue(fd, out file)) return;
+            vpuFiles.Remove(fd);
+            file.Close();
+        }
+
+        public double FsGetSizeD(string url)
+        {
+            string path = vpuEv.Recorder.FilePath(url);
+            return path != null && File.Exists(path) ? new FileInfo(path).Length : -1;
+        }
+
+        // No network stream or XML engine here, and no other VPU file calls: these report failure.
         public bool OpenRTP(int audio_port1, int audio_port2, int video_port) { return false; }
         public bool OpenRTP2(int audio_port1, int audio_port2, int audio_port3, int audio_port4, int video_port1, int video_port2) { return false; }
         public bool OpenHttp(string host, string path, DateTime time_offset) { return false; }
@@ -202,16 +251,11 @@ namespace InCarVideoControls
         public bool OpenURL(string url, DateTime time_offset) { Uri u; return Uri.TryCreate(url, UriKind.Absolute, out u) && u.IsFile && OpenFile(u.LocalPath, time_offset); }
         public string GetRTPStatus(int rtp_port1) { return ""; }
         public bool SaveRTP() { return false; }
-        public int FsOpen(string url, int OpenFlags, string charset) { return -1; }
         public string FsGetURL(string url, string charset) { return null; }
         public string FsGetLine(int fd) { return null; }
         public string FsReadString(int fd, int len) { return null; }
-        public object FsRead(int fd, int len) { return null; }
         public bool FsSeek(int fd, int offset, int whence) { return false; }
-        public bool FsSeekD(int fd, double offset, int whence) { return false; }
-        public void FsClose(int fd) { }
         public int FsGetSize(string url) { return -1; }
-        public double FsGetSizeD(string url) { return -1; }
         public bool FsEof(int fd) { return true; }
         public bool FsReopen(int fd, string url, int OpenFlags, string charset) { return false; }
         public bool FsGetURLStart(int id, string url, string charset) { return false; }

@@ -5,15 +5,18 @@
 // A recorder answers the connect and scan calls with the codes the callers wait for, gives the
 // scanned address as its open address, answers each request with an empty well-formed reply
 // (the "200" its caller waits for, e.g. the live start, else "300" and empty fields), and sends
-// the ready notice after connecting. It has no cards, no files and no settings. The XS device
-// authentication gives a challenge code but refuses every answer: the challenge-response key is
-// not here.
+// the ready notice after connecting. It has no cards and no settings. Its files are those of the
+// folder named by the appSetting "StandInRecorderFolder" (none when unset): while it is connected,
+// the URL http://<its open address>/<path> is the file <path> below that folder (FilePath), which
+// the X3 control's file reads (Fs*) reach. The XS device authentication gives a challenge code but
+// refuses every answer: the challenge-response key is not here.
 namespace InCarVideoControls
 {
     using System;
     using System.Collections.Generic;
     using System.Configuration;
     using System.Diagnostics;
+    using System.IO;
     using System.Threading;
 
     /// <summary>The recorder that a VPU event object connects to, and its session.</summary>
@@ -139,6 +142,21 @@ namespace InCarVideoControls
             return connected;
         }
 
+        /// <summary>
+        /// The file of the recorder's URL (http://&lt;open address&gt;/&lt;path&gt;): &lt;path&gt; below the folder
+        /// StandInRecorderFolder; null when not connected, without a folder or for another address.
+        /// </summary>
+        public string FilePath(string url)
+        {
+            string folder = ConfigurationManager.AppSettings["StandInRecorderFolder"];
+            Uri uri;
+            if (!connected || string.IsNullOrEmpty(folder) || !Uri.TryCreate(url, UriKind.Absolute, out uri) || uri.Scheme != Uri.UriSchemeHttp || uri.Host != OpenAddress())
+            {
+                return null;
+            }
+            return Path.Combine(folder, Uri.UnescapeDataString(uri.AbsolutePath).TrimStart('/'));
+        }
+
         /// <summary>Sends a notice to the control, later, on the thread the control lives on.</summary>
         private void Notify(params string[] message)
         {
@@ -173,6 +191,9 @@ namespace InCarVideoControls
                 }
             });
         }
+
+        /// <summary>The recorder this object reaches, whose files the control reads.</summary>
+        internal StandInRecorder Recorder { get { return recorder; } }
 
         public bool SetParam(string name, string value) { return recorder.SetParam(name, value); }
         public void Log(string name, string value) { Trace.WriteLine(name + ": " + value); }
