@@ -239,6 +239,52 @@ namespace ICV.Tests.FESDK
             return result.ToArray();
         }
 
+        /// <summary>
+        /// The recorder's files imported to the destinations through the control's StartImporting, as the FE calls it,
+        /// twice (before the second run the copies' write times are set to 2000-01-01), each run waited for until its
+        /// completion notice: its start result and file notices. Then the recording's meta (GetMetaInfo: result,
+        /// recorder and firmware version) and the selection of the event whose files are given (SetSelectFile; the files
+        /// listed as the FE lists a recorder's event).
+        /// </summary>
+        public string[] ImportReadMetaAndSelect(string[] urls, string[] destinations, long totalSize, string recording, string[] eventFiles)
+        {
+            var result = new List<string>();
+            try
+            {
+                IVpuControl vpu = CreateVpuControl();
+                var complete = new AutoResetEvent(false);
+                string notices = "";
+                vpu.RegisterCallback((code, param) =>
+                {
+                    if (code == NotifyCode.Importing)
+                    {
+                        notices += " " + param[0];
+                        if (ResultCode.CompleteFileTransfer.Equals(param[0])) complete.Set();
+                    }
+                    return null;
+                });
+                result.Add(vpu.ChangeMode(InternalMode.ARCHIVE_MODE).ToString());
+                for (int run = 0; run < 2; run++)
+                {
+                    Array.ForEach(run == 0 ? new string[0] : destinations, file => File.SetLastWriteTimeUtc(file, new DateTime(2000, 1, 1)));
+                    notices = "";
+                    object handle;
+                    ResultCode started = vpu.GetFileOperationInterface().StartImporting(urls, destinations, out handle, totalSize);
+                    complete.WaitOne(20000);
+                    result.Add(started + notices);
+                }
+                MetaInfo meta = new MetaInfo();
+                result.Add(vpu.GetFileOperationInterface().GetMetaInfo(recording, ref meta) + " " + meta.RecorderVersion + " " + meta.FirmwareVersion);
+                StreamFiles files = EventUtilityEx.GetUrlListByStremFiles(eventFiles.ToList(), false, false, VpuType.Ver25, false).Single();
+                result.Add(vpu.GetFileOperationInterface().SetSelectFile(files.StreamFile, files).ToString());
+            }
+            catch (Exception e)
+            {
+                result.Add(e.ToString());
+            }
+            return result.ToArray();
+        }
+
         /// <summary>Live view of the connected recorder.</summary>
         public string StartLive()
         {

@@ -50,6 +50,50 @@ namespace ICV.Tests.FESDK
         }
 
         /// <summary>
+        /// A VPU1.2 with files (StandInRecorderFolder): two files of an event, of different sizes, are imported whole, and
+        /// a second import skips them as complete (they are not written again); the meta of a recording of the VPU1.2 is
+        /// read from the recorder (GetMetaInfo), and the selection of the event gets past the event's files (its bookmark
+        /// is read from the recorder) to the player, which has no play modules here.
+        /// </summary>
+        [Fact]
+        public void RecorderFilesAreImportedWholeAndRead()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "icv_recorder_" + Guid.NewGuid().ToString("N"));
+            string ev = "slot0/data/ab12cd34_20260102030405e0/ab12cd34_20260102030405e0_20260102030405_";
+            string meta = "<META><V-Info><RecorderVersion>120</RecorderVersion><FirmwareVersion>1.20.00</FirmwareVersion></V-Info>" +
+                "<F-Info><VideoIn><CH no=\"1\" sw=\"ON\"><NAME>FRONT</NAME></CH></VideoIn></F-Info></META>";
+            string[] names = { ev + "01_000v.av3", ev + "00_000m.xml", ev + "00_000b.xml", "slot0/data/000000_0000/000001.xml" };
+            string[] contents =
+            {
+                new string('v', 300000), meta, "<GENERAL><EVENTINFO><FileList><File Name=\"" + Path.GetFileName(names[0]) + "\" CH=\"1\" Split=\"0\" Type=\"v\" " +
+                    "Size=\"300000\" /><File Name=\"" + Path.GetFileName(names[1]) + "\" Type=\"m\" /></FileList></EVENTINFO></GENERAL>", meta,
+            };
+            for (int i = 0; i < names.Length; i++)
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(folder, names[i])));
+                File.WriteAllText(Path.Combine(folder, names[i]), contents[i]);
+            }
+            try
+            {
+                using (var apps = new FrontEndActiveX("VPU1.2", new Dictionary<string, string> { { "StandInRecorderFolder", folder } }))
+                {
+                    string[] copies = { Path.Combine(folder, "copy", "v.av3"), Path.Combine(folder, "copy", "m.xml") };
+                    string[] result = apps.Fe.ImportReadMetaAndSelect(names.Take(2).ToArray(), copies, 300000 + meta.Length, "slot0/data/000000_0000/000001.av", names.Take(3).ToArray());
+                    string imported = string.Join(" ", new[] { ResultCode.Success, ResultCode.StartFileListTransfer, ResultCode.StartFileTransfer, ResultCode.EndFileTransfer,
+                        ResultCode.StartFileTransfer, ResultCode.EndFileTransfer, ResultCode.CompleteFileTransfer });
+                    string[] expected = { ResultCode.Success.ToString(), imported, imported, ResultCode.Success + " 120 1.20.00" };
+                    string log = string.Join("\n", result) + apps.LogText();
+                    Assert.True(expected.SequenceEqual(result.Take(4)) && result[4] != ResultCode.VideoNotFound.ToString(), log);
+                    Assert.True(copies.Select((copy, i) => File.ReadAllText(copy) == contents[i] && File.GetLastWriteTimeUtc(copy) == new DateTime(2000, 1, 1)).All(ok => ok), log);
+                }
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+
+        /// <summary>
         /// Live view of a VPU1.2: the recorder takes the start request at once (200), and the start ends at the RTP
         /// open, which the stand-in player refuses (it has no stream).
         /// </summary>
