@@ -50,35 +50,46 @@ namespace ICV.Tests.FESDK
         }
 
         /// <summary>
-        /// The decode resolution of a played recording is the largest camera resolution of its own meta file (a version
-        /// 310 meta): 1920x1080 for one, 640x360 for the other.
+        /// A VPU1.2 with files (StandInRecorderFolder): two files of an event, of different sizes, are imported whole, and
+        /// a second import skips them as complete (they are not written again); the meta of a recording of the VPU1.2 is
+        /// read from the recorder (GetMetaInfo), and the selection of the event gets past the event's files (its bookmark
+        /// is read from the recorder) to the player, which has no play modules here.
         /// </summary>
         [Fact]
-        public void DecodeResolutionIsThePlayedRecordingsOwn()
+        public void RecorderFilesAreImportedWholeAndRead()
         {
-            using (var apps = new FrontEndActiveX("VPU1.2"))
+            string folder = Path.Combine(Path.GetTempPath(), "icv_recorder_" + Guid.NewGuid().ToString("N"));
+            string ev = "slot0/data/ab12cd34_20260102030405e0/ab12cd34_20260102030405e0_20260102030405_";
+            string meta = "<META><V-Info><RecorderVersion>120</RecorderVersion><FirmwareVersion>1.20.00</FirmwareVersion></V-Info>" +
+                "<F-Info><VideoIn><CH no=\"1\" sw=\"ON\"><NAME>FRONT</NAME></CH></VideoIn></F-Info></META>";
+            string[] names = { ev + "01_000v.av3", ev + "00_000m.xml", ev + "00_000b.xml", "slot0/data/000000_0000/000001.xml" };
+            string[] contents =
             {
-                string dir = Path.Combine(Path.GetTempPath(), "icv_decres_" + Guid.NewGuid().ToString("N"));
-                Directory.CreateDirectory(dir);
-                try
+                new string('v', 300000), meta, "<GENERAL><EVENTINFO><FileList><File Name=\"" + Path.GetFileName(names[0]) + "\" CH=\"1\" Split=\"0\" Type=\"v\" " +
+                    "Size=\"300000\" /><File Name=\"" + Path.GetFileName(names[1]) + "\" Type=\"m\" /></FileList></EVENTINFO></GENERAL>", meta,
+            };
+            for (int i = 0; i < names.Length; i++)
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(folder, names[i])));
+                File.WriteAllText(Path.Combine(folder, names[i]), contents[i]);
+            }
+            try
+            {
+                using (var apps = new FrontEndActiveX("VPU1.2", new Dictionary<string, string> { { "StandInRecorderFolder", folder } }))
                 {
-                    string[] metas = new[] { "1920x1080", "640x360" }.Select((resolution, i) =>
-                    {
-                        string meta = Path.Combine(dir, i + ".xml");
-                        File.WriteAllText(meta, "<META><V-Info><RecorderVersion>310</RecorderVersion></V-Info><F-Info><VideoIn>" +
-                            "<CH no=\"1\" sw=\"ON\" resolution=\"" + resolution + "\"><NAME>FRONT</NAME></CH>" +
-                            "<CH no=\"2\" sw=\"OFF\" resolution=\"320x180\"><NAME /></CH></VideoIn></F-Info></META>");
-                        return meta;
-                    }).ToArray();
-                    string[] urls = { "slot0/data/EV1/A0000001.av3", "slot0/data/EV2/A0000002.av3" };
-                    string[] result = apps.Fe.ReadDecodeResolutionOfPlayedRecordings(urls, metas);
-                    string[] expected = { ResultCode.Success.ToString(), Resolution.Resolution_1920x1080.ToString(), Resolution.Resolution_640x360.ToString() };
-                    Assert.True(expected.SequenceEqual(result), string.Join("\n", result) + apps.LogText());
+                    string[] copies = { Path.Combine(folder, "copy", "v.av3"), Path.Combine(folder, "copy", "m.xml") };
+                    string[] result = apps.Fe.ImportReadMetaAndSelect(names.Take(2).ToArray(), copies, 300000 + meta.Length, "slot0/data/000000_0000/000001.av", names.Take(3).ToArray());
+                    string imported = string.Join(" ", new[] { ResultCode.Success, ResultCode.StartFileListTransfer, ResultCode.StartFileTransfer, ResultCode.EndFileTransfer,
+                        ResultCode.StartFileTransfer, ResultCode.EndFileTransfer, ResultCode.CompleteFileTransfer });
+                    string[] expected = { ResultCode.Success.ToString(), imported, imported, ResultCode.Success + " 120 1.20.00" };
+                    string log = string.Join("\n", result) + apps.LogText();
+                    Assert.True(expected.SequenceEqual(result.Take(4)) && result[4] != ResultCode.VideoNotFound.ToString(), log);
+                    Assert.True(copies.Select((copy, i) => File.ReadAllText(copy) == contents[i] && File.GetLastWriteTimeUtc(copy) == new DateTime(2000, 1, 1)).All(ok => ok), log);
                 }
-                finally
-                {
-                    Directory.Delete(dir, true);
-                }
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
             }
         }
 
