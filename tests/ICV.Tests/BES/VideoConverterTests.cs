@@ -3,6 +3,9 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using ICV.Tests.APFW;
+using Lorvolin.PRIVATRA.ICV.APFW.Core;
+using Lorvolin.PRIVATRA.ICV.BEC.Operator;
 using Lorvolin.PRIVATRA.ICV.BES.Base;
 using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
 using VideoConverterWrapper = Lorvolin.PRIVATRA.ICV.FESDK.DVD.VideoConverterWrapper;
@@ -131,6 +134,52 @@ namespace ICV.Tests.BES
             {
                 File.Delete(source);
             }
+        }
+
+        /// <summary>
+        /// The BEC's worker (014 WMVConverterThreadWorker) hands each call to its own thread; calls made one after
+        /// another each get their own answer, not the one before.
+        /// </summary>
+        [Fact]
+        public void EachWorkerCallAnswersItsOwnResult()
+        {
+            string source = Source(100000);
+            try
+            {
+                string dir = Path.Combine(Path.GetTempPath(), "icvwmvworker" + Guid.NewGuid().ToString("N"));
+                Directory.CreateDirectory(dir);
+                var runner = ApfwDomain.Create<WorkerRunner>(ApfwDomain.NewDomain(Path.Combine(dir, "app.config"), new Dictionary<string, string>()));
+                var expected = Enumerable.Repeat(new[] { BesErrorID.ErrorGenericParam, BesErrorID.ErrorSuccess, BesErrorID.ErrorGenericStandby }, 10).SelectMany(a => a).Select(e => (uint)e);
+                Assert.Equal(expected, runner.MissingGoodAndOsd(source, 10));
+            }
+            finally
+            {
+                File.Delete(source);
+                File.Delete(source + ".wmv");
+            }
+        }
+    }
+
+    /// <summary>The worker's calls, in an AppDomain of their own whose application context gives its UI API.</summary>
+    public class WorkerRunner : MarshalByRefObject
+    {
+        public uint[] MissingGoodAndOsd(string source, int times)
+        {
+            ICVApplication.AppCtx = new ICVApplicationContext();
+            var worker = new WMVConverterThreadWorker();
+            worker.Start();
+            var answers = new List<BesErrorID>();
+            for (int i = 0; i < times; i++)
+            {
+                var done = new ManualResetEvent(false);
+                answers.Add(worker.StartConvertFromAvToWMV(new WMVInfo { info = new ConvertInfo { srcPath = source + ".none", dstPath = source + ".wmv" }, mode = ConvertMode.wmvMode }, null));
+                answers.Add(worker.StartConvertFromAvToWMV(new WMVInfo { info = new ConvertInfo { srcPath = source, dstPath = source + ".wmv" }, mode = ConvertMode.wmvMode },
+                    (s, e) => { if (e.Progress == 100) done.Set(); }));
+                answers.Add(worker.SetOsdPosition(OSDPosition.L_Upper, true, false));
+                done.WaitOne(20000);
+            }
+            worker.Stop();
+            return answers.Select(e => (uint)e).ToArray();
         }
     }
 }

@@ -100,9 +100,6 @@ namespace Lorvolin.PRIVATRA.ICV.BEC.Operator
                         var m = this.GetType().GetMethod(request.MethodName, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
                         response = m.Invoke(this, request.param);
                     }
-                    // The finally block sets the event again; setting an already-signalled
-                    // ManualResetEvent does nothing.
-                    mresponse.Set();
                 }
                 catch (Exception ex)
                 {
