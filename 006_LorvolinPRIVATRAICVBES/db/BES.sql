@@ -3901,12 +3901,12 @@ DELIMITER ;
 
 -- The parameters of system 1 (BesEnviroment.SystemID when the config has no SID), so that
 -- gsp_SystemSettingAdd finds them. The numbers the network search reads as int have the defaults
--- the code gives: the BEC port 11220, the FE upload port 11222 and no update port (0, as
--- BES.exe); the FE search port 43210 (BERemoteFE); the streaming ports the FE's PortInfo uses (its
--- command ports 22211 and 32211, its data ports 5088, 5028 and 5148); SMTP port 0 (the mail's own);
--- polling on (a missing value counts as 1), BWC polling off. The code has none for the HTTP
--- helper's port (11224, as the shipped BES.exe.config) and the recorders' stream control port
--- (22212, BERemoteVPU's listener). The others are not set.
+-- the code gives: the BEC port 11220, the FE upload port 11222; the FE search port 43210
+-- (BERemoteFE); the streaming ports the FE's PortInfo uses (its command ports 22211 and 32211, its
+-- data ports 5088, 5028 and 5148); SMTP port 0 (the mail's own); polling on (a missing value counts
+-- as 1), BWC polling off. The code has none for the BEC remote update's ports (11221 for the
+-- client, 11225 for the admin), the HTTP helper's port (11224), all as the shipped BES.exe.config,
+-- and the recorders' stream control port (22212, BERemoteVPU's listener). The others are not set.
 INSERT INTO SystemSetting (SystemID, IParamID, ParamName, ValN) VALUES
     (1, 10000, 'ScheduleDelScheduleName', NULL),
     (1, 10003, 'SchedulePeriodUserLogName', NULL),
@@ -3944,8 +3944,8 @@ INSERT INTO SystemSetting (SystemID, IParamID, ParamName, ValN) VALUES
     (1, 11091, 'NWAuthFileRemoteUpdateVPU', NULL),
     (1, 11092, 'NWAuthFileRemoteUpdateBWC', NULL),
     (1, 12501, 'ServerBecPortName', 11220),
-    (1, 12502, 'ServerBecUpPortForClientName', 0),
-    (1, 12503, 'ServerBecUpPortForAdminName', 0),
+    (1, 12502, 'ServerBecUpPortForClientName', 11221),
+    (1, 12503, 'ServerBecUpPortForAdminName', 11225),
     (1, 12504, 'ServerSearchFEPortName', 43210),
     (1, 12505, 'ServerBecStreamPortName', 22211),
     (1, 12506, 'ServerFEStreamPortName', 32211),

@@ -33,9 +33,9 @@ namespace ICV.Tests.BES
         /// The service; its managers, made per request in this same process, read the shared
         /// settings (ISetManager.OnlyHost/OnlyPort): as BEServer sets them, the connection string
         /// (none: no database) and no port. With a database the pass key of the encoded strings is
-        /// set (a test key).
+        /// set (a test key). The BEC remote update listens on updatePorts (client, admin; free ports when not given).
         /// </summary>
-        public RequestService(string database = "")
+        public RequestService(string database = "", int[] updatePorts = null)
         {
             this.database = database;
             if (database.Length > 0)
@@ -47,8 +47,8 @@ namespace ICV.Tests.BES
             ServiceForBECInfo info;
             info.hostName = "127.0.0.1";
             info.portBEC = Port;
-            info.portBEUpdate = NetworkTestSupport.FreeTcpPort();
-            info.portBEUpdateAdmin = NetworkTestSupport.FreeTcpPort();
+            info.portBEUpdate = updatePorts != null ? updatePorts[0] : NetworkTestSupport.FreeTcpPort();
+            info.portBEUpdateAdmin = updatePorts != null ? updatePorts[1] : NetworkTestSupport.FreeTcpPort();
             Assert.Equal(BesErrorID.ErrorSuccess, service.Init(info));
             Assert.Equal(BesErrorID.ErrorSuccess, service.Start(null));
         }

@@ -5,6 +5,10 @@ using System.IO;
 using System.Net;
 using ICV.Tests.NETWORK;
 using Lorvolin.PRIVATRA.ICV.BES.Base;
+using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
+using Lorvolin.PRIVATRA.ICV.BES.Extend;
+using Lorvolin.PRIVATRA.ICV.NETWORK.Base;
+using Lorvolin.PRIVATRA.ICV.NETWORK.ErrorID;
 using Lorvolin.PRIVATRA.ICV.FESDK;
 using Lorvolin.PRIVATRA.ICV.SDK;
 using Xunit;
@@ -43,12 +47,37 @@ namespace ICV.Tests.BES
             }
         }
 
+        /// <summary>
+        /// The shipped config's ports, read as the server reads them: the request service starts on its BEC remote
+        /// update ports, and the update answers a BEC client on each (no update module is registered, so the BEC's
+        /// version is the latest).
+        /// </summary>
         [Fact]
-        public void TheShippedConfigsPortKeyIsReadAsTheServerReadsIt()
+        public void TheRequestServiceStartsOnTheShippedConfigsPortsAndTheRemoteUpdateAnswersOnThem()
         {
             Type util = typeof(CreateBaseInstance).Assembly.GetType("Lorvolin.PRIVATRA.ICV.BES.Utility.BesUtil", true);
             var read = util.GetMethod("ReadConfig", new[] { typeof(string), typeof(string) });
-            Assert.Equal("11224", read.Invoke(null, new object[] { "ServerHttpPortName", Path.Combine(ExeDir, "BES.exe.config") }));
+            Func<string, string> config = key => (string)read.Invoke(null, new object[] { key, Path.Combine(ExeDir, "BES.exe.config") });
+            Assert.Equal("11224", config("ServerHttpPortName"));
+            int[] ports = { int.Parse(config("ServerBecUpPortForClientName")), int.Parse(config("ServerBecUpPortForAdminName")) };
+            using (new RequestService(updatePorts: ports))
+            {
+                foreach (int port in ports)
+                {
+                    IRemoteUpdateBEClient bec = CreateClientInstance.CreateRemoteUpdateBEClient();
+                    var results = new List<ULErrorID>();
+                    Assert.Equal(BesErrorID.ErrorSuccess, bec.Init("127.0.0.1", port));
+                    Assert.Equal(BesErrorID.ErrorSuccess, bec.Start(Path.GetTempPath(), (object s, ref RemoteUpdateArgs e) =>
+                    {
+                        if (e.UpdateResult == ULErrorID.ERR_NONE)
+                        {
+                            ((RemoteUpdateArgsForClient)e).SetParamForUpdate(new HardwareInfo("BackEndOperate", Environment.MachineName, "00-11-22-33-44-55"), "1.0.0");
+                        }
+                        results.Add(e.UpdateResult);
+                    }));
+                    Assert.Equal(new[] { ULErrorID.ERR_NONE, ULErrorID.VersionLateAlready }, results.ToArray());
+                }
+            }
         }
 
         private static HttpStatusCode Get(string url, out byte[] body, out string type)
