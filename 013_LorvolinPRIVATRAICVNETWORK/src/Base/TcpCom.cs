@@ -146,7 +146,16 @@ namespace Lorvolin.PRIVATRA.ICV.NETWORK.Base
                     return;
                 }
                 TcpCom com = new TcpCom(accepted, sendBufferSize, receiveBufferSize);
-                listenerHandler(this, new ListenerEventArgs(com, listenerObject, ListenerCode.LCCONNECT));
+                try
+                {
+                    listenerHandler(this, new ListenerEventArgs(com, listenerObject, ListenerCode.LCCONNECT));
+                }
+                catch (Exception e)
+                {
+                    // 受付処理の失敗はその接続だけを閉じ、待ち受けは続ける
+                    BesOutputLog.OutputError(e.Message);
+                    com.Close();
+                }
             }
         }
 

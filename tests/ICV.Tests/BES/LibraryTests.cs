@@ -109,7 +109,7 @@ namespace ICV.Tests.BES
     /// <summary>The server's library: the scheduler's daily work and the step after an FE upload.</summary>
     public class LibraryTests
     {
-        private static BesErrorID Call(string type, string method, params object[] args)
+        internal static BesErrorID Call(string type, string method, params object[] args)
         {
             Type t = typeof(CreateBaseInstance).Assembly.GetType(type, true);
             object target = t.GetMethod("CreateInterface", BindingFlags.Public | BindingFlags.Static).Invoke(null, null);
