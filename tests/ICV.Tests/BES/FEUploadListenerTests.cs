@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Net.Sockets;
-using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using ICV.Tests.NETWORK;
@@ -53,13 +52,10 @@ namespace ICV.Tests.BES
                     Thread.Sleep(1000);
 
                     // the FE's event files in a folder of its own
-                    string meta = "<?xml version=\"1.0\" encoding=\"utf-8\"?><META><MetaVersion>4.0</MetaVersion><F-Info>"
-                        + "<TZoneInfo name1=\"UTC\" name2=\"UTC\" gmt=\"+00:00\" /><RecST>2024/01/02 10:00:00</RecST><Agency>" + drives.Field1 + "</Agency></F-Info></META>";
-                    string name = drives.Run + "_20240102100000e1_20240102100500_01_001";
                     Directory.CreateDirectory(Path.Combine(drives.Root, "fe"));
-                    string[] files = { Path.Combine(drives.Root, "fe", name + "v.mp4"), Path.Combine(drives.Root, "fe", name + "m.xml") };
+                    string[] files = { Path.Combine(drives.Root, "fe", drives.EventName + "v.mp4"), Path.Combine(drives.Root, "fe", drives.EventName + "m.xml") };
                     File.WriteAllBytes(files[0], new byte[2000]);
-                    File.WriteAllBytes(files[1], Encoding.UTF8.GetBytes(meta));
+                    File.WriteAllBytes(files[1], drives.Meta());
                     long[] sizes = files.Select(f => new FileInfo(f).Length).ToArray();
                     string uniqueID = EventUtility.GetEventUniqueID(files, sizes);
                     var fe = new HardwareInfo("FrontEnd", Environment.MachineName, "00-11-22-33-44-55");

@@ -38,6 +38,16 @@ namespace ICV.Tests.BES
 
         public string Field1 { get { return "agency" + Run; } }
 
+        /// <summary>The name an FE event's files start with.</summary>
+        public string EventName { get { return Run + "_20240102100000e1_20240102100500_01_001"; } }
+
+        /// <summary>The FE event's meta file; field 1 is in it only.</summary>
+        public byte[] Meta()
+        {
+            return Encoding.UTF8.GetBytes("<?xml version=\"1.0\" encoding=\"utf-8\"?><META><MetaVersion>4.0</MetaVersion><F-Info>"
+                + "<TZoneInfo name1=\"UTC\" name2=\"UTC\" gmt=\"+00:00\" /><RecST>2024/01/02 10:00:00</RecST><Agency>" + Field1 + "</Agency></F-Info></META>");
+        }
+
         private int Add(string path, DriveAttribute attr)
         {
             RequestService.Sql("INSERT INTO Drive (SystemID, Drive, Path, DriveAttr) VALUES (1, @p0, @p1, @p2)", Root, path, (int)attr);
@@ -168,11 +178,9 @@ namespace ICV.Tests.BES
                 using (IContentsManager contents = bes.Client(() => CreateBaseInstance.CreateContentsManager(true)))
                 {
                     drives.AddRule(contents);
-                    string meta = "<?xml version=\"1.0\" encoding=\"utf-8\"?><META><MetaVersion>4.0</MetaVersion><F-Info>"
-                        + "<TZoneInfo name1=\"UTC\" name2=\"UTC\" gmt=\"+00:00\" /><RecST>2024/01/02 10:00:00</RecST><Agency>" + drives.Field1 + "</Agency></F-Info></META>";
                     // the FE's list (its event files; the server adds the uploading extension) and unique ID
-                    string name = drives.Run + "_20240102100000e1_20240102100500_01_001";
-                    var files = new Dictionary<string, byte[]> { { name + "v.mp4", new byte[2000] }, { name + "m.xml", Encoding.UTF8.GetBytes(meta) } };
+                    string name = drives.EventName;
+                    var files = new Dictionary<string, byte[]> { { name + "v.mp4", new byte[2000] }, { name + "m.xml", drives.Meta() } };
                     long[] sizes = files.Values.Select(v => (long)v.Length).ToArray();
                     string uniqueID = EventUtility.GetEventUniqueID(files.Keys.ToArray(), sizes);
                     string[] names = files.Keys.Select(f => f + ".par").ToArray();
