@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using Lorvolin.PRIVATRA.ICV.APFW.Core;
 using Lorvolin.PRIVATRA.ICV.EventPathLib;
 using Lorvolin.PRIVATRA.ICV.SDK;
@@ -438,7 +439,8 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         /// </summary>
         public override ResultCode GetMetaFile(string avFile, out string metaFile)
         {
-            return getEventFile(avFile, metaFileCache, EventUtilityEx.ReplaceVideoToMetaFileExtention(avFile), ResultCode.FailedReadMetaInfo, out metaFile);
+            string url = EventFileInfo.IsEventFile(avFile) ? playingEventFile(avFile, Mk25FileType.MetaFile) : EventUtilityEx.ReplaceVideoToMetaFileExtention(avFile);
+            return getEventFile(avFile, metaFileCache, url, ResultCode.FailedReadMetaInfo, out metaFile);
         }
 
         /// <summary>
@@ -446,7 +448,19 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         /// </summary>
         public override ResultCode GetBookmarkFile(string avFile, out string bookmarkFile)
         {
-            return getEventFile(avFile, bookmarkFileCache, EventUtilityEx.ReplaceVideoToBookmarkFileExtention(avFile), ResultCode.FailedReadBookmark, out bookmarkFile);
+            string url = EventFileInfo.IsEventFile(avFile) ? playingEventFile(avFile, Mk25FileType.BookmarkFile) : EventUtilityEx.ReplaceVideoToBookmarkFileExtention(avFile);
+            return getEventFile(avFile, bookmarkFileCache, url, ResultCode.FailedReadBookmark, out bookmarkFile);
+        }
+
+        /// <summary>
+        /// 記録機のイベントの映像に対応する、選択したイベントのメタファイル(同じ分割番号のもの)またはブックマークファイル。
+        /// </summary>
+        private string playingEventFile(string avFile, Mk25FileType type)
+        {
+            List<string> files = playingStreamFiles == null ? new List<string>() : EventUtilityEx.getSameEventFileList(type, avFile,
+                type == Mk25FileType.MetaFile ? playingStreamFiles.MetaList : new List<string> { playingStreamFiles.BookmarkFile });
+            int split = new EventFileInfo(avFile).Split;
+            return files.FirstOrDefault(file => new EventFileInfo(file).Split == split) ?? files.FirstOrDefault();
         }
 
         private ResultCode getEventFile(string avFile, FileCache cache, string url, ResultCode error, out string localFile)

@@ -53,7 +53,8 @@ namespace ICV.Tests.FESDK
         /// A VPU1.2 with files (StandInRecorderFolder): two files of an event, of different sizes, are imported whole, and
         /// a second import skips them as complete (they are not written again); the meta of a recording of the VPU1.2 is
         /// read from the recorder (GetMetaInfo), and the selection of the event gets past the event's files (its bookmark
-        /// is read from the recorder) to the player, which has no play modules here.
+        /// is read from the recorder) to the player, which has no play modules here. Then the meta of the event's second
+        /// video is that split's meta (its times), and its bookmark file (GetBookmarkFile) is the event's bookmark.
         /// </summary>
         [Fact]
         public void RecorderFilesAreImportedWholeAndRead()
@@ -62,11 +63,13 @@ namespace ICV.Tests.FESDK
             string ev = "slot0/data/ab12cd34_20260102030405e0/ab12cd34_20260102030405e0_20260102030405_";
             string meta = "<META><V-Info><RecorderVersion>120</RecorderVersion><FirmwareVersion>1.20.00</FirmwareVersion></V-Info>" +
                 "<F-Info><VideoIn><CH no=\"1\" sw=\"ON\"><NAME>FRONT</NAME></CH></VideoIn></F-Info></META>";
-            string[] names = { ev + "01_000v.av3", ev + "00_000m.xml", ev + "00_000b.xml", "slot0/data/000000_0000/000001.xml" };
+            string[] names = { ev + "01_000v.av3", ev + "00_000m.xml", ev + "00_000b.xml", "slot0/data/000000_0000/000001.xml", ev + "01_001v.av3", ev + "00_001m.xml" };
             string[] contents =
             {
                 new string('v', 300000), meta, "<GENERAL><EVENTINFO><FileList><File Name=\"" + Path.GetFileName(names[0]) + "\" CH=\"1\" Split=\"0\" Type=\"v\" " +
-                    "Size=\"300000\" /><File Name=\"" + Path.GetFileName(names[1]) + "\" Type=\"m\" /></FileList></EVENTINFO></GENERAL>", meta,
+                    "Size=\"300000\" /><File Name=\"" + Path.GetFileName(names[1]) + "\" Type=\"m\" /><File Name=\"" + Path.GetFileName(names[4]) + "\" CH=\"1\" " +
+                    "Split=\"1\" Type=\"v\" Size=\"1\" /><File Name=\"" + Path.GetFileName(names[5]) + "\" Type=\"m\" /></FileList></EVENTINFO></GENERAL>", meta, "v",
+                meta.Replace("</F-Info>", "<PreST>2026-01-02 03:05:05</PreST><RecET>2026-01-02 03:06:05</RecET></F-Info>"),
             };
             for (int i = 0; i < names.Length; i++)
             {
@@ -78,18 +81,34 @@ namespace ICV.Tests.FESDK
                 using (var apps = new FrontEndActiveX("VPU1.2", new Dictionary<string, string> { { "StandInRecorderFolder", folder } }))
                 {
                     string[] copies = { Path.Combine(folder, "copy", "v.av3"), Path.Combine(folder, "copy", "m.xml") };
-                    string[] result = apps.Fe.ImportReadMetaAndSelect(names.Take(2).ToArray(), copies, 300000 + meta.Length, "slot0/data/000000_0000/000001.av", names.Take(3).ToArray());
+                    string[] result = apps.Fe.ImportReadMetaAndSelect(names.Take(2).ToArray(), copies, 300000 + meta.Length, "slot0/data/000000_0000/000001.av", names.Where(name => name.StartsWith(ev)).ToArray());
                     string imported = string.Join(" ", new[] { ResultCode.Success, ResultCode.StartFileListTransfer, ResultCode.StartFileTransfer, ResultCode.EndFileTransfer,
                         ResultCode.StartFileTransfer, ResultCode.EndFileTransfer, ResultCode.CompleteFileTransfer });
                     string[] expected = { ResultCode.Success.ToString(), imported, imported, ResultCode.Success + " 120 1.20.00" };
                     string log = string.Join("\n", result) + apps.LogText();
                     Assert.True(expected.SequenceEqual(result.Take(4)) && result[4] != ResultCode.VideoNotFound.ToString(), log);
                     Assert.True(copies.Select((copy, i) => File.ReadAllText(copy) == contents[i] && File.GetLastWriteTimeUtc(copy) == new DateTime(2000, 1, 1)).All(ok => ok), log);
+                    string read = apps.Create<SelectedEvent>().ReadMetaAndBookmark(names[4]);
+                    Assert.True(read == ResultCode.Success + " 2026-01-02T03:05:05 2026-01-02T03:06:05 " + ResultCode.Success + " " + contents[2], read + apps.LogText());
                 }
             }
             finally
             {
                 Directory.Delete(folder, true);
+            }
+        }
+
+        /// <summary>The selected event of the FE's control, in the FE's AppDomain.</summary>
+        public class SelectedEvent : MarshalByRefObject
+        {
+            /// <summary>A video's meta (GetMetaInfo: result and recording times) and its bookmark file (result and text).</summary>
+            public string ReadMetaAndBookmark(string video)
+            {
+                var vpu = (VpuControlBase)Lorvolin.PRIVATRA.ICV.FESDK.FESDK.VpuCtrlInstance;
+                MetaInfo meta = new MetaInfo();
+                string bookmark;
+                string read = vpu.GetMetaInfo(video, ref meta) + " " + meta.RecordStartTime.ToString("s") + " " + meta.RecordEndTime.ToString("s");
+                return read + " " + vpu.GetBookmarkFile(video, out bookmark) + " " + (bookmark == null ? "" : File.ReadAllText(bookmark));
             }
         }
 
