@@ -1158,13 +1158,31 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         public override ResultCode GetCaseFileNumberList(out Dictionary<string, string> numberList)
         {
             numberList = null;
-            Dictionary<string, string> tags;
-            ResultCode ret = GetUserTagList(out tags);
-            if (ret != ResultCode.Success)
+            string bookmarkFile = null;
+            ResultCode ret = checkArchiveFile(ResultCode.NotUserInfoOperationInCurrentMode, ResultCode.NotUserInfoOperationForNoSelectFile);
+            if (ret != ResultCode.Success || (ret = GetBookmarkFile(this.playingFilePath, out bookmarkFile)) != ResultCode.Success)
             {
                 return ret;
             }
-            numberList = tags.Where(tag => tag.Key.StartsWith(CaseFileNumberIdPrefix, StringComparison.Ordinal)).ToDictionary(tag => tag.Key, tag => tag.Value);
+            // ユーザー情報(GetUserTagList)のVPU版数の制限は事件番号にはかけず、ブックマークを直接読む
+            numberList = new Dictionary<string, string>();
+            try
+            {
+                XmlDocument doc = new XmlDocument();
+                doc.Load(bookmarkFile);
+                foreach (XmlNode tag in doc.SelectNodes("GENERAL/USERINFO"))
+                {
+                    XmlNode idNode = tag.SelectSingleNode("INFO_ID");
+                    XmlNode dataNode = tag.SelectSingleNode("DATA");
+                    if (idNode != null && dataNode != null && idNode.InnerText.StartsWith(CaseFileNumberIdPrefix, StringComparison.Ordinal))
+                    {
+                        numberList[idNode.InnerText] = dataNode.InnerText;
+                    }
+                }
+            }
+            catch (XmlException)
+            {
+            }
             return ResultCode.Success;
         }
 
@@ -1332,6 +1350,32 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         #endregion
 
         #region (override) VpuControlBase
+
+        /// <summary>
+        /// AVV・BWC USB以外の呼出元(EVTER_BWC_USB等)の書き込みも、BWC USBと同じく起動時の記録のブックマークへ書く
+        /// (イベント種別のないものがブックマーク、あるものがクラシファイ)
+        /// </summary>
+        protected override ResultCode fe_SetBookmarkTagInfo(BookmarkTagInfo bookmark, string caseFileNumber, bool force, string url, string wCamLink, string caseFileNumberID)
+        {
+            return avv_SetBookmarkTagInfo(bookmark.EventType != null, FECtrlCommonData.startupPlayFiles.BookmarkFile, bookmark);
+        }
+
+        protected override ResultCode fe_SetSnapshotTagInfo(Snapshot snapshot)
+        {
+            return avv_SetSnapshotTagInfo(FECtrlCommonData.startupPlayFiles.BookmarkFile, snapshot);
+        }
+
+        protected override ResultCode fe_DeleteSnapshot(DateTime dateTime, int frame)
+        {
+            return avv_DeleteSnapshot(FECtrlCommonData.startupPlayFiles.BookmarkFile, dateTime, frame);
+        }
+
+        protected override ResultCode fe_SetUserTagInfo(string userInfo)
+        {
+            XmlDocument tag = new XmlDocument();
+            tag.LoadXml(userInfo);
+            return avv_SetUserTagInfo(FECtrlCommonData.startupPlayFiles.BookmarkFile, tag.SelectSingleNode("USERINFO/INFO_ID").InnerText, tag.SelectSingleNode("USERINFO/DATA")?.InnerText);
+        }
 
         /// <summary>
         /// ※AVV専用です。

@@ -183,7 +183,8 @@ namespace ICV.Tests.Programs
         /// For a BWC USB caller (the tool's, and the BEC's that the UI lists as BWC USB) started with no start file: a
         /// bookmark, a classify and a user tag written while the second of two selected recordings plays land in that
         /// recording's bookmark, and a snapshot of it is added there and deleted; the first's bookmark is unchanged.
-        /// The BEC's caller writes no user tag to a body-worn recording (a Ver2.5 file): only the tool's does.
+        /// The BEC's caller writes no user tag to a body-worn recording (a Ver2.5 file): only the tool's does; both set
+        /// a case file number there and read it back.
         /// </summary>
         [Fact]
         public void WritesGoToTheSelectedRecordingsBookmark()
@@ -204,13 +205,37 @@ namespace ICV.Tests.Programs
                     Assert.Equal("0", Select(run, Path.GetFileName(second)));
 
                     bool tool = caller == "BWC_USB";
-                    Equal(new[] { "Success Success " + (tool ? "Success" : ((int)ResultCode.NotSupportMethod).ToString()), "Success True", "Success False" },
-                        ctrl.Runner.WriteToPlaying(At(3, 10, 30), bookmark), ctrl);
+                    Equal(new[] { "Success Success " + (tool ? "Success" : ((int)ResultCode.NotSupportMethod).ToString()), "Success True", "Success False",
+                        "Success Success 300" }, ctrl.Runner.WriteToPlaying(At(3, 10, 30), bookmark), ctrl);
                     string written = File.ReadAllText(bookmark);
                     Assert.True(written.Contains("bookmark note") && written.Contains("<EVENTTYPE>DUI</EVENTTYPE>") &&
-                        written.Contains("<DATA>user tag</DATA>") == tool, caller + ": " + written);
+                        written.Contains("<DATA>user tag</DATA>") == tool && written.Contains("<DATA>300</DATA>"), caller + ": " + written);
                     Assert.Equal(unchanged, File.ReadAllText(firstBookmark));
                 }
+            }
+        }
+
+        /// <summary>
+        /// An EVTER_BWC_USB start with a start file (a body-worn recording and its bookmark), selected and playing:
+        /// the bookmark, the classify and the snapshot's add and delete answer Success through the controller and
+        /// land in the start file's bookmark (the user tag, a Ver2.5 file's, is not supported).
+        /// </summary>
+        [Fact]
+        public void AnEvterStartsWritesGoToItsRecordingsBookmark()
+        {
+            using (var run = new ControllerWithUI())
+            {
+                ControllerDomain ctrl = run.Controller;
+                string folder = Path.Combine(ctrl.Dir, "usb");
+                string recording = WriteEvent(folder, EventId, "OFF", "", At(3, 4, 5))[0];
+                string bookmark = Directory.GetFiles(Path.GetDirectoryName(recording), "*b.xml").Single();
+                ctrl.Runner.ListRecordings("ControllerProcess", folder, "EVTER_BWC_USB", recording, bookmark);
+                Assert.Equal("0", Select(run, Path.GetFileName(recording)));
+
+                Equal(new[] { "Success Success " + (int)ResultCode.NotSupportMethod, "Success True", "Success False", "Success Success 300" },
+                    ctrl.Runner.WriteToPlaying(At(3, 4, 30), bookmark), ctrl);
+                string written = File.ReadAllText(bookmark);
+                Assert.True(written.Contains("bookmark note") && written.Contains("<EVENTTYPE>DUI</EVENTTYPE>"), written);
             }
         }
     }

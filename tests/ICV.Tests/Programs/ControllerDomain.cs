@@ -325,13 +325,14 @@ namespace ICV.Tests.Programs
 
         /// <summary>
         /// As a caller (of the given kind) does for a folder of recordings (see RunArchiveJobs): opens it in archive
-        /// mode and lists its recordings; returns the names of each recording's files in order.
+        /// mode (with a start file, its recording and bookmark, when given) and lists its recordings; returns the names
+        /// of each recording's files in order.
         /// </summary>
-        public string[] ListRecordings(string processId, string folder, string caller = "BWC_USB")
+        public string[] ListRecordings(string processId, string folder, string caller = "BWC_USB", string startFile = null, string startBookmark = null)
         {
             IICVAVVArchiveControllerAPI archive = ICVApplication.GetApi<IICVAVVArchiveControllerAPI>(processId);
             file = ICVApplication.GetApi<IICVFEFileControllerAPI>(processId);
-            OpenFolder(archive, caller, folder);
+            OpenFolder(archive, caller, folder, startFile == null ? null : new FEBase.StreamFiles { stream = new List<string> { startFile }, bookmark = startBookmark });
             archive.VpuControl_ChangeMode(InternalMode.ARCHIVE_MODE);
             string[] urls;
             file.VpuControl_FileOpeIF_GetUrlList(-1, out urls);
@@ -408,13 +409,15 @@ namespace ICV.Tests.Programs
 
         /// <summary>
         /// As the screens do on the playing recording at the given time: a bookmark, a classify and a user tag written,
-        /// then a snapshot added (and whether the given bookmark file then holds it) and deleted; returns the answers.
+        /// then a snapshot added (and whether the given bookmark file then holds it) and deleted, and a case file
+        /// number set and read back; returns the answers.
         /// </summary>
         public string[] WriteToPlaying(DateTime time, string bookmark)
         {
             try
             {
                 string snapshotTime = time.ToString("yyyy/MM/dd HH:mm:ss.fff");
+                string number;
                 return new[]
                 {
                     Text(file.VpuControl_FileOpeIF_SetBookmark(new Lorvolin.PRIVATRA.ICV.COMMON.Bookmark(time, "bookmark note", "car 1", "north"))) + " " +
@@ -423,6 +426,7 @@ namespace ICV.Tests.Programs
                     Text(file.VpuControl_FileOpeIF_SetSnapshot(new FEBase.Snapshot { TimeStamp = snapshotTime, VehicleId = "car 1", Note = "snapshot note", Md5key = "0123" })) +
                     " " + File.ReadAllText(bookmark).Contains("snapshot note"),
                     Text(file.VpuControl_FileOpeIF_DeleteSnapshot(snapshotTime, 0)) + " " + File.ReadAllText(bookmark).Contains("snapshot note"),
+                    Text(file.VpuControl_FileOpeIF_SetCaseFileNumber("300")) + " " + Text(file.VpuControl_FileOpeIF_GetCaseFileNumber(out number)) + " " + number,
                 };
             }
             catch (Exception e)
@@ -448,7 +452,7 @@ namespace ICV.Tests.Programs
         /// As a caller of the given kind does for a folder of recordings (a body-worn camera's USB folder): starts the
         /// viewer on the folder and waits until the recorder control answers.
         /// </summary>
-        private static void OpenFolder(IICVAVVArchiveControllerAPI archive, string caller, string folder)
+        private static void OpenFolder(IICVAVVArchiveControllerAPI archive, string caller, string folder, FEBase.StreamFiles playFiles = null)
         {
             var prm = new AVVDef.AVViewerStartParam { AvvCaller = (AVVDef.AVViewerCaller)Enum.Parse(typeof(AVVDef.AVViewerCaller), caller), PrmBWCUSBPath = folder };
             // The video is shown in the ActiveX process's windows, as the UI asks for them.
@@ -459,6 +463,7 @@ namespace ICV.Tests.Programs
                 AvvStartPrm = prm,
                 mainViewInfo = new FEDef.VideoViewInfo { Handle = mainHandle, Width = 640, Height = 480 },
                 subViewInfo = new FEDef.VideoViewInfo { Handle = subHandle, Width = 640, Height = 480 },
+                playFiles = playFiles,
             });
             // The request is one-way: the recorder control is there once it answers.
             Until(() => { try { archive.VpuControl_GetMode(); return true; } catch (ICVApplicationException) { return false; } });
