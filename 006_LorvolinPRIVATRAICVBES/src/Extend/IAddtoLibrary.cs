@@ -139,6 +139,8 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     this.registThread = null;
                     this.registEvent.Close();
                     this.registEvent = null;
+                    // The stopped dispatcher's queued IDs go too; the next Start queues the UploadComp ones again.
+                    lock (this.registCont) { this.registCont.Clear(); }
                 }
 
                 return BesErrorID.ErrorSuccess;

@@ -44,12 +44,16 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
             }
         }
 
-        /// <summary>Password of the background worker user.</summary>
+        /// <summary>
+        /// Password of the background worker user, as its login hands it (not encoded with PassKey). Like
+        /// PassKey it is not in the sources: the installation gives it as appSettings "BackWorkerPass"
+        /// (Base64, under the key BlowfishKey.VPUVER20).
+        /// </summary>
         public static String BackWorkerPass
         {
             get
             {
-                return Encryptions.BlowfishEncryption.DecodeBlowFish(Encryptions.BlowfishEncryption.VPUVER.VPUVER20, "<ENCRYPTED_BACKWORKER_PASS>");
+                return Encryptions.BlowfishEncryption.DecodeBlowFish(Encryptions.BlowfishEncryption.VPUVER.VPUVER20, System.Configuration.ConfigurationManager.AppSettings["BackWorkerPass"]);
             }
         }
     }

@@ -7,6 +7,7 @@ using ICV.Tests.NETWORK;
 using Lorvolin.PRIVATRA.ICV.BES.Base;
 using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
 using Lorvolin.PRIVATRA.ICV.BES.Extend;
+using Lorvolin.PRIVATRA.ICV.Encryptions;
 using Lorvolin.PRIVATRA.ICV.NETWORK.Base;
 using Lorvolin.PRIVATRA.ICV.NETWORK.ErrorID;
 using Lorvolin.PRIVATRA.ICV.FESDK;
@@ -47,6 +48,14 @@ namespace ICV.Tests.BES
             }
         }
 
+        /// <summary>A setting of the shipped BES.exe.config, read as the server reads it (BesUtil.ReadConfig).</summary>
+        private static string ShippedConfig(string key)
+        {
+            Type util = typeof(CreateBaseInstance).Assembly.GetType("Lorvolin.PRIVATRA.ICV.BES.Utility.BesUtil", true);
+            var read = util.GetMethod("ReadConfig", new[] { typeof(string), typeof(string) });
+            return (string)read.Invoke(null, new object[] { key, Path.Combine(ExeDir, "BES.exe.config") });
+        }
+
         /// <summary>
         /// The shipped config's ports, read as the server reads them: the request service starts on its BEC remote
         /// update ports, and the update answers a BEC client on each (no update module is registered, so the BEC's
@@ -55,9 +64,7 @@ namespace ICV.Tests.BES
         [Fact]
         public void TheRequestServiceStartsOnTheShippedConfigsPortsAndTheRemoteUpdateAnswersOnThem()
         {
-            Type util = typeof(CreateBaseInstance).Assembly.GetType("Lorvolin.PRIVATRA.ICV.BES.Utility.BesUtil", true);
-            var read = util.GetMethod("ReadConfig", new[] { typeof(string), typeof(string) });
-            Func<string, string> config = key => (string)read.Invoke(null, new object[] { key, Path.Combine(ExeDir, "BES.exe.config") });
+            Func<string, string> config = ShippedConfig;
             Assert.Equal("11224", config("ServerHttpPortName"));
             int[] ports = { int.Parse(config("ServerBecUpPortForClientName")), int.Parse(config("ServerBecUpPortForAdminName")) };
             using (new RequestService(updatePorts: ports))
@@ -76,6 +83,83 @@ namespace ICV.Tests.BES
                         results.Add(e.UpdateResult);
                     }));
                     Assert.Equal(new[] { ULErrorID.ERR_NONE, ULErrorID.VersionLateAlready }, results.ToArray());
+                }
+            }
+        }
+
+        /// <summary>
+        /// The server's own start, as BES.exe makes it from its config but behind the licence (checkLicense false), on the
+        /// tests' database: the back worker (a user with the BackWorker flag, added through the request service) logs in
+        /// with the config's BackWorkerPass (Blowfish-encrypted like PassKey), the start reaches Startup.Success, a BEC
+        /// login on the request port answers and Stop closes the server's ports. The installation makes the FE upload
+        /// watch's folder and holds BESHttpServer.exe beside the server (here shadow-copied by the test host).
+        /// </summary>
+        [Fact]
+        public void TheServerStartedBehindTheLicenceLogsItsBackWorkerInAndAnswersABecLogin()
+        {
+            Func<string, int, int> port = (key, none) => { int p; return int.TryParse(ShippedConfig(key), out p) ? p : none; };
+            Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Lorvolin", "ICV", "Wcam", "Notice"));
+            string name = Lorvolin.PRIVATRA.ICV.BES.Utility.BesEnviroment.BackWorkerName, password = Guid.NewGuid().ToString("N");
+            int backWorker;
+            DBErrorInfo err;
+            using (var bes = new RequestService(RequestService.TestDatabase))
+            using (IUserManager users = bes.Client(() => CreateBaseInstance.CreateUserManager(true)))
+            {
+                RequestService.Sql("DELETE FROM UserInfo WHERE SystemID = 1 AND UserNum = @p0", name);
+                var user = new UserSet();
+                user.reqInfo.userNum = user.reqInfo.userName = name;
+                user.reqInfo.password = password;
+                user.reqInfo.backWorker = true;
+                Assert.Equal(BesErrorID.ErrorSuccess, users.Add(user, false, out backWorker, out err));
+            }
+            NetworkTestSupport.SetAppSetting("BackWorkerPass", BlowfishEncryption.EncodeBlowFish(BlowfishEncryption.VPUVER.VPUVER20, password));
+
+            // BES.exe's settings (BesService.Begin): the config's ports, the FE upload port 11222 as the database seeds it
+            var info = new ServerInfo { portBEC = port("ServerBecPortName", 11220), portBEUpdate = port("ServerBecUpPortForClientName", 0),
+                portBEUpdateAdmin = port("ServerBecUpPortForAdminName", 0), portFEUpdate = 11222, portHttp = port("ServerHttpPortName", 0),
+                cnString = RequestService.TestDatabase, checkLicense = false };
+            IBEServer server = CreateServerInstance.CreateServer();
+            foreach (string file in new[] { "BESHttpServer.exe", "BESHttpServer.exe.config" })
+            {
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, file), Path.Combine(Path.GetDirectoryName(server.GetType().Assembly.Location), file), true);
+            }
+            using (ISetManager set = CreateBaseInstance.CreateSetManager())
+            {
+                int timeout = set.OnlyTimeout;
+                try
+                {
+                    Assert.Equal(BesErrorID.ErrorSuccess, server.Init(info));
+                    Assert.Equal(BesErrorID.ErrorSuccess, server.Start());
+                    var watch = Stopwatch.StartNew();
+                    while (!server.Startting && watch.ElapsedMilliseconds < 90000) { System.Threading.Thread.Sleep(200); }
+                    Assert.True(server.Startting, "the start did not reach Startup.Success");
+
+                    // the server's managers and the BEC here share the process's settings (the client's making empties the
+                    // host) and login (LoginUserInfo, the back worker's until the BEC logs out)
+                    using (IUserManager users = RequestService.Client(info.portBEC, 10000, () => CreateBaseInstance.CreateUserManager(true)))
+                    {
+                        set.OnlyHost = info.cnString;
+                        users.Logout();
+                        int loginID;
+                        string version;
+                        Assert.Equal(BesErrorID.ErrorSuccess, users.Login(new UserLogin { loginName = name, passwd = password, version = "1.0" }, false, out loginID, out version, out err));
+                        Assert.Equal(backWorker, loginID);
+                        users.Logout();
+                    }
+                }
+                finally
+                {
+                    server.Stop();
+                    set.OnlyHost = string.Empty;
+                    set.OnlyTimeout = timeout;
+                }
+            }
+            Assert.False(server.Startting);
+            foreach (int closed in new[] { info.portBEC, info.portBEUpdate, info.portBEUpdateAdmin, info.portFEUpdate, info.portHttp })
+            {
+                using (var client = new System.Net.Sockets.TcpClient())
+                {
+                    Assert.ThrowsAny<System.Net.Sockets.SocketException>(() => client.Connect("127.0.0.1", closed));
                 }
             }
         }
