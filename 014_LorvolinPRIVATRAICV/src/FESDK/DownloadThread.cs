@@ -841,7 +841,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 lock (item)
                 {
                     // 結果通知が送信されるまで待つ
-                    Monitor.Wait(item);
+                    while (!item.done) Monitor.Wait(item);
 
                     dataLen = item.dataLen;
                     rc = item.result;
@@ -878,6 +878,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 {
                     item.dataLen = dataLen;
                     item.result = result;
+                    item.done = true;
                     Monitor.Pulse(item);
                 }
             }
@@ -893,6 +894,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 
             public ResultCode result { get; set; }
             public int dataLen { get; set; }
+            public bool done { get; set; }
 
             public FsWriteASyncItem(string callKey, string actXKey, string path, int fid, int dwSize)
             {

@@ -562,12 +562,10 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 inCarVideoX.FsWriteASync(actXKey, destination, fid, count, callKey);
 
                 ResultCode result = ResultCode.Success;
-                // Monitor.Wait has no timeout and gets no guard against a pulse that arrives
-                // first. If the callback pulses before this wait starts, the thread blocks for
-                // good.
+                // Monitor.Wait has no timeout; a result that arrives before the wait has set done.
                 lock (item)
                 {
-                    System.Threading.Monitor.Wait(item);
+                    while (!item.done) System.Threading.Monitor.Wait(item);
                     readLen = item.dataLen;
                     result = item.result;
                 }
@@ -603,6 +601,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 {
                     item.dataLen = dataLen;
                     item.result = result;
+                    item.done = true;
                     System.Threading.Monitor.Pulse(item);
                 }
             }
@@ -621,6 +620,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             public int dwSize { get; private set; }
             public ResultCode result { get; set; }
             public int dataLen { get; set; }
+            public bool done { get; set; }
 
             public DownloadFileReadASyncItem(string callKey, string actXKey, string path, int fid, int dwSize)
             {
