@@ -573,6 +573,7 @@ namespace AuthorScript.SD
             {
                 // Dispose.
                 Marshal.FreeHGlobal((IntPtr)m_Audio);
+                m_Audio = null;
             }
         }
 
