@@ -27,7 +27,7 @@ namespace AuthorScript.SD
 			Data.Add( ErrorCode.ToString( System.Globalization.CultureInfo.CurrentCulture ), m_Message );
 		}
 		
-		public AuthorScriptException( string errorMessage )
+		public AuthorScriptException( string errorMessage ) : base( errorMessage )
 		{
 			// A message-only exception always reports code 19.
 			m_Error = 19;
