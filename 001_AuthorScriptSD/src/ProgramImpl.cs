@@ -44,6 +44,7 @@ namespace AuthorScript.SD
         {
             // Frees the native program; Dispose(true) also ends up here.
             Marshal.FreeHGlobal((IntPtr)m_Program);
+            m_Program = null;
         }
 
         /// <summary>
