@@ -91,6 +91,7 @@ namespace AuthorScript.SD
         private unsafe void Finalize()
         {
             Marshal.FreeHGlobal((IntPtr)m_Project);
+            m_Project = null;
 		}
 
 		// public methods
