@@ -65,7 +65,11 @@ namespace AuthorScript.SD
         #region Delete
         private unsafe void delete()
         {
-            Module1.delete(m_ROM);
+            if (m_ROM != null)
+            {
+                Module1.delete(m_ROM);
+                m_ROM = null;
+            }
         }
         #endregion
 
