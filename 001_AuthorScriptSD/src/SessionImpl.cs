@@ -24,6 +24,7 @@ namespace AuthorScript.SD
         {
             // Frees the native session; Dispose(true) also ends up here.
             Marshal.FreeHGlobal((IntPtr)m_Session);
+            m_Session = null;
         }
 
         /// <summary>
