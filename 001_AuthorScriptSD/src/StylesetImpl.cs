@@ -24,6 +24,7 @@ namespace AuthorScript.SD
         {
             // Frees the native styleset; Dispose(true) also ends up here.
             Marshal.FreeHGlobal((IntPtr)m_Styleset);
+            m_Styleset = null;
         }
 
         /// <summary>
