@@ -91,7 +91,9 @@ namespace AuthorScript.SD
         {
             if (c)
             {
-                Module1.delete(m_Video);
+                if (m_Video != null)
+                    Module1.delete(m_Video);
+                m_Video = null;
                 return;
             }
         }
