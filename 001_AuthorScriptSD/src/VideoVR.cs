@@ -124,7 +124,11 @@ namespace AuthorScript.SD
         {
             if (c)
             {
-                Module1.delete(m_Video);
+                if (m_Video != null)
+                {
+                    Module1.delete(m_Video);
+                    m_Video = null;
+                }
                 return;
             }
         }
