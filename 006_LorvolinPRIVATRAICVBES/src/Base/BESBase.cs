@@ -75,7 +75,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
         /// <summary>削除対象一時ドライブ</summary>
         Deleted = 512,
         /// <summary>ワーク or バックアップ</summary>
-        LibraryTypeAll = Library | Archive | Unmanaged,
+        LibraryTypeAll = Library | Archive,
         /// <summary>全ドライブ</summary>
         AllDrive = ContentsInBox | Library | Archive | Invalid | FELog | ErrLog | Module,
         /// <summary>Folder watched for automatic add to library</summary>
