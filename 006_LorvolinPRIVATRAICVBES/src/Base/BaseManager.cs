@@ -1079,9 +1079,10 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             if (args.Transaction)
             {
                 queryList = args.Query;
+                addData.data = new Hashtable();
                 for (i = 0; i < queryList.Count; i++)
                 {
-                    addData.data = new Hashtable();
+                    if (queryList[i].Parameter == null) { continue; }
                     for (j = 0; j < queryList[i].Parameter.Count; j++)
                     {
                         if (queryList[i].Parameter[j].output == false) { continue; }
@@ -1288,11 +1289,10 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                 if (prm.reqEntity.tvSystem != null)
                     sb.AppendFormat("TVSystem='{0}' ", ConvertAPOS(prm.reqEntity.tvSystem, true));
                 sb.AppendFormat("ContentsKind='{0}' ", (int)prm.reqEntity.kind);
-                // NextLink is written under the same condition as PreLink, so a next link with no
-                // previous link is not sent.
+                // NextLink is written only when a next link is set, independently of PreLink.
                 if (prm.reqEntity.preEContentsID != null)
                     sb.AppendFormat("PreLink='{0}' ", prm.reqEntity.preEContentsID);
-                if (prm.reqEntity.preEContentsID != null)
+                if (prm.reqEntity.nextEContentsID != null)
                     sb.AppendFormat("NextLink='{0}' ", prm.reqEntity.nextEContentsID);
                 sb.AppendFormat("NoAutoDelete='{0}' ", prm.reqEntity.noAutoDelete);
                 if (prm.reqEntity.firmwareVersion != null)
@@ -2237,7 +2237,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                     sb.AppendFormat("ContentsKind='{0}' ", (int)prm.entity.optInfo.kind);
                 if (prm.entity.optInfo.preEContentsID != null)
                     sb.AppendFormat("PreLink='{0}' ", prm.entity.optInfo.preEContentsID);
-                if (prm.entity.optInfo.preEContentsID != null)
+                if (prm.entity.optInfo.nextEContentsID != null)
                     sb.AppendFormat("NextLink='{0}' ", prm.entity.optInfo.nextEContentsID);
                 if (prm.entity.optInfo.noAutoDelete != null)
                     sb.AppendFormat("NoAutoDelete='{0}' ", prm.entity.optInfo.noAutoDelete);
