@@ -88,7 +88,10 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                 }
                 // retData holds the @CaseFileID output value. AddCaseFile sets it only when the
                 // database is in use and the output contains that parameter.
-                caseFileID = (int)info.retData;
+                if (info.retData != null)
+                {
+                    caseFileID = (int)info.retData;
+                }
             }
             catch (Exception ex)
             {
