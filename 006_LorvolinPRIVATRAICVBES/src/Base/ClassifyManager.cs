@@ -32,8 +32,8 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                     BesOutputLog.OutputError("Busy");
                     return BesErrorID.ErrorGenericBusy;
                 }
-                // The flag is claimed before the parameter check, and the null-parameter return
-                // below does not reach the finally that calls EndServer.
+                // The flag is claimed before the parameter check, so the null-parameter return
+                // below calls EndServer itself to release it.
                 procExe.SyncFlag = true;
             }
 
@@ -41,6 +41,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             if (classifySet == null || classifySet.reqInfo == null)
             {
                 err.errID = DBErrorID.InvalidParam;
+                this.EndServer();
 
                 return BesErrorID.ErrorGenericParam;
             }
@@ -117,6 +118,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             if (classifyDel == null)
             {
                 err.errID = DBErrorID.InvalidParam;
+                this.EndServer();
 
                 return BesErrorID.ErrorGenericParam;
             }
@@ -176,6 +178,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             if (changeInfo == null)
             {
                 err.errID = DBErrorID.InvalidParam;
+                this.EndServer();
 
                 return BesErrorID.ErrorGenericParam;
             }
@@ -238,6 +241,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             if (param == null)
             {
                 err.errID = DBErrorID.InvalidParam;
+                this.EndServer();
 
                 return BesErrorID.ErrorGenericParam;
             }
@@ -303,6 +307,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             if (cpSet == null || cpSet.reqInfo == null)
             {
                 err.errID = DBErrorID.InvalidParam;
+                this.EndServer();
 
                 return BesErrorID.ErrorGenericParam;
             }
@@ -364,6 +369,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             if (cpDel == null)
             {
                 err.errID = DBErrorID.InvalidParam;
+                this.EndServer();
 
                 return BesErrorID.ErrorGenericParam;
             }
@@ -423,6 +429,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             if (changeInfo == null)
             {
                 err.errID = DBErrorID.InvalidParam;
+                this.EndServer();
 
                 return BesErrorID.ErrorGenericParam;
             }
@@ -483,6 +490,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             if (param == null)
             {
                 err.errID = DBErrorID.InvalidParam;
+                this.EndServer();
 
                 return BesErrorID.ErrorGenericParam;
             }
@@ -544,6 +552,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             if (hwSet == null || hwSet.reqInfo == null)
             {
                 err.errID = DBErrorID.InvalidParam;
+                this.EndServer();
 
                 return BesErrorID.ErrorGenericParam;
             }
@@ -603,6 +612,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             if (groupSet == null || groupSet.reqInfo == null)
             {
                 err.errID = DBErrorID.InvalidParam;
+                this.EndServer();
 
                 return BesErrorID.ErrorGenericParam;
             }
@@ -671,6 +681,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
 			if (fileSearch == null)
 			{
 				err.errID = DBErrorID.InvalidParam;
+				this.EndServer();
 
 				return BesErrorID.ErrorGenericParam;
 			}
@@ -771,6 +782,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             if (fileSearch == null)
             {
                 err.errID = DBErrorID.InvalidParam;
+                this.EndServer();
 
                 return BesErrorID.ErrorGenericParam;
             }
@@ -2144,6 +2156,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
 
 			if(fileSearch == null) {
 				err.errID = DBErrorID.InvalidParam;
+				this.EndServer();
 
 				return BesErrorID.ErrorGenericParam;
 			}
