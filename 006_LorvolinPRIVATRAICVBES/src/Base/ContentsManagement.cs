@@ -389,6 +389,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
 			public string serveraddress;//送信先（サーバアドレス）
 			[OptionalField(VersionAdded = 3)]
 			public FileAccessTimeout filetimeout;//最大ファイルアクセス継続時間struct
+			[OptionalField(VersionAdded = 3)]
 			public string mailaddress;//メールアドレス
 			[OptionalField(VersionAdded = 3)]
 			public DriveAttribute attr;//ドライブ属性 0:UNCパス 1:FTPドライブ 2:メール送信先
