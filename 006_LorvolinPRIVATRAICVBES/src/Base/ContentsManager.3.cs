@@ -42,6 +42,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             if (null == param)
             {
                 err.errID = DBErrorID.InvalidParam;
+                this.procExe.SyncFlag = false;
                 return ErrorID.BesErrorID.ErrorGenericParam;
             }
 
@@ -175,6 +176,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             if ((null == evidenceSet) || (null == evidenceSet.reqInfo))
             {
                 err.errID = DBErrorID.InvalidParam;
+                this.procExe.SyncFlag = false;
                 return ErrorID.BesErrorID.ErrorGenericParam;
             }
 
@@ -245,6 +247,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             if (null == param)
             {
                 err.errID = DBErrorID.InvalidParam;
+                this.procExe.SyncFlag = false;
                 return ErrorID.BesErrorID.ErrorGenericParam;
             }
 
@@ -309,6 +312,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             if (null == evidenceDel)
             {
                 err.errID = DBErrorID.InvalidParam;
+                this.procExe.SyncFlag = false;
                 return ErrorID.BesErrorID.ErrorGenericParam;
             }
 
@@ -369,6 +373,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             if ((null == changeInfo) || (null == changeInfo.reqInfo))
             {
                 err.errID = DBErrorID.InvalidParam;
+                this.procExe.SyncFlag = false;
                 return ErrorID.BesErrorID.ErrorGenericParam;
             }
 
@@ -430,6 +435,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             if (freeInfo == null)
             {
                 err.errID = DBErrorID.InvalidParam;
+                this.procExe.SyncFlag = false;
                 return ErrorID.BesErrorID.ErrorGenericParam;
             }
 
@@ -489,6 +495,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             if (officerInfo == null)
             {
                 err.errID = DBErrorID.InvalidParam;
+                this.procExe.SyncFlag = false;
                 return ErrorID.BesErrorID.ErrorGenericParam;
             }
 
@@ -545,6 +552,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             if (classifyInfo == null)
             {
                 err.errID = DBErrorID.InvalidParam;
+                this.procExe.SyncFlag = false;
                 return ErrorID.BesErrorID.ErrorGenericParam;
             }
 
@@ -666,6 +674,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             if (null == param)
             {
                 err.errID = DBErrorID.InvalidParam;
+                this.procExe.SyncFlag = false;
                 return ErrorID.BesErrorID.ErrorGenericParam;
             }
 
@@ -724,6 +733,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             if (null == param)
             {
                 err.errID = DBErrorID.InvalidParam;
+                this.procExe.SyncFlag = false;
                 return ErrorID.BesErrorID.ErrorGenericParam;
             }
 
@@ -787,6 +797,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             if (null == param)
             {
                 err.errID = DBErrorID.InvalidParam;
+                this.procExe.SyncFlag = false;
                 return ErrorID.BesErrorID.ErrorGenericParam;
             }
 
