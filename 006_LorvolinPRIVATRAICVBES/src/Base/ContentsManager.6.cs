@@ -675,7 +675,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
 
                 // paramArray and paramKind are parallel arrays: index i of the column name maps to
                 // index i of the kind, so both must keep the same order and length.
-                for (int i = 0; i < paramArray.Length; i++)
+                for (int i = 0; info.data.Count > 0 && i < paramArray.Length; i++)
                 {
                     // Only the first result row is read; a column that is missing or null adds no
                     // entry to the result.
