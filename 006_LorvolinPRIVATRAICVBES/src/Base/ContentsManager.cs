@@ -48,6 +48,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             if (param == null)
             {
                 err.errID = DBErrorID.InvalidParam;
+                this.procExe.SyncFlag = false;
                 return BesErrorID.ErrorGenericParam;
             }
 
@@ -138,6 +139,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             if (param == null)
             {
                 err.errID = DBErrorID.InvalidParam;
+                this.procExe.SyncFlag = false;
                 return BesErrorID.ErrorGenericParam;
             }
 
@@ -210,6 +212,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             if (param == null)
             {
                 err.errID = DBErrorID.InvalidParam;
+                this.procExe.SyncFlag = false;
                 return BesErrorID.ErrorGenericParam;
             }
 
@@ -284,6 +287,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             if (attach == null)
             {
                 err.errID = DBErrorID.InvalidParam;
+                this.procExe.SyncFlag = false;
                 return BesErrorID.ErrorGenericParam;
             }
 
@@ -356,6 +360,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             if (param==null)
             {
                 err.errID = DBErrorID.InvalidParam;
+                this.procExe.SyncFlag = false;
                 return BesErrorID.ErrorGenericParam;
             }
 
@@ -426,6 +431,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             if (param == null)
             {
                 err.errID = DBErrorID.InvalidParam;
+                this.procExe.SyncFlag = false;
                 return BesErrorID.ErrorGenericParam;
             }
 
@@ -489,6 +495,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             if (contSet == null)
             {
                 err.errID=DBErrorID.InvalidParam;
+                this.procExe.SyncFlag = false;
                 return BesErrorID.ErrorGenericParam;
             }
 
@@ -561,6 +568,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             if (contDel == null)
             {
                 err.errID=DBErrorID.InvalidParam;
+                this.procExe.SyncFlag = false;
                 return BesErrorID.ErrorGenericParam;
             }
 
@@ -628,6 +636,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             if (changeInfo == null || changeInfo.reqInfo == null)
             {
                 err.errID=DBErrorID.InvalidParam;
+                this.procExe.SyncFlag = false;
                 return BesErrorID.ErrorGenericParam;
             }
 
@@ -960,6 +969,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             if (changeInfo == null || changeInfo.reqInfo == null)
             {
                 err.errID = DBErrorID.InvalidParam;
+                this.procExe.SyncFlag = false;
                 return BesErrorID.ErrorGenericParam;
             }
 
