@@ -22,6 +22,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
     /// コンテンツ不要情報検索結果クラス（コンテンツ情報）
     /// </summary>
     /// -------------------------------------------------------
+    [Serializable()]
     public class ContentsUnnecessaryResultInfo
     {
         /// <summary>コンテンツ不要情報検索結果クラス（コンテンツ情報）</summary>
