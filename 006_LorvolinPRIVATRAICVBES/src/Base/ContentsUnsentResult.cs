@@ -26,6 +26,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
     /// コンテンツ未送信一覧情報検索結果情報クラス
     /// </summary>
     /// -------------------------------------------------------------
+    [Serializable()]
     public class ContentsUnsentResultInfo
     {
         /// <summary>Info項目</summary>
@@ -60,6 +61,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
     /// コンテンツ未送信一覧情報検索結果情報クラス
     /// </summary>
     /// -------------------------------------------------------------
+    [Serializable()]
     public class ContentsUnsentResultDetailInfo
     {
         // パス・転送に必要な情報
