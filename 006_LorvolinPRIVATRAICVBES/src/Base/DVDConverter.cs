@@ -509,6 +509,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
 
             int sendIndex = 0;
             int writedDiscCount = 0;
+            bool needNextDisc = false;
             //指定された動画すべてを書き終わるまでdoループ
             do
             {
@@ -524,10 +525,10 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                     return id;
                 }
 
-                // When the disc is not ready, the tray is opened and the user is asked for the
-                // next disc. The tray is then closed and the loop re-reads the status, so a
-                // non-blank or missing disc never reaches the write step.
-                if (state != DVDBurnMediaState.Ready)
+                // When the disc is not ready, or a disc has just been written, the tray is opened
+                // and the user is asked for the next disc. The tray is then closed and the loop
+                // re-reads the status, so a non-blank or missing disc never reaches the write step.
+                if (needNextDisc || state != DVDBurnMediaState.Ready)
                 {
                     LockMedia(false);
 
@@ -551,6 +552,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                         return BesErrorID.ErrorSuccessCancel;
                     }
                    
+                    needNextDisc = false;
                     //ドライブのドアを閉める
                     LockMedia(true);
 
@@ -630,6 +632,12 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                     project = null;
                 }
               
+                if (sendList.Count == 0)
+                {
+                    this.OutputProcLogging(string.Format("DVD Can use size = {0}. The next file does not fit.", dvdRangeToStartCut));
+                    return BesErrorID.ErrorGeneric;
+                }
+
                 this.OutputProcLogging(string.Format("DVD[{0}] writting size={1}", writedDiscCount + 1, totalUse));
 
                 //---------------------------
@@ -645,6 +653,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
 
                 sendIndex += sendList.Count;
                 writedDiscCount++;
+                needNextDisc = true;
                 foreach (DVDBurnMovieInfo move in sendList)
                 {
                     move.dvdWritedDiskNo = writedDiscCount;
@@ -653,7 +662,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
 
                 
                 // The loop ends once every file has been assigned to a disc. A file that is larger
-                // than an empty disc by itself would give an empty sendList and repeat forever.
+                // than the disc by itself gives an empty sendList and ends the run above.
                 if (sendIndex >= outputFiles.Count)
                 {
                     break;
