@@ -1409,13 +1409,20 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
         {
             get 
             {
-                // An unlisted Protocol throws NotSupportedException here. No separator is added to
-                // a bare "X:" drive in this property, so drive is combined exactly as stored.
+                // An unlisted Protocol throws NotSupportedException here. A bare "X:" drive is
+                // treated as its root, as in DriveParam.FullPath.
                 if (this.Protocol.IsUncPath())
                 {
+                    string driveRoot = drive;
+                    if (driveRoot != null && driveRoot.Length == 2 && driveRoot[1] == ':' &&
+                        ((driveRoot[0] >= 'A' && driveRoot[0] <= 'Z') || (driveRoot[0] >= 'a' && driveRoot[0] <= 'z')))
+                    {
+                        //「C:」形式のドライブは「C:\」として扱う
+                        driveRoot += @"\";
+                    }
                     // A rooted path replaces drive entirely, and a null drive or path throws
                     // ArgumentNullException.
-                    return Path.Combine(drive, path);
+                    return Path.Combine(driveRoot, path);
                 }
                 // Non-path protocols return drive alone, and path is ignored.
                 return drive;
