@@ -7,6 +7,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
     /// With InterfaceIsIUnknown, calls dispatch by vtable slot, so members must stay in the native
     /// declaration order. Reordering or inserting one shifts every later call.
     /// </summary>
+    [ComImport]
     [Guid("36d39eb0-dd75-11ce-bf0e-00aa0055595a")]
     [InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
     public interface IDirectDrawVideo
@@ -127,9 +128,13 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
     [InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
     public interface IFileSinkFilter2 : IFileSinkFilter
     {
+        new int SetFileName([In, MarshalAs(UnmanagedType.LPWStr)] string pszFileName, [In, MarshalAs(UnmanagedType.LPStruct)] AMMediaType pmt);
+
+        new int GetCurFile([MarshalAs(UnmanagedType.LPWStr)] out string ppszFileName, [MarshalAs(UnmanagedType.LPStruct)] out AMMediaType pmt);
+
         int SetMode([In] uint dwFlags);
 
-        int GetMode([Out] uint pdwFlags);
+        int GetMode(out uint pdwFlags);
     }
 
     [ComImport]
