@@ -68,6 +68,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             {
                 // This check runs after the sync flag has been raised and before the try block.
                 err.errID = DBErrorID.InvalidParam;
+                this.EndServer();
                 return BesErrorID.ErrorGenericParam;
             }
 
@@ -289,6 +290,8 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                     // decides whether FreeFieldNoExist matters.
                     BesOutputLog.OutputError("FreeField data is nothing");
                     info.err.errID = DBErrorID.FreeFieldNoExist;
+                    info.retData = result;
+                    return BesErrorID.ErrorSuccess;
                 }
 
                 foreach (var readData in info.data)
