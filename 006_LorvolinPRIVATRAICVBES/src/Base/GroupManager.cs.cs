@@ -48,10 +48,11 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             }
 
             // The parameter is checked only after the busy flag has been claimed. This return
-            // happens outside the try, so EndServer is not reached on this path.
+            // happens outside the try, so it calls EndServer itself.
             if (param == null)
             {
                 err.errID = DBErrorID.InvalidParam;
+                EndServer();
                 return BesErrorID.ErrorGenericParam;
             }
 
@@ -129,6 +130,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             if (param == null)
             {
                 err.errID = DBErrorID.InvalidParam;
+                EndServer();
                 return BesErrorID.ErrorGenericParam;
             }
 
@@ -196,6 +198,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             if ((groupSet == null) || (groupSet.reqInfo == null))
             {
                 err.errID = DBErrorID.InvalidParam;
+                EndServer();
                 return BesErrorID.ErrorGenericParam;
             }
 
@@ -386,6 +389,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             if (param == null)
             {
                 err.errID = DBErrorID.InvalidParam;
+                EndServer();
                 return BesErrorID.ErrorGenericParam;
             }
 
@@ -454,6 +458,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             if (param == null)
             {
                 err.errID = DBErrorID.InvalidParam;
+                EndServer();
                 return BesErrorID.ErrorGenericParam;
             }
 
