@@ -67,9 +67,10 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base {
             }
 
             // This check runs only after SyncFlag has been set. The early return does not pass
-            // through the finally block below, so EndServer is not called on this path.
+            // through the finally block below, so EndServer is called directly on this path.
             if(param == null) {
                 err.errID = DBErrorID.InvalidParam;
+                EndServer();
                 return BesErrorID.ErrorGenericParam;
             }
 
@@ -133,6 +134,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base {
             // パラメータチェック
             if(logSet == null) {
                 err.errID = DBErrorID.InvalidParam;
+                EndServer();
                 return BesErrorID.ErrorGenericParam;
             }
 
@@ -192,6 +194,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base {
             // パラメータチェック
             if(logDel == null) {
                 err.errID = DBErrorID.InvalidParam;
+                EndServer();
                 return BesErrorID.ErrorGenericParam;
             }
 
@@ -249,6 +252,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base {
             // パラメータチェック
             if(logDel == null) {
                 err.errID = DBErrorID.InvalidParam;
+                EndServer();
                 return BesErrorID.ErrorGenericParam;
             }
 
@@ -309,6 +313,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base {
             // パラメータチェック
             if(logSet == null) {
                 err.errID = DBErrorID.InvalidParam;
+                EndServer();
                 return BesErrorID.ErrorGenericParam;
             }
 
