@@ -93,6 +93,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             if (machineSet == null || machineSet.reqInfo == null)
             {
                 err.errID = DBErrorID.InvalidParam;
+                this.procExe.SyncFlag = false;
                 return BesErrorID.ErrorGenericParam;
             }
 
@@ -183,6 +184,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             if (machineSet == null)
             {
                 err.errID = DBErrorID.InvalidParam;
+                this.procExe.SyncFlag = false;
                 return BesErrorID.ErrorGenericParam;
             }
 
@@ -320,6 +322,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             if (machineDel == null)
             {
                 err.errID = DBErrorID.InvalidParam;
+                this.procExe.SyncFlag = false;
                 return BesErrorID.ErrorGenericParam;
             }
 
@@ -390,6 +393,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             if (machineGroupDel == null)
             {
                 err.errID = DBErrorID.InvalidParam;
+                this.procExe.SyncFlag = false;
                 return BesErrorID.ErrorGenericParam;
             }
 
@@ -462,6 +466,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             if (groupSet == null)
             {
                 err.errID = DBErrorID.InvalidParam;
+                this.procExe.SyncFlag = false;
                 return BesErrorID.ErrorGenericParam;
             }
 
@@ -617,6 +622,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             if (param == null)
             {
                 err.errID = DBErrorID.InvalidParam;
+                this.procExe.SyncFlag = false;
                 return BesErrorID.ErrorGenericParam;
             }
 
@@ -688,6 +694,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             if (param == null)
             {
                 err.errID = DBErrorID.InvalidParam;
+                this.procExe.SyncFlag = false;
                 return BesErrorID.ErrorGenericParam;
             }
 
@@ -757,6 +764,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             if (param == null)
             {
                 err.errID = DBErrorID.InvalidParam;
+                this.procExe.SyncFlag = false;
                 return BesErrorID.ErrorGenericParam;
             }
 
@@ -955,6 +963,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             if (softSet == null)
             {
                 err.errID = DBErrorID.InvalidParam;
+                this.procExe.SyncFlag = false;
                 return BesErrorID.ErrorGenericParam;
             }
 
@@ -1025,6 +1034,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             if (softUnreg == null)
             {
                 err.errID = DBErrorID.InvalidParam;
+                this.procExe.SyncFlag = false;
                 return BesErrorID.ErrorGenericParam;
             }
 
@@ -1101,6 +1111,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             if (releasedSet == null)
             {
                 err.errID = DBErrorID.InvalidParam;
+                this.procExe.SyncFlag = false;
                 return BesErrorID.ErrorGenericParam;
             }
 
@@ -1195,6 +1206,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             if (releasedUnreg == null)
             {
                 err.errID = DBErrorID.InvalidParam;
+                this.procExe.SyncFlag = false;
                 return BesErrorID.ErrorGenericParam;
             }
 
@@ -1269,6 +1281,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             if (param == null)
             {
                 err.errID = DBErrorID.InvalidParam;
+                this.procExe.SyncFlag = false;
                 return BesErrorID.ErrorGenericParam;
             }
 
@@ -1343,6 +1356,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             if (param == null)
             {
                 err.errID = DBErrorID.InvalidParam;
+                this.procExe.SyncFlag = false;
                 return BesErrorID.ErrorGenericParam;
             }
 
@@ -1419,6 +1433,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             if (changeInfo == null)
             {
                 err.errID = DBErrorID.InvalidParam;
+                this.procExe.SyncFlag = false;
                 return BesErrorID.ErrorGenericParam;
             }
 
@@ -1493,6 +1508,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             if (changeInfo == null)
             {
                 err.errID = DBErrorID.InvalidParam;
+                this.procExe.SyncFlag = false;
                 return BesErrorID.ErrorGenericParam;
             }
 
@@ -1644,6 +1660,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             if (instDel == null)
             {
                 err.errID = DBErrorID.InvalidParam;
+                this.procExe.SyncFlag = false;
                 return BesErrorID.ErrorGenericParam;
             }
 
@@ -1716,6 +1733,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             if (param == null)
             {
                 err.errID = DBErrorID.InvalidParam;
+                this.procExe.SyncFlag = false;
                 return BesErrorID.ErrorGenericParam;
             }
 
@@ -1788,6 +1806,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             if (changeInfo == null || changeInfo.reqInfo == null)
             {
                 err.errID = DBErrorID.InvalidParam;
+                this.procExe.SyncFlag = false;
                 return BesErrorID.ErrorGenericParam;
             }
 
@@ -1864,6 +1883,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             if (param == null)
             {
                 err.errID = DBErrorID.InvalidParam;
+                this.procExe.SyncFlag = false;
                 return BesErrorID.ErrorGenericParam;
             }
 
@@ -5048,6 +5068,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             if (machineSet == null)
             {
                 err.errID = DBErrorID.InvalidParam;
+                this.procExe.SyncFlag = false;
                 return BesErrorID.ErrorGenericParam;
             }
 
