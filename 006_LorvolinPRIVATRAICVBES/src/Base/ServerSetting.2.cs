@@ -43,11 +43,15 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                 procExe.SyncFlag = true;
             }
             
-            // This early return comes after SyncFlag has been set, and it runs before the
-            // try/finally that calls EndServer.
+            // This early return comes after SyncFlag has been set and before the try/finally
+            // that calls EndServer, so it clears the flag itself.
             if (driveSet == null)
             {
                 err.errID = DBErrorID.InvalidParam ;
+                lock (procExe)
+                {
+                    procExe.SyncFlag = false;
+                }
                 return BesErrorID.ErrorGenericParam;
             }
             
@@ -193,10 +197,14 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                 procExe.SyncFlag = true;
             }
             // Like the other public entry points, this return comes after SyncFlag is set and
-            // outside the finally that calls EndServer.
+            // outside the finally that calls EndServer, so it clears the flag itself.
             if (param == null)
             {
                 err.errID = DBErrorID.InvalidParam ;
+                lock (procExe)
+                {
+                    procExe.SyncFlag = false;
+                }
                 return BesErrorID.ErrorGenericParam;
             }
             
@@ -268,6 +276,10 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             if (changeInfo == null)
             {
                 err.errID = DBErrorID.InvalidParam ;
+                lock (procExe)
+                {
+                    procExe.SyncFlag = false;
+                }
                 return BesErrorID.ErrorGenericParam;
             }
             
