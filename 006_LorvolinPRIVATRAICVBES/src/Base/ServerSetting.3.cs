@@ -35,11 +35,11 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             BesErrorID ret = BesErrorID.ErrorSuccess;
 
             // When ExecuteSQL fails or returns no data, retData still gets a setting with every
-            // field null. The caller gets ErrorSuccess, because ret is never updated in this
-            // branch.
+            // field null. On failure the caller gets the error that ExecuteSQL returned.
             if (IsDBUse)
             {
-                if (ExecuteSQL(ref info) == BesErrorID.ErrorSuccess)
+                ret = ExecuteSQL(ref info);
+                if (ret == BesErrorID.ErrorSuccess)
                 {
                     if (info.data != null)
                     {
