@@ -536,6 +536,8 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             catch(Exception err2)
             {
                 BesOutputLog.OutputError(err2.Message);
+                err.errID = DBErrorID.ErrorInServer;
+                return BesErrorID.ErrorSettingNetworkChange;
             }
             finally
             {
