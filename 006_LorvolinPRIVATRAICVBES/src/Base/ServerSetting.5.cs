@@ -115,8 +115,8 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                         if (BesErrorUtl.IsSuccess(ret))
                         {
                             addInfo.libraryMarginSize = BesUtil.GetLibraryMarginBytes((long)driveFreeSpace);
-                            // TotalSize is filled from the free-space figure, not from drivesize.
-                            // Callers that read TotalSize get free bytes.
+                            // driveFreeSpace receives the second out value of FWrapGetDriveSize,
+                            // which is the disk size, so TotalSize holds the drive's total bytes.
                             addInfo.TotalSize = (long)driveFreeSpace;
                         }
                     }
