@@ -824,7 +824,6 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
 				queryArray.Add(query);
 			}
 
-			queryArray.Add(query);
 			e.Query = queryArray;
 		}
 
