@@ -1218,7 +1218,6 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             }
 
             #endregion
-            paramlist.Add(param);
             // The list handed back holds one stored-procedure call per setting that was supplied,
             // in the order the blocks appear above.
             e.Query = paramlist;
