@@ -108,7 +108,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                 tempParam.value = Enum.GetName(typeof(ParamName), ParamName.ScheduleCaseFileRetentionName);
                 param.Add(tempParam);
             }
-            if (info.caseFileRetension != null)
+            if (info.sendToGroup != null)
             {
                 tempParam.param = "@SendtoGroup";
                 tempParam.value = info.sendToGroup;
