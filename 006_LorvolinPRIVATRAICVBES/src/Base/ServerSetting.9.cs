@@ -327,7 +327,8 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             BesErrorID errID = BesErrorID.ErrorSuccess;
             if (IsDBUse)
             {
-                if (this.ExecuteSQL(ref info) == BesErrorID.ErrorSuccess && info.data != null)
+                errID = this.ExecuteSQL(ref info);
+                if (errID == BesErrorID.ErrorSuccess && info.data != null)
                 {
                     resultData.passwordHistoryList = new List<PasswordHistorySetting.PasswordHistory>();
 
