@@ -168,6 +168,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             if (memoSet == null)
             {
                 err.errID = DBErrorID.InvalidParam;
+                this.EndServer();
                 return BesErrorID.ErrorGenericParam;
             }
 
@@ -254,6 +255,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             if (memoDel == null)
             {
                 err.errID = DBErrorID.InvalidParam;
+                this.EndServer();
                 return BesErrorID.ErrorGenericParam;
             }
 
@@ -330,6 +332,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             if (param == null || param.reqInfo == null)
             {
                 err.errID = DBErrorID.InvalidParam;
+                this.EndServer();
                 return BesErrorID.ErrorGenericParam;
             }
 
@@ -408,6 +411,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             if (param == null)
             {
                 err.errID = DBErrorID.InvalidParam;
+                this.EndServer();
                 return BesErrorID.ErrorGenericParam;
             }
 
@@ -508,6 +512,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             if (param == null)
             {
                 err.errID = DBErrorID.InvalidParam;
+                this.EndServer();
                 return BesErrorID.ErrorGenericParam;
             }
 
@@ -583,6 +588,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             if (ipSet == null)
             {
                 err.errID = DBErrorID.InvalidParam;
+                this.EndServer();
                 return BesErrorID.ErrorGenericParam;
             }
 
@@ -597,6 +603,8 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                     // the caller's object before they are stored.
                     if (!BesErrorUtl.IsSuccess(BesUtil.CheckIPAddress(ref param.ipFrom, ref param.ipTo, out outputMessage)))
                     {
+                        err.errID = DBErrorID.InvalidParam;
+                        this.EndServer();
                         return BesErrorID.ErrorGenericParam;
                     }
                 }
@@ -915,6 +923,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             if (param == null)
             {
                 err.errID = DBErrorID.InvalidParam;
+                this.EndServer();
                 return BesErrorID.ErrorGenericParam;
             }
 
@@ -1037,6 +1046,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             if (param == null)
             {
                 err.errID = DBErrorID.InvalidParam;
+                this.EndServer();
                 return BesErrorID.ErrorGenericParam;
             }
 
