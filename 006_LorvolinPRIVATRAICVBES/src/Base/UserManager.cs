@@ -53,12 +53,16 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             if ((userSet == null) || (userSet.reqInfo == null))
             {
                 err.errID = DBErrorID.InvalidParam;
+                base.EndServer();
                 return BesErrorID.ErrorGenericParam;
             }
             if (encPasswd)
             {
                 userSet.reqInfo.password = StringConvert.EncodingString(userSet.reqInfo.password, BesEnviroment.PassKey);
-                userSet.optInfo.adPassword = StringConvert.EncodingString(userSet.optInfo.adPassword, BesEnviroment.PassKey);
+                if (userSet.optInfo != null)
+                {
+                    userSet.optInfo.adPassword = StringConvert.EncodingString(userSet.optInfo.adPassword, BesEnviroment.PassKey);
+                }
             }
             BesErrorID innerError = BesErrorID.ErrorSuccess;
             BaseManager.ProcInfo info = new BaseManager.ProcInfo(0);
@@ -113,9 +117,10 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             if ((changeInfo == null) || (changeInfo.reqInfo == null))
             {
                 err.errID = DBErrorID.InvalidParam;
+                base.EndServer();
                 return BesErrorID.ErrorGenericParam;
             }
-            if (encPass)
+            if (encPass && (changeInfo.optInfo != null))
             {
                 changeInfo.optInfo.oldPassword = StringConvert.EncodingString(changeInfo.optInfo.oldPassword, BesEnviroment.PassKey);
                 changeInfo.optInfo.newPassword = StringConvert.EncodingString(changeInfo.optInfo.newPassword, BesEnviroment.PassKey);
@@ -173,6 +178,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             if (userDel == null)
             {
                 err.errID = DBErrorID.InvalidParam;
+                base.EndServer();
                 return BesErrorID.ErrorGenericParam;
             }
             BesErrorID innerError = BesErrorID.ErrorSuccess;
@@ -228,6 +234,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             if (param == null)
             {
                 err.errID = DBErrorID.InvalidParam;
+                base.EndServer();
                 return BesErrorID.ErrorGenericParam;
             }
             BesErrorID innerError = BesErrorID.ErrorSuccess;
@@ -585,6 +592,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             if (param == null)
             {
                 err.errID = DBErrorID.InvalidParam;
+                base.EndServer();
                 return BesErrorID.ErrorGenericParam;
             }
             BesErrorID innerError = BesErrorID.ErrorSuccess;
@@ -641,6 +649,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             if (param == null)
             {
                 err.errID = DBErrorID.InvalidParam;
+                base.EndServer();
                 return BesErrorID.ErrorGenericParam;
             }
             BesErrorID innerError = BesErrorID.ErrorSuccess;
@@ -697,6 +706,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             if ((vsSet == null) || (vsSet.reqInfo == null))
             {
                 err.errID = DBErrorID.InvalidParam;
+                base.EndServer();
                 return BesErrorID.ErrorGenericParam;
             }
             BesErrorID innerError = BesErrorID.ErrorSuccess;
@@ -752,6 +762,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             if ((changeInfo == null) || (changeInfo.reqInfo == null))
             {
                 err.errID = DBErrorID.InvalidParam;
+                base.EndServer();
                 return BesErrorID.ErrorGenericParam;
             }
             BesErrorID innerError = BesErrorID.ErrorSuccess;
@@ -806,6 +817,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             if (vsDel == null)
             {
                 err.errID = DBErrorID.InvalidParam;
+                base.EndServer();
                 return BesErrorID.ErrorGenericParam;
             }
             BesErrorID innerError = BesErrorID.ErrorSuccess;
@@ -861,6 +873,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             if (param == null)
             {
                 err.errID = DBErrorID.InvalidParam;
+                base.EndServer();
                 return BesErrorID.ErrorGenericParam;
             }
             BesErrorID innerError = BesErrorID.ErrorSuccess;
@@ -916,6 +929,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             if (param == null)
             {
                 err.errID = DBErrorID.InvalidParam;
+                base.EndServer();
                 return BesErrorID.ErrorGenericParam;
             }
             BesErrorID innerError = BesErrorID.ErrorSuccess;
@@ -1626,7 +1640,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                 this.GetUserDetailInfoQuery(ref e);
                 return true;
             }
-            if ((e.ID != ProcID.UserControlLogin) && (e.ID != ProcID.UserControlLoginChk))
+            if ((e.ID != ProcID.UserControlLogin) && (e.ID != ProcID.UserControlLoginChk) && (e.ID != ProcID.UserControlLoginFE))
             {
                 if (e.ID == ProcID.UserDel)
                 {
