@@ -28,7 +28,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
         /// <returns>HRESULT</returns>
         //---------------------------------------------------------------
         [PreserveSig]
-        int GetName(out StringBuilder pwszName, [In, Out] ref int pcchName);
+        int GetName([Out] StringBuilder pwszName, [In, Out] ref int pcchName);
 
         /// <returns>HRESULT</returns>
         //---------------------------------------------------------------
@@ -48,7 +48,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
         /// <returns>HRESULT</returns>
         //---------------------------------------------------------------
         [PreserveSig]
-        int GetStreamCount([Out]int pcStreams);
+        int GetStreamCount(out int pcStreams);
 
         /// <returns>HRESULT</returns>
         //---------------------------------------------------------------
@@ -132,7 +132,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
         /// <returns>HRESULT</returns>
         //---------------------------------------------------------------
         [PreserveSig]
-        int CreateEmptyProfile([In]IntPtr dwVersion, [Out]IWMProfile ppProfile);
+        int CreateEmptyProfile([In]IntPtr dwVersion, out IWMProfile ppProfile);
 
         /// <returns>HRESULT</returns>
         //---------------------------------------------------------------
@@ -147,7 +147,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
         /// <returns>HRESULT</returns>
         //---------------------------------------------------------------
         [PreserveSig]
-        int SaveProfile([In]IWMProfile pIWMProfile, [In]String pwszProfile, [In] [Out] ref int pdwLength);
+        int SaveProfile([In]IWMProfile pIWMProfile, [Out] StringBuilder pwszProfile, [In] [Out] ref int pdwLength);
 
         /// <returns>HRESULT</returns>
         //---------------------------------------------------------------
