@@ -170,7 +170,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                             // keeps them from being dispatched twice.
                             for (int i = avFiles.Count - 1; 0 <= i; i--)
                             {
-                                if ((true == targetData.Contains(avFiles[i])) || (true == autoAddtoLibThread.Contains(avFiles[i])))
+                                if ((true == targetData.Contains(avFiles[i])) || (true == IsListed(autoAddtoLibThread, avFiles[i])))
                                 {
                                     avFiles.RemoveAt(i);
                                 }
@@ -199,7 +199,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                                         || (true == avFiles.Contains(Path.ChangeExtension(metaFiles[i], ".av")))
                                         || (true == avFiles.Contains(Path.ChangeExtension(metaFiles[i], ".AV")))
                                         || (true == targetData.Contains(metaFiles[i] ))
-                                        || (true == autoAddtoLibThread.Contains(metaFiles[i]))
+                                        || (true == IsListed(autoAddtoLibThread, metaFiles[i]))
                                         || (false == IsCheckWcamMetaFile(metaFiles[i]))
                                         )
                                     {
@@ -244,19 +244,19 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                             {
                                 // The busy wait relies on worker threads removing their path in
                                 // their finally block. Without that, this loop would spin forever.
-                                while (autoAddtoLibMaxThreadCount <= autoAddtoLibThread.Count)
+                                while (autoAddtoLibMaxThreadCount <= GetThreadCount())
                                 {
                                     Thread.Sleep(procAVInterval);
                                 }
                                 if (true == File.Exists(item))
                                 {
                                     Thread t = null;
-                                    if ((targetData[item].Equals("AV")) && (false == autoAddtoLibThread.Contains(item)) && (false == targetDelData.Contains(item)))
+                                    if ((targetData[item].Equals("AV")) && (false == IsListed(autoAddtoLibThread, item)) && (false == IsListed(targetDelData, item)))
                                     {
                                         t = new Thread(StartAutoAddtoLibforAV);
                                         t.Name = "AutoAddToLib(AV)";
                                     }
-                                    else if ((targetData[item].Equals("WCAM")) && (false == autoAddtoLibThread.Contains(item)) && (false == targetDelData.Contains(item)))
+                                    else if ((targetData[item].Equals("WCAM")) && (false == IsListed(autoAddtoLibThread, item)) && (false == IsListed(targetDelData, item)))
                                     {
                                         t = new Thread(StartAutoAddtoLibforWcam);
                                         t.Name = "AutoAddToLib(Wearable Camera)";
@@ -265,7 +265,10 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                                     {
                                         // The path is recorded before the thread starts, so the
                                         // next scan and the next dispatch both see it as busy.
-                                        autoAddtoLibThread.Add(item);
+                                        lock (objLock)
+                                        {
+                                            autoAddtoLibThread.Add(item);
+                                        }
                                         t.IsBackground = true;
                                         t.Start(item);
                                     }
@@ -279,16 +282,19 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                             }
                             // Finished entries leave targetData here, on the scanning thread, and
                             // not inside the worker threads.
-                            for (int i = targetDelData.Count - 1; 0 <= i; i--)
+                            lock (objLock)
                             {
-                                targetData.Remove(targetDelData[i]);
-                                targetDelData.RemoveAt(i);
+                                for (int i = targetDelData.Count - 1; 0 <= i; i--)
+                                {
+                                    targetData.Remove(targetDelData[i]);
+                                    targetDelData.RemoveAt(i);
+                                }
                             }
                             if (0 < tmpList.Count)
                             {
                                 foreach (string item in tmpList)
                                 {
-                                    if ((false == autoAddtoLibThread.Contains(item)) && (true == targetData.Contains(item)))
+                                    if ((false == IsListed(autoAddtoLibThread, item)) && (true == targetData.Contains(item)))
                                     {
                                         targetData.Remove(item);
                                     }
@@ -324,6 +330,22 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 }
             }
             return (filePathList);
+        }
+
+        protected bool IsListed(List<string> list, string item)
+        {
+            lock (objLock)
+            {
+                return list.Contains(item);
+            }
+        }
+
+        protected int GetThreadCount()
+        {
+            lock (objLock)
+            {
+                return autoAddtoLibThread.Count;
+            }
         }
 
         /// <summary>
@@ -370,11 +392,14 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 // Only a successful or definitive attempt marks the file as finished. After a
                 // retry the entry stays queued.
-                if (false == retry)
+                lock (objLock)
                 {
-                    targetDelData.Add(av_fileName);
+                    if (false == retry)
+                    {
+                        targetDelData.Add(av_fileName);
+                    }
+                    autoAddtoLibThread.Remove(av_fileName);
                 }
-                autoAddtoLibThread.Remove(av_fileName);
             }
         }
         /// <summary>
@@ -429,8 +454,11 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             }
             finally
             {
-                targetDelData.Add((string)fileName);
-                autoAddtoLibThread.Remove((string)fileName);
+                lock (objLock)
+                {
+                    targetDelData.Add((string)fileName);
+                    autoAddtoLibThread.Remove((string)fileName);
+                }
             }
         }
 
@@ -619,6 +647,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             ULErrorID ret;
             UpdateDataInfo fileUpdInfo = null;
             path = "";
+            List<string> movedPaths = new List<string>();
             try
             {
                 if (null == listFile || 0 >= listFile.Count)
@@ -660,6 +689,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     {
                         throw new Exception("Cannot move files.");
                     }
+                    movedPaths.Add(path);
 
                     if (false == ULErrorUtl.IsSuccess(ret = fileUpdInfo.RegisterFile(new UploadUpdateArgsOfContentsListForServer(), listSize[i], ULErrorID.Succeed)))
                     {
@@ -679,8 +709,21 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             }
             catch (Exception)
             {
-                // Cancels the registration. Files already moved to the save path are left where
-                // they are.
+                // Cancels the registration. Files already moved to the save path are moved back
+                // first.
+                for (int i = 0; i < movedPaths.Count; i++)
+                {
+                    try
+                    {
+                        if (File.Exists(movedPaths[i]))
+                        {
+                            File.Move(movedPaths[i], listFile[i]);
+                        }
+                    }
+                    catch
+                    {
+                    }
+                }
                 if (null != fileUpdInfo)
                 {
                     fileUpdInfo.StopRegisterFileList(new UploadUpdateArgsOfContentsListForServer());
@@ -1088,8 +1131,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 
                 for (int i = 0; i < metaList.Count; i++)
                 {
-                    // Names shorter than 14 characters are skipped without being moved, so they
-                    // stay in the intake folder.
+                    // Names shorter than 14 characters are moved to the failure folder.
                     if (14 <= Path.GetFileNameWithoutExtension(metaList[i]).Length)
                     {
                         metaFileDirectory = Path.GetDirectoryName(metaList[i]);
@@ -1099,6 +1141,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                         if (false == xmlParser.GetWcamInfo(out dataLengthSec, out itemName, out itemSize))
                         {
                             xmlParser.Close();
+                            NgFileMove(new List<string> { metaList[i] }, outputDir, outputNGDir, string.Empty);
                             continue;
                         }
                         xmlParser.Close();
@@ -1272,6 +1315,10 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                             listSize.Clear();
                         }//end of else
                     }//end of if (14 <= Path.GetFileNameWithoutExtension(metaList[i]).Length)
+                    else
+                    {
+                        NgFileMove(new List<string> { metaList[i] }, outputDir, outputNGDir, string.Empty);
+                    }
                 }//end of for
             }
             catch
