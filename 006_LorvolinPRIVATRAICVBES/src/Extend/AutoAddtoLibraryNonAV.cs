@@ -142,7 +142,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                             // be checked.
                             for (int i = NonAVFilePathList.Count - 1; 0 <= i; i--)
                             {
-                                if (targetData.Contains(files[i]) || autoAddtoLibThread.Contains(files[i]))
+                                if (targetData.Contains(files[i]) || IsListed(autoAddtoLibThread, files[i]))
                                 {
                                     NonAVFilePathList.RemoveAt(i);
                                 }
@@ -179,8 +179,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                                             ICV_XML_Parser parser = new ICV_XML_Parser();
 
                                         // A bookmark that cannot be opened is moved to the NG
-                                        // folder, and the whole watcher routine returns. The
-                                        // finally block then stops file checking.
+                                        // folder, and the search for this target ends.
                                         if (File.Exists(targetNonAVBookmarkFilePathList[j]))
                                         {
                                             if (!parser.Open(targetNonAVBookmarkFilePathList[j]))
@@ -188,7 +187,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                                                 List<string> actionfileNames = new List<string>();
                                                 actionfileNames.Add(targetNonAVBookmarkFilePathList[j]);
                                                 NgFileMove(actionfileNames, outputDir, outputNGDir, targetNonAVBookmarkFilePathList[j].Replace(outputDir, outputNGDir));
-                                                return;
+                                                break; //break for j
                                             }
 
                                             if (parser.IsBookmarkFile()
@@ -254,8 +253,8 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                             foreach (string actionfile in targetData.Keys)
                             {
                                 // Waits here until a worker slot frees up. The loop holds the
-                                // thread and reads autoAddtoLibThread without any other guard.
-                                while (autoAddtoLibThread.Count >= autoAddtoLibMaxThreadCount)
+                                // thread and reads autoAddtoLibThread under objLock.
+                                while (GetThreadCount() >= autoAddtoLibMaxThreadCount)
                                 {
                                     Thread.Sleep(100);
                                 }   // Sleep to avoid Access violation
@@ -266,15 +265,15 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                                     // A bookmark gets a worker only when it is not already being
                                     // processed and not already marked finished.
                                     if (targetData[actionfile].Equals("NONAV")
-                                    && !autoAddtoLibThread.Contains(actionfile)
-                                    && !targetDelData.Contains(actionfile))
+                                    && !IsListed(autoAddtoLibThread, actionfile)
+                                    && !IsListed(targetDelData, actionfile))
                                     {
                                         startAutoAddtoLibThread = new Thread(StartAutoAddtoLibforNonAV);
                                         startAutoAddtoLibThread.Name = "AutoAddToLib(Non-AV)";
                                     }
                                     else if (targetData[actionfile].Equals("FIXED")
-                                    && !autoAddtoLibThread.Contains(actionfile) 
-                                    && !targetDelData.Contains(actionfile))
+                                    && !IsListed(autoAddtoLibThread, actionfile) 
+                                    && !IsListed(targetDelData, actionfile))
                                     {
                                         startAutoAddtoLibThread = new Thread(StartAutoAddtoLibforFixedSecurity);
                                         startAutoAddtoLibThread.Name = "AutoAddToLib(FixedSecurity)";
@@ -285,7 +284,10 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                                         // The file is added to the running list before the thread
                                         // starts. The worker removes it in its finally block, so
                                         // the count never misses a started thread.
-                                        autoAddtoLibThread.Add(actionfile);
+                                        lock (objLock)
+                                        {
+                                            autoAddtoLibThread.Add(actionfile);
+                                        }
                                         startAutoAddtoLibThread.IsBackground = true;
                                         startAutoAddtoLibThread.Start(actionfile);
                                     }
@@ -298,10 +300,13 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 
                             // Entries that workers finished without an exception are dropped from
                             // both lists. Removal goes backwards because both lists shrink.
-                            for (int i = targetDelData.Count - 1; 0 <= i; i--)
+                            lock (objLock)
                             {
-                                targetData.Remove(targetDelData[i]);
-                                targetDelData.RemoveAt(i);
+                                for (int i = targetDelData.Count - 1; 0 <= i; i--)
+                                {
+                                    targetData.Remove(targetDelData[i]);
+                                    targetDelData.RemoveAt(i);
+                                }
                             }
 
                             // A vanished bookmark is forgotten only when no worker still holds it.
@@ -310,7 +315,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                             {
                                 foreach (string notexistfile in notExistfilelist)
                                 {
-                                    if (!autoAddtoLibThread.Contains(notexistfile) 
+                                    if (!IsListed(autoAddtoLibThread, notexistfile) 
                                         && targetData.Contains(notexistfile))
                                     {
                                         targetData.Remove(notexistfile);
@@ -330,8 +335,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             }
             finally
             {
-                // Runs on every exit path, including the early return after an unreadable
-                // bookmark, so file checking is always stopped.
+                // Runs on every exit path, so file checking is always stopped.
                 StopCheckFile();
                 addtolib = false;
             }
@@ -380,12 +384,15 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 // Marks the bookmark finished even when AddToLibraryNonAV returned false, because
                 // that method has already moved or deleted the files.
-                if (!isException)
+                lock (objLock)
                 {
-                    targetDelData.Add(actionfile);
+                    if (!isException)
+                    {
+                        targetDelData.Add(actionfile);
+                    }
+                    // Delete file form thread list
+                    autoAddtoLibThread.Remove(actionfile);
                 }
-                // Delete file form thread list
-                autoAddtoLibThread.Remove(actionfile);
             }
         }
 
@@ -426,12 +433,15 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             }
             finally
             {
-                if (!isException)
+                lock (objLock)
                 {
-                    targetDelData.Add(actionfile);
+                    if (!isException)
+                    {
+                        targetDelData.Add(actionfile);
+                    }
+                    // Delete file form thread list
+                    autoAddtoLibThread.Remove(actionfile);
                 }
-                // Delete file form thread list
-                autoAddtoLibThread.Remove(actionfile);
             }
         }
         
