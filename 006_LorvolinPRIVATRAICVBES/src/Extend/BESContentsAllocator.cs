@@ -83,6 +83,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 			List<int> addTargetID = new List<int>();
 			BESContentsAllocatorParts parts = null;
 			bool del = false;
+			bool reachedAdd = false;
 			var copyDrives = new List<Utility.LogicalAllocateDrive>();
 			var extraCopyDrives = new List<Utility.LogicalAllocateDrive>();
 			var delDrives = new List<Utility.PhysicalAllocateDrive>();
@@ -219,11 +220,20 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 							del = false;
 						}
 					}
+					reachedAdd = true;
 				}
 				catch (Exception ex)
 				{
 					Local.BesOutputLog.OutputBECEventLog(string.Format("[RA] ReAllocateContents - Exception occured. ex={0}", ex.ToString()), false);
 					return ErrorID.BesErrorID.ErrorGenericElse;
+				}
+				finally
+				{
+					if (!reachedAdd)
+					{
+						csManager.Dispose();
+						settingMngr.Dispose();
+					}
 				}
 			}
 			#endregion
@@ -495,6 +505,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 				catch
 				{
 					updateDBFailedCopy(csManager, srcEntityID, dictContDetailInfo[srcEntityID]);
+					return ret;
 				}
 				finally
 				{
@@ -705,6 +716,8 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 						Local.BesOutputLog.StringFormat("<RES>BESExtendServerClass.Basic.Exception", "AllocateContents"),
 						ex.Message),
 					false);
+				ret = ErrorID.BesErrorID.ErrorGenericElse;
+				return ret;
 			}
 			finally
 			{
@@ -1219,7 +1232,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 					{
 						List<string> directories = new List<string>(Utility.BesUtil.MSAz_DirectoryGetDirectories(new Utility.WrapperParam(dstDrive), newDrivePath));
 
-						foreach (string s in directories)
+						foreach (string s in directories.ToList())
 						{
 							if (!s.StartsWith(Path.GetDirectoryName(newDriveFullPath), StringComparison.CurrentCultureIgnoreCase))
 							{
