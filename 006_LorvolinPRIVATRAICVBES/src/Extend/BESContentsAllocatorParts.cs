@@ -362,13 +362,18 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                         BesOutputLog.OutputBECEventLog(string.Format("[RA] ReAllocateContents - DeleteDrive not found in ra_DriveInfoDict. driveID={0} ", deleteDriveOne), false);
                         return BesErrorID.ErrorGenericElse;
                     }
-                    // When a delete target is live, every physical copy of the content is queued,
-                    // apart from Unmanaged and Deleted ones. The copies are not filtered by the
-                    // drive being deleted.
+                    // When a delete target is live, the physical copies of the content on that
+                    // logical drive are queued, apart from Unmanaged and Deleted ones.
                     if (ra_DriveInfoDict[deleteDriveOne].attribute != DriveAttribute.Deleted)
                     {
                         foreach (ContentsDetailInfo.ContentsDriveDetail driveDetail in contentsDetailInfo.drive)
                         {
+                            int copyLogicalDriveID;
+                            DriveDetailInfo copyDriveInfo;
+                            if (!getLogicalDriveIDFromPhysicalDriveID(driveDetail.driveID, out copyLogicalDriveID, out copyDriveInfo).IsSuccess() || copyLogicalDriveID != deleteDriveOne)
+                            {
+                                continue;
+                            }
                             if (driveDetail.attr != DriveAttribute.Unmanaged && driveDetail.attr != DriveAttribute.Deleted)
                             {
                                 if (driveDetail.attr == DriveAttribute.ContentsInBox)
