@@ -794,9 +794,9 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 string basename = string.Empty;
                 foreach (string file in param.filelist)
                 {
-                    // Only the list entry is lowered. If metaData.filename contains upper-case
-                    // letters it can never match, and basename stays empty.
-                    if (Path.GetFileName(file).ToLower().Equals(Path.GetFileName(param.metaData.filename)))
+                    // Both names are compared without regard to case. If nothing matches,
+                    // basename stays empty.
+                    if (Path.GetFileName(file).Equals(Path.GetFileName(param.metaData.filename), StringComparison.OrdinalIgnoreCase))
                     {
                         basename = Path.GetFileName(file);
                         break;
