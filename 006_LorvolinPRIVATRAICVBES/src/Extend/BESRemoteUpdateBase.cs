@@ -3545,15 +3545,14 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend {
                             string ipaddress = ipRange.Start;
 
                             // This walks each address of the range until it reaches End or
-                            // NextIPAddress fails. The table lookup uses the walked address, not
-                            // the key.
+                            // NextIPAddress fails. Each walked address is compared with the key.
                             do {
                                 if (!isActive) {
                                     break;
                                 }
 
                                 lock (recorderInfoTable) {
-                                    if (recorderInfoTable.ContainsKey(ipaddress)) {
+                                    if (ipaddress == key) {
                                         exist = true;
                                         break;
                                     }
