@@ -746,11 +746,12 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 {
                     '.'
                 });
-                // Both parts are checked on their own, so "5.0" gives false and "4.6" or "4.7"
-                // give true. int.Parse throws on a version string that is not numeric or has no
+                // Versions are compared as major then minor, so "4.6", "4.7" and "5.0" give
+                // true. int.Parse throws on a version string that is not numeric or has no
                 // '.'. The exception goes to the caller before the try block, leaving VPUConfig
                 // set to true.
-                if (int.Parse(versionParts[0]) >= 4 && int.Parse(versionParts[1]) >= 6)
+                int majorVersion = int.Parse(versionParts[0]);
+                if (majorVersion > 4 || (majorVersion == 4 && int.Parse(versionParts[1]) >= 6))
                 {
                     supportsUR = true;
                 }
