@@ -371,11 +371,11 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     {
                         vpuVersion = FE_SDK.VpuVer30_Detail.VpuVer5_15_0;
                     }
-                    else if (int.Parse(vpu_vals[0]) == 5 && int.Parse(vpu_vals[1]) >= 13 && int.Parse(vpu_vals[2]) >= 1)
+                    else if (int.Parse(vpu_vals[0]) == 5 && (int.Parse(vpu_vals[1]) > 13 || (int.Parse(vpu_vals[1]) == 13 && int.Parse(vpu_vals[2]) >= 1)))
                     {
                         vpuVersion = FE_SDK.VpuVer30_Detail.VpuVer5_13_1;
                     }
-                    else if (int.Parse(vpu_vals[0]) == 5 && int.Parse(vpu_vals[1]) >= 12 && int.Parse(vpu_vals[2]) >= 1)
+                    else if (int.Parse(vpu_vals[0]) == 5 && (int.Parse(vpu_vals[1]) > 12 || (int.Parse(vpu_vals[1]) == 12 && int.Parse(vpu_vals[2]) >= 1)))
                     {
                         vpuVersion = FE_SDK.VpuVer30_Detail.VpuVer5_12_1;
                     }
