@@ -137,6 +137,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                         {
                             BesOutputLog.OutputUploadEventLog(BesOutputLog.StringList(BesOutputLog.StringFormat("<RES>BESRemoteUpdateBase.DirectConnectWithVPU.Exception", ipaddress, macaddress, evstat.GetStatus()),
                                                                                      ex.Message), false);
+                            throw;
                         }
                         finally
                         {
@@ -461,6 +462,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                         {
                             BesOutputLog.OutputUploadEventLog(BesOutputLog.StringList(BesOutputLog.StringFormat("<RES>BESRemoteUpdateBase.DirectConnectWithVPU.Exception", ipaddress, macaddress, evstat.GetStatus()),
                                                                                      ex.Message), false);
+                            throw;
                         }
                         finally
                         {
