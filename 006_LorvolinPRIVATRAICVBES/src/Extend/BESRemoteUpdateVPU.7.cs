@@ -227,11 +227,11 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 										{
 											bool offloadUploadOK = this.checkOffloadRule(feobj, offloadRuleCheckInfo, array2[i], array3, sizeList, identification, flag6, true, ref offloadCtrlData);
 											offloadCtrlData.OffloadUploadOK = offloadUploadOK;
-											offloadCtrlMng.offloadCtrlDict.Add(key, offloadCtrlData);
+											offloadCtrlMng.offloadCtrlDict[key] = offloadCtrlData;
 										}
 										else
 										{
-											offloadCtrlMng.offloadCtrlDict.Add(key, offloadCtrlData);
+											offloadCtrlMng.offloadCtrlDict[key] = offloadCtrlData;
 										}
 										if (offloadCtrlData.OffloadUploadOK)
 										{
@@ -638,7 +638,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 										offloadCtrlData.OffloadUploadOK = offloadUploadOK;
 										// The key is the first file after filtering and after
 										// getUploadParam, not the original SendList entry.
-										offloadCtrlMng.offloadCtrlDict.Add(array3[0], offloadCtrlData);
+										offloadCtrlMng.offloadCtrlDict[array3[0]] = offloadCtrlData;
 										if (offloadCtrlData.OffloadUploadOK)
 										{
 											this.uploadInfo = new VPUUploadUpdateProcess.UploadDataInfo(feobj.HardwareInformation, array3, identification, sizeList, flag6, flag7);
