@@ -115,9 +115,8 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 
                     // The first pass takes sets whose bookmark carries each classification, in
                     // classifyOrderList order. IsOrderChecked stops a set with several
-                    // classifications from being queued twice. The dictionary indexer throws
-                    // KeyNotFoundException for a bookmark that has no entry, and the catch turns
-                    // that into stop code 499.
+                    // classifications from being queued twice. A bookmark that has no entry is
+                    // skipped here and left to the second pass.
                     foreach (String classifyName in chkInfo.classifyOrderList)
                     {
                         for (int cnt = 0; cnt < uploadList.Length; cnt++)
@@ -128,6 +127,10 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                             // key throughout. An empty SendList throws IndexOutOfRangeException.
                             var bookmarkFileName = tmpDownList.SendList[0];
 
+                            if (!offloadCtrlMng.offloadCtrlDict.ContainsKey(bookmarkFileName))
+                            {
+                                continue;
+                            }
                             var offloadCtrlDat = offloadCtrlMng.offloadCtrlDict[bookmarkFileName];
                             if (!offloadCtrlDat.IsOrderChecked && offloadCtrlDat.ClassifyNameList.Contains(classifyName))
                             {
