@@ -367,7 +367,8 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     // connection setup is done. On timeout only a log is written, and the method
                     // still goes on and returns ErrorSuccess. The caller then decides from
                     // IsActive whether to keep the process.
-                    if (!initEvent.WaitOne(300000, false))
+                    bool initSignaled = initEvent.WaitOne(300000, false);
+                    if (!initSignaled)
                     {
                         //生成に5分以上かかったら異常接続と見なして終了する
                         LogForUpdateRecorder.OutputEventLog(0, BesOutputLog.StringList("<RES>BESRemoteUpdateBase.DirectConnectWithVPU.Exception2", "Time out connect process."), false);
@@ -380,7 +381,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     // If setup ended without becoming active, wait for the worker thread to end
                     // before returning. The caller can then call Stop with no thread still running
                     // setup.
-                    if ((!IsActive) && th.IsAlive)
+                    if (initSignaled && (!IsActive) && th.IsAlive)
                     {
                         th.Join();
                     }
