@@ -1250,6 +1250,10 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 				data = new UpdateDataInfo(obj, infoClient.userID, UpHandler);	//情報取得
 				VersionUpdateForCAM(new UploadUpdateArgsOfCameraFirmwareForServer(data.GetHardwareInfo().Value, data.GetVersion()));
 			}
+			else if (obj.IsUpdate())
+			{
+				ret = true;
+			}
 			else
 			{
 				UploadUpdateArgsOfCameraFirmwareForServer argsServ = new UploadUpdateArgsOfCameraFirmwareForServer(data.GetHardwareInfo().Value, data.GetNewVersion(), obj.Result);
