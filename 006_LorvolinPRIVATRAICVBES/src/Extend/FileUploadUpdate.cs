@@ -77,7 +77,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend {
                 return NTErrorID.ERROR_NETWORK_INVALID_PARAM;
             }
 
-            if(!NTErrorUtl.IsSuccess(Init(this.port, this.setInfo))) {
+            if(this.bc == null && !NTErrorUtl.IsSuccess(Init(this.port, this.setInfo))) {
                 BesOutputLog.OutputError("Invalid param");
                 return NTErrorID.ERROR_NETWORK_INVALID_PARAM;
             }
@@ -249,6 +249,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend {
             && !ArgsChecker.ArgsCheck(e, "Lorvolin.PRIVATRA.ICV.NETWORK.Base.UploadPackOfVPUFirmware")
             && !ArgsChecker.ArgsCheck(e, "Lorvolin.PRIVATRA.ICV.NETWORK.Base.UploadPackOfVPUConfig")
             && !ArgsChecker.ArgsCheck(e, "Lorvolin.PRIVATRA.ICV.NETWORK.Base.UploadPackOfFEApp")
+            && !ArgsChecker.ArgsCheck(e, "Lorvolin.PRIVATRA.ICV.NETWORK.Base.UploadPackOfTrashList")
             && !ArgsChecker.ArgsCheck(e, "Lorvolin.PRIVATRA.ICV.NETWORK.Base.UploadPackOfResult")) {
                 BesOutputLog.OutputError("Invalid send object");
                 return;
