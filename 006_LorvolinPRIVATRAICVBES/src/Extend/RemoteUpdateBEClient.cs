@@ -112,7 +112,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     }
                 }
 
-                waitEvent.Reset();
+                waitEvent = new ManualResetEvent(false);
                 //start receieve data
                 errorID = BesErrorUtl.ConvertID(tcpCom.StartReceive(TcpReceiveData));
                 if (errorID != BesErrorID.ErrorSuccess)
@@ -327,6 +327,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 {
                     //ファイル名のみ
                     StrFileName = System.IO.Path.GetFileName(fileName[i]);
+                    bool listed = false;
 
                     for (Int32 j = 2; j < xmlArrayList.Count; j++)
                     {
@@ -334,9 +335,14 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                         tempUpdateFile = (UpdateFileStruct)xmlArrayList[j];
                         if (StrFileName == tempUpdateFile.fileName)
                         {
-                            //ファイル削除
-                            File.Delete(fileName[i]);
+                            listed = true;
                         }
+                    }
+
+                    if (!listed)
+                    {
+                        //ファイル削除
+                        File.Delete(fileName[i]);
                     }
 
                 }
@@ -366,7 +372,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 interFilename = Path.GetFileName(fileName[0]);
 
                 //.revpackがないファイル名取得
-                index = interFilename.IndexOf(".");
+                index = interFilename.LastIndexOf(".");
                 interFilename = interFilename.Remove(index, Path.GetExtension(interFilename).Length);
 
                 newFilename = Path.Combine(instPath, interFilename + extName);
@@ -378,6 +384,10 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 {
                     //刪除压缩文件
                     File.Delete(newFilename);
+                }
+                else
+                {
+                    retId = BesErrorID.ErrorFileStandby;
                 }
             }
             catch
