@@ -314,7 +314,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             // drives which is not relevant the deleting file.
             foreach (ContentsDetailInfo.ContentsDriveDetail drive in _contents.drive)
             {
-                if (!this._deletingDrives.Exists(d => { return d.driveID == drive.driveID; }))
+                if (!this._deletingDrives.Exists(d => { return d.driveID == drive.driveID && d.contentsID == _entityId; }))
                 {
                     reqInfo.drive.Add(new ContentsAddInfo.ContentsDriveSet
                     {
