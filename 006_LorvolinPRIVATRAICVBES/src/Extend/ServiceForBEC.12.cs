@@ -266,7 +266,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 vReq.entityID = id;
                 vReq.sysID = detail.sysID;
                 vReq.load = ContentsInfoLoad.Entity | ContentsInfoLoad.Book | ContentsInfoLoad.AllDrive |
-                    ContentsInfoLoad.File;
+                    ContentsInfoLoad.File | ContentsInfoLoad.FileInfo;
                 DBErrorInfo vErrInfo;
                 if (!BesErrorUtl.IsSuccess(vManager.GetContentsInformation(vReq, out tmp, out vErrInfo)))
                 {
@@ -462,7 +462,12 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 {
                     ContentsGetLocked getLock = new ContentsGetLocked();
                     getLock.lockID = golfID;
-                    vManager.MergeCaseFile(getLock, out vErrInfo);
+                    if (!BesErrorUtl.IsSuccess(vManager.MergeCaseFile(getLock, out vErrInfo)))
+                    {
+                        vRes.Error = vErrInfo;
+                        vRes.IsSuccess = false;
+                        return;
+                    }
                 }
 
                 // The extra add requests come from CaseFileMetaChanges, and their results do not
