@@ -145,9 +145,13 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     //リンク情報をマージ
                     ContentsGetLocked mergeParam = new ContentsGetLocked();
                     mergeParam.lockID = lockID;
-                    // The merge result in err is not checked, so a merge failure still ends in
-                    // success.
-                    vManager.MergeCaseFile(mergeParam, out err);
+                    // A merge failure ends the request with the error from err.
+                    if (!BesErrorUtl.IsSuccess(vManager.MergeCaseFile(mergeParam, out err)))
+                    {
+                        ret.Error = err;
+                        ret.IsSuccess = false;
+                        return;
+                    }
                 }
 
                 //ブックマーク情報追加
