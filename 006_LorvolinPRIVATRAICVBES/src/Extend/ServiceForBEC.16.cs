@@ -389,9 +389,11 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 }
             }
 
-            // Called only after every file has been confirmed to exist. The download result is
-            // ignored, so a failed download still counts as a usable drive.
-            MSAzDLAllFile(drive, streamFileList, metaFileList, bookmarkFile, becAddress, entityID, driveIndex, azureDownloaded, besClient);
+            // Called only after every file has been confirmed to exist. A failed download makes
+            // the drive unusable.
+            if (false == MSAzDLAllFile(drive, streamFileList, metaFileList, bookmarkFile, becAddress, entityID, driveIndex, azureDownloaded, besClient)) {
+                return false;
+            }
 
             return true;
         }
