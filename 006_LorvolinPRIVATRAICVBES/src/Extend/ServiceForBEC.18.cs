@@ -59,7 +59,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                         new object[] { ProcID.VideoVerify }),
                         false);
 
-                    return err;
+                    return BesErrorUtl.IsSuccess(err) ? BesErrorID.ErrorPathNoExists : err;
                 }
 
                 //去掉无效的Mp4Drive
