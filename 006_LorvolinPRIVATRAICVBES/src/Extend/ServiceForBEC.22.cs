@@ -41,6 +41,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             DriveSearchResult search = new DriveSearchResult();
             ScheduleSetting sche = new ScheduleSetting();
             PasswordSetting pass = new PasswordSetting();
+            result.IsSuccess = true;
             // Each section is read only when the request contains that section. A null section
             // leaves its default-constructed object in place.
             if (param.drive != null)
@@ -49,22 +50,38 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 // This search is always run with system ID 0, whatever drive data the request
                 // carries.
                 pm.sysID = (short)0;
-                sSetting.SearchDrive(pm, out search, out error);
+                if (!sSetting.SearchDrive(pm, out search, out error).IsSuccess() && result.IsSuccess)
+                {
+                    result.IsSuccess = false;
+                    result.Error = error;
+                }
             }
 
             if (param.network != null)
             {
-                sSetting.GetServerNetworkSetting(out network, out error);
+                if (!sSetting.GetServerNetworkSetting(out network, out error).IsSuccess() && result.IsSuccess)
+                {
+                    result.IsSuccess = false;
+                    result.Error = error;
+                }
             }
 
             if (param.schedule != null)
             {
-                sSetting.GetScheduleSetting(out sche, out error);
+                if (!sSetting.GetScheduleSetting(out sche, out error).IsSuccess() && result.IsSuccess)
+                {
+                    result.IsSuccess = false;
+                    result.Error = error;
+                }
             }
 
             if (param.passwd != null)
             {
-                sSetting.GetPasswordPolicy(out pass, out error);
+                if (!sSetting.GetPasswordPolicy(out pass, out error).IsSuccess() && result.IsSuccess)
+                {
+                    result.IsSuccess = false;
+                    result.Error = error;
+                }
             }
 
             // Only the status object goes into the reply; the values read above are not attached
