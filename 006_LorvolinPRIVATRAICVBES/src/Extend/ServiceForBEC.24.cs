@@ -386,8 +386,20 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                             retObj.ErrorErrID = DBErrorID.MachineReleasedFileDelErr;
                             retObj.IsSuccess = false;
                             // The first rename failure stops the loop. Files renamed before it
-                            // keep the .DelF suffix, files after it keep their names, and the
+                            // are renamed back, files after it keep their names, and the
                             // database record is never touched because IsSuccess is now false.
+                            foreach (string renamed in fileNames)
+                            {
+                                if (renamed == file_name) break;
+                                try
+                                {
+                                    System.IO.File.Move(renamed + ".DelF", renamed);
+                                }
+                                catch (Exception rex)
+                                {
+                                    BesOutputLog.OutputError(rex.Message);
+                                }
+                            }
                             break;
                         }
                     }
