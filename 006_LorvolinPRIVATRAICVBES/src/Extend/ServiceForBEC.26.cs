@@ -334,7 +334,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 
             // Cleared for the same reason as in ReleasedSoftwareRegist, so the finally block does
             // not delete a file by this name after a failed copy.
-            filename = string.Empty;
+            filename = null;
 
             return;
           }
