@@ -429,7 +429,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 
                 // ④相乗りブックマークファイルの上書き
                 // ⑤相乗りコンテンツ情報の変更
-                if (!cleanUpdate || needBook)
+                if ((!cleanUpdate || needBook) && mergeBook != null)
                 {
                     foreach (int drive in mergeBook.Keys)
                     {
@@ -555,6 +555,8 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     ContentsInfoLoad.Entity |
                     ContentsInfoLoad.Drive |
                     ContentsInfoLoad.File |
+                    ContentsInfoLoad.Book |
+                    ContentsInfoLoad.FileInfo |
                     ContentsInfoLoad.IsUserPermission,
                 isUserPermissionUser = (int)vManager.ProcessUserID,
             };
