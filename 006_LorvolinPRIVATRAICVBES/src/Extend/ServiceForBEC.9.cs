@@ -363,20 +363,20 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                                     true);
                         if (!BesErrorUtl.IsSuccess(deleteResult))
                         {
-                            // The memo gets the credentials of the drive the item was copied to.
-                            // That lookup uses this item's entry in physicalDrive.
+                            // The memo gets the old folder with its own drive settings; a
+                            // missing deletion method is taken from this item's archive drive.
                             DriveDetailInfo newArcvDrive = null;
                             GetArchiveDriveInfo(physicalDrive[entID].driveID, aDrive, out newArcvDrive);
                             memoSet = new ServerProcMemoSet();
                             memoSet.item = ServerProcMemoItem.ArchiveProc;
                             memoSet.number = entID;
-                            memoSet.param1 = folderPath;
-                            memoSet.param2 = newArcvDrive.account;
-                            memoSet.param3 = newArcvDrive.password;
-                            memoSet.protocol = newArcvDrive.Protocol;
-                            memoSet.deletetype = newArcvDrive.DeletionMethod;
-                            memoSet.serveraddress = newArcvDrive.Serveraddress;
-                            memoSet.filetimeout = newArcvDrive.filetimeout != null ? newArcvDrive.filetimeout.Clone() : new FileAccessTimeout();
+                            memoSet.param1 = contDrive.fullPath;
+                            memoSet.param2 = contDrive.account;
+                            memoSet.param3 = contDrive.password;
+                            memoSet.protocol = contDrive.protocol;
+                            memoSet.deletetype = contDrive.deletionMethod ?? newArcvDrive.DeletionMethod;
+                            memoSet.serveraddress = contDrive.serveraddress;
+                            memoSet.filetimeout = contDrive.filetimeout != null ? contDrive.filetimeout.Clone() : new FileAccessTimeout();
                             // The log line differs depending on whether the memo was stored. The
                             // second form means the leftover folder was not recorded anywhere.
                             if (BesErrorUtl.IsSuccess(settingChange.AddServerProcMemo(memoSet, out newID, out resError)))
