@@ -3442,6 +3442,10 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 // firing at once sees it.
                 lock (objOpenLock)
                 {
+                    if (OpeningStatus.Opened == openStat)
+                    {
+                        return;
+                    }
                     openStat = OpeningStatus.OpenWait;
                 }
                 openTimeOut = new System.Timers.Timer();
@@ -3913,6 +3917,10 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             /// </summary>
             private void SetChgCmnd(StreamingCmndType type, bool val)
             {
+                if (null == cmdChgList)
+                {
+                    return;
+                }
                 if (cmdChgList.ContainsKey(type))
                 {
                     if(val)
