@@ -750,8 +750,11 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                         // Resetting procReply here, even on failure, keeps a stale signal from
                         // releasing the next caller early. Clearing param drops the finished
                         // command.
-                        this.procReply.Reset();
-                        this.param = null;
+                        lock (this.lockObj)
+                        {
+                            this.procReply.Reset();
+                            this.param = null;
+                        }
                     }
                 }
 
