@@ -826,7 +826,17 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                             }
 
                             bool retry = this.retry;
-                            bool ret = Process(target, ref retry);
+                            bool ret;
+                            try
+                            {
+                                ret = Process(target, ref retry);
+                            }
+                            catch (Exception e)
+                            {
+                                BesOutputLog.OutputStreamingEventLog(BesOutputLog.StringList("<RES>BESStreamingServer.Streaming.Exception", e.Message), false);
+                                ret = false;
+                                retry = false;
+                            }
 
                             lock (list)
                             {
