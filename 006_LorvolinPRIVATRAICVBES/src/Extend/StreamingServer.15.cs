@@ -771,7 +771,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             /// <returns>Error ID.</returns>
             public BesErrorID CreateEVCommandSetup(StrmBitrate bitrate, StrmFramerate framerate, StrmResolution resolution, out string command, out string xmlData)
             {
-                command = "PIRequest CAGetXML ";
+                command = "PIRequest CASetXML ";
                 // All five Streaming entries share one set of placeholders, and Replace fills
                 // every occurrence, so each stream gets the same resolution, bps and fps.
                 xmlData = "<VPU><StreamSettings><Streaming id=\"1\" mode=\"ON\" resolution=\"@res\" bps=\"@bps\" fps=\"@fps\" />"
