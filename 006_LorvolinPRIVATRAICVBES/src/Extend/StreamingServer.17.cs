@@ -347,13 +347,13 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             public BesErrorID GetPort(out int portVideo, out int portAudio, out int portMeta)
             {
                 // All three ports read -1 if any lookup throws, including when a transfer object
-                // is still null.
+                // in use for this recorder version is still null.
                 portVideo = portAudio = portMeta = -1;
                 try
                 {
                     portVideo = video.GetPort();
                     portAudio = audio.GetPort();
-                    portMeta = meta.GetPort();
+                    if (0 <= VersionComparer.CompareMain(this.recVersion, "5.00")) portMeta = meta.GetPort();
                     return BesErrorID.ErrorSuccess;
                 }
                 catch
