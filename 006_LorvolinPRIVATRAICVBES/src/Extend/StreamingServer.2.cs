@@ -704,8 +704,9 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 {
                     lock (target)
                     {
-                        // The Contains check and this read are separate locked steps.
-                        stat = (bool)target[host];
+                        // The host is checked again under the same lock as the read.
+                        if (target.Contains(host))
+                            stat = (bool)target[host];
                     }
                 }
                 return stat;
