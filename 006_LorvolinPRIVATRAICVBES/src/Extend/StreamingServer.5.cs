@@ -530,11 +530,14 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     StrmVideoChannel lowCh = StrmVideoChannel.Nothing;
 
                     // Example: current channel 3 and list {2, 1, 3} gives 3; list {2, 1} gives 1.
-                    // If the current channel is only the first entry it still wins, since no lower
-                    // value replaces it. An empty list returns Nothing.
+                    // If the current channel is the first entry it still wins, since the search
+                    // stops there. An empty list returns Nothing.
                     for ( int i = 0; i < enbCh.chlist.Length; i++ ) {
                         if ( StrmVideoChannel.Nothing == lowCh ) {
                             lowCh = enbCh.chlist[ i ];
+                            if ( StrmVideoChannel.Nothing != vch && vch == lowCh ) {
+                                break;
+                            }
                         }
                         else {
                             if ( vch == enbCh.chlist[ i ] ) {
