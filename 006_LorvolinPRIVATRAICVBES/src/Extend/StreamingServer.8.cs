@@ -411,7 +411,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             protected override BesErrorID CommandProc(StreamingCmndType type, object commandParam, out object sendobj)
             {
                 sendobj = null;
-                BesErrorID result = BesErrorID.ErrorSuccess;
+                BesErrorID result = BesErrorID.ErrorGenericElse;
                 try
                 {
                     BesErrorID fess;
