@@ -1281,7 +1281,8 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                                 // One stop log is written per guest while the lock is held. Clear
                                 // runs only after every guest has been logged, so an exception
                                 // here leaves all guests registered.
-                                if (!String.IsNullOrEmpty(TargetIPAddress))
+                                if (!String.IsNullOrEmpty(TargetIPAddress)
+                                    && TargetElementObject != null && TargetElementObject.officerInfoForStreamingLog != null)
                                 {
                                     RequestElement req = (RequestElement)guest[iKey];
                                     Local.BesOutputLog.OutputStreamingStop(createOpeLogParamForStreaming(TargetIPAddress,
@@ -1320,11 +1321,10 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 
                         this.guest.Remove(guest.IPAddress);
 
-                        // Unlike AddNewGuest, this does not check TargetElementObject or its
-                        // officer info for null. A null officer info makes
-                        // createOpeLogParamForStreaming throw after the guest has already been
-                        // removed, and the method then returns ErrorGenericElse.
-                        if (err.HasValue && !String.IsNullOrEmpty(TargetIPAddress))
+                        // As in AddNewGuest, no stop log is written when TargetElementObject or
+                        // its officer info is null.
+                        if (err.HasValue && !String.IsNullOrEmpty(TargetIPAddress)
+                            && TargetElementObject != null && TargetElementObject.officerInfoForStreamingLog != null)
                         {
                             Local.BesOutputLog.OutputStreamingStop(createOpeLogParamForStreaming(TargetIPAddress,
                                 TargetElementObject.officerInfoForStreamingLog, guest, err.Value), nowVCh);
