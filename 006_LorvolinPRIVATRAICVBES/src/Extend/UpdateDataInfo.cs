@@ -757,10 +757,10 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     switch (i)
                     {
                         case 0:
-                            // A name with fewer than three parts, such as "VC30.bin", makes ft[2]
-                            // throw IndexOutOfRangeException. The "img" match is case-sensitive,
+                            // A name with fewer than three parts, such as "VC30.bin", takes the
+                            // else branch. The "img" match is case-sensitive,
                             // unlike the prefix match.
-                            if ("img" == ft[2])
+                            if (ft.Length > 2 && "img" == ft[2])
                             {
                                 sftID = 1002;
                             }
