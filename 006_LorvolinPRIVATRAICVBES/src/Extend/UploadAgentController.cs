@@ -959,7 +959,8 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                             {
                                 Contents one = cont[i];
                                 string bookmarkFilePath = one.UploadFileList[0];
-                                OffloadCtrlData ctrlDat = chkMngMem.offloadCtrlDict[bookmarkFilePath];
+                                OffloadCtrlData ctrlDat;
+                                if (!chkMngMem.offloadCtrlDict.TryGetValue(bookmarkFilePath, out ctrlDat)) { continue; }
 
                                 if (ctrlDat.IsOrderChecked) { continue; }
                                 if (ctrlDat.ClassifyNameList.Contains(classifyName))
@@ -975,7 +976,8 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                         {
                             Contents one = cont[i];
                             string bookmarkFilePath = one.UploadFileList[0];
-                            OffloadCtrlData ctrlDat = chkMngMem.offloadCtrlDict[bookmarkFilePath];
+                            OffloadCtrlData ctrlDat;
+                            if (!chkMngMem.offloadCtrlDict.TryGetValue(bookmarkFilePath, out ctrlDat)) { wkCont.Add(one); continue; }
 
                             if (ctrlDat.IsOrderChecked) { continue; }
                             wkCont.Add(one);
@@ -1009,7 +1011,8 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     string chkFilePath = target.UploadFileList[0];
                     // Contents held back by offload rules stay on the camera and are not counted.
                     // The run then ends with connect info instead of the zero-content path.
-                    if (chkMngMem.offloadCtrlDict[chkFilePath].OffloadUploadOK)
+                    OffloadCtrlData chkCtrlDat;
+                    if (chkMngMem.offloadCtrlDict.TryGetValue(chkFilePath, out chkCtrlDat) && chkCtrlDat.OffloadUploadOK)
                     {
                         bool				retryFlag	= false;
                         ULErrorID			retRegDL	= ULErrorID.Success;
@@ -2092,6 +2095,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 				BesOutputLog.OutputUploadEventLog(BesOutputLog.StringFormat("<RES>BESRemoteUpdateBase.DirectConnectWithBWC.CannotDownloadUnknownFile", res, _ipAddress, HardwareInfo.MacAddress), false);
 			}
 			Dictionary<string, List<string>> delList = new Dictionary<string, List<string>>();
+			bool delERR = false;
 			for (int i = 0; i < unknownFiles.Length; i++)
 			{
 				string filePath = unknownFiles[i];
@@ -2108,7 +2112,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 					}
 					// Files lying directly in "data" have no event folder to delete, so they are
 					// left out.
-					if (delPath.Equals("data")) { continue; }
+					if (delPath.Equals("data")) { if (errFiles.Contains(filePath)) { delERR = true; } continue; }
 					if (false == delList.ContainsKey(delPath))
 					{
 						List<string> srcList = new List<string>();
@@ -2120,8 +2124,11 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 						delList[delPath].Add(filePath);
 					}
 				}
+				else if (errFiles.Contains(filePath))
+				{
+					delERR = true;
+				}
 			}
-			bool delERR = false;
 			foreach (string delPath in delList.Keys)
 			{
 				List<string> dlSrcList = delList[delPath];
@@ -2151,9 +2158,9 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 					BesOutputLog.OutputUploadEventLog(string.Format("BESRemoteController.downloadUnknownFile()-DeleteUnknownEvent failer. ex={0}, delPath={1}", ex.Message, delPath), false);
 				}
 			}
-			// The returned permission is set here from the folder-deletion check alone, replacing
-			// the value chosen after the download loop. A folder held back because it still has
-			// media with a failed download blocks the SD format.
+			// The returned permission is set here from the folder-deletion check and from failed
+			// downloads outside event folders, replacing the value chosen after the download loop.
+			// A folder held back because it still has media with a failed download blocks the SD format.
 			boGoFormat = !delERR;
 		}
 		/// <summary>
