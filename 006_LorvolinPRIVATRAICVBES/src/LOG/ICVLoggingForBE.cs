@@ -317,17 +317,18 @@ namespace Lorvolin.PRIVATRA.ICV.BES.LOG
 			LogSet log = new LogSet();
 			string userNum1 = "", userNum2 = "";
 			ParseUserName(out userNum1, out userNum2);
+			string parA = ParamA, parB = ParamB;
 
 			// ParamA and ParamB are read here before the entry copies them; any limit of 4000
 			// characters applies to the values stored in param1 and param2.
 			if (!string.IsNullOrEmpty(ParamA) && ParamA.Length > 4000)
 			{
-				ParamA.Remove(4000);
+				parA = ParamA.Remove(4000);
 			}
 
-			if (!string.IsNullOrEmpty(ParamB) && paramB.Length > 4000)
+			if (!string.IsNullOrEmpty(ParamB) && ParamB.Length > 4000)
 			{
-				ParamB.Remove(4000);
+				parB = ParamB.Remove(4000);
 			}
 
 			try
@@ -337,8 +338,8 @@ namespace Lorvolin.PRIVATRA.ICV.BES.LOG
 				log.kind = operate;
 				log.operateUserNum1 = userNum1;
 				log.operateUserNum2 = userNum2;
-				log.param1 = ParamA;
-				log.param2 = ParamB;
+				log.param1 = parA;
+				log.param2 = parB;
 				log.sourceObject = ObjectData;
 				log.type = Type;
 				log.success = success;
