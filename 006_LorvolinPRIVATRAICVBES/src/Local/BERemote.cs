@@ -157,8 +157,8 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Local
 
             try {
                 bool updateFE, updateVPU, updateBWC;
-                // All three lists are refreshed and logged before any restart is attempted, so a
-                // failure on FE still leaves the VPU and BWC lists updated.
+                // All three lists are refreshed and logged before any restart is attempted. A
+                // failed restart clears its own list and every later list that was to be restarted.
                 UpdateIPrange(out updateFE, out updateVPU, out updateBWC);
 
 
@@ -168,6 +168,12 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Local
                         // attempt the restart again. The exception that follows stops the VPU and
                         // BWC updates for this tick.
                         ipListFE.Clear();
+                        if (updateVPU) {
+                            ipListVPU.Clear();
+                        }
+                        if (updateBWC) {
+                            ipListBWC.Clear();
+                        }
                         throw new Exception("Cannot restart the process of remoting FE.");
                     }
                 }
@@ -177,6 +183,9 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Local
                     // the later BWC update is skipped for this tick.
                     if (!BesErrorUtl.IsSuccess(remoteVPU.ReStart(ipListVPU))) {
                         ipListVPU.Clear();
+                        if (updateBWC) {
+                            ipListBWC.Clear();
+                        }
                         throw new Exception("Cannot restart the process of remoting vpu.");
                     }
                 }
@@ -592,10 +601,12 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Local
                         return BesErrorID.ErrorGenericBusy;
                     }
 
-                    // The result of Init is ignored here. If Init returns Busy or Create, startup
-                    // still goes on with whatever sub-objects are set, and remoteStart skips any
-                    // that are null.
-                    Init();
+                    // Busy from Init means the sub-objects already exist, so startup goes on with
+                    // them. Any other failure of Init is returned to the caller.
+                    BesErrorID initResult = Init();
+                    if( !BesErrorUtl.IsSuccess(initResult) && initResult != BesErrorID.ErrorGenericBusy ) {
+                        return initResult;
+                    }
 
                     bool updateFE, updateVPU, updateBWC;
                     // The address ranges must be loaded before remoteStart, because each listener
