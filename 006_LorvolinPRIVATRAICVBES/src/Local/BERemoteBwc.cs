@@ -131,7 +131,10 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Local
                 lock ( objLock )
                 {
                     // リモーティングしてみる
-                    remoteBWC.Start( ipList, bwcConnectPort );
+                    if(BesErrorUtl.IsSuccess( remoteBWC.Start( ipList, bwcConnectPort ) ) == ( false ))
+                    {
+                        throw new Exception( "" );
+                    }
                 }
             }
             catch ( Exception e )
