@@ -154,7 +154,10 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Local
 						}
 					}
 					// リモーティングしてみる
-					remoteVPU.Start(ipList, vpuConnectPort);
+					if( BesErrorUtl.IsSuccess( remoteVPU.Start( ipList, vpuConnectPort ) ) == ( false ) )
+					{
+						throw new Exception( "Start remote VPU error" );
+					}
                 }
             }
             catch (Exception e)
