@@ -737,8 +737,8 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Local
 				}
 			}
 
-			// In this branch, checker is dereferenced without a null test.
-			if (checker.IsFixedSecurity == true)
+			// A null checker writes only the event-level line.
+			if (null == checker || checker.IsFixedSecurity == true)
 			{
 				OutputNonAVEventVerifyResult(name, entityID, result, success, eID);
 			}
