@@ -113,7 +113,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Local
 			{
 				// Any failure before the record was switched removes the partial copy in the
 				// unverified folder instead of the source, so the contents stay in one place.
-				if (string.IsNullOrEmpty(text) && driveDetailInfo != null)
+				if (string.IsNullOrEmpty(text) && driveDetailInfo != null && !string.Equals(path, invalidFullPath, StringComparison.OrdinalIgnoreCase))
 				{
 					text = invalidFullPath;
 					wrapperParam = new WrapperParam(driveDetailInfo);
