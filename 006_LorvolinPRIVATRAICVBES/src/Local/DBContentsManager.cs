@@ -355,6 +355,10 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Local
                             GetEntityIDString()), ex.Message};
                 BesOutputLog.OutputUploadEventLog(
                     BesOutputLog.StringList(messages), false);
+                if (ULErrorUtl.IsSuccess(err))
+                {
+                    err = ULErr.ErrorDB;
+                }
             }
             finally
             {
