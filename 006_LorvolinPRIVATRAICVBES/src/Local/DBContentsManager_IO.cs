@@ -481,9 +481,9 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Local
             if (avFileName == null)
             {
                 // With no AV file, the name comes from the first dbfilelist entry whenever
-                // dbfilelist is not null, even if it is empty, which then throws. Either list must
+                // dbfilelist holds at least one entry, and otherwise from fileList. Either list must
                 // hold at least one entry.
-                string fileName = Path.GetFileName((dbfilelist != null) ? dbfilelist[0x0] : fileList[0x0]);
+                string fileName = Path.GetFileName(((dbfilelist != null) && (dbfilelist.Length > 0x0)) ? dbfilelist[0x0] : fileList[0x0]);
                 if (isUploading)
                 {
                     // The upload suffix is removed before the name is derived and added back
