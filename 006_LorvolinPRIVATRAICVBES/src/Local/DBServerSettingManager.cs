@@ -1158,6 +1158,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Local
         {
             driveID = 0;
             path = "";
+            ISettingsManager client = null;
             try
             {
                 DBErrorInfo error;
@@ -1167,7 +1168,9 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Local
                 searchParam.attribute = DriveAttribute.VideoInbox;
 
                 DriveSearchResult searchAns;
-                if (!BesErrorUtl.IsSuccess(CreateBaseInstance.CreateSettingsManager(true).SearchDrive(searchParam, out searchAns, out error)))
+                client = CreateBaseInstance.CreateSettingsManager(true);
+
+                if (!BesErrorUtl.IsSuccess(client.SearchDrive(searchParam, out searchAns, out error)))
                 {
                     throw new Exception();
                 }
@@ -1197,6 +1200,15 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Local
             {
                 driveID = 0;
                 path = string.Empty;
+            }
+            finally
+            {
+                //接続インスタンス開放
+                if (client != null)
+                {
+                    client.Dispose();
+                    client = null;
+                }
             }
         }
         #endregion
