@@ -120,7 +120,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Local
             try
             {
                 //保存ADユーザーのパスワードの設定を取得する
-                getSaveAdUserPasswordSetting();
+                bool isSaveAdPassword = getSaveAdUserPasswordSetting();
 
                 //ユーザーリストの取得
                 DateTime dt;
@@ -196,7 +196,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Local
 		string filenamePath = Path.Combine(Path.Combine(strUploadDir, "tmp"), filename);
            
                 //user list file (wofficer.txt)の作成
-			    CreateUserList(filenamePath, userInfoRecorder, dt, true);
+			    CreateUserList(filenamePath, userInfoRecorder, dt, isSaveAdPassword);
 
 			 if (isAesEncrypt)
 			 {
@@ -237,7 +237,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Local
        	{
                 //user list file (wofficerFE.txt)の作成
                 string file1 = Path.Combine(Path.Combine(strUploadDir, "tmp"), filenameFE);
-		CreateUserList(file1, userInfoFE, dt,  true);
+		CreateUserList(file1, userInfoFE, dt,  isSaveAdPassword);
 
 		 if (isAesEncrypt)
 		 {
