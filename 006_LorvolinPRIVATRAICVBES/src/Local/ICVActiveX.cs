@@ -934,6 +934,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Local{
                                 // Gives the helper time to open its IPC server before the first
                                 // request.
                                 System.Threading.Thread.Sleep(500);
+                                exitCode = 0;
                             }
                             catch (Exception ex)
                             {
