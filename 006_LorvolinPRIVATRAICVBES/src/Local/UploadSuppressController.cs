@@ -344,6 +344,13 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Local
             if (cMngTblRow.boForceEnqueue)
             {
                 cMngTblRow.boForceEnqueue = false;
+                lock (connectMngTable)
+                {
+                    if (connectMngTable.ContainsKey(ipAddress))
+                    {
+                        connectMngTable[ipAddress].boForceEnqueue = false;
+                    }
+                }
                 return true;
             }
             // The periodic upload is checked before any recording data, so a device is queued at
