@@ -457,9 +457,11 @@ namespace Lorvolin.PRIVATRA.ICV.COMMON
                     {
                         foreach (XmlNode node in nodes)
                         {
-                            if (node.Attributes.GetNamedItem("key").Value == key)
+                            XmlNode keyNode = node.Attributes == null ? null : node.Attributes.GetNamedItem("key");
+                            XmlNode valueNode = node.Attributes == null ? null : node.Attributes.GetNamedItem("value");
+                            if (keyNode != null && valueNode != null && keyNode.Value == key)
                             {
-                                return node.Attributes.GetNamedItem("value").Value;
+                                return valueNode.Value;
                             }
                         }
                     }
