@@ -724,6 +724,10 @@ namespace Lorvolin.PRIVATRA.ICV.COMMON
             if (width == 640 && height == 480)
                 return Lorvolin.PRIVATRA.ICV.FESDK.Resolution.ResolutionN640x480;
 
+            //320x240
+            if (width == 320 && height == 240)
+                return Lorvolin.PRIVATRA.ICV.FESDK.Resolution.ResolutionN320x240;
+
             //該当なし
             return Lorvolin.PRIVATRA.ICV.FESDK.Resolution.ResolutionNothing;
         }
@@ -746,7 +750,7 @@ namespace Lorvolin.PRIVATRA.ICV.COMMON
                 //MACアドレス取得
                 int hr = SendARP(BitConverter.ToInt32(destIP.GetAddressBytes(), 0), 0, mac, ref len);
 
-                if (mac == null)
+                if (hr != 0 || mac == null)
                 {
                     throw (new Exception("Cannot get macaddress."));
                 }
