@@ -555,7 +555,7 @@ namespace Lorvolin.PRIVATRA.ICV.COMMON
                 ci.fullPath = path;
                 // The stored path is the file's folder relative to root, with the leading
                 // separator removed; files directly in root get an empty path.
-                ci.path = compress_path.Replace(root, "").TrimStart('\\');
+                ci.path = compress_path.Substring(root.TrimEnd('\\', '/').Length).TrimStart('\\', '/');
                 // srcSize is taken before copying and tells the reader how many data bytes follow
                 // this record.
                 ci.srcSize = readfs.Length;
@@ -595,6 +595,14 @@ namespace Lorvolin.PRIVATRA.ICV.COMMON
             return true;
         }
 
+        private static int ReadFull(GZipStream gs, byte[] buffer, int count)
+        {
+            int total = 0, n;
+            while (total < count && (n = gs.Read(buffer, total, count - total)) > 0)
+                total += n;
+            return total;
+        }
+
         /// <summary>
         /// MGZファイルを解凍する
         /// </summary>
@@ -623,7 +631,7 @@ namespace Lorvolin.PRIVATRA.ICV.COMMON
                 do
                 {
                     //Size
-                    readsize = gs.Read(readbits, 0, memsize);
+                    readsize = ReadFull(gs, readbits, memsize);
                     if (readsize != memsize)
                         return false;
 
@@ -634,7 +642,7 @@ namespace Lorvolin.PRIVATRA.ICV.COMMON
                     // Record bodies are read into the same 1000-byte buffer, so a record longer
                     // than that would not fit; paths are stored as UTF-16, two bytes per
                     // character.
-                    readsize = gs.Read(readbits, 0, (int)tmpsize);
+                    readsize = ReadFull(gs, readbits, (int)tmpsize);
                     if (readsize != tmpsize)
                         return false;
 
