@@ -103,7 +103,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                     string azureFilePath = filePath.Replace("\\", "/");
 
                     HttpWebRequest req = (HttpWebRequest)WebRequest.Create(
-                        string.Format("{0}/{1}?restype=container&comp=list&prefix={2}&timeout={3}", this.baseUrl, containerName, azureFilePath, this.readTimeout * 1000));
+                        string.Format("{0}/{1}?restype=container&comp=list&prefix={2}&timeout={3}", this.baseUrl, containerName, EscapeBlobPath(azureFilePath), this.readTimeout * 1000));
 
                     // タイムアウト設定
                     req.Timeout = this.readTimeout * 1000;
@@ -205,6 +205,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                     if (e.Response != null)
                     {
                         lastHttpStatusCode = (int)((HttpWebResponse)e.Response).StatusCode;
+                        e.Response.Close();
                     }
                     continue;
                 }
@@ -295,7 +296,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                                 string blockId = Convert.ToBase64String(Encoding.ASCII.GetBytes((blockNum++).ToString().PadLeft(10, '0')));
 
                                 HttpWebRequest req = (HttpWebRequest)WebRequest.Create(
-                                    string.Format("{0}/{1}/{2}?comp=block&blockId={3}&timeout={4}", this.baseUrl, containerName, azureFilePath, HttpUtility.UrlEncode(blockId), this.writeTimeout * 1000));
+                                    string.Format("{0}/{1}/{2}?comp=block&blockId={3}&timeout={4}", this.baseUrl, containerName, EscapeBlobPath(azureFilePath), HttpUtility.UrlEncode(blockId), this.writeTimeout * 1000));
 
                                 // タイムアウト設定
                                 req.Timeout = this.writeTimeout * 1000;
@@ -368,7 +369,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                         message.AppendLine("</BlockList>");
 
                         HttpWebRequest req = (HttpWebRequest)WebRequest.Create(
-                            string.Format("{0}/{1}/{2}?comp=blocklist&timeout={3}", this.baseUrl, containerName, azureFilePath, this.writeTimeout * 1000));
+                            string.Format("{0}/{1}/{2}?comp=blocklist&timeout={3}", this.baseUrl, containerName, EscapeBlobPath(azureFilePath), this.writeTimeout * 1000));
 
                         // タイムアウト設定
                         req.Timeout = this.writeTimeout * 1000;
@@ -437,6 +438,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                     if (e.Response != null)
                     {
                         lastHttpStatusCode = (int)((HttpWebResponse)e.Response).StatusCode;
+                        e.Response.Close();
                     }
                     continue;
                 }
@@ -516,7 +518,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                     string azureFilePath = filePath.Replace("\\", "/");
 
                     HttpWebRequest req = (HttpWebRequest)WebRequest.Create(
-                        string.Format("{0}/{1}/{2}?timeout={3}", this.baseUrl, containerName, azureFilePath, this.readTimeout * 1000));
+                        string.Format("{0}/{1}/{2}?timeout={3}", this.baseUrl, containerName, EscapeBlobPath(azureFilePath), this.readTimeout * 1000));
 
                     // タイムアウト設定
                     req.Timeout = this.readTimeout * 1000;
@@ -601,6 +603,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                     if (e.Response != null)
                     {
                         lastHttpStatusCode = (int)((HttpWebResponse)e.Response).StatusCode;
+                        e.Response.Close();
                     }
                     continue;
                 }
@@ -658,7 +661,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                     azureFilePath = filePath.Replace("\\", "/");
 
                     HttpWebRequest req = (HttpWebRequest)WebRequest.Create(
-                        string.Format("{0}/{1}/{2}?timeout={3}", this.baseUrl, containerName, azureFilePath, this.writeTimeout * 1000));
+                        string.Format("{0}/{1}/{2}?timeout={3}", this.baseUrl, containerName, EscapeBlobPath(azureFilePath), this.writeTimeout * 1000));
 
                     // タイムアウト設定
                     req.Timeout = this.writeTimeout * 1000;
@@ -697,6 +700,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                     if (e.Response != null)
                     {
                         lastHttpStatusCode = (int)((HttpWebResponse)e.Response).StatusCode;
+                        e.Response.Close();
                     }
                     continue;
                 }
@@ -787,7 +791,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                     azureFilePathTo = copyfilename.Replace("\\", "/");
 
                     HttpWebRequest req = (HttpWebRequest)WebRequest.Create(
-                        string.Format("{0}/{1}/{2}?timeout={3}", this.baseUrl, containerName, azureFilePathTo, this.writeTimeout * 1000));
+                        string.Format("{0}/{1}/{2}?timeout={3}", this.baseUrl, containerName, EscapeBlobPath(azureFilePathTo), this.writeTimeout * 1000));
 
                     // タイムアウト設定
                     req.Timeout = this.writeTimeout * 1000;
@@ -806,7 +810,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                     // Copy source is an absolute URL in the same container. A copy within the same
                     // account can complete asynchronously, and the copy status is not checked
                     // here, so 202 from the service counts as success.
-                    req.Headers.Add("x-ms-copy-source", string.Format("{0}/{1}/{2}", this.baseUrl, containerName, azureFilePathFrom));
+                    req.Headers.Add("x-ms-copy-source", string.Format("{0}/{1}/{2}", this.baseUrl, containerName, EscapeBlobPath(azureFilePathFrom)));
                     // A zero-length PUT body must sign "0" as its length, to match what is sent.
                     req.ContentLength = 0;
 
@@ -836,6 +840,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                     if (e.Response != null)
                     {
                         lastHttpStatusCode = (int)((HttpWebResponse)e.Response).StatusCode;
+                        e.Response.Close();
                     }
                     continue;
                 }
@@ -1255,6 +1260,14 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                     }
                     #endregion
             }
+        }
+
+        /// <summary>
+        /// Escapes characters that would otherwise end or alter the blob path in a URL.
+        /// </summary>
+        private static string EscapeBlobPath(string path)
+        {
+            return path.Replace("%", "%25").Replace("#", "%23");
         }
 
         /// <summary>
