@@ -89,11 +89,10 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
             }
             catch (AggregateException ex)
             {
-                // Deletes the whole containing directory, not only the file, so a caller-supplied
-                // path in a shared folder loses its neighbours as well.
+                // Deletes only the partially downloaded file, leaving the rest of its folder intact.
                 if (File.Exists(outputFilePath))
                 {
-                    DirFileUtil.DeleteDirectory(Path.GetDirectoryName(outputFilePath));
+                    DirFileUtil.DeleteFile(outputFilePath);
                 }
                 ret = HTTP_STATUS_CODE.HTTP_OTHER_ERROR;
                 // Returning true for every inner exception marks them all handled, so Handle never
@@ -116,7 +115,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
             {
                 if (File.Exists(outputFilePath))
                 {
-                    DirFileUtil.DeleteDirectory(Path.GetDirectoryName(outputFilePath));
+                    DirFileUtil.DeleteFile(outputFilePath);
                 }
                 BesOutputLog.OutputHTTPEventLog(BesOutputLog.StringFormat("<RES>BesExtendServer.HttpServer.AzureException2", ex.ErrorCode, ex.Message), false);
                 ret = HTTP_STATUS_CODE.HTTP_OTHER_ERROR;
@@ -125,7 +124,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
             {
                 if (File.Exists(outputFilePath))
                 {
-                    DirFileUtil.DeleteDirectory(Path.GetDirectoryName(outputFilePath));
+                    DirFileUtil.DeleteFile(outputFilePath);
                 }
                 BesOutputLog.OutputHTTPEventLog(BesOutputLog.StringFormat("<RES>BesExtendServer.HttpServer.AzureException", ex.ToString()), false);
                 ret = HTTP_STATUS_CODE.HTTP_OTHER_ERROR;
