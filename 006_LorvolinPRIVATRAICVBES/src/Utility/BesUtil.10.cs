@@ -896,9 +896,8 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                                 buf2.numinputs = (string)BesUtil.GetXmlAttrValue(n3.Attributes["numinputs"]);
                                 buf2.style = (string)BesUtil.GetXmlAttrValue(n3.Attributes["style"]);
                                 buf2.input = (string)BesUtil.GetXmlAttrValue(n3.Attributes["in"]);
+                                buf1.preset.Add(buf2);
                             }
-
-                            buf1.preset.Add(buf2);
                         }
 
                         //ﾃﾞｰﾀ追加
