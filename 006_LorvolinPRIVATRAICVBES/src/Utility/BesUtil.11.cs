@@ -32,9 +32,8 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
             
             try
             {
-                // The number is wildcard-wrapped and compared case-insensitively, so the search
-                // can return more than one match. The first row returned is taken as the case
-                // file.
+                // The number's LIKE wildcards are escaped, so it is compared whole and
+                // case-insensitively. The first row returned is taken as the case file.
                 param.number = UtilFunc.Wild(caseFileNumber, true, false);
                 param.collate = StringCollate.GeneralCI;
 
@@ -74,6 +73,8 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
             }
             catch
             {
+                casefileID = 0;
+                return BesErrorID.ErrorGenericElse;
             }
             finally
             {
