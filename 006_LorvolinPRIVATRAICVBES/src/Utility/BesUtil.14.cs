@@ -238,9 +238,9 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                             {
                                 nReadBytes = rStm.Read(readBuf, 0, bufSize);
                                 // A zero-byte read while pos is below Length aborts with
-                                // ErrorFileRead. Because the loop body always runs once, a
-                                // zero-length source also ends here.
-                                if (nReadBytes == 0)
+                                // ErrorFileRead. A zero-length source passes through once and
+                                // writes nothing.
+                                if (nReadBytes == 0 && pos < rStm.Length)
                                 {
                                     ret = BesErrorID.ErrorFileRead;
                                     throw new System.Exception("ReadError:CopyFile");
@@ -692,7 +692,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
             try
             {
                 FileAttributes atts = File.GetAttributes(path);
-                if (atts == FileAttributes.ReadOnly)
+                if ((atts & FileAttributes.ReadOnly) != 0)
                 {
                     // Readonly
                     if (!tryForce)
@@ -716,7 +716,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                         return login_res;
                     }
                     
-                    if (!BesErrorUtl.IsSuccess(login_res)) {break;}
+                    if (!BesErrorUtl.IsSuccess(login_res) || !File.Exists(tmpPath)) {break;}
                 }
 
                 // Renaming to "<path>-Del<i>" and back tests that the file is not locked. In
