@@ -75,7 +75,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                     // エントリ数Loop
                     for (int i = 0; i < totalentries; ++i)
                     {
-                        SHARE_INFO_1 s = (SHARE_INFO_1)Marshal.PtrToStructure(new IntPtr(pBuff.ToInt32() + (i * iStructSize)), SHARE_INFO_1Type);
+                        SHARE_INFO_1 s = (SHARE_INFO_1)Marshal.PtrToStructure(new IntPtr(pBuff.ToInt64() + ((long)i * iStructSize)), SHARE_INFO_1Type);
 
                         if (s.shi1_type != 0)
                         {
