@@ -908,11 +908,11 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                                 if ((string.Compare(spath, Path.Combine(path, "."), true) != 0) && (string.Compare(spath, Path.Combine(path, ".."), true) != 0))
                                 {
                                     // A subfolder is searched only if it could hold a better
-                                    // match: with no result yet, when its creation time is earlier
-                                    // (min), or when its last write time is later than the current
-                                    // result's creation time (max). allTrace forces every
-                                    // subfolder to be searched.
-                                    if (((allTrace || (file == null)) || ((min && (new DirectoryInfo(spath).CreationTime < file.CreationTime)) || (!min && (new DirectoryInfo(spath).LastWriteTime > file.CreationTime)))))
+                                    // match: with no result yet, or when its creation time is
+                                    // earlier (min). For max every subfolder is searched, because
+                                    // a folder's last write time does not reflect deeper changes.
+                                    // allTrace forces every subfolder to be searched.
+                                    if (((allTrace || (file == null)) || ((min && (new DirectoryInfo(spath).CreationTime < file.CreationTime)) || !min)))
                                     {
                                         // 認証ログインに成功していた場合はサブディレクトリに対しても認証ログインしなおす
                                         errID = GetMinMaxFile(spath, regexFilter, account, passwd, subFolder, allTrace, min, ref stop, ref file, withoutList);
