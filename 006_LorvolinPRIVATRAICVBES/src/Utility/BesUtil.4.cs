@@ -44,7 +44,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                 // The share root is the server part plus the share name. For \\srv\share\rec\a.mp4
                 // the search for the next backslash starts after the server name, so root becomes
                 // \\srv\share and the logon is done per share, not per folder.
-                sharePos = path.IndexOf(@"\", 2);                
+                sharePos = path.IndexOf(@"\", path.IndexOf(@"\", 2) + 1);                
                 if (sharePos >= 2)
                 {
                     root = path.Substring(0, sharePos);
@@ -154,7 +154,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                     // The account is dereferenced here, which needs it non-null; the entry test
                     // above also admits a null account when only a password is given or when the
                     // path is the share root itself.
-                    if (WindowsIdentity.GetCurrent().User.IsWellKnown(WellKnownSidType.LocalSystemSid) &&
+                    if (account != null && WindowsIdentity.GetCurrent().User.IsWellKnown(WellKnownSidType.LocalSystemSid) &&
                             account.Contains("\\") == false && account.Contains("@") == false)
                     {
                         // ユーザ情報にドメインが含まれていない場合
@@ -390,7 +390,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
             try
             {
                 FileAttributes attr = File.GetAttributes(path);
-                if (attr == FileAttributes.ReadOnly)
+                if ((attr & FileAttributes.ReadOnly) != 0)
                 {
                     if (!tryForce)
                     {
