@@ -1157,9 +1157,9 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                 for (int i = 0; i < totalEntriesRead; ++i)
                 {
                     SrvDriveElement element = new SrvDriveElement();
-                    // The entries lie back to back at TypeSize steps. Converting buff with ToInt32
-                    // assumes that the address fits in 32 bits.
-                    SERVER_INFO_100 VarResult = (SERVER_INFO_100)Marshal.PtrToStructure(new IntPtr(buff.ToInt32() + (i * TypeSize)), VarType);
+                    // The entries lie back to back at TypeSize steps. Converting buff with ToInt64
+                    // keeps the full address in both 32-bit and 64-bit processes.
+                    SERVER_INFO_100 VarResult = (SERVER_INFO_100)Marshal.PtrToStructure(new IntPtr(buff.ToInt64() + ((long)i * TypeSize)), VarType);
                     // Names come back without the UNC prefix, so "\\" is added to make them usable
                     // as start paths.
                     element.name = @"\\" + Marshal.PtrToStringUni(VarResult.sv100_name);
