@@ -599,15 +599,16 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
             }
 
             foldername = foldername.TrimEnd(new char[] { '\\' });
+            int firstIndex = index;
 
             do
             {
                 newName = string.Format("{0}-{1}", foldername, index++);
             } while (MSAz_DirectoryExists(wparam, newName));
             // The loop above runs with no upper bound; the limit is checked only after a free name
-            // is found, so a name past index 1000 is still returned in newName while the call
-            // reports ErrorGenericCreate.
-            if (1000 < index)
+            // is found, so a name found after more than 1000 tries is still returned in newName
+            // while the call reports ErrorGenericCreate.
+            if (1000 < index - firstIndex + 1)
             {
                 return BesErrorID.ErrorGenericCreate;
             }
