@@ -104,7 +104,7 @@ namespace Lorvolin.PRIVATRA.ICV.APFW.Core
                 pSyncLogFileName = "{null}";
             }
 
-            ExeFileArgs = String.Format("{0} {1} {2} {3} {4} {5} {6}",
+            ExeFileArgs = String.Format("{0} \"{1}\" {2} {3} {4} \"{5}\" \"{6}\"",
                 uniqueID, pSyncLogFileName, Priority, PortRangeIndex, MyUniqueID, MyServiceAddress, MyServiceAddressNTF);
 
             StartProcess();
@@ -246,6 +246,7 @@ namespace Lorvolin.PRIVATRA.ICV.APFW.Core
                 {
                     // Ignore
                 }
+                _proc = null;
                 throw ex;
             }
         }
