@@ -144,7 +144,11 @@ namespace Lorvolin.PRIVATRA.ICV.APFW.Core
                 // The ID itself carries no GUID and always ends in "NTF", which is what
                 // isUniqueIdNTF checks.
                 uniqueIdNTF = uniqueId.Trim() + "NTF";
-                urlNTF      = replaceURLStringURLBase(url, uniqueIdNTF + uniqueNTFSuffix).Replace(":" + port , ":" + ntfport);
+                urlNTF      = replaceURLStringURLBase(url, uniqueIdNTF + uniqueNTFSuffix);
+                if (!String.IsNullOrEmpty(port))
+                {
+                    urlNTF  = urlNTF.Replace(":" + port , ":" + ntfport);
+                }
             }
 
             // The base URL still contains @urlbase@ when the notification URL is derived from it
