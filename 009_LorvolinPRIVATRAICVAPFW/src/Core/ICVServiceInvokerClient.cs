@@ -165,8 +165,8 @@ namespace Lorvolin.PRIVATRA.ICV.APFW.Core
         }
 
         /// <summary>
-        /// The Elapsed handler is attached only when the timer is created. The idle clock is reset
-        /// on every start so the first check waits a full interval.
+        /// The Elapsed handler is attached whenever a stopped timer is started. The idle clock is
+        /// reset on every start so the first check waits a full interval.
         /// </summary>
         private void connCheckTimerStart()
         {
@@ -179,6 +179,8 @@ namespace Lorvolin.PRIVATRA.ICV.APFW.Core
             }
             if (!this.connCheckTimer.Enabled)
             {
+                this.connCheckTimer.Elapsed -= new System.Timers.ElapsedEventHandler(connCheckTimer_Elapsed);
+                this.connCheckTimer.Elapsed += new System.Timers.ElapsedEventHandler(connCheckTimer_Elapsed);
                 this.connCheckTimer.Start();
             }
 
@@ -190,8 +192,7 @@ namespace Lorvolin.PRIVATRA.ICV.APFW.Core
             if (this.connCheckTimer != null)
             {
                 this.connCheckTimer.Stop();
-                // Detaching the handler here and attaching it only at creation means a timer
-                // reused after a stop no longer runs the check.
+                // The handler is detached here and attached again by connCheckTimerStart.
                 this.connCheckTimer.Elapsed -= new System.Timers.ElapsedEventHandler(connCheckTimer_Elapsed);
             }
         }
@@ -220,7 +221,7 @@ namespace Lorvolin.PRIVATRA.ICV.APFW.Core
         public void StartPS(string uniqueId, bool isNTF)
         {
             bool isConnectionCheckStart = !isNTF;
-            StartService(true, isConnectionCheckStart, isNTF);
+            StartService(isConnectionCheckStart, true, isNTF);
         }
 
         public void StartPS(string uniqueId, bool isConnectionCheckStart, bool sendStartService, bool isNTF)
@@ -343,7 +344,7 @@ namespace Lorvolin.PRIVATRA.ICV.APFW.Core
                     // 1073741824 = 2^30. Replies over TCP are capped lower, at 100000000 bytes, by
                     // MaxReceivedMessageSize.
                     tcpBinding.MaxBufferPoolSize = 1073741824;
-                    tcpBinding.MaxBufferSize = 1073741824;
+                    tcpBinding.MaxBufferSize = 100000000;
                     tcpBinding.MaxReceivedMessageSize = 100000000;
                     tcpBinding.ReaderQuotas.MaxStringContentLength = 1073741824;
                     tcpBinding.ReaderQuotas.MaxArrayLength = 1073741824;
@@ -463,7 +464,8 @@ namespace Lorvolin.PRIVATRA.ICV.APFW.Core
         }
 
         /// <summary>
-        /// Repeats the stop/start cycle, swallowing errors, until one StartService succeeds.
+        /// Repeats the stop/start cycle, swallowing errors, until one StartService succeeds or a
+        /// deliberate stop is made.
         /// StopService(false) is used so that isStopProcessing is not set to true.
         /// </summary>
         private void ReconnectThreadHandler()
@@ -486,6 +488,10 @@ namespace Lorvolin.PRIVATRA.ICV.APFW.Core
 
                         this.ApfwLogger.Trace("[4]Channelstate faulted. reconnecting...");
 
+                        break;
+                    }
+                    else
+                    {
                         break;
                     }
                 }
