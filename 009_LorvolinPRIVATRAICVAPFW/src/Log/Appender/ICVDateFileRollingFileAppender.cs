@@ -73,7 +73,7 @@ namespace Lorvolin.PRIVATRA.ICV.APFW.Log.Appender
             OutputDirLimitSizeValue = 1000000000L; // 単位：バイト
             OutputDirTotalFilesValue = 10000; // 最大ファイル数
             // Names carry millisecond precision, for example 20130221-093015123; the date part
-            // before the first hyphen is what IsOverAnalyzeDays parses.
+            // right after the prefix is what IsOverAnalyzeDays parses.
             FileBodyFormat = "yyyyMMdd-HHmmssfff";
         }
 
@@ -260,14 +260,14 @@ namespace Lorvolin.PRIVATRA.ICV.APFW.Log.Appender
             {
                 // prefix文字数(APFWLog_-97250-など)
                 int prefixLen = (this.FilePrefix + this.FileAppID).Length;
-                // "-"で分解して"20130221"を抜いて日付を出す
+                // prefix直後の"20130221"を抜いて日付を出す
                 string[] items = Path.GetFileName(fileName).Split(new char[] { '-' });
                 // For prefix "APFWLog_" (8 chars) and name "APFWLog_20130221-...", the year is
                 // taken from index 8, the month from 12 and the day from 14.
                 DateTime target = new DateTime(
-                                            Int32.Parse(items[0].Substring(prefixLen + 0, 4)),
-                                            Int32.Parse(items[0].Substring(prefixLen + 4, 2)),
-                                            Int32.Parse(items[0].Substring(prefixLen + 6, 2)));
+                                            Int32.Parse(Path.GetFileName(fileName).Substring(prefixLen + 0, 4)),
+                                            Int32.Parse(Path.GetFileName(fileName).Substring(prefixLen + 4, 2)),
+                                            Int32.Parse(Path.GetFileName(fileName).Substring(prefixLen + 6, 2)));
                 // Compares against the time the last file name was generated, not the current
                 // clock.
                 if ((m_now.Date - target).TotalDays <= this.ForAnalyzeDays)
@@ -327,9 +327,9 @@ namespace Lorvolin.PRIVATRA.ICV.APFW.Log.Appender
         {
             try
             {
-                // The new extension is always ".logE", independent of the configured FileSuffix,
-                // so cleanup only finds these files when FileSuffix is ".log".
-                System.IO.File.Move(baseFile, Path.ChangeExtension(baseFile, ".logE"));
+                // The closed marker is appended after the configured FileSuffix, so cleanup finds
+                // these files whatever FileSuffix is.
+                System.IO.File.Move(baseFile, baseFile + FileClosedSuffix);
             }
             catch (Exception ex)
             {
