@@ -107,8 +107,10 @@ namespace Lorvolin.PRIVATRA.ICV.APFW.Log
                 throw new Exception("Setup is not called.");
             }
 
-            // One wrapper is cached per name; the dictionary is not locked, so concurrent first
-            // calls with the same name may each create a wrapper.
+            // One wrapper is cached per name; the dictionary is locked, so concurrent first
+            // calls with the same name share one wrapper.
+            lock (apfwLoggerDict)
+            {
             if (apfwLoggerDict.ContainsKey(loggerName))
             {
                 return apfwLoggerDict[loggerName];
@@ -121,6 +123,7 @@ namespace Lorvolin.PRIVATRA.ICV.APFW.Log
                 apfwLoggerDict[loggerName] = logger;
             }
             return logger;
+            }
         }
 
         /// <summary>
