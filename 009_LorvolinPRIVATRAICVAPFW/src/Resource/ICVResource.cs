@@ -38,9 +38,8 @@ namespace Lorvolin.PRIVATRA.ICV.APFW.Resource
         static ResourceManager imageResourceManager2 = null;
         static ResourceManager imageResourceManagerLang = null;
         /// <summary>
-        /// The check is done once per process. CleanupMemory does not reset these two flags, so
-        /// after a language or day/night change the language DLL is not searched again and its
-        /// managers stay null.
+        /// The check is done once per language and day/night setting. CleanupMemory resets these
+        /// two flags, so after a language or day/night change the language DLL is searched again.
         /// </summary>
         static bool isNotExistLanguageResourceDll = false;      //言語dllがない場合True
         static bool isLanguageResourceDllChecked = false;
@@ -136,6 +135,9 @@ namespace Lorvolin.PRIVATRA.ICV.APFW.Resource
             colorResourceManager2 = null;
             colorResourceManagerLang = null;
 
+            isNotExistLanguageResourceDll = false;
+            isLanguageResourceDllChecked = false;
+
             icvapl_resourceLib = null;
 
             imageDictionary.Clear();
@@ -158,9 +160,9 @@ namespace Lorvolin.PRIVATRA.ICV.APFW.Resource
             Bitmap bitmap = null;
             try
             {
-                // Runs only for the first lookup since start; if the file was missing then, the
-                // language DLL is skipped for the life of the process.
-                if (imageResourceManagerLang == null && isLanguageResourceDllChecked == false)
+                // Runs until the image manager is made; if the file was found missing since start or
+                // the last language or day/night change, the language DLL is skipped until the next change.
+                if (imageResourceManagerLang == null && (isLanguageResourceDllChecked == false || isNotExistLanguageResourceDll == false))
                 {
                     string exeDir = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
                     string resLangDllFileName = string.Format("{0}\\{1}.dll", _language, getResourceFile());
@@ -297,7 +299,7 @@ namespace Lorvolin.PRIVATRA.ICV.APFW.Resource
 
             try     //言語別の.dllから読む
             {
-                if (colorResourceManagerLang == null && isLanguageResourceDllChecked == false)
+                if (colorResourceManagerLang == null && (isLanguageResourceDllChecked == false || isNotExistLanguageResourceDll == false))
                 {
                     string exeDir = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
                     string resLangDllFileName = string.Format("{0}\\{1}.dll", _language, getResourceFile());
@@ -398,7 +400,7 @@ namespace Lorvolin.PRIVATRA.ICV.APFW.Resource
 
             try     //言語別のresource.dllから読む
             {
-                if (imageResourceManagerLang == null && isLanguageResourceDllChecked == false)
+                if (imageResourceManagerLang == null && (isLanguageResourceDllChecked == false || isNotExistLanguageResourceDll == false))
                 {
                     string exeDir = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
                     string resLangDllFileName = string.Format("{0}\\{1}.dll", _language, getResourceFile());
@@ -491,7 +493,7 @@ namespace Lorvolin.PRIVATRA.ICV.APFW.Resource
 
             try     //言語別のresource.dllから読む
             {
-                if (imageResourceManagerLang == null && isLanguageResourceDllChecked == false)
+                if (imageResourceManagerLang == null && (isLanguageResourceDllChecked == false || isNotExistLanguageResourceDll == false))
                 {
                     string exeDir = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
                     string resLangDllFileName = string.Format("{0}\\{1}.dll", _language, getResourceFile());
