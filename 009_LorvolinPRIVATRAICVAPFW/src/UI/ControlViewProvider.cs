@@ -160,7 +160,11 @@ namespace Lorvolin.PRIVATRA.ICV.APFW.UI
                 ChildViewAttribute[] attrs = Attribute.GetCustomAttributes(view.GetType(), typeof(ChildViewAttribute)) as ChildViewAttribute[];
                 foreach (var attr in attrs)
                 {
-                    (this.parent.FindName(attr.PositionKey as String) as Panel).Children.Remove(view as Control);
+                    Panel panel = this.parent.FindName(attr.PositionKey as String) as Panel;
+                    if (panel != null)
+                    {
+                        panel.Children.Remove(view as Control);
+                    }
                 }
             }
         }
