@@ -144,8 +144,8 @@ namespace Lorvolin.PRIVATRA.ICV.APFW.UI
 
                 var x = 0;
                 var y = 0;
-                var width = (int)this.Width;
-                var height = (int)this.Height;
+                var width = (int)(this.Width * mMatX);
+                var height = (int)(this.Height * mMatY);
 
                 // Dragging a maximized window: keep the restored window under the cursor at the
                 // same relative spot. Cursor 960 px into a 1920 px screen, width 800: left = X -
@@ -153,11 +153,11 @@ namespace Lorvolin.PRIVATRA.ICV.APFW.UI
                 if (this.WindowState == WindowState.Maximized && this.chgToMaxOnceTrigger)
                 {
                     this.chgToMaxOnceTrigger = false;
-                    // The width ratio is in screen pixels but befWindowWidth is in DIPs, so on
-                    // scaled displays the result is only close.
-                    this.befWindowLeft = nowPos.X - befWindowWidth *
-                        ((Math.Abs(nowPos.X - nowScrn.Bounds.Left)) / (double)nowScrn.Bounds.Width);
-                    this.befWindowTop = nowScrn.Bounds.Top;
+                    // The position is worked out in screen pixels and stored in DIPs, like Left
+                    // and Top.
+                    this.befWindowLeft = (nowPos.X - befWindowWidth * mMatX *
+                        ((Math.Abs(nowPos.X - nowScrn.Bounds.Left)) / (double)nowScrn.Bounds.Width)) / mMatX;
+                    this.befWindowTop = nowScrn.Bounds.Top / mMatY;
 
                     x = (int)((this.befWindowLeft * mMatX) + (nowPos.X - dragStartPoint.X));
                     y = (int)((this.befWindowTop * mMatY) + (nowPos.Y - dragStartPoint.Y));
@@ -174,8 +174,8 @@ namespace Lorvolin.PRIVATRA.ICV.APFW.UI
                     y = (int)((this.Top * mMatY) + (nowPos.Y - dragStartPoint.Y));
                 }
 
-                // Width and height are the DIP size as int, so on scaled displays the native size
-                // passed here is that number in pixels.
+                // Width and height are the DIP size converted to pixels, as the native call
+                // expects.
                 WindowsAPI.MoveWindow((IntPtr)this.handle, x, y, width, height, true);
                 // The delta is cumulative by step, so the reference moves forward after each move.
                 dragStartPoint = nowPos;
