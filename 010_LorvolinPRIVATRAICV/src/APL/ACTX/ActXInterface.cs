@@ -124,11 +124,18 @@ namespace Lorvolin.PRIVATRA.ICV.APL.ACTX
         {
             // The finaliser runs on the finaliser thread. Here it detaches the timer handler,
             // removes the host from the form and disposes the ActiveX instance.
-            tmrAPITimeout.Elapsed -= tmrAPITimeout_Elapsed;
-            mainWindow.Controls.Remove(AXCtrl);
-            // Dispose calls GC.SuppressFinalize, which has no further effect when called from
-            // within the finaliser.
-            Dispose();
+            try
+            {
+                tmrAPITimeout.Elapsed -= tmrAPITimeout_Elapsed;
+                mainWindow.Controls.Remove(AXCtrl);
+                // Dispose calls GC.SuppressFinalize, which has no further effect when called from
+                // within the finaliser.
+                Dispose();
+            }
+            catch
+            {
+                // nop
+            }
         }
 
         /// <summary>
@@ -2057,9 +2064,12 @@ namespace Lorvolin.PRIVATRA.ICV.APL.ACTX
         //
         private void ActX_OnTimeChangedMP4(int object_num, string timestamp, uint gpi, uint flags)
         {
-            // MP4 time events are forwarded without a screen-type check, unlike the other ActX_
-            // forwarders.
-            aplActXRcvr.ActX_OnTimeChangedMP4(_actXKey, object_num, timestamp, gpi, flags);
+            // MP4 time events are forwarded for the FE and MP4 screens, for which the
+            // receiver API is fetched.
+            if (this.screenType == ScreenType.FE || this.screenType == ScreenType.MP4)
+            {
+                aplActXRcvr.ActX_OnTimeChangedMP4(_actXKey, object_num, timestamp, gpi, flags);
+            }
         }
 
         //
