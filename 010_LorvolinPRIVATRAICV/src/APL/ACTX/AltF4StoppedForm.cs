@@ -27,6 +27,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.ACTX
         private Rectangle _doubleClickArea;
         private TimeSpan _doubleClickMaxTime = TimeSpan.FromMilliseconds(SystemInformation.DoubleClickTime);
         private DateTime _lastClick;
+        private Point _clickPoint;
         private Boolean _inDoubleClick;
         private bool isIgnoreEvent = false;
         private bool mouseDragFlag = false;
@@ -175,7 +176,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.ACTX
             IICVActXAPLReceiverAPI api = ICVApplication.GetApi<IICVActXAPLReceiverAPI>(ICVApplication.GetParentProcessNTF());
             if (this.viewAreaType == ViewAreaType.Panoramic)
             {
-                Point pos = Cursor.Position;
+                Point pos = _clickPoint;
 
                 pos = this.PointToClient(pos);
                 Int32 x = pos.X;
@@ -303,6 +304,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.ACTX
                 _clickTimer.Stop();
                 _clickTimer.Start();
                 _lastClick = DateTime.Now;
+                _clickPoint = this.PointToScreen(e.Location);
                 _inDoubleClick = true;
                 // The area is centred on the first press point and uses the system double click
                 // size.
