@@ -577,17 +577,19 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 				if ((!string.IsNullOrEmpty(file) && Path.GetExtension(file) == ".xml") && file.ToLower().Contains(filePrefix))
 				{
 					double filesize = act.FsGetSizeD(aConfigPathBase + file);
+					if (filesize == -1) { continue; }
 					var cfgdata = new byte[0];
 					int pi = -1;
 					try
 					{
 						pi = act.FsOpen(aConfigPathBase + file, 5, "UTF-8");
+						if (pi == -1) { continue; }
 						act.FsSeekD(pi, 0, 0);
 						cfgdata = act.FsRead(pi, (int)filesize) as byte[];
 					}
 					finally
 					{
-						act.FsClose(pi);
+						if (pi != -1) { act.FsClose(pi); }
 					}
 					/**************************************************************/
 					//configファイル(.xml)をテンポラリファイル名の変更
