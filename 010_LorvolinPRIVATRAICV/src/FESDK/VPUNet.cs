@@ -1070,6 +1070,10 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                     addLst.Add(adrsData);
                 }
             }
+            else
+            {
+                addLst.AddRange(adrsAll);
+            }
 
             if (aScanRangeInfo.ScanAddress != null && aScanRangeInfo.ScanAddress.Length > 0)
             {
