@@ -21,13 +21,13 @@ namespace ICV.Tests.APFW
             }
         }
 
-        private static string WriteLines(bool isForAnalyze)
+        private static string WriteLines(bool isForAnalyze, string prefix = "T_")
         {
             string dir = Path.Combine(Path.GetTempPath(), "icvlog_" + Guid.NewGuid().ToString("N"));
             var appender = new ICVDateFileRollingFileAppender
             {
                 DirBase = dir,
-                FilePrefix = "T_",
+                FilePrefix = prefix,
                 FileSuffix = ".log",
                 Layout = new PatternLayout("%message%newline"),
                 OutputDirTotalFiles = "3",
@@ -64,6 +64,13 @@ namespace ICV.Tests.APFW
         public void ClosedFilesWithinTheAnalyzeDaysAreNotDeleted()
         {
             string dir = WriteLines(true);
+            Assert.Equal(9, Directory.GetFiles(dir, "*.logE").Length);
+        }
+
+        [Fact]
+        public void ClosedFilesWithinTheAnalyzeDaysAreNotDeletedWhenThePrefixHasAHyphen()
+        {
+            string dir = WriteLines(true, "T-");
             Assert.Equal(9, Directory.GetFiles(dir, "*.logE").Length);
         }
     }

@@ -198,6 +198,19 @@ namespace ICV.Tests.BES
         }
 
         [Fact]
+        public void AllSettingsRequestReportsTheErrorOfASectionTheServerCannotRead()
+        {
+            using (var bes = new RequestService())
+            using (ISettingsManager manager = ClientSettingsManager(bes.Port, 10000))
+            {
+                // SetAllSetting is public on the manager, not on ISettingsManager
+                var args = new object[] { new ServerSettingAll { passwd = new PasswordSetting() }, null };
+                Assert.Equal(BesErrorID.ErrorGenericElse, manager.GetType().GetMethod("SetAllSetting").Invoke(manager, args));
+                Assert.Equal(DBErrorID.InvalidDBConnection, ((DBErrorInfo)args[1]).errID);
+            }
+        }
+
+        [Fact]
         public void ManagerEndsWithADefinedErrorWhenTheServerIsAwayOrSilentAndStaysUsable()
         {
             // nothing listens: the connection error, on every call (the manager is not left Busy)

@@ -239,5 +239,26 @@ namespace ICV.Tests.BES
                 }
             }
         }
+
+        [Fact]
+        public void AnArchiveOfAFolderGivenWithATrailingSeparatorUnpacksItsFiles()
+        {
+            Type mgz = typeof(CreateBaseInstance).Assembly.GetType("Lorvolin.PRIVATRA.ICV.COMMON.MGZip", true);
+            string src = Path.Combine(Path.GetTempPath(), "icvmgz" + Guid.NewGuid().ToString("N")), dst = src + "out";
+            Directory.CreateDirectory(src);
+            File.WriteAllText(Path.Combine(src, "firm.bin"), "firmware");
+            try
+            {
+                Assert.True((bool)mgz.GetMethod("Compress", new[] { typeof(string), typeof(string) }).Invoke(null, new object[] { src + Path.DirectorySeparatorChar, src + ".mgz" }));
+                Assert.True((bool)mgz.GetMethod("Decompress", new[] { typeof(string), typeof(string) }).Invoke(null, new object[] { src + ".mgz", dst }));
+                Assert.Equal("firmware", File.ReadAllText(Path.Combine(dst, "firm.bin")));
+            }
+            finally
+            {
+                Directory.Delete(src, true);
+                File.Delete(src + ".mgz");
+                if (Directory.Exists(dst)) { Directory.Delete(dst, true); }
+            }
+        }
     }
 }

@@ -63,6 +63,20 @@ namespace ICV.Tests.BES
         }
 
         [Fact]
+        public void ASearchWithoutItsParameterIsRefusedAndLeavesTheManagerFreeForTheNextRequest()
+        {
+            using (var bes = new RequestService(RequestService.TestDatabase))
+            using (ISettingsManager settings = bes.Client(() => CreateBaseInstance.CreateSettingsManager(true)))
+            {
+                DBErrorInfo err;
+                DriveSearchResult drives;
+                Assert.Equal(BesErrorID.ErrorGenericParam, settings.SearchDrive(null, out drives, out err));
+                OtherSetting other;
+                Assert.Equal(BesErrorID.ErrorSuccess, settings.GetOtherSetting(out other, out err));
+            }
+        }
+
+        [Fact]
         public void AMachineAddedToAGroupIsFoundByASearchOnItsGroupAndNotOnAnother()
         {
             using (var bes = new RequestService(RequestService.TestDatabase))

@@ -160,5 +160,18 @@ namespace ICV.Tests.BES
                 Assert.Equal(new[] { "Case " + run, null, "Unit", null, null }, new[] { info.field1, info.field2, info.field3, info.field4, info.field5 });
             }
         }
+
+        [Fact]
+        public void ARequestWithoutItsParameterLeavesTheManagerFreeForTheNext()
+        {
+            using (var bes = new RequestService(RequestService.TestDatabase))
+            using (IGroupManager groups = bes.Client(() => CreateBaseInstance.CreateGroupManager(true)))
+            {
+                GroupSearchResult found;
+                DBErrorInfo err;
+                Assert.Equal(BesErrorID.ErrorGenericParam, groups.SearchList(null, out found, out err));
+                Assert.Equal(BesErrorID.ErrorSuccess, groups.SearchList(new GroupSearchParam { name = "none" + run }, out found, out err));
+            }
+        }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using ICV.Tests.APFW;
 using Lorvolin.PRIVATRA.ICV.APFW.Core;
 using Lorvolin.PRIVATRA.ICV.FESDK;
@@ -70,6 +71,26 @@ namespace ICV.Tests.SDK
                 string error = Runner(app).ConnectThroughActiveXApi("ActiveXProcess");
                 Assert.StartsWith(typeof(ICVApplicationException).Name + ": ", error);
                 Assert.Contains(typeof(NotImplementedException).FullName, error);
+            }
+        }
+
+        [Fact]
+        public void AnArchiveOfAFolderGivenWithATrailingSeparatorUnpacksItsFiles()
+        {
+            string src = Path.Combine(Path.GetTempPath(), "icvmgz" + Guid.NewGuid().ToString("N")), dst = src + "out";
+            Directory.CreateDirectory(src);
+            File.WriteAllText(Path.Combine(src, "setting.dat"), "setting");
+            try
+            {
+                Assert.True(MGZip.Compress(src + Path.DirectorySeparatorChar, src + ".mgz"));
+                Assert.True(MGZip.Decompress(src + ".mgz", dst));
+                Assert.Equal("setting", File.ReadAllText(Path.Combine(dst, "setting.dat")));
+            }
+            finally
+            {
+                Directory.Delete(src, true);
+                File.Delete(src + ".mgz");
+                if (Directory.Exists(dst)) { Directory.Delete(dst, true); }
             }
         }
     }
