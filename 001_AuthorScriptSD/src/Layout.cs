@@ -199,6 +199,7 @@ namespace AuthorScript.SD
 			{
 				// Clean up unmanaged objects
 				Module1.delete((void*)m_Layout);
+				m_Layout = null;
 			}
 		}		
 		

@@ -175,6 +175,7 @@ namespace AuthorScript.SD
 			{
 				// Clean up unmanaged objects
 				Module1.delete((void*)m_PlusVR);
+				m_PlusVR = null;
 			}
 		}		
 		

@@ -11,6 +11,7 @@ namespace AuthorScript.SD
         private unsafe void delete()
         {
             Module1.delete(m_Remote);
+            m_Remote = null;
         }
         #endregion
 

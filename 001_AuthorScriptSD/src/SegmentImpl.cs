@@ -26,6 +26,7 @@ namespace AuthorScript.SD
 			{
 				// Clean up unmanaged objects
 				Module1.delete((void*)m_Segment);
+				m_Segment = null;
 			}
 		}		
 		

@@ -44,6 +44,7 @@ namespace AuthorScript.SD
 			{	// Clean up unmanaged objects
 				// m_Style is freed only on the disposing path. m_Project is not touched.
 				Module1.delete((void*)m_Style);
+				m_Style = null;
 			}
 		}		
 		

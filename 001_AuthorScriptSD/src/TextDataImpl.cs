@@ -81,6 +81,7 @@ namespace AuthorScript.SD
         {
             // Frees the native text data; Dispose(true) also ends up here.
             Marshal.FreeHGlobal((IntPtr)m_Textdata);
+            m_Textdata = null;
         }
 
         /// <summary>

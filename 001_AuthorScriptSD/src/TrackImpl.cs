@@ -26,6 +26,7 @@ namespace AuthorScript.SD
         {
             // Frees the native track; Dispose(true) also ends up here.
             Marshal.FreeHGlobal((IntPtr)m_Track);
+            m_Track = null;
         }
 
         /// <summary>
