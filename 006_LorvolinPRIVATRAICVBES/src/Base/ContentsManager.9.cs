@@ -278,6 +278,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             if (param == null)
             {
                 err.errID = DBErrorID.InvalidParam;
+                procExe.SyncFlag = false;
                 return BesErrorID.ErrorGenericParam;
             }
 
