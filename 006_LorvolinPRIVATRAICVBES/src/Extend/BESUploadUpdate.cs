@@ -844,7 +844,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
         extern static int SendARP(Int32 DestIP, Int32 SrcIP, byte[] pMacAddr, ref Int32 PhyAddrLen); 
         /// <summary>
         /// This returns the six MAC bytes as hyphen-separated hex, for example "00-1A-2B-3C-4D-5E".
-        /// It returns null if the address cannot be parsed.
+        /// It returns null if the address cannot be parsed or its MAC cannot be looked up.
         /// </summary>
         protected string GetMacAddress(string ipaddress)
         {
@@ -855,7 +855,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 Int32 len = bMac.Length;
                 // The IPv4 bytes are passed in their network order, packed into one Int32.
                 int rev = SendARP(BitConverter.ToInt32(ip.GetAddressBytes(), 0), 0, bMac, ref len);
-                if (bMac == null)
+                if (rev != 0 || bMac == null)
                 {
                     throw new System.Exception("");
                 }

@@ -493,7 +493,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
                 // The relative folder is made by removing root from the directory and trimming
                 // leading separators, for example root "C:\src" and dir "C:\src\a\b" give "a\b".
                 // Files directly in root get "".
-                spec.path   = dir.Replace(root, "").TrimStart(new char[] { '\\', Path.DirectorySeparatorChar });
+                spec.path   = dir.Substring(root.TrimEnd(new char[] { '\\', Path.DirectorySeparatorChar }).Length).TrimStart(new char[] { '\\', Path.DirectorySeparatorChar });
                 // The size is taken when the file is opened. If the file grows while it is being
                 // copied, more bytes are written than srcSize says.
                 spec.srcSize = fp.Length;
@@ -564,7 +564,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
                 do
                 {
                     // size情報の取得
-                    readed = gs.Read(buffer, 0, ginSize);
+                    readed = ReadFull(gs, buffer, ginSize);
                     // A short read of the size prefix, which also happens at end of stream with no
                     // end marker, is treated as a damaged archive.
                     if (readed != ginSize)
@@ -574,7 +574,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 
                     // 詳細情報の取得
                     size = BitConverter.ToInt32(buffer, 0);
-                    readed = gs.Read(buffer, 0, (int)size);
+                    readed = ReadFull(gs, buffer, (int)size);
                     if (readed != size)
                     {
                         throw new Exception("Header error2");
@@ -667,6 +667,16 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
             return true;
         }
 
+
+        private static int ReadFull(GZipStream gs, byte[] buffer, int count)
+        {
+            int total = 0, n;
+            while (total < count && (n = gs.Read(buffer, total, count - total)) > 0)
+            {
+                total += n;
+            }
+            return total;
+        }
 
         /// <summary>
         /// True only when target, after resolving "." and "..", lies inside rootPath.

@@ -738,6 +738,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK.DVD
             caller.SetProgressHandler(working);
             indexCounter = 0;
             diskCounter = 0;
+            bool needNextDisc = false;
 
             while (true)
             {
@@ -751,7 +752,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK.DVD
                 }
 
                 System.Exception    exErr = null ;
-                if (mediaState != BES.Base.DVDBurnMediaState.Ready)
+                if (needNextDisc || mediaState != BES.Base.DVDBurnMediaState.Ready)
                 {
                     LockMedia(false);
 
@@ -772,6 +773,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK.DVD
                         result = BesErrorID.ErrorSuccessCancel;
                         return result;
                     }
+                    needNextDisc = false;
                     LockMedia(true);
                     counter = 0;
                     while (DeviceAD.DeviceState == (Sonic.ManagedStorage.Device.State.DeviceTestingReady))
@@ -845,6 +847,11 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK.DVD
                         }
                     }
 
+                    if (tempInfoList.Count == 0)
+                    {
+                        return BesErrorID.ErrorGeneric;
+                    }
+
                     OutputProcLogging(string.Format("DVD[{0}] writting size={1}", diskCounter + 1, totalCapacity));
                     result = this._StartConvertFromAvToDVD(info, working, tempInfoList, true);
                     if (result != BesErrorID.ErrorSuccess)
@@ -854,6 +861,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK.DVD
 
                     indexCounter += tempInfoList.Count;
                     diskCounter++;
+                    needNextDisc = true;
                     foreach (DVDBurnMovieInfo bminfo in tempInfoList)
                     {
                         bminfo.dvdWritedDiskNo = diskCounter;
