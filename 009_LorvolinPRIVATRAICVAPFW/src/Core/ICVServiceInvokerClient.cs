@@ -400,7 +400,7 @@ namespace Lorvolin.PRIVATRA.ICV.APFW.Core
 
                 if (isSendStartService)
                 {
-                    this._svc.ICVStartService(this.MyUniqueID, this.MyServiceAddress);
+                    WithoutSyncContext(() => this._svc.ICVStartService(this.MyUniqueID, this.MyServiceAddress));
                 }
                 if (isConnectionCheckStart)
                 {
@@ -559,7 +559,8 @@ namespace Lorvolin.PRIVATRA.ICV.APFW.Core
 
                 try
                 {
-                    ICVResponseData outData = this._svc.ICVServiceCall(inData);
+                    ICVResponseData outData = null;
+                    WithoutSyncContext(() => outData = this._svc.ICVServiceCall(inData));
 
                     // A successful reply counts as proof of life and postpones the next ping.
                     connCheckTimerReset();
@@ -718,19 +719,7 @@ namespace Lorvolin.PRIVATRA.ICV.APFW.Core
 
                 try
                 {
-                    // Under Mono the HTTP channel completes the send through the caller's
-                    // SynchronizationContext: called from the UI thread (the ActiveX process's
-                    // player events), it would wait on itself for ever, so the call runs without it.
-                    SynchronizationContext callerContext = SynchronizationContext.Current;
-                    SynchronizationContext.SetSynchronizationContext(null);
-                    try
-                    {
-                        this._svc.ICVServiceCallOneWay(inData);
-                    }
-                    finally
-                    {
-                        SynchronizationContext.SetSynchronizationContext(callerContext);
-                    }
+                    WithoutSyncContext(() => this._svc.ICVServiceCallOneWay(inData));
                     connCheckTimerReset();
                 }
                 catch (CommunicationException e)
@@ -775,7 +764,8 @@ namespace Lorvolin.PRIVATRA.ICV.APFW.Core
 
                 try
                 {
-                    Stream outData = this._svc.ICVServieCallBynaryTwoWay(inData);
+                    Stream outData = null;
+                    WithoutSyncContext(() => outData = this._svc.ICVServieCallBynaryTwoWay(inData));
                     connCheckTimerReset();
 
                     ret = outData;
@@ -816,11 +806,30 @@ namespace Lorvolin.PRIVATRA.ICV.APFW.Core
         {
             if (this._svc != null)
             {
-                this._svc.ICVStopProcessService(this.MyUniqueID, this.MyServiceAddress);
+                WithoutSyncContext(() => this._svc.ICVStopProcessService(this.MyUniqueID, this.MyServiceAddress));
             }
             else
             {
                 this.ApfwLogger.Warn("SendStopProcessService[******] this._svc is null. ");
+            }
+        }
+
+        /// <summary>
+        /// Under Mono the HTTP channel completes a call through the caller's SynchronizationContext:
+        /// called from the UI thread (the ActiveX process's start, its player events and its end),
+        /// it would wait on itself for ever, so every call on the channel runs without it.
+        /// </summary>
+        private static void WithoutSyncContext(Action call)
+        {
+            SynchronizationContext callerContext = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(null);
+            try
+            {
+                call();
+            }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(callerContext);
             }
         }
 
