@@ -65,6 +65,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         private string _vpuNet_Connect_Response_ipAddress = string.Empty;
         private ResultCode _vpuNet_Connect_Response_resWaitNotify;
         private VPUNetConnectRetCD _vpuNet_Connect_Response_retDetail;
+        private bool _vpuNet_Connect_Response_done;
         #endregion
 
         #region プロパティ 
@@ -170,15 +171,15 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             {
                 // doRetry is true only on the first pass; every repeat caused by an Occupied reply
                 // sends false.
+                this._vpuNet_Connect_Response_done = false;
                 inCarVideoX.VPUNet_ConnectASync(authInfo, evVersion, ipAddress, port, systemName, client, doRetry);
 
                 // 応答を待つ
                 lock (this._lockObj_VPUNet_Connect)
                 {
-                    // Blocks until VPUNet_ConnectASync_Response pulses this lock; there is no
-                    // timeout, so the call returns only after a response arrives for each request
-                    // sent.
-                    Monitor.Wait(this._lockObj_VPUNet_Connect);
+                    // Blocks until VPUNet_ConnectASync_Response has set done; there is no timeout,
+                    // so the call returns only after a response arrives for each request sent.
+                    while (!this._vpuNet_Connect_Response_done) Monitor.Wait(this._lockObj_VPUNet_Connect);
                 }
 
                 doRetry = false;
@@ -210,8 +211,8 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 
             lock (this._lockObj_VPUNet_Connect)
             {
-                // Pulse wakes one thread waiting in Connect; if none is waiting, the pulse has no
-                // effect.
+                // Pulse wakes one thread waiting in Connect; one that waits later sees done.
+                this._vpuNet_Connect_Response_done = true;
                 Monitor.Pulse(this._lockObj_VPUNet_Connect);
             }
         }
