@@ -79,13 +79,26 @@ namespace ICV.Tests.APFW
                 .Select(f => { using (var r = new StreamReader(new FileStream(f, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))) return r.ReadToEnd(); }));
         }
 
+        private static readonly Random ports = new Random();
+
+        /// <summary>A free port below Linux's ephemeral range (32768-60999), so that no outgoing connection takes it before the service binds it.</summary>
         public static int FreePort()
         {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
+            while (true)
+            {
+                int port;
+                lock (ports) { port = ports.Next(20000, 32000); }
+                try
+                {
+                    var listener = new TcpListener(IPAddress.Loopback, port);
+                    listener.Start();
+                    listener.Stop();
+                    return port;
+                }
+                catch (SocketException)
+                {
+                }
+            }
         }
 
         /// <summary>
