@@ -48,10 +48,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             if (driveSet == null)
             {
                 err.errID = DBErrorID.InvalidParam ;
-                lock (procExe)
-                {
-                    procExe.SyncFlag = false;
-                }
+                this.EndServer();
                 return BesErrorID.ErrorGenericParam;
             }
             
@@ -201,10 +198,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             if (param == null)
             {
                 err.errID = DBErrorID.InvalidParam ;
-                lock (procExe)
-                {
-                    procExe.SyncFlag = false;
-                }
+                this.EndServer();
                 return BesErrorID.ErrorGenericParam;
             }
             
@@ -276,10 +270,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             if (changeInfo == null)
             {
                 err.errID = DBErrorID.InvalidParam ;
-                lock (procExe)
-                {
-                    procExe.SyncFlag = false;
-                }
+                this.EndServer();
                 return BesErrorID.ErrorGenericParam;
             }
             

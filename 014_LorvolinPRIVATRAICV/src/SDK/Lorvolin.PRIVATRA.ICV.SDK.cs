@@ -564,7 +564,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
                 do
                 {
                     // size情報の取得
-                    readed = ReadFull(gs, buffer, ginSize);
+                    readed = COMMON.MGZip.ReadFull(gs, buffer, ginSize);
                     // A short read of the size prefix, which also happens at end of stream with no
                     // end marker, is treated as a damaged archive.
                     if (readed != ginSize)
@@ -574,7 +574,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 
                     // 詳細情報の取得
                     size = BitConverter.ToInt32(buffer, 0);
-                    readed = ReadFull(gs, buffer, (int)size);
+                    readed = COMMON.MGZip.ReadFull(gs, buffer, (int)size);
                     if (readed != size)
                     {
                         throw new Exception("Header error2");
@@ -667,16 +667,6 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
             return true;
         }
 
-
-        private static int ReadFull(GZipStream gs, byte[] buffer, int count)
-        {
-            int total = 0, n;
-            while (total < count && (n = gs.Read(buffer, total, count - total)) > 0)
-            {
-                total += n;
-            }
-            return total;
-        }
 
         /// <summary>
         /// True only when target, after resolving "." and "..", lies inside rootPath.

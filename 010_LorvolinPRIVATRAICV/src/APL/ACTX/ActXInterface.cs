@@ -184,7 +184,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.ACTX
             AXCtrl = new Control();
             AXCtrl.Visible = false;
 
-            // The receiver API is fetched only for Live and Archive screens. Event forwarding that
+            // The receiver API is fetched only for FE and MP4 screens. Event forwarding that
             // reaches aplActXRcvr depends on this lookup having run.
             if (screenType == ScreenType.FE || screenType == ScreenType.MP4)             
             {

@@ -595,7 +595,7 @@ namespace Lorvolin.PRIVATRA.ICV.COMMON
             return true;
         }
 
-        private static int ReadFull(GZipStream gs, byte[] buffer, int count)
+        internal static int ReadFull(GZipStream gs, byte[] buffer, int count)
         {
             int total = 0, n;
             while (total < count && (n = gs.Read(buffer, total, count - total)) > 0)
