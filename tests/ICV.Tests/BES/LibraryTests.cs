@@ -149,6 +149,11 @@ namespace ICV.Tests.BES
 
                     Assert.NotNull(drives.WaitInLibrary(contents, entityID));
                     Assert.False(File.Exists(Path.Combine(drives.Root, "inbox", "c1", "a.mp4")));
+                    // the logs are deleted after the reallocation of every contents, so after this one's move
+                    for (int i = 0; i < 100 && RequestService.Sql("SELECT LogNo AS v FROM OperationLog WHERE LogNo = @p0", oldLog) != null; i++)
+                    {
+                        Thread.Sleep(200);
+                    }
                     Assert.Null(RequestService.Sql("SELECT LogNo AS v FROM OperationLog WHERE LogNo = @p0", oldLog));
                     Assert.NotNull(RequestService.Sql("SELECT LogNo AS v FROM OperationLog WHERE LogNo = @p0", newLog));
                     ContentsDetailInfo detail;
