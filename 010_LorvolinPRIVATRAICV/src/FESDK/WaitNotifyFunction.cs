@@ -602,7 +602,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 // Set empty string instead of zero address
                 for (int i = 0; i < l_response.Count; i++)
                 {
-                    if (i == i * 4) continue;
+                    if (0 == i % 4) continue;
                     l_response[i] = ("0" == l_response[i] || "0.0.0.0" == l_response[i]) ? "" : l_response[i];
                 }
 
@@ -2470,7 +2470,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             else if (notifyParam[1] == "405")
             {
                 ICVApplication.AppLogger.Error(ResultCode.MaxBookmarkReached.ToString());
-                return ResultCode.MissingParameter;
+                return ResultCode.MaxBookmarkReached;
             }
             else if (notifyParam[1] == "409")
             {
