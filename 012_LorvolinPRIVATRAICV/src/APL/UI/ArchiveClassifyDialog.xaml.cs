@@ -83,8 +83,9 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI
             //ボタン表示設定
             SetButtonFace();
 
-            // This registration is removed only in the finalizer.
+            // This registration is removed when the dialog is closed.
             FEUICommonData.BroadcastHandlerAdd(BroadcastEvent);
+            this.Closed += (s, ev) => FEUICommonData.BroadcastHandlerRemove(BroadcastEvent);
         }
 
         /// <summary>
@@ -311,11 +312,11 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI
         private void caseTextBox_KeyDown(object sender, KeyEventArgs e)
         {
             //Enterキー入力時は処理しない
-            if (e.Key != Key.Enter)
+            if (e.Key == Key.Enter)
             {
-                // Enter is not passed on to the dialog's key handling. All other keys are
-                // forwarded.
-                OnKeyDown(e);
+                // Enter is marked handled so it does not bubble on to the dialog's key handling.
+                // All other keys reach the dialog once, by bubbling.
+                e.Handled = true;
             }
         }
         #endregion
