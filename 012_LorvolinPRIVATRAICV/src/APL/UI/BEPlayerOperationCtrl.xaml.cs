@@ -391,8 +391,16 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI
         {
             // This is the one state machine for drop handling. It is called from the UI thread
             // (broadcasts) and from System.Timers pool threads (DropChecker and DropTimer).
-            // Nothing here locks, so calls from different threads can interleave on dropStatus and
-            // the timers.
+            // Calls from other threads are re-posted to this control's dispatcher, so dropStatus
+            // and the timers are only changed on the UI thread.
+            if (!this.Dispatcher.CheckAccess())
+            {
+                this.Dispatcher.BeginInvoke((Action)(() =>
+                {
+                    this.SetDropEvent(action, interval);
+                }));
+                return;
+            }
             string messageID = null;
             bool dropcheck = false;                   //一致したstateが見つからなくてもEmpty様処理
             int dropframeinterval = 0;      //dropcheck後にタイマーカウントをセットするより先に、stateごとのタイマーセット
@@ -777,7 +785,10 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI
                 // This runs on a thread-pool thread, so the culture is set up before any resource
                 // lookup on that thread.
                 ICVUtil.SetupThreadCultureInfo(Thread.CurrentThread);
-                this.FrameDropped();
+                Application.Current.Dispatcher.BeginInvoke((Action)(() =>
+                {
+                    this.FrameDropped();
+                }));
             }
 
             private void OnResumeFrame()
