@@ -645,7 +645,8 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
                             updEnabled = true;
                         }
                         else if (this.InputCaseFileNumber.Trim().Length > 0 &&
-                            this.RegexFromFormat.IsMatch(this.InputCaseFileNumber.Trim()) == true)
+                            (this.RegexFromFormat == null ||
+                            this.RegexFromFormat.IsMatch(this.InputCaseFileNumber.Trim()) == true))
                         {
                             // 書式一致
                             updEnabled = true;
@@ -665,6 +666,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
                     {
                         // 任意・書式あり
                         if (this.InputCaseFileNumber.Trim().Length == 0 ||
+                            this.RegexFromFormat == null ||
                             this.RegexFromFormat.IsMatch(this.InputCaseFileNumber.Trim()) == true)
                         {
                             // 未入力または書式一致なら、OKボタンは押下可
