@@ -174,8 +174,8 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
                             {
                                 if (this.dataContainer != null && ((int)this.dataContainer.VpuVersion >= 4 || FEUICommonData.isCallerBWCUSB))
                                 {
-                                    // The array is read only when its Length is less than i.
-                                    if (this.audioCHInfo.RecStatAudio.Length < i) // Before VPU 3.5
+                                    // The array is read only when i is within its Length.
+                                    if (i < this.audioCHInfo.RecStatAudio.Length) // Before VPU 3.5
                                     {
                                         isAudioCtrlAble = (this.audioCHInfo.RecStatAudio[i] != SwitchValue.Off ? false : true);
                                     }
@@ -249,10 +249,10 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
                                 lAudioMode = 3;
                             }
                         }
-                        // Camera channels are sent to SelectAudioMute after the main channels,
-                        // starting at CAM_AUDIO_INDEX_OTHER1.
-                        viewFunctions.SelectAudioMute(i + CAM_AUDIO_INDEX_OTHER1, (AudioOutputMode)lAudioMode);
                     }
+                    // Camera channels are sent to SelectAudioMute after the main channels,
+                    // starting at CAM_AUDIO_INDEX_OTHER1.
+                    viewFunctions.SelectAudioMute(i + CAM_AUDIO_INDEX_OTHER1, (AudioOutputMode)lAudioMode);
                 }
             }
 
@@ -288,7 +288,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
                 {
                     if (this.dataContainer != null && ((int)this.dataContainer.VpuVersion >= 4 || FEUICommonData.isCallerBWCUSB))
                     {
-                        if (this.audioCHInfo.RecStatAudio.Length < i) // Before VPU 3.5
+                        if (i < this.audioCHInfo.RecStatAudio.Length) // Before VPU 3.5
                         {
                             isAudioCtrlAble = (this.audioCHInfo.RecStatAudio[i] != SwitchValue.Off ? false : true);
                         }
