@@ -415,7 +415,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
                     }
                     else
                     {
-                        if ((CaseFileNumber.Trim().Length > 0) && (RegexFromFormat.IsMatch(CaseFileNumber.Trim())))
+                        if ((CaseFileNumber.Trim().Length > 0) && ((RegexFromFormat == null) || RegexFromFormat.IsMatch(CaseFileNumber.Trim())))
                         {
                             isEnabled = true;
                         }
@@ -432,7 +432,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
                 {
                     // When the number is optional, blank is accepted, but anything typed must
                     // still match the format.
-                    if ((CaseFileNumber.Trim().Length == 0) || (RegexFromFormat.IsMatch(CaseFileNumber.Trim())))
+                    if ((CaseFileNumber.Trim().Length == 0) || (RegexFromFormat == null) || (RegexFromFormat.IsMatch(CaseFileNumber.Trim())))
                     {
                         isEnabled = true;
                     }
