@@ -317,6 +317,10 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
                     {
                         this.IsEnabledPreviousFrameSkipButton = false;
                     }
+                    else
+                    {
+                        this.IsEnabledPreviousFrameSkipButton = true;
+                    }
                     // Sync.COMMON.0029 End
                 }
                 else
