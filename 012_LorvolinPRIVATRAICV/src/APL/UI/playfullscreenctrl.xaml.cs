@@ -87,7 +87,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI
             Top = Owner.ActualHeight - 80;
             // This centres the bar under the owner. For example, owner width 1920 and bar width
             // 600 give 960 - 300 = 660, plus the owner's screen X.
-            Left = Owner.ActualWidth / 2 - ActualWidth / 2 + Owner.PointToScreen(new Point(Owner.Left, 0)).X;
+            Left = Owner.ActualWidth / 2 - ActualWidth / 2 + Owner.PointToScreen(new Point(0, 0)).X;
 
             UpdateLayout();
         }
