@@ -244,8 +244,9 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
             ICVFESDK.ResultCode result = ICVFESDK.ResultCode.Success;
             string[] urls = null;
             // Environment.TickCount wraps to negative after about 24.8 days of uptime. The loop
-            // conditions mask the current value with int.MaxValue to clear the sign bit.
-            var start = System.Environment.TickCount;
+            // conditions mask the values and their difference with int.MaxValue to clear the sign
+            // bit, so elapsed time stays correct across a wrap.
+            var start = System.Environment.TickCount & int.MaxValue;
             do
             {
                 // The list is cleared on each attempt so a failed try never leaves partial entries
@@ -264,8 +265,8 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
 
                 // Waits about 2000 ms between attempts. The wait is a 10 ms sleep loop that still
                 // dispatches paint messages.
-                var start_timeout = System.Environment.TickCount;
-                while ((System.Environment.TickCount & int.MaxValue) - start_timeout < 2000)
+                var start_timeout = System.Environment.TickCount & int.MaxValue;
+                while ((((System.Environment.TickCount & int.MaxValue) - start_timeout) & int.MaxValue) < 2000)
                 {
                     ICVAPFW.WinAPI.WindowsAPI.MSG msg = new ICVAPFW.WinAPI.WindowsAPI.MSG();
                     // PM_QS_PAINT limits the pump to paint messages. Input is not dispatched
@@ -280,7 +281,7 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
                     System.Threading.Thread.Sleep(10);
                 }
                 
-            } while ((System.Environment.TickCount & int.MaxValue) - start < timeout);
+            } while ((((System.Environment.TickCount & int.MaxValue) - start) & int.MaxValue) < timeout);
 
             // タイムアウト時
             if (result != ICVFESDK.ResultCode.Success)
@@ -1161,10 +1162,9 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
 
             string time;
             ICVFESDK.ResultCode result = this.ctrlApiFile.VpuControl_FileOpeIF_GetSeek(0, out time);
-            // .Value throws if the converter returns null. That happens before result is checked,
-            // so a failed call that returns no time string can throw instead of returning an error
-            // code.
-            dt = ICVSDK.FEBaseUtil.CnvToDateTime(time).Value;
+            // A null conversion gives the default DateTime, so a failed call that returns no time
+            // string still returns its error code.
+            dt = ICVSDK.FEBaseUtil.CnvToDateTime(time).GetValueOrDefault();
             if (result != ICVFESDK.ResultCode.Success)
             {
                 ICVAPFW.Core.ICVApplication.AppLogger.Error(result.ToString());
@@ -1436,10 +1436,7 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
                     {
                         // Sub保存中止の場合は、メインだけ変更して正常終了
                         string resultMessage = string.Empty;
-                        // The RenameFile result and message are not checked, so a failed move
-                        // still returns true.
-                        ICVUTILITY.DirFileUtil.RenameFile(tmpFileInfo.saveFileMain, saveFileMain, out resultMessage);
-                        return true;
+                        return ICVUTILITY.DirFileUtil.RenameFile(tmpFileInfo.saveFileMain, saveFileMain, out resultMessage);
                     }
                     return false;
                 }
@@ -1451,7 +1448,10 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
             if (!string.IsNullOrEmpty(saveFileMain))
             {
                 string resultMessage = string.Empty;
-                ICVUTILITY.DirFileUtil.RenameFile(tmpFileInfo.saveFileMain, saveFileMain, out resultMessage);
+                if (!ICVUTILITY.DirFileUtil.RenameFile(tmpFileInfo.saveFileMain, saveFileMain, out resultMessage))
+                {
+                    return false;
+                }
             }
             if (!string.IsNullOrEmpty(saveFileSub))
             {
@@ -1523,9 +1523,9 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
             string localtime = string.Empty;
 
             ICVFESDK.ResultCode result = this.ctrlApiFile.VpuControl_FileOpeIF_SnapShotFile(mainChannel, tempPath, out localtime, out frame);
-            // .Value is read before result is checked, so a failed call that returns no time
-            // string throws here instead of returning the error.
-            utc = ICVSDK.FEBaseUtil.CnvToDateTime(localtime).Value;
+            // A null conversion gives the default DateTime, so a failed call that returns no time
+            // string still returns its error code.
+            utc = ICVSDK.FEBaseUtil.CnvToDateTime(localtime).GetValueOrDefault();
 
             if (result != ICVFESDK.ResultCode.Success)
             {
@@ -1762,8 +1762,8 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
             }
 
             ICVFESDK.ResultCode result2 = this.ctrlApiFile.VpuControl_FileOpeIF_SnapShotFileVer25(tempPath, isStabilize, datetime, trigger, vehicleid, officerid, cameraid, out localtime, out mainChannel, out subChannel, out frame);
-            // .Value is read before result2 is checked, as in CreateSnapshotFile.
-            utc = ICVSDK.FEBaseUtil.CnvToDateTime(localtime).Value;
+            // A null conversion gives the default DateTime, so the wait dialog below is always closed.
+            utc = ICVSDK.FEBaseUtil.CnvToDateTime(localtime).GetValueOrDefault();
 
             // The wait dialog is closed before result2 is checked, so it closes on failure as
             // well.
@@ -3517,7 +3517,7 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
                 ICVAPFW.Core.ICVApplication.AppLogger.Error(result.ToString());
                 ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.OutputMessageToStatus, (int)result);
             }
-            this.bwc_OutputUserLogging(COMMON.OperationKind.DATA_DELETE, "Log.Data_Snapshot", "", snapshot.TimeStamp.ToString(), true);
+            this.bwc_OutputUserLogging(COMMON.OperationKind.DATA_DELETE, "Log.Data_Snapshot", "", snapshot.TimeStamp.ToString(), result == ICVFESDK.ResultCode.Success);
             return result;
         }
         /// <summary>
@@ -3715,9 +3715,8 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
                     return result;
                 }
 
-                // The files were renamed to local time in the temp folder, but are searched for in
-                // appInfo.SnapshotFolder. A match is only found if a file with that name already
-                // exists there.
+                // The files were renamed to local time in the temp folder and are searched for
+                // there.
                 DateTime ctime = ICVCOMMON.TimeZoneInfoEx.ConvertTimeFromUtc(utc, metainfo.TimeZone);
                 string ftime = null;
                 string[] snapshots = null;
@@ -3726,12 +3725,12 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
                     // Channel 1 is fixed only to build the name. Cutting to 23 characters keeps
                     // just the timestamp, so any of CH1–CH5 is matched below.
                     ftime = DateTimeChannelToSnapshotNameWithoutExceptionVer25(ctime, 1).Substring(0, 23); // Main決め打ち・OSD問わず
-                    snapshots = System.IO.Directory.GetFiles(appInfo.SnapshotFolder, "*.jpg", System.IO.SearchOption.TopDirectoryOnly);
+                    snapshots = System.IO.Directory.GetFiles(ICVUTILITY.TempManager.GetTempPath(), "*.jpg", System.IO.SearchOption.TopDirectoryOnly);
                 }
                 else
                 {
                     ftime = DateTimeFrameToSnapshotNameWithoutException(ctime, frame);
-                    snapshots = System.IO.Directory.GetFiles(appInfo.SnapshotFolder, "*.bmp", System.IO.SearchOption.TopDirectoryOnly);
+                    snapshots = System.IO.Directory.GetFiles(ICVUTILITY.TempManager.GetTempPath(), "*.bmp", System.IO.SearchOption.TopDirectoryOnly);
                 }
 
                 foreach (var file in snapshots)
