@@ -69,6 +69,7 @@ namespace Lorvolin.PRIVATRA.ICV
             playThread = new Thread(new ThreadStart(ConstantPlay));
             ICVUtil.SetupThreadCultureInfo(playThread);
             playThread.IsBackground = true;
+            isRunning = true;
             playThread.Start();
         }
 
@@ -91,9 +92,8 @@ namespace Lorvolin.PRIVATRA.ICV
         /// </summary>
         private void ConstantPlay()
         {
-            // The flag is set here on the new thread, so a Stop that runs before this line is
-            // overwritten and the loop keeps going.
-            isRunning = true;
+            // The flag is set in Start before this thread runs, so a Stop that runs early is
+            // not overwritten and the loop ends.
 
             if (interval == 0)
             {
@@ -101,9 +101,8 @@ namespace Lorvolin.PRIVATRA.ICV
                 return;
             }
 
-            // TickCount is masked to its non-negative range, so elapsed time is a difference of
-            // two values from 0 to Int32.MaxValue; after a wrap the difference goes negative and
-            // the beep waits until the next start is taken.
+            // TickCount is masked to its non-negative range, and the difference of two such values
+            // is masked the same way, so elapsed time stays correct across a wrap.
             int start = (System.Environment.TickCount & Int32.MaxValue);
             
             do
@@ -111,7 +110,7 @@ namespace Lorvolin.PRIVATRA.ICV
                 // The interval is checked every 10 ms, so beeps can come up to about 10 ms late;
                 // an interval of 500 sounds every 500 to 510 ms plus the beep length.
                 Thread.Sleep(10);
-                if (((System.Environment.TickCount & Int32.MaxValue) - start) >= interval)
+                if ((((System.Environment.TickCount & Int32.MaxValue) - start) & Int32.MaxValue) >= interval)
                 {
                     this.BeepOut();
                     // Restarting after the beep makes the period the interval plus the beep time,
