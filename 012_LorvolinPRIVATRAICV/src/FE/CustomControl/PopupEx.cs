@@ -32,6 +32,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.CustomControl
 
         protected override void OnOpened(EventArgs e)
         {
+            base.OnOpened(e);
             // Child is hosted in its own HwndSource once the popup is open, so its handle is the
             // popup's native window.
             IntPtr hWnd = ((System.Windows.Interop.HwndSource)System.Windows.PresentationSource.FromVisual(Child)).Handle;
@@ -39,13 +40,14 @@ namespace Lorvolin.PRIVATRA.ICV.FE.CustomControl
             if (WindowsAPI.GetWindowRect(hWnd, out rect))
             {
                 // The IntPtr of -2 is passed as the insert-after handle, and the popup's WPF Width
-                // and Height are truncated to int pixels while the current left and top are kept.
+                // and Height are truncated to int pixels (the current size is kept when unset)
+                // while the current left and top are kept.
                 WindowsAPI.SetWindowPos(hWnd,
                                         new IntPtr(-2),
                                         rect.Left,
                                         rect.Top,
-                                        (int)(this.Width),
-                                        (int)(this.Height),
+                                        double.IsNaN(this.Width) ? rect.Right - rect.Left : (int)(this.Width),
+                                        double.IsNaN(this.Height) ? rect.Bottom - rect.Top : (int)(this.Height),
                                         0);
             }
         }
