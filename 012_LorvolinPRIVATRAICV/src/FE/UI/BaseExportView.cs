@@ -311,9 +311,9 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
                                 // Decides between two non-condition files of the same event by
                                 // comparing their slot numbers.
                                 EventFolderInfo existFileEventInfo = new EventFolderInfo(filterStreamFilesListDic[sFileEventId].BookmarkFile);
-                                if (sFileEventInfo.SlotNumber < existFileEventInfo.SlotNumber)
+                                if (sFileEventInfo.SlotNumber > existFileEventInfo.SlotNumber)
                                 {
-                                    //今回のファイルのほうが古い
+                                    //今回のファイルのほうが新しい
                                     filterStreamFilesListDic.Remove(sFileEventId);
                                     filterStreamFilesListDic.Add(sFileEventId, sFile);
                                 }
