@@ -375,9 +375,8 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
         {
             this.SetButtonFace();
             this.LoadImages();
-            // Passing null applies only the view background. It skips the child controls, which
-            // keep their earlier brushes.
-            this.SetColor(null);
+            // Passing this view applies the background and recolors the child controls as well.
+            this.SetColor(this);
         }
 
         /******************************************************************************/
@@ -782,7 +781,8 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
                 get
                 {
                     //AV+Meta+Bookmark+Failedのファイル総数。
-                    return this.AvFileList.Count + this.MetaFileList.Count
+                    return this.AvFileList.Count(item => !string.IsNullOrEmpty(item))
+                           + this.MetaFileList.Count(item => !string.IsNullOrEmpty(item))
                            + (string.IsNullOrEmpty(this.BookmarkFile) ? 0 : 1)
                            + (string.IsNullOrEmpty(this.FailedFile1) ? 0 : 1)
                            + (string.IsNullOrEmpty(this.FailedFile2) ? 0 : 1);
@@ -950,7 +950,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
                 {
                     return true;
                 }
-                if (0 < this.MetaFileList.Count) return false;
+                if (this.MetaFileList.Exists(item => !string.IsNullOrEmpty(item))) return false;
 
                 //AVファイル群のうち最後を検索。一番最後ならtrue
                 if ((this.AvFileList.Count - 1) == (this.AvFileList.FindLastIndex(item => { return item.Equals(file); })))
