@@ -30,9 +30,22 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
             this.DataContext = new FEBrightnessControlViewModel();
             this.LoadImages();
 
-            // The handler is removed only in the finalizer, so the control stays subscribed until
-            // it is collected.
+            // The handler is removed when the control is unloaded. When it is loaded again, the
+            // handler is added back and the day/night view missed meanwhile is brought up to date.
             Lorvolin.PRIVATRA.ICV.SDK.FEUICommonData.BroadcastHandlerAdd(BroadcastEvent);
+            bool unloaded = false;
+            this.Unloaded += (s, e) =>
+            {
+                Lorvolin.PRIVATRA.ICV.SDK.FEUICommonData.BroadcastHandlerRemove(BroadcastEvent);
+                unloaded = true;
+            };
+            this.Loaded += (s, e) =>
+            {
+                if (!unloaded) return;
+                unloaded = false;
+                Lorvolin.PRIVATRA.ICV.SDK.FEUICommonData.BroadcastHandlerAdd(BroadcastEvent);
+                ChangeDayNightView();
+            };
         }
         ~FEBrightnessControl()
         {
