@@ -28,11 +28,35 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
             // Registered after the faces are set, so a day or night broadcast cannot reach
             // SetButtonFace before the first full load.
             Lorvolin.PRIVATRA.ICV.SDK.FEUICommonData.BroadcastHandlerAdd(BroadcastEvent);
+            broadcastRegistered = true;
+            this.Loaded += OnControlLoaded;
+            this.Unloaded += OnControlUnloaded;
+        }
+
+        private bool broadcastRegistered;
+
+        private void OnControlLoaded(object sender, System.Windows.RoutedEventArgs e)
+        {
+            if (!broadcastRegistered)
+            {
+                SetButtonFace();
+                Lorvolin.PRIVATRA.ICV.SDK.FEUICommonData.BroadcastHandlerAdd(BroadcastEvent);
+                broadcastRegistered = true;
+            }
+        }
+
+        private void OnControlUnloaded(object sender, System.Windows.RoutedEventArgs e)
+        {
+            if (broadcastRegistered)
+            {
+                Lorvolin.PRIVATRA.ICV.SDK.FEUICommonData.BroadcastHandlerRemove(BroadcastEvent);
+                broadcastRegistered = false;
+            }
         }
 
         /// <summary>
-        /// The handler is removed only in this finalizer. While the control stays registered, it
-        /// can go on receiving broadcasts after it leaves the visual tree.
+        /// The handler is removed when the control is unloaded and added again when it is loaded;
+        /// this finalizer removes it as well.
         /// </summary>
         ~FECammeraChannelButtonCtrl()
         {
