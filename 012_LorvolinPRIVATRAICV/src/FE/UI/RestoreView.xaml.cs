@@ -73,11 +73,16 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
 		#endregion //"Members"
 		#region "Class#Event Function"
 		/// <summary>
-		/// May run on a non-UI thread depending on the broadcaster; unlike the camera controls this
-		/// handler does not marshal to the Dispatcher.
+		/// May run on a non-UI thread depending on the broadcaster; such calls are marshalled to
+		/// the Dispatcher.
 		/// </summary>
 		public virtual void BroadcastEvent(object sender, BroadcastEventType type, params object[] param)
 		{
+			if (!this.Dispatcher.CheckAccess())
+			{
+				this.Dispatcher.BeginInvoke(new Action(() => this.BroadcastEvent(sender, type, param)));
+				return;
+			}
 			switch(type)
 			{
 				case BroadcastEventType.ChangedDayNightViewType:
