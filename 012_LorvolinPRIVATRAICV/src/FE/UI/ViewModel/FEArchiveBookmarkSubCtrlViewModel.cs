@@ -424,7 +424,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
             if (ErrorDialog.Show(ICVResource.GetString("IDS_APPNAME"),
                             ICVResource.GetString("Msg.DeleteBookmark"),
                             ErrorDialog.Buttons.YesNo,
-                            System.Windows.MessageBoxImage.Question) == ErrorDialog.ErrorDialogResult.No)
+                            System.Windows.MessageBoxImage.Question) != ErrorDialog.ErrorDialogResult.Yes)
             {
                 return;
             }
@@ -1024,8 +1024,10 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
                     Apply(beforeSelectedIndex, false);
                     if (this.SelectedIndex != wkSelectedIndex)
                     {
+                        enableSelectionChange = false;
                         this.SelectedIndex = wkSelectedIndex;
-                        return;
+                        RaisePropertyChanged("SelectedIndex");
+                        enableSelectionChange = true;
                     }
                 }
 
@@ -1090,19 +1092,16 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
 
             bool edit = true;
 
-            // Assumes a valid SelectedIndex. Text that matches the stored note neither sets nor
-            // clears the edited flag.
+            // Assumes a valid SelectedIndex. Text that matches the stored note clears the edited
+            // flag.
             if (text == bookmarkList.Values[SelectedIndex].Note)
             {
                 edit = false;
             }
 
             //Override change state
-            if (edit)
-            {
-                isChangeInputField = true;
-                BookmarkNote = text;
-            }
+            isChangeInputField = edit;
+            BookmarkNote = text;
             EnableButton();
         }
         public void NoteChanged()
