@@ -22,6 +22,28 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
         private const string BLE_NO_HEADER = "BLE";
         protected IDataContainer dataContainer;
         private IICVFEBaseControllerAPI ctrlApiBase;
+        private readonly WeakBroadcastRelay broadcastRelay;
+
+        /// <summary>
+        /// Forwards broadcasts to the view model through a weak reference so the broadcast list
+        /// does not keep the view model alive.
+        /// </summary>
+        private sealed class WeakBroadcastRelay
+        {
+            private readonly WeakReference target;
+            public WeakBroadcastRelay(FEBWCInfoSubCtrlViewModel owner)
+            {
+                target = new WeakReference(owner);
+            }
+            public void Relay(object sender, BroadcastEventType type, params object[] param)
+            {
+                FEBWCInfoSubCtrlViewModel owner = target.Target as FEBWCInfoSubCtrlViewModel;
+                if (owner != null)
+                {
+                    owner.BroadcastEvent(sender, type, param);
+                }
+            }
+        }
         public DelegateCommand<object> ClearBWCInfoCommand
         {
             get;
@@ -41,6 +63,8 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
 
         public FEBWCInfoSubCtrlViewModel()
         {
+            // Created first, so the finalizer finds it even when a later step throws.
+            broadcastRelay = new WeakBroadcastRelay(this);
             dataContainer = FEUICommonData.dataContainer;
             ctrlApiBase = Lorvolin.PRIVATRA.ICV.APFW.Core.ICVApplication.GetApi<IICVFEBaseControllerAPI>("ControllerProcess");
 
@@ -48,15 +72,15 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
             // guard.
             this.ClearBWCInfoCommand = new DelegateCommand<object>(clearBWCInfo,
                                                                     (object obj) => { return true; });
-            FEUICommonData.BroadcastHandlerAdd(BroadcastEvent);
+            FEUICommonData.BroadcastHandlerAdd(broadcastRelay.Relay);
         }
         /// <summary>
-        /// The handler is removed only when the finalizer runs. While the broadcast list holds this
-        /// instance through the delegate, it may never become collectable.
+        /// The handler is removed only when the finalizer runs. The broadcast list holds only a
+        /// relay with a weak reference to this instance, so it can still become collectable.
         /// </summary>
         ~FEBWCInfoSubCtrlViewModel()
         {
-            FEUICommonData.BroadcastHandlerRemove(BroadcastEvent);
+            FEUICommonData.BroadcastHandlerRemove(broadcastRelay.Relay);
         }
         #endregion //Constructor
 
