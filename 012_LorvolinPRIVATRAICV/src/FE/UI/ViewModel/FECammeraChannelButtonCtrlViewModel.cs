@@ -860,7 +860,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
             {
                 // chNo is 1-based, while cameraConnection is 0-based. The array is only filled by
                 // GetMetaInfo after a file has loaded.
-                result = setArchiveCameraStatus(chNo, cameraConnection[chNo - 1], sts);
+                result = setArchiveCameraStatus(chNo, cameraConnection != null ? cameraConnection[chNo - 1] : SwitchValue.Off, sts);
             }
             else
             {
