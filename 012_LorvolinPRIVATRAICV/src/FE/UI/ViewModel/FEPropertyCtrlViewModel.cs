@@ -886,6 +886,8 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
             this.VisibilitySnapshot = Visibility.Collapsed;
             this.VisibilityBookmark = Visibility.Collapsed;
             this.VisibilityBWC = Visibility.Collapsed;
+            this.VisibilityClassify = Visibility.Collapsed;
+            this.VisibilityClassifyVer20 = Visibility.Collapsed;
 
             this.RaisePropertyChanged("VisibilityInfo");
             this.RaisePropertyChanged("VisibilityOfficers");
@@ -893,6 +895,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
             this.RaisePropertyChanged("VisibilitySnapshot");
             this.RaisePropertyChanged("VisibilityBookmark");
             this.RaisePropertyChanged("VisibilityClassify");
+            this.RaisePropertyChanged("VisibilityClassifyVer20");
             this.RaisePropertyChanged("VisibilityBWC");
         }
     }
