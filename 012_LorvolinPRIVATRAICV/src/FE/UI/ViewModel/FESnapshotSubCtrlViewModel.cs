@@ -506,11 +506,11 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
                 return;
             }
 
-            // Only an explicit No cancels. Any other dialog result goes on to delete.
+            // Only an explicit Yes goes on to delete. Any other dialog result cancels.
             if (ErrorDialog.Show(ICVResource.GetString("IDS_APPNAME"),
                 ICVResource.GetString("IDS_MSG_DELETE_SNAPSHOT"),
                 ErrorDialog.Buttons.YesNo,
-                MessageBoxImage.Question) == ErrorDialog.ErrorDialogResult.No)
+                MessageBoxImage.Question) != ErrorDialog.ErrorDialogResult.Yes)
             {
                 return;
             }
@@ -1106,11 +1106,16 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
             {
                 changed = false;
             }
-            // isChangeInputField is set only when the text differs from the stored note. It drives
+            // isChangeInputField is true only when the text differs from the stored note. It drives
             // the Apply and Cancel buttons.
             if (changed)
             {
                 this.isChangeInputField = true;
+                this.SnapshotNote = text;
+            }
+            else
+            {
+                this.isChangeInputField = false;
                 this.SnapshotNote = text;
             }
 
