@@ -457,25 +457,31 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
             // would overwrite each other's files.
             string tempPath = TempManager.GetTempPath();
             string filename = "config0.xml";
-            this.createOfficerInfoQRCode(Path.Combine(tempPath, filename),isOfficer1);
-
-            // 圧縮する
-            string zipPath = this.zip(Path.Combine(tempPath, filename));
-
-            // 暗号化する
+            string zipPath = Path.Combine(tempPath, filename) + ".tar.gz";
             string imagePath = Path.Combine(tempPath, "Enc_" + filename) + ".tar.gz";
-            // Encryption runs on the tar.gz output, so the QR code holds encrypted compressed data
-            // and the reader must decrypt before it unpacks.
-            AesEncryption2.EncodeAesFileBWCMk4(zipPath, imagePath);
+            System.Drawing.Bitmap image;
+            try
+            {
+                this.createOfficerInfoQRCode(Path.Combine(tempPath, filename),isOfficer1);
 
-            // QRCodeイメージ作成
-            System.Drawing.Bitmap image = this.createQRCode(imagePath);
+                // 圧縮する
+                zipPath = this.zip(Path.Combine(tempPath, filename));
 
-            // The temporary files are removed only on success; if any step above throws, the
-            // plaintext XML with the password stays on disk.
-            File.Delete(Path.Combine(tempPath, filename));
-            File.Delete(zipPath);
-            File.Delete(imagePath);
+                // 暗号化する
+                // Encryption runs on the tar.gz output, so the QR code holds encrypted compressed data
+                // and the reader must decrypt before it unpacks.
+                AesEncryption2.EncodeAesFileBWCMk4(zipPath, imagePath);
+
+                // QRCodeイメージ作成
+                image = this.createQRCode(imagePath);
+            }
+            finally
+            {
+                // The temporary files are removed whether or not a step above throws.
+                File.Delete(Path.Combine(tempPath, filename));
+                File.Delete(zipPath);
+                File.Delete(imagePath);
+            }
 
             // The bitmap is copied into a PNG in memory and read with OnLoad, so the WPF frame
             // holds all its pixels before the stream is disposed.
