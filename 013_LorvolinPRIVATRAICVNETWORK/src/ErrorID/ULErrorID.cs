@@ -336,9 +336,9 @@ namespace Lorvolin.PRIVATRA.ICV.NETWORK.ErrorID
         /// <returns>処理が成功したかどうか</returns>
         public static bool IsDBError(ULErrorID err)
         {
-            // The range is 100 to 105, so DBConnectError (107) is not reported as a database
+            // The range is 100 to 107, so DBConnectError (107) is reported as a database
             // error. The value 100 has no enum member and matches only a raw cast.
-            if (100 <= (UInt16)err && (UInt16)err <= 105)
+            if (100 <= (UInt16)err && (UInt16)err <= 107)
                 return true;
             else
                 return false;
