@@ -64,9 +64,9 @@ namespace Lorvolin.PRIVATRA.ICV.NETWORK.LOG
             // Names passed to the error log as the calling-method trail.
             string[] method = new string[] { "OutputErrLogging" };
 
-            // Creates a plain ICVLogging, not this subclass, so the OutputDB override below does
-            // not apply to these static helpers.
-            ICVLogging logging = new ICVLogging(id, parA, parB);
+            // Creates this subclass, so the OutputDB override below
+            // applies to these static helpers.
+            ICVLogging logging = new ICVLoggingForNT(id, parA, parB);
 
             //エラーログ出力
             return logging.OutputErrLog(method);
@@ -80,8 +80,8 @@ namespace Lorvolin.PRIVATRA.ICV.NETWORK.LOG
         /// <returns>結果</returns>
         public static bool OutputErrLogging(ulong id, string parA, string parB, Exception ex)
         {
-            // Same as above: a plain ICVLogging, so the DB override is bypassed here too.
-            ICVLogging logging = new ICVLogging(id, parA, parB);
+            // Same as above: this subclass, so the DB override applies here too.
+            ICVLogging logging = new ICVLoggingForNT(id, parA, parB);
 
             //エラーログ出力
             return logging.OutputExceptLog(ex);
