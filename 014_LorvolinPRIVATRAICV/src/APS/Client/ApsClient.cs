@@ -58,6 +58,7 @@ namespace Lorvolin.PRIVATRA.ICV.APS.Client
                 String session = encoding.GetString(resBytes) + "@" + ApsEnviroment.CommonKey;
                 APSUtil.CreateHash(ref session, encoding);  // パラメータにセットするセッションはMD5暗号化をしたものを利用
                  
+                response.Close();
                 /* BDドライブ情報登録 */
                 // パラメータにドライブパス、アカウント、パスワードをセット
                 request = (HttpWebRequest)HttpWebRequest.Create(String.Format("{0}/{1}/{2}", baseUrl, session, REQUEST_SET_DRIVEINFO));
@@ -119,6 +120,7 @@ namespace Lorvolin.PRIVATRA.ICV.APS.Client
                 String session = encoding.GetString(resBytes) + "@" + ApsEnviroment.CommonKey;
                 APSUtil.CreateHash(ref session, encoding);  // パラメータにセットするセッションはMD5暗号化をしたものを利用
 
+                response.Close();
                 /* クライアント終了通知 */
                 request = (HttpWebRequest)HttpWebRequest.Create(String.Format("{0}/{1}/{2}", baseUrl, session, REQUEST_CLIENT_EXIT));
                 request.Method = "POST"; // Postメソッドを利用
@@ -172,6 +174,7 @@ namespace Lorvolin.PRIVATRA.ICV.APS.Client
                 String session = encoding.GetString(resBytes) + "@" + ApsEnviroment.CommonKey;
                 APSUtil.CreateHash(ref session, encoding);  // パラメータにセットするセッションはMD5暗号化をしたものを利用
 
+                response.Close();
                 /* クライアント終了通知 */
                 // パラメータにドライブパスをセット
                 request = (HttpWebRequest)HttpWebRequest.Create(String.Format("{0}/{1}/{2}", baseUrl, session, REQUEST_CLIENT_EXIT));
