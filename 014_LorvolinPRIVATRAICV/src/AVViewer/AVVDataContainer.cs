@@ -67,12 +67,13 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer
         public void SetSelectFileResult(Lorvolin.PRIVATRA.ICV.FESDK.ResultCode res)
         {
             // The result is stored before the lock is taken and the waiter is pulsed, so the
-            // thread waiting in PlayingFile reads it once it wakes. A pulse sent while no thread
-            // is waiting is lost, and Monitor does not remember it.
+            // thread waiting in PlayingFile reads it once it wakes. A result that comes before
+            // that thread waits is kept by setSelectFileReceived.
             this.setSelectFileResult = res;
             lock (this.setSelectFileLocker)
             {
                 // This wakes the single thread that is blocked in the PlayingFile setter.
+                this.setSelectFileReceived = true;
                 Monitor.Pulse(this.setSelectFileLocker);
             }
         }
@@ -703,6 +704,7 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer
                 System.Windows.Application.Current.MainWindow.IsEnabled = false;  //操作不可画面をICV標準の描画要素の一番上に表示
                 // The selection request goes out before the wait below, and its result comes back
                 // only through SetSelectFileResult.
+                lock (setSelectFileLocker) { this.setSelectFileReceived = false; }
                 ctrlApiFile.VpuControl_FileOpeIF_SetSelectFile(value, FEBaseUtil.CnvToStreamFiles(this.StreamFiles));
                 //SDKからのイベントが上がるまで待つ(タイムアウトは無し)
                 lock (setSelectFileLocker)
@@ -710,7 +712,7 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer
                     // This blocks the calling thread with no timeout until SetSelectFileResult
                     // pulses. If the SDK never reports back, this setter never returns and the
                     // main window stays disabled.
-                    Monitor.Wait(setSelectFileLocker);
+                    while (!this.setSelectFileReceived) { Monitor.Wait(setSelectFileLocker); }
                     code = this.setSelectFileResult;
                 }
                 //現状VPUがWCEで動作しているので再生停止以外にはエラーでも常時成功する
@@ -858,6 +860,7 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer
         }
 
         private object setSelectFileLocker = new object();
+        private bool setSelectFileReceived;
         private Lorvolin.PRIVATRA.ICV.FESDK.ResultCode setSelectFileResult = Lorvolin.PRIVATRA.ICV.FESDK.ResultCode.Error;
 
         /// <summary>
