@@ -167,10 +167,9 @@ namespace Lorvolin.PRIVATRA.ICV.BEC
         /// </summary>
         public override void ReadConfig()
         {
-            this.RedactionExePath = this.ReadConfig(SECTION_REDACTION, SETTING_REDACTION_EXE_PATH, "");
-            // Unlike the other redaction settings, a missing path falls back to an empty string
-            // rather than the value SetDefault put in place, so the default tool path is never
-            // used once ReadConfig runs.
+            this.RedactionExePath = this.ReadConfig(SECTION_REDACTION, SETTING_REDACTION_EXE_PATH, this.RedactionExePath);
+            // Like the other redaction settings, a missing path falls back to the value SetDefault
+            // put in place.
             this.RedactionExeParam = this.ReadConfig(SECTION_REDACTION, SETTING_REDACTION_EXE_PARAM, this.RedactionExeParam);
             this.RedactionDownloadTempFolderPath = this.ReadConfig(SECTION_REDACTION, SETTING_REDACTION_DOWNLOAD, this.RedactionDownloadTempFolderPath);
             this.RedactionUploadTempFolderPath = this.ReadConfig(SECTION_REDACTION, SETTING_REDACTION_UPLOAD, this.RedactionUploadTempFolderPath);
