@@ -345,7 +345,7 @@ namespace Lorvolin.PRIVATRA.ICV.BEC {
 			}
 			if (TmpST.HasValue &&
 				Info.recordED != null) {
-				TimeSpan row = GetUTCDuration(Info).Value;
+				TimeSpan row = GetUTCDuration(Info) ?? TimeSpan.Zero;
 				if (!Info.mainVideo && !Info.subVideo) {
 					TmpMainTimeSpan = row.TotalSeconds;
 				}
@@ -755,7 +755,8 @@ namespace Lorvolin.PRIVATRA.ICV.BEC {
 			foreach (string clsname in classifyList) {
 				foreach (CFNRule.Info info in cfnrule.HashBlock) {
 					if (clsname == info.clsname && !string.IsNullOrEmpty(info.CFN.Format)) {
-						if (createRegex(info.CFN.Format).IsMatch(caseFileNumber)) {
+						Regex regex = createRegex(info.CFN.Format);
+						if (regex != null && regex.IsMatch(caseFileNumber)) {
 							return true;
 						}
 						// Records that a format was actually applied; a class without a format
