@@ -515,15 +515,15 @@ namespace Lorvolin.PRIVATRA.ICV.BEC.Operator
             }
 
             /// <summary>
-            /// The key is kept and its lock ID is set to 0, so the entity still shows up in
-            /// Dic.Keys and Dic.Values afterwards.
+            /// The key is removed, so the entity no longer shows up in Dic.Keys and Dic.Values
+            /// afterwards.
             /// </summary>
             public void Remove(int entityID)
             {
                 if (Dic == null) return;
                 if (Dic.ContainsKey(entityID))
                 {
-                    Dic[entityID] = 0;
+                    Dic.Remove(entityID);
                 }
             }
         }
@@ -715,8 +715,7 @@ namespace Lorvolin.PRIVATRA.ICV.BEC.Operator
         private bool ExecuteContentsLockUpdate(long lockID, ref ShowErrorInfo showErrorInfo)
         {
             BesErrorID ret;
-            // Lock IDs of zero or less, such as those left by Remove, are never sent to the server
-            // and count as a failed update.
+            // Lock IDs of zero or less are never sent to the server and count as a failed update.
             if (0 >= lockID) return false;
             bool isSuccess = false;
             try
