@@ -632,7 +632,7 @@ namespace Lorvolin.PRIVATRA.ICV.BEC.Operator
       bool doCancel = false;
 
       // 可変部からのバックグラウンド処理が行われている場合はキャンセル非同期をOnにする
-      if (this.bgWorker.IsBusy == true)
+      if (this.bgWorker != null && this.bgWorker.IsBusy == true)
       {
         // CancelAsync only sets CancellationPending; the main handler has to poll Canceled and
         // return for the worker to finish.
