@@ -376,8 +376,8 @@ namespace Lorvolin.PRIVATRA.ICV.BEC.Operator
             }
             catch
             {
-                // メインスレッドの終了に伴い、
-                // ここで（呼び出し要求したメソッド側で）例外になるけど対策しようがないので無視する。
+                // 例外はRunWorkerCompletedのe.Errorとして完了側へ渡す。
+                throw;
             }
             finally
             {
@@ -426,6 +426,11 @@ namespace Lorvolin.PRIVATRA.ICV.BEC.Operator
                 // The Cancelled flag only holds if the handler set eventAgrs.Cancel; CancelAsync
                 // alone does not set it.
                 this.IsCanceled = e.Cancelled;
+                // An exception from the main handler is reported as an error.
+                if (e.Error != null && this.errorID == BesErrorID.ERROR_SUCCEED)
+                {
+                    this.errorID = BesErrorID.ErrorGenericElse;
+                }
                 if (this.EndHandler != null)
                 {
                     this.EndHandler(this);
