@@ -17,13 +17,13 @@ namespace Lorvolin.PRIVATRA.ICV.COMMON
         #endregion
 
         [DllImport("kernel32.dll", CharSet = CharSet.Ansi, SetLastError = true)]
-        private static extern int LoadLibrary([MarshalAs(UnmanagedType.LPStr)] string lpLibFileName);
+        private static extern IntPtr LoadLibrary([MarshalAs(UnmanagedType.LPStr)] string lpLibFileName);
 
         [DllImport("kernel32.dll", CharSet = CharSet.Ansi, SetLastError = true)]
-        private static extern IntPtr GetProcAddress(int hModule, [MarshalAs(UnmanagedType.LPStr)] string lpProcName);
+        private static extern IntPtr GetProcAddress(IntPtr hModule, [MarshalAs(UnmanagedType.LPStr)] string lpProcName);
 
         [DllImport("kernel32.dll", CharSet = CharSet.Ansi, SetLastError = true)]
-        private static extern bool FreeLibrary(int hModule);
+        private static extern bool FreeLibrary(IntPtr hModule);
 
 		[DllImport("callbackconverter.dll")]
 		private static extern uint SendMail([In, Out] MapiMessage message, int flags);
@@ -226,7 +226,7 @@ namespace Lorvolin.PRIVATRA.ICV.COMMON
 		private int SendMail(IntPtr sess, IntPtr hwnd, MapiMessage message, int flg, int rsv)
 		{
 			int result = -1;
-			int hModule = 0;
+			IntPtr hModule = IntPtr.Zero;
 
 			try
 			{
@@ -250,10 +250,10 @@ namespace Lorvolin.PRIVATRA.ICV.COMMON
 			}
 			finally
 			{
-				if (0 != hModule)
+				if (IntPtr.Zero != hModule)
 				{
 					FreeLibrary(hModule);
-					hModule = 0;
+					hModule = IntPtr.Zero;
 				}
 			}
 			return result;
@@ -321,7 +321,7 @@ namespace Lorvolin.PRIVATRA.ICV.COMMON
 			int size = Marshal.SizeOf(typeof(MapiRecipDesc));
 			IntPtr intPtr = Marshal.AllocHGlobal(recipDescs.Count * size);
 
-			int ptr = (int)intPtr;
+			long ptr = intPtr.ToInt64();
 			foreach (MapiRecipDesc recip in recipDescs)
 			{
 				Marshal.StructureToPtr(recip, (IntPtr)ptr, false);
@@ -356,7 +356,7 @@ namespace Lorvolin.PRIVATRA.ICV.COMMON
 			MapiFileDesc file = new MapiFileDesc();
 			file.position = -1;    // ポジションいらん
 
-			int ptr = (int)intPtr;
+			long ptr = intPtr.ToInt64();
 			foreach (string attach in attachFiles)
 			{
 				file.name = System.IO.Path.GetFileName(attach);
@@ -381,10 +381,10 @@ namespace Lorvolin.PRIVATRA.ICV.COMMON
 			}
 
 			int size = Marshal.SizeOf(typeof(MapiRecipDesc));
-			int ptr = 0;
+			long ptr = 0;
 			if (IntPtr.Zero != msg.recips)
 			{
-				ptr = (int)msg.recips;
+				ptr = msg.recips.ToInt64();
 
 				for (int i = 0; i < msg.recipCount; i++)
 				{
@@ -398,7 +398,7 @@ namespace Lorvolin.PRIVATRA.ICV.COMMON
 			if (IntPtr.Zero != msg.files)
 			{
 				size = Marshal.SizeOf(typeof(MapiFileDesc));
-				ptr = (int)msg.files;
+				ptr = msg.files.ToInt64();
 
 				for (int i = 0; i < msg.fileCount; i++)
 				{
