@@ -1444,9 +1444,10 @@ namespace Lorvolin.PRIVATRA.ICV.FE
             // it as soon as it wakes.
             this.setSelectFileResult = res;
             // Pulse wakes only one thread already waiting in the PlayingFile setter; if none is
-            // waiting, the pulse has no effect.
+            // waiting yet, the flag keeps the result for it.
             lock (setSelectFileLocker)
             {
+                this.isSelectFileResultSet = true;
                 System.Threading.Monitor.Pulse(setSelectFileLocker);
             }
         }
@@ -1483,13 +1484,20 @@ namespace Lorvolin.PRIVATRA.ICV.FE
                 Lorvolin.PRIVATRA.ICV.FESDK.ResultCode res = Lorvolin.PRIVATRA.ICV.FESDK.ResultCode.Error;
                 // The main window is disabled here and is not re-enabled anywhere in this setter.
                 Application.Current.MainWindow.IsEnabled = false;
-                this.ctrlApiFile.VpuControl_FileOpeIF_SetSelectFile(value, FEBaseUtil.CnvToStreamFiles(this.StreamFiles));
-                // Blocks this thread until SetSelectFileResult pulses the lock; the result field
-                // is written before the pulse, so it is read only after the wake-up. A pulse sent
-                // before this Wait starts is lost and the wait then never returns.
                 lock (setSelectFileLocker)
                 {
-                    System.Threading.Monitor.Wait(setSelectFileLocker);
+                    this.isSelectFileResultSet = false;
+                }
+                this.ctrlApiFile.VpuControl_FileOpeIF_SetSelectFile(value, FEBaseUtil.CnvToStreamFiles(this.StreamFiles));
+                // Blocks this thread until SetSelectFileResult has reported the result; the result
+                // field is written before the flag is set, so it is read only after the wake-up. A
+                // result reported before this Wait starts is seen through the flag.
+                lock (setSelectFileLocker)
+                {
+                    while (this.isSelectFileResultSet == false)
+                    {
+                        System.Threading.Monitor.Wait(setSelectFileLocker);
+                    }
                     res = this.setSelectFileResult;
                 }
                 // Clearing the selection (null) never counts as a failure, even when the result
@@ -1574,6 +1582,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE
 
         private Thread updateUrlListThread;
         private object setSelectFileLocker = new object();
+        private bool isSelectFileResultSet = false;
         private Lorvolin.PRIVATRA.ICV.FESDK.ResultCode setSelectFileResult = Lorvolin.PRIVATRA.ICV.FESDK.ResultCode.Error;
 
         /// <summary>
