@@ -65,10 +65,10 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
 
         #region Field
         /// <summary>
-        /// This field is static, so every instance shares one counter. Each elapsed-time
-        /// constructor overwrites it with its own start value.
+        /// This field belongs to each instance, so every dialog keeps its own counter. The
+        /// elapsed-time constructor sets it to its start value.
         /// </summary>
-        private static int elapsedSeconds;
+        private int elapsedSeconds;
         private DispatcherTimer progressTimer;
         private int vpuId;
         private const int CLOSE_WAIT_MSEC = 1000;
@@ -211,8 +211,8 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
                 if (noClose != true)
                 {
                     // Detaching the Closing handler means a button-driven close skips the
-                    // close-wait loop and the timer teardown. It is re-attached right after so any
-                    // other close still runs them.
+                    // close-wait loop. The timer is still stopped in the Closed handler. It is
+                    // re-attached right after so any other close still runs the loop.
                     Closing -= ErrorDialog_FormClosing;
                     Close();
                     Closing += ErrorDialog_FormClosing;
@@ -281,6 +281,12 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
             // This undoes the BroadcastHandlerAdd in the constructor so a closed dialog stops
             // getting day/night events.
             FEUICommonData.BroadcastHandlerRemove(BroadcastEvent);
+            if (progressTimer != null)
+            {
+                this.progressTimer.IsEnabled = false;
+                this.progressTimer.Tick -= new System.EventHandler(progressTimer_Tick);
+                progressTimer = null;
+            }
             if (closeWaitTimer != null)
             {
                 closeWaitTimer.Stop();
