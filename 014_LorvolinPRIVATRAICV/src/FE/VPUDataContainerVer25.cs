@@ -573,6 +573,10 @@ namespace Lorvolin.PRIVATRA.ICV.FE
             {
                 this.sslInfo = (SSLInfo)obj;
             }
+            else if (obj.GetType() == typeof(Lorvolin.PRIVATRA.ICV.FESDK.SSDInfo))
+            {
+                this.ssdInfo = (Lorvolin.PRIVATRA.ICV.FESDK.SSDInfo)obj;
+            }
             return;
         }
         #endregion SetInfoData
