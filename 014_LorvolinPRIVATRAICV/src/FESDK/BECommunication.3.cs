@@ -902,6 +902,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                             // リネームして移動
                             string vpufile = Path.Combine(Path.GetDirectoryName(files[0]), version + srcExt);
                             File.Move(files[0], vpufile);
+                            files[0] = vpufile;
 
                             FileSecurity ac = File.GetAccessControl(vpufile);
 
