@@ -39,7 +39,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 							foreach (string text in files)
 							{
 								FileSecurity accessControl = File.GetAccessControl(text);
-								FileSystemAccessRule rule = new FileSystemAccessRule(new SecurityIdentifier(WellKnownSidType.WorldSid, null), FileSystemRights.FullControl, AccessControlType.Allow);
+								FileSystemAccessRule rule = new FileSystemAccessRule(WindowsIdentity.GetCurrent().User, FileSystemRights.FullControl, AccessControlType.Allow);
 								accessControl.AddAccessRule(rule);
 								File.SetAccessControl(text, accessControl);
 								MGZip.Decompress(text, uniqTempFolder2);
@@ -58,7 +58,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 										CameraFirmwareResult cameraFirmwareResult = new CameraFirmwareResult();
 										cameraFirmwareResult.cameraModel = Path.GetFileName(firmwareFile);
 										FileSecurity accessControl2 = File.GetAccessControl(firmwareFile);
-										FileSystemAccessRule rule2 = new FileSystemAccessRule(new SecurityIdentifier(WellKnownSidType.WorldSid, null), FileSystemRights.FullControl, AccessControlType.Allow);
+										FileSystemAccessRule rule2 = new FileSystemAccessRule(WindowsIdentity.GetCurrent().User, FileSystemRights.FullControl, AccessControlType.Allow);
 										accessControl2.AddAccessRule(rule2);
 										File.SetAccessControl(firmwareFile, accessControl2);
 										if (!flag)
