@@ -261,17 +261,15 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 tmpFiles.Add(fileName);
             }
 
-            // Without subfolders, the result keeps the order returned by Directory.GetFiles, and
-            // the sort parameter is not applied.
-            if (!subFolder)
+            // Without subfolders, only the files directly in path are listed, and the sort
+            // parameter is still applied.
+            if (subFolder)
             {
-                return tmpFiles.ToArray();
-            }
-
-            foreach (string subDir in Directory.GetDirectories(path))
-            {
-                tmpFiles.AddRange(
-                    this.GetFileList(subDir, pattern, subFolder, sort));
+                foreach (string subDir in Directory.GetDirectories(path))
+                {
+                    tmpFiles.AddRange(
+                        this.GetFileList(subDir, pattern, subFolder, sort));
+                }
             }
 
             // Sorting happens at every level of recursion. Only the combined array at the top
