@@ -249,7 +249,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 // The first attribute of the Cam-AudioIn node is taken as the on/off value. Only
                 // the exact text "ON" enables the mic. Any other value, including lowercase "on",
                 // leaves it at 0.
-                XmlAttributeCollection attributesIn = node.SelectSingleNode("//Cam-AudioIn").Attributes;
+                XmlAttributeCollection attributesIn = node.SelectSingleNode(".//Cam-AudioIn").Attributes;
                 if (attributesIn[0].Value == "ON")
                 {
                    cameraMic = 1;
