@@ -1305,7 +1305,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                     // CandidateはIPアドレスの最後のオクテットに使われる数値。
                     // この場合は候補として、3個（1,2,3）取れる。
                     // これを'192.168.2.1','192.168.2.2','192.168.2.3'と文字列化してスキャン除外IPリストに登録する。
-                    foreach (string besIpAddressCandidate in GetBESCandidates(startString, endString))
+                    foreach (string besIpAddressCandidate in GetBESCandidates(startString, endString.Split('.').Last()))
                     {
                         // BES-NetworkアドレスリストにアドレスをIPを登録する
                         PutBesIPAddressFromRecorder(besIpAddressCandidate);
@@ -1480,6 +1480,10 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                         processedItem.Add(getOne);
                     }
                 }
+            }
+            else
+            {
+                processedItem.AddRange(result);
             }
             // ファイルで指定してあるスキャン対象を自動取得リストに入れる
             if (aScanRangeInfo.ScanAddress != null && aScanRangeInfo.ScanAddress.Length != 0)
