@@ -325,7 +325,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         /// display names, and "WV-VCF41P" is included.
         /// </summary>
         private string[] _AllCamList = new string[] { VPU_ICV_VC30, VPU_ICV_VC31, VPU_ICV_VC32, VPU_ICV_VC35, VPU_ICV_VCF41P, VPU_IPRO_SF335, VPU_IPRO_SF346, VPU_IPRO_SF549, VPU_IPRO_SW115, VPU_IPRO_SW158, VPU_IPRO_GXE100
-                                                  ,VPU_IPRO_CertHDDome, VPU_IPRO_CertFullHDDome, VPU_IPRO_CertFullHDCompact, VPU_IPRO_CertFullHDCompact2 };
+                                                  ,VPU_IPRO_CertHDDome, VPU_IPRO_CertFullHDDome, VPU_IPRO_CertFullHDCompact, VPU_IPRO_CertFullHDCompact2, VPU_IPRO_CertHDCompact, VPU_IPRO_CertFullHDDome2 };
 
         // FE側で表示用カメラ名に差し替えてCP通信するため
         private string[] _AllCamList_forBEACameraModelName = new string[] { APP_ICV_VC30, APP_ICV_VC31, APP_ICV_VC32, APP_ICV_VC35, APP_IPRO_SF335, APP_IPRO_SF346, APP_IPRO_SF549, APP_IPRO_SW115, APP_IPRO_SW158, APP_IPRO_GXE100, 
