@@ -31,7 +31,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK {
 				EndTimeUTC = Environment.TickCount & Int32.MaxValue;
 				// The elapsed limit is checked before each attempt. If it expires, the caller gets
 				// the last failure result, or Error if no attempt was made.
-				if ((EndTimeUTC - BeginTimeUTC) > breakTime) {
+				if (((EndTimeUTC - BeginTimeUTC) & Int32.MaxValue) > breakTime) {
 					log.OutputErrLogging(ResultCode.Timeout.ToString());
 					return result;
 				}
@@ -94,7 +94,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK {
 			// only the 30000 ms limit stops it.
 			while (true) {
 				EndTimeUTC = Environment.TickCount & Int32.MaxValue;
-				if ((EndTimeUTC - BeginTimeUTC) > breakTime) {
+				if (((EndTimeUTC - BeginTimeUTC) & Int32.MaxValue) > breakTime) {
 					log.OutputErrLogging(ResultCode.Timeout.ToString());
 					// After the time limit this returns the last failing result, not
 					// ResultCode.Timeout. Timeout is only written to the log.
