@@ -45,13 +45,14 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 
                 string configPath = Path.Combine(tempFolder, configName);
 
-                //ファイルセキュリティを全開放に設定
+                //ファイルセキュリティを全ユーザー読み取り可に設定
                 FileSecurity fs = new FileSecurity();
+                fs.AddAccessRule(new FileSystemAccessRule(WindowsIdentity.GetCurrent().User, FileSystemRights.FullControl, AccessControlType.Allow));
 
                 FileSystemAccessRule rule =
                     new FileSystemAccessRule(
                     new SecurityIdentifier(WellKnownSidType.WorldSid, null),
-                    FileSystemRights.FullControl,
+                    FileSystemRights.Read,
                     AccessControlType.Allow);
 
                 fs.AddAccessRule(rule);
