@@ -1067,6 +1067,11 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 DataOperation.WirelessSettingEncryption = false;
 
                 ret = SendFileToVpu(newfilename, null);
+                if (ResultCode.Success != ret)
+                {
+                    ICVApplication.AppLogger.Error(ret.ToString());
+                    return ret;
+                }
 
                 ResultCode ret2 = ((Request_V25)vpuControl.RequestCommand).CAOpenListFile(AppliName.FE, FileType.USER01);
 
@@ -1129,7 +1134,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 }
 
                 // アプリ設定
-                SendFileToVpu(szoutputpath, null);
+                ResultCode sendRet = SendFileToVpu(szoutputpath, null);
 
                 // アプリ設定削除
                 SendFileToVpu(deletefile, null);
@@ -1138,6 +1143,11 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 if (ResultCode.Success != ret)
                 {
                     ICVApplication.AppLogger.Error(ret.ToString());
+                }
+                if (ResultCode.Success != sendRet)
+                {
+                    ICVApplication.AppLogger.Error(sendRet.ToString());
+                    ret = sendRet;
                 }
             }
             catch (Exception e)
@@ -1334,10 +1344,14 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             finally
             {
                 string CACloseListFileName = getCACloseListFileName(fileType, (ResultCode.Success == ret) ? file : null);
-                ret = ((Request_V25)vpuControl.RequestCommand).CACloseListFile(aplName, fileType, CACloseListFileName);
-                if (ResultCode.Success != ret)
+                ResultCode retClose = ((Request_V25)vpuControl.RequestCommand).CACloseListFile(aplName, fileType, CACloseListFileName);
+                if (ResultCode.Success != retClose)
                 {
-                    ICVApplication.AppLogger.Error("{0} = CACloseListFile({1}, {2}, {3}),", ret, aplName, fileType, file);
+                    ICVApplication.AppLogger.Error("{0} = CACloseListFile({1}, {2}, {3}),", retClose, aplName, fileType, file);
+                    if (ResultCode.Success == ret)
+                    {
+                        ret = retClose;
+                    }
                 }
             }
 
@@ -3924,6 +3938,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 
                 vpuControl.BEComm.UserListVersion = string.Empty;
 
+                File.WriteAllText(fileName, string.Empty);
                 ret = ResultCode.Error;
                 ret = SetListFile(fileName, AppliName.FE, FileType.USER02, true);
                 if (ResultCode.Success != ret)
@@ -3932,6 +3947,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                     return ret;
                 }
 
+                File.WriteAllText(fileName, string.Empty);
                 ret = ResultCode.Error;
                 ret = SetListFile(fileName, AppliName.FE, FileType.USER04, true);
                 if (ResultCode.Success != ret)
@@ -4136,7 +4152,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 {
                     ConfigZip.writerCFNRule(FileStrm, rule);
                 }
-                SetListFile(retpath, aplName, FileType.USER03, true);
+                ret = SetListFile(retpath, aplName, FileType.USER03, true);
             }
             catch (Exception e)
             {
@@ -5138,6 +5154,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             catch (Exception e)
             {
                 ICVApplication.AppLogger.Error("Exception occurred in GetPermissionRuleFile().", e);
+                return ResultCode.FailedGetConfig;
             }
             finally
             {
