@@ -717,6 +717,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK.DVD
             {
                 bminfo.dvdWritedDiskNo = 0;
             }
+            this.caller = new progressCaller();
             return this._StartConvertFromAvToDVD(info, working, outputFiles, false);
         }
 
