@@ -491,9 +491,8 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                     foreach (var metaFile in streamFiles.MetaList)
                     {
                         List<FileRecInfo> tempFileRecInfoList = new List<FileRecInfo>();
-                        // Each pass reads streamFiles.MetaFile, not the loop variable, so that one
-                        // file is read once for every entry in MetaList.
-                        if (getMetaInfo(streamFiles.MetaFile, out tempFileRecInfoList, ref eventData) == false)
+                        // Each pass reads the meta file of the current entry in MetaList.
+                        if (getMetaInfo(metaFile, out tempFileRecInfoList, ref eventData) == false)
                         {
                             return null;
                         }
