@@ -2173,6 +2173,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                     lock (request)
                     {
                         List<string> del = new List<string>();
+                        int kept = 0;
 
                         // delListの作成とactive数の調整
                         foreach (string key in request.Keys)
@@ -2193,6 +2194,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                                     // 調整前に減算しておく(配信中は減算して、リストに残し、インクリメントすれば
                                     // ActiveNumは何も変わらないから
                                     active--;
+                                    kept++;
                                     break;
                                 }
                             }
@@ -2217,6 +2219,8 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                                 request.Add(list[xx], new RequestElement(list[xx]));
                             }
                         }
+
+                        active += kept;
 
                         // 削除リストに情報があったら保存
                         if (0 < del.Count)
