@@ -138,7 +138,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 		public int GetCurrentFileProgress()
 		{
 			if (null == this.tcpCom) return 0;
-			if (0 > this.currentIndex) return 0;
+			if (null == this.fileList || 0 > this.currentIndex) return 0;
 
 			// 上回転ずみ判定
 			if (GetCurrentFileOffset() >= this.fileList[this.currentIndex].FileSize) return 100;
@@ -182,7 +182,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 		/// </summary>
 		public int GetRemainTransferTime()
 		{
-			if (0 > this.currentIndex || this.fileList.Length <= this.currentIndex) return 0;	// マイナス値が出るのでガードする
+			if (null == this.fileList || 0 > this.currentIndex || this.fileList.Length <= this.currentIndex) return 0;	// マイナス値が出るのでガードする
 			// transferedFileSize plus the current file's share gives the bytes considered done;
 			// the remainder divided by TransferRate is the time left, and a zero rate yields 0.
 			long trEnd = this.transferedFileSize + this.fileList[this.currentIndex].FileSize * this.GetCurrentFileProgress() / 100;
@@ -197,7 +197,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 		{
 			if (null == this.tcpCom) return 0;
 			int index = this.currentIndex;
-			if (0 > index) return 0;
+			if (null == this.fileList || 0 > index) return 0;
 
 			// 上回転ずみ判定
 			if (GetCurrentFileOffset() >= this.fileList[index].FileSize)
@@ -335,9 +335,13 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 			this.fileList = new FileInformation[files.Length];
 			for (int i = 0; i < files.Length; ++i)
 			{
-				// Without given sizes, a missing upload file leaves a null slot in fileList, and
-				// later accesses to that index fail.
-				if (upload && filesizes == null && !File.Exists(files[i])) continue;
+				// Without given sizes, a missing upload file keeps its path with a size of 0.
+				if (upload && filesizes == null && !File.Exists(files[i]))
+				{
+					this.fileList[i] = new FileInformation();
+					this.fileList[i].Path = files[i];
+					continue;
+				}
 				this.fileList[i] = new FileInformation();
 				this.fileList[i].Path = files[i];
 				// For a download without sizes, FileSize stays 0 and totalFileSize stays 0.
