@@ -473,9 +473,9 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                         VideoAllocationInfo.Preset oldPreset = oldInfo.GetPreset(loop);
                         VideoAllocationInfo.Preset newPreset = newInfo.GetPreset(loop);
 
-                        // Only a RecordMode change triggers this line. A change in SubVideoSplit
-                        // alone is not logged, even though the line shows both values.
-                        if (oldPreset.RecordMode != newPreset.RecordMode)
+                        // A change in either RecordMode or SubVideoSplit triggers this line, which
+                        // shows both values.
+                        if (oldPreset.RecordMode != newPreset.RecordMode || oldPreset.SubVideoSplit != newPreset.SubVideoSplit)
                         {
                             string formItem = string.Format(ICVResource.GetString("Log.Data_PresetForm"), loop + 1);
                             OutputUserLogging(OperationKind.VideoAllocationSetting, formItem, oldPreset.RecordMode.ToString() + "," + oldPreset.SubVideoSplit.ToString(), newPreset.RecordMode.ToString() + "," + newPreset.SubVideoSplit.ToString(), true);
