@@ -1582,13 +1582,13 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK.DVD {
 		[PreserveSig]
 		int GetCurrentProfile(out IWMProfile ppProfile);
 		/// <summary>
-		/// bool is marshalled as a 4-byte Win32 BOOL, which is the default for interface
-		/// parameters.
+		/// bool is marshalled as a 4-byte Win32 BOOL, as set by the MarshalAs attribute on each
+		/// parameter.
 		/// </summary>
 		[PreserveSig]
-		int SetIndexMode([In] bool bIndexFile);
+		int SetIndexMode([In, MarshalAs(UnmanagedType.Bool)] bool bIndexFile);
 		[PreserveSig]
-		int GetIndexMode(out bool pbIndexFile);
+		int GetIndexMode([MarshalAs(UnmanagedType.Bool)] out bool pbIndexFile);
 	}
 	#endregion //Interop-インターフェイス-IConfigAsfWriter
 	#endregion //DVDライティング
