@@ -171,8 +171,8 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         [OptionalField(VersionAdded = 2)]
         private int _httpPortMedia = 80;
         /// <summary>
-        /// OptionalField lets data serialized before these fields existed still load. The fields
-        /// then get 0, not 80 and 81, because field initializers do not run during deserialization.
+        /// OptionalField lets data serialized before these fields existed still load. Field
+        /// initializers do not run during deserialization, so the defaults 80 and 81 are set first.
         /// </summary>
         public int HTTPPortMedia { get { return _httpPortMedia; } set { _httpPortMedia = value; } }
 
@@ -182,6 +182,13 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         [OptionalField(VersionAdded = 2)]
         private int _httpPortRAM = 81;
         public int HTTPPortRAM { get { return _httpPortRAM; } set { _httpPortRAM = value; } }
+
+        [OnDeserializing]
+        private void OnDeserializing(StreamingContext context)
+        {
+            _httpPortMedia = 80;
+            _httpPortRAM = 81;
+        }
 
     }
 }
