@@ -86,9 +86,8 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             }
             else if (param.Length == 5) //SGCheckVUPModule 01 200 完了 1.04.01 1.03.00
             {
-                info.RecorderVersion = param[2];
-                info.MicrocontrollerVersion = param[3];
-                info.ControlPanelVersion = param[4];
+                info.RecorderVersion = param[3];
+                info.MicrocontrollerVersion = param[4];
             }
             else if (param.Length == 7) //SGCheckVUPModule 01 200 完了 1.04.01 1.03.00 1.03.00 Ver.001.33.33.33/090410
             {
