@@ -104,7 +104,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 
                 if (thread != null)
                 {
-                    if (thread.IsAlive == true)
+                    if (thread.IsAlive == true && thread != Thread.CurrentThread)
                     {
                         // Waits up to 10 seconds for the polling loop to notice that active is
                         // false. Because sleep checks the flag every 100 ms, this normally returns
