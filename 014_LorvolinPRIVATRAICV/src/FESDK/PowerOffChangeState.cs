@@ -53,6 +53,7 @@ public class PowerOffChangeState : IDisposable
     private int uploadCount;
     private LastAutoUploadMode lastAutoUpload;
     private TimerEventHander waitAutoUplaodTimerHandler;
+    private readonly object syncRoot = new object();
 
     public void Dispose()
     {
@@ -158,20 +159,23 @@ public class PowerOffChangeState : IDisposable
     {
         ICVApplication.AppLogger.Info("<<PwrOff>> Action:" + action.ToString());
 
-        switch (action)
+        lock (syncRoot)
         {
-            case Action.AccOff:
-                return Action_AccOff();
-            case Action.AccInterlockOff:
-                return Action_AccInterlockOff();
-            case Action.AccOn:
-                return Action_AccOn();
-            case Action.AutoUploadingTimeout:
-                return Action_AutoUploadingTimeout();
-            case Action.StartUploading:
-                return Action_StartUploading();
-            case Action.FinishUploading:
-                return Action_FinishUploading();
+            switch (action)
+            {
+                case Action.AccOff:
+                    return Action_AccOff();
+                case Action.AccInterlockOff:
+                    return Action_AccInterlockOff();
+                case Action.AccOn:
+                    return Action_AccOn();
+                case Action.AutoUploadingTimeout:
+                    return Action_AutoUploadingTimeout();
+                case Action.StartUploading:
+                    return Action_StartUploading();
+                case Action.FinishUploading:
+                    return Action_FinishUploading();
+            }
         }
 
         return ResultCode.Success;
@@ -387,8 +391,11 @@ public class PowerOffChangeState : IDisposable
                     // Wait again for further uploads. If uploadCount has reached 3, this
                     // transition triggers the timeout and powers off immediately.
                     ChangeState(State.WaitUploading);
-                    // Armed only after ChangeState, so on the count-limit path the later Change
-                    // calls run after the state is already Idle.
+                    // On the count-limit path the state is already Idle, so nothing more is done.
+                    if (state != State.WaitUploading)
+                    {
+                        break;
+                    }
                     waitAutoUplaodTimer.Change(waitAutoUplaodTimerInterval, waitAutoUplaodTimerInterval);
 
                     GoToAutoUploadMode();
@@ -414,13 +421,16 @@ public class PowerOffChangeState : IDisposable
             return;
         }
 
-        if (waitAutoUplaodTimer != null)
+        lock (syncRoot)
         {
-            // Disarm first because the timer was armed with a period and would otherwise fire
-            // again.
-            waitAutoUplaodTimer.Change(-1, -1);
+            if (waitAutoUplaodTimer != null)
+            {
+                // Disarm first because the timer was armed with a period and would otherwise fire
+                // again.
+                waitAutoUplaodTimer.Change(-1, -1);
+            }
+            ActionEvent(Action.AutoUploadingTimeout);
         }
-        ActionEvent(Action.AutoUploadingTimeout);
     }
 
     /// <summary>
