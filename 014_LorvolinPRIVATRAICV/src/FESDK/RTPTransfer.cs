@@ -105,7 +105,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 IPEndPoint rcvMdcEP = null;
                 // 受信ソケット
                 rcvClient = new UdpClient(this.inPortNo);
-                sndClient = new UdpClient();
+                sndClient = new UdpClient(address.AddressFamily);
                 // 受信バッファ調整
                 rcvClient.Client.ReceiveBufferSize=131072;
                 sndClient.Client.SendBufferSize=131072;
