@@ -748,9 +748,15 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         public ResultCode CASetXML(string setXmlData)
         {
             ResultCode ret;
-            // If the XML cannot be parsed, devideVpuSettingXml returns an empty array, the loop
-            // never runs and Success is returned without anything being sent.
-            foreach (string request in devideVpuSettingXml(setXmlData))
+            // If the XML cannot be parsed, devideVpuSettingXml returns null and InvalidArgument is
+            // returned without anything being sent.
+            string[] requests = devideVpuSettingXml(setXmlData);
+            if (requests == null)
+            {
+                ICVApplication.AppLogger.Error(ResultCode.InvalidArgument.ToString());
+                return ResultCode.InvalidArgument;
+            }
+            foreach (string request in requests)
             {
                 // Each fragment is sent through the instance held by vpuControl, not through this
                 // one, so the cast only works while that instance is a Request_V25. The first
@@ -822,10 +828,9 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 foreach (XmlNode node in document.DocumentElement.ChildNodes)
                 {
                     // Children with no inner content and no attributes are dropped, so an empty
-                    // element sends nothing. A text or comment child has null Attributes, and
-                    // reaching that check throws, which the catch below turns into an empty
-                    // result.
-                    if (!string.IsNullOrEmpty(node.InnerXml) || 0 < node.Attributes.Count)
+                    // element sends nothing. A text or comment child has null Attributes and is
+                    // skipped.
+                    if (!string.IsNullOrEmpty(node.InnerXml) || (node.Attributes != null && 0 < node.Attributes.Count))
                     {
                         // Each kept child is rewrapped in its own VPU root so every request is a
                         // complete document. For example, <VPU><A x="1"/><B/></VPU> yields one
@@ -839,7 +844,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             }
             catch (Exception ex) { ICVApplication.AppLogger.Error(ex); }
 
-            return new string[] { };
+            return null;
         }
         /// <summary>
         /// 設定値取得要求処理(BE)
