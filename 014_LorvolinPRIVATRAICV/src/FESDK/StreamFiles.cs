@@ -358,10 +358,13 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             this.restfail = files.RestorationFailure;
             this.isMk25 = files.isMk25;
             this.isAVV = files.isAVV;
+            this.isStandAloneAVV = files.isStandAloneAVV;
+            this.isDummyBookmark = files.isDummyBookmark;
             this.anotherBookmark = files.AnotherBookmarkFile;
             // The folder info is rebuilt here rather than copied, so it reflects the files copied
             // above.
-            this.createMk30FolderInfo();
+            if (this.isAVV) this.createMk30FolderInfoForAVV();
+            else this.createMk30FolderInfo();
         }
 
         /// <summary>
@@ -618,11 +621,13 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             if (no < this.StreamList.Count)
             {
                 this.StreamList.RemoveAt(no);
+                this.createMk30FolderInfo();
                 return;
             }
             else if (no < this.StreamList.Count + this.MetaList.Count)
             {
                 this.MetaList.RemoveAt(no - this.StreamList.Count);
+                this.createMk30FolderInfo();
                 return;
             }
             // From here on, an index only counts a single file when it is non-empty, as GetFile
@@ -634,6 +639,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 if (memory == no)
                 {
                     this.bookmark = null;
+                    this.createMk30FolderInfo();
                     return;
                 }
                 memory++;
@@ -644,6 +650,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 if (memory == no)
                 {
                     this.rest1 = null;
+                    this.createMk30FolderInfo();
                     return;
                 }
                 memory++;
@@ -654,6 +661,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 if (memory == no)
                 {
                     this.rest2 = null;
+                    this.createMk30FolderInfo();
                     return;
                 }
                 memory++;
@@ -664,6 +672,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 if (memory == no)
                 {
                     this.restfail1 = null;
+                    this.createMk30FolderInfo();
                     return;
                 }
                 memory++;
@@ -674,6 +683,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 if (memory == no)
                 {
                     this.restfail2 = null;
+                    this.createMk30FolderInfo();
                     return;
                 }
                 memory++;
@@ -749,8 +759,8 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 
             // バウンダリファイルは結合過程で、別バウンダリファイルを差し置いて優先して残されるものであるため、
             // 結合可能対象からは除外する(#27375)
-            List<string> exceptBookList = this.GetFileList().Where((item) => { return !this.BookmarkFile.Equals(item); }).ToList();
-            List<string> exceptBookList2 = other.GetFileList().Where((item) => { return !other.BookmarkFile.Equals(item); }).ToList();
+            List<string> exceptBookList = this.GetFileList().Where((item) => { return !string.Equals(this.BookmarkFile, item); }).ToList();
+            List<string> exceptBookList2 = other.GetFileList().Where((item) => { return !string.Equals(other.BookmarkFile, item); }).ToList();
             // Two sets are combinable only if they share no file name apart from their own
             // bookmarks, because the bookmark is the one file kept in preference during combining.
             if (exceptBookList.Exists(item1 => exceptBookList2.Exists(item2 => DirFileUtil.IsEqualFileName(item1, item2))))
@@ -854,6 +864,8 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             // bookmark is kept as the spare that ChangeBookmarkFile can swap in.
             this.anotherBookmark = last.Equals(this) ? other.bookmark : this.bookmark;
             this.bookmark = last.BookmarkFile;
+            if (null == this.stream) this.stream = new List<string>();
+            if (null == this.meta) this.meta = new List<string>();
             this.stream.AddRange(other.StreamList);
             this.meta.AddRange(other.MetaList);
             this.createMk30FolderInfo();
@@ -874,6 +886,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             }
             // Every remaining file of other, metas included, goes into the stream list. After this
             // the combined event is marked as a restoration failure.
+            if (null == this.stream) this.stream = new List<string>();
             this.stream.AddRange(otherAllFiles);
             this.restfail = true;
             this.createMk30FolderInfo();
