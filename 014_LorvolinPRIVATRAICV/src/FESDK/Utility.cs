@@ -672,15 +672,15 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 // GetAddressBytes returns the address in network order. ToInt32 reads those bytes
                 // in place on a little-endian machine, which gives SendARP its address in the byte
                 // order it expects.
-                Utility.SendARP(BitConverter.ToInt32(ip.GetAddressBytes(), 0), 0, macAddr, ref macAddrLen);
+                int arpResult = Utility.SendARP(BitConverter.ToInt32(ip.GetAddressBytes(), 0), 0, macAddr, ref macAddrLen);
 
-                if (macAddr == null)
+                if (arpResult != 0 || macAddr == null)
                 {
                     throw new Exception("Cannot get macaddress.");
                 }
 
                 // The result is formatted as six hyphen-separated hex pairs, for example
-                // "00-11-22-AA-BB-CC". If SendARP fills nothing, the buffer stays all zeros.
+                // "00-11-22-AA-BB-CC". If SendARP fails, null is returned instead.
                 return BitConverter.ToString(macAddr, 0, 6);
             }
             catch
