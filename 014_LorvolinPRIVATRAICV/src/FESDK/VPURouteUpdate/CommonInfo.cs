@@ -393,12 +393,13 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK.VPURouteUpdate
                     catch (Exception e)
                     {
                         onError(e);
-                        // In this catch block, downloadUrl keeps the URL of the file just deleted,
-                        // so executeSend will try to delete it a second time.
+                        // In this catch block, downloadUrl is cleared after the delete, so
+                        // executeSend won't try to delete it a second time.
                         if (!delete(url))
                         {
                             return false;
                         }
+                        downloadUrl = null;
                         result = Activator.CreateInstance(getDataType());
                         return true;
                     }
