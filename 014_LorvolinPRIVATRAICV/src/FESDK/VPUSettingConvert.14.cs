@@ -520,8 +520,8 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             // change to one table must be checked against the other.
             if (Mk25VpuSettingLibrary.DataOperation.CmpV30Control() >= 100)
             {
-                // In this table Off, None, WEP and WPA2_Personal all collapse to NONE. WPA maps to
-                // TKIP and WPA2_Enterprise maps to CCMP. The recorder cannot tell these inputs
+                // In this table Off, None and WEP all collapse to NONE. WPA maps to TKIP, and
+                // WPA2_Personal and WPA2_Enterprise map to CCMP. The recorder cannot tell these inputs
                 // apart once they share a result, so the conversion cannot be reversed.
                 switch (encryptionType)
                 {
@@ -534,7 +534,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                     case WLANEncryptionType.WPA:
                         return Mk25VpuSettingLibrary.StationSecurity.TKIP;
                     case WLANEncryptionType.WPA2_Personal:
-                        return Mk25VpuSettingLibrary.StationSecurity.NONE;
+                        return Mk25VpuSettingLibrary.StationSecurity.CCMP;
                     case WLANEncryptionType.WPA2_Enterprise:
                         return Mk25VpuSettingLibrary.StationSecurity.CCMP;
                     default:
