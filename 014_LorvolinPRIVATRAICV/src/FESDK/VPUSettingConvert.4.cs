@@ -288,9 +288,9 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             }
             _vpuSettingData.RadarGunInfo.BaudRate = convertBaudRate(setting.Baudrate
                 , _vpuSettingData.RadarGunInfo.BaudRate);
-            // The bit length falls back to the current BaudRate value, not the current BitLength.
+            // The bit length falls back to the current BitLength value.
             _vpuSettingData.RadarGunInfo.BitLength = convertBitLength(setting.Bit_length
-                , _vpuSettingData.RadarGunInfo.BaudRate);
+                , _vpuSettingData.RadarGunInfo.BitLength);
             _vpuSettingData.RadarGunInfo.StopBit = convertStopBit(setting.Stop_bit
                 , _vpuSettingData.RadarGunInfo.StopBit);
             _vpuSettingData.RadarGunInfo.Parity = convertSerialParity(setting.Parity
