@@ -236,6 +236,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 BWCModeInfo,
                 TriggerFilterInfo,
                 UDEModeInfo,
+                SSDInfo,
                 SSLInfo
             }.ToArray();
         }
