@@ -182,11 +182,10 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 					return null;
 				}
 
-				// Picks the first list whose start index is at or above idx and lets it rebase
-				// idx. This depends on FileIndex rising through the list.
+				// Picks the list whose index range holds idx and lets it rebase idx.
 				for (int i = 0; i < this.fileList.Count; i++)
 				{
-					if (this.fileList[i].FileIndex >= idx)
+					if (this.fileList[i].FileIndex <= idx && idx < this.fileList[i].FileIndex + this.fileList[i].GetFileNum())
 					{
 						return this.fileList[i].GetFile(idx);
 					}
@@ -987,7 +986,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 			ResultCode res = ResultCode.Success;
 			list = null;
 
-			int chk = Environment.TickCount;
+			int chk = Environment.TickCount & Int32.MaxValue;
 			do
 			{
 				if (isCancel || this._cancelUpdate)
@@ -1013,14 +1012,14 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 					//Sambaなら正常終了
 					break;
 				}
-				int tmp = Environment.TickCount;
+				int tmp = Environment.TickCount & Int32.MaxValue;
 				// Retries a Samba connect failure every 2 seconds, for about 60 seconds in all.
-				while ((Environment.TickCount & Int32.MaxValue) - tmp < 2000)
+				while ((((Environment.TickCount & Int32.MaxValue) - tmp) & Int32.MaxValue) < 2000)
 				{
 					//休憩
 					System.Threading.Thread.Sleep(10);
 				}
-			} while ((Environment.TickCount & Int32.MaxValue) - chk < 60 * 1000);
+			} while ((((Environment.TickCount & Int32.MaxValue) - chk) & Int32.MaxValue) < 60 * 1000);
 
 			if (res == ResultCode.CannotConnectSamba)
 			{
@@ -1774,11 +1773,11 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 			}
 
 			string key = GetFileKey(delUrl);
-			// Throws NullReferenceException on the next line if no list matches the key.
+			// info is null when no list matches the key.
 			FileInformation info = this.fileList.Find(item => isEqualFileKey(key, item));
 
 			// event not combined or not combined event files.
-			if (DividedType.Combined != info.Files.DividedType || RecType.EventPHA != info.Files.RecType)
+			if (null == info || DividedType.Combined != info.Files.DividedType || RecType.EventPHA != info.Files.RecType)
 			{
 				return new string[] { delUrl };
 			}
