@@ -822,10 +822,9 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                     {
                         // Channel ids are 1-based indexes into the connection array, so a nonzero
                         // id outside 1 to masterCamera.Length throws here; only one of the two
-                        // saved ids may be zero on this path, and a zero id also indexes out of
-                        // range.
-                        bool isMainOff = masterCamera[mainCameraId - 1] == SwitchValue.Off;
-                        bool isSubOff = masterCamera[subCameraId - 1] == SwitchValue.Off;
+                        // saved ids may be zero on this path, and a zero id is treated as off.
+                        bool isMainOff = mainCameraId == 0 || masterCamera[mainCameraId - 1] == SwitchValue.Off;
+                        bool isSubOff = subCameraId == 0 || masterCamera[subCameraId - 1] == SwitchValue.Off;
 
                         if (isMainOff || isSubOff)
                         {
