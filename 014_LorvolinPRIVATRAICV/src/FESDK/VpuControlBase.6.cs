@@ -286,7 +286,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             if (result != ResultCode.Success || string.IsNullOrEmpty(meta.TimeZone))
             {
                 ICVApplication.AppLogger.Error(result.ToString());
-                return result;
+                return result == ResultCode.Success ? ResultCode.Error : result;
             }
 
             int msecPerFrame = 0;
@@ -450,6 +450,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 return result;
             }
 
+            bool intermittentRecord = meta.IntermittentRecord;
             RecordQualityValue quality = RecordQualityValue.Unknown;
             meta = new MetaInfo();
             // Ver25 and older report the recording quality as a record rate. Newer units report it
@@ -480,7 +481,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             // Interval (intermittent) recording stores one frame per second. Otherwise the rate is
             // 33 ms, or 100 ms only for Ver20 recording at VGA_1Mbps.
             msec = 1000;
-            if (!meta.IntermittentRecord)//インターバル記録以外は
+            if (!intermittentRecord)//インターバル記録以外は
             {
                 msec = vpuVersion == VpuType.Ver20 && quality == RecordQualityValue.VGA_1Mbps ? 100 : 33;
             }
