@@ -1242,7 +1242,10 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         {
             // Events are only queued here and processed later in order, because the control can
             // raise them on more than one thread.
-            upEventQueue.Enqueue(id);
+            lock (upEventQueue)
+            {
+                upEventQueue.Enqueue(id);
+            }
         }
 
         /// <summary>
