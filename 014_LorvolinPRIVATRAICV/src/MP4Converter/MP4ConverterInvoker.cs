@@ -55,7 +55,7 @@ namespace Lorvolin.PRIVATRA.ICV.MP4Converter
                     return false;
 
             // 格フォーマット変換実行スレッドを作成、実行開始
-            this.mp4ConverterCmdThread = new Thread(ExecuteConvert);
+            this.mp4ConverterCmdThread = new Thread(ExecuteConvertThread);
             // The worker thread takes the application culture so parsing and messages on it match
             // the UI thread.
             this.mp4ConverterCmdThread.CurrentCulture = ICVApplication.AppCtx.AppCultureInfo;
@@ -92,6 +92,18 @@ namespace Lorvolin.PRIVATRA.ICV.MP4Converter
         }
 
         /// <summary>
+        /// 非同期実行スレッドの入口(例外をスレッド外に出さない)
+        /// </summary>
+        private void ExecuteConvertThread()
+        {
+            try
+            {
+                this.ExecuteConvert();
+            }
+            catch { }
+        }
+
+        /// <summary>
         /// 格フォーマット変換実行
         /// </summary>
         private void ExecuteConvert()
@@ -115,7 +127,17 @@ namespace Lorvolin.PRIVATRA.ICV.MP4Converter
             this.mp4ConverterCmdProcess.OutputDataReceived += CommandOutputHandler;
 
             // 格フォーマット変換コマンド実行
-            this.mp4ConverterCmdProcess.Start();
+            try
+            {
+                this.mp4ConverterCmdProcess.Start();
+            }
+            catch
+            {
+                this.mp4ConverterCmdProcess.OutputDataReceived -= CommandOutputHandler;
+                this.mp4ConverterCmdProcess = null;
+                this.mp4ConverterCmdThread = null;
+                throw;
+            }
             this.mp4ConverterCmdProcess.BeginOutputReadLine();
             // WaitForExit() with no timeout also waits for the asynchronous output to finish, so
             // every status line reaches the callback before the exit code is read.
@@ -125,7 +147,7 @@ namespace Lorvolin.PRIVATRA.ICV.MP4Converter
             // 格フォーマット変換実行プロセス解放
             this.mp4ConverterCmdProcess.OutputDataReceived -= CommandOutputHandler;
             // Clearing both fields is what allows a later Execute call; an exception from Start
-            // leaves them set, and every later call then returns false.
+            // also clears them before it is rethrown.
             this.mp4ConverterCmdProcess = null;
             this.mp4ConverterCmdThread = null;
         }
@@ -151,9 +173,7 @@ namespace Lorvolin.PRIVATRA.ICV.MP4Converter
             // ステータス、エラー、進捗情報取得(パラメータは固定で常に出力される)
             // ステータス(四バイト)
             int status = 0;
-            // Assumes at least three comma-separated fields; a shorter line throws
-            // IndexOutOfRangeException on the output thread. A field that is missing or does not
-            // parse leaves its value at 0.
+            // A field that is missing or does not parse leaves its value at 0.
             if (statusArray[0].StartsWith("STS="))
             {
                 int.TryParse(statusArray[0].Substring("STS=".Length), out status);
@@ -161,14 +181,14 @@ namespace Lorvolin.PRIVATRA.ICV.MP4Converter
 
             // エラーコード(四バイト)
             int errcode = 0;
-            if (statusArray[1].StartsWith("ERR="))
+            if (statusArray.Length > 1 && statusArray[1].StartsWith("ERR="))
             {
                 int.TryParse(statusArray[1].Substring("ERR=".Length), out errcode);
             }
 
             // 進捗(進捗無し=-1、進捗OK=0～100)
             int progress = 0;
-            if (statusArray[2].StartsWith("PRG="))
+            if (statusArray.Length > 2 && statusArray[2].StartsWith("PRG="))
             {
                 int.TryParse(statusArray[2].Substring("PRG=".Length), out progress);
             }
