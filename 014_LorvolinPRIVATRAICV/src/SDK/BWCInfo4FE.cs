@@ -140,10 +140,10 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
             sb.Append(" [4FE] ");
             // The start addresses are joined with commas, e.g. {"a","b"} prints as
             // BESIPStarts=[a,b].
-            sb.Append(string.Format("BESIPStarts=[{0}]", string.Join(",", BESIPStarts)));
+            sb.Append(string.Format("BESIPStarts=[{0}]", string.Join(",", BESIPStarts ?? new String[0])));
             // The end addresses are joined the same way, so start and end entries line up by
             // position.
-            sb.Append(string.Format(", BESIPEnds=[{0}]", string.Join(",", BESIPEnds)));
+            sb.Append(string.Format(", BESIPEnds=[{0}]", string.Join(",", BESIPEnds ?? new String[0])));
             // Progress is printed as a raw int with no unit or scaling.
             sb.Append(string.Format(", ImportProgress={0}", ImportProgress));
             sb.Append(string.Format(", ElapsedTime={0}", ElapsedTime));
