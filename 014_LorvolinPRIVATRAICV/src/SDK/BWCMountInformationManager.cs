@@ -263,14 +263,15 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
                 // thread. This call does not return them.
                 controllerAPI.GetBWCInfos();
 
-                // If GetBWCInfos throws, this line is skipped and the timer stays stopped. Polling
-                // then halts until StartTimer is called again.
+                // If GetBWCInfos throws, this line is skipped and the timer is restarted in the
+                // catch block instead.
                 bwcTimer.Start();
             }
             catch (Exception ex)
             {
                 // Only the message is logged. The stack trace is lost.
                 ICVApplication.AppLogger.Error(ex.Message);
+                bwcTimer.Start();
             }
         }
 
