@@ -100,9 +100,11 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         /// <returns>The BWC information of the specified serial</returns>
         public BWCInfo GetRowInfo(string serial)
         {
-            // This read takes no lock, unlike the other members, and throws KeyNotFoundException
-            // for an unknown serial.
-            return this.bwcDictionary[serial];
+            // This read throws KeyNotFoundException for an unknown serial.
+            lock (this)
+            {
+                return this.bwcDictionary[serial];
+            }
         }
 
         /// <summary>
