@@ -106,7 +106,13 @@ namespace Lorvolin.PRIVATRA.ICV.SDK.Common
                 readval = defaultval;
                 // The default is persisted so that the next read finds the key, e.g. a missing
                 // "Number" with default 0 writes "0".
-                this.WriteConfig(sectionName, settingName, defaultval.ToString());
+                try
+                {
+                    this.WriteConfig(sectionName, settingName, defaultval.ToString());
+                }
+                catch (System.Exception)
+                {
+                }
             }
             return readval;
         }
@@ -124,7 +130,13 @@ namespace Lorvolin.PRIVATRA.ICV.SDK.Common
             {
                 readval = defaultval;
                 // A key that exists with empty text returns the empty string, not the default.
-                this.WriteConfig(sectionName, settingName, defaultval);
+                try
+                {
+                    this.WriteConfig(sectionName, settingName, defaultval);
+                }
+                catch (System.Exception)
+                {
+                }
             }
             return readval;
         }
@@ -242,6 +254,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK.Common
             }
             catch (System.Exception)
             {
+                throw;
             }
         }
 
