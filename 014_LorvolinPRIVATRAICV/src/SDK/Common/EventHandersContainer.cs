@@ -43,8 +43,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK.Common
         /// <param name="handler">[追加]イベントハンドラ</param>
         public void RegistHandler(string key, TEnum enumValue, Delegate handler)
         {
-            // Registration and removal lock the outer dictionary, but RaiseEvent reads without the
-            // lock.
+            // Registration, removal and the lookup in RaiseEvent all lock the outer dictionary.
             lock (eventsDictionary)
             {
                 // dictionaryに管理キーが存在しないか？
@@ -108,11 +107,16 @@ namespace Lorvolin.PRIVATRA.ICV.SDK.Common
         public void RaiseEvent(string key, TEnum enumValue, params object[] param)
         {
             // An unregistered key does nothing.
-            if (eventsDictionary.ContainsKey(key) && eventsDictionary[key].ContainsKey(enumValue))
+            Delegate temp = null;
+            lock (eventsDictionary)
             {
-                //●dictionaryの管理キーに対応するデリゲート管理dictionary[引数enum値]のデリゲートelementを取得
-                // 登録済イベントdelegateを取得
-                Delegate temp = eventsDictionary[key][enumValue];
+                if (eventsDictionary.ContainsKey(key) && eventsDictionary[key].ContainsKey(enumValue))
+                {
+                    //●dictionaryの管理キーに対応するデリゲート管理dictionary[引数enum値]のデリゲートelementを取得
+                    // 登録済イベントdelegateを取得
+                    temp = eventsDictionary[key][enumValue];
+                }
+            }
 
                 // null以外があるか判定
                 if (temp != null)
@@ -129,8 +133,6 @@ namespace Lorvolin.PRIVATRA.ICV.SDK.Common
                     {
                     }
                 }
-
-            }
         }
         #endregion
     }
