@@ -229,13 +229,14 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         /// <returns>true:success false:failure</returns>
         public bool Disconnect()
         {
-            // openHandle is not reset after disconnecting, so a later Connect on this instance
-            // returns false.
+            // openHandle is reset after disconnecting, so a later Connect on this instance
+            // can open a new conversation.
             if (this.pfnCallback == null || this.openHandle == IntPtr.Zero)
                 return false;
 
             //---Disconnect---
             Ddeml.DdeDisconnect(this.openHandle);
+            this.openHandle = IntPtr.Zero;
             return true;
         }
 
