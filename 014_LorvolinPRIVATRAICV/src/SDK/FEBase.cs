@@ -5273,7 +5273,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
                 // NetworkVer25 entries.
                 this.maxPort = 4;
                 _isSettedWLAN2 = false;
-                this.port = new NetworkVer25[this.MaxPort];
+                this.port = new Network[this.MaxPort];
                 for (int i = 0; i < this.port.Length; i++)
                 {
                     this.port[i] = new NetworkVer25();
