@@ -2132,6 +2132,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
                 dstRadarLib.Model = srcRadarLib.Model;
                 dstRadarLib.Vendor = srcRadarLib.Vendor;
             }
+            dstInfo.RadarList = dstRadarList;
 
             return dstInfo;
         }
@@ -2171,6 +2172,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
                 dstRadarLib.Model = srcRadarLib.Model;
                 dstRadarLib.Vendor = srcRadarLib.Vendor;
             }
+            dstInfo.RadarList = dstRadarList;
 
             return dstInfo;
         }
