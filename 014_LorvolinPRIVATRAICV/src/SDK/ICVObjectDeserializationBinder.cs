@@ -74,7 +74,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
                         if (endPos1 >= 0 && endPos2 >= 0)
                         {
                             string elemTypeNm = typeName.Substring(startPos1 + 1, endPos1 - (startPos1 + 1));
-                            System.Type t1 = System.Type.GetType(elemTypeNm);
+                            System.Type t1 = dictNamespaceChange.ContainsKey(elemTypeNm) ? dictNamespaceChange[elemTypeNm] : System.Type.GetType(elemTypeNm);
                             string newType = string.Format("{0}, {1}", t1.FullName, t1.Assembly.FullName);
                             string newTypeName = typeName.Substring(0, (startPos1 + 1)) + newType
                                                 + typeName.Substring(endPos2);
