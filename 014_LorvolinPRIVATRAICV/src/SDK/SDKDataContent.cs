@@ -890,6 +890,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
             // belongs to whoever reads them, not to this copy.
             this.area = item.area;
             this.ch = item.ch;
+            this.boEditNote = item.boEditNote;
         }
     }
 
