@@ -87,7 +87,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK.SSD
             try
             {
                 // The timer is stopped during the service call so a slow call does not overlap the
-                // next tick; it restarts only on success, so an exception leaves polling stopped.
+                // next tick; it restarts after the call, whether the call succeeds or throws.
                 ssdTimer.Stop();
                 IICVBECBaseControllerAPI controller = ICVApplication.GetApi<IICVBECBaseControllerAPI>("ControllerProcess");
                 controller.GetUnlockFailedSSD();
@@ -97,6 +97,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK.SSD
             catch(Exception ex)
             {
                 ICVApplication.AppLogger.Error(ex.Message);
+                ssdTimer.Start();
             }
         }
         #endregion
