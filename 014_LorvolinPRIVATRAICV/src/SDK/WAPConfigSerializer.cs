@@ -67,7 +67,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK {
           File.Delete( name );
 
         FileSecurity fileSecurity = new FileSecurity();
-        FileSystemAccessRule fileSystemAccessRule = new FileSystemAccessRule( new SecurityIdentifier( WellKnownSidType.WorldSid, null ), FileSystemRights.FullControl, AccessControlType.Allow );
+        FileSystemAccessRule fileSystemAccessRule = new FileSystemAccessRule( WindowsIdentity.GetCurrent().User, FileSystemRights.FullControl, AccessControlType.Allow );
         fileSecurity.AddAccessRule( fileSystemAccessRule );
         
         stream = File.Create( name, 10240, FileOptions.Asynchronous, fileSecurity );
@@ -77,6 +77,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK {
       }
       catch ( Exception ex )
       {
+        throw;
       }
       finally
       {
@@ -153,7 +154,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK {
         }
 
         FileSecurity fileSecurity = new FileSecurity();
-        FileSystemAccessRule fileSystemAccessRule = new FileSystemAccessRule( new SecurityIdentifier( WellKnownSidType.WorldSid, null ), FileSystemRights.FullControl, AccessControlType.Allow );
+        FileSystemAccessRule fileSystemAccessRule = new FileSystemAccessRule( WindowsIdentity.GetCurrent().User, FileSystemRights.FullControl, AccessControlType.Allow );
         fileSecurity.AddAccessRule( fileSystemAccessRule );
         stream = File.Create( outputFilePath, 10240, FileOptions.Asynchronous, fileSecurity );
         var serializer = new XmlSerializer( obj.GetType() );
