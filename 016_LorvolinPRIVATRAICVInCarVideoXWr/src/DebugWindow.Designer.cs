@@ -130,7 +130,7 @@ namespace Lorvolin.PRIVATRA.ICV.InCarVideoXWrapper
                 builder.AppendFormat("\r\n");
                 if (this.note.InvokeRequired)
                 {
-                    this.Invoke(new SetTextDeligate(this.SetText_Invoke), new object[] { builder.ToString() });
+                    this.BeginInvoke(new SetTextDeligate(this.SetText_Invoke), new object[] { builder.ToString() });
                     return;
                 }
                 if ((!this.note.IsDisposed) && this.isOutputFile)
@@ -166,7 +166,7 @@ namespace Lorvolin.PRIVATRA.ICV.InCarVideoXWrapper
                 builder.AppendFormat("\r\n");
                 if (this.note.InvokeRequired)
                 {
-                    this.Invoke(new SetTextDeligate(this.SetText_Invoke), new object[] { builder.ToString() });
+                    this.BeginInvoke(new SetTextDeligate(this.SetText_Invoke), new object[] { builder.ToString() });
                     return;
                 }
                 if ((!this.note.IsDisposed) && this.isOutputFile)
