@@ -202,15 +202,14 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         /// <param name="retDetail">接続結果詳細</param>
         public void VPUNet_ConnectASync_Response(VpuType vpuType, string ipAddress, ResultCode resWaitNotify, VPUNetConnectRetCD retDetail)
         {
-            // The four fields are written before the pulse so that Connect, when woken, reads the
-            // values of this reply.
-            this._vpuNet_Connect_Response_vpuType = vpuType;
-            this._vpuNet_Connect_Response_ipAddress = ipAddress;
-            this._vpuNet_Connect_Response_resWaitNotify = resWaitNotify;
-            this._vpuNet_Connect_Response_retDetail = retDetail;
-
+            // The four fields are written under the lock before the pulse so that Connect, when
+            // woken, reads the values of this reply.
             lock (this._lockObj_VPUNet_Connect)
             {
+                this._vpuNet_Connect_Response_vpuType = vpuType;
+                this._vpuNet_Connect_Response_ipAddress = ipAddress;
+                this._vpuNet_Connect_Response_resWaitNotify = resWaitNotify;
+                this._vpuNet_Connect_Response_retDetail = retDetail;
                 // Pulse wakes one thread waiting in Connect; one that waits later sees done.
                 this._vpuNet_Connect_Response_done = true;
                 Monitor.Pulse(this._lockObj_VPUNet_Connect);
