@@ -574,6 +574,10 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 
                     // 詳細情報の取得
                     size = BitConverter.ToInt32(buffer, 0);
+                    if (size > buffer.Length)
+                    {
+                        buffer = new byte[size];
+                    }
                     readed = COMMON.MGZip.ReadFull(gs, buffer, (int)size);
                     if (readed != size)
                     {
