@@ -510,15 +510,15 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
         [PreserveSig]
         int GetCurrentProfile(out IWMProfile ppProfile);
         /// <summary>
-        /// The bool is marshalled by the default rule, as a 4-byte Win32 BOOL.
+        /// The bool is marshalled as a 4-byte Win32 BOOL, as set by the MarshalAs attribute.
         /// </summary>
         [PreserveSig]
-        int SetIndexMode([In] bool bIndexFile);
+        int SetIndexMode([In, MarshalAs(UnmanagedType.Bool)] bool bIndexFile);
         /// <summary>
         /// Reads the index mode back through an out parameter.
         /// </summary>
         [PreserveSig]
-        int GetIndexMode(out bool pbIndexFile);
+        int GetIndexMode([MarshalAs(UnmanagedType.Bool)] out bool pbIndexFile);
     }
 
     #endregion

@@ -487,6 +487,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             {
                 move.dvdWritedDiskNo = 0;
             }
+            caller = new progressCaller();
             return _startConvertFromAvToDVD(info, working, outputFiles, false);
 
         }

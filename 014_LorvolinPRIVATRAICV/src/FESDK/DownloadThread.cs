@@ -258,8 +258,8 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                     return;
                 }
 
-                // TickCount is masked to non-negative so the elapsed difference stays positive
-                // across the sign wrap, though not across the wrap back to zero.
+                // TickCount and the elapsed difference are masked to non-negative, so the
+                // difference stays right across both wraps.
                 int tickCount = Environment.TickCount & int.MaxValue;
                 while (true)
                 {
@@ -273,7 +273,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                     }
                     // After waitMS the thread is aborted instead of being left to reach its next
                     // threadEnd check.
-                    if (waitMS < ((Environment.TickCount & int.MaxValue) - tickCount))
+                    if (waitMS < (((Environment.TickCount & int.MaxValue) - tickCount) & int.MaxValue))
                     {
                         log.OutputErrLogging("");
                         thread.Abort();

@@ -402,9 +402,12 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 if (inCarVideoX == null) return ResultCode.Success;
                 // Values other than 0 are dequeued and dropped, and waiting goes on. Both ways out
                 // of this loop return Success.
-                if (upEventQueue.Count > 0 && upEventQueue.Dequeue() == 0)
+                lock (upEventQueue)
                 {
-                    break;
+                    if (upEventQueue.Count > 0 && upEventQueue.Dequeue() == 0)
+                    {
+                        break;
+                    }
                 }
 
                 // DoEvents keeps the UI message pump running so the upload event can be queued

@@ -75,12 +75,12 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI
 
             //放送イベント受信登録
             FEUICommonData.BroadcastHandlerAdd(BroadcastEvent);
+            this.Closed += (s, ev) => FEUICommonData.BroadcastHandlerRemove(BroadcastEvent);
 
         }
 
         /// <summary>
-        /// The broadcast handler is removed only when the finalizer runs, so a closed dialog keeps
-        /// receiving day/night events until it is collected.
+        /// The broadcast handler is removed when the dialog is closed; the finalizer removes it too.
         /// </summary>
         ~ForceClassifyDialog()
         {

@@ -102,7 +102,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI
             //下部から80px
             this.Top = this.Owner.ActualHeight - 80;
             //中にする
-            this.Left = (this.Owner.ActualWidth / 2) - (this.ActualWidth / 2) + this.Owner.PointToScreen(new Point(this.Owner.Left, 0)).X;
+            this.Left = (this.Owner.ActualWidth / 2) - (this.ActualWidth / 2) + this.Owner.PointToScreen(new Point(0, 0)).X;
         }
         #endregion
 

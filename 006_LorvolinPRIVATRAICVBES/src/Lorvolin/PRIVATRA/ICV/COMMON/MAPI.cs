@@ -15,13 +15,13 @@ namespace Lorvolin.PRIVATRA.ICV.COMMON
         public const int maxAttachFiles = 20;
 
         [DllImport("kernel32.dll", EntryPoint = "LoadLibrary")]
-        private static extern int LoadLibrary([MarshalAs(UnmanagedType.LPStr)] string lpLibFileName);
+        private static extern IntPtr LoadLibrary([MarshalAs(UnmanagedType.LPStr)] string lpLibFileName);
 
         [DllImport("kernel32.dll", EntryPoint = "GetProcAddress")]
-        private static extern IntPtr GetProcAddress(int hModule, [MarshalAs(UnmanagedType.LPStr)] string lpProcName);
+        private static extern IntPtr GetProcAddress(IntPtr hModule, [MarshalAs(UnmanagedType.LPStr)] string lpProcName);
 
         [DllImport("kernel32.dll", EntryPoint = "FreeLibrary")]
-        private static extern bool FreeLibrary(int hModule);
+        private static extern bool FreeLibrary(IntPtr hModule);
 
         [DllImport("callbackconverter.dll", EntryPoint = "SendMail")]
         private static extern uint SendMail([In, Out] MapiMessage message, int flags);
@@ -164,7 +164,7 @@ namespace Lorvolin.PRIVATRA.ICV.COMMON
         private int SendMail(IntPtr sess, IntPtr hwnd, MapiMessage message, int flg, int rsv)
         {
             int result = -1;
-            int module = 0;
+            IntPtr module = IntPtr.Zero;
             try
             {
                 result = SendMailByOutlook(hwnd, message, flg);
@@ -181,10 +181,10 @@ namespace Lorvolin.PRIVATRA.ICV.COMMON
             }
             finally
             {
-                if (module != 0)
+                if (module != IntPtr.Zero)
                 {
                     FreeLibrary(module);
-                    module = 0;
+                    module = IntPtr.Zero;
                 }
             }
             return result;
@@ -246,8 +246,7 @@ namespace Lorvolin.PRIVATRA.ICV.COMMON
             // through FreeMemory, which also frees the marshalled strings.
             int size = Marshal.SizeOf(typeof(MapiRecipDesc));
             IntPtr buffer = Marshal.AllocHGlobal(recipDescs.Count * size);
-            // The address is held as an int, which limits this arithmetic to 32-bit processes.
-            int ptr = (int)buffer;
+            long ptr = buffer.ToInt64();
             foreach (MapiRecipDesc desc in recipDescs)
             {
                 Marshal.StructureToPtr(desc, (IntPtr)ptr, false);
@@ -275,7 +274,7 @@ namespace Lorvolin.PRIVATRA.ICV.COMMON
             MapiFileDesc fileDesc = new MapiFileDesc();
             // A position of -1 places no attachment marker in the body text.
             fileDesc.position = -1;
-            int ptr = (int)buffer;
+            long ptr = buffer.ToInt64();
             foreach (string file in attachFiles)
             {
                 fileDesc.name = Path.GetFileName(file);
@@ -298,10 +297,10 @@ namespace Lorvolin.PRIVATRA.ICV.COMMON
                 return;
             }
             int size = Marshal.SizeOf(typeof(MapiRecipDesc));
-            int ptr = 0;
+            long ptr = 0;
             if (IntPtr.Zero != msg.recips)
             {
-                ptr = (int)msg.recips;
+                ptr = msg.recips.ToInt64();
                 for (int i = 0; i < msg.recipCount; i++)
                 {
                     Marshal.DestroyStructure((IntPtr)ptr, typeof(MapiRecipDesc));
@@ -312,7 +311,7 @@ namespace Lorvolin.PRIVATRA.ICV.COMMON
             if (IntPtr.Zero != msg.files)
             {
                 size = Marshal.SizeOf(typeof(MapiFileDesc));
-                ptr = (int)msg.files;
+                ptr = msg.files.ToInt64();
                 for (int i = 0; i < msg.fileCount; i++)
                 {
                     Marshal.DestroyStructure((IntPtr)ptr, typeof(MapiFileDesc));

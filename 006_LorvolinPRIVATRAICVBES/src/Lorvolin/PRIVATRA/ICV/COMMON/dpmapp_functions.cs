@@ -639,9 +639,10 @@ namespace Lorvolin.PRIVATRA.ICV.COMMON
                     // record; an all-empty CompInfo marks the end of the archive.
                     tmpsize = BitConverter.ToInt32(readbits, 0);
 
-                    // Record bodies are read into the same 1000-byte buffer, so a record longer
-                    // than that would not fit; paths are stored as UTF-16, two bytes per
-                    // character.
+                    // Paths are stored as UTF-16, two bytes per character; a record longer than
+                    // the buffer gets a buffer of its own size.
+                    if (tmpsize > readbits.Length)
+                        readbits = new byte[tmpsize];
                     readsize = ReadFull(gs, readbits, (int)tmpsize);
                     if (readsize != tmpsize)
                         return false;
