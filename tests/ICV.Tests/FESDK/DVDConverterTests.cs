@@ -41,6 +41,18 @@ namespace ICV.Tests.FESDK
                 Assert.Contains(seen, e => e[2] == "9" && e[3] == "12" && e[5] == "-1");
             }
         }
+
+        [Fact]
+        public void ASingleDiscBuildAfterACancelledOneOnTheSameConverterIsNotCancelled()
+        {
+            using (var app = new ApfwDomain(new Dictionary<string, string> { { "AppName", "FE" } }))
+            {
+                app.Runner.Start();
+                Assert.True(app.Runner.WaitAppMain(20000), app.Runner.Error());
+                // The cancelled build ends as the user's; the next one is built and reaches the burn (no drive).
+                Assert.Equal(new[] { (int)BesErrorID.ErrorUser, (int)BesErrorID.ErrorOutput }, app.Create<DVDConverterRunner>().CancelThenConvert(app.Dir));
+            }
+        }
     }
 
     /// <summary>
@@ -89,6 +101,22 @@ namespace ICV.Tests.FESDK
                 seen[0] = string.Join(" ", new[] { (int)init, (int)open, (int)result, (int)multi }.Select(n => n.ToString()).Concat(audio));
             }
             return seen.ToArray();
+        }
+
+        public int[] CancelThenConvert(string folder)
+        {
+            string clip = Path.Combine(folder, "a.mpg");
+            File.WriteAllBytes(clip, new byte[1000000]);
+            Type type = typeof(VideoConverterWrapper).Assembly.GetType("Lorvolin.PRIVATRA.ICV.FESDK.DVD.DVDConverter", true);
+            using (var converter = (IDVDConverter)Activator.CreateInstance(type, true))
+            {
+                converter.Initialize("ICVTest" + Guid.NewGuid().ToString("N"));
+                converter.DeviceOpen(1);
+                converter.SetMovieList(new List<DVDBurnMovieInfo> { new DVDBurnMovieInfo { srcPath = clip } });
+                BesErrorID cancelled = converter.StartConvertFromAvToDVD(new DVDBurnInfo(), (sender, e) => e.Type = ManagerProgressArgs.ProgressType.Nothing);
+                BesErrorID next = converter.StartConvertFromAvToDVD(new DVDBurnInfo(), (sender, e) => { });
+                return new[] { (int)cancelled, (int)next };
+            }
         }
     }
 }

@@ -164,5 +164,19 @@ namespace ICV.Tests.FESDK
                 Assert.Contains("Cannot connect VPU. / " + VPUNetConnectRetCD.CCodeNone, apps.LogText());
             }
         }
+
+        /// <summary>
+        /// An AVV event (its files in one watched folder) keeps its record type in a copy of its file set, as the Upload Agent's
+        /// file list (GetUrlList) copies each set.
+        /// </summary>
+        [Fact]
+        public void AvvEventKeepsItsRecordTypeWhenCopied()
+        {
+            string ev = "/avv/ab12cd34_20260102030405e0_20260102030405_";
+            var urls = new List<string> { ev + "01_000v.av3", ev + "00_000m.xml", ev + "00_000b.xml" };
+            StreamFiles files = EventUtilityEx.GetUrlListByStremFiles(urls, false, false, VpuType.Ver25, true).Single();
+            Assert.Equal(Lorvolin.PRIVATRA.ICV.EventPathLib.RecType.TRIGGER, files.RecType);
+            Assert.Equal(files.RecType, new StreamFiles(files).RecType);
+        }
     }
 }

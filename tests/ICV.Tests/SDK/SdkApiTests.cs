@@ -93,6 +93,35 @@ namespace ICV.Tests.SDK
                 if (Directory.Exists(dst)) { Directory.Delete(dst, true); }
             }
         }
+
+        [Fact]
+        public void AnArchiveOfADeepFolderUnpacksItsFiles()
+        {
+            string src = Path.Combine(Path.GetTempPath(), "icvmgz" + Guid.NewGuid().ToString("N")), dst = src + "out";
+            string deep = Path.Combine(src, new string('d', 100), new string('e', 100), new string('f', 100));
+            Directory.CreateDirectory(deep);
+            File.WriteAllText(Path.Combine(deep, "setting.dat"), "setting");
+            try
+            {
+                Assert.True(MGZip.Compress(src + Path.DirectorySeparatorChar, src + ".mgz"));
+                Assert.True(MGZip.Decompress(src + ".mgz", dst));
+                Assert.Equal("setting", File.ReadAllText(Path.Combine(dst, deep.Substring(src.Length + 1), "setting.dat")));
+            }
+            finally
+            {
+                Directory.Delete(src, true);
+                File.Delete(src + ".mgz");
+                if (Directory.Exists(dst)) { Directory.Delete(dst, true); }
+            }
+        }
+
+        [Fact]
+        public void AListOfOfficersSavedByTheOldSdkBindsToTheCommonOfficerType()
+        {
+            Type type = new ICVObjectDeserializationBinder().BindToType(typeof(List<>).Assembly.FullName,
+                "System.Collections.Generic.List`1[[Lorvolin.PRIVATRA.ICV.FESDK.OfficerInfo, FE_SDK, Version=1.0.0.0, Culture=neutral, PublicKeyToken=null]]");
+            Assert.Equal(typeof(List<Lorvolin.PRIVATRA.ICV.COMMON.OfficerInfo>), type);
+        }
     }
 
     /// <summary>
