@@ -2,7 +2,7 @@ namespace InCarVideoXSLib
 {
     /// <summary>
     /// The rest of the coclass: the events of _DInCarVideoXSEvents_Event, bound by the runtime
-    /// like the members in Interop.InCarVideoXSLib.3.cs.
+    /// like the members in Interop.InCarVideoXSLib.ControlClassMethods.cs.
     /// </summary>
     public partial class InCarVideoXSClass
     {
