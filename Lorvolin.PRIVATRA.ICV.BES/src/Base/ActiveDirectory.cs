@@ -420,7 +420,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base {
                 }
 
                 // Setting property of the active directory information from LDAP search result.
-                foreach (SearchResult res2 in results) {
+                foreach (SearchResult searchResult in results) {
                     var ud = new UserInfoAD {
                         members = new HashSet<string>(),
                         domain = strDomainController,
@@ -432,57 +432,57 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base {
                     };
                     if (strWhere == "(&(ObjectCategory=User)(sAMAccountName=*))") {
                         //ユーザ情報
-                        if (res2.Properties.Contains("displayName")) {
-                            ud.displayName = (string)res2.Properties["displayName"][0];
+                        if (searchResult.Properties.Contains("displayName")) {
+                            ud.displayName = (string)searchResult.Properties["displayName"][0];
                         }
-                        if (res2.Properties.Contains("mail")) {
-                            ud.mailAddress = (string)res2.Properties["mail"][0];
+                        if (searchResult.Properties.Contains("mail")) {
+                            ud.mailAddress = (string)searchResult.Properties["mail"][0];
                         }
-                        if (res2.Properties.Contains("description")) {
-                            ud.description = (string)res2.Properties["description"][0];
+                        if (searchResult.Properties.Contains("description")) {
+                            ud.description = (string)searchResult.Properties["description"][0];
                         }
-                        if (res2.Properties.Contains("pwdlastset")) {
-                            ud.password = Convert.ToString(res2.Properties["pwdlastset"][0]);
+                        if (searchResult.Properties.Contains("pwdlastset")) {
+                            ud.password = Convert.ToString(searchResult.Properties["pwdlastset"][0]);
                         }
-                        if (res2.Properties.Contains("givenName")) {
-                            ud.firstName = (string)res2.Properties["givenName"][0];
+                        if (searchResult.Properties.Contains("givenName")) {
+                            ud.firstName = (string)searchResult.Properties["givenName"][0];
                         }
-                        if (res2.Properties.Contains("sn")) {
-                            ud.lastName = (string)res2.Properties["sn"][0];
+                        if (searchResult.Properties.Contains("sn")) {
+                            ud.lastName = (string)searchResult.Properties["sn"][0];
                         }
-                        if (res2.Properties.Contains("middleName")) {
-                            ud.middleName = (string)res2.Properties["middleName"][0];
+                        if (searchResult.Properties.Contains("middleName")) {
+                            ud.middleName = (string)searchResult.Properties["middleName"][0];
                         }
-                        if (res2.Properties.Contains("sAMAccountName")) {
-                            ud.loginID = (string)res2.Properties["sAMAccountName"][0];
+                        if (searchResult.Properties.Contains("sAMAccountName")) {
+                            ud.loginID = (string)searchResult.Properties["sAMAccountName"][0];
                         }
-                        if (res2.Properties.Contains("cn")) {
-                            ud.userID = (string)res2.Properties["cn"][0];
+                        if (searchResult.Properties.Contains("cn")) {
+                            ud.userID = (string)searchResult.Properties["cn"][0];
                         }
                         if (string.IsNullOrEmpty(ud.loginID)) {
                             ud.loginID = ud.userID;
                         } else {
                             ud.userID = ud.loginID;
                         }
-                        if (res2.Properties.Contains("memberOf")) {
-                            for (var iCnt = 0; iCnt < res2.Properties["memberOf"].Count; iCnt++) {
-                                ud.memberOf.Add((string)res2.Properties["memberOf"][iCnt]);
+                        if (searchResult.Properties.Contains("memberOf")) {
+                            for (var iCnt = 0; iCnt < searchResult.Properties["memberOf"].Count; iCnt++) {
+                                ud.memberOf.Add((string)searchResult.Properties["memberOf"][iCnt]);
                             }
                         }
 
-                        if (res2.Properties.Contains("distinguishedName")) {
-                            ud.distinguishedName = (string)res2.Properties["distinguishedName"][0];
+                        if (searchResult.Properties.Contains("distinguishedName")) {
+                            ud.distinguishedName = (string)searchResult.Properties["distinguishedName"][0];
                         }
 
                         //アカウント無効
-                        if (res2.Properties.Contains("userAccountControl")) {
-                            var isDisable = (((int)res2.Properties["userAccountControl"][0] & 0x2) == 0x0) ? 0 : 1;
+                        if (searchResult.Properties.Contains("userAccountControl")) {
+                            var isDisable = (((int)searchResult.Properties["userAccountControl"][0] & 0x2) == 0x0) ? 0 : 1;
                             ud.accountdisable = (isDisable != 0);
                         }
 
                         //ObjectGUID
-                        if (res2.Properties.Contains("objectGUID")) {
-                            ud.GUID = new Guid((byte[])res2.Properties["objectGUID"][0]).ToString();
+                        if (searchResult.Properties.Contains("objectGUID")) {
+                            ud.GUID = new Guid((byte[])searchResult.Properties["objectGUID"][0]).ToString();
                         }
 
                         ud.bIsGroup = false;
@@ -522,37 +522,37 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base {
 
                     } else {
                         // グループ情報
-                        if (res2.Properties.Contains("displayName")) {
-                            ud.displayName = (string)res2.Properties["displayName"][0];
+                        if (searchResult.Properties.Contains("displayName")) {
+                            ud.displayName = (string)searchResult.Properties["displayName"][0];
                         }
-                        if (res2.Properties.Contains("cn")) {
-                            ud.displayName = (string)res2.Properties["cn"][0];
+                        if (searchResult.Properties.Contains("cn")) {
+                            ud.displayName = (string)searchResult.Properties["cn"][0];
                         }
-                        if (res2.Properties.Contains("sAMAccountName")) {
-                            ud.displayName = (string)res2.Properties["sAMAccountName"][0];
+                        if (searchResult.Properties.Contains("sAMAccountName")) {
+                            ud.displayName = (string)searchResult.Properties["sAMAccountName"][0];
                         }
-                        if (res2.Properties.Contains("description")) {
-                            ud.description = (string)res2.Properties["description"][0];
+                        if (searchResult.Properties.Contains("description")) {
+                            ud.description = (string)searchResult.Properties["description"][0];
                         }
-                        if (res2.Properties.Contains("pwdlastset")) {
-                            ud.password = Convert.ToString(res2.Properties["pwdlastset"][0]);
+                        if (searchResult.Properties.Contains("pwdlastset")) {
+                            ud.password = Convert.ToString(searchResult.Properties["pwdlastset"][0]);
                         }
 
-                        if (res2.Properties.Contains("memberOf")) {
-                            for (var iCnt = 0; iCnt < res2.Properties["memberOf"].Count; iCnt++) {
-                                ud.memberOf.Add((string)res2.Properties["memberOf"][iCnt]);
+                        if (searchResult.Properties.Contains("memberOf")) {
+                            for (var iCnt = 0; iCnt < searchResult.Properties["memberOf"].Count; iCnt++) {
+                                ud.memberOf.Add((string)searchResult.Properties["memberOf"][iCnt]);
                             }
                         }
 
-                        if (res2.Properties.Contains("distinguishedName")) {
-                            ud.distinguishedName = (string)res2.Properties["distinguishedName"][0];
+                        if (searchResult.Properties.Contains("distinguishedName")) {
+                            ud.distinguishedName = (string)searchResult.Properties["distinguishedName"][0];
                         }
 
                         ud.bIsGroup = true;
 
                         //ObjectGUID
-                        if (res2.Properties.Contains("objectGUID")) {
-                            ud.GUID = new Guid((byte[])res2.Properties["objectGUID"][0]).ToString();
+                        if (searchResult.Properties.Contains("objectGUID")) {
+                            ud.GUID = new Guid((byte[])searchResult.Properties["objectGUID"][0]).ToString();
                         }
 
                         // 最大文字数をトリミング
@@ -586,19 +586,19 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base {
         /// <summary>
         /// Enueraate Group Member except user object
         /// </summary>
-        /// <param name="loginEntry2">entry</param>
+        /// <param name="groupEntry">entry</param>
         /// <param name="strGroupPath">group path</param>
         /// <param name="info">User information</param>
         /// <returns>Success<c>true</c>, false<c>false</c>.</returns>
-        private bool EnumGroupMember(DirectoryEntry loginEntry2, string strGroupPath, ref UserInfoAD info) {
+        private bool EnumGroupMember(DirectoryEntry groupEntry, string strGroupPath, ref UserInfoAD info) {
             try {
-                var nativeObject = loginEntry2.NativeObject;
+                var nativeObject = groupEntry.NativeObject;
             } catch (Exception) {
                 return false;
             }
             DirectorySearcher DirSearch = null;
             try {
-                DirSearch = new DirectorySearcher(loginEntry2);
+                DirSearch = new DirectorySearcher(groupEntry);
                 DirSearch.Filter = "(objectClass=*)";
 
                 // Active directory returns up to 1500 values for multivalued attributes.  If more than 1500 values are present,
@@ -610,9 +610,9 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base {
                 bool bIsEnd = false;
 
                 while (!bIsEnd) {
-                    var value1 = AttributeValueIndex + (iStep) - 1;
+                    var rangeEnd = AttributeValueIndex + (iStep) - 1;
                     var propertyNameString1 = string.Format("member;range={0}-*", AttributeValueIndex);
-                    var propertyNameString2 = string.Format("member;range={0}-{1}", AttributeValueIndex, value1);
+                    var propertyNameString2 = string.Format("member;range={0}-{1}", AttributeValueIndex, rangeEnd);
                     DirSearch.PropertiesToLoad.Clear();
                     DirSearch.PropertiesToLoad.Add(propertyNameString2);
                     DirSearch.PageSize = 1000;
@@ -630,19 +630,19 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base {
                         for (var iCnt = 0; iCnt < res.Properties[const_name].Count; iCnt++) {
                             var strChild = strGroupPath.Substring(0, strGroupPath.LastIndexOf('/') + 1) + (string)res.Properties[const_name][iCnt];
                             if (IsUserObject(strChild)) {
-                                var res2 = (string)res.Properties[const_name][iCnt];
-                                var reses = res2.Split(',', '=');
-                                for (var iCnt2 = 0; iCnt2 < reses.Length; iCnt2++) {
-                                    if (reses[iCnt2].ToUpper() == "CN" && iCnt2 < reses.Length - 1) {
+                                var memberDN = (string)res.Properties[const_name][iCnt];
+                                var dnParts = memberDN.Split(',', '=');
+                                for (var iCnt2 = 0; iCnt2 < dnParts.Length; iCnt2++) {
+                                    if (dnParts[iCnt2].ToUpper() == "CN" && iCnt2 < dnParts.Length - 1) {
                                         if (info.members == null) {
                                             info.members = new HashSet<string>();
                                         }
-                                        info.members.Add(reses[iCnt2 + 1]);
+                                        info.members.Add(dnParts[iCnt2 + 1]);
                                     }
                                 }
                             }
                         }
-                        AttributeValueIndex = value1 + 1;
+                        AttributeValueIndex = rangeEnd + 1;
                     }
 
                     if (const_name != propertyNameString2) {
@@ -655,9 +655,9 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base {
                     DirSearch.Dispose();
                     DirSearch = null;
                 }
-                if (null != loginEntry2) {
-                    loginEntry2.Dispose();
-                    loginEntry2 = null;
+                if (null != groupEntry) {
+                    groupEntry.Dispose();
+                    groupEntry = null;
                 }
             }
 

@@ -1656,10 +1656,10 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                             index = item.groupID;
                             // A group whose permission list is null throws NullReferenceException
                             // here.
-                            foreach (Permission item1 in item.permission)
+                            foreach (Permission permission in item.permission)
                             {
                                 sb.AppendFormat("<Args No='{0}' Type='101' ", lineNo++);
-                                sb.AppendFormat("GroupID='{0}' Permission='{1}' ", index, (long)item1);
+                                sb.AppendFormat("GroupID='{0}' Permission='{1}' ", index, (long)permission);
                                 sb.Append(@"/>" + Environment.NewLine);
                             }
                         }
@@ -1670,10 +1670,10 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                         foreach (ContentsPermission.ContentsPermissionUser item in prm.permission.permission.userPermission)
                         {
                             index = item.userID;
-                            foreach (Permission item1 in item.permission)
+                            foreach (Permission permission in item.permission)
                             {
                                 sb.AppendFormat("<Args No='{0}' Type='102' ", lineNo++);
-                                sb.AppendFormat("UserID='{0}' Permission='{1}' ", index, (long)item1);
+                                sb.AppendFormat("UserID='{0}' Permission='{1}' ", index, (long)permission);
                                 sb.Append(@"/>" + Environment.NewLine);
                             }
                         }
@@ -2691,10 +2691,10 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                             foreach (ContentsPermission.ContentsPermissionGroup item in prm.permission.optInfo.permission.groupPermission)
                             {
                                 index = item.groupID;
-                                foreach (Permission item1 in item.permission)
+                                foreach (Permission permission in item.permission)
                                 {
                                     sb.AppendFormat("<Args No='{0}' Type='101' ", lineNo++);
-                                    sb.AppendFormat("GroupID='{0}' Permission='{1}' ", index, (long)item1);
+                                    sb.AppendFormat("GroupID='{0}' Permission='{1}' ", index, (long)permission);
                                     sb.Append(@"/>" + Environment.NewLine);
                                 }
                             }
@@ -2705,10 +2705,10 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                             foreach (ContentsPermission.ContentsPermissionUser item in prm.permission.optInfo.permission.userPermission)
                             {
                                 index = item.userID;
-                                foreach (Permission item1 in item.permission)
+                                foreach (Permission permission in item.permission)
                                 {
                                     sb.AppendFormat("<Args No='{0}' Type='102' ", lineNo++);
-                                    sb.AppendFormat("UserID='{0}' Permission='{1}' ", index, (long)item1);
+                                    sb.AppendFormat("UserID='{0}' Permission='{1}' ", index, (long)permission);
                                     sb.Append(@"/>" + Environment.NewLine);
                                 }
                             }
@@ -2875,14 +2875,14 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
 							lineNo++, ++colNo, (colNo == 1) ? 1 : 0, (int)item.ItemID, ConvertAPOS(SingleQuate(item.Item1)), (item.Item1 != null) && (item.Item2 != null) ? "0" : "",
 							ConvertAPOS(SingleQuate(item.Item2)), (int)item.Collate, (items.Count > colNo) ? "1" : "", (items.Count > colNo) ? 0 : 1
 						};
-                        string text2 = string.Format(text, obj);
+                        string rowXml = string.Format(text, obj);
                         // Absent parameters are removed from the row rather than sent empty. The
                         // pattern attributes are likewise removed when their value is empty.
-                        if (item.Item1 == null) { text2 = text2.Replace("Param1='' ", ""); }
-                        if (item.Item2 == null) { text2 = text2.Replace("Param2='' ", ""); }
-                        text2 = text2.Replace("PrmPattern='' ", "");
-                        text2 = text2.Replace("Pattern='' ", "");
-                        xmlText += text2 + Environment.NewLine;
+                        if (item.Item1 == null) { rowXml = rowXml.Replace("Param1='' ", ""); }
+                        if (item.Item2 == null) { rowXml = rowXml.Replace("Param2='' ", ""); }
+                        rowXml = rowXml.Replace("PrmPattern='' ", "");
+                        rowXml = rowXml.Replace("Pattern='' ", "");
+                        xmlText += rowXml + Environment.NewLine;
                     }
                 }
                 xmlText += string.Format("<Args TNo='{0}' No='0' ED='1' />", lineNo++);
@@ -2917,12 +2917,12 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
 							lineNo++, ++colNo, (colNo == 1) ? 1 : 0, (int)item.ItemID, ConvertAPOS(SingleQuate(item.Item1)), (item.Item1 != null) && (item.Item2 != null) ? "0" : "",
 							ConvertAPOS(SingleQuate(item.Item2)), (int)item.Collate, (items.Count > colNo) ? "0" : "", (items.Count > colNo) ? 0 : 1
 						};
-                        string text2 = string.Format(text, obj);
-                        if (item.Item1 == null) { text2 = text2.Replace("Param1='' ", ""); }
-                        if (item.Item2 == null) { text2 = text2.Replace("Param2='' ", ""); }
-                        text2 = text2.Replace("PrmPattern='' ", "");
-                        text2 = text2.Replace("Pattern='' ", "");
-                        xmlText += text2 + Environment.NewLine;
+                        string rowXml = string.Format(text, obj);
+                        if (item.Item1 == null) { rowXml = rowXml.Replace("Param1='' ", ""); }
+                        if (item.Item2 == null) { rowXml = rowXml.Replace("Param2='' ", ""); }
+                        rowXml = rowXml.Replace("PrmPattern='' ", "");
+                        rowXml = rowXml.Replace("Pattern='' ", "");
+                        xmlText += rowXml + Environment.NewLine;
                     }
                 }
                 xmlText += string.Format("<Args TNo='{0}' No='0' ED='1' />", lineNo++);
@@ -2935,15 +2935,15 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
         protected object CreateEvidenceDriveXML(List<int> prm)
         {
             if (prm == null) { return null; }
-            string s2 = "<Root>";
-            s2 += Environment.NewLine;
+            string xmlText = "<Root>";
+            xmlText += Environment.NewLine;
             for (int i = 0; i < prm.Count; i++)
             {
                 // No starts at 0 here, unlike CreateIDXML, which starts at 1.
-                s2 += string.Format("<Args No='{0}' DriveID='{1}' />", i, prm[i]) + Environment.NewLine;
+                xmlText += string.Format("<Args No='{0}' DriveID='{1}' />", i, prm[i]) + Environment.NewLine;
             }
-            s2 += "</Root>";
-            return s2;
+            xmlText += "</Root>";
+            return xmlText;
         }
 
         /// <summary>
@@ -2954,7 +2954,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
         protected object CreateEvidencePermit(EvidenceRulePermission prm)
         {
             if (prm == null) { return null; }
-            string s2 = "<Root>" + Environment.NewLine;
+            string xmlText = "<Root>" + Environment.NewLine;
             int index = 0;
             if (prm.userPermission != null)
             {
@@ -2962,8 +2962,8 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                 {
                     foreach (int item in prm.userPermission[userPermissionIndex].userID)
                     {
-                        s2 += string.Format("<Args TNo='{0}' No='{1}' UserID='{2}' />", index++, userPermissionIndex, item);
-                        s2 += Environment.NewLine;
+                        xmlText += string.Format("<Args TNo='{0}' No='{1}' UserID='{2}' />", index++, userPermissionIndex, item);
+                        xmlText += Environment.NewLine;
                     }
                     if (prm.userPermission[userPermissionIndex].permission == null)
                     {
@@ -2971,8 +2971,8 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                     }
                     foreach (Permission item in prm.userPermission[userPermissionIndex].permission)
                     {
-                        s2 += string.Format("<Args TNo='{0}' No='{1}' UserPermissionID='{2}' />", index++, userPermissionIndex, (long)item);
-                        s2 += Environment.NewLine;
+                        xmlText += string.Format("<Args TNo='{0}' No='{1}' UserPermissionID='{2}' />", index++, userPermissionIndex, (long)item);
+                        xmlText += Environment.NewLine;
                     }
                 }
             }
@@ -2982,8 +2982,8 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                 {
                     foreach (int item in prm.groupPermission[groupPermissionIndex].groupID)
                     {
-                        s2 += string.Format("<Args TNo='{0}' No='{1}' GroupID='{2}' />", index++, groupPermissionIndex, item);
-                        s2 += Environment.NewLine;
+                        xmlText += string.Format("<Args TNo='{0}' No='{1}' GroupID='{2}' />", index++, groupPermissionIndex, item);
+                        xmlText += Environment.NewLine;
                     }
                     if (prm.groupPermission[groupPermissionIndex].permission == null)
                     {
@@ -2991,27 +2991,27 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                     }
                     foreach (Permission item in prm.groupPermission[groupPermissionIndex].permission)
                     {
-                        s2 += string.Format("<Args TNo='{0}' No='{1}' GroupPermissionID='{2}' />", index++, groupPermissionIndex, (long)item);
-                        s2 += Environment.NewLine;
+                        xmlText += string.Format("<Args TNo='{0}' No='{1}' GroupPermissionID='{2}' />", index++, groupPermissionIndex, (long)item);
+                        xmlText += Environment.NewLine;
                     }
                 }
             }
-            s2 += "</Root>";
-            return s2;
+            xmlText += "</Root>";
+            return xmlText;
         }
 
         protected object CreateDelDriveXML(List<DriveSet.DriveDel> list)
         {
             if (list == null) { return null; }
-            string s2 = "<Root>" + Environment.NewLine;
+            string xmlText = "<Root>" + Environment.NewLine;
             int i = 0;
             foreach (DriveSet.DriveDel item in list)
             {
-                s2 += string.Format("<Args No='{0}' CheckAssign='{1}' DriveID='{2}' />", i++, item.checkAssign, item.driveID);
-                s2 += Environment.NewLine;
+                xmlText += string.Format("<Args No='{0}' CheckAssign='{1}' DriveID='{2}' />", i++, item.checkAssign, item.driveID);
+                xmlText += Environment.NewLine;
             }
-            s2 += "</Root>";
-            return s2;
+            xmlText += "</Root>";
+            return xmlText;
         }
 
         protected object CreateAddDriveXML(List<DriveSet.DriveParam> list)
@@ -3098,26 +3098,26 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
         protected object CreateClassifyPatternXML(List<int> list)
         {
             if (list == null) { return null; }
-            string s2 = "<Root>" + Environment.NewLine;
+            string xmlText = "<Root>" + Environment.NewLine;
             int i = 0;
             foreach (int item in list)
             {
-                s2 += string.Format("<Args No='{0}' CTypeID='{1}' />", i++, item) + Environment.NewLine;
+                xmlText += string.Format("<Args No='{0}' CTypeID='{1}' />", i++, item) + Environment.NewLine;
             }
-            s2 += "</Root>";
-            return s2;
+            xmlText += "</Root>";
+            return xmlText;
         }
         protected object CreateClassifyPatternBlgXML(List<int> list)
         {
             if (list == null) { return null; }
-            string s2 = "<Root>" + Environment.NewLine;
+            string xmlText = "<Root>" + Environment.NewLine;
             int i = 0;
             foreach (int item in list)
             {
-                s2 += string.Format("<Args No='{0}' ID='{1}' />", i++, item) + Environment.NewLine;
+                xmlText += string.Format("<Args No='{0}' ID='{1}' />", i++, item) + Environment.NewLine;
             }
-            s2 += "</Root>";
-            return s2;
+            xmlText += "</Root>";
+            return xmlText;
         }
         /// <summary>
         /// IP管理情報保存XML生成
@@ -3127,14 +3127,14 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
         protected string CreateIPAddressXML(List<IPAddrSet.IPAddrSetParam> list)
         {
             if (list == null) { return null; }
-            string s2 = "<Root>" + Environment.NewLine;
+            string xmlText = "<Root>" + Environment.NewLine;
             int i = 0;
             bool fe = false;
             bool vpu = false;
             bool bwc2 = false;
             foreach (IPAddrSet.IPAddrSetParam item in list)
             {
-                s2 += string.Format("<Args No='{0}' Type='{1}' IPFrom='{2}' IPTo='{3}' />", i++, (short)item.type, ConvertAPOS(item.ipFrom), ConvertAPOS(item.ipTo)) + Environment.NewLine;
+                xmlText += string.Format("<Args No='{0}' Type='{1}' IPFrom='{2}' IPTo='{3}' />", i++, (short)item.type, ConvertAPOS(item.ipFrom), ConvertAPOS(item.ipTo)) + Environment.NewLine;
                 if (IPMachineType.FE == item.type)
                 {
                     fe = true;
@@ -3152,18 +3152,18 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             // missing from the list is added with empty IPFrom and IPTo.
             if (fe == false)
             {
-                s2 += string.Format("<Args No='{0}' Type='{1}' IPFrom='{2}' IPTo='{3}' />", i++, (short)IPMachineType.FE, "", "") + Environment.NewLine;
+                xmlText += string.Format("<Args No='{0}' Type='{1}' IPFrom='{2}' IPTo='{3}' />", i++, (short)IPMachineType.FE, "", "") + Environment.NewLine;
             }
             if (vpu == false)
             {
-                s2 += string.Format("<Args No='{0}' Type='{1}' IPFrom='{2}' IPTo='{3}' />", i++, (short)IPMachineType.VPU, "", "") + Environment.NewLine;
+                xmlText += string.Format("<Args No='{0}' Type='{1}' IPFrom='{2}' IPTo='{3}' />", i++, (short)IPMachineType.VPU, "", "") + Environment.NewLine;
             }
             if (bwc2 == false)
             {
-                s2 += string.Format("<Args No='{0}' Type='{1}' IPFrom='{2}' IPTo='{3}' />", i++, (short)IPMachineType.BWC2, "", "") + Environment.NewLine;
+                xmlText += string.Format("<Args No='{0}' Type='{1}' IPFrom='{2}' IPTo='{3}' />", i++, (short)IPMachineType.BWC2, "", "") + Environment.NewLine;
             }
-            s2 += "</Root>";
-            return s2;
+            xmlText += "</Root>";
+            return xmlText;
         }
 
         protected string CreateLogXML(LogSearchParam.FilterContents filter)
@@ -3172,18 +3172,18 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             {
                 return null;
             }
-            string s2 = "<Root>" + Environment.NewLine;
+            string xmlText = "<Root>" + Environment.NewLine;
             if (filter.entityID != null)
             {
                 foreach (int key in filter.entityID)
                 {
                     // Mode 1 rows filter by entity ID, Mode 2 by operation kind, Mode 3 by user
                     // number and Mode 4 by group ID.
-                    s2 += string.Format("<Args Mode='1' ID='{0}' />", key) + Environment.NewLine;
+                    xmlText += string.Format("<Args Mode='1' ID='{0}' />", key) + Environment.NewLine;
                 }
             }
-            s2 += "</Root>";
-            return s2;
+            xmlText += "</Root>";
+            return xmlText;
         }
 
         protected object CreateLogXML(List<OperationKind> list)
@@ -3192,13 +3192,13 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             {
                 return null;
             }
-            string s2 = "<Root>" + Environment.NewLine;
+            string xmlText = "<Root>" + Environment.NewLine;
             foreach (OperationKind key in list)
             {
-                s2 += string.Format("<Args Mode='2' ID='{0}' />", (uint)key) + Environment.NewLine;
+                xmlText += string.Format("<Args Mode='2' ID='{0}' />", (uint)key) + Environment.NewLine;
             }
-            s2 += "</Root>";
-            return s2;
+            xmlText += "</Root>";
+            return xmlText;
         }
 
         protected object CreateLogXML(List<LogSearchParam.FilterUser> list)
@@ -3207,22 +3207,22 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             {
                 return null;
             }
-            string s2 = "<Root>" + Environment.NewLine;
+            string xmlText = "<Root>" + Environment.NewLine;
             foreach (LogSearchParam.FilterUser key in list)
             {
                 // One user filter can produce both a Mode 3 and a Mode 4 row. Null entries are
                 // skipped.
                 if ((key != null) && (key.userNum != null))
                 {
-                    s2 += string.Format("<Args Mode='3' ID='0' NAME='{0}' />", ConvertAPOS(key.userNum)) + Environment.NewLine;
+                    xmlText += string.Format("<Args Mode='3' ID='0' NAME='{0}' />", ConvertAPOS(key.userNum)) + Environment.NewLine;
                 }
                 if ((key != null) && (key.groupID != null))
                 {
-                    s2 += string.Format("<Args Mode='4' ID='{0}' />", key.groupID) + Environment.NewLine;
+                    xmlText += string.Format("<Args Mode='4' ID='{0}' />", key.groupID) + Environment.NewLine;
                 }
             }
-            s2 += "</Root>";
-            return s2;
+            xmlText += "</Root>";
+            return xmlText;
         }
 
         protected object CreateGetPermissionXML(List<GetContentsPermissionParam> list)

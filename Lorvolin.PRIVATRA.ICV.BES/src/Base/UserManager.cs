@@ -555,11 +555,11 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                 if (!this.IsDBUse)
                 {
                     info.proc = ProcID.UserControlLogout;
-                    UserLogout logout1 = new UserLogout {
+                    UserLogout logout = new UserLogout {
                         UserID = LoginUserInfo.UserID,
                         hardwareInfo = hardwareInfo
                     };
-                    info.obj = logout1;
+                    info.obj = logout;
                     this.ExecuteSQL(ref info);
                 }
             }
@@ -989,9 +989,9 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                 BesOutputLog.OutputError("Add error");
                 return besErrorID;
             }
-            bool flag = false;
-            if (this.IsDBUse) flag = !this.IsNullEmptyHashTable(ref info.output);
-            if (flag && info.output[0].data.Contains("@UserID"))
+            bool hasOutput = false;
+            if (this.IsDBUse) hasOutput = !this.IsNullEmptyHashTable(ref info.output);
+            if (hasOutput && info.output[0].data.Contains("@UserID"))
             {
                 info.retData = info.output[0].data["@UserID"];
             }
@@ -1092,15 +1092,15 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                         };
                         if (info.data[i].data.Contains("GroupID") && (info.data[i].data["GroupID"] != null))
                         {
-                            int num3;
+                            int groupID;
                             XmlDocument document = new XmlDocument();
                             document.LoadXml(info.data[i].data["GroupID"].ToString());
                             foreach (object node in document.ChildNodes)
                             {
                                 foreach (object child in (XmlElement) node)
                                 {
-                                    num3 = (int) BesUtil.ConvertInt(BesUtil.GetXmlAttrValue(((XmlNode) child).Attributes["GroupID"]), 0x20);
-                                    item.groups.Add(num3);
+                                    groupID = (int) BesUtil.ConvertInt(BesUtil.GetXmlAttrValue(((XmlNode) child).Attributes["GroupID"]), 0x20);
+                                    item.groups.Add(groupID);
                                 }
                             }
                         }
@@ -1180,14 +1180,14 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             {
                 if (info.err.errID == DBErrorID.InvalidDBConnection)
                 {
-                    string config = BesUtil.ReadConfig("UFE");
-                    string str2 = BesUtil.ReadConfig("PFE");
-                    if (string.IsNullOrEmpty(config) || string.IsNullOrEmpty(str2))
+                    string emergencyUser = BesUtil.ReadConfig("UFE");
+                    string emergencyPasswd = BesUtil.ReadConfig("PFE");
+                    if (string.IsNullOrEmpty(emergencyUser) || string.IsNullOrEmpty(emergencyPasswd))
                     {
                         return besErrorID;
                     }
-                    config = StringConvert.DecodingString(config, BesEnviroment.PassKey);
-                    if ((config == obj.loginName) && (str2 == obj.passwd))
+                    emergencyUser = StringConvert.DecodingString(emergencyUser, BesEnviroment.PassKey);
+                    if ((emergencyUser == obj.loginName) && (emergencyPasswd == obj.passwd))
                     {
                         info.err = new DBErrorInfo();
                         info.retData = BesEnviroment.EmergencyID;
@@ -1203,8 +1203,8 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                 }
                 return besErrorID;
             }
-            UserLogin obj2 = (UserLogin) info.obj;
-            string passwd = obj2.passwd;
+            UserLogin userLogin = (UserLogin) info.obj;
+            string passwd = userLogin.passwd;
             if (this.IsDBUse)
             {
                 if (info.data.Count == 0)
@@ -1214,38 +1214,38 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                     return BesErrorID.ErrorUserLoginOut;
                 }
                 int id = (int) BesUtil.ConvertInt(info.data[0].data["LoginID"], 0x20);
-                string str5 = BesUtil.ConvertString(info.data[0].data["Domain"]);
+                string domain = BesUtil.ConvertString(info.data[0].data["Domain"]);
                 if (id < 0)
                 {
                     try
                     {
-                        if (str5 == null)
+                        if (domain == null)
                         {
                             id = 0;
                             info.err.errID = DBErrorID.InvalidParam;
                             return BesErrorID.ErrorUserLoginOut;
                         }
-                        if (obj2.reserve)
+                        if (userLogin.reserve)
                         {
                             passwd = StringConvert.DecodingString(passwd, BesEnviroment.PassKey);
                         }
                         DBErrorID errorID;
-                        if (!this.LogonRemoteComputerConnectCheck(str5, obj2.loginName, passwd, out errorID))
+                        if (!this.LogonRemoteComputerConnectCheck(domain, userLogin.loginName, passwd, out errorID))
                         {
                             info.err.errID = errorID;
                             return BesErrorID.ErrorUserLoginOut;
                         }
                         id = -id;
-                        if (!string.IsNullOrEmpty(obj2.passwd))
+                        if (!string.IsNullOrEmpty(userLogin.passwd))
                         {
-                            BaseManager.ProcInfo info2 = info;
-                            info2.obj = new UserChangeInfo {
+                            BaseManager.ProcInfo passUpdateInfo = info;
+                            passUpdateInfo.obj = new UserChangeInfo {
                                 reqInfo = { userID = id },
-                                optInfo = { newPassword = obj2.passwd, adPassUpdate = true }
+                                optInfo = { newPassword = userLogin.passwd, adPassUpdate = true }
                             };
-                            info2.proc = ProcID.UserChangeInfo;
-                            this.ProcessUserID = ((long) (uint) info2.proc << 0x20) | (uint) ((UserChangeInfo) info2.obj).reqInfo.userID;
-                            this.ExecuteSQL(ref info2);
+                            passUpdateInfo.proc = ProcID.UserChangeInfo;
+                            this.ProcessUserID = ((long) (uint) passUpdateInfo.proc << 0x20) | (uint) ((UserChangeInfo) passUpdateInfo.obj).reqInfo.userID;
+                            this.ExecuteSQL(ref passUpdateInfo);
                         }
                     }
                     catch
@@ -1264,14 +1264,14 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             }
             else
             {
-                int num2;
-                if (int.TryParse(this.retObject.ToString(), out num2))
+                int loginID;
+                if (int.TryParse(this.retObject.ToString(), out loginID))
                 {
                     if (info.proc == ProcID.UserControlLogin)
                     {
                         LoginUserInfo.UserID = 0;
                     }
-                    list[0] = num2.ToString();
+                    list[0] = loginID.ToString();
                     list[1] = string.Empty;
                     info.retData = list;
                 }
@@ -1297,8 +1297,8 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             }
             using (IActiveDirectory directory = CreateBaseInstance.CreateActiveDirectory())
             {
-                int num2;
-                return directory.CheckValidityWithActiveDirectory(domain, userName, password, false, out num2);
+                int resultCode;
+                return directory.CheckValidityWithActiveDirectory(domain, userName, password, false, out resultCode);
             }
         }
 
@@ -1365,8 +1365,8 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                 }
                 else
                 {
-                    DateTime? nullable = BesUtil.ParseDateTime(info.data[0].data["UserInfoUpdateTime"]);
-                    info.retData = nullable;
+                    DateTime? updateTime = BesUtil.ParseDateTime(info.data[0].data["UserInfoUpdateTime"]);
+                    info.retData = updateTime;
                 }
             }
             return BesErrorID.ErrorSuccess;
@@ -1389,7 +1389,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
         {
             info.err.err = null;
             BesErrorID besErrorID = BesErrorID.ErrorSuccess;
-            BaseManager.ProcInfo info2 = info;
+            BaseManager.ProcInfo groupInfo = info;
             besErrorID = this.ExecuteSQL(ref info);
             if (!BesErrorUtl.IsSuccess(besErrorID))
             {
@@ -1438,23 +1438,23 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                             denyPermit = (long) BesUtil.ConvertInt(info.data[0].data["DenyPermission"], 0x40);
                         }
                         BesUtil.SetPermissionList(permit, denyPermit, out userInfo.permission);
-                        info2 = info;
-                        info2.proc = ProcID.UserSearchGroup;
-                        besErrorID = this.ExecuteSQL(ref info2);
+                        groupInfo = info;
+                        groupInfo.proc = ProcID.UserSearchGroup;
+                        besErrorID = this.ExecuteSQL(ref groupInfo);
                         if (!BesErrorUtl.IsSuccess(besErrorID))
                         {
-                            info.err = info2.err;
+                            info.err = groupInfo.err;
                             BesOutputLog.OutputError("Get group error");
                             return besErrorID;
                         }
-                        if (info2.data.Count != 0)
+                        if (groupInfo.data.Count != 0)
                         {
-                            for (int i = 0; i < info2.data.Count; i++)
+                            for (int i = 0; i < groupInfo.data.Count; i++)
                             {
-                                if (info2.data[i].data["GroupID"] != null)
+                                if (groupInfo.data[i].data["GroupID"] != null)
                                 {
-                                    int num2 = (int) BesUtil.ConvertInt(info2.data[i].data["GroupID"], 0x20);
-                                    userInfo.groups.Add(num2);
+                                    int groupID = (int) BesUtil.ConvertInt(groupInfo.data[i].data["GroupID"], 0x20);
+                                    userInfo.groups.Add(groupID);
                                 }
                             }
                         }
@@ -1554,30 +1554,30 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                     document.LoadXml(info.data[0].data[string.Empty].ToString());
                     foreach (XmlElement element in document.ChildNodes)
                     {
-                        foreach (XmlElement element2 in element.ChildNodes)
+                        foreach (XmlElement searchElement in element.ChildNodes)
                         {
                             UserSearchContentsInfo item = new UserSearchContentsInfo {
-                                insertDate = (DateTime) BesUtil.ParseDateTime(BesUtil.ConvertString(BesUtil.GetXmlAttrValue(element2.Attributes["InsertDate"]))),
-                                name = BesUtil.ConvertString(BesUtil.GetXmlAttrValue(element2.Attributes["Name"])),
-                                note = BesUtil.ConvertString(BesUtil.GetXmlAttrValue(element2.Attributes["Note"])),
-                                searchID = (int) BesUtil.ConvertInt(BesUtil.GetXmlAttrValue(element2.Attributes["UserSearchID"]), 0x20),
-                                sysID = (short) BesUtil.ConvertInt(BesUtil.GetXmlAttrValue(element2.Attributes["SystemID"]), 0x10),
-                                userID = (int) BesUtil.ConvertInt(BesUtil.GetXmlAttrValue(element2.Attributes["UserID"]), 0x20),
+                                insertDate = (DateTime) BesUtil.ParseDateTime(BesUtil.ConvertString(BesUtil.GetXmlAttrValue(searchElement.Attributes["InsertDate"]))),
+                                name = BesUtil.ConvertString(BesUtil.GetXmlAttrValue(searchElement.Attributes["Name"])),
+                                note = BesUtil.ConvertString(BesUtil.GetXmlAttrValue(searchElement.Attributes["Note"])),
+                                searchID = (int) BesUtil.ConvertInt(BesUtil.GetXmlAttrValue(searchElement.Attributes["UserSearchID"]), 0x20),
+                                sysID = (short) BesUtil.ConvertInt(BesUtil.GetXmlAttrValue(searchElement.Attributes["SystemID"]), 0x10),
+                                userID = (int) BesUtil.ConvertInt(BesUtil.GetXmlAttrValue(searchElement.Attributes["UserID"]), 0x20),
                                 searchParam = new UserContentsSearchParam { 
-                                    contStatus = (ContentsStatus?) BesUtil.ConvertInt32Null(BesUtil.GetXmlAttrValue(element2.Attributes["ContentsStatus"])),
-                                    betweenListPattern = (SearchPattern) ((byte) BesUtil.ConvertInt(BesUtil.GetXmlAttrValue(element2.Attributes["BetweenListPattern"]), 8))
+                                    contStatus = (ContentsStatus?) BesUtil.ConvertInt32Null(BesUtil.GetXmlAttrValue(searchElement.Attributes["ContentsStatus"])),
+                                    betweenListPattern = (SearchPattern) ((byte) BesUtil.ConvertInt(BesUtil.GetXmlAttrValue(searchElement.Attributes["BetweenListPattern"]), 8))
                                 }
                             };
-                            foreach (XmlElement current1 in element2.ChildNodes)
+                            foreach (XmlElement listElement in searchElement.ChildNodes)
                             {
-                                int num = (int) BesUtil.ConvertInt(BesUtil.GetXmlAttrValue(current1.Attributes["ListType"]), 0x20);
+                                int listType = (int) BesUtil.ConvertInt(BesUtil.GetXmlAttrValue(listElement.Attributes["ListType"]), 0x20);
                                 List<ContentsSearchParam.IContentsSearchItem> list = new List<ContentsSearchParam.IContentsSearchItem>();
-                                foreach (XmlElement element3 in current1.ChildNodes)
+                                foreach (XmlElement itemElement in listElement.ChildNodes)
                                 {
-                                    ContentsSearchParam.IContentsSearchItem item2 = ContentsSearchParam.SetAnyValue((ContentsSearchParam.ContentsSearchItemID) BesUtil.ConvertInt(BesUtil.GetXmlAttrValue(element3.Attributes["ItemID"]), 0x20), BesUtil.ConvertString(BesUtil.GetXmlAttrValue(element3.Attributes["Param1"])), BesUtil.ConvertString(BesUtil.GetXmlAttrValue(element3.Attributes["Param2"])), (StringCollate) ((int) BesUtil.ConvertInt(BesUtil.GetXmlAttrValue(element3.Attributes["StringCollate"]), 0x20)));
-                                    list.Add(item2);
+                                    ContentsSearchParam.IContentsSearchItem searchItem = ContentsSearchParam.SetAnyValue((ContentsSearchParam.ContentsSearchItemID) BesUtil.ConvertInt(BesUtil.GetXmlAttrValue(itemElement.Attributes["ItemID"]), 0x20), BesUtil.ConvertString(BesUtil.GetXmlAttrValue(itemElement.Attributes["Param1"])), BesUtil.ConvertString(BesUtil.GetXmlAttrValue(itemElement.Attributes["Param2"])), (StringCollate) ((int) BesUtil.ConvertInt(BesUtil.GetXmlAttrValue(itemElement.Attributes["StringCollate"]), 0x20)));
+                                    list.Add(searchItem);
                                 }
-                                if (num == 1)
+                                if (listType == (int)SearchListType.OrSearch)
                                 {
                                     item.searchParam.orItems.Add(list);
                                 }
@@ -1696,9 +1696,9 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
         {
             QueryParameter item = new QueryParameter();
             List<QueryParameter> list = new List<QueryParameter>();
-            List<SQLParameter> list2 = null;
+            List<SQLParameter> paramList = null;
             UserSet info = (UserSet) e.Info;
-            SQLParameter parameter2 = default(SQLParameter);
+            SQLParameter sqlParam = default(SQLParameter);
             if ((info == null) || (info.reqInfo == null))
             {
                 e.ErrID = DBErrorID.InvalidParam;
@@ -1708,81 +1708,81 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             item.Stored = true;
             item.ErrorCheck = true;
             item.Command = "dbo.gsp_UserAdd";
-            list2 = new List<SQLParameter>();
-            parameter2.param = "@MaxRegCount";
-            parameter2.value = BesUtil.IsNull((long?) info.regMax, 0L, 0L);
-            list2.Add(parameter2);
-            parameter2.param = "@SystemID";
-            parameter2.value = BesEnviroment.SystemID;
-            list2.Add(parameter2);
-            parameter2.param = "@ValidFlag";
-            parameter2.value = BesUtil.BoolValue(info.reqInfo.validFlag);
-            list2.Add(parameter2);
-            parameter2.param = "@First";
-            parameter2.value = BesUtil.ConvertStringNoNull(info.reqInfo.first);
-            list2.Add(parameter2);
-            parameter2.param = "@Pass";
-            parameter2.value = BesUtil.ConvertStringNoNull(info.reqInfo.password);
-            list2.Add(parameter2);
-            parameter2.param = "@UserName";
-            parameter2.value = BesUtil.ConvertStringNoNull(info.reqInfo.userName);
-            list2.Add(parameter2);
-            parameter2.param = "@BackWorker";
-            parameter2.value = BesUtil.BoolValue(info.reqInfo.backWorker);
-            list2.Add(parameter2);
-            parameter2.param = "@UserNum";
-            parameter2.value = BesUtil.ConvertStringNoNull(info.reqInfo.userNum);
-            list2.Add(parameter2);
-            parameter2.param = "@MachineUser";
-            parameter2.value = BesUtil.BoolValue(info.reqInfo.machineUser);
-            list2.Add(parameter2);
-            parameter2.param = "@MachineUserMax";
-            parameter2.value = info.reqInfo.machineUserMax;
-            list2.Add(parameter2);
-            parameter2.param = "@ADLogin";
-            parameter2.value = info.reqInfo.adLogin;
-            list2.Add(parameter2);
+            paramList = new List<SQLParameter>();
+            sqlParam.param = "@MaxRegCount";
+            sqlParam.value = BesUtil.IsNull((long?) info.regMax, 0L, 0L);
+            paramList.Add(sqlParam);
+            sqlParam.param = "@SystemID";
+            sqlParam.value = BesEnviroment.SystemID;
+            paramList.Add(sqlParam);
+            sqlParam.param = "@ValidFlag";
+            sqlParam.value = BesUtil.BoolValue(info.reqInfo.validFlag);
+            paramList.Add(sqlParam);
+            sqlParam.param = "@First";
+            sqlParam.value = BesUtil.ConvertStringNoNull(info.reqInfo.first);
+            paramList.Add(sqlParam);
+            sqlParam.param = "@Pass";
+            sqlParam.value = BesUtil.ConvertStringNoNull(info.reqInfo.password);
+            paramList.Add(sqlParam);
+            sqlParam.param = "@UserName";
+            sqlParam.value = BesUtil.ConvertStringNoNull(info.reqInfo.userName);
+            paramList.Add(sqlParam);
+            sqlParam.param = "@BackWorker";
+            sqlParam.value = BesUtil.BoolValue(info.reqInfo.backWorker);
+            paramList.Add(sqlParam);
+            sqlParam.param = "@UserNum";
+            sqlParam.value = BesUtil.ConvertStringNoNull(info.reqInfo.userNum);
+            paramList.Add(sqlParam);
+            sqlParam.param = "@MachineUser";
+            sqlParam.value = BesUtil.BoolValue(info.reqInfo.machineUser);
+            paramList.Add(sqlParam);
+            sqlParam.param = "@MachineUserMax";
+            sqlParam.value = info.reqInfo.machineUserMax;
+            paramList.Add(sqlParam);
+            sqlParam.param = "@ADLogin";
+            sqlParam.value = info.reqInfo.adLogin;
+            paramList.Add(sqlParam);
             if (info.optInfo != null)
             {
-                parameter2.param = "@Permit";
-                parameter2.value = BesUtil.GetPermissionSerial(info.optInfo.permission);
-                list2.Add(parameter2);
-                parameter2.param = "@DenyPermit";
-                parameter2.value = BesUtil.GetDenyPermissionSerial(info.optInfo.permission);
-                list2.Add(parameter2);
-                parameter2.param = "@Email";
-                parameter2.value = info.optInfo.email;
-                list2.Add(parameter2);
-                parameter2.param = "@Middle";
-                parameter2.value = info.optInfo.middle;
-                list2.Add(parameter2);
-                parameter2.param = "@Last";
-                parameter2.value = info.optInfo.last;
-                list2.Add(parameter2);
-                parameter2.param = "@Note";
-                parameter2.value = info.optInfo.note;
-                list2.Add(parameter2);
-                parameter2.param = "@ADDomain";
-                parameter2.value = info.optInfo.adDomain;
-                list2.Add(parameter2);
-                parameter2.param = "@ADPassword";
-                parameter2.value = info.optInfo.adPassword;
-                list2.Add(parameter2);
-                parameter2.param = "@ADSync";
-                parameter2.value = BesUtil.BoolValue(info.reqInfo.adSync);
-                list2.Add(parameter2);
-                parameter2.param = "@ADGUID";
-                parameter2.value = info.optInfo.adGUID;
-                list2.Add(parameter2);
+                sqlParam.param = "@Permit";
+                sqlParam.value = BesUtil.GetPermissionSerial(info.optInfo.permission);
+                paramList.Add(sqlParam);
+                sqlParam.param = "@DenyPermit";
+                sqlParam.value = BesUtil.GetDenyPermissionSerial(info.optInfo.permission);
+                paramList.Add(sqlParam);
+                sqlParam.param = "@Email";
+                sqlParam.value = info.optInfo.email;
+                paramList.Add(sqlParam);
+                sqlParam.param = "@Middle";
+                sqlParam.value = info.optInfo.middle;
+                paramList.Add(sqlParam);
+                sqlParam.param = "@Last";
+                sqlParam.value = info.optInfo.last;
+                paramList.Add(sqlParam);
+                sqlParam.param = "@Note";
+                sqlParam.value = info.optInfo.note;
+                paramList.Add(sqlParam);
+                sqlParam.param = "@ADDomain";
+                sqlParam.value = info.optInfo.adDomain;
+                paramList.Add(sqlParam);
+                sqlParam.param = "@ADPassword";
+                sqlParam.value = info.optInfo.adPassword;
+                paramList.Add(sqlParam);
+                sqlParam.param = "@ADSync";
+                sqlParam.value = BesUtil.BoolValue(info.reqInfo.adSync);
+                paramList.Add(sqlParam);
+                sqlParam.param = "@ADGUID";
+                sqlParam.value = info.optInfo.adGUID;
+                paramList.Add(sqlParam);
             }
-            parameter2.param = "@ProcUserID";
-            parameter2.value = this.procUserID;
-            list2.Add(parameter2);
-            parameter2.param = "@UserID";
-            parameter2.value = SqlDbType.Int;
-            parameter2.output = true;
-            list2.Add(parameter2);
-            item.Parameter = list2;
+            sqlParam.param = "@ProcUserID";
+            sqlParam.value = this.procUserID;
+            paramList.Add(sqlParam);
+            sqlParam.param = "@UserID";
+            sqlParam.value = SqlDbType.Int;
+            sqlParam.output = true;
+            paramList.Add(sqlParam);
+            item.Parameter = paramList;
             list.Add(item);
             e.Query = list;
         }
@@ -1791,9 +1791,9 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
         {
             QueryParameter item = new QueryParameter();
             List<QueryParameter> list = new List<QueryParameter>();
-            List<SQLParameter> list2 = null;
+            List<SQLParameter> paramList = null;
             UserLogin info = (UserLogin) e.Info;
-            SQLParameter parameter2 = default(SQLParameter);
+            SQLParameter sqlParam = default(SQLParameter);
             if (info == null)
             {
                 e.ErrID = DBErrorID.InvalidParam;
@@ -1804,26 +1804,26 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             item.Stored = true;
             item.ErrorCheck = true;
             item.Command = "dbo.gsp_UserLogin";
-            list2 = new List<SQLParameter>();
-            parameter2.param = "@SystemID";
-            parameter2.value = BesEnviroment.SystemID;
-            list2.Add(parameter2);
-            parameter2.param = "@Admin";
-            parameter2.value = info.admin;
-            list2.Add(parameter2);
-            parameter2.param = "@LoginName";
-            parameter2.value = UtilFunc.EscapeProc(info.loginName, false);
-            list2.Add(parameter2);
-            parameter2.param = "@Passwd";
-            parameter2.value = UtilFunc.EscapeProc(info.passwd, false);
-            list2.Add(parameter2);
+            paramList = new List<SQLParameter>();
+            sqlParam.param = "@SystemID";
+            sqlParam.value = BesEnviroment.SystemID;
+            paramList.Add(sqlParam);
+            sqlParam.param = "@Admin";
+            sqlParam.value = info.admin;
+            paramList.Add(sqlParam);
+            sqlParam.param = "@LoginName";
+            sqlParam.value = UtilFunc.EscapeProc(info.loginName, false);
+            paramList.Add(sqlParam);
+            sqlParam.param = "@Passwd";
+            sqlParam.value = UtilFunc.EscapeProc(info.passwd, false);
+            paramList.Add(sqlParam);
             if ((info.exceptLogin != null) && (info.exceptLogin.Count > 0))
             {
-                parameter2.param = "@ExceptLogin";
-                parameter2.value = BesUtil.GetPermissionSerial(info.exceptLogin);
-                list2.Add(parameter2);
+                sqlParam.param = "@ExceptLogin";
+                sqlParam.value = BesUtil.GetPermissionSerial(info.exceptLogin);
+                paramList.Add(sqlParam);
             }
-            item.Parameter = list2;
+            item.Parameter = paramList;
             list.Add(item);
             e.Query = list;
         }
@@ -1832,9 +1832,9 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
         {
             QueryParameter item = new QueryParameter();
             List<QueryParameter> list = new List<QueryParameter>();
-            List<SQLParameter> list2 = null;
+            List<SQLParameter> paramList = null;
             UserChangeInfo info = (UserChangeInfo) e.Info;
-            SQLParameter parameter2 = default(SQLParameter);
+            SQLParameter sqlParam = default(SQLParameter);
             if (((info == null) || (info.reqInfo == null)) || (info.optInfo == null))
             {
                 e.ErrID = DBErrorID.InvalidParam;
@@ -1844,83 +1844,83 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             item.Stored = true;
             item.ErrorCheck = true;
             item.Command = "dbo.gsp_UserInformationChange";
-            list2 = new List<SQLParameter>();
-            parameter2.param = "@SystemID";
-            parameter2.value = BesEnviroment.SystemID;
-            list2.Add(parameter2);
-            parameter2.param = "@UserID";
-            parameter2.value = info.reqInfo.userID;
-            list2.Add(parameter2);
-            parameter2.param = "@UserNum";
-            parameter2.value = info.optInfo.userNum;
-            list2.Add(parameter2);
-            parameter2.param = "@First";
-            parameter2.value = info.optInfo.first;
-            list2.Add(parameter2);
-            parameter2.param = "@Middle";
-            parameter2.value = info.optInfo.middle;
-            list2.Add(parameter2);
-            parameter2.param = "@Last";
-            parameter2.value = info.optInfo.last;
-            list2.Add(parameter2);
-            parameter2.param = "@OldPasswd";
-            parameter2.value = info.optInfo.oldPassword;
-            list2.Add(parameter2);
-            parameter2.param = "@Passwd";
-            parameter2.value = info.optInfo.newPassword;
-            list2.Add(parameter2);
-            parameter2.param = "@UserName";
-            parameter2.value = info.optInfo.userName;
-            list2.Add(parameter2);
-            parameter2.param = "@Email";
-            parameter2.value = info.optInfo.email;
-            list2.Add(parameter2);
-            parameter2.param = "@Note";
-            parameter2.value = info.optInfo.note;
-            list2.Add(parameter2);
-            parameter2.param = "@BackWorker";
-            parameter2.value = BesUtil.BoolValue(info.optInfo.backWorker);
-            list2.Add(parameter2);
-            parameter2.param = "@MachineUser";
-            parameter2.value = BesUtil.BoolValue(info.optInfo.machineUser);
-            list2.Add(parameter2);
-            parameter2.param = "@MachineUserMax";
-            parameter2.value = info.optInfo.machineUserMax;
-            list2.Add(parameter2);
-            parameter2.param = "@ADLogin";
-            parameter2.value = info.optInfo.adLogin;
-            list2.Add(parameter2);
-            parameter2.param = "@ADDomain";
-            parameter2.value = info.optInfo.adDomain;
-            list2.Add(parameter2);
-            parameter2.param = "@ADPasswd";
-            parameter2.value = info.optInfo.adPassword;
-            list2.Add(parameter2);
-            parameter2.param = "@ValidFlag";
-            parameter2.value = BesUtil.BoolValue(info.optInfo.validFlag);
-            list2.Add(parameter2);
-            parameter2.param = "@ADSync";
-            parameter2.value = BesUtil.BoolValue(info.optInfo.adSync);
-            list2.Add(parameter2);
-            parameter2.param = "@ADGUID";
-            parameter2.value = info.optInfo.adGUID;
-            list2.Add(parameter2);
-            parameter2.param = "@Permit";
-            parameter2.value = BesUtil.GetPermissionSerial(info.optInfo.permission);
-            list2.Add(parameter2);
-            parameter2.param = "@DenyPermit";
-            parameter2.value = BesUtil.GetDenyPermissionSerial(info.optInfo.permission);
-            list2.Add(parameter2);
-            parameter2.param = "@ProcUserID";
-            parameter2.value = this.procUserID;
-            list2.Add(parameter2);
+            paramList = new List<SQLParameter>();
+            sqlParam.param = "@SystemID";
+            sqlParam.value = BesEnviroment.SystemID;
+            paramList.Add(sqlParam);
+            sqlParam.param = "@UserID";
+            sqlParam.value = info.reqInfo.userID;
+            paramList.Add(sqlParam);
+            sqlParam.param = "@UserNum";
+            sqlParam.value = info.optInfo.userNum;
+            paramList.Add(sqlParam);
+            sqlParam.param = "@First";
+            sqlParam.value = info.optInfo.first;
+            paramList.Add(sqlParam);
+            sqlParam.param = "@Middle";
+            sqlParam.value = info.optInfo.middle;
+            paramList.Add(sqlParam);
+            sqlParam.param = "@Last";
+            sqlParam.value = info.optInfo.last;
+            paramList.Add(sqlParam);
+            sqlParam.param = "@OldPasswd";
+            sqlParam.value = info.optInfo.oldPassword;
+            paramList.Add(sqlParam);
+            sqlParam.param = "@Passwd";
+            sqlParam.value = info.optInfo.newPassword;
+            paramList.Add(sqlParam);
+            sqlParam.param = "@UserName";
+            sqlParam.value = info.optInfo.userName;
+            paramList.Add(sqlParam);
+            sqlParam.param = "@Email";
+            sqlParam.value = info.optInfo.email;
+            paramList.Add(sqlParam);
+            sqlParam.param = "@Note";
+            sqlParam.value = info.optInfo.note;
+            paramList.Add(sqlParam);
+            sqlParam.param = "@BackWorker";
+            sqlParam.value = BesUtil.BoolValue(info.optInfo.backWorker);
+            paramList.Add(sqlParam);
+            sqlParam.param = "@MachineUser";
+            sqlParam.value = BesUtil.BoolValue(info.optInfo.machineUser);
+            paramList.Add(sqlParam);
+            sqlParam.param = "@MachineUserMax";
+            sqlParam.value = info.optInfo.machineUserMax;
+            paramList.Add(sqlParam);
+            sqlParam.param = "@ADLogin";
+            sqlParam.value = info.optInfo.adLogin;
+            paramList.Add(sqlParam);
+            sqlParam.param = "@ADDomain";
+            sqlParam.value = info.optInfo.adDomain;
+            paramList.Add(sqlParam);
+            sqlParam.param = "@ADPasswd";
+            sqlParam.value = info.optInfo.adPassword;
+            paramList.Add(sqlParam);
+            sqlParam.param = "@ValidFlag";
+            sqlParam.value = BesUtil.BoolValue(info.optInfo.validFlag);
+            paramList.Add(sqlParam);
+            sqlParam.param = "@ADSync";
+            sqlParam.value = BesUtil.BoolValue(info.optInfo.adSync);
+            paramList.Add(sqlParam);
+            sqlParam.param = "@ADGUID";
+            sqlParam.value = info.optInfo.adGUID;
+            paramList.Add(sqlParam);
+            sqlParam.param = "@Permit";
+            sqlParam.value = BesUtil.GetPermissionSerial(info.optInfo.permission);
+            paramList.Add(sqlParam);
+            sqlParam.param = "@DenyPermit";
+            sqlParam.value = BesUtil.GetDenyPermissionSerial(info.optInfo.permission);
+            paramList.Add(sqlParam);
+            sqlParam.param = "@ProcUserID";
+            sqlParam.value = this.procUserID;
+            paramList.Add(sqlParam);
             if (info.optInfo.adPassUpdate.GetValueOrDefault())
             {
-                parameter2.param = "@ADUserPasswordUpdate";
-                parameter2.value = BesUtil.BoolValue(info.optInfo.adPassUpdate);
-                list2.Add(parameter2);
+                sqlParam.param = "@ADUserPasswordUpdate";
+                sqlParam.value = BesUtil.BoolValue(info.optInfo.adPassUpdate);
+                paramList.Add(sqlParam);
             }
-            item.Parameter = list2;
+            item.Parameter = paramList;
             list.Add(item);
             e.Query = list;
         }
@@ -1929,9 +1929,9 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
         {
             QueryParameter item = new QueryParameter();
             List<QueryParameter> list = new List<QueryParameter>();
-            List<SQLParameter> list2 = null;
+            List<SQLParameter> paramList = null;
             UserGetInformation info = (UserGetInformation) e.Info;
-            SQLParameter parameter2 = default(SQLParameter);
+            SQLParameter sqlParam = default(SQLParameter);
             if (info == null)
             {
                 e.ErrID = DBErrorID.InvalidParam;
@@ -1941,17 +1941,17 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             item.Stored = true;
             item.ErrorCheck = true;
             item.Command = "dbo.gsp_UserDetailGet";
-            list2 = new List<SQLParameter>();
-            parameter2.param = "@SystemID";
-            parameter2.value = BesUtil.IsNull(info.sysID, BesEnviroment.SystemID, (short) 0);
-            list2.Add(parameter2);
-            parameter2.param = "@UserID";
-            parameter2.value = info.userID;
-            list2.Add(parameter2);
-            parameter2.param = "@ProcUserID";
-            parameter2.value = this.procUserID;
-            list2.Add(parameter2);
-            item.Parameter = list2;
+            paramList = new List<SQLParameter>();
+            sqlParam.param = "@SystemID";
+            sqlParam.value = BesUtil.IsNull(info.sysID, BesEnviroment.SystemID, (short) 0);
+            paramList.Add(sqlParam);
+            sqlParam.param = "@UserID";
+            sqlParam.value = info.userID;
+            paramList.Add(sqlParam);
+            sqlParam.param = "@ProcUserID";
+            sqlParam.value = this.procUserID;
+            paramList.Add(sqlParam);
+            item.Parameter = paramList;
             list.Add(item);
             e.Query = list;
         }
@@ -1960,9 +1960,9 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
         {
             QueryParameter item = new QueryParameter();
             List<QueryParameter> list = new List<QueryParameter>();
-            List<SQLParameter> list2 = null;
+            List<SQLParameter> paramList = null;
             UserDel info = (UserDel) e.Info;
-            SQLParameter parameter2 = default(SQLParameter);
+            SQLParameter sqlParam = default(SQLParameter);
             if (info == null)
             {
                 e.ErrID = DBErrorID.InvalidParam;
@@ -1972,17 +1972,17 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             item.Stored = true;
             item.ErrorCheck = true;
             item.Command = "dbo.gsp_UserDel";
-            list2 = new List<SQLParameter>();
-            parameter2.param = "@SystemID";
-            parameter2.value = BesEnviroment.SystemID;
-            list2.Add(parameter2);
-            parameter2.param = "@ProcUserID";
-            parameter2.value = this.procUserID;
-            list2.Add(parameter2);
-            parameter2.param = "@UserID";
-            parameter2.value = info.userID;
-            list2.Add(parameter2);
-            item.Parameter = list2;
+            paramList = new List<SQLParameter>();
+            sqlParam.param = "@SystemID";
+            sqlParam.value = BesEnviroment.SystemID;
+            paramList.Add(sqlParam);
+            sqlParam.param = "@ProcUserID";
+            sqlParam.value = this.procUserID;
+            paramList.Add(sqlParam);
+            sqlParam.param = "@UserID";
+            sqlParam.value = info.userID;
+            paramList.Add(sqlParam);
+            item.Parameter = paramList;
             list.Add(item);
             e.Query = list;
         }
@@ -1991,20 +1991,20 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
         {
             QueryParameter item = new QueryParameter();
             List<QueryParameter> list = new List<QueryParameter>();
-            List<SQLParameter> list2 = null;
-            SQLParameter parameter2 = default(SQLParameter);
+            List<SQLParameter> paramList = null;
+            SQLParameter sqlParam = default(SQLParameter);
             e.Transaction = false;
             item.Stored = true;
             item.ErrorCheck = true;
             item.Command = "dbo.gsp_UserInfoUpdateTimeGet";
-            list2 = new List<SQLParameter>();
-            parameter2.param = "@SystemID";
-            parameter2.value = BesEnviroment.SystemID;
-            list2.Add(parameter2);
-            parameter2.param = "@ProcUserID";
-            parameter2.value = this.procUserID;
-            list2.Add(parameter2);
-            item.Parameter = list2;
+            paramList = new List<SQLParameter>();
+            sqlParam.param = "@SystemID";
+            sqlParam.value = BesEnviroment.SystemID;
+            paramList.Add(sqlParam);
+            sqlParam.param = "@ProcUserID";
+            sqlParam.value = this.procUserID;
+            paramList.Add(sqlParam);
+            item.Parameter = paramList;
             list.Add(item);
             e.Query = list;
         }
@@ -2013,9 +2013,9 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
         {
             QueryParameter item = new QueryParameter();
             List<QueryParameter> list = new List<QueryParameter>();
-            List<SQLParameter> list2 = null;
+            List<SQLParameter> paramList = null;
             UserSearchParam info = (UserSearchParam) e.Info;
-            SQLParameter parameter2 = default(SQLParameter);
+            SQLParameter sqlParam = default(SQLParameter);
             if (info == null)
             {
                 e.ErrID = DBErrorID.InvalidParam;
@@ -2025,59 +2025,59 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             item.Stored = true;
             item.ErrorCheck = true;
             item.Command = "dbo.gsp_UserSearch";
-            list2 = new List<SQLParameter>();
-            parameter2.param = "@SystemID";
-            parameter2.value = BesUtil.IsNullEmpty(info.sysID, BesEnviroment.SystemID, 0);
-            list2.Add(parameter2);
-            parameter2.param = "@Email";
-            parameter2.value = info.email;
-            list2.Add(parameter2);
-            parameter2.param = "@First";
-            parameter2.value = info.first;
-            list2.Add(parameter2);
-            parameter2.param = "@Middle";
-            parameter2.value = info.middle;
-            list2.Add(parameter2);
-            parameter2.param = "@Last";
-            parameter2.value = info.last;
-            list2.Add(parameter2);
-            parameter2.param = "@UserName";
-            parameter2.value = info.userName;
-            list2.Add(parameter2);
-            parameter2.param = "@UserNum";
-            parameter2.value = info.userNum;
-            list2.Add(parameter2);
-            parameter2.param = "@Note";
-            parameter2.value = info.note;
-            list2.Add(parameter2);
-            parameter2.param = "@ValidFlag";
-            parameter2.value = BesUtil.BoolValue(info.validFlag);
-            list2.Add(parameter2);
-            parameter2.param = "@ADLogin";
-            parameter2.value = info.adLogin;
-            list2.Add(parameter2);
-            parameter2.param = "@MachineUser";
-            parameter2.value = BesUtil.BoolValue(info.machineUser);
-            list2.Add(parameter2);
-            parameter2.param = "@ADSync";
-            parameter2.value = BesUtil.BoolValue(info.adSync);
-            list2.Add(parameter2);
-            parameter2.param = "@ADGUID";
-            parameter2.value = info.adGUID;
-            list2.Add(parameter2);
-            parameter2.param = "@Permit";
-            parameter2.value = BesUtil.GetPermissionSerial(info.permission);
-            list2.Add(parameter2);
-            parameter2.param = "@DenyPermit";
-            parameter2.value = BesUtil.GetDenyPermissionSerial(info.permission);
-            list2.Add(parameter2);
-            parameter2.param = "@Collate";
-            parameter2.value = (int) info.collate;
-            list2.Add(parameter2);
-            parameter2.param = "@ProcUserID";
-            parameter2.value = this.procUserID;
-            list2.Add(parameter2);
-            item.Parameter = list2;
+            paramList = new List<SQLParameter>();
+            sqlParam.param = "@SystemID";
+            sqlParam.value = BesUtil.IsNullEmpty(info.sysID, BesEnviroment.SystemID, 0);
+            paramList.Add(sqlParam);
+            sqlParam.param = "@Email";
+            sqlParam.value = info.email;
+            paramList.Add(sqlParam);
+            sqlParam.param = "@First";
+            sqlParam.value = info.first;
+            paramList.Add(sqlParam);
+            sqlParam.param = "@Middle";
+            sqlParam.value = info.middle;
+            paramList.Add(sqlParam);
+            sqlParam.param = "@Last";
+            sqlParam.value = info.last;
+            paramList.Add(sqlParam);
+            sqlParam.param = "@UserName";
+            sqlParam.value = info.userName;
+            paramList.Add(sqlParam);
+            sqlParam.param = "@UserNum";
+            sqlParam.value = info.userNum;
+            paramList.Add(sqlParam);
+            sqlParam.param = "@Note";
+            sqlParam.value = info.note;
+            paramList.Add(sqlParam);
+            sqlParam.param = "@ValidFlag";
+            sqlParam.value = BesUtil.BoolValue(info.validFlag);
+            paramList.Add(sqlParam);
+            sqlParam.param = "@ADLogin";
+            sqlParam.value = info.adLogin;
+            paramList.Add(sqlParam);
+            sqlParam.param = "@MachineUser";
+            sqlParam.value = BesUtil.BoolValue(info.machineUser);
+            paramList.Add(sqlParam);
+            sqlParam.param = "@ADSync";
+            sqlParam.value = BesUtil.BoolValue(info.adSync);
+            paramList.Add(sqlParam);
+            sqlParam.param = "@ADGUID";
+            sqlParam.value = info.adGUID;
+            paramList.Add(sqlParam);
+            sqlParam.param = "@Permit";
+            sqlParam.value = BesUtil.GetPermissionSerial(info.permission);
+            paramList.Add(sqlParam);
+            sqlParam.param = "@DenyPermit";
+            sqlParam.value = BesUtil.GetDenyPermissionSerial(info.permission);
+            paramList.Add(sqlParam);
+            sqlParam.param = "@Collate";
+            sqlParam.value = (int) info.collate;
+            paramList.Add(sqlParam);
+            sqlParam.param = "@ProcUserID";
+            sqlParam.value = this.procUserID;
+            paramList.Add(sqlParam);
+            item.Parameter = paramList;
             list.Add(item);
             e.Query = list;
         }
@@ -2086,9 +2086,9 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
         {
             QueryParameter item = new QueryParameter();
             List<QueryParameter> list = new List<QueryParameter>();
-            List<SQLParameter> list2 = null;
+            List<SQLParameter> paramList = null;
             UserSearchParam info = (UserSearchParam) e.Info;
-            SQLParameter parameter2 = default(SQLParameter);
+            SQLParameter sqlParam = default(SQLParameter);
             if (info == null)
             {
                 e.ErrID = DBErrorID.InvalidParam;
@@ -2098,59 +2098,59 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             item.Stored = true;
             item.ErrorCheck = true;
             item.Command = "dbo.gsp_UserSearchDetail";
-            list2 = new List<SQLParameter>();
-            parameter2.param = "@SystemID";
-            parameter2.value = BesUtil.IsNull((long?) info.sysID, (long) BesEnviroment.SystemID, 0L);
-            list2.Add(parameter2);
-            parameter2.param = "@Email";
-            parameter2.value = info.email;
-            list2.Add(parameter2);
-            parameter2.param = "@Note";
-            parameter2.value = info.note;
-            list2.Add(parameter2);
-            parameter2.param = "@First";
-            parameter2.value = info.first;
-            list2.Add(parameter2);
-            parameter2.param = "@Middle";
-            parameter2.value = info.middle;
-            list2.Add(parameter2);
-            parameter2.param = "@Last";
-            parameter2.value = info.last;
-            list2.Add(parameter2);
-            parameter2.param = "@UserName";
-            parameter2.value = info.userName;
-            list2.Add(parameter2);
-            parameter2.param = "@UserNum";
-            parameter2.value = info.userNum;
-            list2.Add(parameter2);
-            parameter2.param = "@ValidFlag";
-            parameter2.value = BesUtil.BoolValue(info.validFlag);
-            list2.Add(parameter2);
-            parameter2.param = "@ADLogin";
-            parameter2.value = info.adLogin;
-            list2.Add(parameter2);
-            parameter2.param = "@MachineUser";
-            parameter2.value = BesUtil.BoolValue(info.machineUser);
-            list2.Add(parameter2);
-            parameter2.param = "@ADSync";
-            parameter2.value = BesUtil.BoolValue(info.adSync);
-            list2.Add(parameter2);
-            parameter2.param = "@ADGUID";
-            parameter2.value = info.adGUID;
-            list2.Add(parameter2);
-            parameter2.param = "@Permit";
-            parameter2.value = BesUtil.GetPermissionSerial(info.permission);
-            list2.Add(parameter2);
-            parameter2.param = "@DenyPermit";
-            parameter2.value = BesUtil.GetDenyPermissionSerial(info.permission);
-            list2.Add(parameter2);
-            parameter2.param = "@Collate";
-            parameter2.value = (int) info.collate;
-            list2.Add(parameter2);
-            parameter2.param = "@ProcUserID";
-            parameter2.value = this.procUserID;
-            list2.Add(parameter2);
-            item.Parameter = list2;
+            paramList = new List<SQLParameter>();
+            sqlParam.param = "@SystemID";
+            sqlParam.value = BesUtil.IsNull((long?) info.sysID, (long) BesEnviroment.SystemID, 0L);
+            paramList.Add(sqlParam);
+            sqlParam.param = "@Email";
+            sqlParam.value = info.email;
+            paramList.Add(sqlParam);
+            sqlParam.param = "@Note";
+            sqlParam.value = info.note;
+            paramList.Add(sqlParam);
+            sqlParam.param = "@First";
+            sqlParam.value = info.first;
+            paramList.Add(sqlParam);
+            sqlParam.param = "@Middle";
+            sqlParam.value = info.middle;
+            paramList.Add(sqlParam);
+            sqlParam.param = "@Last";
+            sqlParam.value = info.last;
+            paramList.Add(sqlParam);
+            sqlParam.param = "@UserName";
+            sqlParam.value = info.userName;
+            paramList.Add(sqlParam);
+            sqlParam.param = "@UserNum";
+            sqlParam.value = info.userNum;
+            paramList.Add(sqlParam);
+            sqlParam.param = "@ValidFlag";
+            sqlParam.value = BesUtil.BoolValue(info.validFlag);
+            paramList.Add(sqlParam);
+            sqlParam.param = "@ADLogin";
+            sqlParam.value = info.adLogin;
+            paramList.Add(sqlParam);
+            sqlParam.param = "@MachineUser";
+            sqlParam.value = BesUtil.BoolValue(info.machineUser);
+            paramList.Add(sqlParam);
+            sqlParam.param = "@ADSync";
+            sqlParam.value = BesUtil.BoolValue(info.adSync);
+            paramList.Add(sqlParam);
+            sqlParam.param = "@ADGUID";
+            sqlParam.value = info.adGUID;
+            paramList.Add(sqlParam);
+            sqlParam.param = "@Permit";
+            sqlParam.value = BesUtil.GetPermissionSerial(info.permission);
+            paramList.Add(sqlParam);
+            sqlParam.param = "@DenyPermit";
+            sqlParam.value = BesUtil.GetDenyPermissionSerial(info.permission);
+            paramList.Add(sqlParam);
+            sqlParam.param = "@Collate";
+            sqlParam.value = (int) info.collate;
+            paramList.Add(sqlParam);
+            sqlParam.param = "@ProcUserID";
+            sqlParam.value = this.procUserID;
+            paramList.Add(sqlParam);
+            item.Parameter = paramList;
             list.Add(item);
             e.Query = list;
         }
@@ -2159,9 +2159,9 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
         {
             QueryParameter item = new QueryParameter();
             List<QueryParameter> list = new List<QueryParameter>();
-            List<SQLParameter> list2 = null;
+            List<SQLParameter> paramList = null;
             UserContentsSearchSet info = (UserContentsSearchSet) e.Info;
-            SQLParameter parameter2 = default(SQLParameter);
+            SQLParameter sqlParam = default(SQLParameter);
             if ((info == null) || (info.reqInfo == null))
             {
                 e.ErrID = DBErrorID.InvalidParam;
@@ -2171,42 +2171,42 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             item.Stored = true;
             item.ErrorCheck = true;
             item.Command = "dbo.gsp_UserVideoSearchAdd";
-            list2 = new List<SQLParameter>();
-            parameter2.param = "@SystemID";
-            parameter2.value = BesEnviroment.SystemID;
-            list2.Add(parameter2);
-            parameter2.param = "@UserID";
-            parameter2.value = BesUtil.IsNull((long) info.reqInfo.userID, (long) BesEnviroment.SystemID, 0L);
-            list2.Add(parameter2);
-            parameter2.param = "@Name";
-            parameter2.value = info.reqInfo.name;
-            list2.Add(parameter2);
-            parameter2.param = "@RegMax";
-            parameter2.value = info.regMax;
-            list2.Add(parameter2);
-            parameter2.param = "@BetPattern";
-            parameter2.value = (byte) info.reqInfo.param.betweenListPattern;
-            list2.Add(parameter2);
-            parameter2.param = "@ContStatus";
-            parameter2.value = (int?) info.reqInfo.param.contStatus;
-            list2.Add(parameter2);
-            parameter2.param = "@Param";
-            parameter2.value = this.CreateVideoSearchParamToXML(ref info.reqInfo.param);
-            list2.Add(parameter2);
+            paramList = new List<SQLParameter>();
+            sqlParam.param = "@SystemID";
+            sqlParam.value = BesEnviroment.SystemID;
+            paramList.Add(sqlParam);
+            sqlParam.param = "@UserID";
+            sqlParam.value = BesUtil.IsNull((long) info.reqInfo.userID, (long) BesEnviroment.SystemID, 0L);
+            paramList.Add(sqlParam);
+            sqlParam.param = "@Name";
+            sqlParam.value = info.reqInfo.name;
+            paramList.Add(sqlParam);
+            sqlParam.param = "@RegMax";
+            sqlParam.value = info.regMax;
+            paramList.Add(sqlParam);
+            sqlParam.param = "@BetPattern";
+            sqlParam.value = (byte) info.reqInfo.param.betweenListPattern;
+            paramList.Add(sqlParam);
+            sqlParam.param = "@ContStatus";
+            sqlParam.value = (int?) info.reqInfo.param.contStatus;
+            paramList.Add(sqlParam);
+            sqlParam.param = "@Param";
+            sqlParam.value = this.CreateVideoSearchParamToXML(ref info.reqInfo.param);
+            paramList.Add(sqlParam);
             if (info.optInfo != null)
             {
-                parameter2.param = "@Note";
-                parameter2.value = info.optInfo.note;
-                list2.Add(parameter2);
+                sqlParam.param = "@Note";
+                sqlParam.value = info.optInfo.note;
+                paramList.Add(sqlParam);
             }
-            parameter2.param = "@ProcUserID";
-            parameter2.value = this.procUserID;
-            list2.Add(parameter2);
-            parameter2.param = "@SearchID";
-            parameter2.value = SqlDbType.Int;
-            parameter2.output = true;
-            list2.Add(parameter2);
-            item.Parameter = list2;
+            sqlParam.param = "@ProcUserID";
+            sqlParam.value = this.procUserID;
+            paramList.Add(sqlParam);
+            sqlParam.param = "@SearchID";
+            sqlParam.value = SqlDbType.Int;
+            sqlParam.output = true;
+            paramList.Add(sqlParam);
+            item.Parameter = paramList;
             list.Add(item);
             e.Query = list;
         }
@@ -2215,9 +2215,9 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
         {
             QueryParameter item = new QueryParameter();
             List<QueryParameter> list = new List<QueryParameter>();
-            List<SQLParameter> list2 = null;
+            List<SQLParameter> paramList = null;
             UserChangeContentsSearch info = (UserChangeContentsSearch) e.Info;
-            SQLParameter parameter2 = default(SQLParameter);
+            SQLParameter sqlParam = default(SQLParameter);
             if (((info == null) || (info.reqInfo == null)) || (info.optInfo == null))
             {
                 e.ErrID = DBErrorID.InvalidParam;
@@ -2227,35 +2227,35 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             item.Stored = true;
             item.ErrorCheck = true;
             item.Command = "dbo.gsp_UserVideoSearchChange";
-            list2 = new List<SQLParameter>();
-            parameter2.param = "@SystemID";
-            parameter2.value = BesEnviroment.SystemID;
-            list2.Add(parameter2);
-            parameter2.param = "@SearchID";
-            parameter2.value = info.reqInfo.searchID;
-            list2.Add(parameter2);
-            parameter2.param = "@Name";
-            parameter2.value = info.optInfo.name;
-            list2.Add(parameter2);
-            parameter2.param = "@Note";
-            parameter2.value = info.optInfo.note;
-            list2.Add(parameter2);
+            paramList = new List<SQLParameter>();
+            sqlParam.param = "@SystemID";
+            sqlParam.value = BesEnviroment.SystemID;
+            paramList.Add(sqlParam);
+            sqlParam.param = "@SearchID";
+            sqlParam.value = info.reqInfo.searchID;
+            paramList.Add(sqlParam);
+            sqlParam.param = "@Name";
+            sqlParam.value = info.optInfo.name;
+            paramList.Add(sqlParam);
+            sqlParam.param = "@Note";
+            sqlParam.value = info.optInfo.note;
+            paramList.Add(sqlParam);
             if (info.optInfo.param != null)
             {
-                parameter2.param = "@BetPattern";
-                parameter2.value = (byte) info.optInfo.param.betweenListPattern;
-                list2.Add(parameter2);
-                parameter2.param = "@ContStatus";
-                parameter2.value = (int?) info.optInfo.param.contStatus;
-                list2.Add(parameter2);
-                parameter2.param = "@Param";
-                parameter2.value = this.CreateVideoSearchParamToXML(ref info.optInfo.param);
-                list2.Add(parameter2);
+                sqlParam.param = "@BetPattern";
+                sqlParam.value = (byte) info.optInfo.param.betweenListPattern;
+                paramList.Add(sqlParam);
+                sqlParam.param = "@ContStatus";
+                sqlParam.value = (int?) info.optInfo.param.contStatus;
+                paramList.Add(sqlParam);
+                sqlParam.param = "@Param";
+                sqlParam.value = this.CreateVideoSearchParamToXML(ref info.optInfo.param);
+                paramList.Add(sqlParam);
             }
-            parameter2.param = "@ProcUserID";
-            parameter2.value = this.procUserID;
-            list2.Add(parameter2);
-            item.Parameter = list2;
+            sqlParam.param = "@ProcUserID";
+            sqlParam.value = this.procUserID;
+            paramList.Add(sqlParam);
+            item.Parameter = paramList;
             list.Add(item);
             e.Query = list;
         }
@@ -2264,9 +2264,9 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
         {
             QueryParameter item = new QueryParameter();
             List<QueryParameter> list = new List<QueryParameter>();
-            List<SQLParameter> list2 = null;
+            List<SQLParameter> paramList = null;
             UserContentsSearchDel info = (UserContentsSearchDel) e.Info;
-            SQLParameter parameter2 = default(SQLParameter);
+            SQLParameter sqlParam = default(SQLParameter);
             if (info == null)
             {
                 e.ErrID = DBErrorID.InvalidParam;
@@ -2277,17 +2277,17 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             item.Stored = true;
             item.ErrorCheck = true;
             item.Command = "dbo.gsp_UserVideoSearchDel";
-            list2 = new List<SQLParameter>();
-            parameter2.param = "@SystemID";
-            parameter2.value = BesEnviroment.SystemID;
-            list2.Add(parameter2);
-            parameter2.param = "@SearchID";
-            parameter2.value = info.searchID;
-            list2.Add(parameter2);
-            parameter2.param = "@ProcUserID";
-            parameter2.value = this.procUserID;
-            list2.Add(parameter2);           
-            item.Parameter = list2;
+            paramList = new List<SQLParameter>();
+            sqlParam.param = "@SystemID";
+            sqlParam.value = BesEnviroment.SystemID;
+            paramList.Add(sqlParam);
+            sqlParam.param = "@SearchID";
+            sqlParam.value = info.searchID;
+            paramList.Add(sqlParam);
+            sqlParam.param = "@ProcUserID";
+            sqlParam.value = this.procUserID;
+            paramList.Add(sqlParam);           
+            item.Parameter = paramList;
             list.Add(item);
             e.Query = list;
         }
@@ -2296,9 +2296,9 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
         {
             QueryParameter item = new QueryParameter();
             List<QueryParameter> list = new List<QueryParameter>();
-            List<SQLParameter> list2 = null;
+            List<SQLParameter> paramList = null;
             UserSearchContentsSearch info = (UserSearchContentsSearch) e.Info;
-            SQLParameter parameter2 = default(SQLParameter);
+            SQLParameter sqlParam = default(SQLParameter);
             if (info == null)
             {
                 e.ErrID = DBErrorID.InvalidParam;
@@ -2309,29 +2309,29 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             item.Stored = true;
             item.ErrorCheck = true;
             item.Command = "dbo.gsp_UserVideoSearchSearch";
-            list2 = new List<SQLParameter>();
-            parameter2.param = "@SystemID";
-            parameter2.value = BesUtil.IsNullEmpty(info.sysID, BesEnviroment.SystemID, 0);
-            list2.Add(parameter2);
-            parameter2.param = "@SearchID";
-            parameter2.value = info.searchID;
-            list2.Add(parameter2);
-            parameter2.param = "@Collate";
-            parameter2.value = (int) info.collate;
-            list2.Add(parameter2);
-            parameter2.param = "@UserID";
-            parameter2.value = info.userID;
-            list2.Add(parameter2);
-            parameter2.param = "@Name";
-            parameter2.value = info.name;
-            list2.Add(parameter2);
-            parameter2.param = "@Note";
-            parameter2.value = info.note;
-            list2.Add(parameter2);
-            parameter2.param = "@ProcUserID";
-            parameter2.value = this.procUserID;
-            list2.Add(parameter2);
-            item.Parameter = list2;
+            paramList = new List<SQLParameter>();
+            sqlParam.param = "@SystemID";
+            sqlParam.value = BesUtil.IsNullEmpty(info.sysID, BesEnviroment.SystemID, 0);
+            paramList.Add(sqlParam);
+            sqlParam.param = "@SearchID";
+            sqlParam.value = info.searchID;
+            paramList.Add(sqlParam);
+            sqlParam.param = "@Collate";
+            sqlParam.value = (int) info.collate;
+            paramList.Add(sqlParam);
+            sqlParam.param = "@UserID";
+            sqlParam.value = info.userID;
+            paramList.Add(sqlParam);
+            sqlParam.param = "@Name";
+            sqlParam.value = info.name;
+            paramList.Add(sqlParam);
+            sqlParam.param = "@Note";
+            sqlParam.value = info.note;
+            paramList.Add(sqlParam);
+            sqlParam.param = "@ProcUserID";
+            sqlParam.value = this.procUserID;
+            paramList.Add(sqlParam);
+            item.Parameter = paramList;
             list.Add(item);
             e.Query = list;
         }
@@ -2340,9 +2340,9 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
         {
             QueryParameter item = new QueryParameter();
             List<QueryParameter> list = new List<QueryParameter>();
-            List<SQLParameter> list2 = null;
+            List<SQLParameter> paramList = null;
             UserBelogGroupSet info = (UserBelogGroupSet) e.Info;
-            SQLParameter parameter2 = default(SQLParameter);
+            SQLParameter sqlParam = default(SQLParameter);
             if ((info == null) || (info.groups == null))
             {
                 e.ErrID = DBErrorID.InvalidParam;
@@ -2353,20 +2353,20 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             item.Stored = true;
             item.ErrorCheck = true;
             item.Command = "dbo.gsp_UserBelongGroupSet";
-            list2 = new List<SQLParameter>();
-            parameter2.param = "@SystemID";
-            parameter2.value = BesEnviroment.SystemID;
-            list2.Add(parameter2);
-            parameter2.param = "@UserID";
-            parameter2.value = info.userID;
-            list2.Add(parameter2);
-            parameter2.param = "@Param";
-            parameter2.value = this.CreateIDXML(ref info.groups);
-            list2.Add(parameter2);
-            parameter2.param = "@ProcUserID";
-            parameter2.value = this.procUserID;
-            list2.Add(parameter2);            
-            item.Parameter = list2;
+            paramList = new List<SQLParameter>();
+            sqlParam.param = "@SystemID";
+            sqlParam.value = BesEnviroment.SystemID;
+            paramList.Add(sqlParam);
+            sqlParam.param = "@UserID";
+            sqlParam.value = info.userID;
+            paramList.Add(sqlParam);
+            sqlParam.param = "@Param";
+            sqlParam.value = this.CreateIDXML(ref info.groups);
+            paramList.Add(sqlParam);
+            sqlParam.param = "@ProcUserID";
+            sqlParam.value = this.procUserID;
+            paramList.Add(sqlParam);            
+            item.Parameter = paramList;
             list.Add(item);
             e.Query = list;
         }
@@ -2375,9 +2375,9 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
         {
             QueryParameter item = new QueryParameter();
             List<QueryParameter> list = new List<QueryParameter>();
-            List<SQLParameter> list2 = null;
+            List<SQLParameter> paramList = null;
             UserGetInformation info = (UserGetInformation) e.Info;
-            SQLParameter parameter2 = default(SQLParameter);
+            SQLParameter sqlParam = default(SQLParameter);
             if (info == null)
             {
                 e.ErrID = DBErrorID.InvalidParam;
@@ -2388,17 +2388,17 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             item.Stored = true;
             item.ErrorCheck = true;
             item.Command = "dbo.gsp_UserGroupGet";
-            list2 = new List<SQLParameter>();
-            parameter2.param = "@SystemID";
-            parameter2.value = BesUtil.IsNull(info.sysID, BesEnviroment.SystemID, (short) 0);
-            list2.Add(parameter2);
-            parameter2.param = "@UserID";
-            parameter2.value = info.userID;
-            list2.Add(parameter2);
-            parameter2.param = "@ProcUserID";
-            parameter2.value = this.procUserID;
-            list2.Add(parameter2);
-            item.Parameter = list2;
+            paramList = new List<SQLParameter>();
+            sqlParam.param = "@SystemID";
+            sqlParam.value = BesUtil.IsNull(info.sysID, BesEnviroment.SystemID, (short) 0);
+            paramList.Add(sqlParam);
+            sqlParam.param = "@UserID";
+            sqlParam.value = info.userID;
+            paramList.Add(sqlParam);
+            sqlParam.param = "@ProcUserID";
+            sqlParam.value = this.procUserID;
+            paramList.Add(sqlParam);
+            item.Parameter = paramList;
             list.Add(item);
             e.Query = list;
         }
