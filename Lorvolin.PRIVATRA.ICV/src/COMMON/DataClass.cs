@@ -615,28 +615,28 @@ namespace Lorvolin.PRIVATRA.ICV.COMMON
                 if ( cl1.TimeStamp.CompareTo(cl2.TimeStamp) == 0 ) {
                     // Both default to -1 and are only read when both parses succeed, so an empty
                     // BID never takes part in numeric ordering.
-                    int num1 = -1;
-                    int num2 = -1;
-                    bool f1 = false;
-                    bool f2 = false;
+                    int bidValue1 = -1;
+                    int bidValue2 = -1;
+                    bool isNumeric1 = false;
+                    bool isNumeric2 = false;
                     // A null BID is replaced with an empty string on the stored object itself. So
                     // sorting changes the data: after an Add, no Classify in the list with a
                     // clashing timestamp still has a null BID.
                     if ( cl1.BID == null ) {
                         cl1.BID = string.Empty;
                     } else {
-                        f1 = Int32.TryParse(cl1.BID, out num1);
+                        isNumeric1 = Int32.TryParse(cl1.BID, out bidValue1);
                     }
                     if ( cl2.BID == null ) {
                         cl2.BID = string.Empty;
                     } else {
-                        f2 = Int32.TryParse(cl2.BID, out num2);
+                        isNumeric2 = Int32.TryParse(cl2.BID, out bidValue2);
                     }
                     
                     // Numeric order is used only when both BIDs parse as Int32. For example, "9"
                     // and "10" sort as 9 < 10, while "9" and "A1" fall back to string order.
-                    if ( f1 && f2 )
-                        return num1.CompareTo( num2 );
+                    if ( isNumeric1 && isNumeric2 )
+                        return bidValue1.CompareTo( bidValue2 );
 
                     //If you can not compare numbers, compare with strings
                     return cl1.BID.CompareTo(cl2.BID);

@@ -555,13 +555,13 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
                     // The boolean VPU2.5 result is mapped to the int contract: true gives 0 and
                     // false gives -1. The other branch already returns an int and is passed
                     // through as it is.
-                    return instance.AddVideoWindow((int)id, (long)hwnd, width, height) == true ? 0 : -1;
+                    return instance.AddVideoWindow(id, hwnd, width, height) == true ? 0 : -1;
                 }
                 else
                 {
                     // The argument order differs from the public signature here: handle first,
                     // then the ID, then position before size.
-                    return instance.AddVideoWindow(hwnd, (int)id, left, top, width, height);
+                    return instance.AddVideoWindow(hwnd, id, left, top, width, height);
                 }
             }
             catch (Exception ex)
@@ -737,7 +737,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
                 // The VPU2.5 path takes only a size. Left and top are dropped there.
                 if (instance.isVPU25())
                 {
-                    return instance.SetVideoRect((int)id, width, height);
+                    return instance.SetVideoRect(id, width, height);
                 }
                 else
                 {

@@ -55,7 +55,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         /// <param name="ratio">アスペクト比。
         /// 設定可能値範囲：0.1～3.0</param>
         /// <returns>処理結果。(0:処理成功 それ以外:処理失敗)</returns>
-        [ICVAPIAttribute((int)APIEnum.SetAspectRatio, MsgSyncType.Send)]
+        [ICVAPIAttribute(APIEnum.SetAspectRatio, MsgSyncType.Send)]
         [System.Reflection.Obfuscation(Exclude = false, Feature = "-rename")]
         public bool SetAspectRatio(String actXKey, Double ratio)
         {
@@ -93,7 +93,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         /// <param name="url">URL（html？）</param>
         /// <param name="filename">生成するファイル名</param>
         /// <returns>処理結果。(0:処理成功 それ以外:処理失敗)</returns>
-        [ICVAPIAttribute((int)APIEnum.SaveXML, MsgSyncType.Send)]
+        [ICVAPIAttribute(APIEnum.SaveXML, MsgSyncType.Send)]
         [System.Reflection.Obfuscation(Exclude = false, Feature = "-rename")]
         public bool SaveXML(String actXKey, String url, String filename)
         {
@@ -125,7 +125,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         /// <param name="url">URL（html？）</param>
         /// <param name="timeoffset">Dummy</param>
         /// <returns>処理結果。(0:処理成功 それ以外:処理失敗)</returns>
-        [ICVAPIAttribute((int)APIEnum.OpenURL, MsgSyncType.Send)]
+        [ICVAPIAttribute(APIEnum.OpenURL, MsgSyncType.Send)]
         [System.Reflection.Obfuscation(Exclude = false, Feature = "-rename")]
         public bool OpenURL(String actXKey, String url, String timeoffset)
         {
@@ -157,7 +157,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         /// <param name="url">URL（html？）</param>
         /// <param name="charset">Dummy</param>
         /// <returns>処理結果。(0:処理成功 それ以外:処理失敗)</returns>
-        [ICVAPIAttribute((int)APIEnum.SetMetaFile, MsgSyncType.Send)]
+        [ICVAPIAttribute(APIEnum.SetMetaFile, MsgSyncType.Send)]
         [System.Reflection.Obfuscation(Exclude = false, Feature = "-rename")]
         public bool SetMetaFile(String actXKey, String url, String charset)
         {
@@ -189,7 +189,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         /// <param name="wd">（未使用）</param>
         /// <param name="channel">（未使用）</param>
         /// <returns>処理結果。(0:処理成功 それ以外:処理失敗)</returns>
-        [ICVAPIAttribute((int)APIEnum.SetVideoChannel, MsgSyncType.Send)]
+        [ICVAPIAttribute(APIEnum.SetVideoChannel, MsgSyncType.Send)]
         [System.Reflection.Obfuscation(Exclude = false, Feature = "-rename")]
         public bool SetVideoChannel(String actXKey, int wd, int channel)
         {
@@ -225,7 +225,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         /// <param name="audio_port2">音声読み書き用ポート番号２</param>
         /// <param name="video_port">映像読み込み用ポート番号</param>
         /// <returns>処理結果。(0:処理成功 それ以外:処理失敗)</returns>
-        [ICVAPIAttribute((int)APIEnum.OpenRTP, MsgSyncType.Send)]
+        [ICVAPIAttribute(APIEnum.OpenRTP, MsgSyncType.Send)]
         [System.Reflection.Obfuscation(Exclude = false, Feature = "-rename")]
         public bool OpenRTP(String actXKey, int audio_port1, int audio_port2, int video_port)
         {
@@ -260,7 +260,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         /// <param name="name">"vpu_protect_crash"</param>
         /// <param name="value">"1"</param>
         /// <returns>処理結果。(0:処理成功 それ以外:処理失敗)</returns>
-        [ICVAPIAttribute((int)APIEnum.VpuEvControl_SetParam, MsgSyncType.Send)]
+        [ICVAPIAttribute(APIEnum.VpuEvControl_SetParam, MsgSyncType.Send)]
         [System.Reflection.Obfuscation(Exclude = false, Feature = "-rename")]
         public bool VpuEvControl_SetParam(string actXKey, string name, string value)
         {
@@ -291,7 +291,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         /// </summary>
         /// <param name="actXKey">対象のICV Active Xをアクセスする為のアクセスキー。</param>
         /// <returns>イベントコントロールの状態。(TRUE:回復　FALSE:抑止)</returns>
-        [ICVAPIAttribute((int)APIEnum.VpuEvControl_EVDisconnect, MsgSyncType.Send)]
+        [ICVAPIAttribute(APIEnum.VpuEvControl_EVDisconnect, MsgSyncType.Send)]
         [System.Reflection.Obfuscation(Exclude = false, Feature = "-rename")]
         public bool VpuEvControl_EVDisconnect(string actXKey)
         {
@@ -323,7 +323,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         /// </summary>
         /// <param name="actXKey">対象のICV Active Xをアクセスする為のアクセスキー。</param>
         /// <returns>イベントコントロールの状態。(TRUE:回復　FALSE:抑止)</returns>
-        [ICVAPIAttribute((int)APIEnum.VpuEvControl_EVIsAlive, MsgSyncType.Send)]
+        [ICVAPIAttribute(APIEnum.VpuEvControl_EVIsAlive, MsgSyncType.Send)]
         [System.Reflection.Obfuscation(Exclude = false, Feature = "-rename")]
         public bool VpuEvControl_EVIsAlive(string actXKey)
         {
@@ -354,7 +354,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         /// <param name="actXKey">対象のICV Active Xをアクセスする為のアクセスキー。</param>
         /// <param name="vaArgs">リクエストに対する引数列</param>
         /// <returns>リクエストに対する最終応答</returns>
-        [ICVAPIAttribute((int)APIEnum.VpuEvControl_EVSendRequest, MsgSyncType.Send)]
+        [ICVAPIAttribute(APIEnum.VpuEvControl_EVSendRequest, MsgSyncType.Send)]
         [System.Reflection.Obfuscation(Exclude = false, Feature = "-rename")]
         public Object VpuEvControl_EVSendRequest(string actXKey, Object[] vaArgs)
         {
@@ -387,7 +387,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         /// <param name="actXKey">対象のICV Active Xをアクセスする為のアクセスキー。</param>
         /// <param name="vaArgs">ノーティファイに対する引数列</param>
         /// <returns>処理結果。(TRUE:成功　FALSE:失敗)</returns>
-        [ICVAPIAttribute((int)APIEnum.VpuEvControl_EVSendNotify, MsgSyncType.Send)]
+        [ICVAPIAttribute(APIEnum.VpuEvControl_EVSendNotify, MsgSyncType.Send)]
         [System.Reflection.Obfuscation(Exclude = false, Feature = "-rename")]
         public bool VpuEvControl_EVSendNotify(string actXKey, Object[] vaArgs)
         {
@@ -419,7 +419,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         /// </summary>
         /// <param name="actXKey">対象のICV Active Xをアクセスする為のアクセスキー。</param>
         /// <returns>IP-ADDRESS, EV_CONNECT_FAILED等</returns>
-        [ICVAPIAttribute((int)APIEnum.VpuEvControl_GetPIOpenAddr, MsgSyncType.Send)]
+        [ICVAPIAttribute(APIEnum.VpuEvControl_GetPIOpenAddr, MsgSyncType.Send)]
         [System.Reflection.Obfuscation(Exclude = false, Feature = "-rename")]
         public string VpuEvControl_GetPIOpenAddr(string actXKey)
         {
@@ -452,7 +452,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         /// <param name="actXKey">対象のICV Active Xをアクセスする為のアクセスキー。</param>
         /// <param name="ihandle">終了を指示するハンドル</param>
         /// <returns>処理結果。(TRUE:処理成功 FALSE:処理失敗)</returns>
-        [ICVAPIAttribute((int)APIEnum.EvDisconnectServerEx, MsgSyncType.Send)]
+        [ICVAPIAttribute(APIEnum.EvDisconnectServerEx, MsgSyncType.Send)]
         [System.Reflection.Obfuscation(Exclude = false, Feature = "-rename")]
         public bool EvDisconnectServerEx(string actXKey, int ihandle)
         {
@@ -484,7 +484,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         /// <param name="ihandle">ノーティファイを送信する相手を指示するハンドル</param>
         /// <param name="vaArgs">ノーティファイに対する引数列</param>
         /// <returns>処理結果。(TRUE:処理成功 FALSE:処理失敗)</returns>
-        [ICVAPIAttribute((int)APIEnum.EvSendNotifyEx, MsgSyncType.Send)]
+        [ICVAPIAttribute(APIEnum.EvSendNotifyEx, MsgSyncType.Send)]
         [System.Reflection.Obfuscation(Exclude = false, Feature = "-rename")]
         public bool EvSendNotifyEx(string actXKey, int ihandle, Object[] vaArgs)
         {
@@ -516,7 +516,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         /// <param name="ihandle">リクエストを送信する相手を指示するハンドル</param>
         /// <param name="vaArgs">リクエストに対する引数列</param>
         /// <returns>リクエストに対する最終応答</returns>
-        [ICVAPIAttribute((int)APIEnum.EvSendRequestEx, MsgSyncType.Send)]
+        [ICVAPIAttribute(APIEnum.EvSendRequestEx, MsgSyncType.Send)]
         [System.Reflection.Obfuscation(Exclude = false, Feature = "-rename")]
         public Object EvSendRequestEx(string actXKey, int ihandle, Object[] vaArgs)
         {
@@ -551,7 +551,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         /// <param name="code">レスポンスに対するステータスコード</param>
         /// <param name="vaArgs">リクエストに対する引数列</param>
         /// <returns>処理結果。(TRUE:処理成功 FALSE:処理失敗)</returns>
-        [ICVAPIAttribute((int)APIEnum.EvSendResponseEx, MsgSyncType.Send)]
+        [ICVAPIAttribute(APIEnum.EvSendResponseEx, MsgSyncType.Send)]
         [System.Reflection.Obfuscation(Exclude = false, Feature = "-rename")]
         public bool EvSendResponseEx(string actXKey, int ihandle, int code, Object[] vaArgs)
         {
@@ -581,7 +581,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         /// </summary>
         /// <param name="actXKey">対象のICV Active Xをアクセスする為のアクセスキー。</param>
         /// <returns>サーバと接続するためのハンドル</returns>
-        [ICVAPIAttribute((int)APIEnum.VpuEvControl_EVConnectServer, MsgSyncType.Send)]
+        [ICVAPIAttribute(APIEnum.VpuEvControl_EVConnectServer, MsgSyncType.Send)]
         [System.Reflection.Obfuscation(Exclude = false, Feature = "-rename")]
         public long VpuEvControl_EVConnectServer(string actXKey)
         {
@@ -614,7 +614,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         /// </summary>
         /// <param name="actXKey">対象のICV Active Xをアクセスする為のアクセスキー。</param>
         /// <returns>処理結果。(TRUE:処理成功 FALSE:処理失敗)</returns>
-        [ICVAPIAttribute((int)APIEnum.VpuEvControl_EVDisconnectServer, MsgSyncType.Send)]
+        [ICVAPIAttribute(APIEnum.VpuEvControl_EVDisconnectServer, MsgSyncType.Send)]
         [System.Reflection.Obfuscation(Exclude = false, Feature = "-rename")]
         public bool VpuEvControl_EVDisconnectServer(string actXKey)
         {
@@ -647,7 +647,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         /// <param name="port_no">接続するサーバのポート番号</param>
         /// <param name="systemname">Dummy</param>
         /// <returns>サーバと接続するためのハンドル</returns>
-        [ICVAPIAttribute((int)APIEnum.EvConnectServerEx, MsgSyncType.Send)]
+        [ICVAPIAttribute(APIEnum.EvConnectServerEx, MsgSyncType.Send)]
         [System.Reflection.Obfuscation(Exclude = false, Feature = "-rename")]
         public int EvConnectServerEx(string actXKey, string ip, int port_no, string systemname)
         {
@@ -680,7 +680,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         /// <param name="actXKey">対象のICV Active Xをアクセスする為のアクセスキー。</param>
         /// <param name="handle"> 終了を指示するハンドル</param>
         /// <returns>処理結果。(TRUE:処理成功 FALSE:処理失敗)</returns>
-        [ICVAPIAttribute((int)APIEnum.EvDisconnectEx, MsgSyncType.Send)]
+        [ICVAPIAttribute(APIEnum.EvDisconnectEx, MsgSyncType.Send)]
         [System.Reflection.Obfuscation(Exclude = false, Feature = "-rename")]
         public bool EvDisconnectEx(string actXKey, int handle)
         {
@@ -713,7 +713,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         /// <param name="url">画像ファイル出力先（UTF-8デコードし(localPath)あるいは(type=inline&data=)として参照する）</param>
         /// <param name="charset">（未使用）</param>
         /// <returns>処理結果。(TRUE:処理成功 FALSE:処理失敗)</returns>
-        [ICVAPIAttribute((int)APIEnum.BWCSnapshot, MsgSyncType.Send)]
+        [ICVAPIAttribute(APIEnum.BWCSnapshot, MsgSyncType.Send)]
         [System.Reflection.Obfuscation(Exclude = false, Feature = "-rename")]
         public bool BWCSnapshot(string actXKey, int instance_id, string url, string charset)
         {
@@ -746,7 +746,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         /// <param name="path">転送対象のファイル名</param>
         /// <param name="dataLen">転送対象のデータサイズ（バイト数）</param>
         /// <returns>処理結果</returns>
-        [ICVAPIAttribute((int)APIEnum.FsWriteOpen, MsgSyncType.Send)]
+        [ICVAPIAttribute(APIEnum.FsWriteOpen, MsgSyncType.Send)]
         [System.Reflection.Obfuscation(Exclude = false, Feature = "-rename")]
         public ResultCode FsWriteOpen(string actXKey, String path, out long dataLen)
         {
@@ -796,7 +796,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         /// <param name="actXKey">対象のICV Active Xをアクセスする為のアクセスキー。</param>
         /// <param name="path">転送対象のファイル名</param>
         /// <returns>正常時:0</returns>
-        [ICVAPIAttribute((int)APIEnum.FsWriteClose, MsgSyncType.Send)]
+        [ICVAPIAttribute(APIEnum.FsWriteClose, MsgSyncType.Send)]
         [System.Reflection.Obfuscation(Exclude = false, Feature = "-rename")]
         public ResultCode FsWriteClose(string actXKey, String path)
         {
@@ -830,7 +830,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         /// <param name="len">送受信対象データサイズ（バイト数）</param>
         /// <param name="dataLen">転送したデータサイズ（バイト数）</param>
         /// <returns>処理結果</returns>
-        [ICVAPIAttribute((int)APIEnum.FsWrite, MsgSyncType.Send)]
+        [ICVAPIAttribute(APIEnum.FsWrite, MsgSyncType.Send)]
         [System.Reflection.Obfuscation(Exclude = false, Feature = "-rename")]
         public ResultCode FsWrite(string actXKey, String path, int fd, int len, out int dataLen)
         {
@@ -878,7 +878,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         /// <param name="offset">読み書きポインタを移動する対象の位置。移動する量はバイト単位。</param>
         /// <param name="origin">読み書きポインタを移動する際の参照位置</param>
         /// <returns>正常終了時は更新後の読み書きポインタにおける先頭からのオフセット(バイト数)</returns>
-        [ICVAPIAttribute((int)APIEnum.FsWriteSeek, MsgSyncType.Send)]
+        [ICVAPIAttribute(APIEnum.FsWriteSeek, MsgSyncType.Send)]
         [System.Reflection.Obfuscation(Exclude = false, Feature = "-rename")]
         public long FsWriteSeek(string actXKey, String path, long offset, SeekOrigin origin)
         {
@@ -913,7 +913,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         /// <param name="clientType">クライアントタイプ</param>
         /// <param name="actXKey">対象のICV Active Xをアクセスする為のアクセスキー。</param>
         /// <returns>処理結果。(0:処理成功 それ以外:処理失敗)</returns>
-        [ICVAPIAttribute((int)APIEnum.CreateVPUNet, MsgSyncType.Send)]
+        [ICVAPIAttribute(APIEnum.CreateVPUNet, MsgSyncType.Send)]
         [System.Reflection.Obfuscation(Exclude = false, Feature = "-rename")]
         public bool CreateVPUNet(ClientType clientType, string actXKey)
         {
@@ -945,7 +945,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         /// VPUPanelの直前のパネルの種類を設定します
         /// </summary>
         /// <param name="route">直前のVPUPanelの種類</param>
-        [ICVAPIAttribute((int)APIEnum.VPUNet_SetPrecedeVPUConnectRoute, MsgSyncType.Send)]
+        [ICVAPIAttribute(APIEnum.VPUNet_SetPrecedeVPUConnectRoute, MsgSyncType.Send)]
         [System.Reflection.Obfuscation(Exclude = false, Feature = "-rename")]
         public void VPUNet_SetPrecedeVPUConnectRoute(VPUConnectRoute route)
         {
@@ -976,7 +976,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         /// <summary>
         /// VPUPanel間の直前のパネルの種類確認し取得
         /// </summary>
-        [ICVAPIAttribute((int)APIEnum.VPUNet_GetPrecedeVPUConnectRoute, MsgSyncType.Send)]
+        [ICVAPIAttribute(APIEnum.VPUNet_GetPrecedeVPUConnectRoute, MsgSyncType.Send)]
         [System.Reflection.Obfuscation(Exclude = false, Feature = "-rename")]
         public VPUConnectRoute VPUNet_GetPrecedeVPUConnectRoute()
         {
@@ -1007,7 +1007,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         /// 引数で復帰試行間隔を指定し、該当処理を実施します。
         /// </summary>
         /// <param name="interval">復帰試行間隔</param>
-        [ICVAPIAttribute((int)APIEnum.VPUNet_SetConnectRetryInterval, MsgSyncType.Send)]
+        [ICVAPIAttribute(APIEnum.VPUNet_SetConnectRetryInterval, MsgSyncType.Send)]
         [System.Reflection.Obfuscation(Exclude = false, Feature = "-rename")]
         public void VPUNet_SetConnectRetryInterval(int interval)
         {
@@ -1037,7 +1037,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         /// <summary>
         /// 引数でTrueを指定し、復帰試行ループを抜けます。
         /// </summary>
-        [ICVAPIAttribute((int)APIEnum.VPUNet_SetExitConnectLoop, MsgSyncType.Send)]
+        [ICVAPIAttribute(APIEnum.VPUNet_SetExitConnectLoop, MsgSyncType.Send)]
         [System.Reflection.Obfuscation(Exclude = false, Feature = "-rename")]
         public void VPUNet_SetExitConnectLoop(bool flg)
         {
@@ -1074,7 +1074,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         /// <param name="client">クライアント種別</param>
         /// <param name="outIpAddress">サーバのIPアドレス</param>
         /// <returns>VPUの種別</returns>
-        [ICVAPIAttribute((int)APIEnum.VPUNet_Connect, MsgSyncType.Send)]
+        [ICVAPIAttribute(APIEnum.VPUNet_Connect, MsgSyncType.Send)]
         [System.Reflection.Obfuscation(Exclude = false, Feature = "-rename")]
         public VpuType VPUNet_Connect(String evVersion, String inIpAddress, int port, String systemName, ClientType client, out String outIpAddress)
         {

@@ -13,7 +13,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 		/// member, or reusing an id, would send the call to a different operation.
 		/// </summary>
 		[System.Reflection.Obfuscation(Exclude=false, Feature="-rename")]
-		[Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIAttribute((short)214, Lorvolin.PRIVATRA.ICV.APFW.Core.MsgSyncType.SYNC)]
+		[Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIAttribute(214, Lorvolin.PRIVATRA.ICV.APFW.Core.MsgSyncType.SYNC)]
 	    public  string IDef_Get_WLAN2CountryDefault()
 	    {
 	        // The trace has an empty message, so the log records only the fact of the call, not
@@ -36,7 +36,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 	        return (string) Lorvolin.PRIVATRA.ICV.APFW.Util.DataContractUtil.toObject(msgRcv.ApiReturn, mi.ReturnType);
 	    }
 		[System.Reflection.Obfuscation(Exclude=false, Feature="-rename")]
-		[Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIAttribute((short)215, Lorvolin.PRIVATRA.ICV.APFW.Core.MsgSyncType.SYNC)]
+		[Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIAttribute(215, Lorvolin.PRIVATRA.ICV.APFW.Core.MsgSyncType.SYNC)]
 	    public  bool IDef_Get_ExportOperation()
 	    {
 	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVApplication.AppLogger.Trace("");
@@ -50,7 +50,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 	        return (bool) Lorvolin.PRIVATRA.ICV.APFW.Util.DataContractUtil.toObject(msgRcv.ApiReturn, mi.ReturnType);
 	    }
 		[System.Reflection.Obfuscation(Exclude=false, Feature="-rename")]
-		[Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIAttribute((short)216, Lorvolin.PRIVATRA.ICV.APFW.Core.MsgSyncType.SYNC)]
+		[Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIAttribute(216, Lorvolin.PRIVATRA.ICV.APFW.Core.MsgSyncType.SYNC)]
 	    public  int IDef_Get_DVDBurnMode()
 	    {
 	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVApplication.AppLogger.Trace("");
@@ -64,7 +64,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 	        return (int) Lorvolin.PRIVATRA.ICV.APFW.Util.DataContractUtil.toObject(msgRcv.ApiReturn, mi.ReturnType);
 	    }
 		[System.Reflection.Obfuscation(Exclude=false, Feature="-rename")]
-		[Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIAttribute((short)217, Lorvolin.PRIVATRA.ICV.APFW.Core.MsgSyncType.SYNC)]
+		[Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIAttribute(217, Lorvolin.PRIVATRA.ICV.APFW.Core.MsgSyncType.SYNC)]
 	    public  string IDef_Get_DVDBurnPath()
 	    {
 	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVApplication.AppLogger.Trace("");
@@ -76,7 +76,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 	        return (string) Lorvolin.PRIVATRA.ICV.APFW.Util.DataContractUtil.toObject(msgRcv.ApiReturn, mi.ReturnType);
 	    }
 		[System.Reflection.Obfuscation(Exclude=false, Feature="-rename")]
-		[Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIAttribute((short)218, Lorvolin.PRIVATRA.ICV.APFW.Core.MsgSyncType.SYNC)]
+		[Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIAttribute(218, Lorvolin.PRIVATRA.ICV.APFW.Core.MsgSyncType.SYNC)]
 	    public  bool IDef_Get_AudioButtonDisableMode()
 	    {
 	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVApplication.AppLogger.Trace("");
@@ -88,7 +88,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 	        return (bool) Lorvolin.PRIVATRA.ICV.APFW.Util.DataContractUtil.toObject(msgRcv.ApiReturn, mi.ReturnType);
 	    }
 		[System.Reflection.Obfuscation(Exclude=false, Feature="-rename")]
-		[Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIAttribute((short)219, Lorvolin.PRIVATRA.ICV.APFW.Core.MsgSyncType.SYNC)]
+		[Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIAttribute(219, Lorvolin.PRIVATRA.ICV.APFW.Core.MsgSyncType.SYNC)]
 	    public  string IDef_Get_Classify_MaxCount()
 	    {
 	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVApplication.AppLogger.Trace("");
@@ -100,7 +100,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 	        return (string) Lorvolin.PRIVATRA.ICV.APFW.Util.DataContractUtil.toObject(msgRcv.ApiReturn, mi.ReturnType);
 	    }
 		[System.Reflection.Obfuscation(Exclude=false, Feature="-rename")]
-		[Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIAttribute((short)220, Lorvolin.PRIVATRA.ICV.APFW.Core.MsgSyncType.SYNC)]
+		[Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIAttribute(220, Lorvolin.PRIVATRA.ICV.APFW.Core.MsgSyncType.SYNC)]
 	    public  int IDef_Get_ConnectRetryInterval()
 	    {
 	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVApplication.AppLogger.Trace("");
@@ -112,7 +112,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 	        return (int) Lorvolin.PRIVATRA.ICV.APFW.Util.DataContractUtil.toObject(msgRcv.ApiReturn, mi.ReturnType);
 	    }
 		[System.Reflection.Obfuscation(Exclude=false, Feature="-rename")]
-		[Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIAttribute((short)221, Lorvolin.PRIVATRA.ICV.APFW.Core.MsgSyncType.SYNC)]
+		[Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIAttribute(221, Lorvolin.PRIVATRA.ICV.APFW.Core.MsgSyncType.SYNC)]
 	    public  System.Windows.Point LMem_Get_Recording_LastLocation()
 	    {
 	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVApplication.AppLogger.Trace("");
@@ -126,7 +126,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 	        return (System.Windows.Point) Lorvolin.PRIVATRA.ICV.APFW.Util.DataContractUtil.toObject(msgRcv.ApiReturn, mi.ReturnType);
 	    }
 		[System.Reflection.Obfuscation(Exclude=false, Feature="-rename")]
-		[Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIAttribute((short)222, Lorvolin.PRIVATRA.ICV.APFW.Core.MsgSyncType.SYNC)]
+		[Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIAttribute(222, Lorvolin.PRIVATRA.ICV.APFW.Core.MsgSyncType.SYNC)]
 	    public  void LMem_Set_Recording_LastLocation(System.Windows.Point location)
 	    {
 	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVApplication.AppLogger.Trace("");
@@ -139,7 +139,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIResponse msgRcv = SMsg(msgSend);
 	    }
 		[System.Reflection.Obfuscation(Exclude=false, Feature="-rename")]
-		[Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIAttribute((short)223, Lorvolin.PRIVATRA.ICV.APFW.Core.MsgSyncType.SYNC)]
+		[Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIAttribute(223, Lorvolin.PRIVATRA.ICV.APFW.Core.MsgSyncType.SYNC)]
 	    public  int LMem_Get_VideoView_DayBrightness()
 	    {
 	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVApplication.AppLogger.Trace("");
@@ -151,7 +151,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 	        return (int) Lorvolin.PRIVATRA.ICV.APFW.Util.DataContractUtil.toObject(msgRcv.ApiReturn, mi.ReturnType);
 	    }
 		[System.Reflection.Obfuscation(Exclude=false, Feature="-rename")]
-		[Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIAttribute((short)224, Lorvolin.PRIVATRA.ICV.APFW.Core.MsgSyncType.SYNC)]
+		[Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIAttribute(224, Lorvolin.PRIVATRA.ICV.APFW.Core.MsgSyncType.SYNC)]
 	    public  void LMem_Set_VideoView_DayBrightness(int value)
 	    {
 	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVApplication.AppLogger.Trace("");
@@ -162,7 +162,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIResponse msgRcv = SMsg(msgSend);
 	    }
 		[System.Reflection.Obfuscation(Exclude=false, Feature="-rename")]
-		[Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIAttribute((short)225, Lorvolin.PRIVATRA.ICV.APFW.Core.MsgSyncType.SYNC)]
+		[Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIAttribute(225, Lorvolin.PRIVATRA.ICV.APFW.Core.MsgSyncType.SYNC)]
 	    public  int LMem_Get_VideoView_NightBrightness()
 	    {
 	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVApplication.AppLogger.Trace("");
@@ -174,7 +174,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 	        return (int) Lorvolin.PRIVATRA.ICV.APFW.Util.DataContractUtil.toObject(msgRcv.ApiReturn, mi.ReturnType);
 	    }
 		[System.Reflection.Obfuscation(Exclude=false, Feature="-rename")]
-		[Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIAttribute((short)226, Lorvolin.PRIVATRA.ICV.APFW.Core.MsgSyncType.SYNC)]
+		[Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIAttribute(226, Lorvolin.PRIVATRA.ICV.APFW.Core.MsgSyncType.SYNC)]
 	    public  void LMem_Set_VideoView_NightBrightness(int value)
 	    {
 	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVApplication.AppLogger.Trace("");
@@ -185,7 +185,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIResponse msgRcv = SMsg(msgSend);
 	    }
 		[System.Reflection.Obfuscation(Exclude=false, Feature="-rename")]
-		[Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIAttribute((short)227, Lorvolin.PRIVATRA.ICV.APFW.Core.MsgSyncType.SYNC)]
+		[Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIAttribute(227, Lorvolin.PRIVATRA.ICV.APFW.Core.MsgSyncType.SYNC)]
 	    public  bool LMem_Get_ArchiveOperationView_audio1Output()
 	    {
 	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVApplication.AppLogger.Trace("");
@@ -197,7 +197,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 	        return (bool) Lorvolin.PRIVATRA.ICV.APFW.Util.DataContractUtil.toObject(msgRcv.ApiReturn, mi.ReturnType);
 	    }
 		[System.Reflection.Obfuscation(Exclude=false, Feature="-rename")]
-		[Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIAttribute((short)228, Lorvolin.PRIVATRA.ICV.APFW.Core.MsgSyncType.SYNC)]
+		[Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIAttribute(228, Lorvolin.PRIVATRA.ICV.APFW.Core.MsgSyncType.SYNC)]
 	    public  void LMem_Set_ArchiveOperationView_audio1Output(bool value)
 	    {
 	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVApplication.AppLogger.Trace("");
@@ -211,7 +211,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIResponse msgRcv = SMsg(msgSend);
 	    }
 		[System.Reflection.Obfuscation(Exclude=false, Feature="-rename")]
-		[Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIAttribute((short)229, Lorvolin.PRIVATRA.ICV.APFW.Core.MsgSyncType.SYNC)]
+		[Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIAttribute(229, Lorvolin.PRIVATRA.ICV.APFW.Core.MsgSyncType.SYNC)]
 	    public  bool LMem_Get_ArchiveOperationView_audio2Output()
 	    {
 	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVApplication.AppLogger.Trace("");
@@ -223,7 +223,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 	        return (bool) Lorvolin.PRIVATRA.ICV.APFW.Util.DataContractUtil.toObject(msgRcv.ApiReturn, mi.ReturnType);
 	    }
 		[System.Reflection.Obfuscation(Exclude=false, Feature="-rename")]
-		[Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIAttribute((short)230, Lorvolin.PRIVATRA.ICV.APFW.Core.MsgSyncType.SYNC)]
+		[Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIAttribute(230, Lorvolin.PRIVATRA.ICV.APFW.Core.MsgSyncType.SYNC)]
 	    public  void LMem_Set_ArchiveOperationView_audio2Output(bool value)
 	    {
 	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVApplication.AppLogger.Trace("");
@@ -234,7 +234,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIResponse msgRcv = SMsg(msgSend);
 	    }
 		[System.Reflection.Obfuscation(Exclude=false, Feature="-rename")]
-		[Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIAttribute((short)231, Lorvolin.PRIVATRA.ICV.APFW.Core.MsgSyncType.SYNC)]
+		[Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIAttribute(231, Lorvolin.PRIVATRA.ICV.APFW.Core.MsgSyncType.SYNC)]
 	    public  bool LMem_Get_ArchiveOperationView_audio3Output()
 	    {
 	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVApplication.AppLogger.Trace("");
@@ -246,7 +246,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 	        return (bool) Lorvolin.PRIVATRA.ICV.APFW.Util.DataContractUtil.toObject(msgRcv.ApiReturn, mi.ReturnType);
 	    }
 		[System.Reflection.Obfuscation(Exclude=false, Feature="-rename")]
-		[Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIAttribute((short)232, Lorvolin.PRIVATRA.ICV.APFW.Core.MsgSyncType.SYNC)]
+		[Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIAttribute(232, Lorvolin.PRIVATRA.ICV.APFW.Core.MsgSyncType.SYNC)]
 	    public  void LMem_Set_ArchiveOperationView_audio3Output(bool value)
 	    {
 	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVApplication.AppLogger.Trace("");
@@ -257,7 +257,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIResponse msgRcv = SMsg(msgSend);
 	    }
 		[System.Reflection.Obfuscation(Exclude=false, Feature="-rename")]
-		[Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIAttribute((short)233, Lorvolin.PRIVATRA.ICV.APFW.Core.MsgSyncType.SYNC)]
+		[Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIAttribute(233, Lorvolin.PRIVATRA.ICV.APFW.Core.MsgSyncType.SYNC)]
 	    public  bool LMem_Get_ArchiveOperationView_audio4Output()
 	    {
 	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVApplication.AppLogger.Trace("");
@@ -269,7 +269,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 	        return (bool) Lorvolin.PRIVATRA.ICV.APFW.Util.DataContractUtil.toObject(msgRcv.ApiReturn, mi.ReturnType);
 	    }
 		[System.Reflection.Obfuscation(Exclude=false, Feature="-rename")]
-		[Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIAttribute((short)234, Lorvolin.PRIVATRA.ICV.APFW.Core.MsgSyncType.SYNC)]
+		[Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIAttribute(234, Lorvolin.PRIVATRA.ICV.APFW.Core.MsgSyncType.SYNC)]
 	    public  void LMem_Set_ArchiveOperationView_audio4Output(bool value)
 	    {
 	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVApplication.AppLogger.Trace("");
@@ -280,7 +280,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIResponse msgRcv = SMsg(msgSend);
 	    }
 		[System.Reflection.Obfuscation(Exclude=false, Feature="-rename")]
-		[Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIAttribute((short)235, Lorvolin.PRIVATRA.ICV.APFW.Core.MsgSyncType.SYNC)]
+		[Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIAttribute(235, Lorvolin.PRIVATRA.ICV.APFW.Core.MsgSyncType.SYNC)]
 	    public  bool LMem_Get_ArchiveOperationView_camAudio1Output()
 	    {
 	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVApplication.AppLogger.Trace("");
@@ -292,7 +292,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 	        return (bool) Lorvolin.PRIVATRA.ICV.APFW.Util.DataContractUtil.toObject(msgRcv.ApiReturn, mi.ReturnType);
 	    }
 		[System.Reflection.Obfuscation(Exclude=false, Feature="-rename")]
-		[Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIAttribute((short)236, Lorvolin.PRIVATRA.ICV.APFW.Core.MsgSyncType.SYNC)]
+		[Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIAttribute(236, Lorvolin.PRIVATRA.ICV.APFW.Core.MsgSyncType.SYNC)]
 	    public  void LMem_Set_ArchiveOperationView_camAudio1Output(bool value)
 	    {
 	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVApplication.AppLogger.Trace("");
@@ -303,7 +303,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIResponse msgRcv = SMsg(msgSend);
 	    }
 		[System.Reflection.Obfuscation(Exclude=false, Feature="-rename")]
-		[Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIAttribute((short)237, Lorvolin.PRIVATRA.ICV.APFW.Core.MsgSyncType.SYNC)]
+		[Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIAttribute(237, Lorvolin.PRIVATRA.ICV.APFW.Core.MsgSyncType.SYNC)]
 	    public  bool LMem_Get_ArchiveOperationView_camAudio2Output()
 	    {
 	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVApplication.AppLogger.Trace("");
@@ -315,7 +315,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 	        return (bool) Lorvolin.PRIVATRA.ICV.APFW.Util.DataContractUtil.toObject(msgRcv.ApiReturn, mi.ReturnType);
 	    }
 		[System.Reflection.Obfuscation(Exclude=false, Feature="-rename")]
-		[Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIAttribute((short)238, Lorvolin.PRIVATRA.ICV.APFW.Core.MsgSyncType.SYNC)]
+		[Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIAttribute(238, Lorvolin.PRIVATRA.ICV.APFW.Core.MsgSyncType.SYNC)]
 	    public  void LMem_Set_ArchiveOperationView_camAudio2Output(bool value)
 	    {
 	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVApplication.AppLogger.Trace("");
@@ -326,7 +326,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIResponse msgRcv = SMsg(msgSend);
 	    }
 		[System.Reflection.Obfuscation(Exclude=false, Feature="-rename")]
-		[Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIAttribute((short)239, Lorvolin.PRIVATRA.ICV.APFW.Core.MsgSyncType.SYNC)]
+		[Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIAttribute(239, Lorvolin.PRIVATRA.ICV.APFW.Core.MsgSyncType.SYNC)]
 	    public  bool LMem_Get_ArchiveOperationView_camAudio3Output()
 	    {
 	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVApplication.AppLogger.Trace("");
@@ -338,7 +338,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 	        return (bool) Lorvolin.PRIVATRA.ICV.APFW.Util.DataContractUtil.toObject(msgRcv.ApiReturn, mi.ReturnType);
 	    }
 		[System.Reflection.Obfuscation(Exclude=false, Feature="-rename")]
-		[Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIAttribute((short)240, Lorvolin.PRIVATRA.ICV.APFW.Core.MsgSyncType.SYNC)]
+		[Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIAttribute(240, Lorvolin.PRIVATRA.ICV.APFW.Core.MsgSyncType.SYNC)]
 	    public  void LMem_Set_ArchiveOperationView_camAudio3Output(bool value)
 	    {
 	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVApplication.AppLogger.Trace("");
@@ -349,7 +349,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIResponse msgRcv = SMsg(msgSend);
 	    }
 		[System.Reflection.Obfuscation(Exclude=false, Feature="-rename")]
-		[Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIAttribute((short)241, Lorvolin.PRIVATRA.ICV.APFW.Core.MsgSyncType.SYNC)]
+		[Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIAttribute(241, Lorvolin.PRIVATRA.ICV.APFW.Core.MsgSyncType.SYNC)]
 	    public  bool LMem_Get_ArchiveOperationView_camAudio4Output()
 	    {
 	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVApplication.AppLogger.Trace("");
@@ -361,7 +361,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 	        return (bool) Lorvolin.PRIVATRA.ICV.APFW.Util.DataContractUtil.toObject(msgRcv.ApiReturn, mi.ReturnType);
 	    }
 		[System.Reflection.Obfuscation(Exclude=false, Feature="-rename")]
-		[Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIAttribute((short)242, Lorvolin.PRIVATRA.ICV.APFW.Core.MsgSyncType.SYNC)]
+		[Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIAttribute(242, Lorvolin.PRIVATRA.ICV.APFW.Core.MsgSyncType.SYNC)]
 	    public  void LMem_Set_ArchiveOperationView_camAudio4Output(bool value)
 	    {
 	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVApplication.AppLogger.Trace("");
@@ -372,7 +372,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIResponse msgRcv = SMsg(msgSend);
 	    }
 		[System.Reflection.Obfuscation(Exclude=false, Feature="-rename")]
-		[Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIAttribute((short)243, Lorvolin.PRIVATRA.ICV.APFW.Core.MsgSyncType.SYNC)]
+		[Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIAttribute(243, Lorvolin.PRIVATRA.ICV.APFW.Core.MsgSyncType.SYNC)]
 	    public  bool LMem_Get_ArchiveOperationView_openClassifyTab()
 	    {
 	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVApplication.AppLogger.Trace("");
@@ -384,7 +384,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 	        return (bool) Lorvolin.PRIVATRA.ICV.APFW.Util.DataContractUtil.toObject(msgRcv.ApiReturn, mi.ReturnType);
 	    }
 		[System.Reflection.Obfuscation(Exclude=false, Feature="-rename")]
-		[Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIAttribute((short)244, Lorvolin.PRIVATRA.ICV.APFW.Core.MsgSyncType.SYNC)]
+		[Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIAttribute(244, Lorvolin.PRIVATRA.ICV.APFW.Core.MsgSyncType.SYNC)]
 	    public  void LMem_Set_ArchiveOperationView_openClassifyTab(bool value)
 	    {
 	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVApplication.AppLogger.Trace("");
@@ -399,7 +399,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 		/// reply SMsg may produce goes unused.
 		/// </summary>
 		[System.Reflection.Obfuscation(Exclude=false, Feature="-rename")]
-		[Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIAttribute((short)245, Lorvolin.PRIVATRA.ICV.APFW.Core.MsgSyncType.ASYNC)]
+		[Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIAttribute(245, Lorvolin.PRIVATRA.ICV.APFW.Core.MsgSyncType.ASYNC)]
 	    public  void StealthApplication_SetSDKModeASync(Lorvolin.PRIVATRA.ICV.FESDK.InternalMode mode)
 	    {
 	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVApplication.AppLogger.Trace("");
@@ -412,7 +412,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIResponse msgRcv = SMsg(msgSend);
 	    }
 		[System.Reflection.Obfuscation(Exclude=false, Feature="-rename")]
-		[Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIAttribute((short)246, Lorvolin.PRIVATRA.ICV.APFW.Core.MsgSyncType.ASYNC)]
+		[Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIAttribute(246, Lorvolin.PRIVATRA.ICV.APFW.Core.MsgSyncType.ASYNC)]
 	    public  void StealthApplication_GetFiveFieldsCodedASync()
 	    {
 	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVApplication.AppLogger.Trace("");
@@ -423,7 +423,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIResponse msgRcv = SMsg(msgSend);
 	    }
 		[System.Reflection.Obfuscation(Exclude=false, Feature="-rename")]
-		[Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIAttribute((short)247, Lorvolin.PRIVATRA.ICV.APFW.Core.MsgSyncType.SYNC)]
+		[Lorvolin.PRIVATRA.ICV.APFW.Core.ICVAPIAttribute(247, Lorvolin.PRIVATRA.ICV.APFW.Core.MsgSyncType.SYNC)]
 	    public  void VpuControl_SetAutoUploadMode(Lorvolin.PRIVATRA.ICV.FESDK.UploadType mode)
 	    {
 	        Lorvolin.PRIVATRA.ICV.APFW.Core.ICVApplication.AppLogger.Trace("");

@@ -102,13 +102,13 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
             ICVAPIResponse response = base.SMsg(msgData);
             // CreateResponseOutParam uses methodBase to build an array of the out values, one slot
             // per out parameter, in declaration order.
-            object[] objArray2 = base.CreateResponseOutParam(response.ApiOutData, methodBase);
+            object[] outValues = base.CreateResponseOutParam(response.ApiOutData, methodBase);
             // These casts fail if the reply holds other types at these positions; the null
             // placeholders sent above are not reused.
-            list = (StreamFiles[]) objArray2[0];
-            bufStatus = (object[]) objArray2[1];
-            upStatus = (object[]) objArray2[2];
-            sizes = (long[]) objArray2[3];
+            list = (StreamFiles[]) outValues[0];
+            bufStatus = (object[]) outValues[1];
+            upStatus = (object[]) outValues[2];
+            sizes = (long[]) outValues[3];
             return (Lorvolin.PRIVATRA.ICV.FESDK.ResultCode) DataContractUtil.toObject(response.ApiReturn, methodBase.ReturnType);
         }
 
@@ -301,10 +301,10 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
             object[] p = new object[] { errorlog };
             ICVAPIMessage msgData = base.CreateMessageData(p, methodBase);
             ICVAPIResponse response = base.SMsg(msgData);
-            object[] objArray2 = base.CreateResponseOutParam(response.ApiOutData, methodBase);
+            object[] outValues = base.CreateResponseOutParam(response.ApiOutData, methodBase);
             // This replaces the empty list created above, so the caller never holds a reference to
             // that first list.
-            errorlog = (List<string>) objArray2[0];
+            errorlog = (List<string>) outValues[0];
         }
 
         [Obfuscation(Feature="-rename", Exclude=false), ICVAPI(0x110L, MsgSyncType.SendSync)]
@@ -318,8 +318,8 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
             object[] p = new object[] { info };
             ICVAPIMessage msgData = base.CreateMessageData(p, methodBase);
             ICVAPIResponse response = base.SMsg(msgData);
-            object[] objArray2 = base.CreateResponseOutParam(response.ApiOutData, methodBase);
-            info = (Lorvolin.PRIVATRA.ICV.FESDK.BWCFEInfo) objArray2[0];
+            object[] outValues = base.CreateResponseOutParam(response.ApiOutData, methodBase);
+            info = (Lorvolin.PRIVATRA.ICV.FESDK.BWCFEInfo) outValues[0];
             return (Lorvolin.PRIVATRA.ICV.FESDK.ResultCode) DataContractUtil.toObject(response.ApiReturn, methodBase.ReturnType);
         }
 
@@ -364,21 +364,21 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
              };
             ICVAPIMessage msgData = base.CreateMessageData(p, methodBase);
             ICVAPIResponse response = base.SMsg(msgData);
-            object[] objArray2 = base.CreateResponseOutParam(response.ApiOutData, methodBase);
+            object[] outValues = base.CreateResponseOutParam(response.ApiOutData, methodBase);
             // Each cast unboxes a bool, so a reply that holds null or a non-bool value at any of
             // these positions throws instead of giving false.
-            isConnectBwc1 = (bool) objArray2[0];
-            isConnectBwc2 = (bool) objArray2[1];
-            isConnectBLEBwc1 = (bool) objArray2[2];
-            isConnectBLEBwc2 = (bool) objArray2[3];
-            isConnectBLEBwc3 = (bool) objArray2[4];
-            isConnectBLEBwc4 = (bool) objArray2[5];
-            isConnectBLEBwc5 = (bool) objArray2[6];
-            isConnectBLEBwc6 = (bool) objArray2[7];
-            isConnectBLEBwc7 = (bool) objArray2[8];
-            isConnectBLEBwc8 = (bool) objArray2[9];
-            isConnectBLEBwc9 = (bool) objArray2[10];
-            isConnectBLEBwc10 = (bool) objArray2[11];
+            isConnectBwc1 = (bool) outValues[0];
+            isConnectBwc2 = (bool) outValues[1];
+            isConnectBLEBwc1 = (bool) outValues[2];
+            isConnectBLEBwc2 = (bool) outValues[3];
+            isConnectBLEBwc3 = (bool) outValues[4];
+            isConnectBLEBwc4 = (bool) outValues[5];
+            isConnectBLEBwc5 = (bool) outValues[6];
+            isConnectBLEBwc6 = (bool) outValues[7];
+            isConnectBLEBwc7 = (bool) outValues[8];
+            isConnectBLEBwc8 = (bool) outValues[9];
+            isConnectBLEBwc9 = (bool) outValues[10];
+            isConnectBLEBwc10 = (bool) outValues[11];
             return (Lorvolin.PRIVATRA.ICV.FESDK.ResultCode) DataContractUtil.toObject(response.ApiReturn, methodBase.ReturnType);
         }
 

@@ -24,17 +24,17 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 			MethodInfo method = new VpuControl_ConfigIF_GetProgramedRecordInfoVer25Delegate(VpuControl_ConfigIF_GetProgramedRecordInfoVer25).Method;
 			// The out parameter still takes a slot in the argument array, holding null, so the
 			// slots line up one-to-one with the method's parameters when the message is built.
-			object[] objArray = new object[] { info };
-			ICVAPIMessage msg = base.CreateMessageData(objArray, method);
+			object[] args = new object[] { info };
+			ICVAPIMessage msg = base.CreateMessageData(args, method);
 			ICVAPIResponse resp = base.SMsg(msg);
 			// The response's out data is mapped back against the same MethodInfo. Slot 0 is the
 			// only out parameter here, so its position has to match the parameter order in the
 			// signature.
-			object[] objArray1 = base.CreateResponseOutParam(resp.ApiOutData, method);
+			object[] outValues = base.CreateResponseOutParam(resp.ApiOutData, method);
 			// This is a direct cast, so a slot holding another type throws InvalidCastException. A
 			// null slot leaves info null, and the caller gets it back along with whatever the
 			// result code says.
-			info = (ProgramedRecordInfoVer25)objArray1[0];
+			info = (ProgramedRecordInfoVer25)outValues[0];
 			// The return value is converted to the method's declared return type and then cast. If
 			// ReturnType and the cast target disagree, the conversion fails at run time.
 			return (ResultCode)DataContractUtil.toObject(resp.ApiReturn, method.ReturnType);
@@ -48,8 +48,8 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 			MethodInfo method = new VpuControl_ConfigIF_SetProgramedRecordInfoVer25Delegate(VpuControl_ConfigIF_SetProgramedRecordInfoVer25).Method;
 			// The settings object is passed as it is. Null is not checked here, so what happens to
 			// a null value depends on the message builder and on the receiving side.
-			object[] objArray = new object[] { info };
-			ICVAPIMessage msg = base.CreateMessageData(objArray, method);
+			object[] args = new object[] { info };
+			ICVAPIMessage msg = base.CreateMessageData(args, method);
 			// The call is synchronous, and only the result code comes back. Nothing in the
 			// settings object is updated from the response.
 			return (ResultCode)DataContractUtil.toObject(base.SMsg(msg).ApiReturn, method.ReturnType);
@@ -64,14 +64,14 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 			// The delegate type here must match this exact signature, with an out SystemInfo
 			// parameter returning ResultCode, or the MethodInfo cannot be obtained.
 			MethodInfo method = new VpuControl_ConfigIF_GetSystemInfoDelegate(VpuControl_ConfigIF_GetSystemInfo).Method;
-			object[] objArray = new object[] { info };
-			ICVAPIMessage msg = base.CreateMessageData(objArray, method);
+			object[] args = new object[] { info };
+			ICVAPIMessage msg = base.CreateMessageData(args, method);
 			ICVAPIResponse resp = base.SMsg(msg);
 			// This read follows the same pattern as the scheduled-recording read. The out value
 			// comes back in slot 0 of the response out data and is decoded using this method's
 			// MethodInfo.
-			object[] objArray1 = base.CreateResponseOutParam(resp.ApiOutData, method);
-			info = (SystemInfo)objArray1[0];
+			object[] outValues = base.CreateResponseOutParam(resp.ApiOutData, method);
+			info = (SystemInfo)outValues[0];
 			return (ResultCode)DataContractUtil.toObject(resp.ApiReturn, method.ReturnType);
 		}
 
@@ -82,13 +82,13 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 			ICVApplication.AppLogger.Trace("");
 			info = null;
 			MethodInfo method = new VpuControl_ConfigIF_GetSystemInfoVer25Delegate(VpuControl_ConfigIF_GetSystemInfoVer25).Method;
-			object[] objArray = new object[] { info };
-			ICVAPIMessage msg = base.CreateMessageData(objArray, method);
+			object[] args = new object[] { info };
+			ICVAPIMessage msg = base.CreateMessageData(args, method);
 			ICVAPIResponse resp = base.SMsg(msg);
 			// The Ver25 form has its own delegate and its own message, separate from the plain
 			// form. Each one must cast to its own info type.
-			object[] objArray1 = base.CreateResponseOutParam(resp.ApiOutData, method);
-			info = (SystemInfoVer25)objArray1[0];
+			object[] outValues = base.CreateResponseOutParam(resp.ApiOutData, method);
+			info = (SystemInfoVer25)outValues[0];
 			return (ResultCode)DataContractUtil.toObject(resp.ApiReturn, method.ReturnType);
 		}
 
@@ -99,13 +99,13 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 			ICVApplication.AppLogger.Trace("");
 			info = null;
 			MethodInfo method = new VpuControl_ConfigIF_GetServiceInfoDelegate(VpuControl_ConfigIF_GetServiceInfo).Method;
-			object[] objArray = new object[] { info };
-			ICVAPIMessage msg = base.CreateMessageData(objArray, method);
+			object[] args = new object[] { info };
+			ICVAPIMessage msg = base.CreateMessageData(args, method);
 			ICVAPIResponse resp = base.SMsg(msg);
 			// Service information is read the same way as system information. A wrong cast target
 			// only shows up at run time.
-			object[] objArray1 = base.CreateResponseOutParam(resp.ApiOutData, method);
-			info = (ServiceInfo)objArray1[0];
+			object[] outValues = base.CreateResponseOutParam(resp.ApiOutData, method);
+			info = (ServiceInfo)outValues[0];
 			return (ResultCode)DataContractUtil.toObject(resp.ApiReturn, method.ReturnType);
 		}
 
@@ -116,11 +116,11 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 			ICVApplication.AppLogger.Trace("");
 			info = null;
 			MethodInfo method = new VpuControl_ConfigIF_GetServiceInfoVer25Delegate(VpuControl_ConfigIF_GetServiceInfoVer25).Method;
-			object[] objArray = new object[] { info };
-			ICVAPIMessage msg = base.CreateMessageData(objArray, method);
+			object[] args = new object[] { info };
+			ICVAPIMessage msg = base.CreateMessageData(args, method);
 			ICVAPIResponse resp = base.SMsg(msg);
-			object[] objArray1 = base.CreateResponseOutParam(resp.ApiOutData, method);
-			info = (ServiceInfoVer25)objArray1[0];
+			object[] outValues = base.CreateResponseOutParam(resp.ApiOutData, method);
+			info = (ServiceInfoVer25)outValues[0];
 			return (ResultCode)DataContractUtil.toObject(resp.ApiReturn, method.ReturnType);
 		}
 
@@ -132,8 +132,8 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 			MethodInfo method = new IDef_Get_DHCPServer1IPDelegate(IDef_Get_DHCPServer1IP).Method;
 			// This method takes no parameters, so an empty array matches its signature. Adding a
 			// parameter later means adding it to this array in the same order.
-			object[] objArray = new object[0];
-			ICVAPIMessage msg = base.CreateMessageData(objArray, method);
+			object[] args = new object[0];
+			ICVAPIMessage msg = base.CreateMessageData(args, method);
 			// The result is cast to String without any check. A null return value passes through
 			// to the caller as null.
 			return (String)DataContractUtil.toObject(base.SMsg(msg).ApiReturn, method.ReturnType);
@@ -145,8 +145,8 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 		{
 			ICVApplication.AppLogger.Trace("");
 			MethodInfo method = new IDef_Get_DHCPServer2IPDelegate(IDef_Get_DHCPServer2IP).Method;
-			object[] objArray = new object[0];
-			ICVAPIMessage msg = base.CreateMessageData(objArray, method);
+			object[] args = new object[0];
+			ICVAPIMessage msg = base.CreateMessageData(args, method);
 			return (String)DataContractUtil.toObject(base.SMsg(msg).ApiReturn, method.ReturnType);
 		}
 
@@ -156,8 +156,8 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 		{
 			ICVApplication.AppLogger.Trace("");
 			MethodInfo method = new IDef_Get_DHCPServer3IPDelegate(IDef_Get_DHCPServer3IP).Method;
-			object[] objArray = new object[0];
-			ICVAPIMessage msg = base.CreateMessageData(objArray, method);
+			object[] args = new object[0];
+			ICVAPIMessage msg = base.CreateMessageData(args, method);
 			return (String)DataContractUtil.toObject(base.SMsg(msg).ApiReturn, method.ReturnType);
 		}
 
@@ -167,8 +167,8 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 		{
 			ICVApplication.AppLogger.Trace("");
 			MethodInfo method = new IDef_Get_DHCPServer4IPDelegate(IDef_Get_DHCPServer4IP).Method;
-			object[] objArray = new object[0];
-			ICVAPIMessage msg = base.CreateMessageData(objArray, method);
+			object[] args = new object[0];
+			ICVAPIMessage msg = base.CreateMessageData(args, method);
 			return (String)DataContractUtil.toObject(base.SMsg(msg).ApiReturn, method.ReturnType);
 		}
 
@@ -178,8 +178,8 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 		{
 			ICVApplication.AppLogger.Trace("");
 			MethodInfo method = new IDef_Get_DHCPServer1SubnetmaskDelegate(IDef_Get_DHCPServer1Subnetmask).Method;
-			object[] objArray = new object[0];
-			ICVAPIMessage msg = base.CreateMessageData(objArray, method);
+			object[] args = new object[0];
+			ICVAPIMessage msg = base.CreateMessageData(args, method);
 			return (String)DataContractUtil.toObject(base.SMsg(msg).ApiReturn, method.ReturnType);
 		}
 
@@ -189,8 +189,8 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 		{
 			ICVApplication.AppLogger.Trace("");
 			MethodInfo method = new IDef_Get_DHCPServer2SubnetmaskDelegate(IDef_Get_DHCPServer2Subnetmask).Method;
-			object[] objArray = new object[0];
-			ICVAPIMessage msg = base.CreateMessageData(objArray, method);
+			object[] args = new object[0];
+			ICVAPIMessage msg = base.CreateMessageData(args, method);
 			return (String)DataContractUtil.toObject(base.SMsg(msg).ApiReturn, method.ReturnType);
 		}
 
@@ -200,8 +200,8 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 		{
 			ICVApplication.AppLogger.Trace("");
 			MethodInfo method = new IDef_Get_DHCPServer3SubnetmaskDelegate(IDef_Get_DHCPServer3Subnetmask).Method;
-			object[] objArray = new object[0];
-			ICVAPIMessage msg = base.CreateMessageData(objArray, method);
+			object[] args = new object[0];
+			ICVAPIMessage msg = base.CreateMessageData(args, method);
 			return (String)DataContractUtil.toObject(base.SMsg(msg).ApiReturn, method.ReturnType);
 		}
 
@@ -211,8 +211,8 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 		{
 			ICVApplication.AppLogger.Trace("");
 			MethodInfo method = new IDef_Get_DHCPServer4SubnetmaskDelegate(IDef_Get_DHCPServer4Subnetmask).Method;
-			object[] objArray = new object[0];
-			ICVAPIMessage msg = base.CreateMessageData(objArray, method);
+			object[] args = new object[0];
+			ICVAPIMessage msg = base.CreateMessageData(args, method);
 			return (String)DataContractUtil.toObject(base.SMsg(msg).ApiReturn, method.ReturnType);
 		}
 
@@ -222,8 +222,8 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 		{
 			ICVApplication.AppLogger.Trace("");
 			MethodInfo method = new IDef_Get_DHCPServerOffIPDelegate(IDef_Get_DHCPServerOffIP).Method;
-			object[] objArray = new object[0];
-			ICVAPIMessage msg = base.CreateMessageData(objArray, method);
+			object[] args = new object[0];
+			ICVAPIMessage msg = base.CreateMessageData(args, method);
 			return (String)DataContractUtil.toObject(base.SMsg(msg).ApiReturn, method.ReturnType);
 		}
 
@@ -233,8 +233,8 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 		{
 			ICVApplication.AppLogger.Trace("");
 			MethodInfo method = new IDef_Get_DHCPServerOffSubnetmaskDelegate(IDef_Get_DHCPServerOffSubnetmask).Method;
-			object[] objArray = new object[0];
-			ICVAPIMessage msg = base.CreateMessageData(objArray, method);
+			object[] args = new object[0];
+			ICVAPIMessage msg = base.CreateMessageData(args, method);
 			return (String)DataContractUtil.toObject(base.SMsg(msg).ApiReturn, method.ReturnType);
 		}
 
@@ -244,8 +244,8 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 		{
 			ICVApplication.AppLogger.Trace("");
 			MethodInfo method = new IDef_Get_WLAN2DHCPServer1IPDelegate(IDef_Get_WLAN2DHCPServer1IP).Method;
-			object[] objArray = new object[0];
-			ICVAPIMessage msg = base.CreateMessageData(objArray, method);
+			object[] args = new object[0];
+			ICVAPIMessage msg = base.CreateMessageData(args, method);
 			return (String)DataContractUtil.toObject(base.SMsg(msg).ApiReturn, method.ReturnType);
 		}
 
@@ -255,8 +255,8 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 		{
 			ICVApplication.AppLogger.Trace("");
 			MethodInfo method = new IDef_Get_WLAN2DHCPServer2IPDelegate(IDef_Get_WLAN2DHCPServer2IP).Method;
-			object[] objArray = new object[0];
-			ICVAPIMessage msg = base.CreateMessageData(objArray, method);
+			object[] args = new object[0];
+			ICVAPIMessage msg = base.CreateMessageData(args, method);
 			return (String)DataContractUtil.toObject(base.SMsg(msg).ApiReturn, method.ReturnType);
 		}
 
@@ -266,8 +266,8 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 		{
 			ICVApplication.AppLogger.Trace("");
 			MethodInfo method = new IDef_Get_WLAN2DHCPServer3IPDelegate(IDef_Get_WLAN2DHCPServer3IP).Method;
-			object[] objArray = new object[0];
-			ICVAPIMessage msg = base.CreateMessageData(objArray, method);
+			object[] args = new object[0];
+			ICVAPIMessage msg = base.CreateMessageData(args, method);
 			return (String)DataContractUtil.toObject(base.SMsg(msg).ApiReturn, method.ReturnType);
 		}
 
@@ -277,8 +277,8 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 		{
 			ICVApplication.AppLogger.Trace("");
 			MethodInfo method = new IDef_Get_WLAN2DHCPServer4IPDelegate(IDef_Get_WLAN2DHCPServer4IP).Method;
-			object[] objArray = new object[0];
-			ICVAPIMessage msg = base.CreateMessageData(objArray, method);
+			object[] args = new object[0];
+			ICVAPIMessage msg = base.CreateMessageData(args, method);
 			return (String)DataContractUtil.toObject(base.SMsg(msg).ApiReturn, method.ReturnType);
 		}
 
@@ -288,8 +288,8 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 		{
 			ICVApplication.AppLogger.Trace("");
 			MethodInfo method = new IDef_Get_WLAN2DHCPServer1SubnetmaskDelegate(IDef_Get_WLAN2DHCPServer1Subnetmask).Method;
-			object[] objArray = new object[0];
-			ICVAPIMessage msg = base.CreateMessageData(objArray, method);
+			object[] args = new object[0];
+			ICVAPIMessage msg = base.CreateMessageData(args, method);
 			return (String)DataContractUtil.toObject(base.SMsg(msg).ApiReturn, method.ReturnType);
 		}
 
@@ -299,8 +299,8 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 		{
 			ICVApplication.AppLogger.Trace("");
 			MethodInfo method = new IDef_Get_WLAN2DHCPServer2SubnetmaskDelegate(IDef_Get_WLAN2DHCPServer2Subnetmask).Method;
-			object[] objArray = new object[0];
-			ICVAPIMessage msg = base.CreateMessageData(objArray, method);
+			object[] args = new object[0];
+			ICVAPIMessage msg = base.CreateMessageData(args, method);
 			return (String)DataContractUtil.toObject(base.SMsg(msg).ApiReturn, method.ReturnType);
 		}
 
@@ -310,8 +310,8 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 		{
 			ICVApplication.AppLogger.Trace("");
 			MethodInfo method = new IDef_Get_WLAN2DHCPServer3SubnetmaskDelegate(IDef_Get_WLAN2DHCPServer3Subnetmask).Method;
-			object[] objArray = new object[0];
-			ICVAPIMessage msg = base.CreateMessageData(objArray, method);
+			object[] args = new object[0];
+			ICVAPIMessage msg = base.CreateMessageData(args, method);
 			return (String)DataContractUtil.toObject(base.SMsg(msg).ApiReturn, method.ReturnType);
 		}
 
@@ -321,8 +321,8 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 		{
 			ICVApplication.AppLogger.Trace("");
 			MethodInfo method = new IDef_Get_WLAN2DHCPServer4SubnetmaskDelegate(IDef_Get_WLAN2DHCPServer4Subnetmask).Method;
-			object[] objArray = new object[0];
-			ICVAPIMessage msg = base.CreateMessageData(objArray, method);
+			object[] args = new object[0];
+			ICVAPIMessage msg = base.CreateMessageData(args, method);
 			return (String)DataContractUtil.toObject(base.SMsg(msg).ApiReturn, method.ReturnType);
 		}
 
@@ -332,8 +332,8 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 		{
 			ICVApplication.AppLogger.Trace("");
 			MethodInfo method = new IDef_Get_WLAN2DHCPServerOffIPDelegate(IDef_Get_WLAN2DHCPServerOffIP).Method;
-			object[] objArray = new object[0];
-			ICVAPIMessage msg = base.CreateMessageData(objArray, method);
+			object[] args = new object[0];
+			ICVAPIMessage msg = base.CreateMessageData(args, method);
 			return (String)DataContractUtil.toObject(base.SMsg(msg).ApiReturn, method.ReturnType);
 		}
 
@@ -343,8 +343,8 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 		{
 			ICVApplication.AppLogger.Trace("");
 			MethodInfo method = new IDef_Get_WLAN2DHCPServerOffSubnetmaskDelegate(IDef_Get_WLAN2DHCPServerOffSubnetmask).Method;
-			object[] objArray = new object[0];
-			ICVAPIMessage msg = base.CreateMessageData(objArray, method);
+			object[] args = new object[0];
+			ICVAPIMessage msg = base.CreateMessageData(args, method);
 			return (String)DataContractUtil.toObject(base.SMsg(msg).ApiReturn, method.ReturnType);
 		}
 
@@ -354,8 +354,8 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 		{
 			ICVApplication.AppLogger.Trace("");
 			MethodInfo method = new IDef_Get_WLAN2SSIDDelegate(IDef_Get_WLAN2SSID).Method;
-			object[] objArray = new object[0];
-			ICVAPIMessage msg = base.CreateMessageData(objArray, method);
+			object[] args = new object[0];
+			ICVAPIMessage msg = base.CreateMessageData(args, method);
 			return (String)DataContractUtil.toObject(base.SMsg(msg).ApiReturn, method.ReturnType);
 		}
 
@@ -367,8 +367,8 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 			// The key comes back as a plain String return value, decoded like the other text
 			// settings.
 			MethodInfo method = new IDef_Get_WLAN2KEYDelegate(IDef_Get_WLAN2KEY).Method;
-			object[] objArray = new object[0];
-			ICVAPIMessage msg = base.CreateMessageData(objArray, method);
+			object[] args = new object[0];
+			ICVAPIMessage msg = base.CreateMessageData(args, method);
 			return (String)DataContractUtil.toObject(base.SMsg(msg).ApiReturn, method.ReturnType);
 		}
 
@@ -380,8 +380,8 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
 			// The bonding default is returned as text and is not parsed here. Any interpretation
 			// is left to the caller.
 			MethodInfo method = new IDef_Get_WLAN2BondingDefaultDelegate(IDef_Get_WLAN2BondingDefault).Method;
-			object[] objArray = new object[0];
-			ICVAPIMessage msg = base.CreateMessageData(objArray, method);
+			object[] args = new object[0];
+			ICVAPIMessage msg = base.CreateMessageData(args, method);
 			return (String)DataContractUtil.toObject(base.SMsg(msg).ApiReturn, method.ReturnType);
 		}
 	}

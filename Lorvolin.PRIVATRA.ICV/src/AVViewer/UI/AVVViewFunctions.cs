@@ -1761,11 +1761,11 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
                 ICVSDK.FEUICommonData.ShowModalDialog(wait, ICVSDK.FEDef.ModalDialogCloseFlag.ON_CLOSING_USERDIALOG_INDENPENDENT);
             }
 
-            ICVFESDK.ResultCode result2 = this.ctrlApiFile.VpuControl_FileOpeIF_SnapShotFileVer25(tempPath, isStabilize, datetime, trigger, vehicleid, officerid, cameraid, out localtime, out mainChannel, out subChannel, out frame);
+            ICVFESDK.ResultCode snapshotResult = this.ctrlApiFile.VpuControl_FileOpeIF_SnapShotFileVer25(tempPath, isStabilize, datetime, trigger, vehicleid, officerid, cameraid, out localtime, out mainChannel, out subChannel, out frame);
             // A null conversion gives the default DateTime, so the wait dialog below is always closed.
             utc = ICVSDK.FEBaseUtil.CnvToDateTime(localtime).GetValueOrDefault();
 
-            // The wait dialog is closed before result2 is checked, so it closes on failure as
+            // The wait dialog is closed before snapshotResult is checked, so it closes on failure as
             // well.
             if (wait != null)
             {
@@ -1773,11 +1773,11 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
                 wait = null;
             }
 
-            if (result2 != ICVFESDK.ResultCode.Success)
+            if (snapshotResult != ICVFESDK.ResultCode.Success)
             {
-                ICVAPFW.Core.ICVApplication.AppLogger.Error(result2.ToString());
-                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.OutputMessageToStatus, (int)result2);
-                return result2;
+                ICVAPFW.Core.ICVApplication.AppLogger.Error(snapshotResult.ToString());
+                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.OutputMessageToStatus, (int)snapshotResult);
+                return snapshotResult;
             }
 
             //SnapShot名を生成
@@ -2289,13 +2289,13 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
             /// <returns>成功ならSuccess、失敗ならファイルエラー種別</returns>
             public ICVFESDK.ResultCode GetClassifyCaseFileInfo(string filePath, out string classify, out string number)
             {
-                ICVFESDK.ResultCode result1 = this.ctrlApiFile.VpuControl_FileOpeIF_GetClassifyCaseFileInfo(filePath, out classify, out number);
-                if (result1 != ICVFESDK.ResultCode.Success)
+                ICVFESDK.ResultCode result = this.ctrlApiFile.VpuControl_FileOpeIF_GetClassifyCaseFileInfo(filePath, out classify, out number);
+                if (result != ICVFESDK.ResultCode.Success)
                 {
-                    ICVAPFW.Core.ICVApplication.AppLogger.Error(result1.ToString());
+                    ICVAPFW.Core.ICVApplication.AppLogger.Error(result.ToString());
                     ICVAPFW.Core.ICVApplication.AppLogger.Error("GetClassifyCaseFileInfo Failed. FilePath: " + filePath);
                 }
-                return result1;
+                return result;
             }
             /// <summary>
             /// 指定したURLへの転送を開始する
@@ -3481,8 +3481,8 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
                 catch { }
             }
 
-            ICVSDK.FEBase.Snapshot snapshot2 = ICVSDK.FEBaseUtil.CnvToSnapshot(snapshot);
-            ret = this.ctrlApiFile.VpuControl_FileOpeIF_SetSnapshot(snapshot2);
+            ICVSDK.FEBase.Snapshot feBaseSnapshot = ICVSDK.FEBaseUtil.CnvToSnapshot(snapshot);
+            ret = this.ctrlApiFile.VpuControl_FileOpeIF_SetSnapshot(feBaseSnapshot);
             if (ret != ICVFESDK.ResultCode.Success)
             {
                 this.bwc_OutputUserLogging(COMMON.OperationKind.SNAPSHOT_MEMO, "Log.Data_Snapshot", "", "", false);
@@ -3964,14 +3964,14 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
                 }
             }
 
-            ICVFESDK.ResultCode result2 = this.ctrlApiFile.VpuControl_FileOpeIF_SetClassify(classify, false, null);
-            if (result2 != ICVFESDK.ResultCode.Success)
+            ICVFESDK.ResultCode setClassifyResult = this.ctrlApiFile.VpuControl_FileOpeIF_SetClassify(classify, false, null);
+            if (setClassifyResult != ICVFESDK.ResultCode.Success)
             {
                 this.bwc_OutputUserLogging(COMMON.OperationKind.CLASSIFY_EVENT_EDIT, "Log.Data_Classify", "", classify.TimeStamp.ToString(), false);
-                ICVAPFW.Core.ICVApplication.AppLogger.Error(result2.ToString());
-                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.OutputMessageToStatus, (int)result2);
+                ICVAPFW.Core.ICVApplication.AppLogger.Error(setClassifyResult.ToString());
+                ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.OutputMessageToStatus, (int)setClassifyResult);
                 ICVSDK.FEUICommonData.BroadCast(this, BroadcastEventType.ChangedClassify);
-                return result2;
+                return setClassifyResult;
             }
 
             // イベント編集ダイアログ終了
@@ -4006,7 +4006,7 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
                 }
             }
 
-            return result2;
+            return setClassifyResult;
         }
         /// <summary>
         /// CaseFileNumberを取得する
@@ -4360,8 +4360,8 @@ namespace Lorvolin.PRIVATRA.ICV.AVViewer.UI
 
             // 失敗したとき以前の情報が必要
             Dictionary<string, string> numberList;
-            ICVFESDK.ResultCode res1 = GetCaseFileNumber(out numberList);
-            if ((res1 == ICVFESDK.ResultCode.Success) && numberList != null && numberList.ContainsKey(infoID))
+            ICVFESDK.ResultCode numberListResult = GetCaseFileNumber(out numberList);
+            if ((numberListResult == ICVFESDK.ResultCode.Success) && numberList != null && numberList.ContainsKey(infoID))
             {
                 oldnumber = numberList[infoID];
             }

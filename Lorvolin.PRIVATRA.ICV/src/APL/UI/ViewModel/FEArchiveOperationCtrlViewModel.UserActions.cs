@@ -253,8 +253,8 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
             }
 
             // Both flags are recomputed after each file is set, so at most one of them is true.
-            IsVer20 = dataContainer.VpuVersion == VpuType.Ver20 ? true : false;
-            IsVer25 = dataContainer.VpuVersion == VpuType.Ver25 ? true : false;
+            IsVer20 = dataContainer.VpuVersion == VpuType.Ver20;
+            IsVer25 = dataContainer.VpuVersion == VpuType.Ver25;
             RaisePropertyChanged("IsVer20");
             RaisePropertyChanged("IsVer25");
         }

@@ -114,7 +114,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
         {
             // True only when both of the first two channels were last on; this picks the mode used
             // by VPU 2 and earlier below.
-            bool isAudioMute = this.lastOutputState[0] && this.lastOutputState[1] ? true : false;
+            bool isAudioMute = this.lastOutputState[0] && this.lastOutputState[1];
             for (int i = 0; i < audioOutputState.Length; i++)
             {
                 // A mode of 0 is sent unless a branch below raises it. In this method 3 goes with
@@ -320,13 +320,13 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
             }
 
             // #1473 Cannot use Audio Channels in Export window [2014-08-25]
-            SwitchValue[] cameraConn2 = null;
-            bool[] camSettings2 = null;
+            SwitchValue[] cameraConn = null;
+            bool[] camSettings = null;
             SwitchValue[] camstatus = null;
             if (this.audioCHInfo != null)
             {
-                cameraConn2 = ((VideoAllocationInfoVer25)(audioCHInfo.VideoSetting)).GetCameraConnection();
-                camSettings2 = ((AudioAllocationInfoVer25)(audioCHInfo.AudioSetting)).CameraAudioSelect;
+                cameraConn = ((VideoAllocationInfoVer25)(audioCHInfo.VideoSetting)).GetCameraConnection();
+                camSettings = ((AudioAllocationInfoVer25)(audioCHInfo.AudioSetting)).CameraAudioSelect;
                 camstatus = this.audioCHInfo.RecStatCamAudio;
             }
 
@@ -336,8 +336,8 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
 
                 // Index offsets match InitAudioMute: camera connection uses i + 1, and the other
                 // two arrays use i.
-                if ((FEUICommonData.isAVViewer == false && (cameraConn2 == null || (cameraConn2 != null && cameraConn2[i + 1] == SwitchValue.ON)))
-                    || (camSettings2 == null || (camSettings2 != null && camSettings2[i] == false)
+                if ((FEUICommonData.isAVViewer == false && (cameraConn == null || (cameraConn != null && cameraConn[i + 1] == SwitchValue.ON)))
+                    || (camSettings == null || (camSettings != null && camSettings[i] == false)
                     || (camstatus == null || (camstatus != null && camstatus[i] == SwitchValue.ON))))
                 {
                     this.camAudioOutputState[i] = false;

@@ -389,7 +389,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
                     {
                         // Even when channels can be muted, the button is enabled only while it is
                         // visible.
-                        this.IsEnabledMuteAll = (VisibilityMuteAll == Visibility.Visible ? true : false);
+                        this.IsEnabledMuteAll = (VisibilityMuteAll == Visibility.Visible);
                     }
 
                     // ITN-030
@@ -403,7 +403,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
                     }
                     else
                     {
-                        this.IsEnabledUnMuteAll = (VisibilityUnMuteAll == Visibility.Visible ? true : false);
+                        this.IsEnabledUnMuteAll = (VisibilityUnMuteAll == Visibility.Visible);
                     }
                 }
             }
@@ -411,7 +411,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
             // Import
             if (FEUICommonData.dataContainer.BwcUsbModeVisible && FEUICommonData.isAVViewer)
             {
-                this.IsEnabledImport = (itemlist.Count > 0) ? true : false;
+                this.IsEnabledImport = (itemlist.Count > 0);
             }
 
             // Upload only available that on BwcUsbModeVisible & while NOT AVPlayer.
@@ -456,7 +456,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
                                 || FEUICommonData.feBwcInfo.Status == BWCStatus.FDMM_UPLOAD_ERROR
                                 || FEUICommonData.feBwcInfo.Status == BWCStatus.BWC_CENTRAL_UPLOAD_DONE)
                             {
-                                this.IsEnabledUpload = (itemlist.Count > 0) ? true : false;
+                                this.IsEnabledUpload = (itemlist.Count > 0);
                             }
                         }
                     }
