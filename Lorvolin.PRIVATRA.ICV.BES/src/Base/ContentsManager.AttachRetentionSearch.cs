@@ -219,18 +219,18 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
 					{
 						// Links each drive to the one whose driveID equals its nextId. If no drive
 						// in the same chain matches, next stays null, which ends the chain.
-						var nextItem = driveList.Find(delegate(ContentsManager.EvidenceAttachDrive item2)
+						var nextItem = driveList.Find(delegate(ContentsManager.EvidenceAttachDrive candidate)
 							{
-								return (item.nextId == item2.attachDrive.driveID);
+								return (item.nextId == candidate.attachDrive.driveID);
 							});
 						item.attachDrive.next = nextItem == null ? null : nextItem.attachDrive;
 					}
 					// If no drive in the chain has Root set, rootItem is null and the next line
 					// throws; the XML must mark exactly one root per chain, or only the first root
 					// found is used.
-					var rootItem = driveList.Find(delegate(ContentsManager.EvidenceAttachDrive item3)
+					var rootItem = driveList.Find(delegate(ContentsManager.EvidenceAttachDrive drive)
 						{
-							return item3.isRoot;
+							return drive.isRoot;
 						});
 					ret.Add(rootItem.attachDrive);
 				}
@@ -360,17 +360,17 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
 				{
 					for (int i = 0; i < info.data.Count; i++)
 					{
-						ContentsUnnecessaryResultInfo info1 = new ContentsUnnecessaryResultInfo();
+						ContentsUnnecessaryResultInfo detail = new ContentsUnnecessaryResultInfo();
 						// システムID
-						info1.sysID = (Int16)BesUtil.ConvertInt(info.data[i].data["SystemID"], 16);
+						detail.sysID = (Int16)BesUtil.ConvertInt(info.data[i].data["SystemID"], 16);
 						// This query returns plain columns, one result per row, with the system ID
 						// read from each row instead of from the environment.
-						info1.entityID = (int)BesUtil.ConvertInt(info.data[i].data["EcontentsID"], 32);
-						info1.status = (ContentsStatus)BesUtil.ConvertInt(info.data[i].data["ContentsStatus"], 32);
+						detail.entityID = (int)BesUtil.ConvertInt(info.data[i].data["EcontentsID"], 32);
+						detail.status = (ContentsStatus)BesUtil.ConvertInt(info.data[i].data["ContentsStatus"], 32);
 						// A null Path stays null, but a null FileKey becomes an empty string.
-						info1.path = info.data[i].data["Path"] == null ? null : info.data[i].data["Path"].ToString();
-						info1.fileKey = info.data[i].data["FileKey"] == null ? String.Empty : info.data[i].data["FileKey"].ToString();
-						result.info.Add(info1);
+						detail.path = info.data[i].data["Path"] == null ? null : info.data[i].data["Path"].ToString();
+						detail.fileKey = info.data[i].data["FileKey"] == null ? String.Empty : info.data[i].data["FileKey"].ToString();
+						result.info.Add(detail);
 					}
 				}
 				info.retData = result;

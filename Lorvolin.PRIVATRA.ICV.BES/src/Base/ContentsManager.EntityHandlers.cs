@@ -405,7 +405,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                         {
                             // Only the exact text "1" marks a duplicate. Any other Note value,
                             // including "true" or " 1", gives false.
-                            work.isDuplicated = (info.data[i].data["Note"].ToString().Equals("1") ? true : false);
+                            work.isDuplicated = (info.data[i].data["Note"].ToString().Equals("1"));
                         }
                         if ((info.data[i].data.Contains("Duration") == true) &&
                              (info.data[i].data["Duration"] != null))

@@ -312,7 +312,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             DBSearchParam param = (DBSearchParam)info.obj;
             DBSearchResult result = new DBSearchResult();
             BesErrorID errID = BesErrorID.ErrorSuccess;
-            string chongdbname = null;
+            string dbPrefix = null;
 
             if (this.IsDBUse)
             {
@@ -323,14 +323,14 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                 try
                 {
                     //DB名は9文字までとしていたが、非同期DB登録対応で9文字以上になったので、接頭字以外のチェックを外した。
-                    chongdbname = BesUtil.ReadConfig("DBPrefix");
-                    if (string.IsNullOrEmpty(chongdbname))
+                    dbPrefix = BesUtil.ReadConfig("DBPrefix");
+                    if (string.IsNullOrEmpty(dbPrefix))
                     {
                          info.err.errID = DBErrorID.ErrorInServer;
                         return BesErrorID.ErrorSettingLogicalDBSearch;
                     }
-                    chongdbname = StringConvert.DecodingString(chongdbname, BesEnviroment.PassKey);
-                    chongdbname = chongdbname.ToLower();
+                    dbPrefix = StringConvert.DecodingString(dbPrefix, BesEnviroment.PassKey);
+                    dbPrefix = dbPrefix.ToLower();
 
                     System.Data.SqlClient.SqlConnectionStringBuilder cnctstr = new System.Data.SqlClient.SqlConnectionStringBuilder(param.cnctString);
                     // The credentials from the incoming connection string are replaced by
@@ -383,7 +383,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                             // prefix; name length is not checked. Names that only contain the
                             // prefix further in are skipped. Casing is compared lowercased on both
                             // sides.
-                            if (dbName.ToLower().IndexOf(chongdbname) == 0)
+                            if (dbName.ToLower().IndexOf(dbPrefix) == 0)
                             {
                                 result.dbName.Add(dbName);
                             }

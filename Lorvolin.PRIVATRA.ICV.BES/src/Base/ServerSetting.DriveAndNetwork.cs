@@ -624,37 +624,37 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                         {
                             // Each IParamID selects one setting. Numeric settings come from ValN
                             // and text settings from ValS. IDs not listed here are ignored.
-                            case 12501:
+                            case (int)ParamName.ServerBecPortName:
                                 result.becPort = (int)BesUtil.ConvertInt(rd.data["ValN"], 32);
                                 break;
-                            case 12502:
+                            case (int)ParamName.ServerBecUpPortForClientName:
                                 result.becUpPortForClient = (int)BesUtil.ConvertInt(rd.data["ValN"], 32);
                                 break;
-                            case 12503:
+                            case (int)ParamName.ServerBecUpPortForAdminName:
                                 result.becUpPortForAdmin = (int)BesUtil.ConvertInt(rd.data["ValN"], 32);
                                 break;
-                            case 12504:
+                            case (int)ParamName.ServerSearchFEPortName:
                                 result.broadCastPort = (int)BesUtil.ConvertInt(rd.data["ValN"], 32);
                                 break;
-                            case 12505:
+                            case (int)ParamName.ServerBecStreamPortName:
                                 result.strmClientPort = (int)BesUtil.ConvertInt(rd.data["ValN"], 32);
                                 break;
-                            case 12506:
+                            case (int)ParamName.ServerFEStreamPortName:
                                 result.strmFEPort = (int)BesUtil.ConvertInt(rd.data["ValN"], 32);
                                 break;
-                            case 12507:
+                            case (int)ParamName.ServerHttpPortName:
                                 result.httpPort = (int)BesUtil.ConvertInt(rd.data["ValN"], 32);
                                 break;
-                            case 12510:
+                            case (int)ParamName.ServerBesStreamVideoPortName:
                                 result.strmBesVdoPort = (int)BesUtil.ConvertInt(rd.data["ValN"], 32);
                                 break;
-                            case 12511:
+                            case (int)ParamName.ServerBesStreamAudioPortName:
                                 result.strmBesAdoPort = (int)BesUtil.ConvertInt(rd.data["ValN"], 32);
                                 break;
-                            case 12512:
+                            case (int)ParamName.ServerBeStreamCtrlPortName:
                                 result.strmBeCtrlPort = (int)BesUtil.ConvertInt(rd.data["ValN"], 32);
                                 break;
-                            case 12508:
+                            case (int)ParamName.ServerStrmIPName:
                                 System.Net.IPAddress ipAddress;
                                 // A ValS value that is not a valid IP address leaves strmIPAddr
                                 // null rather than failing the search.
@@ -667,31 +667,31 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                                     result.strmIPAddr = null;
                                 }
                                 break;
-                            case 12513:
+                            case (int)ParamName.ServerOfficeCodeName:
                                 result.officeName = BesUtil.ConvertString(rd.data["ValS"]);
                                 break;
-                            case 12509:
+                            case (int)ParamName.ServerFEUpPort:
                                 result.feUpPort = (int)BesUtil.ConvertInt(rd.data["ValN"], 32);
                                 break;
-                            case 12514:
+                            case (int)ParamName.ServerSMTPServer:
                                 result.smtpServer = BesUtil.ConvertString(rd.data["ValS"]);
                                 break;
-                            case 12515:
+                            case (int)ParamName.ServerSMTPAccount:
                                 result.smtpAccount = BesUtil.ConvertString(rd.data["ValS"]);
                                 break;
-                            case 12516:
+                            case (int)ParamName.ServerSMTPPassword:
                                 result.smtpPassword = BesUtil.ConvertString(rd.data["ValS"]);
                                 break;
-                            case 12517:
+                            case (int)ParamName.ServerSMTPPort:
                                 result.smtpPort = (int)BesUtil.ConvertInt(rd.data["ValN"], 32);
                                 break;
-                            case 12526:
+                            case (int)ParamName.SereverPollingSetting:
                                 result.pollingSetting = (int)BesUtil.ConvertInt(rd.data["ValN"], 32);
                                 break;
-                            case 12530:
+                            case (int)ParamName.ServerBesStreamMetaPortName:
                                 result.strmBesMetaPort = (int)BesUtil.ConvertInt(rd.data["ValN"], 32);
                                 break;
-                            case 12534:
+                            case (int)ParamName.ServerPollingSettingForBWC:
                                 result.bwcPollingSetting = (int)BesUtil.ConvertInt(rd.data["ValN"], 32);
                                 break;
                             default:

@@ -51,30 +51,30 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                             int igid = (int)BesUtil.ConvertInt(row.data["IParamID"], 32);
                             switch (igid)
                             {
-                                case 12531:
+                                case (int)ParamName.ServerBesStreamVideoOnlyWhileRec:
                                     {
                                         // ValB is converted as a 1-bit integer and cast to bool?,
                                         // so a null column stays null rather than becoming false.
                                         setting.strmVideoOnlyWhileRec = (bool?)BesUtil.ConvertInt(row.data["ValB"], 1);
                                         break;
                                     }
-                                case 12532:
+                                case (int)ParamName.ServerBesStreamAudioOnlyWhileRec:
                                     {
                                         setting.strmAudioOnlyWhileRec = (bool?)BesUtil.ConvertInt(row.data["ValB"], 1);
                                         break;
                                     }
-                                case 12533:
+                                case (int)ParamName.ServerBesStreamRemoteRec:
                                     {
                                         setting.strmRemoteRec = (bool?)BesUtil.ConvertInt(row.data["ValB"], 1);
                                         break;
                                     }
-                                case 12535:
+                                case (int)ParamName.PublishRequestTypeList:
                                     {
                                         setting.publishRequestTypeList = BesUtil.ConvertString(row.data["ValS"]);
                                         break;
                                     }
                                     
-                                case 12536:
+                                case (int)ParamName.OffloadRuleClassifiedDefault:
                                     {
                                         // ConvertInt32Null keeps a missing ValN as null, so an
                                         // unset offload rule cannot be told apart from a row that
@@ -82,47 +82,47 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                                         setting.offloadRuleClassifiedDefault = BesUtil.ConvertInt32Null(row.data["ValN"]);
                                         break;
                                     }
-                                case 12537:
+                                case (int)ParamName.OffloadRuleUnclassifiedDefault:
                                     {
                                         setting.offloadRuleUnclassifiedDefault = BesUtil.ConvertInt32Null(row.data["ValN"]);
                                         break;
                                     }
-                                case 12538:
+                                case (int)ParamName.VPUMk2StreamingBitrate:
                                     {
                                         setting.vpuMk2StreamingBitrate = BesUtil.ConvertInt32Null(row.data["ValN"]);
                                         break;
                                     }
-                                case 12539:
+                                case (int)ParamName.VPUMk2StreamingResolution:
                                     {
                                         setting.vpuMk2StreamingResolution = BesUtil.ConvertString(row.data["ValS"]);
                                         break;
                                     }
-                                case 12540:
+                                case (int)ParamName.VPUMk2StreamingFramerate:
                                     {
                                         setting.vpuMk2StreamingFramerate = BesUtil.ConvertInt32Null(row.data["ValN"]);
                                         break;
                                     }
-                                case 12541:
+                                case (int)ParamName.VPUMk3StreamingBitrate:
                                     {
                                         setting.vpuMk3StreamingBitrate = BesUtil.ConvertInt32Null(row.data["ValN"]);
                                         break;
                                     }
-                                case 12542:
+                                case (int)ParamName.VPUMk3StreamingResolution:
                                     {
                                         setting.vpuMk3StreamingResolution = BesUtil.ConvertString(row.data["ValS"]);
                                         break;
                                     }
-                                case 12543:
+                                case (int)ParamName.VPUMk3StreamingFramerate:
                                     {
                                         setting.vpuMk3StreamingFramerate = BesUtil.ConvertInt32Null(row.data["ValN"]);
                                         break;
                                     }
-                                case 12544:
+                                case (int)ParamName.ServerBesStreamRemoteRecStop:
                                     {
                                         setting.strmRemoteRecStop = (bool?)BesUtil.ConvertInt(row.data["ValB"], 1);
                                         break;
                                     }
-                                case 12545:
+                                case (int)ParamName.ServerBesStreamOSDField1:
                                     {
                                         // Each OSD case sets one show/hide flag from its own
                                         // parameter row. Adding an OSD item takes a new ID case
@@ -130,87 +130,87 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                                         setting.strmOSDInfo.field1 = (bool?)BesUtil.ConvertInt(row.data["ValB"], 1);
                                         break;
                                     }
-                                case 12546:
+                                case (int)ParamName.ServerBesStreamOSDField2:
                                     {
                                         setting.strmOSDInfo.field2 = (bool?)BesUtil.ConvertInt(row.data["ValB"], 1);
                                         break;
                                     }
-                                case 12547:
+                                case (int)ParamName.ServerBesStreamOSDField3:
                                     {
                                         setting.strmOSDInfo.field3 = (bool?)BesUtil.ConvertInt(row.data["ValB"], 1);
                                         break;
                                     }
-                                case 12548:
+                                case (int)ParamName.ServerBesStreamOSDField4:
                                     {
                                         setting.strmOSDInfo.field4 = (bool?)BesUtil.ConvertInt(row.data["ValB"], 1);
                                         break;
                                     }
-                                case 12549:
+                                case (int)ParamName.ServerBesStreamOSDField5:
                                     {
                                         setting.strmOSDInfo.field5 = (bool?)BesUtil.ConvertInt(row.data["ValB"], 1);
                                         break;
                                     }
-                                case 12550:
+                                case (int)ParamName.ServerBesStreamOfficer1ID:
                                     {
                                         setting.strmOSDInfo.officer1Id = (bool?)BesUtil.ConvertInt(row.data["ValB"], 1);
                                         break;
                                     }
-                                case 12551:
+                                case (int)ParamName.ServerBesStreamOfficer1Name:
                                     {
                                         setting.strmOSDInfo.officer1Name = (bool?)BesUtil.ConvertInt(row.data["ValB"], 1);
                                         break;
                                     }
-                                case 12552:
+                                case (int)ParamName.ServerBesStreamOfficer2ID:
                                     {
                                         setting.strmOSDInfo.officer2Id = (bool?)BesUtil.ConvertInt(row.data["ValB"], 1);
                                         break;
                                     }
-                                case 12553:
+                                case (int)ParamName.ServerBesStreamOfficer2Name:
                                     {
                                         setting.strmOSDInfo.officer2Name = (bool?)BesUtil.ConvertInt(row.data["ValB"], 1);
                                         break;
                                     }
-                                case 12554:
+                                case (int)ParamName.ServerBesStreamGPSLAT:
                                     {
                                         setting.strmOSDInfo.gpslat = (bool?)BesUtil.ConvertInt(row.data["ValB"], 1);
                                         break;
                                     }
-                                case 12555:
+                                case (int)ParamName.ServerBesStreamGPSLON:
                                     {
                                         setting.strmOSDInfo.gpslon = (bool?)BesUtil.ConvertInt(row.data["ValB"], 1);
                                         break;
                                     }
-                                case 12556:
+                                case (int)ParamName.ServerBesStreamGPSSPD:
                                     {
                                         setting.strmOSDInfo.gpsspd = (bool?)BesUtil.ConvertInt(row.data["ValB"], 1);
                                         break;
                                     }
-                                case 12557:
+                                case (int)ParamName.ServerBesStreamRadarOWN:
                                     {
                                         setting.strmOSDInfo.radarown = (bool?)BesUtil.ConvertInt(row.data["ValB"], 1);
                                         break;
                                     }
-                                case 12558:
+                                case (int)ParamName.ServerBesStreamRadarTGT:
                                     {
                                         setting.strmOSDInfo.radartgt = (bool?)BesUtil.ConvertInt(row.data["ValB"], 1);
                                         break;
                                     }
-                                case 12559:
+                                case (int)ParamName.ServerBesStreamVIDAREA:
                                     {
                                         setting.strmOSDInfo.vehicleidatarea = (bool?)BesUtil.ConvertInt(row.data["ValB"], 1);
                                         break;
                                     }
-                                case 12560:
+                                case (int)ParamName.ServerBesStreamTrigger:
                                     {
                                         setting.strmOSDInfo.trigger = (bool?)BesUtil.ConvertInt(row.data["ValB"], 1);
                                         break;
                                     }
-                                case 12561:
+                                case (int)ParamName.ServerBesStreamTimestamp:
                                     {
                                         setting.strmOSDInfo.timestamp = (bool?)BesUtil.ConvertInt(row.data["ValB"], 1);
                                         break;
                                     }
-                                case 12562:
+                                case (int)ParamName.ServerBesIdentifer:
                                     {
                                         // The identifier is kept as the raw string, and may be
                                         // null when ValS is null.
@@ -833,7 +833,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             string currentXmlFileName = BesUtil.GetConfigFileName();
             // This stays null unless there is a network change. In that case the catch block
             // leaves the file as it is.
-            byte[] eidt = null;
+            byte[] configBackup = null;
 
             // 入力受付情報
             ServerSettingAll inSetting = (ServerSettingAll)info.obj;
@@ -849,7 +849,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                         ServerNetworkSetting netTemp = inSetting.network;
                         // The config file is read before WriteNetworkSetting changes it. Reading
                         // it afterwards would restore the new content instead.
-                        eidt = File.ReadAllBytes(currentXmlFileName);
+                        configBackup = File.ReadAllBytes(currentXmlFileName);
 
                         // netTemp is passed by ref and may be changed. It points to the same
                         // object as inSetting.network.
@@ -879,11 +879,11 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                     BesOutputLog.OutputError(e.Message);
 
                     // エディットがあるなら状態を戻す
-                    if (eidt != null)
+                    if (configBackup != null)
                     {
                         // The file is restored byte for byte from the snapshot. An exception
                         // thrown while writing it escapes this method.
-                        File.WriteAllBytes(currentXmlFileName, eidt);
+                        File.WriteAllBytes(currentXmlFileName, configBackup);
                     }
 
                     // Any failure is reported as this single ID. The detail goes only to the log

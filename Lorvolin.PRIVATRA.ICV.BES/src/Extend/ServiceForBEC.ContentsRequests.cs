@@ -238,7 +238,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend {
             if (vManager == null) {
                 evt.IsSuccess = false;
                 evt.ErrorErrID = DBErrorID.ErrorInServer;
-                retPack = new SendDataPack(1, (int)pID, evt);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, evt);
                 return;
             }
             // Only the list itself is checked. An empty list is passed on to GetContentsPermission
@@ -246,7 +246,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend {
             if (param == null) {
                 evt.IsSuccess = false;
                 evt.ErrorErrID = DBErrorID.InvalidParam;
-                retPack = new SendDataPack(1, (int)pID, evt);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, evt);
                 return;
             }
 
@@ -283,7 +283,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend {
                 BesOutputLog.OutputError(ex.Message);
             }
             // Every path builds a reply, so ProcVideo always has a pack to send for this command.
-            retPack = new SendDataPack(1, (int)pID, evt);
+            retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, evt);
         }
 
         private delegate BesErrorID ManagerRequest(out object result, out DBErrorInfo err);

@@ -369,8 +369,8 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             ContentsEventArgs vRes = new ContentsEventArgs(pID);
             DBErrorInfo vErrInfo = new DBErrorInfo();
             bool bLock = false;
-            double golfStart = 0.0;
-            long golfID = 0;
+            double copyStatus = 0.0;
+            long lockID = 0;
             List<ContentsDetailInfo.ContentsDriveDetail> vModDrive = new List<ContentsDetailInfo.ContentsDriveDetail>();
             List<ContentsDetailInfo.ContentsDriveDetail> vReDrive = new List<ContentsDetailInfo.ContentsDriveDetail>();
             // The response is marked as final before any check, so every path sends a completed
@@ -383,14 +383,14 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 vRes.ErrorErrID = DBErrorID.ErrorInServer;
                 // These early returns happen before the try block, so they build retPack
                 // themselves instead of relying on the finally block.
-                retPack = new SendDataPack(1, (int)pID, vRes);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, vRes);
                 return;
             }
             if (param == null || param.reqInfo == null)
             {
                 vRes.IsSuccess = false;
                 vRes.ErrorErrID = DBErrorID.InvalidParam;
-                retPack = new SendDataPack(1, (int)pID, vRes);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, vRes);
                 return;
             }
 
@@ -402,7 +402,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 ContentsLock vLock = ContentsLock.UseNewLock(BesEnviroment.SystemID, param.reqInfo.entityID, ContentsLockKind.FileDelete, 300, false);
                 vLock.NewLock.linkLock = vLink;
 
-                if (!BesErrorUtl.IsSuccess(vManager.LockContents(vLock, out golfID, out vErrInfo)))
+                if (!BesErrorUtl.IsSuccess(vManager.LockContents(vLock, out lockID, out vErrInfo)))
                 {
                     BesOutputLog.OutputBECEventLog(BesOutputLog.StringList(new string[] {
                         BesOutputLog.StringFormat("<RES>BESExtendServerClass.ForBEC.LockedContents",
@@ -416,13 +416,13 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 
                 // A background thread renews the lock while the work runs, so long operations do
                 // not lose it. The thread is kept in InnerData for the caller.
-                vLock = ContentsLock.UseUpdateLock(golfID, 300);
+                vLock = ContentsLock.UseUpdateLock(lockID, 300);
                 vRes.InnerData = new System.Threading.Thread(UpdateLocking);
                 ((Thread)vRes.InnerData).Name = "Update Locking Thread (ServiceForBEC)";
                 ((Thread)vRes.InnerData).Start(vLock);
 
                 // Only the entities actually covered by the lock are processed further.
-                List<int> vEntityList = getLockedEntityIDList(vManager, param.reqInfo.entityID, vLink, golfID, out vErrInfo);
+                List<int> vEntityList = getLockedEntityIDList(vManager, param.reqInfo.entityID, vLink, lockID, out vErrInfo);
                 if (vEntityList == null || vEntityList.Count == 0)
                 {
                     BesOutputLog.OutputBECEventLog(BesOutputLog.StringList(new string[] {
@@ -438,7 +438,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 List<ContentsAddInfo> retAdd;
                 // caseFileNumber is used when it is set, and caseFile otherwise.
                 if (!CaseFileMetaChanges(vManager, pID, vEntityList, param.caseFileNumber ?? param.caseFile, null,
-                    param.mergeAllCaseFile, ref bLock, ref golfStart, out vReDrive, out vModDrive, out retAdd, out vErrInfo))
+                    param.mergeAllCaseFile, ref bLock, ref copyStatus, out vReDrive, out vModDrive, out retAdd, out vErrInfo))
                 {
                     vRes.Error = vErrInfo;
                     vRes.IsSuccess = false;
@@ -461,7 +461,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 if (param.mergeAllCaseFile && 1 < vEntityList.Count)
                 {
                     ContentsGetLocked getLock = new ContentsGetLocked();
-                    getLock.lockID = golfID;
+                    getLock.lockID = lockID;
                     if (!BesErrorUtl.IsSuccess(vManager.MergeCaseFile(getLock, out vErrInfo)))
                     {
                         vRes.Error = vErrInfo;
@@ -502,21 +502,21 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             }
             finally
             {
-                // This runs on every path, using the bLock and golfStart state set by
+                // This runs on every path, using the bLock and copyStatus state set by
                 // CaseFileMetaChanges.
-                restoreOldFile(ref vReDrive, ref vModDrive, ref bLock, ref golfStart);
+                restoreOldFile(ref vReDrive, ref vModDrive, ref bLock, ref copyStatus);
 
-                // A golfID of 0 means no lock was taken, so there is nothing to unlock.
-                if (golfID != 0)
+                // A lockID of 0 means no lock was taken, so there is nothing to unlock.
+                if (lockID != 0)
                 {
                     ContentsUnlock unLock = new ContentsUnlock();
-                    unLock.lockID = golfID;
+                    unLock.lockID = lockID;
                     vManager.UnlockContents(unLock, out vErrInfo);
                 }
 
                 // retPack is assigned here so that every return inside the try block still sends a
                 // reply.
-                retPack = new SendDataPack(1, (int)pID, vRes);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, vRes);
             }
         }
     }

@@ -33,14 +33,14 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 evArgs.IsSuccess = false;
                 evArgs.ErrorErrID = DBErrorID.ErrorInServer;
-                retPack = new SendDataPack(1, (int)pID, evArgs);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, evArgs);
                 return;
             }
             if (param == null)
             {
                 evArgs.IsSuccess = false;
                 evArgs.ErrorErrID = DBErrorID.InvalidParam;
-                retPack = new SendDataPack(1, (int)pID, evArgs);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, evArgs);
                 return;
             }
             LogSearchResult result;
@@ -56,7 +56,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 evArgs.IsSuccess = true;
                 evArgs.UserData = result;
             }
-            retPack = new SendDataPack(1, (int)pID, evArgs);
+            retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, evArgs);
         }
 
         /// <summary>
@@ -71,7 +71,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 evArgs.IsSuccess = false;
                 evArgs.ErrorErrID = DBErrorID.ErrorInServer;
-                retPack = new SendDataPack(1, (int)pID, evArgs);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, evArgs);
                 return;
             }
             // Unlike the other handlers, a null param is not checked here, and no try block
@@ -91,7 +91,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 // entry.
                 evArgs.UserData = retEventID;
             }
-            retPack = new SendDataPack(1, (int)pID, evArgs);
+            retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, evArgs);
         }
 
         /// <summary>
@@ -160,7 +160,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     evArgs.End = true;
                     evArgs.ErrorErrID = DBErrorID.Nosupport;
                     evArgs.IsSuccess = false;
-                    retPack = new SendDataPack(1, (int)pID, evArgs);
+                    retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, evArgs);
                 }
                 // retPack is null only when a handler did not assign it, and then nothing is sent.
                 // Any failure to send is rethrown here and lands in the catch below.
@@ -178,7 +178,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 evArgs.ErrorErrID = DBErrorID.ErrorInServer;
                 evArgs.ErrorErr = ex.Message;
                 evArgs.IsSuccess = false;
-                retPack = new SendDataPack(1, (int)pID, evArgs);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, evArgs);
                 if (retPack != null)
                     if (SendResult(ref com, ref retPack) != BesErrorID.OK)
                         throw new Exception("Error to send result");
@@ -205,7 +205,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 evArgs.IsSuccess = false;
                 evArgs.ErrorErrID = DBErrorID.ErrorInServer;
-                retPack = new SendDataPack(1, (int)pID, evArgs);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, evArgs);
                 return;
             }
             try
@@ -234,7 +234,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 BesOutputLog.OutputBECEventLog(BesOutputLog.StringList(BesOutputLog.StringFormat("<RES>BESExtendServerClass.Basic.Exception", pID), ex.Message), false);
                 BesOutputLog.OutputError(ex.Message);
             }
-            retPack = new SendDataPack(1, (int)pID, evArgs);
+            retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, evArgs);
         }
 
         /// <summary>
@@ -249,14 +249,14 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 evArgs.IsSuccess = false;
                 evArgs.ErrorErrID = DBErrorID.ErrorInServer;
-                retPack = new SendDataPack(1, (int)pID, evArgs);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, evArgs);
                 return;
             }
             if (param == null)
             {
                 evArgs.IsSuccess = false;
                 evArgs.ErrorErrID = DBErrorID.InvalidParam;
-                retPack = new SendDataPack(1, (int)pID, evArgs);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, evArgs);
                 return;
             }
             Thread dummyPacketThread = null;
@@ -348,7 +348,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 StopDummyPacketThread(ref dummyPacketThread, ref stateInfo);
             }
-            retPack = new SendDataPack(1, (int)pID, evArgs);
+            retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, evArgs);
         }
 
         /// <summary>
@@ -363,7 +363,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 evArgs.IsSuccess = false;
                 evArgs.ErrorErrID = DBErrorID.ErrorInServer;
-                retPack = new SendDataPack(1, (int)pID, evArgs);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, evArgs);
                 return;
             }
             // reqInfo is checked as well because the logging after ChangeInfo reads
@@ -372,7 +372,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 evArgs.IsSuccess = false;
                 evArgs.ErrorErrID = DBErrorID.InvalidParam;
-                retPack = new SendDataPack(1, (int)pID, evArgs);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, evArgs);
                 return;
             }
             try
@@ -397,7 +397,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 evArgs.UserData = null;
                 BesOutputLog.OutputError(ex.Message);
             }
-            retPack = new SendDataPack(1, (int)pID, evArgs);
+            retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, evArgs);
         }
 
         /// <summary>
@@ -412,14 +412,14 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 evArgs.IsSuccess = false;
                 evArgs.ErrorErrID = DBErrorID.ErrorInServer;
-                retPack = new SendDataPack(1, (int)pID, evArgs);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, evArgs);
                 return;
             }
             if (param == null)
             {
                 evArgs.IsSuccess = false;
                 evArgs.ErrorErrID = DBErrorID.InvalidParam;
-                retPack = new SendDataPack(1, (int)pID, evArgs);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, evArgs);
                 return;
             }
             try
@@ -443,7 +443,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 evArgs.UserData = null;
                 BesOutputLog.OutputError(ex.Message);
             }
-            retPack = new SendDataPack(1, (int)pID, evArgs);
+            retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, evArgs);
         }
 
         /// <summary>
@@ -458,14 +458,14 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 evArgs.IsSuccess = false;
                 evArgs.ErrorErrID = DBErrorID.ErrorInServer;
-                retPack = new SendDataPack(1, (int)pID, evArgs);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, evArgs);
                 return;
             }
             if (param == null)
             {
                 evArgs.IsSuccess = false;
                 evArgs.ErrorErrID = DBErrorID.InvalidParam;
-                retPack = new SendDataPack(1, (int)pID, evArgs);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, evArgs);
                 return;
             }
             try
@@ -517,7 +517,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 BesOutputLog.OutputBECEventLog(BesOutputLog.StringList(BesOutputLog.StringFormat("<RES>BESExtendServerClass.Basic.Exception", pID), ex.Message), false);
                 BesOutputLog.OutputError(ex.Message);
             }
-            retPack = new SendDataPack(1, (int)pID, evArgs);
+            retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, evArgs);
         }
 
         /// <summary>
@@ -532,14 +532,14 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 evArgs.IsSuccess = false;
                 evArgs.ErrorErrID = DBErrorID.ErrorInServer;
-                retPack = new SendDataPack(1, (int)pID, evArgs);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, evArgs);
                 return;
             }
             if (param == null)
             {
                 evArgs.IsSuccess = false;
                 evArgs.ErrorErrID = DBErrorID.InvalidParam;
-                retPack = new SendDataPack(1, (int)pID, evArgs);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, evArgs);
                 return;
             }
             try
@@ -565,7 +565,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 evArgs.UserData = null;
                 BesOutputLog.OutputError(ex.Message);
             }
-            retPack = new SendDataPack(1, (int)pID, evArgs);
+            retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, evArgs);
         }
     }
 }

@@ -169,7 +169,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     errArg.End = true;
                     errArg.ErrorErrID = DBErrorID.Nosupport;
                     errArg.IsSuccess = false;
-                    retPack = new SendDataPack(1, (int)pID, errArg);
+                    retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, errArg);
                 }
                 // retPack stays null for paths that reply on com themselves, such as the
                 // server-version request, so nothing further is sent for them.
@@ -188,7 +188,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 errArg.ErrorErrID = DBErrorID.ErrorInServer;
                 errArg.ErrorErr = ex.Message;
                 errArg.IsSuccess = false;
-                retPack = new SendDataPack(1, (int)pID, errArg);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, errArg);
                 if ((retPack != null) && (SendResult(ref com, ref retPack) != BesErrorID.ErrorSuccess))
                 {
                     throw new Exception("Error to send result");
@@ -226,7 +226,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 retObj.IsSuccess = false;
                 retObj.ErrorErrID = DBErrorID.ErrorInServer;
 
-                retPack = new SendDataPack(1, (int)pID, retObj);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, retObj);
                 return;
             }
 
@@ -235,7 +235,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 retObj.IsSuccess = false;
                 retObj.ErrorErrID = DBErrorID.InvalidParam;
 
-                retPack = new SendDataPack(1, (int)pID, retObj);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, retObj);
                 return;
             }
 
@@ -268,7 +268,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 
             }
 
-            retPack = new SendDataPack(1, (int)pID, retObj);
+            retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, retObj);
         }
 
         /// <summary>
@@ -299,7 +299,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 retObj.IsSuccess = false;
                 retObj.ErrorErrID = DBErrorID.ErrorInServer;
 
-                retPack = new SendDataPack(1, (int)pID, retObj);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, retObj);
                 return;
             }
 
@@ -308,7 +308,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 retObj.IsSuccess = false;
                 retObj.ErrorErrID = DBErrorID.InvalidParam;
 
-                retPack = new SendDataPack(1, (int)pID, retObj);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, retObj);
                 return;
             }
 
@@ -518,7 +518,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 }
             }
 
-            retPack = new SendDataPack(1, (int)pID, retObj);
+            retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, retObj);
         }
 
         /// <summary>
@@ -542,7 +542,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 retObj.IsSuccess = false;
                 retObj.ErrorErrID = DBErrorID.ErrorInServer;
 
-                retPack = new SendDataPack(1, (int)pID, retObj);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, retObj);
                 return;
             }
 
@@ -551,7 +551,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 retObj.IsSuccess = false;
                 retObj.ErrorErrID = DBErrorID.InvalidParam;
 
-                retPack = new SendDataPack(1, (int)pID, retObj);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, retObj);
                 return;
             }
 
@@ -578,7 +578,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     true);
             }
 
-            retPack = new SendDataPack(1, (int)pID, retObj);
+            retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, retObj);
         }
 
         /// <summary>
@@ -601,7 +601,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 retObj.IsSuccess = false;
                 retObj.ErrorErrID = DBErrorID.ErrorInServer;
 
-                retPack = new SendDataPack(1, (int)pID, retObj);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, retObj);
                 return;
             }
 
@@ -610,7 +610,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 retObj.IsSuccess = false;
                 retObj.ErrorErrID = DBErrorID.InvalidParam;
 
-                retPack = new SendDataPack(1, (int)pID, retObj);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, retObj);
                 return;
             }
 
@@ -638,7 +638,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 
             }
 
-            retPack = new SendDataPack(1, (int)pID, retObj);
+            retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, retObj);
         }
 
         /// <summary>
@@ -661,7 +661,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 retObj.IsSuccess = false;
                 retObj.ErrorErrID = DBErrorID.ErrorInServer;
 
-                retPack = new SendDataPack(1, (int)pID, retObj);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, retObj);
                 return;
             }
 
@@ -670,7 +670,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 retObj.IsSuccess = false;
                 retObj.ErrorErrID = DBErrorID.InvalidParam;
 
-                retPack = new SendDataPack(1, (int)pID, retObj);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, retObj);
                 return;
             }
 
@@ -697,7 +697,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     true);
             }
 
-            retPack = new SendDataPack(1, (int)pID, retObj);
+            retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, retObj);
         }
 
         /// <summary>

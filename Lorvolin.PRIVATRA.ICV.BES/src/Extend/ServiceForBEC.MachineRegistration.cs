@@ -38,7 +38,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 return;
             }
 
-            SoftwareReleasedSearchParam varam = new SoftwareReleasedSearchParam();
+            SoftwareReleasedSearchParam releasedSearch = new SoftwareReleasedSearchParam();
             SoftwareReleasedSearchResult result;
             string updatePath = null;
             try
@@ -50,13 +50,13 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 ret.IsSuccess = false;
                 ret.ErrorErrID = DBErrorID.ErrorInServer;
 
-                varam.sysID = BesEnviroment.SystemID;
-                varam.softwareID = param.softwareID;
-                varam.version = param.version;
+                releasedSearch.sysID = BesEnviroment.SystemID;
+                releasedSearch.softwareID = param.softwareID;
+                releasedSearch.version = param.version;
 
                 // Exactly one released record must match. Zero or several matches count as a
                 // lookup failure, as does a failed query.
-                if (!BesErrorUtl.IsSuccess(sSetting.SearchSoftwareReleased(varam, out result, out dbError))
+                if (!BesErrorUtl.IsSuccess(sSetting.SearchSoftwareReleased(releasedSearch, out result, out dbError))
                     || result.info == null || result.info.Count != 1)
                 {
                     ret.IsSuccess = false;

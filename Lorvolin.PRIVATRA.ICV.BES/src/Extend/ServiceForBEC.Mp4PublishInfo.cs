@@ -32,14 +32,14 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 ret.IsSuccess = false;
                 ret.ErrorErrID = DBErrorID.ErrorInServer;
-                retPack = new SendDataPack(1, (int)pID, ret);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, ret);
                 return;
             }
             if (param == null || param.reqInfo == null)
             {
                 ret.IsSuccess = false;
                 ret.ErrorErrID = DBErrorID.InvalidParam;
-                retPack = new SendDataPack(1, (int)pID, ret);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, ret);
                 return;
             }
 
@@ -48,15 +48,15 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 //参照ロックを行う
                 //GETMP4情報要求と互換性
                 //チェンジMP4情報要求と排他
-                bool mergeAll = param.mergeAllCaseFile ? true : false;
+                bool mergeAll = param.mergeAllCaseFile;
                 // The lock is a FileRead lock on the requested entity with a value of 300. The
                 // lock update below reuses the same value, so change both together.
-                ContentsLock vlo = ContentsLock.UseNewLock(BesEnviroment.SystemID, param.reqInfo.entityID, ContentsLockKind.FileRead, 300, false);
+                ContentsLock vLock = ContentsLock.UseNewLock(BesEnviroment.SystemID, param.reqInfo.entityID, ContentsLockKind.FileRead, 300, false);
                 // When mergeAll is true, the lock also takes the linked case files, and
                 // getLockedEntityIDList is asked for them with the same flag. The two flags must
                 // stay equal, or the listed IDs will not match what was locked.
-                vlo.NewLock.linkLock = mergeAll;
-                if (!BesErrorUtl.IsSuccess(vManager.LockContents(vlo, out lockID, out ee)))
+                vLock.NewLock.linkLock = mergeAll;
+                if (!BesErrorUtl.IsSuccess(vManager.LockContents(vLock, out lockID, out ee)))
                 {
 
                     BesOutputLog.OutputBECEventLog(
@@ -72,12 +72,12 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 }
 
                 //ロック更新スレッドの生成
-                vlo = ContentsLock.UseUpdateLock(lockID, 300);
+                vLock = ContentsLock.UseUpdateLock(lockID, 300);
                 // The update-locking thread keeps the lock alive while the work runs. It is stored
                 // in ret.InnerData so the thread goes back to the caller with the result.
                 ret.InnerData = new Thread(UpdateLocking);
                 ((Thread)ret.InnerData).Name = "Update Locking Thread (ServiceForBEC)";
-                ((Thread)ret.InnerData).Start(vlo);
+                ((Thread)ret.InnerData).Start(vLock);
 
                 // A null or empty list counts as a lock failure, even though LockContents itself
                 // succeeded. In that case the lock is still released in finally, because lockID is
@@ -249,11 +249,11 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 //参照ロックを行う
                 //GETMP4情報要求と互換性
                 //チェンジMP4情報要求と排他
-                ContentsLock vlo = ContentsLock.UseNewLock(BesEnviroment.SystemID, param.contentsID, ContentsLockKind.FileRead, 300, false);
+                ContentsLock vLock = ContentsLock.UseNewLock(BesEnviroment.SystemID, param.contentsID, ContentsLockKind.FileRead, 300, false);
                 // Publishing always locks only the single contents item given by contentsID.
                 // Linked files are never merged, so the flag below is also false.
-                vlo.NewLock.linkLock = false;
-                if (!BesErrorUtl.IsSuccess(vManager.LockContents(vlo, out lockID, out ee)))
+                vLock.NewLock.linkLock = false;
+                if (!BesErrorUtl.IsSuccess(vManager.LockContents(vLock, out lockID, out ee)))
                 {
 
                     BesOutputLog.OutputBECEventLog(
@@ -269,10 +269,10 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 }
 
                 //ロック更新スレッドの生成
-                vlo = ContentsLock.UseUpdateLock(lockID, 300);
+                vLock = ContentsLock.UseUpdateLock(lockID, 300);
                 ret.InnerData = new Thread(UpdateLocking);
                 ((Thread)ret.InnerData).Name = "Update Locking Thread (ServiceForBEC)";
-                ((Thread)ret.InnerData).Start(vlo);
+                ((Thread)ret.InnerData).Start(vLock);
 
                 List<int> lstId = getLockedEntityIDList(vManager, param.contentsID, false, lockID, out ee);
                 if (lstId == null || lstId.Count == 0)
@@ -456,12 +456,12 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 //参照ロックを行う
                 //GETMP4情報要求と互換性
                 //チェンジMP4情報要求と排他
-                bool mergeAll = param.mergeAllCaseFile ? true : false;
+                bool mergeAll = param.mergeAllCaseFile;
                 // This takes the same kind of lock as the MP4 add, including the 300 value and the
                 // mergeAll linked-file flag.
-                ContentsLock vlo = ContentsLock.UseNewLock(BesEnviroment.SystemID, param.reqInfo.entityID, ContentsLockKind.FileRead, 300, false);
-                vlo.NewLock.linkLock = mergeAll;
-                if (!BesErrorUtl.IsSuccess(vManager.LockContents(vlo, out lockID, out ee)))
+                ContentsLock vLock = ContentsLock.UseNewLock(BesEnviroment.SystemID, param.reqInfo.entityID, ContentsLockKind.FileRead, 300, false);
+                vLock.NewLock.linkLock = mergeAll;
+                if (!BesErrorUtl.IsSuccess(vManager.LockContents(vLock, out lockID, out ee)))
                 {
 
                     BesOutputLog.OutputBECEventLog(
@@ -477,10 +477,10 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 }
 
                 //ロック更新スレッドの生成
-                vlo = ContentsLock.UseUpdateLock(lockID, 300);
+                vLock = ContentsLock.UseUpdateLock(lockID, 300);
                 ret.InnerData = new Thread(UpdateLocking);
                 ((Thread)ret.InnerData).Name = "Update Locking Thread (ServiceForBEC)";
-                ((Thread)ret.InnerData).Start(vlo);
+                ((Thread)ret.InnerData).Start(vLock);
 
                 List<int> lstId = getLockedEntityIDList(vManager, param.reqInfo.entityID, mergeAll, lockID, out ee);
                 if (lstId == null || lstId.Count == 0)

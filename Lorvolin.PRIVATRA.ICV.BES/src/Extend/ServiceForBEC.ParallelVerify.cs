@@ -266,7 +266,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             var succ = BesErrorUtl.IsSuccess(result) ? "1" : "0";
             // Logged as integrity true when hashes were actually compared, whether they matched or
             // not; false means the check itself could not run.
-            var integrity = BesErrorUtl.IsSuccess(result) || result == BesErrorID.ErrorContentsIntegrityCheck ? true : false;
+            var integrity = BesErrorUtl.IsSuccess(result) || result == BesErrorID.ErrorContentsIntegrityCheck;
 
             if (ContentsKind.WCAMContents == detail.entity.kind)
             {
@@ -378,7 +378,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 dinfo.reqInfo.pathNo = drive.pathNo;
                 dinfo.optInfo.contentsID = drive.contentsID;
                 // Matches by reference, so an equal drive from another list would be deleted.
-                if (moveDrive == (object)drive)
+                if (moveDrive == drive)
                 {
                     dinfo.optInfo.invalid = false;
                 }

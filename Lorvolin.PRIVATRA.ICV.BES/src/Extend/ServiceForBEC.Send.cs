@@ -48,7 +48,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             args.IsSuccess = true;
             args.End = false;
             args.UserData = progress;
-            SendDataPack pack = new SendDataPack(1, (int)ProcID.InnerTaskSrvPrg, args);
+            SendDataPack pack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)ProcID.InnerTaskSrvPrg, args);
             SendResult(ref com, ref pack);
         }
 

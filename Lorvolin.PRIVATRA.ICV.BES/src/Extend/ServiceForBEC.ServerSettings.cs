@@ -33,7 +33,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 result.IsSuccess = false;
                 result.ErrorErrID = Stat.ErrorInServer;
-                retPack = new SendDataPack(1, (int)pID, result);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, result);
                 return;
             }
 
@@ -86,7 +86,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 
             // Only the status object goes into the reply; the values read above are not attached
             // as UserData.
-            retPack = new SendDataPack(1, (int)pID, result);
+            retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, result);
         }
 
         /// <summary>
@@ -104,7 +104,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 result.IsSuccess = false;
                 result.ErrorErrID = Stat.ErrorInServer;
-                retPack = new SendDataPack(1, (int)pID, result);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, result);
                 return;
             }
 
@@ -120,7 +120,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 result.UserData = info;
             }
 
-            retPack = new SendDataPack(1, (int)pID, result);
+            retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, result);
         }
 
         /// <summary>
@@ -137,7 +137,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 result.IsSuccess = false;
                 result.ErrorErrID = Stat.ErrorInServer;
-                retPack = new SendDataPack(1, (int)pID, result);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, result);
                 return;
             }
 
@@ -147,7 +147,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 result.IsSuccess = false;
                 result.ErrorErrID = Stat.InvalidParam;
-                retPack = new SendDataPack(1, (int)pID, result);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, result);
                 return;
             }
 
@@ -167,7 +167,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 result.UserData = info;
             }
 
-            retPack = new SendDataPack(1, (int)pID, result);
+            retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, result);
         }
 
         /// <summary>
@@ -184,7 +184,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 result.IsSuccess = false;
                 result.ErrorErrID = Stat.ErrorInServer;
-                retPack = new SendDataPack(1, (int)pID, result);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, result);
                 return;
             }
 
@@ -192,7 +192,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 result.IsSuccess = false;
                 result.ErrorErrID = Stat.InvalidParam;
-                retPack = new SendDataPack(1, (int)pID, result);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, result);
                 return;
             }
 
@@ -210,7 +210,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 result.UserData = info;
             }
 
-            retPack = new SendDataPack(1, (int)pID, result);
+            retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, result);
         }
 
         /// <summary>
@@ -227,14 +227,14 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 result.IsSuccess = false;
                 result.ErrorErrID = Stat.ErrorInServer;
-                retPack = new SendDataPack(1, (int)pID, result);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, result);
                 return;
             }
             if (param == null)
             {
                 result.IsSuccess = false;
                 result.ErrorErrID = Stat.InvalidParam;
-                retPack = new SendDataPack(1, (int)pID, result);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, result);
                 return;
             }
 
@@ -277,7 +277,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 
                 BesOutputLog.OutputBECEventLog(str, true);
             }
-            retPack = new SendDataPack(1, (int)pID, result);
+            retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, result);
 
         }
 
@@ -296,7 +296,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 result.IsSuccess = false;
                 result.ErrorErrID = Stat.ErrorInServer;
-                retPack = new SendDataPack(1, (int)pID, result);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, result);
                 return;
             }
 
@@ -304,7 +304,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 result.IsSuccess = false;
                 result.ErrorErrID = Stat.InvalidParam;
-                retPack = new SendDataPack(1, (int)pID, result);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, result);
                 return;
             }
 
@@ -322,7 +322,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 result.UserData = search;
             }
 
-            retPack = new SendDataPack(1, (int)pID, result);
+            retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, result);
         }
 
         /// <summary>
@@ -340,7 +340,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 result.IsSuccess = false;
                 result.ErrorErrID = Stat.ErrorInServer;
-                retPack = new SendDataPack(1, (int)pID, result);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, result);
                 return;
             }
 
@@ -348,7 +348,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 result.IsSuccess = false;
                 result.ErrorErrID = Stat.InvalidParam;
-                retPack = new SendDataPack(1, (int)pID, result);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, result);
                 return;
             }
 
@@ -411,7 +411,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 }
             }
 
-            retPack = new SendDataPack(1, (int)pID, result);
+            retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, result);
         }
 
         /// <summary>
@@ -428,7 +428,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 result.IsSuccess = false;
                 result.ErrorErrID = Stat.ErrorInServer;
-                retPack = new SendDataPack(1, (int)pID, result);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, result);
                 return;
             }
 
@@ -457,7 +457,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 result.UserData = setting;
             }
 
-            retPack = new SendDataPack(1, (int)pID, result);
+            retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, result);
         }
 
         /// <summary>
@@ -474,7 +474,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 result.IsSuccess = false;
                 result.ErrorErrID = Stat.ErrorInServer;
-                retPack = new SendDataPack(1, (int)pID, result);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, result);
                 return;
             }
 
@@ -482,7 +482,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 result.IsSuccess = false;
                 result.ErrorErrID = Stat.InvalidParam;
-                retPack = new SendDataPack(1, (int)pID, result);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, result);
                 return;
             }
 
@@ -506,7 +506,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 }
                 BesOutputLog.OutputBECEventLog(BesOutputLog.StringFormat("<RES>BESExtendServerClass.ForBEC.CanSetSchedule"), true);
             }
-            retPack = new SendDataPack(1, (int)pID, result);
+            retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, result);
         }
 
         /// <summary>
@@ -523,7 +523,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 result.IsSuccess = false;
                 result.ErrorErrID = Stat.ErrorInServer;
-                retPack = new SendDataPack(1, (int)pID, result);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, result);
                 return;
             }
 
@@ -543,7 +543,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 BesOutputLog.OutputBECEventLog(BesOutputLog.StringFormat("<RES>BESExtendServerClass.ForBEC.CannotGetSchedule"), true);
             }
 
-            retPack = new SendDataPack(1, (int)pID, result);
+            retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, result);
         }
 
     }

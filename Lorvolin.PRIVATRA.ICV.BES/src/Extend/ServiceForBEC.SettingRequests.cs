@@ -26,7 +26,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 			{
 				args.IsSuccess = false;
 				args.ErrorErrID = DBErrorID.ErrorInServer;
-				retPack = new SendDataPack( 1, (int) pID, args );
+				retPack = new SendDataPack( SendDataPack.NORMAL_DATA, (int) pID, args );
 				return;
 			}
 
@@ -35,7 +35,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 			{
 				args.IsSuccess = false;
 				args.ErrorErrID = DBErrorID.InvalidParam;
-				retPack = new SendDataPack( 1, (int) pID, args );
+				retPack = new SendDataPack( SendDataPack.NORMAL_DATA, (int) pID, args );
 				return;
 			}
 
@@ -70,7 +70,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 					ex.Message ), false );
 				BesOutputLog.OutputError( ex.Message );
 			}
-			retPack = new SendDataPack( 1, (int) pID, args );
+			retPack = new SendDataPack( SendDataPack.NORMAL_DATA, (int) pID, args );
 		}
 
 		/// <summary>
@@ -262,7 +262,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 					args.End = true;
 					args.ErrorErrID = DBErrorID.Nosupport;
 					args.IsSuccess = false;
-					retPack = new SendDataPack( 1, (int) pID, args );
+					retPack = new SendDataPack( SendDataPack.NORMAL_DATA, (int) pID, args );
 				}
 
 
@@ -279,7 +279,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 				args.ErrorErrID = DBErrorID.ErrorInServer;
 				args.ErrorErr = ex.Message;
 				args.IsSuccess = false;
-				retPack = new SendDataPack( 1, (int) pID, args );
+				retPack = new SendDataPack( SendDataPack.NORMAL_DATA, (int) pID, args );
 				// A failed send of the error result replaces the original exception, so the caller
 				// then sees only "Error to send result".
 				if( ( retPack != null ) &&
@@ -315,7 +315,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 			{
 				args.IsSuccess = false;
 				args.ErrorErrID = DBErrorID.ErrorInServer;
-				retPack = new SendDataPack( 1, (int) pID, args );
+				retPack = new SendDataPack( SendDataPack.NORMAL_DATA, (int) pID, args );
 				return;
 			}
 
@@ -323,7 +323,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 			{
 				args.IsSuccess = false;
 				args.ErrorErrID = DBErrorID.InvalidParam;
-				retPack = new SendDataPack( 1, (int) pID, args );
+				retPack = new SendDataPack( SendDataPack.NORMAL_DATA, (int) pID, args );
 				return;
 			}
 
@@ -341,7 +341,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 				// The search result is sent back only when the call succeeds.
 				args.UserData = ret;
 			}
-			retPack = new SendDataPack( 1, (int) pID, args );
+			retPack = new SendDataPack( SendDataPack.NORMAL_DATA, (int) pID, args );
 		}
 
 		protected void SearchIPAddress( ref ISettingsManager sSetting, ProcID pID, ref IPAddrSearchParam param, out SendDataPack retPack )
@@ -354,7 +354,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 			{
 				args.IsSuccess = false;
 				args.ErrorErrID = DBErrorID.ErrorInServer;
-				retPack = new SendDataPack( 1, (int) pID, args );
+				retPack = new SendDataPack( SendDataPack.NORMAL_DATA, (int) pID, args );
 				return;
 			}
 
@@ -362,7 +362,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 			{
 				args.IsSuccess = false;
 				args.ErrorErrID = DBErrorID.InvalidParam;
-				retPack = new SendDataPack( 1, (int) pID, args );
+				retPack = new SendDataPack( SendDataPack.NORMAL_DATA, (int) pID, args );
 				return;
 			}
 
@@ -382,7 +382,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 				args.UserData = ret;
 				BesOutputLog.OutputBECEventLog( BesOutputLog.StringFormat( "<RES>BESExtendServerClass.ForBEC.CanGetIPAddress" ), true );
 			}
-			retPack = new SendDataPack( 1, (int) pID, args );
+			retPack = new SendDataPack( SendDataPack.NORMAL_DATA, (int) pID, args );
 		}
 
 		protected void SetIPAddress( ref ISettingsManager sSetting, ProcID pID, ref IPAddrSet param, out SendDataPack retPack )
@@ -395,7 +395,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 			{
 				args.IsSuccess = false;
 				args.ErrorErrID = DBErrorID.ErrorInServer;
-				retPack = new SendDataPack( 1, (int) pID, args );
+				retPack = new SendDataPack( SendDataPack.NORMAL_DATA, (int) pID, args );
 				return;
 			}
 
@@ -403,7 +403,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 			{
 				args.IsSuccess = false;
 				args.ErrorErrID = DBErrorID.InvalidParam;
-				retPack = new SendDataPack( 1, (int) pID, args );
+				retPack = new SendDataPack( SendDataPack.NORMAL_DATA, (int) pID, args );
 				return;
 			}
 
@@ -420,7 +420,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 				args.IsSuccess = true;
 				BesOutputLog.OutputBECEventLog( BesOutputLog.StringFormat( "<RES>BESExtendServerClass.ForBEC.CanSetIPAddress" ), true );
 			}
-			retPack = new SendDataPack( 1, (int) pID, args );
+			retPack = new SendDataPack( SendDataPack.NORMAL_DATA, (int) pID, args );
 		}
 
 		protected void SettingDriveChange( ref ISettingsManager sSetting, ProcID pID, ref DriveChangeInfo param, out SendDataPack retPack )
@@ -433,7 +433,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 			{
 				args.IsSuccess = false;
 				args.ErrorErrID = DBErrorID.ErrorInServer;
-				retPack = new SendDataPack( 1, (int) pID, args );
+				retPack = new SendDataPack( SendDataPack.NORMAL_DATA, (int) pID, args );
 				return;
 			}
 
@@ -441,7 +441,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 			{
 				args.IsSuccess = false;
 				args.ErrorErrID = DBErrorID.InvalidParam;
-				retPack = new SendDataPack( 1, (int) pID, args );
+				retPack = new SendDataPack( SendDataPack.NORMAL_DATA, (int) pID, args );
 				return;
 			}
 
@@ -459,7 +459,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 				// The success log records which drive was requested, from reqDriveID.
 				BesOutputLog.OutputBECEventLog( BesOutputLog.StringFormat( "<RES>BESExtendServerClass.ForBEC.CanChangeDrive", param.reqDriveID ), true );
 			}
-			retPack = new SendDataPack( 1, (int) pID, args );
+			retPack = new SendDataPack( SendDataPack.NORMAL_DATA, (int) pID, args );
 		}
 
 		protected void GetPasswordPolicy( ref ISettingsManager sSetting, ProcID pID, out SendDataPack retPack )
@@ -472,7 +472,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 			{
 				args.IsSuccess = false;
 				args.ErrorErrID = DBErrorID.ErrorInServer;
-				retPack = new SendDataPack( 1, (int) pID, args );
+				retPack = new SendDataPack( SendDataPack.NORMAL_DATA, (int) pID, args );
 				return;
 			}
 
@@ -494,7 +494,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 				args.UserData = param;
 				args.IsSuccess = true;
 			}
-			retPack = new SendDataPack( 1, (int) pID, args );
+			retPack = new SendDataPack( SendDataPack.NORMAL_DATA, (int) pID, args );
 		}
 
 		protected void SetPasswordPolicy( ref ISettingsManager sSetting, ProcID pID, ref PasswordSetting param, out SendDataPack retPack )
@@ -507,7 +507,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 			{
 				args.IsSuccess = false;
 				args.ErrorErrID = DBErrorID.ErrorInServer;
-				retPack = new SendDataPack( 1, (int) pID, args );
+				retPack = new SendDataPack( SendDataPack.NORMAL_DATA, (int) pID, args );
 				return;
 			}
 
@@ -515,7 +515,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 			{
 				args.IsSuccess = false;
 				args.ErrorErrID = DBErrorID.InvalidParam;
-				retPack = new SendDataPack( 1, (int) pID, args );
+				retPack = new SendDataPack( SendDataPack.NORMAL_DATA, (int) pID, args );
 				return;
 			}
 
@@ -533,7 +533,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 				args.IsSuccess = true;
 				BesOutputLog.OutputBECEventLog( BesOutputLog.StringFormat( "<RES>BESExtendServerClass.ForBEC.CanChangePasswordPolicy" ), true );
 			}
-			retPack = new SendDataPack( 1, (int) pID, args );
+			retPack = new SendDataPack( SendDataPack.NORMAL_DATA, (int) pID, args );
 		}
 	}
 }

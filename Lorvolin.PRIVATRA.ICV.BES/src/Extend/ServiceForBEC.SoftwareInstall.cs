@@ -39,7 +39,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
         evArgs.IsSuccess = false;
         evArgs.ErrorErrID = DBErrorID.ErrorInServer;
 
-        retPack = new SendDataPack(1, (int)pID, evArgs);
+        retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, evArgs);
         return;
       }
 
@@ -62,7 +62,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 
       }
 
-      retPack = new SendDataPack(1, (int)pID, evArgs);
+      retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, evArgs);
 
       return;
     }
@@ -90,7 +90,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
         evArgs.IsSuccess = false;
         evArgs.ErrorErrID = DBErrorID.ErrorInServer;
 
-        retPack = new SendDataPack(1, (int)pID, evArgs);
+        retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, evArgs);
         return;
       }
 
@@ -100,7 +100,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
         evArgs.IsSuccess = false;
         evArgs.ErrorErrID = DBErrorID.InvalidParam;
 
-        retPack = new SendDataPack(1, (int)pID, evArgs);
+        retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, evArgs);
         return;
       }
 
@@ -196,7 +196,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
           }
         }
 
-        retPack = new SendDataPack(1, (int)pID, evArgs);
+        retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, evArgs);
       }
     }
 
@@ -222,7 +222,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
         evArgs.IsSuccess = false;
         evArgs.ErrorErrID = DBErrorID.ErrorInServer;
 
-        retPack = new SendDataPack(1, (int)pID, evArgs);
+        retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, evArgs);
         return;
       }
 
@@ -249,7 +249,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
         evArgs.UserData = outInfo;
       }
 
-      retPack = new SendDataPack(1, (int)pID, evArgs);
+      retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, evArgs);
       return;
     }
 
@@ -276,7 +276,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
         evArgs.IsSuccess = false;
         evArgs.ErrorErrID = DBErrorID.ErrorInServer;
 
-        retPack = new SendDataPack(1, (int)pID, evArgs);
+        retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, evArgs);
         return;
       }
 
@@ -287,7 +287,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
         evArgs.IsSuccess = false;
         evArgs.ErrorErrID = DBErrorID.InvalidParam;
 
-        retPack = new SendDataPack(1, (int)pID, evArgs);
+        retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, evArgs);
         return;
       }
 
@@ -420,7 +420,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
           }
         }
 
-        retPack = new SendDataPack(1, (int)pID, evArgs);
+        retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, evArgs);
       }
     }
 
@@ -446,7 +446,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
         evArgs.IsSuccess = false;
         evArgs.ErrorErrID = DBErrorID.ErrorInServer;
 
-        retPack = new SendDataPack(1, (int)pID, evArgs);
+        retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, evArgs);
         return;
       }
 
@@ -456,7 +456,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
         evArgs.IsSuccess = false;
         evArgs.ErrorErrID = DBErrorID.InvalidParam;
 
-        retPack = new SendDataPack(1, (int)pID, evArgs);
+        retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, evArgs);
         return;
       }
 
@@ -478,7 +478,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
           BesOutputLog.StringFormat("<RES>BESExtendServerClass.ForBEC.CanAddInstall", param.reqInfo.machineID, param.reqInfo.softwareID, BesUtil.ConvertStringNoNull(param.optInfo.newVersion)), true);
       }
 
-      retPack = new SendDataPack(1, (int)pID, evArgs);
+      retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, evArgs);
 
       return;
     }
@@ -505,7 +505,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
         evArgs.IsSuccess = false;
         evArgs.ErrorErrID = DBErrorID.ErrorInServer;
 
-        retPack = new SendDataPack(1, (int)pID, evArgs);
+        retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, evArgs);
         return;
       }
 
@@ -515,7 +515,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
         evArgs.IsSuccess = false;
         evArgs.ErrorErrID = DBErrorID.InvalidParam;
 
-        retPack = new SendDataPack(1, (int)pID, evArgs);
+        retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, evArgs);
         return;
       }
 
@@ -535,7 +535,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
         evArgs.UserData = outInfo;
       }
 
-      retPack = new SendDataPack(1, (int)pID, evArgs);
+      retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, evArgs);
 
       return;
     }
@@ -562,7 +562,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
         evArgs.IsSuccess = false;
         evArgs.ErrorErrID = DBErrorID.ErrorInServer;
 
-        retPack = new SendDataPack(1, (int)pID, evArgs);
+        retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, evArgs);
         return;
       }
 
@@ -572,7 +572,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
         evArgs.IsSuccess = false;
         evArgs.ErrorErrID = DBErrorID.InvalidParam;
 
-        retPack = new SendDataPack(1, (int)pID, evArgs);
+        retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, evArgs);
         return;
       }
 
@@ -598,7 +598,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
           BesOutputLog.StringFormat("<RES>BESExtendServerClass.ForBEC.CanChangeInstall", machineID, changeInfo.reqInfo.softwareID), true);
       }
 
-      retPack = new SendDataPack(1, (int)pID, evArgs);
+      retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, evArgs);
 
       return;
     }

@@ -43,7 +43,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 				outPak.IsSuccess = false;
 				outPak.ErrorErrID = DBErrorID.ErrorInServer;
 
-				retPack = new SendDataPack(1, (int)pID, outPak);
+				retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, outPak);
 				return;
 			}
 
@@ -54,7 +54,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 				//パラメータエラー
 				outPak.IsSuccess = false;
 				outPak.ErrorErrID = DBErrorID.InvalidParam;
-				retPack = new SendDataPack(1, (int)pID, outPak);
+				retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, outPak);
 				return;
 			}
 			try
@@ -101,7 +101,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 
 			// Every path that doesn't return early reaches here, so exactly one reply packet is
 			// built per call.
-			retPack = new SendDataPack(1, (int)pID, outPak);
+			retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, outPak);
 
 		}
 
@@ -128,7 +128,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 				outPak.IsSuccess = false;
 				outPak.ErrorErrID = DBErrorID.ErrorInServer;
 
-				retPack = new SendDataPack(1, (int)pID, outPak);
+				retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, outPak);
 				return;
 			}
 			try
@@ -160,7 +160,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 				BesOutputLog.OutputError(ex.Message);
 			}
 
-			retPack = new SendDataPack(1, (int)pID, outPak);
+			retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, outPak);
 
 		}
 
@@ -189,7 +189,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 				outPak.IsSuccess = false;
 				outPak.ErrorErrID = DBErrorID.ErrorInServer;
 
-				retPack = new SendDataPack(1, (int)pID, outPak);
+				retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, outPak);
 				return;
 			}
 
@@ -198,7 +198,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 				//パラメータエラー
 				outPak.IsSuccess = false;
 				outPak.ErrorErrID = DBErrorID.InvalidParam;
-				retPack = new SendDataPack(1, (int)pID, outPak);
+				retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, outPak);
 				return;
 			}
 			try
@@ -238,7 +238,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 				BesOutputLog.OutputError(ex.Message);
 			}
 
-			retPack = new SendDataPack(1, (int)pID, outPak);
+			retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, outPak);
 
 		}
 
@@ -265,7 +265,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 				outPak.IsSuccess = false;
 				outPak.ErrorErrID = DBErrorID.ErrorInServer;
 
-				retPack = new SendDataPack(1, (int)pID, outPak);
+				retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, outPak);
 				return;
 			}
 
@@ -275,7 +275,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 				//パラメータエラー
 				outPak.IsSuccess = false;
 				outPak.ErrorErrID = DBErrorID.InvalidParam;
-				retPack = new SendDataPack(1, (int)pID, outPak);
+				retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, outPak);
 				return;
 			}
 			try
@@ -311,7 +311,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 				BesOutputLog.OutputError(ex.Message);
 			}
 
-			retPack = new SendDataPack(1, (int)pID, outPak);
+			retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, outPak);
 
 		}
 
@@ -339,7 +339,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 				outPak.IsSuccess = false;
 				outPak.ErrorErrID = DBErrorID.ErrorInServer;
 
-				retPack = new SendDataPack(1, (int)pID, outPak);
+				retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, outPak);
 				return;
 			}
 
@@ -348,7 +348,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 				//パラメータエラー
 				outPak.IsSuccess = false;
 				outPak.ErrorErrID = DBErrorID.InvalidParam;
-				retPack = new SendDataPack(1, (int)pID, outPak);
+				retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, outPak);
 				return;
 			}
 			try
@@ -452,7 +452,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 				BesOutputLog.OutputError(ex.Message);
 			}
 
-			retPack = new SendDataPack(1, (int)pID, outPak);
+			retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, outPak);
 
 		}
 
@@ -519,7 +519,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 				outPak.IsSuccess = false;
 				outPak.ErrorErrID = DBErrorID.ErrorInServer;
 
-				retPack = new SendDataPack(1, (int)pID, outPak);
+				retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, outPak);
 				return;
 			}
 
@@ -528,7 +528,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 				//パラメータエラー
 				outPak.IsSuccess = false;
 				outPak.ErrorErrID = DBErrorID.InvalidParam;
-				retPack = new SendDataPack(1, (int)pID, outPak);
+				retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, outPak);
 				return;
 			}
 			try
@@ -568,7 +568,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 				BesOutputLog.OutputError(ex.Message);
 			}
 
-			retPack = new SendDataPack(1, (int)pID, outPak);
+			retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, outPak);
 
 		}
 
@@ -595,7 +595,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 				outPak.IsSuccess = false;
 				outPak.ErrorErrID = DBErrorID.ErrorInServer;
 
-				retPack = new SendDataPack(1, (int)pID, outPak);
+				retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, outPak);
 				return;
 			}
 
@@ -604,7 +604,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 				//パラメータエラー
 				outPak.IsSuccess = false;
 				outPak.ErrorErrID = DBErrorID.InvalidParam;
-				retPack = new SendDataPack(1, (int)pID, outPak);
+				retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, outPak);
 				return;
 			}
 			try
@@ -640,7 +640,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 				BesOutputLog.OutputError(ex.Message);
 			}
 
-			retPack = new SendDataPack(1, (int)pID, outPak);
+			retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, outPak);
 
 		}
 
@@ -669,7 +669,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 				outPak.IsSuccess = false;
 				outPak.ErrorErrID = DBErrorID.ErrorInServer;
 
-				retPack = new SendDataPack(1, (int)pID, outPak);
+				retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, outPak);
 				return;
 			}
 
@@ -678,7 +678,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 				//パラメータエラー
 				outPak.IsSuccess = false;
 				outPak.ErrorErrID = DBErrorID.InvalidParam;
-				retPack = new SendDataPack(1, (int)pID, outPak);
+				retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, outPak);
 				return;
 			}
 			try
@@ -688,8 +688,8 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 				if (pID == ProcID.UserSearch)
 				{
 					//検索実行
-					UserSearchResult result1;
-					if (!BesUtlIf.IsSuccess(uManager.SearchList(param, out result1, out err)))
+					UserSearchResult searchResult;
+					if (!BesUtlIf.IsSuccess(uManager.SearchList(param, out searchResult, out err)))
 					{
 						outPak.Error = err;
 						outPak.IsSuccess = false;
@@ -705,13 +705,13 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 						outPak.IsSuccess = true;
 						// The list result and the detail result are different types, so the client
 						// must know which process ID it sent.
-						outPak.UserData = result1;
+						outPak.UserData = searchResult;
 					}
 				}
 				else if (pID == ProcID.UserSearchDetail)
 				{
-					UserSearchResultDetail result2;
-					if (!BesUtlIf.IsSuccess(uManager.SearchDetail(param, out result2, out err)))
+					UserSearchResultDetail detailResult;
+					if (!BesUtlIf.IsSuccess(uManager.SearchDetail(param, out detailResult, out err)))
 					{
 						outPak.Error = err;
 						outPak.IsSuccess = false;
@@ -725,7 +725,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 					{
 						//成功したとき
 						outPak.IsSuccess = true;
-						outPak.UserData = result2;
+						outPak.UserData = detailResult;
 					}
 
 				}
@@ -746,7 +746,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 				BesOutputLog.OutputError(ex.Message);
 			}
 
-			retPack = new SendDataPack(1, (int)pID, outPak);
+			retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, outPak);
 
 		}
 

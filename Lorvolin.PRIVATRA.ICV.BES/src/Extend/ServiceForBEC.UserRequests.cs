@@ -130,7 +130,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 
             var recPack = (SendBECPack)pack.DataObject;
 
-            var procOn = (ProcID)pack.PackID;
+            var procID = (ProcID)pack.PackID;
             var uManager = CreateBaseInstance.CreateUserManager(useInfo: true);
             SendDataPack retPack = null;
             UserEventArgs retData = null;
@@ -139,20 +139,20 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 
             try
             {
-                switch (procOn)
+                switch (procID)
                 {
                     case ProcID.UserAdd:
                         var uSet = (UserSet)recPack.DataObject;
-                        this.AddUser(ref uManager, procOn, ref uSet, out retPack);
+                        this.AddUser(ref uManager, procID, ref uSet, out retPack);
                         break;
                     case ProcID.UserSearch:
                     case ProcID.UserSearchDetail:
                         var uSearch = (UserSearchParam)recPack.DataObject;
-                        this.SearchUser(ref uManager, procOn, ref uSearch, out retPack);
+                        this.SearchUser(ref uManager, procID, ref uSearch, out retPack);
                         break;
                     case ProcID.UserGetInformation:
                         var uGet = (UserGetInformation)recPack.DataObject;
-                        this.GetUserInformation(ref uManager, procOn, ref uGet, out retPack);
+                        this.GetUserInformation(ref uManager, procID, ref uGet, out retPack);
                         break;
                     case ProcID.UserControlLogin:
                     case ProcID.UserControlLoginChk:
@@ -160,64 +160,64 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 
                         string clientIP = (com != null && com.RemotePoint != null) ? ((IPEndPoint)(com.RemotePoint)).Address.ToString() : null;
 
-                        this.LoginUser(ref uManager, procOn, ref login, out retPack, clientIP);
+                        this.LoginUser(ref uManager, procID, ref login, out retPack, clientIP);
                         break;
                     case ProcID.UserControlLoginFE:
                         var loginFE = (UserLogin)recPack.DataObject;
-                        this.LoginUserFE(ref uManager, procOn, ref loginFE, out retPack);
+                        this.LoginUserFE(ref uManager, procID, ref loginFE, out retPack);
                         break;
                     case ProcID.UserDel:
                         var uDel = (UserDel)recPack.DataObject;
-                        this.DeleteUser(ref uManager, procOn, ref uDel, out retPack);
+                        this.DeleteUser(ref uManager, procID, ref uDel, out retPack);
                         break;
                     case ProcID.UserChangeInfo:
                         var uInfo = (UserChangeInfo)recPack.DataObject;
-                        this.ChangeUserInfo(ref uManager, procOn, ref uInfo, out retPack);
+                        this.ChangeUserInfo(ref uManager, procID, ref uInfo, out retPack);
                         break;
                     case ProcID.UserSearchUpdateTime:
-                        this.GetUserInfoUpdatetime(ref uManager, procOn, out retPack);
+                        this.GetUserInfoUpdatetime(ref uManager, procID, out retPack);
                         break;
                     case ProcID.UserAddContentsSearch:
                         var userContentsSearchSet = (UserContentsSearchSet)recPack.DataObject;
-                        this.AddUserVideoSearchParam(ref uManager, procOn, ref userContentsSearchSet, out retPack);
+                        this.AddUserVideoSearchParam(ref uManager, procID, ref userContentsSearchSet, out retPack);
                         break;
                     case ProcID.UserChangeContentsSearch:
                         var userChangeContentsSearch = (UserChangeContentsSearch)recPack.DataObject;
-                        this.ChangeUserVideoSearchParam(ref uManager, procOn, ref userChangeContentsSearch, out retPack);
+                        this.ChangeUserVideoSearchParam(ref uManager, procID, ref userChangeContentsSearch, out retPack);
                         break;
                     case ProcID.UserDeleteContentsSearch:
                         var userContentsSearchDel = (UserContentsSearchDel)recPack.DataObject;
-                        this.DeleteUserVideoSearchParam(ref uManager, procOn, ref userContentsSearchDel, out retPack);
+                        this.DeleteUserVideoSearchParam(ref uManager, procID, ref userContentsSearchDel, out retPack);
                         break;
                     case ProcID.UserSearchContentsSearch:
                         var userSearchContentsSearch = (UserSearchContentsSearch)recPack.DataObject;
-                        this.SearchUserVideoSearchParam(ref uManager, procOn, ref userSearchContentsSearch, out retPack);
+                        this.SearchUserVideoSearchParam(ref uManager, procID, ref userSearchContentsSearch, out retPack);
                         break;
                     case ProcID.UserBelogGroup:
                         var userBelogGroupSet = (UserBelogGroupSet)recPack.DataObject;
-                        this.BelongGroup(ref uManager, procOn, ref userBelogGroupSet, out retPack);
+                        this.BelongGroup(ref uManager, procID, ref userBelogGroupSet, out retPack);
                         break;
                     case ProcID.UserControlLogout:
                         if (recPack.DataObject is int)
                         {
                             var param = (int)recPack.DataObject;
-                            this.LogoutUser(param, procOn, out retPack);
+                            this.LogoutUser(param, procID, out retPack);
                         }
                         else if (recPack.DataObject is UserLogout)
                         {
                             var param = (UserLogout)recPack.DataObject;
                             string clientIp = (com != null && com.RemotePoint != null) ? ((IPEndPoint)(com.RemotePoint)).Address.ToString() : null;
-                            this.LogoutUser(param.UserID, procOn, out retPack, clientIp, param.hardwareInfo);
+                            this.LogoutUser(param.UserID, procID, out retPack, clientIp, param.hardwareInfo);
                         }
 
                         break;
 
                     default:
-                        retData = new UserEventArgs(procOn);
+                        retData = new UserEventArgs(procID);
                         retData.End = true;
                         retData.IsSuccess = false;
                         retData.ErrorErrID = DBErrorID.Nosupport;
-                        retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)procOn, retData);
+                        retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)procID, retData);
                         break;
                 }
 
@@ -228,12 +228,12 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             }
             catch (Exception e)
             {
-                retData = new UserEventArgs(procOn);
+                retData = new UserEventArgs(procID);
                 retData.End = true;
                 retData.ErrorErrID = DBErrorID.ErrorInServer;
                 retData.ErrorErr = e.Message;
                 retData.IsSuccess = false;
-                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)procOn, retData);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)procID, retData);
 
                 if (retPack != null && SendResult(ref com, ref retPack) != BesErrorID.Success)
                 {

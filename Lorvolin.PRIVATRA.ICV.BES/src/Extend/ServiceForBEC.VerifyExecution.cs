@@ -149,10 +149,10 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                             checker.SetInfo(currentStreamFile, currentMetaFile, newBookmarkFile);
                             //--------- 差分TS対応,旧WCAM対応 End 
 
-                            string dummyhelmet;
+                            string dummyKey2;
                             string dummyorgFilePath;
                             long dummymaxBlockFileSize;
-                            currenDriveResult = checker.Check(check, out newUniqueIDForAV, out dummyhelmet, out dummyorgFilePath, out dummymaxBlockFileSize);
+                            currenDriveResult = checker.Check(check, out newUniqueIDForAV, out dummyKey2, out dummyorgFilePath, out dummymaxBlockFileSize);
 
                             // A failed check combined with an aborted hash run means the job was
                             // cancelled, so cancel is returned instead of an integrity result. The

@@ -404,9 +404,9 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             var saveLoad = param.load;   // ダミー情報を取り除いたロード情報を所持
             /* AE独自のロード情報 */
             var thumbnailLoad = (ContentsInfoLoad.thumbnail ==
-                                 (param.load & ContentsInfoLoad.thumbnail)) ? true : false;
+                                 (param.load & ContentsInfoLoad.thumbnail));
             var invalidFlg = (ContentsInfoLoad.FileExistence ==
-                              (param.load & ContentsInfoLoad.FileExistence)) ? true : false;
+                              (param.load & ContentsInfoLoad.FileExistence));
             // サムネイル取得がある場合は、基本情報・ファイル・ドライブ情報も取得する
             if (thumbnailLoad)
             {

@@ -408,13 +408,13 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                         }
 
                         //変更したブックマークファイルを全部のドライブへコピーする
-                        DBErrorID retortCpErr;
+                        DBErrorID copyErrID;
                         BesErrorID rsltKind;
                         // Each drive's replaced file is appended to oldFile and copyFile, which
                         // the caller relies on for rollback even when this call fails partway.
-                        if (!BesErrorUtl.IsSuccess(rsltKind = copyBookmarkFileToAllDrive(retEnt, srcBookFile, bookFile, ref oldFile, ref copyFile, ref stop, ref status, out retortCpErr)))
+                        if (!BesErrorUtl.IsSuccess(rsltKind = copyBookmarkFileToAllDrive(retEnt, srcBookFile, bookFile, ref oldFile, ref copyFile, ref stop, ref status, out copyErrID)))
                         {
-                            err.errID = retortCpErr;
+                            err.errID = copyErrID;
                             //ブックマークファイルの変更に失敗しました
                             BesOutputLog.OutputBECEventLog(BesOutputLog.StringFormat("<RES>BESExtendServerClass.ForBEC.CannotChangeBookmark",
                                                                                      retEnt.entityID,

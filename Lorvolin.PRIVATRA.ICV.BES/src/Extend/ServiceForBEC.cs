@@ -317,7 +317,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 end_param.IsSuccess = false;
                 end_param.End = true;
                 end_param.ErrorErrID = DBErrorID.Nosupport;
-                pack = new SendDataPack(1, 1, end_param);
+                pack = new SendDataPack(SendDataPack.NORMAL_DATA, 1, end_param);
                 args.com.SendData(ref pack, false, null);
             }
         }
@@ -406,7 +406,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     end_param.IsSuccess = false;
                     end_param.End = true;
                     end_param.ErrorErrID = DBErrorID.Nosupport;
-                    errpack = new SendDataPack(1, 1, end_param);
+                    errpack = new SendDataPack(SendDataPack.NORMAL_DATA, 1, end_param);
                     args.com.SendData(ref errpack, false, null);
                 }
             }
@@ -513,7 +513,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     end_param.ErrorErrID = DBErrorID.Nosupport;
                     end_param.IsSuccess = false;
 
-                    ansPack = new SendDataPack(1, (int)procID, end_param);
+                    ansPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)procID, end_param);
                 }
                 // 応答を送る
                 if (ansPack != null && SendResult(ref com, ref ansPack) != BesErrorID.ErrorSuccess)
@@ -530,7 +530,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 end_param.ErrorErr = ex.Message;
                 end_param.IsSuccess = false;
 
-                ansPack = new SendDataPack(1, (int)procID, end_param);
+                ansPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)procID, end_param);
 
                 if (ansPack != null && SendResult(ref com, ref ansPack) != BesErrorID.ErrorSuccess)
                 {

@@ -438,7 +438,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Local
             bi.UploadErrInterval = ConfigUtil.GetConfigData("ViaFE_UploadErrorInterval", -1);
             bi.UploadLogInterval = ConfigUtil.GetConfigData("ViaFE_UploadLogInterval", -1);
             bi.Version = "5.28.000.0";
-            SendDataPack pack = new SendDataPack(1, 1, bi);
+            SendDataPack pack = new SendDataPack(SendDataPack.NORMAL_DATA, 1, bi);
             while (IsActive)
             {
 

@@ -23,8 +23,8 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Local
 
         protected UdpClient recorderUdpClient = null;
         protected Thread recorderReceiveThread = null;
-        protected Int32 feBEScanPort = (int)0;
-        protected Int32 recorderBEScanPort = (int)0;
+        protected Int32 feBEScanPort = 0;
+        protected Int32 recorderBEScanPort = 0;
 
         private const String DEVICE_NAME_BWC = "WCA";
 

@@ -305,7 +305,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Local
 
 			try
 			{
-				SendDataPack dp = new SendDataPack( 1, 1, ret );
+				SendDataPack dp = new SendDataPack( SendDataPack.NORMAL_DATA, 1, ret );
 				com.SendData( ref dp, false, null );
 			}
 			catch

@@ -36,20 +36,20 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Local
             {
                 case BEScanType.VPU:
                     {
-                        return BEScanRecvInfo.HasNextVPU() ? true : false;
+                        return BEScanRecvInfo.HasNextVPU();
                     }
                 case BEScanType.BWC:
                     {
-                        return BEScanRecvInfo.HasNextBWC() ? true : false;
+                        return BEScanRecvInfo.HasNextBWC();
                     }
                 case BEScanType.FE:
                     {
-                        return BEScanRecvInfo.HasNextFE() ? true : false;
+                        return BEScanRecvInfo.HasNextFE();
                     }
                 // Any type that is not listed reads the FrontEnd queue.
                 default:
                     {
-                        return BEScanRecvInfo.HasNextFE() ? true : false;
+                        return BEScanRecvInfo.HasNextFE();
                     }
             }
         }

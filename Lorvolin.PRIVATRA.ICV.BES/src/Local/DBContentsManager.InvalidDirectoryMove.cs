@@ -21,8 +21,8 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Local
 		{
 			ULErrorID end = ULErrorID.ULAccountSuccess;
 			DriveDetailInfo driveDetailInfo = null;
-			string text = string.Empty;
-			int num = 1;
+			string folderToDelete = string.Empty;
+			int suffix = 1;
 			WrapperParam wrapperParam = null;
 			copyerr = BesErrorID.ErrorGenericElse;
 			invalidFullPath = string.Empty;
@@ -61,7 +61,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Local
 							// The base path is rebuilt each pass, so suffixes do not stack; with
 							// "X" taken, the candidates run "X-1", "X-2" and so on until a free
 							// name is found.
-							invalidFullPath = string.Format("{0}-{1}", Path.Combine(driveDetailInfo.FullPath, contentsDetailInfo.drive[0].path), num++);
+							invalidFullPath = string.Format("{0}-{1}", Path.Combine(driveDetailInfo.FullPath, contentsDetailInfo.drive[0].path), suffix++);
 						}
 						bool result = false;
 						double ngSize = 0.0;
@@ -78,11 +78,11 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Local
 					{
 						iContentsManager.ProcessUserID = userID;
 					}
-					BesErrorID result2 = BesErrorID.ErrorGenericElse;
+					BesErrorID changeResult = BesErrorID.ErrorGenericElse;
 					try
 					{
-						result2 = iContentsManager.ChangeInfo(createUnverifiedChangeInfo(contentsDetailInfo, driveDetailInfo.driveID, reason), out dBErrorInfo);
-						if (!BesErrorUtl.IsSuccess(result2))
+						changeResult = iContentsManager.ChangeInfo(createUnverifiedChangeInfo(contentsDetailInfo, driveDetailInfo.driveID, reason), out dBErrorInfo);
+						if (!BesErrorUtl.IsSuccess(changeResult))
 						{
 							throw new Exception(ConvertErr.GetErrMessage("Cannot change info.", dBErrorInfo, false));
 						}
@@ -92,11 +92,11 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Local
 						// The copied source is deleted only once the database change has
 						// succeeded. If no copy was made, copyerr is reported as success so the
 						// caller does not see a copy failure.
-						if (BesErrorUtl.IsSuccess(result2))
+						if (BesErrorUtl.IsSuccess(changeResult))
 						{
 							if (BesErrorUtl.IsSuccess(copyerr))
 							{
-								text = path;
+								folderToDelete = path;
 								wrapperParam = new WrapperParam(contentsDetailInfo.drive[0]);
 							}
 							else
@@ -113,9 +113,9 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Local
 			{
 				// Any failure before the record was switched removes the partial copy in the
 				// unverified folder instead of the source, so the contents stay in one place.
-				if (string.IsNullOrEmpty(text) && driveDetailInfo != null && !string.Equals(path, invalidFullPath, StringComparison.OrdinalIgnoreCase))
+				if (string.IsNullOrEmpty(folderToDelete) && driveDetailInfo != null && !string.Equals(path, invalidFullPath, StringComparison.OrdinalIgnoreCase))
 				{
-					text = invalidFullPath;
+					folderToDelete = invalidFullPath;
 					wrapperParam = new WrapperParam(driveDetailInfo);
 				}
 				BesOutputLog.OutputUploadEventLog(BesOutputLog.StringList(BesOutputLog.StringFormat("<RES>BERemoteClass_MngDB.ContentsListUpload.Exception", GetEntityIDString(entityID)), ex.Message), false);
@@ -126,9 +126,9 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Local
 			{
 				// Runs on both the success and the failure path; it does nothing when no folder
 				// was chosen for deletion.
-				if (!string.IsNullOrEmpty(text) && wrapperParam != null)
+				if (!string.IsNullOrEmpty(folderToDelete) && wrapperParam != null)
 				{
-					BesUtil.FWrapDeleteFolder(wrapperParam, text, wrapperParam.account, wrapperParam.password, true);
+					BesUtil.FWrapDeleteFolder(wrapperParam, folderToDelete, wrapperParam.account, wrapperParam.password, true);
 				}
 			}
 		}
@@ -232,8 +232,8 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Local
 			foreach (ContentsDetailInfo.ContentsFilesDetail item in contentsDetailInformation.file)
 			{
 				string path = Path.Combine(GetSavePath(), item.fileName);
-				string text = RemoveUploadingExtention(path);
-				if (string.Equals(path, text, StringComparison.OrdinalIgnoreCase))
+				string plainPath = RemoveUploadingExtention(path);
+				if (string.Equals(path, plainPath, StringComparison.OrdinalIgnoreCase))
 				{
 					continue;
 				}
@@ -242,7 +242,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Local
 					if (File.Exists(path))
 					{
 						string reason = string.Empty;
-						if (!DirFileUtil.RenameFile(path, text, out reason))
+						if (!DirFileUtil.RenameFile(path, plainPath, out reason))
 						{
 							if (string.IsNullOrEmpty(ngReason))
 							{
@@ -252,14 +252,14 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Local
 						}
 					}
 				}
-				else if (File.Exists(text))
+				else if (File.Exists(plainPath))
 				{
-					string reason2 = string.Empty;
-					if (!DirFileUtil.RenameFile(text, path, out reason2))
+					string restoreReason = string.Empty;
+					if (!DirFileUtil.RenameFile(plainPath, path, out restoreReason))
 					{
 						if (string.IsNullOrEmpty(ngReason))
 						{
-							ngReason = reason2;
+							ngReason = restoreReason;
 						}
 						uLErrorID = ULErrorID.ULStorageErrorFileMoveFailure;
 					}

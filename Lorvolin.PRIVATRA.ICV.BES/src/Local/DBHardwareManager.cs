@@ -2302,12 +2302,12 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Local
                         for (i = 0; i < sres.info.Count; i++)
                         {
                             SoftwareID sid = sres.info[i].softwareID;
-                            string curses = sres.info[i].version;
-                            string newses = sres.info[i].newVersion;
-                            InstallStatus sess = InstallStatus.Nothing;
+                            string dbCurVersion = sres.info[i].version;
+                            string dbNewVersion = sres.info[i].newVersion;
+                            InstallStatus dbStatus = InstallStatus.Nothing;
                             if (sres.info[i].status.HasValue)
                             {
-                                sess = sres.info[i].status.Value;
+                                dbStatus = sres.info[i].status.Value;
                             }
 
                             if (IsCameraSoftwareID(sid))
@@ -2359,7 +2359,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Local
                                             // The last camera whose version differs from the new
                                             // one wins, so a lagging camera is shown instead of an
                                             // up-to-date one.
-                                            if (UtilFunc.checkVersionStr(newses, curfirmverstr) != 0)
+                                            if (UtilFunc.checkVersionStr(dbNewVersion, curfirmverstr) != 0)
                                             {
                                                 curverwork = curfirmverstr;
                                             }
@@ -2368,7 +2368,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Local
                                         {
                                             // インストールステータスが新バージョン適用がなければ、
                                             // 初めてインストール開始
-                                            if (UtilFunc.checkVersionStr(newses, curfirmverstr) != 0)
+                                            if (UtilFunc.checkVersionStr(dbNewVersion, curfirmverstr) != 0)
                                             {
                                                 // 更新対象機器で、最新バージョンが現行バージョンと異なるなら、
                                                 // カメラファームファイル形式をまずチェック
@@ -2382,7 +2382,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Local
                                                     if (UtilFunc.GetCameraFirmVersion(curfirmfilestr, out filever))
                                                     {
                                                         // 更新ファイルが最新バージョン以外ならStandby
-                                                        if (UtilFunc.checkVersionStr(newses, filever) != 0)
+                                                        if (UtilFunc.checkVersionStr(dbNewVersion, filever) != 0)
                                                         {
                                                             statwork = InstallStatus.Standby;
                                                         }
@@ -2409,7 +2409,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Local
                                 }
                                 // Values equal to the DB are dropped so only real changes are
                                 // written.
-                                if (curverstr[i] == curses)
+                                if (curverstr[i] == dbCurVersion)
                                 {
                                     curverstr[i] = null;
                                 }
@@ -2420,7 +2420,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Local
                                         statstr[i] = statwork;
                                     }
                                 }
-                                if (statstr[i].HasValue && statstr[i].Value == sess)
+                                if (statstr[i].HasValue && statstr[i].Value == dbStatus)
                                 {
                                     statstr[i] = null;
                                 }

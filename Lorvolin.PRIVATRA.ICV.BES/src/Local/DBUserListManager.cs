@@ -784,7 +784,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Local
    
             try
             {
-                Lorvolin.PRIVATRA.ICV.FESDK.Permission permirro = new Lorvolin.PRIVATRA.ICV.FESDK.Permission();
+                Lorvolin.PRIVATRA.ICV.FESDK.Permission permissionFile = new Lorvolin.PRIVATRA.ICV.FESDK.Permission();
                 List<Lorvolin.PRIVATRA.ICV.FESDK.Permission.Info> lstPHPermissionInfo = new List<Lorvolin.PRIVATRA.ICV.FESDK.Permission.Info>();
              
                 for (int i = 0; i < userInfo.Count; i++)
@@ -803,14 +803,14 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Local
 
                 	 lstPHPermissionInfo.Add(pHPermissionInfo);
                 }
-                 permirro.HashBlock = lstPHPermissionInfo.ToArray();
+                 permissionFile.HashBlock = lstPHPermissionInfo.ToArray();
                  System.Xml.Serialization.XmlSerializer serializer = new System.Xml.Serialization.XmlSerializer(typeof(Lorvolin.PRIVATRA.ICV.FESDK.Permission));
                  System.Xml.Serialization.XmlSerializerNamespaces ns = new System.Xml.Serialization.XmlSerializerNamespaces();
                  // An empty namespace stops the serializer from adding xmlns attributes, so the
                  // hashed text matches what is written to the file.
                  ns.Add(string.Empty, string.Empty);
    				 StringWriter writer = new StringWriterUTF8();
-                 serializer.Serialize(writer, permirro, ns);
+                 serializer.Serialize(writer, permissionFile, ns);
                  string strXml = writer.ToString();
                  writer.Close();
                  writer.Dispose();
@@ -847,12 +847,12 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Local
                     sb.Append(b.ToString("x2"));
                  }
 
-                 permirro.Hash = sb.ToString();
+                 permissionFile.Hash = sb.ToString();
 
                  // The second serialization writes the file with the hash filled in; the stream
                  // writer uses UTF-8 as the hashed bytes did.
                  sw = new StreamWriter(filename, false, Encoding.UTF8);
-                 serializer.Serialize(sw, permirro, ns);
+                 serializer.Serialize(sw, permissionFile, ns);
                  sw.Close();
                  sw.Dispose();
                  sw = null;

@@ -31,37 +31,37 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Local
 
 		private void ProcessMain(object param)
 		{
-			string text = null;
-			string text2 = string.Empty;
+			string streamPath = null;
+			string metaPath = string.Empty;
 			try
 			{
-				text = (string)param;
-				if (!File.Exists(text))
+				streamPath = (string)param;
+				if (!File.Exists(streamPath))
 				{
 					throw new Exception("stream file is noting");
 				}
 				IIntegrityChecker integrityChecker = CreateBaseInstance.CreateIntegrityChecker();
-				integrityChecker.SetInfo(text);
-				text2 = integrityChecker.MetaFile;
+				integrityChecker.SetInfo(streamPath);
+				metaPath = integrityChecker.MetaFile;
 				IBesActiveX activeX = ICVActiveX.GetActiveX();
 				if (activeX == null)
 				{
 					throw new Exception("Cannot get IBesActiveX IF.");
 				}
-				if (!activeX.GetXML(text, text2))
+				if (!activeX.GetXML(streamPath, metaPath))
 				{
-					BesOutputLog.OutputUploadEventLog(BesOutputLog.StringList("<RES>BERemoteClass_MngDB.ContentsListUpload.CreateMetaFile", text), false);
+					BesOutputLog.OutputUploadEventLog(BesOutputLog.StringList("<RES>BERemoteClass_MngDB.ContentsListUpload.CreateMetaFile", streamPath), false);
 					// An empty message is used because the failure was already logged just above.
 					throw new Exception("");
 				}
-				meta = text2;
+				meta = metaPath;
 			}
 			catch (Exception ex)
 			{
 				// Both the stream path and the metadata path are logged. The metadata path may
 				// still be empty if the failure came before it was obtained.
-				PermitChk.OutLog_AccessRules(text, ex);
-				PermitChk.OutLog_AccessRules(text2, null);
+				PermitChk.OutLog_AccessRules(streamPath, ex);
+				PermitChk.OutLog_AccessRules(metaPath, null);
 			}
 		}
 	}
