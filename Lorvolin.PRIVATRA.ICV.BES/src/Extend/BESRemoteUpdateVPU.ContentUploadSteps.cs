@@ -386,7 +386,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 // return with uniqueId null.
                 ResultCode ret = getLastBookmark(files, feobj.VPUControl, ref sizelist, out truthFiles);
                 if (ResultCode.Success == ret
-                    || (ResultCode)20307 == ret) //Bookmarkの読み出しでサイズ取得を失敗した場合、UniqIDを生成するように
+                    || ResultCode.ChangedUploadBookmarkFilePath == ret) //Bookmarkの読み出しでサイズ取得を失敗した場合、UniqIDを生成するように
                 {
                     UploadParam param = UploadParamCreator.Create(truthFiles, sizelist, feobj.VPUControl);
                     filelist = param.FileList;

@@ -26,7 +26,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 }
                 else
                 {
-                    ResultCode code = (ResultCode)20069;
+                    ResultCode code = ResultCode.Error;
                     bool locked = false;
                     try
                     {
@@ -233,7 +233,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                                     }
                                     // Only result 34311 from the size check counts as enough free
                                     // space. Every other code, including 0, is rejected.
-                                    if ((ResultCode)34311 != feobj.VPUControl.GetConfigInterface().CheckAppFirmSize(capacity))
+                                    if (ResultCode.RemainCheck_OK != feobj.VPUControl.GetConfigInterface().CheckAppFirmSize(capacity))
                                     {
                                         BesOutputLog.OutputUploadEventLog(BesOutputLog.StringList(new string[]
                                         {
@@ -393,7 +393,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                         // somewhere else and the generic code 20069 is logged instead.
                         if ((int)code == 0)
                         {
-                            code = (ResultCode)20069;
+                            code = ResultCode.Error;
                         }
                         BESRemoteUpdateBase.LogForUpdateRecorder.OutputEventLog(0, BesOutputLog.StringFormat("<RES>BESRemoteUpdateBase.DirectConnectWithVPU.CannotUpdateCameraFirmware", new object[]
                         {
@@ -573,7 +573,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 }
                 else
                 {
-                    ResultCode retAtMode = (ResultCode)20069;
+                    ResultCode retAtMode = ResultCode.Error;
                     string file = null;
                     string version = null;
                     try
@@ -604,7 +604,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                                 {
                                     null,
                                     version,
-                                    (ResultCode)32302,
+                                    ResultCode.OtherProcessError,
                                     this.ipaddress,
                                     this.macaddress,
                                     this.evstat.GetStatus()
@@ -634,7 +634,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                         // 20069 is logged instead of a success code.
                         if ((int)retAtMode == 0)
                         {
-                            retAtMode = (ResultCode)20069;
+                            retAtMode = ResultCode.Error;
                         }
                         BESRemoteUpdateBase.LogForUpdateRecorder.OutputEventLog(0, BesOutputLog.StringFormat("<RES>BESRemoteUpdateBase.DirectConnectWithVPU.CannotUpdateConfig", new object[]
                         {

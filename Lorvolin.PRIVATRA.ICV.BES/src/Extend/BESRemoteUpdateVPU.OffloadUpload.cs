@@ -24,20 +24,20 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 			{
 				updateTime = true;
 				boNextProc = false;
-				bool flag = true;
+				bool autoMode = true;
 				// Starts as a failure code so that any early exception or early exit before the
 				// final evaluation counts as failure.
 				ResultCode resultCode = ResultCode.FileUploadError;
-				bool flag2 = false;
-				bool flag3 = false;
-				UploadList[] array = null;
-				StreamFiles[] array2 = null;
+				bool httpErr = false;
+				bool hddFull = false;
+				UploadList[] uploadList = null;
+				StreamFiles[] feFiles = null;
 				try
 				{
 					bool boReady;
 					// When the mode cannot be switched, boReady alone decides the return value,
 					// and no clips are touched.
-					if (!this.evstat.ChangeUploadMode_ForOffload(out flag, out boReady))
+					if (!this.evstat.ChangeUploadMode_ForOffload(out autoMode, out boReady))
 					{
 						if (boReady)
 						{
@@ -45,20 +45,20 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 						}
 						return boReady;
 					}
-					// flag comes back from the mode switch. In automatic mode with auto upload
+					// autoMode comes back from the mode switch. In automatic mode with auto upload
 					// disabled, this counts as success with nothing to do.
-					if (flag && !this.evstat.IsEnableAutoUpload())
+					if (autoMode && !this.evstat.IsEnableAutoUpload())
 					{
 						updateTime = false;
 						return true;
 					}
 					// getUploadFileList_ForOffload may clear updateTime itself, because it is
 					// passed by ref.
-					if (!getUploadFileList_ForOffload(feobj, out array, out array2, out flag2, ref updateTime))
+					if (!getUploadFileList_ForOffload(feobj, out uploadList, out feFiles, out httpErr, ref updateTime))
 					{
 						return false;
 					}
-					if (array == null || array.Length == 0)
+					if (uploadList == null || uploadList.Length == 0)
 					{
 						LogForUpdateRecorder.OutputEventLog(0, BesOutputLog.StringFormat("<RES>BESRemoteUpdateBase.DirectConnectWithVPU.NoVideoFile", new object[]
 						{
@@ -70,8 +70,8 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 						updateTime = false;
 						return true;
 					}
-					offloadCtrlMng.uplist = array;
-					offloadCtrlMng.list = array2;
+					offloadCtrlMng.uplist = uploadList;
+					offloadCtrlMng.list = feFiles;
 					// With no rule info for this serial number, nothing is uploaded, yet the call
 					// still reports success.
 					OffloadRuleCheckInfo offloadRuleCheckInfo = getOffloadRuleCheckInfo(feobj.HardwareInformation.serialNo);
@@ -81,22 +81,22 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 						return true;
 					}
 					offloadCtrlMng.chkInfo = offloadRuleCheckInfo;
-					// num is the retry state for the current clip. -1 means no retry is pending.
+					// busyRetry is the retry state for the current clip. -1 means no retry is pending.
 					// Two busy replies count it 2 and then 1, and the third sets it to -1 and
 					// moves on. That allows at most three attempts per clip, with up to a minute's
 					// wait before each retry.
-					int num = -1;
-					// num2 counts clips that uploaded successfully. The final evaluation compares
+					int busyRetry = -1;
+					// uploadedCount counts clips that uploaded successfully. The final evaluation compares
 					// it with the number of clips.
-					int num2 = 0;
-					bool flag4 = false;
-					for (int i = 0; i < array.Length; i++)
+					int uploadedCount = 0;
+					bool upContinue = false;
+					for (int i = 0; i < uploadList.Length; i++)
 					{
-						string[] array3 = array[i].SendList;
-						long[] sizeList = array[i].SizeList;
+						string[] sendList = uploadList[i].SendList;
+						long[] sizeList = uploadList[i].SizeList;
 						// The dictionary key is taken from the unfiltered send list, before
 						// zero-size files are removed.
-						string key = array3[0];
+						string key = sendList[0];
 						// This is checked before every clip, including retries, so a mode change
 						// stops the pass between clips.
 						if (!this.evstat.CheckUploadMode_ForOffload())
@@ -104,7 +104,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 							updateTime = false;
 							break;
 						}
-						if (0 < num)
+						if (0 < busyRetry)
 						{
 							LogForUpdateRecorder.OutputEventLog(1, BesOutputLog.StringFormat("<RES>BESRemoteUpdateBase.DirectConnectWithVPU.RetryUploadVideoFileList", new object[]
 							{
@@ -115,21 +115,21 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 							}), false);
 						}
 						// When sizes cannot be read, the clip is skipped silently and does not
-						// count toward num2.
-						if (GetSizeList(feobj, array3, out sizeList))
+						// count toward uploadedCount.
+						if (GetSizeList(feobj, sendList, out sizeList))
 						{
-							List<string> list = new List<string>(array3);
-							List<long> list2 = new List<long>(sizeList);
-							for (int j = 0; j < list.Count; j++)
+							List<string> fileList = new List<string>(sendList);
+							List<long> fileSizes = new List<long>(sizeList);
+							for (int j = 0; j < fileList.Count; j++)
 							{
 								// Zero or negative sizes are dropped from both parallel lists and
 								// from the StreamFiles entry, so IsAvailableContents below
 								// reflects the removal.
-								if (0L >= list2[j])
+								if (0L >= fileSizes[j])
 								{
 									try
 									{
-										string fileName = Path.GetFileName(list[j]);
+										string fileName = Path.GetFileName(fileList[j]);
 										string name = feobj.HardwareInformation.name;
 										string macaddress = feobj.HardwareInformation.macaddress;
 										string serialNo = feobj.HardwareInformation.serialNo;
@@ -144,9 +144,9 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 									catch
 									{
 									}
-									array2[i].RemoveFile(list[j]);
-									list.RemoveAt(j);
-									list2.RemoveAt(j);
+									feFiles[i].RemoveFile(fileList[j]);
+									fileList.RemoveAt(j);
+									fileSizes.RemoveAt(j);
 									// RemoveAt shifts later items down, so the index steps back to
 									// examine the item that moved into slot j.
 									j--;
@@ -154,14 +154,14 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 							}
 							// New arrays are built only when something was removed, so the
 							// original SendList stays in place otherwise.
-							if (array3.Length != list.Count)
+							if (sendList.Length != fileList.Count)
 							{
-								array3 = list.ToArray();
-								sizeList = list2.ToArray();
+								sendList = fileList.ToArray();
+								sizeList = fileSizes.ToArray();
 							}
-							if (!array2[i].IsAvailableContents)
+							if (!feFiles[i].IsAvailableContents)
 							{
-								BesOutputLog.OutputUploadEventLog(string.Format("Skip missing files contents. ({0})", array2[i].BaseFile), true);
+								BesOutputLog.OutputUploadEventLog(string.Format("Skip missing files contents. ({0})", feFiles[i].BaseFile), true);
 							}
 							else
 							{
@@ -170,43 +170,43 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 								// clip.
 								if (VpuType.VPU_MK25 == feobj.VPUControl.GetVpuVersion())
 								{
-									if (!array2[i].IsMk25Files)
+									if (!feFiles[i].IsMk25Files)
 									{
-										BesOutputLog.OutputUploadEventLog(string.Format("Skip unconformity contents. ({0})", array2[i].BaseFile), true);
+										BesOutputLog.OutputUploadEventLog(string.Format("Skip unconformity contents. ({0})", feFiles[i].BaseFile), true);
 										continue;
 									}
 								}
-								else if (!BesFileChecker.CheckAVFilePath(array2[i].StreamFile, true))
+								else if (!BesFileChecker.CheckAVFilePath(feFiles[i].StreamFile, true))
 								{
-									BesOutputLog.OutputUploadEventLog(string.Format("Skip illegal filename contents. ({0})", array2[i].BaseFile), true);
+									BesOutputLog.OutputUploadEventLog(string.Format("Skip illegal filename contents. ({0})", feFiles[i].BaseFile), true);
 									continue;
 								}
-								if (array2[i].Restoration)
+								if (feFiles[i].Restoration)
 								{
-									BesOutputLog.OutputUploadEventLog(string.Format("Skip repairing contents. ({0})", array2[i].BaseFile), true);
+									BesOutputLog.OutputUploadEventLog(string.Format("Skip repairing contents. ({0})", feFiles[i].BaseFile), true);
 								}
 								else
 								{
 									string identification = null;
-									bool flag5 = false;
-									bool flag6 = false;
+									bool onlyUpload = false;
+									bool isDivided = false;
 									DateTime utcRecStart = DateTime.MinValue;
-									// getUploadParam may replace array3 and sizeList through ref.
+									// getUploadParam may replace sendList and sizeList through ref.
 									// Later steps use the replaced arrays.
-									resultCode = getUploadParam(feobj, array2[i], ref array3, ref sizeList, out identification, out flag5, out flag6, out utcRecStart);
+									resultCode = getUploadParam(feobj, feFiles[i], ref sendList, ref sizeList, out identification, out onlyUpload, out isDivided, out utcRecStart);
 									if (ResultCode.FoundDuplicatedIdEvents == resultCode)
 									{
 										// The event ID comes from the first file when one is
 										// available. Otherwise the identification is used.
 										LogForUpdateRecorder.OutputEventLog(0, BesOutputLog.StringFormat("<RES>BESRemoteUpdateBase.DirectConnectWithVPU.FoundDuplicatedIdentifier", new object[]
 										{
-											(array3 != null && array3.Length != 0) ? EventUtility.GetFolderEventID(array3[0]) : identification,
+											(sendList != null && sendList.Length != 0) ? EventUtility.GetFolderEventID(sendList[0]) : identification,
 											this.ipaddress,
 											this.macaddress
 										}), true);
 										// A duplicate ID is logged and skipped, and any pending
 										// retry is reset.
-										num = -1;
+										busyRetry = -1;
 									}
 									else
 									{
@@ -223,9 +223,9 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 										// Contents that failed restoration bypass the rule check
 										// and keep OffloadUploadOK set to true, so they are still
 										// uploaded.
-										if (!array2[i].RestorationFailure)
+										if (!feFiles[i].RestorationFailure)
 										{
-											bool offloadUploadOK = this.checkOffloadRule(feobj, offloadRuleCheckInfo, array2[i], array3, sizeList, identification, flag6, true, ref offloadCtrlData);
+											bool offloadUploadOK = this.checkOffloadRule(feobj, offloadRuleCheckInfo, feFiles[i], sendList, sizeList, identification, isDivided, true, ref offloadCtrlData);
 											offloadCtrlData.OffloadUploadOK = offloadUploadOK;
 											offloadCtrlMng.offloadCtrlDict[key] = offloadCtrlData;
 										}
@@ -235,22 +235,22 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 										}
 										if (offloadCtrlData.OffloadUploadOK)
 										{
-											this.uploadInfo = new VPUUploadUpdateProcess.UploadDataInfo(feobj.HardwareInformation, array3, identification, sizeList, flag5, flag6);
+											this.uploadInfo = new VPUUploadUpdateProcess.UploadDataInfo(feobj.HardwareInformation, sendList, identification, sizeList, onlyUpload, isDivided);
 											this.uploadInfo.SetResult(ULErrorID.UL_SUCCESS);
 											// An HTTP error does not stop the pass. It only marks
-											// flag2, which turns a partial result into failure
+											// httpErr, which turns a partial result into failure
 											// below.
 											if (FEObject.IsHttpError(this.uploadInfo.downloadErr))
 											{
-												flag2 = true;
+												httpErr = true;
 											}
 											else
 											{
 												// A full disk or any other download error ends the
-												// pass. Only a full disk sets flag3.
+												// pass. Only a full disk sets hddFull.
 												if (FEObject.IsHDDFullError(this.uploadInfo.downloadErr))
 												{
-													flag3 = true;
+													hddFull = true;
 													break;
 												}
 												if (FEObject.IsError(this.uploadInfo.downloadErr))
@@ -260,26 +260,26 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 											}
 											if (this.uploadInfo.IsSuccessUpload())
 											{
-												num2++;
+												uploadedCount++;
 											}
 											else if (this.uploadInfo.IsServerBusy())
 											{
-												if (0 > num)
+												if (0 > busyRetry)
 												{
-													num = 2;
+													busyRetry = 2;
 												}
-												else if (0 < num)
+												else if (0 < busyRetry)
 												{
-													num--;
+													busyRetry--;
 												}
 												// The wait polls every 100 ms and ends early when
 												// upload mode ends. i-- then reprocesses the same
 												// clip from its original SendList.
-												if (0 < num)
+												if (0 < busyRetry)
 												{
-													DateTime now = DateTime.Now;
-													TimeSpan t = new TimeSpan(0, 0, 1, 0);
-													while (DateTime.Now - now < t)
+													DateTime waitStart = DateTime.Now;
+													TimeSpan retryInterval = new TimeSpan(0, 0, 1, 0);
+													while (DateTime.Now - waitStart < retryInterval)
 													{
 														if (!this.evstat.CheckUploadMode())
 														{
@@ -294,7 +294,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 											// Reached after a success, a non-busy failure, or an
 											// exhausted retry, so the next clip starts without a
 											// pending retry.
-											num = -1;
+											busyRetry = -1;
 										}
 									}
 								}
@@ -328,23 +328,23 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 					{
 						updateTime = false;
 					}
-					else if (flag3)
+					else if (hddFull)
 					{
 						resultCode = ResultCode.FileUploadError;
 					}
-					else if (!flag4 && 0 != array2.Length)
+					else if (!upContinue && 0 != feFiles.Length)
 					{
 						// If every clip uploaded, or some clips did with no HTTP error, the next
 						// step runs. If none did, the result is failure.
-						if (array2.Length <= num2)
+						if (feFiles.Length <= uploadedCount)
 						{
 							boNextProc = true;
 						}
-						else if (flag2)
+						else if (httpErr)
 						{
 							resultCode = ResultCode.FileUploadError;
 						}
-						else if (num2 > 0)
+						else if (uploadedCount > 0)
 						{
 							boNextProc = true;
 						}
@@ -389,18 +389,18 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 			{
 				updateTime = true;
 				boNextProc = false;
-				bool flag = true;
+				bool autoMode = true;
 				ResultCode resultCode = ResultCode.FileUploadError;
-				bool flag2 = false;
-				bool flag3 = false;
-				bool flag4 = false;
-				string text = null;
-				UploadList[] array = null;
-				StreamFiles[] array2 = null;
+				bool httpErr = false;
+				bool hddFull = false;
+				bool upPartialErr = false;
+				string statusText = null;
+				UploadList[] uploadList = null;
+				StreamFiles[] feFiles = null;
 				try
 				{
 					bool boReady;
-					if (!this.evstat.ChangeUploadMode_ForOffload(out flag, out boReady))
+					if (!this.evstat.ChangeUploadMode_ForOffload(out autoMode, out boReady))
 					{
 						if (boReady)
 						{
@@ -408,7 +408,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 						}
 						return boReady;
 					}
-					if (flag)
+					if (autoMode)
 					{
 						if (!this.evstat.IsEnableAutoUpload())
 						{
@@ -417,7 +417,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 						}
 						// The command's return value is read as a ResultCode. "Not needed" and
 						// "not target" end with success, and any other failure throws.
-						resultCode = (ResultCode)feobj.VPUControl.ExtendCommand(4096, null);
+						resultCode = (ResultCode)feobj.VPUControl.ExtendCommand((int)ExtendCommandType.StartAutoUpload, null);
 						if (ResultCode.Success != resultCode)
 						{
 							if (ResultCode.NoTargetFile == resultCode)
@@ -483,12 +483,12 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 						}
 					}
 					// The result of this command is not checked.
-					feobj.VPUControl.ExtendCommand(4099, null);
-					if (!getUploadFileList_ForOffload(feobj, out array, out array2, out flag2, ref updateTime))
+					feobj.VPUControl.ExtendCommand((int)ExtendCommandType.StartUploadReqAccOff, null);
+					if (!getUploadFileList_ForOffload(feobj, out uploadList, out feFiles, out httpErr, ref updateTime))
 					{
 						return false;
 					}
-					if (array == null || array.Length == 0)
+					if (uploadList == null || uploadList.Length == 0)
 					{
 						LogForUpdateRecorder.OutputEventLog(0, BesOutputLog.StringFormat("<RES>BESRemoteUpdateBase.DirectConnectWithVPU.NoVideoFile", new object[]
 						{
@@ -500,8 +500,8 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 						updateTime = false;
 						return true;
 					}
-					offloadCtrlMng.uplist = array;
-					offloadCtrlMng.list = array2;
+					offloadCtrlMng.uplist = uploadList;
+					offloadCtrlMng.list = feFiles;
 					OffloadRuleCheckInfo offloadRuleCheckInfo = getOffloadRuleCheckInfo(feobj.HardwareInformation.serialNo);
 					if (offloadRuleCheckInfo == null)
 					{
@@ -511,19 +511,19 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 					offloadCtrlMng.chkInfo = offloadRuleCheckInfo;
 					// This uses the same retry state as the V25 loop: -1 for none, then 2 and 1
 					// for the retries.
-					int num = -1;
-					int num2 = 0;
-					bool flag5 = false;
-					for (int i = 0; i < array.Length; i++)
+					int busyRetry = -1;
+					int uploadedCount = 0;
+					bool upContinue = false;
+					for (int i = 0; i < uploadList.Length; i++)
 					{
-						string[] array3 = array[i].SendList;
-						long[] sizeList = array[i].SizeList;
+						string[] sendList = uploadList[i].SendList;
+						long[] sizeList = uploadList[i].SizeList;
 						if (!this.evstat.CheckUploadMode_ForOffload())
 						{
 							updateTime = false;
 							break;
 						}
-						if (0 < num)
+						if (0 < busyRetry)
 						{
 							LogForUpdateRecorder.OutputEventLog(1, BesOutputLog.StringFormat("<RES>BESRemoteUpdateBase.DirectConnectWithVPU.RetryUploadVideoFileList", new object[]
 							{
@@ -533,17 +533,17 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 								this.evstat.GetStatus()
 							}), false);
 						}
-						if (GetSizeList(feobj, array3, out sizeList))
+						if (GetSizeList(feobj, sendList, out sizeList))
 						{
-							List<string> list = new List<string>(array3);
-							List<long> list2 = new List<long>(sizeList);
-							for (int j = 0; j < list.Count; j++)
+							List<string> fileList = new List<string>(sendList);
+							List<long> fileSizes = new List<long>(sizeList);
+							for (int j = 0; j < fileList.Count; j++)
 							{
-								if (0L >= list2[j])
+								if (0L >= fileSizes[j])
 								{
 									try
 									{
-										string fileName = Path.GetFileName(list[j]);
+										string fileName = Path.GetFileName(fileList[j]);
 										string name = feobj.HardwareInformation.name;
 										string macaddress = feobj.HardwareInformation.macaddress;
 										string serialNo = feobj.HardwareInformation.serialNo;
@@ -558,56 +558,56 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 									catch
 									{
 									}
-									array2[i].RemoveFile(list[j]);
-									list.RemoveAt(j);
-									list2.RemoveAt(j);
+									feFiles[i].RemoveFile(fileList[j]);
+									fileList.RemoveAt(j);
+									fileSizes.RemoveAt(j);
 									j--;
 								}
 							}
-							if (array3.Length != list.Count)
+							if (sendList.Length != fileList.Count)
 							{
-								array3 = list.ToArray();
-								sizeList = list2.ToArray();
+								sendList = fileList.ToArray();
+								sizeList = fileSizes.ToArray();
 							}
-							if (!array2[i].IsAvailableContents)
+							if (!feFiles[i].IsAvailableContents)
 							{
-								BesOutputLog.OutputUploadEventLog(string.Format("Skip missing files contents. ({0})", array2[i].BaseFile), true);
+								BesOutputLog.OutputUploadEventLog(string.Format("Skip missing files contents. ({0})", feFiles[i].BaseFile), true);
 							}
 							else
 							{
 								if (VpuType.VPU_MK25 == feobj.VPUControl.GetVpuVersion())
 								{
-									if (!array2[i].IsMk25Files)
+									if (!feFiles[i].IsMk25Files)
 									{
-										BesOutputLog.OutputUploadEventLog(string.Format("Skip unconformity contents. ({0})", array2[i].BaseFile), true);
+										BesOutputLog.OutputUploadEventLog(string.Format("Skip unconformity contents. ({0})", feFiles[i].BaseFile), true);
 										continue;
 									}
 								}
-								else if (!BesFileChecker.CheckAVFilePath(array2[i].StreamFile, true))
+								else if (!BesFileChecker.CheckAVFilePath(feFiles[i].StreamFile, true))
 								{
-									BesOutputLog.OutputUploadEventLog(string.Format("Skip illegal filename contents. ({0})", array2[i].BaseFile), true);
+									BesOutputLog.OutputUploadEventLog(string.Format("Skip illegal filename contents. ({0})", feFiles[i].BaseFile), true);
 									continue;
 								}
-								if (array2[i].Restoration)
+								if (feFiles[i].Restoration)
 								{
-									BesOutputLog.OutputUploadEventLog(string.Format("Skip repairing contents. ({0})", array2[i].BaseFile), true);
+									BesOutputLog.OutputUploadEventLog(string.Format("Skip repairing contents. ({0})", feFiles[i].BaseFile), true);
 								}
 								else
 								{
 									string identification = null;
-									bool flag6 = false;
-									bool flag7 = false;
+									bool onlyUpload = false;
+									bool isDivided = false;
 									DateTime utcRecStart = DateTime.MinValue;
-									resultCode = getUploadParam(feobj, array2[i], ref array3, ref sizeList, out identification, out flag6, out flag7, out utcRecStart);
+									resultCode = getUploadParam(feobj, feFiles[i], ref sendList, ref sizeList, out identification, out onlyUpload, out isDivided, out utcRecStart);
 									if (ResultCode.FoundDuplicatedIdEvents == resultCode)
 									{
 										LogForUpdateRecorder.OutputEventLog(0, BesOutputLog.StringFormat("<RES>BESRemoteUpdateBase.DirectConnectWithVPU.FoundDuplicatedIdentifier", new object[]
 										{
-											(array3 != null && array3.Length != 0) ? EventUtility.GetFolderEventID(array3[0]) : identification,
+											(sendList != null && sendList.Length != 0) ? EventUtility.GetFolderEventID(sendList[0]) : identification,
 											this.ipaddress,
 											this.macaddress
 										}), true);
-										num = -1;
+										busyRetry = -1;
 									}
 									else
 									{
@@ -634,24 +634,24 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 										offloadCtrlData.UtcRecET = utcRecStart;
 										// Unlike the V25 version, the rule check always runs here,
 										// and false is passed for the final flag.
-										bool offloadUploadOK = this.checkOffloadRule(feobj, offloadRuleCheckInfo, array2[i], array3, sizeList, identification, flag7, false, ref offloadCtrlData);
+										bool offloadUploadOK = this.checkOffloadRule(feobj, offloadRuleCheckInfo, feFiles[i], sendList, sizeList, identification, isDivided, false, ref offloadCtrlData);
 										offloadCtrlData.OffloadUploadOK = offloadUploadOK;
 										// The key is the first file after filtering and after
 										// getUploadParam, not the original SendList entry.
-										offloadCtrlMng.offloadCtrlDict[array3[0]] = offloadCtrlData;
+										offloadCtrlMng.offloadCtrlDict[sendList[0]] = offloadCtrlData;
 										if (offloadCtrlData.OffloadUploadOK)
 										{
-											this.uploadInfo = new VPUUploadUpdateProcess.UploadDataInfo(feobj.HardwareInformation, array3, identification, sizeList, flag6, flag7);
+											this.uploadInfo = new VPUUploadUpdateProcess.UploadDataInfo(feobj.HardwareInformation, sendList, identification, sizeList, onlyUpload, isDivided);
 											this.uploadInfo.SetResult(ULErrorID.UL_SUCCESS);
 											if (FEObject.IsHttpError(this.uploadInfo.downloadErr))
 											{
-												flag2 = true;
+												httpErr = true;
 											}
 											else
 											{
 												if (FEObject.IsHDDFullError(this.uploadInfo.downloadErr))
 												{
-													flag3 = true;
+													hddFull = true;
 													break;
 												}
 												if (FEObject.IsError(this.uploadInfo.downloadErr))
@@ -661,23 +661,23 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 											}
 											if (this.uploadInfo.IsSuccessUpload())
 											{
-												num2++;
+												uploadedCount++;
 											}
 											else if (this.uploadInfo.IsServerBusy())
 											{
-												if (0 > num)
+												if (0 > busyRetry)
 												{
-													num = 2;
+													busyRetry = 2;
 												}
-												else if (0 < num)
+												else if (0 < busyRetry)
 												{
-													num--;
+													busyRetry--;
 												}
-												if (0 < num)
+												if (0 < busyRetry)
 												{
-													DateTime now = DateTime.Now;
-													TimeSpan t = new TimeSpan(0, 0, 1, 0);
-													while (DateTime.Now - now < t)
+													DateTime waitStart = DateTime.Now;
+													TimeSpan retryInterval = new TimeSpan(0, 0, 1, 0);
+													while (DateTime.Now - waitStart < retryInterval)
 													{
 														if (!this.evstat.CheckUploadMode())
 														{
@@ -689,7 +689,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 													continue;
 												}
 											}
-											num = -1;
+											busyRetry = -1;
 										}
 									}
 								}
@@ -708,7 +708,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 						// Each final branch chooses the status text that finally sends to the
 						// unit. A null text means no status is sent, and the mode is restored
 						// instead.
-						text = null;
+						statusText = null;
 						updateTime = false;
 					}
 					else if (this.stopForStrm)
@@ -719,48 +719,48 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 							this.macaddress,
 							this.evstat.GetStatus()
 						}) + " / For streaming", true);
-						text = "448";
+						statusText = "448";
 						updateTime = false;
 					}
 					else if (this.evstat.IsFinish())
 					{
-						text = "432";
+						statusText = "432";
 						updateTime = false;
 					}
-					else if (flag3)
+					else if (hddFull)
 					{
-						text = "201";
+						statusText = "201";
 						resultCode = ResultCode.FileUploadError;
 					}
-					else if (flag5)
+					else if (upContinue)
 					{
-						text = "405";
+						statusText = "405";
 					}
-					else if (0 == array2.Length)
+					else if (0 == feFiles.Length)
 					{
-						text = "203";
+						statusText = "203";
 					}
-					else if (array2.Length <= num2)
+					else if (feFiles.Length <= uploadedCount)
 					{
 						boNextProc = true;
-						if (flag4)
+						if (upPartialErr)
 						{
-							text = "202";
+							statusText = "202";
 						}
 						else
 						{
-							text = "200";
+							statusText = "200";
 						}
 					}
-					else if (flag2)
+					else if (httpErr)
 					{
-						text = null;
+						statusText = null;
 						resultCode = ResultCode.FileUploadError;
 					}
 					else
 					{
-						text = "499";
-						if (num2 > 0)
+						statusText = "499";
+						if (uploadedCount > 0)
 						{
 							boNextProc = true;
 						}
@@ -786,15 +786,15 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 					// any text chosen before the exception.
 					if (ResultCode.FoundDuplicatedIdEvents == resultCode)
 					{
-						text = "401";
+						statusText = "401";
 					}
 					else if (ResultCode.FileUploadForRecording == resultCode)
 					{
-						text = "407";
+						statusText = "407";
 					}
 					else
 					{
-						text = "499";
+						statusText = "499";
 					}
 					if (ResultCode.Success == resultCode)
 					{
@@ -809,16 +809,16 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 					// sends the status text.
 					try
 					{
-						if (flag)
+						if (autoMode)
 						{
-							feobj.VPUControl.ExtendCommand(4097, this.evstat.IsUploadCancel());
+							feobj.VPUControl.ExtendCommand((int)ExtendCommandType.EndAutoUpload, this.evstat.IsUploadCancel());
 						}
-						else if (text != null)
+						else if (statusText != null)
 						{
-							feobj.VPUControl.ExtendCommand(4098, text);
+							feobj.VPUControl.ExtendCommand((int)ExtendCommandType.CompleteManualUpload, statusText);
 							LogForUpdateRecorder.OutputEventLog(0, BesOutputLog.StringFormat("<RES>BESRemoteUpdateBase.DirectConnectWithVPU.SendUploadResult", new object[]
 							{
-								text,
+								statusText,
 								this.ipaddress,
 								this.macaddress,
 								this.evstat.GetStatus()
@@ -826,13 +826,13 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 						}
 						else if (InternalMode.UPLOAD_MODE == feobj.VPUControl.GetMode())
 						{
-							ResultCode resultCode2;
-							if (ResultCode.Success != (resultCode2 = feobj.VPUControl.ChangeMode(InternalMode.LIVE_MODE)))
+							ResultCode liveModeResult;
+							if (ResultCode.Success != (liveModeResult = feobj.VPUControl.ChangeMode(InternalMode.LIVE_MODE)))
 							{
 								LogForUpdateRecorder.OutputEventLog(0, BesOutputLog.StringFormat("<RES>BESRemoteUpdateBase.DirectConnectWithVPU.CannotChangeMode", new object[]
 								{
 									InternalMode.LIVE_MODE.ToString(),
-									((int)resultCode2).ToString(),
+									((int)liveModeResult).ToString(),
 									this.ipaddress,
 									this.macaddress,
 									this.evstat.GetStatus()
@@ -847,10 +847,10 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 					// including early returns.
 					if (this.evstat.IsErrRequestUploadByCP())
 					{
-						feobj.VPUControl.ExtendCommand(4098, "430");
+						feobj.VPUControl.ExtendCommand((int)ExtendCommandType.CompleteManualUpload, "430");
 						this.evstat.ClrErrRequestUploadByCP();
 					}
-					feobj.VPUControl.ExtendCommand(4100, null);
+					feobj.VPUControl.ExtendCommand((int)ExtendCommandType.EndUploadReqAccOff, null);
 				}
 				return ResultCode.Success == resultCode;
 			}

@@ -466,7 +466,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                             // ネットワーク設定と無線LAN設定が揃っている場合はまとめて反映する
                             if (networkInfo != null && wlanInfo != null)
                             {
-                                object obj = feobj.VPUControl.ExtendCommand(20481, new object[] { networkInfo, wlanInfo });
+                                object obj = feobj.VPUControl.ExtendCommand((int)ExtendCommandType.SetNetworkSetting, new object[] { networkInfo, wlanInfo });
                                 if (obj != null && (ResultCode)obj != Lorvolin.PRIVATRA.ICV.FESDK.ResultCode.Success)
                                 {
                                     LogForUpdateRecorder

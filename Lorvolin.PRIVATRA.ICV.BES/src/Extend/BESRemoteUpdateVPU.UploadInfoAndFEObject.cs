@@ -421,7 +421,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             /// The hardware info starts with a null address; reads of it and of the status info go
             /// through objLock.
             /// </summary>
-            protected NETWORK.Base.HardwareInfo hdInfo = new NETWORK.Base.HardwareInfo("VPU", (string)null);
+            protected NETWORK.Base.HardwareInfo hdInfo = new NETWORK.Base.HardwareInfo("VPU", null);
             protected object objLock = new object();
 
             protected string ipaddress;
@@ -611,7 +611,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                             // or StopDownloading blocks Exit until that call returns.
                             while (this.thDownload.IsAlive)
                             {
-                                System.Threading.Thread.Sleep((int)100);
+                                System.Threading.Thread.Sleep(100);
                             }
                             this.thDownload.Join();
                         }
@@ -756,7 +756,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 
                         if (version >= FESDK.VpuType.VPU_40)
                         {
-                            System.Threading.Thread.Sleep((int)10);
+                            System.Threading.Thread.Sleep(10);
                         }
                         else
                         {
@@ -833,7 +833,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 
                         if (version >= FESDK.VpuType.VPU_40)
                         {
-                            System.Threading.Thread.Sleep((int)10);
+                            System.Threading.Thread.Sleep(10);
                         }
                         else
                         {

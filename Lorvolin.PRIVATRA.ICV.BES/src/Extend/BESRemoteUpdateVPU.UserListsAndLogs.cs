@@ -127,8 +127,8 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                                 }
 
                                 // 終了通知
-                                UploadUpdateArgsOfUserListForServer arg3 = new UploadUpdateArgsOfUserListForServer(feobj.HardwareInformation, listFilePath, checkSum, ULErrorID.NONE);
-                                CompleteVersionUpdate(arg3);
+                                UploadUpdateArgsOfUserListForServer completeArg = new UploadUpdateArgsOfUserListForServer(feobj.HardwareInformation, listFilePath, checkSum, ULErrorID.NONE);
+                                CompleteVersionUpdate(completeArg);
                                 // 正常終了
                                 vpuUsrList = checkSum;
                             }
@@ -452,8 +452,8 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                                 }
 
                                 // 終了通知
-                                UploadUpdateArgsOfUserPermissionListForServer arg3 = new UploadUpdateArgsOfUserPermissionListForServer(feobj.HardwareInformation, listFilePath, checkSum, ULErrorID.NONE);
-                                CompleteVersionUpdate(arg3);
+                                UploadUpdateArgsOfUserPermissionListForServer completeArg = new UploadUpdateArgsOfUserPermissionListForServer(feobj.HardwareInformation, listFilePath, checkSum, ULErrorID.NONE);
+                                CompleteVersionUpdate(completeArg);
                                 // 正常終了
                                 vpuUsrPermissionList = checkSum;
                             }

@@ -986,7 +986,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                             // The reconnect flag lets the viewer tell a fresh open from a device
                             // that has reconnected, since ReConnectTarget is handled by this same
                             // method.
-                            open.reconnect = ((EventHandlerArgs.EventType.ReConnectTarget == e.config.type) ? true : false);
+                            open.reconnect = (EventHandlerArgs.EventType.ReConnectTarget == e.config.type);
 
                             // The device settings are copied only if the entry still exists. After
                             // a failed registration it has usually been removed, and the viewer

@@ -209,14 +209,14 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                         throw new Exception("Cannot start stream object.");
                     }
 
-                    EventHandlerArgs.Parameter arg2 = new EventHandlerArgs.Parameter();
-                    arg2.type = EventHandlerArgs.EventType.RegistTarget;
-                    arg2.ipaddress = target.IPAddress;
-                    arg2.param = obj;
-                    arg2.notify = false;
+                    EventHandlerArgs.Parameter arg = new EventHandlerArgs.Parameter();
+                    arg.type = EventHandlerArgs.EventType.RegistTarget;
+                    arg.ipaddress = target.IPAddress;
+                    arg.param = obj;
+                    arg.notify = false;
                     // notify is false, so registration does not raise a user notification. A false
                     // result from the handler fails the open without stopping the object.
-                    if (!this.handler((object)obj, new EventHandlerArgs(arg2)))
+                    if (!this.handler(obj, new EventHandlerArgs(arg)))
                     {
                         return false;
                     }
@@ -228,12 +228,12 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     BesOutputLog.OutputStreamingEventLog(BesOutputLog.StringList("<RES>BESStreamingServer.Streaming.Exception", e.Message), false);
                     // RegistTarget is raised even on failure, with a null param if construction
                     // failed, so the handler always learns the outcome of an open request.
-                    EventHandlerArgs.Parameter arg2 = new EventHandlerArgs.Parameter();
-                    arg2.type = EventHandlerArgs.EventType.RegistTarget;
-                    arg2.ipaddress = target.IPAddress;
-                    arg2.param = obj;
-                    arg2.notify = false;
-                    this.handler((object)obj, new EventHandlerArgs(arg2));
+                    EventHandlerArgs.Parameter arg = new EventHandlerArgs.Parameter();
+                    arg.type = EventHandlerArgs.EventType.RegistTarget;
+                    arg.ipaddress = target.IPAddress;
+                    arg.param = obj;
+                    arg.notify = false;
+                    this.handler(obj, new EventHandlerArgs(arg));
 
                     // A partly started object is stopped after the handler has seen it, releasing
                     // its libraries and connections.
@@ -395,7 +395,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     arg.type = EventHandlerArgs.EventType.UnRegistTarget;
                     arg.ipaddress = target.IPAddress;
                     arg.param = ((TargetClose)target).target;
-                    this.handler((object)((TargetClose)target).target, new EventHandlerArgs(arg));
+                    this.handler(((TargetClose)target).target, new EventHandlerArgs(arg));
 
                     if (!BesErrorUtl.IsSuccess(((TargetClose)target).target.Stop()))
                     {
@@ -512,12 +512,12 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                         throw new Exception("Retry connect.");
                     }
 
-                    EventHandlerArgs.Parameter arg2 = new EventHandlerArgs.Parameter();
-                    arg2.type = EventHandlerArgs.EventType.ReConnectTarget;
-                    arg2.ipaddress = target.IPAddress;
-                    arg2.param = obj;
-                    arg2.notify = false;
-                    if (!this.handler((object)obj, new EventHandlerArgs(arg2)))
+                    EventHandlerArgs.Parameter arg = new EventHandlerArgs.Parameter();
+                    arg.type = EventHandlerArgs.EventType.ReConnectTarget;
+                    arg.ipaddress = target.IPAddress;
+                    arg.param = obj;
+                    arg.notify = false;
+                    if (!this.handler(obj, new EventHandlerArgs(arg)))
                     {
                         return false;
                     }
@@ -544,12 +544,12 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                         // cancelled reconnect is stopped silently.
                         if (processFlg)
                         {
-                            EventHandlerArgs.Parameter arg3 = new EventHandlerArgs.Parameter();
-                            arg3.type = EventHandlerArgs.EventType.ReConnectTarget;
-                            arg3.ipaddress = target.IPAddress;
-                            arg3.param = obj;
-                            arg3.notify = false;
-                            this.handler((object)obj, new EventHandlerArgs(arg3));
+                            EventHandlerArgs.Parameter arg = new EventHandlerArgs.Parameter();
+                            arg.type = EventHandlerArgs.EventType.ReConnectTarget;
+                            arg.ipaddress = target.IPAddress;
+                            arg.param = obj;
+                            arg.notify = false;
+                            this.handler(obj, new EventHandlerArgs(arg));
                         }
                         else
                         {

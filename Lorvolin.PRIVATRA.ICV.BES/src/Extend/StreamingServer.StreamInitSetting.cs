@@ -32,7 +32,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                             // The lock keeps this stop command from interleaving with a command
                             // issued through CommandProc.
                             ResultCode code = (ResultCode)this.VPUControl.ExtendCommand(
-                                8193, null);
+                                (int)ExtendCommandType.ExitLiveBE, null);
                             if (code != ResultCode.Success)
                             {
                                 throw new Exception("Cannot stop streaming.");
@@ -70,7 +70,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                             throw new Exception("Cannot create check lid open command.");
                         }
                         object[] results = (object[])this.VPUControl.ExtendCommand(
-                            8194, evCmd);
+                            (int)ExtendCommandType.SendRequest, evCmd);
                         if ((ResultCode)results[0] != ResultCode.Success)
                         {
                             throw new Exception("Cannot request command.");
@@ -333,7 +333,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                             }
                             // GetRecordingChannelList
                             object[] recordingList = (object[])this.ctrl.ExtendCommand(
-                                8201, null);
+                                (int)ExtendCommandType.GetRecordingChannel, null);
                             if ((ResultCode)recordingList[0] != ResultCode.Success)
                             {
                                 throw new Exception("Cannot get recording status. / " + ((int)errID).ToString());
@@ -353,7 +353,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                             }
                             // Get connect camera status.
                             object[] objs = (object[])this.ctrl.ExtendCommand(
-                                8202, null);
+                                (int)ExtendCommandType.GetCamConnectState, null);
                             if ((ResultCode)objs[0] != ResultCode.Success)
                             {
                                 throw new Exception("Cannot get recording status. / " + ((int)errID).ToString());
@@ -454,7 +454,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                             }
                             evCmd += " " + tmpCmd;
                             object[] results = (object[])this.VPUControl.ExtendCommand(
-                                8194, evCmd);
+                                (int)ExtendCommandType.SendRequest, evCmd);
                             if ((ResultCode)results[0] != ResultCode.Success)
                             {
                                 throw new Exception("Cannot request command.");
@@ -506,7 +506,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                             return;
                         }
                         object[] objs = (object[])this.VPUControl.ExtendCommand(
-                            8194, cmd);
+                            (int)ExtendCommandType.SendRequest, cmd);
                         if ((ResultCode)objs[0] != ResultCode.Success)
                         {
                             throw new Exception("Cannot request command.");
@@ -545,7 +545,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                             {
                                 string cmd = CommandList[i];
                                 object[] objs = (object[])this.VPUControl.ExtendCommand(
-                                    8194, cmd);
+                                    (int)ExtendCommandType.SendRequest, cmd);
                                 if ((ResultCode)objs[0] != ResultCode.Success)
                                 {
                                     throw new Exception("Cannot request command.");

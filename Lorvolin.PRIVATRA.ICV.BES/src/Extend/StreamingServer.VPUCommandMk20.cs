@@ -997,7 +997,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                                 StreamingNotify.ParamBacklight pBL = new StreamingNotify.ParamBacklight();
                                 // This reads the second response element. Anything other than
                                 // exactly "ON" counts as off.
-                                pBL.sw = ("ON" == response[1]) ? true : false;
+                                pBL.sw = ("ON" == response[1]);
                                 param = new StreamingNotify.Parameter() { type = StreamingCmndType.ChgBacklight, cmdParam = pBL };
                             }
                             break;
@@ -1139,7 +1139,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                                 // channel count. A count that is not a number throws and gives
                                 // null.
                                 int maxCh = int.Parse(sptmp[2]);
-                                frame_enable = (sptmp[1] == "ON") ? true : false;
+                                frame_enable = (sptmp[1] == "ON");
                                 string[] name = null;
                                 if (0 < maxCh)
                                 {

@@ -641,7 +641,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     try {
                         StreamingNotify.ParamCameraSelect prm = new StreamingNotify.ParamCameraSelect( );
                         prm.channel = newVch;
-                        prm.main = ( oldVch == newVch ) ? true : false;
+                        prm.main = ( oldVch == newVch );
                         StreamingNotify.Parameter notifyParam = new StreamingNotify.Parameter( );
                         notifyParam.type = StreamingCmndType.ChgCameraSelect;
                         notifyParam.cmdParam = prm;

@@ -42,7 +42,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 						}
 
 						// Request command.
-						object[] result = (object[])ctrl.ExtendCommand(8194, evcommand);
+						object[] result = (object[])ctrl.ExtendCommand((int)ExtendCommandType.SendRequest, evcommand);
 						// result[0] always holds the result code. Any non-zero value is turned
 						// into an exception, so the caller only ever gets ErrorStreamingCommand,
 						// and the reason is written to the log.
@@ -114,7 +114,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 					ResultCode ret = ResultCode.Success;
 					try
 					{
-						object[] result = (object[])ctrl.ExtendCommand(8196, null);
+						object[] result = (object[])ctrl.ExtendCommand((int)ExtendCommandType.GetGPIConfig, null);
 						if ((ret = (ResultCode)result[0]) != 0)
 						{
 							// If failed, throw exception.
@@ -153,7 +153,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 					ResultCode ret = ResultCode.Success;
 					try
 					{
-						object[] result = (object[])ctrl.ExtendCommand(8198, null);
+						object[] result = (object[])ctrl.ExtendCommand((int)ExtendCommandType.GetGPSConfig, null);
 						if ((ret = (ResultCode)result[0]) != 0)
 						{
 							// If failed, throw exception.
@@ -184,7 +184,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 					ResultCode ret = ResultCode.Success;
 					try
 					{
-						object[] result = (object[])ctrl.ExtendCommand(8199, null);
+						object[] result = (object[])ctrl.ExtendCommand((int)ExtendCommandType.GetRadarGunConfig, null);
 						if ((ret = (ResultCode)result[0]) != 0)
 						{
 							// If failed, throw exception.
@@ -213,7 +213,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 					ResultCode ret = ResultCode.Success;
 					try
 					{
-						object[] result = (object[])ctrl.ExtendCommand(8200, null);
+						object[] result = (object[])ctrl.ExtendCommand((int)ExtendCommandType.GetCameraMode, null);
 						if ((ret = (ResultCode)result[0]) != 0)
 						{
 							// If failed, throw exception.
@@ -382,7 +382,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 						// ストリーミング開始要求
 						ResultCode ret = ResultCode.Success;
 						// ストリーミング通信
-						ret = (ResultCode)this.VPUControl.ExtendCommand(8192, new object[] { this.ipaddress, audioDataPort, videoDataPort, metaDataPort, video, audio });
+						ret = (ResultCode)this.VPUControl.ExtendCommand((int)ExtendCommandType.InitLiveBE, new object[] { this.ipaddress, audioDataPort, videoDataPort, metaDataPort, video, audio });
 						if (ResultCode.Success != ret)
 						{
 							throw new Exception("Cannot start streaming.");	//ローカライズ対象外
@@ -678,7 +678,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 
 							// Streaming starts only after the target has been filled in. Its
 							// arguments follow the same order as in RestartStreaming.
-							ret = (ResultCode)this.VPUControl.ExtendCommand(8192, new object[] { this.ipaddress, audioDataPort, videoDataPort, metaDataPort, resultVch, resultAch });
+							ret = (ResultCode)this.VPUControl.ExtendCommand((int)ExtendCommandType.InitLiveBE, new object[] { this.ipaddress, audioDataPort, videoDataPort, metaDataPort, resultVch, resultAch });
 
 							if (ResultCode.Success != ret)
 							{

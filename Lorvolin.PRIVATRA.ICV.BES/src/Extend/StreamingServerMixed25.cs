@@ -215,7 +215,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     // The reply is read as an object array whose first element is the unit's
                     // ResultCode. Any other reply shape throws and ends in the same catch, which
                     // logs and returns the error code.
-                    ret = (object[])ctrl.ExtendCommand(8194, evcommand);
+                    ret = (object[])ctrl.ExtendCommand((int)ExtendCommandType.SendRequest, evcommand);
                     // The assignment inside the condition keeps the code so its numeric value can
                     // go into the exception text. For example, a reply code of 5 logs "Cannot zoom
                     // in. / 5".
@@ -252,7 +252,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 
                     object[] ret;
 
-                    ret = (object[])ctrl.ExtendCommand(8194, evcommand);
+                    ret = (object[])ctrl.ExtendCommand((int)ExtendCommandType.SendRequest, evcommand);
                     if ((result = (ResultCode)ret[0]) != ResultCode.Success)
                         throw new Exception("Cannot zoom out. / " + ((int)result).ToString());
 
@@ -513,7 +513,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 
                     object[] ret;
 
-                    ret = (object[])ctrl.ExtendCommand(8194, evcommand);
+                    ret = (object[])ctrl.ExtendCommand((int)ExtendCommandType.SendRequest, evcommand);
                     if ((result = (ResultCode)ret[0]) != ResultCode.Success)
                         throw new Exception("Cannot near focus. / " + ((int)result).ToString());
 
@@ -543,7 +543,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 
                     object[] ret;
 
-                    ret = (object[])ctrl.ExtendCommand(8194, evcommand);
+                    ret = (object[])ctrl.ExtendCommand((int)ExtendCommandType.SendRequest, evcommand);
                     if ((result = (ResultCode)ret[0]) != ResultCode.Success)
                         throw new Exception("Cannot far focus. / " + ((int)result).ToString());
 
@@ -643,7 +643,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                             // The arguments are passed in this order: address, audio port, video
                             // port, meta port, video channel, audio channel. The reply is cast
                             // straight to ResultCode, not read from an array.
-                            result = (ResultCode)VPUControl.ExtendCommand(8192, new object[]{ipaddress, aport, vport, mport, vcha, acha});
+                            result = (ResultCode)VPUControl.ExtendCommand((int)ExtendCommandType.InitLiveBE, new object[]{ipaddress, aport, vport, mport, vcha, acha});
                         }
                         else
                         {
@@ -651,7 +651,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                             {
                                 targetList.GetTarget(ipaddress).VideoChannelForVPU = StrmVideoChannel.Nothing;
                             }
-                            result = (ResultCode)VPUControl.ExtendCommand(8192, new object[]{ipaddress, aport, vport, mport, StrmVideoChannel.Nothing, acha});
+                            result = (ResultCode)VPUControl.ExtendCommand((int)ExtendCommandType.InitLiveBE, new object[]{ipaddress, aport, vport, mport, StrmVideoChannel.Nothing, acha});
                         }
 
                         // The numeric code is not included in this message.
@@ -668,7 +668,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 
                         object[] ret;
 
-                        ret = (object[])ctrl.ExtendCommand(8194, evcommand);
+                        ret = (object[])ctrl.ExtendCommand((int)ExtendCommandType.SendRequest, evcommand);
                         if ((result = (ResultCode)ret[0]) != ResultCode.Success)
                             throw new Exception("Cannot set camera select. / " + ((int)result).ToString());
                     }
