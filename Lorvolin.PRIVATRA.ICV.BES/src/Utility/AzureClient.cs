@@ -1083,7 +1083,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
             // order does not depend on how the URL was written.
             if (!string.IsNullOrEmpty(request.RequestUri.Query))
             {
-                NameValueCollection values2 = new NameValueCollection();
+                NameValueCollection canonicalValues = new NameValueCollection();
                 NameValueCollection values = HttpUtility.ParseQueryString(request.RequestUri.Query);
                 foreach (string queryName in values.Keys)
                 {
@@ -1098,11 +1098,11 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
 
                     // ParseQueryString gives a null key for a bare value with no "=", so null is
                     // passed through rather than lowercased.
-                    values2.Add((queryName == null ? queryName : queryName.ToLowerInvariant()),
+                    canonicalValues.Add((queryName == null ? queryName : queryName.ToLowerInvariant()),
                         valueBuilder.ToString());
                 }
 
-                ArrayList sortKey = new ArrayList(values2.AllKeys);
+                ArrayList sortKey = new ArrayList(canonicalValues.AllKeys);
                 sortKey.Sort();
 
                 foreach (string queryName in sortKey)
@@ -1110,7 +1110,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                     StringBuilder queryBuilder = new StringBuilder(string.Empty);
                     queryBuilder.Append(queryName);
                     queryBuilder.Append(":");
-                    queryBuilder.Append(values2[queryName]);
+                    queryBuilder.Append(canonicalValues[queryName]);
                     builder.Append("\n");
                     builder.Append(queryBuilder.ToString());
                 }

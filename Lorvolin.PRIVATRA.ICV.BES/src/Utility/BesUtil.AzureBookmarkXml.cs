@@ -42,23 +42,23 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
         {
             XMLBookmarkData.XMLBookmark xmlBookmark = new XMLBookmarkData.XMLBookmark();
             data = new XMLBookmarkData();
-            XmlDocument xmlDocument1 = new XmlDocument();
+            XmlDocument xmlDocument = new XmlDocument();
             // With no resolver, external DTDs and entities in the downloaded file are not fetched
             // while it loads.
-            xmlDocument1.XmlResolver = null;
+            xmlDocument.XmlResolver = null;
             // Each call gets its own folder, so two calls for the same blob name do not share a
             // local file. An empty path means the folder could not be created.
-            string str1 = TempManager.GetUniqTempFolder(Path.Combine(AzureTempFolder.AzureTempPath, "AzureTmp"));
-            if (string.IsNullOrEmpty(str1))
+            string tempFolder = TempManager.GetUniqTempFolder(Path.Combine(AzureTempFolder.AzureTempPath, "AzureTmp"));
+            if (string.IsNullOrEmpty(tempFolder))
             {
                 BesOutputLog.OutputHTTPEventLog(
-                    string.Format("Failed to create the temporary folder. path = {0}", (object)AzureTempFolder.AzureTempPath),
+                    string.Format("Failed to create the temporary folder. path = {0}", AzureTempFolder.AzureTempPath),
                     false);
                 return BesErrorID.ErrorFileRead;
             }
             // The local copy keeps the blob's file name so the same path can be saved and uploaded
             // back.
-            string filename = Path.Combine(str1, Path.GetFileName(xmlPath));
+            string filename = Path.Combine(tempFolder, Path.GetFileName(xmlPath));
             try
             {
                 string uriString;
@@ -66,27 +66,27 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                     return BesErrorID.ErrorFileRead;
                 // Whitespace is kept while reading so that InnerXml and text values match the file
                 // as stored.
-                xmlDocument1.PreserveWhitespace = true;
-                xmlDocument1.Load(filename);
+                xmlDocument.PreserveWhitespace = true;
+                xmlDocument.Load(filename);
                 // Local conversion applies only to non-local files that were given a time zone or
                 // a time difference. In every other case ts is only reformatted.
-                bool flag1 = !isLocal && (!string.IsNullOrEmpty(timeZone) || !string.IsNullOrEmpty(timeDiff));
+                bool convertToLocal = !isLocal && (!string.IsNullOrEmpty(timeZone) || !string.IsNullOrEmpty(timeDiff));
                 data.bookmark = new List<XMLBookmarkData.XMLBookmark>();
                 data.caseFile = new List<XMLBookmarkData.XMLCaseFile>();
                 data.mergedBookmark = new List<XMLBookmarkData.XMLMergedBookmark>();
-                bool flag2 = false;
-                List<XmlNode> xmlNodeList1 = new List<XmlNode>();
-                foreach (XmlNode xmlNode1 in xmlDocument1.GetElementsByTagName("BOOKMARK"))
+                bool rewriteNeeded = false;
+                List<XmlNode> removeNodes = new List<XmlNode>();
+                foreach (XmlNode bookmarkNode in xmlDocument.GetElementsByTagName("BOOKMARK"))
                 {
                     xmlBookmark = new XMLBookmarkData.XMLBookmark();
                     xmlBookmark.bookType = ContentsEventKind.UserInput;
-                    foreach (XmlNode childNode in xmlNode1.ChildNodes)
+                    foreach (XmlNode childNode in bookmarkNode.ChildNodes)
                     {
                         bool changed;
                         // The converted text is written back into the document itself, so it is
-                        // what gets saved if the file is rewritten. Any change sets flag2.
+                        // what gets saved if the file is rewritten. Any change sets rewriteNeeded.
                         childNode.InnerText = BesUtil.ConvertStringForContents(childNode.InnerText, out changed);
-                        flag2 = flag2 | changed;
+                        rewriteNeeded = rewriteNeeded | changed;
                         if (childNode.Name == "DESC")
                             xmlBookmark.desc = childNode.InnerText;
                         else if (childNode.Name == "VID")
@@ -101,8 +101,8 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                             // original time in the same format. Without conversion, utcTs stays
                             // null. The input date is read with the month first, so 03-04-2020 is
                             // March 4.
-                            xmlBookmark.ts = flag1 ? BesUtil.ConvertToLocalTime(childNode.InnerText, timeZone, timeDiff, dateTimeFormatInfo, tsFormat) : BesUtil.ConvertDateTimeFormat(childNode.InnerText, dateTimeFormatInfo, tsFormat);
-                            xmlBookmark.utcTs = flag1 ? BesUtil.ConvertDateTimeFormat(childNode.InnerText, dateTimeFormatInfo, tsFormat) : (string)null;
+                            xmlBookmark.ts = convertToLocal ? BesUtil.ConvertToLocalTime(childNode.InnerText, timeZone, timeDiff, dateTimeFormatInfo, tsFormat) : BesUtil.ConvertDateTimeFormat(childNode.InnerText, dateTimeFormatInfo, tsFormat);
+                            xmlBookmark.utcTs = convertToLocal ? BesUtil.ConvertDateTimeFormat(childNode.InnerText, dateTimeFormatInfo, tsFormat) : null;
                         }
                         else if (childNode.Name == "FRAME")
                             xmlBookmark.frame = childNode.InnerText;
@@ -115,7 +115,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                             // An empty event type is stored as null rather than as an empty
                             // string, and the same holds for snapshots and merged bookmarks.
                             if (string.IsNullOrEmpty(childNode.InnerText))
-                                xmlBookmark.evType = (string)null;
+                                xmlBookmark.evType = null;
                             else
                                 xmlBookmark.evType = childNode.InnerText;
                         }
@@ -124,30 +124,30 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                     }
                     // When removeSameClassify is set, a Classify bookmark whose event type matches
                     // one already kept is dropped. The match trims both values and ignores case.
-                    // Its node is queued for removal and flag2 is set so the rewrite happens. Only
+                    // Its node is queued for removal and rewriteNeeded is set so the rewrite happens. Only
                     // the first bookmark of each event type is kept.
-                    if (removeSameClassify && ContentsBookmarkKind.Classify == xmlBookmark.bookKind && data.bookmark.Exists((Predicate<XMLBookmarkData.XMLBookmark>)(bm =>
+                    if (removeSameClassify && ContentsBookmarkKind.Classify == xmlBookmark.bookKind && data.bookmark.Exists(bm =>
                     {
                         if (ContentsBookmarkKind.Classify == bm.bookKind)
                             return string.Equals(xmlBookmark.evType.Trim(), bm.evType.Trim(), StringComparison.OrdinalIgnoreCase);
                         return false;
-                    })))
+                    }))
                     {
-                        flag2 = true;
-                        xmlNodeList1.Add(xmlNode1);
+                        rewriteNeeded = true;
+                        removeNodes.Add(bookmarkNode);
                     }
                     else
                         data.bookmark.Add(xmlBookmark);
                 }
-                foreach (XmlNode xmlNode1 in xmlDocument1.GetElementsByTagName("SNAPSHOT"))
+                foreach (XmlNode snapshotNode in xmlDocument.GetElementsByTagName("SNAPSHOT"))
                 {
                     xmlBookmark = new XMLBookmarkData.XMLBookmark();
                     xmlBookmark.bookType = ContentsEventKind.Snapshot;
-                    foreach (XmlNode childNode in xmlNode1.ChildNodes)
+                    foreach (XmlNode childNode in snapshotNode.ChildNodes)
                     {
                         bool changed;
                         childNode.InnerText = BesUtil.ConvertStringForContents(childNode.InnerText, out changed);
-                        flag2 = flag2 | changed;
+                        rewriteNeeded = rewriteNeeded | changed;
                         if (childNode.Name == "DESC")
                             xmlBookmark.desc = childNode.InnerText;
                         else if (childNode.Name == "VID")
@@ -158,8 +158,8 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                         {
                             DateTimeFormatInfo dateTimeFormatInfo = new DateTimeFormatInfo();
                             dateTimeFormatInfo.ShortDatePattern = "MM-dd-yyyy";
-                            xmlBookmark.ts = flag1 ? BesUtil.ConvertToLocalTime(childNode.InnerText, timeZone, timeDiff, dateTimeFormatInfo, tsFormat) : BesUtil.ConvertDateTimeFormat(childNode.InnerText, dateTimeFormatInfo, tsFormat);
-                            xmlBookmark.utcTs = flag1 ? BesUtil.ConvertDateTimeFormat(childNode.InnerText, dateTimeFormatInfo, tsFormat) : (string)null;
+                            xmlBookmark.ts = convertToLocal ? BesUtil.ConvertToLocalTime(childNode.InnerText, timeZone, timeDiff, dateTimeFormatInfo, tsFormat) : BesUtil.ConvertDateTimeFormat(childNode.InnerText, dateTimeFormatInfo, tsFormat);
+                            xmlBookmark.utcTs = convertToLocal ? BesUtil.ConvertDateTimeFormat(childNode.InnerText, dateTimeFormatInfo, tsFormat) : null;
                         }
                         else if (childNode.Name == "FRAME")
                             xmlBookmark.frame = childNode.InnerText;
@@ -171,50 +171,50 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                         {
                             xmlBookmark.evType = childNode.InnerText;
                             if (string.IsNullOrEmpty(xmlBookmark.evType))
-                                xmlBookmark.evType = (string)null;
+                                xmlBookmark.evType = null;
                         }
                         else if (childNode.Name == "MD5_Key")
                             xmlBookmark.md5Key = childNode.InnerText;
                     }
                     data.bookmark.Add(xmlBookmark);
                 }
-                foreach (XmlNode xmlNode1 in xmlDocument1.GetElementsByTagName("USERINFO"))
+                foreach (XmlNode userInfoNode in xmlDocument.GetElementsByTagName("USERINFO"))
                 {
-                    foreach (XmlNode childNode1 in xmlNode1.ChildNodes)
+                    foreach (XmlNode childNode1 in userInfoNode.ChildNodes)
                     {
                         bool changed;
                         childNode1.InnerText = BesUtil.ConvertStringForContents(childNode1.InnerText, out changed);
-                        flag2 = flag2 | changed;
+                        rewriteNeeded = rewriteNeeded | changed;
                         // IndexOf equal to zero means INFO_ID starts with "CFN". For such an
                         // entry, every non-blank DATA sibling becomes a case number, trimmed. A
                         // number that matches an existing one ignoring case is skipped, so "ab1"
                         // is not added after "AB1".
                         if (childNode1.Name == "INFO_ID" && childNode1.InnerText != null && childNode1.InnerText.IndexOf("CFN") == 0)
                         {
-                            foreach (XmlNode childNode2 in xmlNode1.ChildNodes)
+                            foreach (XmlNode childNode2 in userInfoNode.ChildNodes)
                             {
                                 if (childNode2.Name == "DATA")
                                 {
                                     bool changed2;
                                     childNode2.InnerText = BesUtil.ConvertStringForContents(childNode2.InnerText, out changed2);
-                                    flag2 = flag2 | changed2;
+                                    rewriteNeeded = rewriteNeeded | changed2;
                                     if (childNode2.InnerText != null && !string.IsNullOrEmpty(childNode2.InnerText.Trim()))
                                     {
                                         XMLBookmarkData.XMLCaseFile xmlCaseFile = new XMLBookmarkData.XMLCaseFile();
                                         xmlCaseFile.caseFileNum = childNode2.InnerText.Trim();
-                                        bool flag3 = false;
+                                        bool alreadyAdded = false;
                                         using (List<XMLBookmarkData.XMLCaseFile>.Enumerator enumerator = data.caseFile.GetEnumerator())
                                         {
                                             while (enumerator.MoveNext())
                                             {
                                                 if (string.Compare(enumerator.Current.caseFileNum, xmlCaseFile.caseFileNum, true) == 0)
                                                 {
-                                                    flag3 = true;
+                                                    alreadyAdded = true;
                                                     break;
                                                 }
                                             }
                                         }
-                                        if (!flag3)
+                                        if (!alreadyAdded)
                                             data.caseFile.Add(xmlCaseFile);
                                     }
                                 }
@@ -226,7 +226,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                             data.forceClassifyNote = "WCAMEXISTS";
                     }
                 }
-                var xmlNode = xmlDocument1.GetElementsByTagName("METADATA_USERCHANGES");
+                var xmlNode = xmlDocument.GetElementsByTagName("METADATA_USERCHANGES");
                 // Only the first METADATA_USERCHANGES element is used. Its raw inner XML is kept
                 // in addition to the parsed fields.
                 if (xmlNode != null && xmlNode.Count > 0)
@@ -245,33 +245,33 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                                 if (officerNode.Name.Equals("Officer"))
                                 {
                                     ContentsAddInfo.ContentsOfcrSet contentsOfcrSet = new ContentsAddInfo.ContentsOfcrSet();
-                                    bool flag3 = false;
+                                    bool hasOfficerField = false;
                                     foreach (XmlNode childNode2 in officerNode.ChildNodes)
                                     {
                                         if (childNode2.Name.Equals("First"))
                                         {
                                             contentsOfcrSet.first = childNode2.InnerText;
-                                            flag3 = true;
+                                            hasOfficerField = true;
                                         }
                                         else if (childNode2.Name.Equals("Middle"))
                                         {
                                             contentsOfcrSet.middle = childNode2.InnerText;
-                                            flag3 = true;
+                                            hasOfficerField = true;
                                         }
                                         else if (childNode2.Name.Equals("Last"))
                                         {
                                             contentsOfcrSet.last = childNode2.InnerText;
-                                            flag3 = true;
+                                            hasOfficerField = true;
                                         }
                                         else if (childNode2.Name.Equals("O-ID"))
                                         {
                                             contentsOfcrSet.oid = childNode2.InnerText;
-                                            flag3 = true;
+                                            hasOfficerField = true;
                                         }
                                     }
                                     // An Officer element is kept only if it has at least one of
                                     // First, Middle, Last or O-ID.
-                                    if (flag3)
+                                    if (hasOfficerField)
                                         data.xmlMetaChanges.officer.Add(contentsOfcrSet);
                                 }
                             }
@@ -298,16 +298,16 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                             data.xmlMetaChanges.recordStart = childNode1.InnerText;
                     }
                 }
-                foreach (XmlNode xmlNode1 in xmlDocument1.GetElementsByTagName("MERGED_BOOKMARK"))
+                foreach (XmlNode mergedNode in xmlDocument.GetElementsByTagName("MERGED_BOOKMARK"))
                 {
                     // Any MERGED_BOOKMARK forces a rewrite. Each one is copied into
                     // data.mergedBookmark and its node is queued for removal, so merged entries
                     // are moved out of the file when overwrite is set. The changed result below is
-                    // not added to flag2 because flag2 is already true.
-                    flag2 = true;
+                    // not added to rewriteNeeded because rewriteNeeded is already true.
+                    rewriteNeeded = true;
                     XMLBookmarkData.XMLMergedBookmark xmlMergedBookmark = new XMLBookmarkData.XMLMergedBookmark();
                     xmlMergedBookmark.bookType = ContentsEventKind.UserInput;
-                    foreach (XmlNode childNode in xmlNode1.ChildNodes)
+                    foreach (XmlNode childNode in mergedNode.ChildNodes)
                     {
                         bool changed;
                         childNode.InnerText = BesUtil.ConvertStringForContents(childNode.InnerText, out changed);
@@ -321,15 +321,15 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                         {
                             DateTimeFormatInfo dateTimeFormatInfo = new DateTimeFormatInfo();
                             dateTimeFormatInfo.ShortDatePattern = "MM-dd-yyyy";
-                            xmlMergedBookmark.ts = flag1 ? BesUtil.ConvertToLocalTime(childNode.InnerText, timeZone, timeDiff, dateTimeFormatInfo, tsFormat) : BesUtil.ConvertDateTimeFormat(childNode.InnerText, dateTimeFormatInfo, tsFormat);
-                            xmlMergedBookmark.utcTs = flag1 ? BesUtil.ConvertDateTimeFormat(childNode.InnerText, dateTimeFormatInfo, tsFormat) : (string)null;
+                            xmlMergedBookmark.ts = convertToLocal ? BesUtil.ConvertToLocalTime(childNode.InnerText, timeZone, timeDiff, dateTimeFormatInfo, tsFormat) : BesUtil.ConvertDateTimeFormat(childNode.InnerText, dateTimeFormatInfo, tsFormat);
+                            xmlMergedBookmark.utcTs = convertToLocal ? BesUtil.ConvertDateTimeFormat(childNode.InnerText, dateTimeFormatInfo, tsFormat) : null;
                         }
                         else if (childNode.Name == "FRAME")
                             xmlMergedBookmark.frame = childNode.InnerText;
                         else if (childNode.Name == "EVENTTYPE")
                         {
                             if (string.IsNullOrEmpty(childNode.InnerText))
-                                xmlMergedBookmark.evType = (string)null;
+                                xmlMergedBookmark.evType = null;
                             else
                                 xmlMergedBookmark.evType = childNode.InnerText;
                         }
@@ -345,9 +345,9 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                             xmlMergedBookmark.deleted = "0" != childNode.InnerText;
                     }
                     data.mergedBookmark.Add(xmlMergedBookmark);
-                    xmlNodeList1.Add(xmlNode1);
+                    removeNodes.Add(mergedNode);
                 }
-                var eventInfo = xmlDocument1.GetElementsByTagName("EVENTINFO");
+                var eventInfo = xmlDocument.GetElementsByTagName("EVENTINFO");
                 // Only the first EVENTINFO element is read. One entry is added for each File
                 // element under FileList.
                 if (eventInfo != null && 0 < eventInfo.Count)
@@ -381,21 +381,21 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                         }
                     }
                 }
-                // The file is rewritten only when flag2 shows that text was converted, a Classify
+                // The file is rewritten only when rewriteNeeded shows that text was converted, a Classify
                 // bookmark was dropped or merged bookmarks were found, and the caller also asked
                 // for overwrite. Otherwise the blob is left as it was, even if entries were
                 // dropped from data.
-                if (flag2 & overwrite)
+                if (rewriteNeeded & overwrite)
                 {
                     // Queued nodes are removed only here, after every GetElementsByTagName loop
                     // has finished. Those lists are live, so removing a node while one of them is
                     // being enumerated would change the list under the loop.
-                    for (int index = 0; index < xmlNodeList1.Count; ++index)
-                        xmlNodeList1[index].ParentNode.RemoveChild(xmlNodeList1[index]);
+                    for (int index = 0; index < removeNodes.Count; ++index)
+                        removeNodes[index].ParentNode.RemoveChild(removeNodes[index]);
                     // With PreserveWhitespace off, Save writes indented output, so the uploaded
                     // file may be laid out differently from the downloaded one.
-                    xmlDocument1.PreserveWhitespace = false;
-                    xmlDocument1.Save(filename);
+                    xmlDocument.PreserveWhitespace = false;
+                    xmlDocument.Save(filename);
                     if (!BesErrorUtl.IsSuccess(MSAz_PutBlob(wparam, filename, xmlPath)))
                         return BesErrorID.ErrorFileWrite;
                 }

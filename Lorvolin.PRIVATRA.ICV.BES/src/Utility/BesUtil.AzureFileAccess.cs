@@ -201,7 +201,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                 // deletetype 1 asks for complete deletion. The file must be registered with
                 // DAMCompDeleteFile_Pre before File.Delete removes it, and the completion call
                 // runs after the delete.
-                if (wparam.deletetype == 1)
+                if (wparam.deletetype == (int)DAMAccess.DAMDeletionType.Complete)
                 {
                     bool bLogin = DAMAccess.DAMLogin(logininfo);
                     if (!bLogin)
@@ -231,7 +231,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                     error = "FileDelete:File.Delete";
                 }
                 // 完全削除失敗しても処理は継続する
-                if (wparam.deletetype == 1 && string.IsNullOrEmpty(error) && dam_ret == DAMAccess.DAMComError.Success)
+                if (wparam.deletetype == (int)DAMAccess.DAMDeletionType.Complete && string.IsNullOrEmpty(error) && dam_ret == DAMAccess.DAMComError.Success)
                 {
                     dam_ret = DAMAccess.DAMCompDeleteFile(logininfo);
                     if (dam_ret != DAMAccess.DAMComError.Success)
@@ -479,7 +479,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                         logininfo.FATimeout = wparam.filetimeout != null ? wparam.filetimeout.Clone() : new Base.FileAccessTimeout();
                         filelist.Add(sourceFileName);
                         DAMAccess.DAMComError dam_ret = DAMAccess.DAMComError.Success;
-                        if (wparam.protocol == Protocol.DataArchiver && wparam.deletetype == 1)
+                        if (wparam.protocol == Protocol.DataArchiver && wparam.deletetype == (int)DAMAccess.DAMDeletionType.Complete)
                         {
                             bool bLogin = DAMAccess.DAMLogin(logininfo);
                             if (!bLogin)
@@ -507,7 +507,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                             error = "FileMove:File.Move";
                         }
                         // 完全削除失敗しても処理は継続する
-                        if (wparam.protocol == Protocol.DataArchiver && wparam.deletetype == 1 && string.IsNullOrEmpty(error) && dam_ret == DAMAccess.DAMComError.Success)
+                        if (wparam.protocol == Protocol.DataArchiver && wparam.deletetype == (int)DAMAccess.DAMDeletionType.Complete && string.IsNullOrEmpty(error) && dam_ret == DAMAccess.DAMComError.Success)
                         {
                             dam_ret = DAMAccess.DAMCompDeleteFile(logininfo);
                             if (dam_ret != DAMAccess.DAMComError.Success)
@@ -1214,15 +1214,15 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
             }
             else
             {
-                bool value2;
-                if (!bool.TryParse(value, out value2))
+                bool parsedValue;
+                if (!bool.TryParse(value, out parsedValue))
                 {
                     // default:true
                     return true;
                 }
                 else
                 {
-                    return value2;
+                    return parsedValue;
                 }
             }
         }

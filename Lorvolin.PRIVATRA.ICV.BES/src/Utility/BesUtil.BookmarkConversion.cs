@@ -377,7 +377,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                         bookset.field5 = bm.field5;
                         // Msec takes priority over frame whenever it is non-empty; the same rule
                         // is used in the key, so adds and matching stay consistent.
-                        bookset.frame = (int?)(string.IsNullOrEmpty(bm.msec) ? ConvertInt((object)bm.frame, 32) : ConvertInt((object)bm.msec, 32));
+                        bookset.frame = (int?)(string.IsNullOrEmpty(bm.msec) ? ConvertInt(bm.frame, 32) : ConvertInt(bm.msec, 32));
                         bookset.md5Key = bm.md5Key;
                         // ParseDateTime(...).Value throws if the stamp cannot be parsed. The catch
                         // in the callers turns that into ErrorGenericCntChg for the whole file.
@@ -484,7 +484,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                                 newBook.eventType = first.evType;
                                 newBook.field4 = first.field4;
                                 newBook.field5 = first.field5;
-                                newBook.frame = (int?)(string.IsNullOrEmpty(first.msec) ? ConvertInt((object)first.frame, 32) : ConvertInt((object)first.msec, 32));
+                                newBook.frame = (int?)(string.IsNullOrEmpty(first.msec) ? ConvertInt(first.frame, 32) : ConvertInt(first.msec, 32));
                                 newBook.md5Key = first.md5Key;
                                 newBook.timeStamp = utcTs && !string.IsNullOrEmpty(first.utcTs) ? ParseDateTime(first.utcTs).Value : ParseDateTime(first.ts).Value;
                                 newBook.bookmarkKind = first.bookKind;
@@ -508,41 +508,41 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
 
                             ContentsDetailInfo.ContentsBookDetail databook = BookList[listpos];
                             XMLBookmarkData.XMLBookmark filebook = FileBmList[listpos];
-                            ContentsChangeInfo.ContentsBookmarkChangeInfo book2 = new ContentsChangeInfo.ContentsBookmarkChangeInfo();
+                            ContentsChangeInfo.ContentsBookmarkChangeInfo changeBook = new ContentsChangeInfo.ContentsBookmarkChangeInfo();
 
-                            book2.reqInfo.seq = databook.seq;
+                            changeBook.reqInfo.seq = databook.seq;
                             // Kind and bookmark kind are always sent for a paired update, while
                             // the other fields are sent only when they differ.
-                            book2.optInfo.eventKind = filebook.bookType;
-                            book2.optInfo.bookmarkKind = filebook.bookKind;
+                            changeBook.optInfo.eventKind = filebook.bookType;
+                            changeBook.optInfo.bookmarkKind = filebook.bookKind;
 
                             if (IsChange(databook.eventType, filebook.evType))
                             {
-                                book2.optInfo.eventType = filebook.evType;
+                                changeBook.optInfo.eventType = filebook.evType;
                             }
                             if (IsChange(databook.eventDesc, filebook.desc))
                             {
-                                book2.optInfo.eventDesc = filebook.desc;
+                                changeBook.optInfo.eventDesc = filebook.desc;
                             }
                             if (IsChange(databook.field4, filebook.field4))
                             {
-                                book2.optInfo.field4 = filebook.field4;
+                                changeBook.optInfo.field4 = filebook.field4;
                             }
                             if (IsChange(databook.field5, filebook.field5))
                             {
-                                book2.optInfo.field5 = filebook.field5;
+                                changeBook.optInfo.field5 = filebook.field5;
                             }
                             if (IsChange(databook.md5Key, filebook.md5Key))
                             {
-                                book2.optInfo.md5Key = filebook.md5Key;
+                                changeBook.optInfo.md5Key = filebook.md5Key;
                             }
                             // The timestamp is updated only in UTC mode and only when the file
                             // provides a UTC stamp.
                             if (utcTs && !String.IsNullOrEmpty(filebook.utcTs) && IsChange(databook.timeStamp, filebook.utcTs))
                             {
-                                book2.optInfo.timeStamp = ParseDateTime(filebook.utcTs).Value;
+                                changeBook.optInfo.timeStamp = ParseDateTime(filebook.utcTs).Value;
                             }
-                            change.book.Add(book2);
+                            change.book.Add(changeBook);
                         }
                     }
 
@@ -551,17 +551,17 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                     // in the stored data, so these new keys would otherwise be dropped.
                     foreach (XMLBookmarkData.XMLBookmark filebook in book.bookmark)
                     {
-                        bool flag = false;
-                        string key2 = getBookmarkDataKey(ParseDateTime(filebook.ts).Value, string.IsNullOrEmpty(filebook.msec) ? filebook.frame : filebook.msec, filebook.bookKind);
+                        bool isStored = false;
+                        string fileKey = getBookmarkDataKey(ParseDateTime(filebook.ts).Value, string.IsNullOrEmpty(filebook.msec) ? filebook.frame : filebook.msec, filebook.bookKind);
                         foreach (ContentsDetailInfo.ContentsBookDetail databook in det.book)
                         {
-                            if (key2.Equals(getBookmarkDataKey(databook.timeStamp, databook.frame, databook.bookKind)))
+                            if (fileKey.Equals(getBookmarkDataKey(databook.timeStamp, databook.frame, databook.bookKind)))
                             {
-                                flag = true; 
+                                isStored = true; 
                                 break;
                             }
                         }
-                        if (!flag)
+                        if (!isStored)
                         {
                             ContentsAddInfo.ContentsBookSet newBook = new ContentsAddInfo.ContentsBookSet();
                             // ※ポインタは見ない(共通部分は削除済み)
@@ -570,7 +570,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                             newBook.eventType = filebook.evType;
                             newBook.field4 = filebook.field4;
                             newBook.field5 = filebook.field5;
-                            newBook.frame = (int?)(string.IsNullOrEmpty(filebook.msec) ? ConvertInt((object)filebook.frame, 32) : ConvertInt((object)filebook.msec, 32));
+                            newBook.frame = (int?)(string.IsNullOrEmpty(filebook.msec) ? ConvertInt(filebook.frame, 32) : ConvertInt(filebook.msec, 32));
                             newBook.md5Key = filebook.md5Key;
                             newBook.timeStamp = utcTs && !string.IsNullOrEmpty(filebook.utcTs) ? ParseDateTime(filebook.utcTs).Value : ParseDateTime(filebook.ts).Value;
                             newBook.bookmarkKind = filebook.bookKind;
@@ -627,19 +627,19 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                 {
                     foreach (ContentsDetailInfo.ContentsCaseFileDetail databook in det.casefile)
                     {
-                        bool flag = false;
+                        bool inFile = false;
                         foreach (XMLBookmarkData.XMLCaseFile filebook in book.caseFile)
                         {
                             // Case file numbers are compared without regard to case, so a change
                             // only in letter case does not cause a delete.
                             if (0 == String.Compare(databook.number, filebook.caseFileNum, true))
                             {
-                                flag = true;
+                                inFile = true;
                                 break;
                             }
                         }
                         // A stored case file that is missing from the file is deleted by its ID.
-                        if (!flag)
+                        if (!inFile)
                         {
                             ContentsChangeInfo.ContentsCaseFileChangeInfo bm = new ContentsChangeInfo.ContentsCaseFileChangeInfo();
                             bm.reqInfo.caseFileID = databook.caseFileID;

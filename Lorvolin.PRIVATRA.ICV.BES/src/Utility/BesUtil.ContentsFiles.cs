@@ -94,9 +94,9 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                             // above failed, and remainFile is cleared so the drive record is
                             // dropped. Errors here, such as a missing folder or subfolders
                             // present, are ignored.
-                            int cnt1 = Directory.GetFiles(drive.fullPath).Length;
+                            int fileCount = Directory.GetFiles(drive.fullPath).Length;
 
-                            if (cnt1 == 0)
+                            if (fileCount == 0)
                             {
                                 remainFile = false;
 
@@ -255,27 +255,27 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
             string name = Path.GetFileNameWithoutExtension(filePath);
             string path = Path.GetDirectoryName(filePath);
 
-            int num = 1;
+            int counter = 1;
             // A trailing "-number" is taken as a previous suffix and removed, so the counter does
-            // not stack. Here num keeps the parsed value, so numbering starts from that value and
+            // not stack. Here counter keeps the parsed value, so numbering starts from that value and
             // not from 1. For example, "clip-3.mp4" tries "clip-3", then "clip-4", and so on.
             int cur = name.LastIndexOf("-");
             if (0 <= cur && cur + 1 < name.Length)
             {
-                if (int.TryParse(name.Substring(cur + 1), out num))
+                if (int.TryParse(name.Substring(cur + 1), out counter))
                 {
                     name = name.Substring(0, cur);
                 }
                 else
                 {
-                    // TryParse sets num to 0 when it fails, so num is put back to 1.
-                    num = 1;
+                    // TryParse sets counter to 0 when it fails, so counter is put back to 1.
+                    counter = 1;
                 }
             }
 
             do
             {
-                newName = string.Format("{0}-{1}", name, num++);
+                newName = string.Format("{0}-{1}", name, counter++);
             }
             while (File.Exists(Path.Combine(path, newName) + Path.GetExtension(filePath)));
 
@@ -319,7 +319,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
             }
 
             string _folderPath = folderPath;
-            int num = 1;
+            int counter = 1;
 
             FileInfo fi = new FileInfo(_folderPath);
 
@@ -327,7 +327,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
             int cur = fi.Name.LastIndexOf("-");
             if (0 <= cur && cur + 1 < fi.Name.Length)
             {
-                if (int.TryParse(fi.Name.Substring(cur + 1), out num))
+                if (int.TryParse(fi.Name.Substring(cur + 1), out counter))
                 {
                     //後方の数値が数値に変換でき、コンテンツ名として作成可能で、
                     //且つ[-]以前の文字もコンテンツ名として作成可能
@@ -343,10 +343,10 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                     }
                 }
 
-                // num is reset on every path through this block, so the parsed suffix is only used
+                // counter is reset on every path through this block, so the parsed suffix is only used
                 // to strip the name and is never a starting counter. Numbering always restarts at
                 // 1.
-                num = 1;
+                counter = 1;
             }
 
             _folderPath = _folderPath.TrimEnd('\\');
@@ -356,11 +356,11 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                 // TrimEnd runs first so a trailing backslash does not end up before the suffix.
                 // For example, "D:\rec\" gives "D:\rec-1", then "D:\rec-2", and so on until a name
                 // is free.
-                newName = string.Format("{0}-{1}", _folderPath, num++);
+                newName = string.Format("{0}-{1}", _folderPath, counter++);
             }
             while (Directory.Exists(newName));
 
-            if (1000 < num)
+            if (1000 < counter)
             {
                 return ErrorID.BesErrorID.ErrorGenericCreate;
             }

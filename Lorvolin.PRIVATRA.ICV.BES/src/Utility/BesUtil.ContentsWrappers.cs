@@ -353,7 +353,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
 				// The manager is released on every exit path, including the early returns above.
 				if (cntsMgr != null)
 				{
-					((IDisposable)cntsMgr).Dispose();
+					cntsMgr.Dispose();
 					cntsMgr = null;
 				}
 			}

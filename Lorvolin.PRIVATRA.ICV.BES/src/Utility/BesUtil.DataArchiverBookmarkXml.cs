@@ -181,7 +181,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                 // Security Event block is written.
                 if (createFile || (!File.Exists(xmlPath)))
                 {
-                    if ((wparam.protocol == Protocol.DataArchiver) && (wparam.deletetype == 1))
+                    if ((wparam.protocol == Protocol.DataArchiver) && (wparam.deletetype == (int)DAMAccess.DAMDeletionType.Complete))
                     {
                         if (string.IsNullOrEmpty(wparam.serveraddress) ||
                             string.IsNullOrEmpty(wparam.account) ||

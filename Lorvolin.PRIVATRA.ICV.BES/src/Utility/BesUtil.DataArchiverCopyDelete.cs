@@ -68,7 +68,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                     return BesErrorID.ErrorUserLoginOut;
                 }
             }
-            if (wparam.destprotocol == Protocol.DataArchiver && wparam.destdeletetype == 1)
+            if (wparam.destprotocol == Protocol.DataArchiver && wparam.destdeletetype == (int)DAMAccess.DAMDeletionType.Complete)
             {
                 // A second archive login is needed only when the destination credentials differ
                 // from the source ones. When they match, the login above already covers the
@@ -147,7 +147,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                 {
                     // Overwriting an archive dest with complete delete follows the same three-step
                     // delete that DArcDeleteFile uses.
-                    if (wparam.destprotocol == Protocol.DataArchiver && wparam.destdeletetype == 1)
+                    if (wparam.destprotocol == Protocol.DataArchiver && wparam.destdeletetype == (int)DAMAccess.DAMDeletionType.Complete)
                     {
                         DAMAccess.DAMLoginInfo logininfo = new DAMAccess.DAMLoginInfo();
                         List<string> csvpath = new List<string>();
@@ -258,7 +258,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                                 {
                                     if (numOfSleep >= specifiedNumOfSleep)
                                     {
-                                        Thread.Sleep((int)waitTime);
+                                        Thread.Sleep(waitTime);
                                         numOfSleep = 1;
                                     }
                                     else
@@ -512,7 +512,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                 }
                 // Only the complete-delete mode needs an archive session. Other delete types skip
                 // this login.
-                if (wparam.protocol == Protocol.DataArchiver && wparam.deletetype == 1)
+                if (wparam.protocol == Protocol.DataArchiver && wparam.deletetype == (int)DAMAccess.DAMDeletionType.Complete)
                 {
                     if (string.IsNullOrEmpty(wparam.serveraddress) || string.IsNullOrEmpty(wparam.account) || wparam.password == null)
                     {
@@ -584,7 +584,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
 
                 // A complete delete registers the path, deletes the file, then commits. Archive
                 // errors are logged only, so the local delete is still reported as done.
-                if (wparam.protocol == Protocol.DataArchiver && wparam.deletetype == 1)
+                if (wparam.protocol == Protocol.DataArchiver && wparam.deletetype == (int)DAMAccess.DAMDeletionType.Complete)
                 {
                     DAMAccess.DAMLoginInfo logininfo = new DAMAccess.DAMLoginInfo();
                     List<string> csvpath = new List<string>();
@@ -721,7 +721,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
 
                 // Renaming to "<path>-Del<i>" and back tests that the file is not locked. In
                 // archive complete-delete mode this rename is skipped.
-                if (wparam.protocol != Protocol.DataArchiver || wparam.deletetype != 1)
+                if (wparam.protocol != Protocol.DataArchiver || wparam.deletetype != (int)DAMAccess.DAMDeletionType.Complete)
                 {
                     File.Move(path, tmpPath);
                     File.Move(tmpPath, path);
@@ -771,9 +771,9 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                 }
 
                 string[] files = Directory.GetFiles(path);
-                foreach (string str in files)
+                foreach (string filePath in files)
                 {
-                    BesErrorID res = FWrapDeleteFile(wparam, str, account, passwd, tryForce);
+                    BesErrorID res = FWrapDeleteFile(wparam, filePath, account, passwd, tryForce);
                     if(res== BesErrorID.ErrorSuccessDelOfflineDA)
                     {
                         dcdb = true;

@@ -230,7 +230,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
             // With destdeletetype 1, a separate login to the destination archive is needed. It is
             // skipped when the protocol, server, account and password all match the source,
             // because the source login already covers them.
-            if (wparam.destprotocol == Protocol.DataArchiver && wparam.destdeletetype == 1)
+            if (wparam.destprotocol == Protocol.DataArchiver && wparam.destdeletetype == (int)DAMAccess.DAMDeletionType.Complete)
             {
                 if (wparam.protocol != wparam.destprotocol || wparam.serveraddress != wparam.destserveraddress || wparam.account != wparam.destaccount || wparam.password != wparam.destpassword)
                 {
@@ -306,7 +306,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                 // FileMode.Create starts from an empty file.
                 if (File.Exists(dest))
                 {
-                    if (wparam.destprotocol == Protocol.DataArchiver && wparam.destdeletetype == 1)
+                    if (wparam.destprotocol == Protocol.DataArchiver && wparam.destdeletetype == (int)DAMAccess.DAMDeletionType.Complete)
                     {
                         DAMAccess.DAMLoginInfo damInfo = new DAMAccess.DAMLoginInfo();
                         List<string> lstCheckPath = new List<string>();

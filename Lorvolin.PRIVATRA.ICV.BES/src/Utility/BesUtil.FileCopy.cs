@@ -19,35 +19,35 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
 
         public static int GetBEScanIntervalThreshold()
         {
-            int num = 10;
-            if (readUploadConfigIntValue("Lorvolin.PRIVATRA.ICV.BES.ConfigFile.Upload", "BEScanIntervalThreshold", out num))
+            int threshold = 10;
+            if (readUploadConfigIntValue("Lorvolin.PRIVATRA.ICV.BES.ConfigFile.Upload", "BEScanIntervalThreshold", out threshold))
             {
                 // Values outside 0 to 0x15f90 (90,000) fall back to the default of 10, as does a
                 // missing or unparsable value.
-                if ((num < 0) || 0x15f90 < num)
+                if ((threshold < 0) || 0x15f90 < threshold)
                 {
-                    num = 10;
+                    threshold = 10;
                 }
-                return num;
+                return threshold;
             }
-            num = 10;
-            return num;
+            threshold = 10;
+            return threshold;
         }
 
         public static int GetPeriodIntervalThreshold()
         {
-            int num = 300;
-            if (readUploadConfigIntValue("Lorvolin.PRIVATRA.ICV.BES.ConfigFile.Upload", "PeriodIntervalThreshold", out num))
+            int threshold = 300;
+            if (readUploadConfigIntValue("Lorvolin.PRIVATRA.ICV.BES.ConfigFile.Upload", "PeriodIntervalThreshold", out threshold))
             {
                 // Values outside 0 to 0xa8c0 (43,200) fall back to the default of 300.
-                if ((num < 0) || 0xa8c0 < num)
+                if ((threshold < 0) || 0xa8c0 < threshold)
                 {
-                    num = 300;
+                    threshold = 300;
                 }
-                return num;
+                return threshold;
             }
-            num = 300;
-            return num;
+            threshold = 300;
+            return threshold;
         }
 
         /// <summary>
@@ -56,19 +56,19 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
         /// <returns></returns>
         public static int GetConnectionTerminalLimit()
         {
-            int num = 0;
-            if (readUploadConfigIntValue("Lorvolin.PRIVATRA.ICV.BES.ConfigFile.Upload", "ConnectionTerminalLimit", out num))
+            int terminalLimit = 0;
+            if (readUploadConfigIntValue("Lorvolin.PRIVATRA.ICV.BES.ConfigFile.Upload", "ConnectionTerminalLimit", out terminalLimit))
             {
                 // Only negative values are clamped to 0; there is no upper limit. A missing value
                 // also gives 0.
-                if ((num < 0))
+                if ((terminalLimit < 0))
                 {
-                    num = 0;
+                    terminalLimit = 0;
                 }
-                return num;
+                return terminalLimit;
             }
-            num = 0;
-            return num;
+            terminalLimit = 0;
+            return terminalLimit;
         }
 
         /// <summary>
@@ -77,36 +77,36 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
         /// <returns></returns>
         public static int GetUploadTerminalLimit()
         {
-            int num = 0;
-            if (readUploadConfigIntValue("Lorvolin.PRIVATRA.ICV.BES.ConfigFile.Upload", "UploadTerminalLimit", out num))
+            int terminalLimit = 0;
+            if (readUploadConfigIntValue("Lorvolin.PRIVATRA.ICV.BES.ConfigFile.Upload", "UploadTerminalLimit", out terminalLimit))
             {
-                if ((num < 0))
+                if ((terminalLimit < 0))
                 {
-                    num = 0;
+                    terminalLimit = 0;
                 }
-                return num;
+                return terminalLimit;
             }
-            num = 0;
-            return num;
+            terminalLimit = 0;
+            return terminalLimit;
         }
 
         private static bool readUploadConfigIntValue(string section, string key, out int val)
         {
             // val is -1 whenever false is returned; callers use their own defaults instead.
             val = -1;
-            double num;
-            if (!double.TryParse(ReadUploadConfig(section, key), out num))
+            double parsedValue;
+            if (!double.TryParse(ReadUploadConfig(section, key), out parsedValue))
             {
                 return false;
             }
             // The value is parsed as a double and rounded up, so "2.1" gives 3 and "-2.9" gives
             // -2. Values beyond the Int32 range are rejected rather than wrapped.
-            num = Math.Ceiling(num);
-            if (num < -2147483648.0 || 2147483647.0 < num)
+            parsedValue = Math.Ceiling(parsedValue);
+            if (parsedValue < -2147483648.0 || 2147483647.0 < parsedValue)
             {
                 return false;
             }
-            val = (int)num;
+            val = (int)parsedValue;
             return true;
         }
 
@@ -198,11 +198,11 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
             BesErrorID errID = BesErrorID.ErrorSuccess;
             bool isCreate = false;
             byte[] buffer = new byte[0xc800];
-            long num3 = 0L;
-            int num4 = 0;
+            long bytesCopied = 0L;
+            int bytesRead = 0;
             FileStream input = null;
             FileStream output = null;
-            int num5 = 0;
+            int blocksSinceSleep = 0;
             try
             {
                 folder = Path.GetDirectoryName(dest);
@@ -238,28 +238,28 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                     // The stop flag is read by reference on every block, so another thread setting
                     // it ends the copy after the current block; the partial destination is then
                     // deleted in the catch block.
-                    while (!stop && (num3 < input.Length))
+                    while (!stop && (bytesCopied < input.Length))
                     {
-                        num4 = input.Read(buffer, 0, 0xc800);
-                        if (num4 == 0)
+                        bytesRead = input.Read(buffer, 0, 0xc800);
+                        if (bytesRead == 0)
                         {
                             errID = BesErrorID.ErrorFileRead;
                             throw new Exception("ReadError:CopyFile");
                         }
-                        output.Write(buffer, 0, num4);
-                        num3 += num4;
-                        status = (((double)num3) / ((double)input.Length)) * 100d;
+                        output.Write(buffer, 0, bytesRead);
+                        bytesCopied += bytesRead;
+                        status = (((double)bytesCopied) / ((double)input.Length)) * 100d;
                         // Every twelfth block the thread sleeps 1 ms so a long copy yields the
                         // CPU. With a 0xc800 (51,200 byte) buffer that is about one pause per 600
                         // KB.
-                        if (num5 > 10)
+                        if (blocksSinceSleep > 10)
                         {
                             Thread.Sleep(1);
-                            num5 = 0;
+                            blocksSinceSleep = 0;
                         }
                         else
                         {
-                            num5++;
+                            blocksSinceSleep++;
                         }
                     }
                     if (stop)
@@ -416,7 +416,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
             }
             string path = Path.GetDirectoryName(dest);
             BesErrorID success = BesErrorID.ErrorSuccess;
-            bool flag = false;
+            bool isCreate = false;
             try
             {
                 if (string.IsNullOrEmpty(path))
@@ -427,7 +427,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                 if (!Directory.Exists(path))
                 {
                     Directory.CreateDirectory(path);
-                    flag = true;
+                    isCreate = true;
                 }
                 if (File.Exists(dest))
                 {
@@ -451,8 +451,8 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                     {
                         int specifiedIndex = 1;
 
-                        long num = 0L;
-                        int num2 = 0;
+                        long bytesCopied = 0L;
+                        int bytesRead = 0;
                         FileStream input = null;
                         FileStream output = null;
                         try
@@ -475,17 +475,17 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                             input = File.Open(src, FileMode.Open, FileAccess.Read);
                             output = File.Open(dest, FileMode.Create, FileAccess.Write);
 
-                            while (num < input.Length)
+                            while (bytesCopied < input.Length)
                             {
-                                num2 = input.Read(buffer, 0, bufSize);
-                                if (num2 == 0)
+                                bytesRead = input.Read(buffer, 0, bufSize);
+                                if (bytesRead == 0)
                                 {
                                     success = BesErrorID.ErrorFileRead;
                                     throw new Exception("ReadError:CopyFile");
                                 }
-                                output.Write(buffer, 0, num2);
-                                num += num2;
-                                status = (((double)num) / ((double)input.Length)) * 100d;
+                                output.Write(buffer, 0, bytesRead);
+                                bytesCopied += bytesRead;
+                                status = (((double)bytesCopied) / ((double)input.Length)) * 100d;
 
                                 // 指定された数のファイルの読み出し/書き出しが終わったらメソッドを呼び出したプロセスを指定時間待機させます
                                 if (0 != specifiedNumOfSleep)
@@ -576,7 +576,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
             {
                 try
                 {
-                    if ((!string.IsNullOrEmpty(path) && flag) && (Directory.Exists(path) && (Directory.GetFiles(path).Length == 0)))
+                    if ((!string.IsNullOrEmpty(path) && isCreate) && (Directory.Exists(path) && (Directory.GetFiles(path).Length == 0)))
                     {
                         Directory.Delete(path);
                     }
@@ -586,10 +586,10 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                 }
                 try
                 {
-                    string str2 = Path.GetDirectoryName(src);
-                    if ((!string.IsNullOrEmpty(str2) && Directory.Exists(str2)) && (Directory.GetFiles(str2).Length == 0))
+                    string srcFolder = Path.GetDirectoryName(src);
+                    if ((!string.IsNullOrEmpty(srcFolder) && Directory.Exists(srcFolder)) && (Directory.GetFiles(srcFolder).Length == 0))
                     {
-                        Directory.Delete(str2);
+                        Directory.Delete(srcFolder);
                     }
                 }
                 catch
@@ -819,13 +819,13 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                     }
                 }
                 
-                foreach (string str in Directory.GetFiles(path))
+                foreach (string filePath in Directory.GetFiles(path))
                 {
                     // The file may be deleted between listing and reading its length; those files
                     // are skipped instead of failing the count.
-                    if (File.Exists(str))
+                    if (File.Exists(filePath))
                     {
-                        FileInfo info = new FileInfo(str);
+                        FileInfo info = new FileInfo(filePath);
                         size += info.Length;
                         info = null;
                     }
@@ -932,15 +932,15 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                     }
                 }
 
-                foreach (string str in Directory.GetFiles(path))
+                foreach (string filePath in Directory.GetFiles(path))
                 {
-                    if (File.Exists(str))
+                    if (File.Exists(filePath))
                     {
                         // The regex is matched against the file name only, ignoring case; a null
                         // or empty filter accepts every file.
-                        if (string.IsNullOrEmpty(regexFilter) || Regex.IsMatch(Path.GetFileName(str), regexFilter, RegexOptions.IgnoreCase))
+                        if (string.IsNullOrEmpty(regexFilter) || Regex.IsMatch(Path.GetFileName(filePath), regexFilter, RegexOptions.IgnoreCase))
                         {
-                            FileInfo info = new FileInfo(str);
+                            FileInfo info = new FileInfo(filePath);
                             // Only CreationTime is used to rank files. The first matching file
                             // seeds the result, and ties keep the earlier one found.
                             if (min && (file != null) && (info.CreationTime < file.CreationTime))

@@ -456,11 +456,11 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
             }
 
             // 容量取得
-            ulong dummy1, dummy2;
+            ulong diskSize, dummy2;
             // The drive's own protocol picks the backend through WrapperParam; only the first out
             // value is kept as availableSize.
             BesErrorID err = FWrapGetDriveSize(new WrapperParam(drive), drive.FullPath, drive.account,
-                drive.password, out availableSize, out dummy1, out dummy2);
+                drive.password, out availableSize, out diskSize, out dummy2);
             if (!err.IsSuccess())
             {
                 return err;
@@ -472,7 +472,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                 // Library lanes keep a reserve derived from the second size value returned by the
                 // drive query, which is passed in as a signed long. The reserve is taken off the
                 // available bytes.
-                long margin = GetLibraryMarginBytes((long)dummy1);
+                long margin = GetLibraryMarginBytes((long)diskSize);
                 // The cast to long keeps the subtraction signed, so a margin larger than the free
                 // space yields a negative number instead of wrapping an unsigned value.
                 long sizeMargin = (long)availableSize - margin;

@@ -161,7 +161,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                         // SYSTEM情報で起動している場合はLOCALHOST指定でリトライする
                         string newAccount = @"LOCALHOST\" + account;
 
-                        bool retryNet = path.IndexOf(@"\\") == 0 ? true : false;
+                        bool retryNet = path.IndexOf(@"\\") == 0;
                         // The retry clears the existing connection first (passClear) and, because
                         // the path starts with a double backslash, forces the connect so the early
                         // Directory.Exists exits cannot stop it. reCall=true stops a second
@@ -606,9 +606,9 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
         {
             DriveSearchParam searchCond = new DriveSearchParam();
             searchCond.sysID = sysID;
-            // The attribute filter is a fixed combination of flags cast to DriveAttribute and is
+            // The attribute filter is a fixed combination of DriveAttribute flags and is
             // passed as it is.
-            searchCond.attribute = ((DriveAttribute)(Int16)(512 + 256 + 4 + 2));
+            searchCond.attribute = (DriveAttribute.Deleted | DriveAttribute.Unmanaged | DriveAttribute.Archive | DriveAttribute.Library);
 
             DriveSearchResult driveDetailInfo;
             DBErrorInfo errInfo;

@@ -56,9 +56,9 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                 ServerNetworkSetting snset;
                 // The SMTP server and port come from the stored server network setting, read on
                 // every call rather than cached.
-                BesErrorID ret3 = isc.GetServerNetworkSetting(out snset, out err);
+                BesErrorID settingResult = isc.GetServerNetworkSetting(out snset, out err);
 
-                if (!BesErrorUtl.IsSuccess(ret3))
+                if (!BesErrorUtl.IsSuccess(settingResult))
                 {
                     // Thrown only so the catch below maps a failed settings read to
                     // ErrorGenericElse through the same path as any other exception.
@@ -288,9 +288,9 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
             }
 
             // 32bitの数値で計算するための準備
-            int orgAdd = (int)add0 << 24 | (int)add1 << BesUtil.DEFAULT_CONLIMIT | (int)add2 << 8 | (int)add3;
-            int decAdd = (int)add[0] << 24 | (int)add[1] << BesUtil.DEFAULT_CONLIMIT | (int)add[2] << 8 | (int)add[3];
-            int mask = (int)maskAdd0 << 24 | (int)maskAdd1 << BesUtil.DEFAULT_CONLIMIT | (int)maskAdd2 << 8 | (int)maskAdd3;
+            int orgAdd = (int)add0 << 24 | (int)add1 << 16 | (int)add2 << 8 | (int)add3;
+            int decAdd = (int)add[0] << 24 | (int)add[1] << 16 | (int)add[2] << 8 | (int)add[3];
+            int mask = (int)maskAdd0 << 24 | (int)maskAdd1 << 16 | (int)maskAdd2 << 8 | (int)maskAdd3;
             // 計算する際には8bit区切りで4つの数値に計算してはいけない
             if ((~orgAdd & mask) != (~decAdd & mask) || (decAdd & ~mask) == (~mask))   // 俗に言う255.255.255.255のアドレスにならないか(ブロードキャストアドレス)
             {
@@ -414,10 +414,10 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                 // ファイル名に「Ｍ」が含まれている場合は表示用ローカル日時
                 return true;
             }
-            long l2;
+            long number;
             // Digits only after stripping means non-local, and anything else unrecognised counts
             // as local.
-            if (long.TryParse(s, out l2))
+            if (long.TryParse(s, out number))
             {
                 // ファイル名にアルファベットが含まれていなかった場合は標準日時
                 return false;

@@ -687,7 +687,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                             foreach (XMLMetaData.XMLMetaInInfo inInfo in metaData.fInfo.Value.videoIn)
                             {
                                 var meta1InfoChange = new ContentsAddInfo.ContentsInputInfoSet();
-                                meta1InfoChange.no = (short)ConvertIntNoNull(inInfo.no, DEFAULT_CONLIMIT);
+                                meta1InfoChange.no = (short)ConvertIntNoNull(inInfo.no, 16);
                                 meta1InfoChange.name = inInfo.name;
                                 meta1InfoChange.sw = inInfo.sw;
                                 meta1InfoChange.type = StreamType.Video;
@@ -699,7 +699,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                             foreach (XMLMetaData.XMLMetaInInfo inInfo in metaData.fInfo.Value.audioIn)
                             {
                                 var meta1InfoChange = new ContentsAddInfo.ContentsInputInfoSet();
-                                meta1InfoChange.no = (short)ConvertIntNoNull(inInfo.no, DEFAULT_CONLIMIT);
+                                meta1InfoChange.no = (short)ConvertIntNoNull(inInfo.no, 16);
                                 meta1InfoChange.name = inInfo.name;
                                 meta1InfoChange.sw = inInfo.sw;
                                 meta1InfoChange.type = StreamType.Audio;
@@ -776,7 +776,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                                 {
                                     // Adding a video input is skipped when a non-audio row with
                                     // the same number is already stored.
-                                    if (detInput.no == (short)ConvertIntNoNull(inInfo.no, DEFAULT_CONLIMIT) && detInput.type != StreamType.Audio)
+                                    if (detInput.no == (short)ConvertIntNoNull(inInfo.no, 16) && detInput.type != StreamType.Audio)
                                     {
                                         detalExist = true;
                                         break;
@@ -786,7 +786,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                                 if (!detalExist)
                                 {
                                     var meta1InfoChange = new ContentsAddInfo.ContentsInputInfoSet();
-                                    meta1InfoChange.no = (short)ConvertIntNoNull(inInfo.no, DEFAULT_CONLIMIT);
+                                    meta1InfoChange.no = (short)ConvertIntNoNull(inInfo.no, 16);
                                     meta1InfoChange.name = inInfo.name;
                                     meta1InfoChange.sw = inInfo.sw;
                                     meta1InfoChange.type = StreamType.Video;
@@ -859,7 +859,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                                 {
                                     // Adding an audio input is skipped when a non-video row with
                                     // the same number is already stored.
-                                    if (detInput.no == (short)ConvertIntNoNull(inInfo.no, DEFAULT_CONLIMIT) && detInput.type != StreamType.Video)
+                                    if (detInput.no == (short)ConvertIntNoNull(inInfo.no, 16) && detInput.type != StreamType.Video)
                                     {
                                         detalExist = true;
                                         break;
@@ -869,7 +869,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                                 if (!detalExist)
                                 {
                                     var meta1InfoChange = new ContentsAddInfo.ContentsInputInfoSet();
-                                    meta1InfoChange.no = (short)ConvertIntNoNull(inInfo.no, DEFAULT_CONLIMIT);
+                                    meta1InfoChange.no = (short)ConvertIntNoNull(inInfo.no, 16);
                                     meta1InfoChange.name = inInfo.name;
                                     meta1InfoChange.sw = inInfo.sw;
                                     meta1InfoChange.type = StreamType.Audio;
@@ -887,14 +887,14 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                             foreach (XMLMetaData.XMLMetaStreamInfo streamInfo in metaData.fInfo.Value.stream)
                             {
                                 var streamChange = new ContentsAddInfo.ContentsStreamInfoSet();
-                                streamChange.id = (short)ConvertIntNoNull(streamInfo.id, DEFAULT_CONLIMIT);
+                                streamChange.id = (short)ConvertIntNoNull(streamInfo.id, 16);
                                 streamChange.osdArea = ConvertOnOff(streamInfo.osdArea);
                                 streamChange.osdDate = ConvertOnOff(streamInfo.osdDate);
                                 streamChange.osdGPIO = ConvertOnOff(streamInfo.osdGPIO);
                                 streamChange.osdPos = streamInfo.osdPos;
                                 streamChange.osdStyle = streamInfo.osdStyle;
                                 streamChange.osdSW = ConvertOnOff(streamInfo.osdSW);
-                                streamChange.output = (short?)ConvertInt(streamInfo.output, DEFAULT_CONLIMIT);
+                                streamChange.output = (short?)ConvertInt(streamInfo.output, 16);
                                 streamChange.recRate = streamInfo.recRate;
                                 // The stream type is compared with "Video" ignoring case. Any
                                 // other value, including null, is treated as Audio.
@@ -913,7 +913,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                             {
                                 foreach (XMLMetaData.XMLMetaStreamInfo streamInfo in metaData.fInfo.Value.stream)
                                 {
-                                    if (detStream.id == (short)ConvertIntNoNull(streamInfo.id, DEFAULT_CONLIMIT))
+                                    if (detStream.id == (short)ConvertIntNoNull(streamInfo.id, 16))
                                     {
                                         // Streams are keyed by id and type together, so a video
                                         // stream and an audio stream may share an id.
@@ -958,7 +958,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                                             if (IsChange(detStream.output, streamInfo.output))
                                             {
                                                 wChange = true;
-                                                streamChange.optInfo.output = (short?)ConvertInt(streamInfo.output, DEFAULT_CONLIMIT);
+                                                streamChange.optInfo.output = (short?)ConvertInt(streamInfo.output, 16);
                                             }
                                             if (IsChange(detStream.recRate, streamInfo.recRate))
                                             {
@@ -996,7 +996,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
 
                                 foreach (ContentsDetailInfo.ContentsStreamDetail detStream in det.streamInfo)
                                 {
-                                    if (detStream.id == (short)ConvertIntNoNull(streamInfo.id, DEFAULT_CONLIMIT))
+                                    if (detStream.id == (short)ConvertIntNoNull(streamInfo.id, 16))
                                     {
                                         if (detStream.type == (String.Compare(streamInfo.type, "Video", true) == 0 ? StreamType.Video : StreamType.Audio))
                                         {
@@ -1011,14 +1011,14 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                                 if (!detalExist)
                                 {
                                     var streamChange = new ContentsAddInfo.ContentsStreamInfoSet();
-                                    streamChange.id = (short)ConvertIntNoNull(streamInfo.id, DEFAULT_CONLIMIT);
+                                    streamChange.id = (short)ConvertIntNoNull(streamInfo.id, 16);
                                     streamChange.osdArea = ConvertOnOff(streamInfo.osdArea);
                                     streamChange.osdDate = ConvertOnOff(streamInfo.osdDate);
                                     streamChange.osdGPIO = ConvertOnOff(streamInfo.osdGPIO);
                                     streamChange.osdPos = streamInfo.osdPos;
                                     streamChange.osdStyle = streamInfo.osdStyle;
                                     streamChange.osdSW = ConvertOnOff(streamInfo.osdSW);
-                                    streamChange.output = (short?)ConvertInt(streamInfo.output, DEFAULT_CONLIMIT);
+                                    streamChange.output = (short?)ConvertInt(streamInfo.output, 16);
                                     streamChange.recRate = streamInfo.recRate;
                                     streamChange.type = (String.Compare(streamInfo.type, "Video", true) == 0 ? StreamType.Video : StreamType.Audio);
                                     add.streamInfo.Add(streamChange);
@@ -1038,10 +1038,10 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                                     foreach (XMLMetaData.XMLMetaPresetVideo presetVideo in presetInfo.preset)
                                     {
                                         var presetChange = new ContentsAddInfo.ContentsPresetInfoSet();
-                                        presetChange.no = (short)ConvertIntNoNull(presetInfo.no, DEFAULT_CONLIMIT);
-                                        presetChange.input = (short?)ConvertInt(presetVideo.input, DEFAULT_CONLIMIT);
+                                        presetChange.no = (short)ConvertIntNoNull(presetInfo.no, 16);
+                                        presetChange.input = (short?)ConvertInt(presetVideo.input, 16);
                                         presetChange.numinputs = (int?)ConvertInt(presetVideo.numinputs, 32);
-                                        presetChange.output = (short)ConvertIntNoNull(presetVideo.output, DEFAULT_CONLIMIT);
+                                        presetChange.output = (short)ConvertIntNoNull(presetVideo.output, 16);
                                         presetChange.style = presetVideo.style;
                                         // Every preset taken from the metadata is stored as Video.
                                         presetChange.type = StreamType.Video;
@@ -1067,7 +1067,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                                         {
                                             // A stored preset matches a metadata entry only on
                                             // number, output and Video type all together.
-                                            if (detPreset.no == (short)ConvertIntNoNull(presetInfo.no, DEFAULT_CONLIMIT) && detPreset.output == (short)ConvertIntNoNull(presetVideo.output, DEFAULT_CONLIMIT) && detPreset.type == StreamType.Video)
+                                            if (detPreset.no == (short)ConvertIntNoNull(presetInfo.no, 16) && detPreset.output == (short)ConvertIntNoNull(presetVideo.output, 16) && detPreset.type == StreamType.Video)
                                             {
                                                 detalExist = true;
                                                 wChange = false;
@@ -1086,10 +1086,10 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                                                     wChange = true;
                                                     presetChange.optInfo.style = presetVideo.style;
                                                 }
-                                                if (IsChange(detPreset.input, (short?)ConvertInt(presetVideo.input, DEFAULT_CONLIMIT)))
+                                                if (IsChange(detPreset.input, (short?)ConvertInt(presetVideo.input, 16)))
                                                 {
                                                     wChange = true;
-                                                    presetChange.optInfo.input = (short?)ConvertInt(presetVideo.input, DEFAULT_CONLIMIT);
+                                                    presetChange.optInfo.input = (short?)ConvertInt(presetVideo.input, 16);
                                                 }
                                                 if (wChange)
                                                 {
@@ -1128,7 +1128,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                                     // A preset counts as stored when any stored video preset has
                                     // the same number, whatever its output. In that case none of
                                     // that number's outputs are added, even ones not stored yet.
-                                    if (detPreset.no == (short)ConvertIntNoNull(presetInfo.no, DEFAULT_CONLIMIT) && detPreset.type == StreamType.Video)
+                                    if (detPreset.no == (short)ConvertIntNoNull(presetInfo.no, 16) && detPreset.type == StreamType.Video)
                                     {
                                         detalExist = true;
                                         break;
@@ -1140,10 +1140,10 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                                     foreach (XMLMetaData.XMLMetaPresetVideo presetVideo in presetInfo.preset)
                                     {
                                         var presetChange = new ContentsAddInfo.ContentsPresetInfoSet();
-                                        presetChange.no = (short)ConvertIntNoNull(presetInfo.no, DEFAULT_CONLIMIT);
-                                        presetChange.input = (short?)ConvertInt(presetVideo.input, DEFAULT_CONLIMIT);
+                                        presetChange.no = (short)ConvertIntNoNull(presetInfo.no, 16);
+                                        presetChange.input = (short?)ConvertInt(presetVideo.input, 16);
                                         presetChange.numinputs = (int?)ConvertInt(presetVideo.numinputs, 32);
-                                        presetChange.output = (short)ConvertIntNoNull(presetVideo.output, DEFAULT_CONLIMIT);
+                                        presetChange.output = (short)ConvertIntNoNull(presetVideo.output, 16);
                                         presetChange.style = presetVideo.style;
                                         presetChange.type = StreamType.Video;
                                         add.presetInfo.Add(presetChange);
@@ -1318,9 +1318,9 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                     if (det == null || det.casefile == null)
                     {
                         //create new
-                        foreach (string str in metaData.becInfo.Value.caseFileID)
+                        foreach (string caseFileId in metaData.becInfo.Value.caseFileID)
                         {
-                            add.caseFileNumber.Add(new ContentsAddInfo.ContentsCaseFileSet(str));
+                            add.caseFileNumber.Add(new ContentsAddInfo.ContentsCaseFileSet(caseFileId));
                         }
                     }
                     else
@@ -1351,9 +1351,9 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                         // Every case file ID in the metadata is queued for adding even when it is
                         // already stored. Only the stored IDs that no longer appear in the
                         // metadata are deleted.
-                        foreach (string str in metaData.becInfo.Value.caseFileID)
+                        foreach (string caseFileId in metaData.becInfo.Value.caseFileID)
                         {
-                            add.caseFileNumber.Add(new ContentsAddInfo.ContentsCaseFileSet(str));
+                            add.caseFileNumber.Add(new ContentsAddInfo.ContentsCaseFileSet(caseFileId));
                         }
                     }
                 }

@@ -182,7 +182,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
             //----------------------------------------
             // Value Type
             //----------------------------------------
-            if (dt.Equals((DateTime)new DateTime()))
+            if (dt.Equals(new DateTime()))
             {
                 return true;
             }
@@ -784,7 +784,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
 
         public static string CreateDateString(DateTime dt)
         {
-            return ((DateTime)dt).ToString("yyyy-MM-dd HH:mm:ss:fff");
+            return dt.ToString("yyyy-MM-dd HH:mm:ss:fff");
         }
 
         public static DateTime? ParseDateTime(object ds)

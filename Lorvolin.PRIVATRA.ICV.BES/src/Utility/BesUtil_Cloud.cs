@@ -921,27 +921,27 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
             }
             try
             {
-                string text = filepath;
+                string trimmedPath = filepath;
                 // Every leading backslash is stripped. For example "\\\\cont\\a\\b.xml" gives
                 // container "cont" and contents path "a\\b.xml".
-                while (text.Length > 0 && text[0] == '\\')
+                while (trimmedPath.Length > 0 && trimmedPath[0] == '\\')
                 {
-                    text = text.Remove(0, 1);
+                    trimmedPath = trimmedPath.Remove(0, 1);
                 }
-                int i = text.IndexOf('\\');
+                int i = trimmedPath.IndexOf('\\');
                 // Without a backslash after the first segment, the whole remaining text is the
                 // container name and the contents path is empty. An all-backslash input gives an
                 // empty container and still returns true.
-                if (i > 0 && i < text.Length)
+                if (i > 0 && i < trimmedPath.Length)
                 {
-                    containername = text.Substring(0, i);
+                    containername = trimmedPath.Substring(0, i);
                     // A path that ends right after the separator, such as "cont\\", gives an empty
                     // contents path instead of throwing.
-                    contentspath = (text.Length > containername.Length + 1) ? text.Remove(0, containername.Length + 1) : "";
+                    contentspath = (trimmedPath.Length > containername.Length + 1) ? trimmedPath.Remove(0, containername.Length + 1) : "";
                 }
                 else
                 {
-                    containername = text;
+                    containername = trimmedPath;
                     contentspath = "";
                 }
             }
@@ -975,41 +975,41 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
             }
             try
             {
-                string text = containerpath;
+                string trimmedPath = containerpath;
 
                 // 後ろがスラッシュに成っていたらコンテナ名を切る
-                int len = text.Length;
+                int len = trimmedPath.Length;
                 for (int i = len - 1; i >= 0; i--)
                 {
-                    if (!text.EndsWith("/"))
+                    if (!trimmedPath.EndsWith("/"))
                     {
                         break;
                     }
-                    text = text.Remove(text.Length - 1, 1);
+                    trimmedPath = trimmedPath.Remove(trimmedPath.Length - 1, 1);
                 }
 
-                    len = text.Length;
+                    len = trimmedPath.Length;
                     // The search starts at len - 2, so a slash in the last position is never taken
                     // as the separator. After trimming, that position holds no slash anyway.
                     for (int i = len - 2; i >= 0; i--)
                     {
-                        if (text[i] == '/')
+                        if (trimmedPath[i] == '/')
                         {
-                            containername = text.Substring(i + 1, len - i - 1);
+                            containername = trimmedPath.Substring(i + 1, len - i - 1);
                             // A slash at index 0 gives a container name with no base URL. For
                             // example "/cont" gives containername "cont" and an empty baseUrl.
                             if (i < 1)
                             {
                                 break;
                             }
-                            baseUrl = text.Substring(0, i);
+                            baseUrl = trimmedPath.Substring(0, i);
                             break;
                         }
                     }
                     // 指定されたURLは第２階層
                     if (string.IsNullOrEmpty(containername))
                     {
-                        baseUrl = text;
+                        baseUrl = trimmedPath;
                     }
 
             }

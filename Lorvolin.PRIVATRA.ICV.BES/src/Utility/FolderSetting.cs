@@ -195,18 +195,18 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                         }
 
                         // ネットワークの追加は実際に取得して表示するのではなく、ひとまずネットワークの先頭に存在するよう見せかける
-                        FolderBrowzerItem item2 = new FolderBrowzerItem();
-                        item2.Child = new List<FolderBrowzerItem>();
-                        item2.DispName = "Network";
-                        item2.FullPath = null;
-                        item2.LogicalDrive = false;
-                        item2.Expanded = false;
-                        item2.UserID = null;
-                        item2.Password = null;
-                        bindList.Add(item2);
+                        FolderBrowzerItem networkItem = new FolderBrowzerItem();
+                        networkItem.Child = new List<FolderBrowzerItem>();
+                        networkItem.DispName = "Network";
+                        networkItem.FullPath = null;
+                        networkItem.LogicalDrive = false;
+                        networkItem.Expanded = false;
+                        networkItem.UserID = null;
+                        networkItem.Password = null;
+                        bindList.Add(networkItem);
                         // This key must match the "RootNode" fallback used in the lookups and in
                         // AddFolderItem.
-                        this._rootItemsDictionary.Add("RootNode", item2);
+                        this._rootItemsDictionary.Add("RootNode", networkItem);
 
                         // The local-drive dictionary is pointed at the same instance as the root
                         // dictionary, not a copy, so every folder added to the root dictionary

@@ -70,26 +70,26 @@ namespace Lorvolin.PRIVATRA.ICV.COMMON
 
         public static string Wild(string str, bool match, bool full)
         {
-            string str2 = EscapeProc(str, full);
+            string term = EscapeProc(str, full);
 
             if(full)
             {
                 // For a full-text search without exact matching, the term is wrapped as
                 // "\"*term*\"". The text is not escaped in this mode.
-                str2 = (match ? "" : "\"*" ) + str2 + (match ? "" : "*\"" );
+                term = (match ? "" : "\"*" ) + term + (match ? "" : "*\"" );
             }
             else
             {
                 // An empty search string gets no '%' added, so it stays empty and is not turned
                 // into a match-everything "%%" pattern.
-                str2 = (match || str == string.Empty ? "" : "%") + str2 + (match || str == string.Empty ? "" : "%");
+                term = (match || str == string.Empty ? "" : "%") + term + (match || str == string.Empty ? "" : "%");
             }
-            return str2;
+            return term;
         }
 
         public static string EscapeProc(string str, bool full)
         {
-            string str2 = str;
+            string escaped = str;
             // The list is split on ", " to give the four tokens "|", "[", "%" and "_". The escape
             // character "|" comes first, so escapes added for later tokens are not doubled again.
             string[] eseqall = WildCardList.Split(new string[] {Split}, StringSplitOptions.RemoveEmptyEntries);
@@ -100,10 +100,10 @@ namespace Lorvolin.PRIVATRA.ICV.COMMON
                     // Each LIKE wildcard gets the escape character "|" put in front of it. For
                     // example "a%b" becomes "a|%b". The query that uses this string has to declare
                     // "|" as its ESCAPE character.
-                    str2 = str2.Replace(esp, EscapeSequence + esp);
+                    escaped = escaped.Replace(esp, EscapeSequence + esp);
                 }
             }
-            return str2;
+            return escaped;
         }
 
         public static string SetText(string str, bool full)
@@ -157,7 +157,7 @@ namespace Lorvolin.PRIVATRA.ICV.COMMON
 
         public static string SetTextNonPrefix(string str, bool full)
         {
-            string str2 = str;
+            string unescaped = str;
             if(!full)
             {
                 string[] eseqall = WildCardList.Split(new string[] {Split}, StringSplitOptions.RemoveEmptyEntries);
@@ -165,10 +165,10 @@ namespace Lorvolin.PRIVATRA.ICV.COMMON
                 {
                     // This undoes EscapeProc by removing the "|" in front of each wildcard. For
                     // example "a|%b" becomes "a%b".
-                    str2 = str2.Replace(EscapeSequence + esp, esp);
+                    unescaped = unescaped.Replace(EscapeSequence + esp, esp);
                 }
             }
-            return str2;
+            return unescaped;
         }
         #endregion
 
@@ -425,7 +425,7 @@ namespace Lorvolin.PRIVATRA.ICV.COMMON
 
             // Any three of the four kinds are enough; not all four are needed. For example "Abc1"
             // counts 3 and passes, while "abc1" counts 2 and fails.
-            return (count >= 3 ? true : false);
+            return (count >= 3);
         }
 
         // Replace the invalid characters for the regular expression string with spaces
