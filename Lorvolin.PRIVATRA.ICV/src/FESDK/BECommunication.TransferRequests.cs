@@ -246,10 +246,8 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                     // below yields null and the camera fields are cleared.
                     if (vpuControl.IsVpuSportCAMupdate(si) || si == null)
                     {
-                        SystemInfoVer25 systeminfo = new SystemInfoVer25();
-                        // The newly created SystemInfoVer25 is replaced at once. Only the cast
-                        // result matters, and it is null for older system-info versions.
-                        systeminfo = si as SystemInfoVer25;
+                        // The cast result is null for older system-info versions.
+                        SystemInfoVer25 systeminfo = si as SystemInfoVer25;
                         if (systeminfo != null)
                         {
                             this.SetCameraInfo(systeminfo, ref hi);
@@ -308,8 +306,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 {
                     if (vpuControl.IsVpuSportCAMupdate(si) || si == null)
                     {
-                        SystemInfoVer25 systeminfo = new SystemInfoVer25();
-                        systeminfo = si as SystemInfoVer25;
+                        SystemInfoVer25 systeminfo = si as SystemInfoVer25;
                         if (systeminfo != null)
                         {
                             this.SetCameraInfo(systeminfo, ref hi);
@@ -403,13 +400,13 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 string version;
                 // The enum values are compared as ints, so "Ver20 or later" depends on later
                 // VpuType members having higher numeric values.
-                if ((int)VpuType.Ver20 <= (int)VPUControl.GetVpuVersion())
+                if (VpuType.Ver20 <= VPUControl.GetVpuVersion())
                 {
                     srcfile = System.IO.Path.Combine(this.downloadFolder, "VPUConfig.crgz");
                     version = GetUpdateFileVersion(UpdateVersion_Parser.ConfigType.VPUConfig);
                     hi.option = 1;
                 }
-                else if ((int)VpuType.Ver19 == (int)VPUControl.GetVpuVersion())
+                else if (VpuType.Ver19 == VPUControl.GetVpuVersion())
                 {
                     srcfile = System.IO.Path.Combine(this.downloadFolder, "VPUConfig.c15");
                     version = GetUpdateFileVersion(UpdateVersion_Parser.ConfigType.VPUConfigV19);

@@ -25,47 +25,47 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 			if (errorId == ULErrorID.EncodeOK)
 			{
 				string uniqTempFolder = null;
-				string uniqTempFolder2 = null;
+				string subTempFolder = null;
 				try
 				{
 					uniqTempFolder = TempManager.GetUniqTempFolder(Path.Combine(TempManager.GetTempPath(), "BECom"));
-					uniqTempFolder2 = TempManager.GetUniqTempFolder(Path.Combine(uniqTempFolder, "BESub"));
-					if (uniqTempFolder != null && uniqTempFolder2 != null)
+					subTempFolder = TempManager.GetUniqTempFolder(Path.Combine(uniqTempFolder, "BESub"));
+					if (uniqTempFolder != null && subTempFolder != null)
 					{
 						MGZip.Decompress(progress.GetCurrentFile(), uniqTempFolder);
 						string[] files = Directory.GetFiles(uniqTempFolder, "*");
 						if (files != null && files.Length != 0)
 						{
-							foreach (string text in files)
+							foreach (string archiveFile in files)
 							{
-								FileSecurity accessControl = File.GetAccessControl(text);
+								FileSecurity accessControl = File.GetAccessControl(archiveFile);
 								FileSystemAccessRule rule = new FileSystemAccessRule(WindowsIdentity.GetCurrent().User, FileSystemRights.FullControl, AccessControlType.Allow);
 								accessControl.AddAccessRule(rule);
-								File.SetAccessControl(text, accessControl);
-								MGZip.Decompress(text, uniqTempFolder2);
+								File.SetAccessControl(archiveFile, accessControl);
+								MGZip.Decompress(archiveFile, subTempFolder);
 							}
 							ResultCode resultCode = this.VPUControl.GetConfigInterface().LockAppFirm("BE");
 							if (resultCode == ResultCode.Success)
 							{
 								this.VPUControl.GetConfigInterface().DeleteAppFirmInVpu();
-								long num = this.VPUControl.GetConfigInterface().CalculateCapacity(uniqTempFolder2);
-								if (num != 0L && ResultCode.RemainCheck_OK == this.VPUControl.GetConfigInterface().CheckAppFirmSize(num))
+								long firmwareSize = this.VPUControl.GetConfigInterface().CalculateCapacity(subTempFolder);
+								if (firmwareSize != 0L && ResultCode.RemainCheck_OK == this.VPUControl.GetConfigInterface().CheckAppFirmSize(firmwareSize))
 								{
-									bool flag = false;
-									string[] files2 = Directory.GetFiles(uniqTempFolder2, "*");
-									foreach (string firmwareFile in files2)
+									bool sendFailed = false;
+									string[] firmwareFiles = Directory.GetFiles(subTempFolder, "*");
+									foreach (string firmwareFile in firmwareFiles)
 									{
 										CameraFirmwareResult cameraFirmwareResult = new CameraFirmwareResult();
 										cameraFirmwareResult.cameraModel = Path.GetFileName(firmwareFile);
-										FileSecurity accessControl2 = File.GetAccessControl(firmwareFile);
-										FileSystemAccessRule rule2 = new FileSystemAccessRule(WindowsIdentity.GetCurrent().User, FileSystemRights.FullControl, AccessControlType.Allow);
-										accessControl2.AddAccessRule(rule2);
-										File.SetAccessControl(firmwareFile, accessControl2);
-										if (!flag)
+										FileSecurity firmwareAccessControl = File.GetAccessControl(firmwareFile);
+										FileSystemAccessRule firmwareRule = new FileSystemAccessRule(WindowsIdentity.GetCurrent().User, FileSystemRights.FullControl, AccessControlType.Allow);
+										firmwareAccessControl.AddAccessRule(firmwareRule);
+										File.SetAccessControl(firmwareFile, firmwareAccessControl);
+										if (!sendFailed)
 										{
-											string text2 = this.VPUControl.GetImportUrl();
-											text2 = text2 + "/app-firm/" + cameraFirmwareResult.cameraModel;
-											if (ResultCode.Success == this.vpuControl.GetConfigInterface().SendFileToVpu(firmwareFile, text2))
+											string firmwareUrl = this.VPUControl.GetImportUrl();
+											firmwareUrl = firmwareUrl + "/app-firm/" + cameraFirmwareResult.cameraModel;
+											if (ResultCode.Success == this.vpuControl.GetConfigInterface().SendFileToVpu(firmwareFile, firmwareUrl))
 											{
 												ICVApplication.AppLogger.Info("CameraFirmware:Send to VPU:OK [{0}].", new object[]
 												{
@@ -82,7 +82,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 												});
 												cameraFirmwareResult.Result = ULErrorID.FileDownloadError;
 												((UploadUpdateForCam)fileUploadUpdateArgs).camUpdateResult.Add(cameraFirmwareResult);
-												flag = true;
+												sendFailed = true;
 											}
 										}
 										else
@@ -98,31 +98,31 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 								}
 								else
 								{
-									this.recordToFailRst(ref fileUploadUpdateArgs, uniqTempFolder2);
+									this.recordToFailRst(ref fileUploadUpdateArgs, subTempFolder);
 									ICVApplication.AppLogger.Error("Capacity of save area in VPU is short.");
 								}
 							}
 							else
 							{
-								this.recordToFailRst(ref fileUploadUpdateArgs, uniqTempFolder2);
+								this.recordToFailRst(ref fileUploadUpdateArgs, subTempFolder);
 								ICVApplication.AppLogger.Error("Fail to lock");
 							}
 						}
 						else
 						{
-							this.recordToFailRst(ref fileUploadUpdateArgs, uniqTempFolder2);
+							this.recordToFailRst(ref fileUploadUpdateArgs, subTempFolder);
 							ICVApplication.AppLogger.Error("No camera firmwares.");
 						}
 					}
 					else
 					{
-						this.recordToFailRst(ref fileUploadUpdateArgs, uniqTempFolder2);
+						this.recordToFailRst(ref fileUploadUpdateArgs, subTempFolder);
 						ICVApplication.AppLogger.Error("Fail to creat folder for camera firm update.");
 					}
 				}
 				catch
 				{
-					this.recordToFailRst(ref fileUploadUpdateArgs, uniqTempFolder2);
+					this.recordToFailRst(ref fileUploadUpdateArgs, subTempFolder);
 					ICVApplication.AppLogger.Error("Exception occurs in camera firm updating.");
 				}
 				finally
@@ -179,18 +179,18 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 					}
 					else
 					{
-						CameraFirmwareResult cameraFirmwareResult2 = new CameraFirmwareResult();
-						cameraFirmwareResult2.cameraModel = "";
-						cameraFirmwareResult2.Result = ULErrorID.FileDownloadError;
-						((UploadUpdateForCam)e).camUpdateResult.Add(cameraFirmwareResult2);
+						CameraFirmwareResult cameraFirmwareResult = new CameraFirmwareResult();
+						cameraFirmwareResult.cameraModel = "";
+						cameraFirmwareResult.Result = ULErrorID.FileDownloadError;
+						((UploadUpdateForCam)e).camUpdateResult.Add(cameraFirmwareResult);
 					}
 				}
 				else
 				{
-					CameraFirmwareResult cameraFirmwareResult3 = new CameraFirmwareResult();
-					cameraFirmwareResult3.cameraModel = "";
-					cameraFirmwareResult3.Result = ULErrorID.FileDownloadError;
-					((UploadUpdateForCam)e).camUpdateResult.Add(cameraFirmwareResult3);
+					CameraFirmwareResult cameraFirmwareResult = new CameraFirmwareResult();
+					cameraFirmwareResult.cameraModel = "";
+					cameraFirmwareResult.Result = ULErrorID.FileDownloadError;
+					((UploadUpdateForCam)e).camUpdateResult.Add(cameraFirmwareResult);
 				}
 			}
 			catch
@@ -237,24 +237,24 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 			if (ULErrorID.EncodeOK == errorId)
 			{
 				string uniqTempFolder = null;
-				string str = (VpuType.Ver19 == this.VPUControl.GetVpuVersion()) ? ".c15" : ".crgz";
+				string configExtension = (VpuType.Ver19 == this.VPUControl.GetVpuVersion()) ? ".c15" : ".crgz";
 				try
 				{
 					uniqTempFolder = TempManager.GetUniqTempFolder(Path.Combine(TempManager.GetTempPath(), "BECom"));
 					MGZip.Decompress(progress.GetCurrentFile(), uniqTempFolder);
-					string[] files = Directory.GetFiles(uniqTempFolder, "*" + str);
+					string[] files = Directory.GetFiles(uniqTempFolder, "*" + configExtension);
 					if (files != null && files.Length != 0)
 					{
-						string filePath = this.RenameFile(files[0], progress.GetVersion(), str);
-						bool flag = true;
+						string filePath = this.RenameFile(files[0], progress.GetVersion(), configExtension);
+						bool isRenamed = true;
 						if (string.IsNullOrEmpty(filePath))
 						{
-							flag = false;
+							isRenamed = false;
 						}
-						if (flag)
+						if (isRenamed)
 						{
 							string fileName = this.VPUMacAddress.Replace(":", "") + "_" + Path.GetFileName(filePath);
-							bool flag2 = File.Exists(Path.Combine(Path.GetDirectoryName(filePath), fileName));
+							bool receivedBefore = File.Exists(Path.Combine(Path.GetDirectoryName(filePath), fileName));
 							this.DeleteOtherFile(filePath);
 							if (VpuType.Ver19 == this.VPUControl.GetVpuVersion())
 							{
@@ -262,14 +262,14 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 							}
 							else
 							{
-								bool flag3 = false;
+								bool versionMissing = false;
 								if (!string.IsNullOrEmpty(progress.GetVersion()))
 								{
 									this.SetUpdateFileLocalVersion(UpdateVersion_Parser.ConfigType.VPUConfig, progress.GetVersion());
 								}
 								else
 								{
-									flag3 = true;
+									versionMissing = true;
 								}
 								try
 								{
@@ -280,9 +280,9 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 									ICVApplication.AppLogger.Error("");
 									filePath = null;
 								}
-								if (flag3)
+								if (versionMissing)
 								{
-									if (flag2)
+									if (receivedBefore)
 									{
 										((UploadUpdateResult)e).Param = BECommunication.SSDPasswordReceiveStatus.ReReceive;
 									}
@@ -342,40 +342,40 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 				{
 					uniqTempFolder = TempManager.GetUniqTempFolder(Path.Combine(TempManager.GetTempPath(), "BECom"));
 					MGZip.Decompress(progress.GetCurrentFile(), uniqTempFolder);
-					string[] array;
+					string[] officerFiles;
 					VpuType vpuVersion = this.VPUControl.GetVpuVersion();
 					if (VpuType.Ver25 == vpuVersion)
 					{
-						array = Directory.GetFiles(uniqTempFolder, "wofficerFE.txt");
+						officerFiles = Directory.GetFiles(uniqTempFolder, "wofficerFE.txt");
 					}
 					else
 					{
-						array = Directory.GetFiles(uniqTempFolder, "wofficer.txt");
+						officerFiles = Directory.GetFiles(uniqTempFolder, "wofficer.txt");
 					}
 					string[] files = Directory.GetFiles(uniqTempFolder, "wofficerFE.txt");
 					ResultCode resultCode = ResultCode.Success;
-					ResultCode resultCode2 = ResultCode.Success;
-					string text = null;
+					ResultCode loadResult = ResultCode.Success;
+					string officerListFile = null;
 					bool officerListDynamicUpdate = this.vpuControl.GetOfficerListDynamicUpdate();
-					if (array != null && array.Length != 0)
+					if (officerFiles != null && officerFiles.Length != 0)
 					{
-						if (4 <= (int)vpuVersion)
+						if (VpuType.Ver30 <= vpuVersion)
 						{
-							resultCode = this.VPUControl.GetConfigInterface().SetListFileNoEncodeForAES(array[0], AppliName.FE, FileType.USER01, true);
+							resultCode = this.VPUControl.GetConfigInterface().SetListFileNoEncodeForAES(officerFiles[0], AppliName.FE, FileType.USER01, true);
 							this.UserListVersion = progress.GetVersion();
 						}
-						else if (3 <= (int)vpuVersion)
+						else if (VpuType.Ver20 <= vpuVersion)
 						{
 							if (this.sysInfo != null && !string.IsNullOrEmpty(this.sysInfo.RecorderVersion))
 							{
 								if (COMMON.UtilFunc.checkVPUAesEncryptVersion(this.sysInfo.RecorderVersion))
 								{
-									resultCode = this.vpuControl.GetConfigInterface().SendFileToVpu(array[0], null);
+									resultCode = this.vpuControl.GetConfigInterface().SendFileToVpu(officerFiles[0], null);
 								}
 								else
 								{
-									this.DecodeAesFile(array[0]);
-									resultCode = this.vpuControl.GetConfigInterface().SendFileToVpu(array[0], null);
+									this.DecodeAesFile(officerFiles[0]);
+									resultCode = this.vpuControl.GetConfigInterface().SendFileToVpu(officerFiles[0], null);
 								}
 							}
 							else
@@ -384,25 +384,25 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 							}
 							if (resultCode == ResultCode.Success)
 							{
-								resultCode2 = this.vpuControl.GetConfigInterface().LoadOfficerList(officerListDynamicUpdate);
+								loadResult = this.vpuControl.GetConfigInterface().LoadOfficerList(officerListDynamicUpdate);
 							}
 						}
-						text = array[0];
+						officerListFile = officerFiles[0];
 					}
 					if (files != null && files.Length != 0)
 					{
-						text = files[0];
+						officerListFile = files[0];
 					}
 					if (ResultCode.Success == resultCode)
 					{
-						this.DecodeAesFile(text);
-						if (XORCrypt.XOREncrypt(text, Path.Combine(uniqTempFolder, "wofficer.bin")))
+						this.DecodeAesFile(officerListFile);
+						if (XORCrypt.XOREncrypt(officerListFile, Path.Combine(uniqTempFolder, "wofficer.bin")))
 						{
-							if (array != null)
+							if (officerFiles != null)
 							{
-								for (int i = 0; i < array.Length; i++)
+								for (int i = 0; i < officerFiles.Length; i++)
 								{
-									File.Delete(array[i]);
+									File.Delete(officerFiles[i]);
 								}
 							}
 							if (files != null)
@@ -412,24 +412,24 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 									File.Delete(files[i]);
 								}
 							}
-							string text2 = Path.Combine(Path.Combine(TempManager.GetTempPath(), "BECom"), "comp.mgz");
-							MGZip.Compress(Path.GetDirectoryName(text), text2);
-							string text3 = this.RenameFile(text2, progress.GetVersion(), ".usr");
-							if (!string.IsNullOrEmpty(text3))
+							string compressedFile = Path.Combine(Path.Combine(TempManager.GetTempPath(), "BECom"), "comp.mgz");
+							MGZip.Compress(Path.GetDirectoryName(officerListFile), compressedFile);
+							string renamedFile = this.RenameFile(compressedFile, progress.GetVersion(), ".usr");
+							if (!string.IsNullOrEmpty(renamedFile))
 							{
-								this.DeleteOtherFile(text3);
+								this.DeleteOtherFile(renamedFile);
 								this.SetUpdateFileLocalVersion(UpdateVersion_Parser.ConfigType.UserList, progress.GetVersion());
-								bool flag = true;
-								if ((ResultCode.Success != resultCode2) && (ResultCode.NotLoadOfficerForInvalidFile != resultCode2))
+								bool vpuSwitch = true;
+								if ((ResultCode.Success != loadResult) && (ResultCode.NotLoadOfficerForInvalidFile != loadResult))
 								{
-									flag = false;
+									vpuSwitch = false;
 								}
 								else if (!officerListDynamicUpdate)
 								{
-									flag = false;
+									vpuSwitch = false;
 								}
-								this.SetVpuSwitch(flag);
-								if (2 <= (int)vpuVersion)
+								this.SetVpuSwitch(vpuSwitch);
+								if (VpuType.Ver19 <= vpuVersion)
 								{
 									this.vpuControl.GUINotify(NotifyCode.UpdatedOfficerList, new object[]
 									{
@@ -437,7 +437,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 									});
 								}
 							}
-							File.Delete(text2);
+							File.Delete(compressedFile);
 						}
 					}
 				}
@@ -482,7 +482,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 					this.vpuControl.GetOfficerListDynamicUpdate();
 					if (files != null && files.Length != 0)
 					{
-						if (4 <= (int)vpuVersion)
+						if (VpuType.Ver30 <= vpuVersion)
 						{
 							this.VPUControl.GetConfigInterface().SetListFileNoEncodeForAES(files[0], AppliName.FE, FileType.USER04, true);
 						}
@@ -668,7 +668,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 				{
 					if (!this.videoTransfer.ManualUpload)
 					{
-						this.vpuControl.ExtendCommand(4097, null);
+						this.vpuControl.ExtendCommand((int)ExtendCommandType.EndAutoUpload, null);
 					}
 				}
 				catch
@@ -715,7 +715,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 				{
 					if (!this.videoTransfer.ManualUpload)
 					{
-						this.vpuControl.ExtendCommand(4097, null);
+						this.vpuControl.ExtendCommand((int)ExtendCommandType.EndAutoUpload, null);
 					}
 				}
 				catch
@@ -817,7 +817,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 				{
 					if (!this.videoTransfer.ManualUpload)
 					{
-						this.vpuControl.ExtendCommand(4097, null);
+						this.vpuControl.ExtendCommand((int)ExtendCommandType.EndAutoUpload, null);
 					}
 				}
 				catch
@@ -873,7 +873,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 				{
 					if (!this.videoTransfer.ManualUpload)
 					{
-						this.vpuControl.ExtendCommand(4097, null);
+						this.vpuControl.ExtendCommand((int)ExtendCommandType.EndAutoUpload, null);
 					}
 				}
 				catch

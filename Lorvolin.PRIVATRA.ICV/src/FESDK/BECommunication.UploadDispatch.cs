@@ -56,13 +56,13 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                     return;
                 }
 
-                bufferingStatusOff = ("OFF" == bufferingStatus) ? true : false;
+                bufferingStatusOff = ("OFF" == bufferingStatus);
             }
 
             // File lists are built this way when uploading during recording is on, or for recorder
             // versions up to Ver25; otherwise the sequential branch below applies.
             if ((SwitchValueDefaultOff.On == vpuControl.GetUploadDuringRec()) ||
-                ((int)VpuType.Ver25 >= (int)vpuControl.GetVpuVersion()))
+                (VpuType.Ver25 >= vpuControl.GetVpuVersion()))
             {
                 // ライブモードで、HTCP_FS_UPLOAD_REMOTE == OFF の場合、ファイルリストを取得しない
                 if ((InternalMode.LIVE_MODE == vpuControl.GetMode()) &&

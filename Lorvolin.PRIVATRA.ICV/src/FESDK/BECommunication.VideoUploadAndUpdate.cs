@@ -123,7 +123,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                             sendfilelist = new string[uploadfilelist.Length];
                             hddBufferedFolder = tmpFolder;
 
-                            if ((int)downloadVideo.Init(uploadfilelist, hddBufferedFolder, videoTransfer) != (int)ResultCode.Success)
+                            if (downloadVideo.Init(uploadfilelist, hddBufferedFolder, videoTransfer) != ResultCode.Success)
                             {
                                 throw new Exception("Cannot download files from VPU.");
                             }
@@ -250,9 +250,9 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 }
 
                 MetaInfo info = new MetaInfo();
-                info.Mask = 1L;
+                info.Mask = MetaInfo.VIDEO_SETTING;
                 StreamFiles files = sendfileinfo.Files;
-                if ((int)this.VPUControl.GetMetaInfo(files.BookmarkFile, ref info) != (int)ResultCode.Success)
+                if (this.VPUControl.GetMetaInfo(files.BookmarkFile, ref info) != ResultCode.Success)
                 {
                     ICVApplication.AppLogger.Error(files.BookmarkFile);
                     return;
@@ -313,10 +313,10 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             if (videoProgress.IsRestorationFailure() == false && videoProgress.IsRestoration() == false)
             {
                 MetaInfo info = new MetaInfo();
-                info.Mask = 16L;
+                info.Mask = MetaInfo.MD5_KEY1;
 
                 // 取得
-                if ((int)this.vpuControl.GetMetaInfo(sendlist[0], ref info) != (int)ResultCode.Success)
+                if (this.vpuControl.GetMetaInfo(sendlist[0], ref info) != ResultCode.Success)
                 {
                     // 録画中 かつ ストリーム送信権の取得が必要
                     if ((ResultCode.Success != this.vpuControl.GetRecorderStatus(out status)) ||

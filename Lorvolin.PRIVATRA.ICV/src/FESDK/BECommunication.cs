@@ -681,9 +681,9 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 System.Object sender = ((AutoUploadThreadArgs)args).sender;
                 ReceiveNetEventArgs e = ((AutoUploadThreadArgs)args).e;
 
-                BroadCastInfo broad1 = e.DataPack.DataObject as BroadCastInfo;
+                BroadCastInfo broad = e.DataPack.DataObject as BroadCastInfo;
 
-                if (null == broad1)
+                if (null == broad)
                 {
                     ICVApplication.AppLogger.Error(e.DataPack.DataObject.ToString());
                     return;
@@ -743,7 +743,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 
                 UploadUpdateInfo upInfo = new UploadUpdateInfo(false);
                 upInfo.upFile = true;
-                ResultCode retResultCode = videoTransfer.Start(e.Remote.Address.ToString(), broad1.port, sendBufferSizeForUpload, appBufferSizeForUpload, OnUploadTransfer, upInfo, bufferingThread.UseHDDBuffering);
+                ResultCode retResultCode = videoTransfer.Start(e.Remote.Address.ToString(), broad.port, sendBufferSizeForUpload, appBufferSizeForUpload, OnUploadTransfer, upInfo, bufferingThread.UseHDDBuffering);
                 if (ResultCode.Success != retResultCode)
                 {
                     // 転送開始失敗

@@ -447,8 +447,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 
             if (!vpuControl.IsVpuVer30_20() && vpuData.AudioAllocationInfo != null)
             {
-                var audioAllocationInfoVer25 = new AudioAllocationInfoVer25();
-                audioAllocationInfoVer25 = (AudioAllocationInfoVer25)vpuData.AudioAllocationInfo;
+                var audioAllocationInfoVer25 = (AudioAllocationInfoVer25)vpuData.AudioAllocationInfo;
                 for (int i = 0; i < audioAllocationInfoVer25.CameraAudioSelect.Length; i++)
                 {
                     audioAllocationInfoVer25.CameraAudioSelect[i] = false;
@@ -641,7 +640,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         /// <returns>作成結果</returns>
         protected override ResultCode CreateOfficerListFile(OfficerNameList list, string path)
         {
-            return CreateOfficerListFile(list, path, 40000);
+            return CreateOfficerListFile(list, path, ConstDefine.OfficerMaxCount);
         }
 
         /// <summary>
@@ -1846,7 +1845,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 
             try
             {
-                ResultCode ret = CreateOfficerListFile((OfficerNameList)info, fileName, 10);
+                ResultCode ret = CreateOfficerListFile((OfficerNameList)info, fileName, AdminInfo.ADMIN_MAX_NUM);
                 if (ResultCode.Success != ret)
                 {
                     ICVApplication.AppLogger.Error("Failed to create list file.");
@@ -1949,11 +1948,11 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 return ResultCode.FailedForNoAdminMode;
             }
 
-            bool automatic = (UploadType.Manual != info.UploadMode) ? true : false;
+            bool automatic = (UploadType.Manual != info.UploadMode);
             vpuControl.GetBECommunicationInterface().AutoUpload(automatic, null, null);
 
             object[] arr = new object[1];
-            arr[0] = (object)info;
+            arr[0] = info;
 
             return this.SetVpuInfo(arr, null);
         }
@@ -2367,8 +2366,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             }
             info = vpuData.WLANInfo;
 
-            object[] arr = new object[1];
-            arr = WLANInfoBlowFishEncryption(info, "decode");
+            object[] arr = WLANInfoBlowFishEncryption(info, "decode");
             info = (WLANInfo)arr[0];
 
             return ResultCode.Success;
@@ -3348,7 +3346,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         /// <returns>実行結果</returns>
         public override ResultCode RegisterRadarGun(string[] srcFilePath)
         {
-            return this.RegisterRadarGun(srcFilePath, 25);
+            return this.RegisterRadarGun(srcFilePath, ConstDefine.RadarGunLibraryMaxCount_V25);
         }
 
         /// <summary>
@@ -3402,7 +3400,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         /// <returns>リストデータ</returns>
         public override ResultCode GetOfficerList(out OfficerNameList nameList)
         {
-            return GetUserList(FileType.USER01, 40000, out nameList);
+            return GetUserList(FileType.USER01, ConstDefine.OfficerMaxCount, out nameList);
         }
 
         /// <summary>
@@ -3413,7 +3411,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         /// <returns>成功／失敗</returns>
         public override ResultCode RegisterOfficer(string srcFilePath, out string errMsg)
         {
-            ResultCode ret = RegisterOfficer(srcFilePath, out errMsg, 40000);
+            ResultCode ret = RegisterOfficer(srcFilePath, out errMsg, ConstDefine.OfficerMaxCount);
             vpuControl.BEComm.UserListVersion = string.Empty;
             return ret;
         }
@@ -4801,8 +4799,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         {
             if (File.Exists(XMLFilePath) == true)
             {
-                MsiSettingXML MsiUpdInfo = new MsiSettingXML();
-                MsiUpdInfo = ReadFromMsiSettingXML.ReadXML(XMLFilePath);
+                MsiSettingXML MsiUpdInfo = ReadFromMsiSettingXML.ReadXML(XMLFilePath);
 
                 FEFileName = MsiUpdInfo.Filename;
                 FEMsiVersion = GetVerFromMsiFileName(Path.GetFileName(FEFileName));

@@ -10,13 +10,13 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         {
             selectedFiles = _uploadFiles;
             EventData data = EventDataGetter.GetFileInfo(_uploadFiles.BookmarkFile, _vpuControl);
-            EventData data2 = EventDataGetter.GetFileInfo(_uploadFiles.AnotherBookmarkFile, _vpuControl);
+            EventData anotherData = EventDataGetter.GetFileInfo(_uploadFiles.AnotherBookmarkFile, _vpuControl);
             // If either file's info can't be read, neither half is judged.
-            if (data == null || data2 == null)
+            if (data == null || anotherData == null)
             {
                 return ResultCode.Error;
             }
-            if (!isValidCombination(data, data2))
+            if (!isValidCombination(data, anotherData))
             {
                 // Every failed check (both halves with or without a hash key, or different
                 // DividedEventId values) gives this one code.
@@ -24,10 +24,10 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             }
             // Exactly one event has a hash key at this point, so the file whose event has one is
             // the one uploaded; when that is the first file, it stays selected.
-            if (!string.IsNullOrEmpty(data2.EventHashKey))
+            if (!string.IsNullOrEmpty(anotherData.EventHashKey))
             {
                 _uploadFiles.ChangeBookmarkFile();
-                this._bookmarkSize = data2.BookmarkFileSize[0];
+                this._bookmarkSize = anotherData.BookmarkFileSize[0];
                 return ResultCode.ChangedUploadBookmarkFilePath;
             }
             return ResultCode.Success;

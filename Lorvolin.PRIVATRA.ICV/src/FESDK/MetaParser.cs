@@ -276,7 +276,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 if (Utility.VPUStringToEnum(temp, ref _switch))
                 {
                     // In the V1 layout a single "sw" switch controls both the main and sub OSD.
-                    setting.ShowMainOSD = _switch == SwitchValue.On ? true : false;
+                    setting.ShowMainOSD = _switch == SwitchValue.On;
                     setting.ShowSubOSD = setting.ShowMainOSD;
                 }
 
@@ -284,14 +284,14 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 _switch = SwitchValue.On;
                 if (Utility.VPUStringToEnum(temp, ref _switch))
                 {
-                    setting.ShowTime = _switch == SwitchValue.On ? true : false;
+                    setting.ShowTime = _switch == SwitchValue.On;
                 }
 
                 temp = ((XmlElement)node).GetAttribute("gpio");
                 _switch = SwitchValue.On;
                 if (Utility.VPUStringToEnum(temp, ref _switch))
                 {
-                    setting.ShowGPI = _switch == SwitchValue.On ? true : false;
+                    setting.ShowGPI = _switch == SwitchValue.On;
                 }
 
                 //VPUにはOSD_Dateタグがないため、読み込まない
@@ -382,11 +382,11 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                             // list wins.
                             if (outchk == 1)
                             {
-                                setting.ShowMainOSD = _switch == SwitchValue.On ? true : false;
+                                setting.ShowMainOSD = _switch == SwitchValue.On;
                             }
                             else
                             {
-                                setting.ShowSubOSD = _switch == SwitchValue.On ? true : false;
+                                setting.ShowSubOSD = _switch == SwitchValue.On;
                             }
                         }
                         _switch = SwitchValue.On;
@@ -394,7 +394,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                         {
                             if (outchk == 1)
                             {
-                                setting.ShowTime = _switch == SwitchValue.On ? true : false;
+                                setting.ShowTime = _switch == SwitchValue.On;
                             }
                         }
 
@@ -403,7 +403,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                         {
                             if (outchk == 1)
                             {
-                                setting.ShowGPI = _switch == SwitchValue.On ? true : false;
+                                setting.ShowGPI = _switch == SwitchValue.On;
                             }
                         }
 
@@ -1011,7 +1011,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                     string enabled = attributes.GetNamedItem("sw").Value;
                     // Only "ON" enables GPIO. A missing GPIO element throws into the catch, which
                     // leaves Enable at its default.
-                    setting.Enable = (enabled == "ON") ? true : false;
+                    setting.Enable = (enabled == "ON");
                 }
             }
             catch

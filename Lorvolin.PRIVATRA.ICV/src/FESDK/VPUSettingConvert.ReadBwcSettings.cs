@@ -690,7 +690,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 
             // Only an exact match with ON enables the proxy. Any other text, including a different
             // case, disables it.
-            _vpuSettingData.UDEModeInfo.Proxy.UseProxy = (ON == setting.UseProxy.ToString()) ? true : false;
+            _vpuSettingData.UDEModeInfo.Proxy.UseProxy = (ON == setting.UseProxy.ToString());
             _vpuSettingData.UDEModeInfo.Proxy.Url = setting.Url.ToString();
             // The port must be set even when the proxy is off, because an empty value throws here.
             _vpuSettingData.UDEModeInfo.Proxy.Port = setting.Port.Value.Value;
@@ -736,9 +736,9 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             }
 
             // Each flag is true only when the source value is exactly true.
-            _vpuSettingData.SSLInfo.boCertificateVerification = (true == setting.SwCertificateVerification.Value) ? true : false;
-            _vpuSettingData.SSLInfo.boFqdnVerification = (true == setting.SwFqdnVerification.Value) ? true : false;
-            _vpuSettingData.SSLInfo.boProhibitSelfSignedCertificates = (true == setting.SwProhibitSelfSignedCertificates.Value) ? true : false;
+            _vpuSettingData.SSLInfo.boCertificateVerification = (true == setting.SwCertificateVerification.Value);
+            _vpuSettingData.SSLInfo.boFqdnVerification = (true == setting.SwFqdnVerification.Value);
+            _vpuSettingData.SSLInfo.boProhibitSelfSignedCertificates = (true == setting.SwProhibitSelfSignedCertificates.Value);
 
             return true;
         }

@@ -347,16 +347,16 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 // Id is converted to a zero-based index: Id 1 becomes 0 and Id 5 becomes 4. A null
                 // Id makes Value.Value throw InvalidOperationException. An Id outside 1 to 5 makes
                 // the array writes throw IndexOutOfRangeException.
-                int num = setting[i].Id.Value.Value - 1;
-                this._vpuSettingData.OfficerInfo.SetFieldName(num, setting[i].FieldName.ToString());
+                int fieldIndex = setting[i].Id.Value.Value - 1;
+                this._vpuSettingData.OfficerInfo.SetFieldName(fieldIndex, setting[i].FieldName.ToString());
                 // The UI attribute must be written first. The next line uses that freshly written
                 // value as its fallback.
-                this._vpuSettingData.ConfigApplication.FieldAttribute[num] = this.convertFieldAttributeForUI(setting[i].FieldState, this._vpuSettingData.ConfigApplication.FieldAttribute[num]);
-                this._vpuSettingData.FieldAttribute[num] = this.convertFieldAttribute(setting[i].FieldState, this._vpuSettingData.ConfigApplication.FieldAttribute[num]);
+                this._vpuSettingData.ConfigApplication.FieldAttribute[fieldIndex] = this.convertFieldAttributeForUI(setting[i].FieldState, this._vpuSettingData.ConfigApplication.FieldAttribute[fieldIndex]);
+                this._vpuSettingData.FieldAttribute[fieldIndex] = this.convertFieldAttribute(setting[i].FieldState, this._vpuSettingData.ConfigApplication.FieldAttribute[fieldIndex]);
                 // The UI-side default is stored first and then mirrored into the top-level array,
                 // so both always hold the same text.
-                this._vpuSettingData.ConfigApplication.FieldDefault[num] = setting[i].FieldDefault.ToString();
-                this._vpuSettingData.FieldDefault[num] = this._vpuSettingData.ConfigApplication.FieldDefault[num];
+                this._vpuSettingData.ConfigApplication.FieldDefault[fieldIndex] = setting[i].FieldDefault.ToString();
+                this._vpuSettingData.FieldDefault[fieldIndex] = this._vpuSettingData.ConfigApplication.FieldDefault[fieldIndex];
             }
             return true;
         }
@@ -559,12 +559,12 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 {
                     // Missing Ids give -1 and are skipped, and Ids above 4 are ignored. Id 1 maps
                     // to DHCPPort[0].
-                    int num = (setting[i].Id.Value.GetValueOrDefault()) - 1;
-                    if (0 <= num && num < 4)
+                    int dhcpIndex = (setting[i].Id.Value.GetValueOrDefault()) - 1;
+                    if (0 <= dhcpIndex && dhcpIndex < 4)
                     {
-                        ((NetworkInfoVer25.NetworkVer25)(this._vpuSettingData.NetworkInfo.GetPortInfo(portInfoNo))).DHCPPort[num].IPAddress = setting[i].IP.ToString();
-                        ((NetworkInfoVer25.NetworkVer25)(this._vpuSettingData.NetworkInfo.GetPortInfo(portInfoNo))).DHCPPort[num].SubnetMask = setting[i].MASK.ToString();
-                        ((NetworkInfoVer25.NetworkVer25)(this._vpuSettingData.NetworkInfo.GetPortInfo(portInfoNo))).DHCPPort[num].DefaultGateway = setting[i].GW.ToString();
+                        ((NetworkInfoVer25.NetworkVer25)(this._vpuSettingData.NetworkInfo.GetPortInfo(portInfoNo))).DHCPPort[dhcpIndex].IPAddress = setting[i].IP.ToString();
+                        ((NetworkInfoVer25.NetworkVer25)(this._vpuSettingData.NetworkInfo.GetPortInfo(portInfoNo))).DHCPPort[dhcpIndex].SubnetMask = setting[i].MASK.ToString();
+                        ((NetworkInfoVer25.NetworkVer25)(this._vpuSettingData.NetworkInfo.GetPortInfo(portInfoNo))).DHCPPort[dhcpIndex].DefaultGateway = setting[i].GW.ToString();
                     }
                 }
             }

@@ -419,7 +419,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 // throws for any event it does not map, which aborts the rest of the loop.
                 string key = convertRecStartEvent(filterinfo.Event);
                 // Any value other than ON turns the action off.
-                _vpuSetting.TriggerFilterSettings.RecStart.Action[key].Value = (filterinfo.Value == SwitchValue.ON) ? true : false; //ON=0, OFF=1
+                _vpuSetting.TriggerFilterSettings.RecStart.Action[key].Value = (filterinfo.Value == SwitchValue.ON); //ON=0, OFF=1
             }
         }
 
@@ -441,7 +441,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             {
                 string key = convertRecStopEvent(filterinfo.Event);
                 // Any value other than ON turns the action off.
-                _vpuSetting.TriggerFilterSettings.RecStop.Action[key].Value = (filterinfo.Value == SwitchValue.ON) ? true : false; //ON=0, OFF=1
+                _vpuSetting.TriggerFilterSettings.RecStop.Action[key].Value = (filterinfo.Value == SwitchValue.ON); //ON=0, OFF=1
             }
         }
 

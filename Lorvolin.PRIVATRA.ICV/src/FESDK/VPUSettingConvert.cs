@@ -587,7 +587,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                         // Camera ids 2 to 5 map to CameraAudioSelect slots 0 to 3, so id 3 sets
                         // slot 1; the front camera (id 1) has no audio choice here. Only the exact
                         // text "ON" selects the audio, so "on" or any other value reads as false.
-                        _vpuSettingData.AudioAllocationInfo.CameraAudioSelect[setting[i].Id.Value.Value - 2] = (ON == setting[i].CamAudio.Sw.ToString()) ? true : false;
+                        _vpuSettingData.AudioAllocationInfo.CameraAudioSelect[setting[i].Id.Value.Value - 2] = (ON == setting[i].CamAudio.Sw.ToString());
                     }
                     else
                     {

@@ -374,8 +374,8 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 								// added to the scaled value and capped at 99. Example: 8,000,000
 								// bytes/s for 5 s on a 400,000,000-byte list adds 10 points. A
 								// zero list size throws, and the catch keeps the scaled value.
-								var prg2 = (int)(VideoFileTransferProgress.iccheckRate * t.TotalSeconds / this.GetFileListSize() * 1.0 + 0.5);
-								prg += prg2;
+								var extraProgress = (int)(VideoFileTransferProgress.iccheckRate * t.TotalSeconds / this.GetFileListSize() * 1.0 + 0.5);
+								prg += extraProgress;
 								if (99 <= prg)
 								{
 									prg = 99;
@@ -1048,7 +1048,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 			OFFBase.OffloadCtrlManager ctlMng = new OFFBase.OffloadCtrlManager();
 			// Offload rules apply only on VPU4 or later. Without a rule check, chkInfo stays null
 			// and every file is allowed.
-			if ((int)control.GetVpuVersion() >= (int)VpuType.Ver40)
+			if (control.GetVpuVersion() >= VpuType.Ver40)
 			{
 				SystemInfo sysInfo;
 				ResultCode res = control.NotifyCommand.SGGetSystemInfo(out sysInfo);
@@ -1355,7 +1355,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 				//FAT32以外 かつ　Mk3対応であればメタ情報が取得できるはず
 				MetaInfo info = new MetaInfo(); 
 				// Fixed mask passed to GetMetaInfo for this lookup.
-				info.Mask = 2072L;
+				info.Mask = MetaInfo.TIME_ZONE | MetaInfo.MD5_KEY1 | MetaInfo.RECORD_END_TIME;
 				ResultCode gmres = control.GetFileOperationInterface().GetMetaInfo(target.StreamFile, ref info);
 				if (gmres != ResultCode.Success)
 				{
@@ -1713,7 +1713,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 			string key = GetFileKey(fileName);
 			lock (this.lockObj)
 			{
-				FileInformation item = this.fileList.Find(item2 => isEqualFileKey(key, item2));
+				FileInformation item = this.fileList.Find(fileInfo => isEqualFileKey(key, fileInfo));
 				if (item != null)
 				{
 					item.IsDeletable = deletable;
@@ -1726,7 +1726,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 			string key = GetFileKey(fileName);
 			lock (this.lockObj)
 			{
-				FileInformation item = this.fileList.Find(item2 => isEqualFileKey(key, item2));
+				FileInformation item = this.fileList.Find(fileInfo => isEqualFileKey(key, fileInfo));
 				if (item != null)
 				{
 					return item.IsDeletable;
@@ -1757,7 +1757,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 			});
 
 			// get delete target file item.
-			List<FileInformation> delInfoList = this.fileList.FindAll(item => item.Files.FolderInfos.Exists(item2 => delEventIdList.Contains(item2.EventId)));
+			List<FileInformation> delInfoList = this.fileList.FindAll(item => item.Files.FolderInfos.Exists(folderInfo => delEventIdList.Contains(folderInfo.EventId)));
 
 			// A folder can be deleted only when every list that shares one of its event IDs is
 			// deletable. This covers combined PHV/PHA events.

@@ -203,7 +203,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             if (EventUtilityEx.IsLocalTimeEventFile(playingFilePath))
             {
                 MetaInfo metaInfo = new MetaInfo();
-                metaInfo.Mask = 8L;
+                metaInfo.Mask = MetaInfo.TIME_ZONE;
                 wRet = GetMetaInfo(null, ref metaInfo);
                 if (wRet != ResultCode.Success || string.IsNullOrEmpty(metaInfo.TimeZone))
                 {
@@ -338,7 +338,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             else if (target != null && EventUtilityEx.IsLocalTimeEventFile(target))
             {
                 MetaInfo metaInfo = new MetaInfo();
-                metaInfo.Mask = 8L;
+                metaInfo.Mask = MetaInfo.TIME_ZONE;
                 wRet = GetMetaInfo(null, ref metaInfo);
                 if (wRet != ResultCode.Success || string.IsNullOrEmpty(metaInfo.TimeZone))
                 {
@@ -513,7 +513,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             else if (GetMode() == InternalMode.ARCHIVE_MODE && EventUtilityEx.IsLocalTimeEventFile(playingFilePath))
             {
                 MetaInfo metaInfo = new MetaInfo();
-                metaInfo.Mask = 8L;
+                metaInfo.Mask = MetaInfo.TIME_ZONE;
                 wRet = GetMetaInfo(null, ref metaInfo);
                 if (wRet != ResultCode.Success)
                 {
@@ -702,17 +702,17 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 ICVApplication.AppLogger.Error(wRet.ToString());
                 return wRet;
             }
-            string[] data2;
+            string[] cardFields;
             // Ver12 replies carry one leading field that is not part of the card list, so it is
             // dropped before parsing.
             int listStartIndex = (vpuVersion == VpuType.Ver12) ? 1 : 0;
-            data2 = new string[data.Length - listStartIndex];
+            cardFields = new string[data.Length - listStartIndex];
             for (int i = 0; i < data.Length - listStartIndex; i++)
             {
-                data2[i] = data[i + listStartIndex];
+                cardFields[i] = data[i + listStartIndex];
             }
 
-            cardInfo = GetCardInfo(data2);
+            cardInfo = GetCardInfo(cardFields);
 
             // The logged code here is still Success, because the failure comes from parsing, not
             // from the command.

@@ -60,7 +60,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                         XmlDocument vpuXml = new XmlDocument();
                         vpuXml.LoadXml(aeSet);
                         XmlNode searchResult = vpuXml.SelectSingleNode("//VPU/CameraSettings/CH/AE");
-                        aeShift = (int)int.Parse(searchResult.FirstChild.Value);
+                        aeShift = int.Parse(searchResult.FirstChild.Value);
                     }
                     catch (Exception ex)
                     {
@@ -298,7 +298,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                     }
                     else
                     {
-                        sw = mode[audioInCh + 2] == "ON" ? true : false;
+                        sw = mode[audioInCh + 2] == "ON";
                         return ResultCode.Success;
                     }
                 }
@@ -728,15 +728,15 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             {
                 return ResultCode.NotSupportMethod;
             }
-            string str = "";
-            ResultCode ret = config.GetConfig<string>("V-MS", ref str);
+            string streamMode = "";
+            ResultCode ret = config.GetConfig<string>("V-MS", ref streamMode);
             if (ret != ResultCode.Success)
             {
                 ICVApplication.AppLogger.Error(ret.ToString());
                 return ret;
             }
             // V-MS=MAIN 
-            streamId = str == "MAIN" ? 0 : 1;
+            streamId = streamMode == "MAIN" ? 0 : 1;
             return ResultCode.Success;
         }
 

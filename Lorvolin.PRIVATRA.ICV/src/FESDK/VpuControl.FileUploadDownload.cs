@@ -53,7 +53,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             fdef = new string[5] { "", "", "", "", "" };
 
             string file = null;
-            string param1;
+            string settingValue;
 
             int fieldIndex = 0;
             bool chg5Fields = false;
@@ -75,7 +75,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 using (StreamReader sr = File.OpenText(file))
                 {
                     String line;
-                    String str;
+                    String expectedKey;
 
                     while ((line = sr.ReadLine()) != null)
                     {
@@ -88,9 +88,9 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                         // whole file.
                         if (!chg5Fields)
                         {
-                            str = "Change5Fields=ON";
+                            expectedKey = "Change5Fields=ON";
 
-                            if (string.Compare(str, line, true) == 0)
+                            if (string.Compare(expectedKey, line, true) == 0)
                             {
                                 chg5Fields = true;
                             }
@@ -105,9 +105,9 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                             // are skipped, so fields must come in order, 1 to 5.
                             if (isAttribute)
                             {
-                                str = FIELD_STR + (fieldIndex + 1) + ".Attribute";
+                                expectedKey = FIELD_STR + (fieldIndex + 1) + ".Attribute";
 
-                                if (line.StartsWith(str, StringComparison.OrdinalIgnoreCase))
+                                if (line.StartsWith(expectedKey, StringComparison.OrdinalIgnoreCase))
                                 {
                                     int posn;
 
@@ -122,8 +122,8 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                                     }
                                     else
                                     {
-                                        param1 = line.Substring(posn + 1);
-                                        atrib[fieldIndex] = ChangeVpuString(param1);
+                                        settingValue = line.Substring(posn + 1);
+                                        atrib[fieldIndex] = ChangeVpuString(settingValue);
 
                                         isAttribute = false;
                                     }
@@ -131,9 +131,9 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                             }
                             else
                             {
-                                str = FIELD_STR + (fieldIndex + 1) + ".Default";
+                                expectedKey = FIELD_STR + (fieldIndex + 1) + ".Default";
 
-                                if (line.StartsWith(str, StringComparison.OrdinalIgnoreCase))
+                                if (line.StartsWith(expectedKey, StringComparison.OrdinalIgnoreCase))
                                 {
                                     int posn;
 
@@ -145,22 +145,22 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                                     }
                                     else
                                     {
-                                        param1 = line.Substring(posn + 1);
+                                        settingValue = line.Substring(posn + 1);
 
                                         // The default is cut to at most 50 characters and then has
                                         // characters the unit won't accept removed, so the stored
                                         // value can end up shorter than 50.
-                                        if (string.IsNullOrEmpty(param1))
+                                        if (string.IsNullOrEmpty(settingValue))
                                         {
-                                            param1 = "";
+                                            settingValue = "";
                                         }
-                                        else if (50 < param1.Length)
+                                        else if (50 < settingValue.Length)
                                         {
-                                            param1 = param1.Substring(0, 50);
+                                            settingValue = settingValue.Substring(0, 50);
                                         }
 
-                                        param1 = UtilFunc.RemoveIncorrectCharacterForVpu(param1);
-                                        fdef[fieldIndex] = param1;
+                                        settingValue = UtilFunc.RemoveIncorrectCharacterForVpu(settingValue);
+                                        fdef[fieldIndex] = settingValue;
 
 
                                         // The field counts as done only after its Default line, so

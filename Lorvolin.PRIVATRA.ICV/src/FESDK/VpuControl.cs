@@ -1019,7 +1019,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 ICVApplication.AppLogger.Error(parameter.Length.ToString());
                 return ResultCode.FatalError;
             }
-            sw = (parameter[2] == "ON") ? true : false;
+            sw = (parameter[2] == "ON");
             return ResultCode.Success;
         }
 

@@ -480,7 +480,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             }
 
             // モード切り替え
-            InternalMode fromMode1 = mode;
+            InternalMode fromMode = mode;
             mode = newMode;
             // Going to disconnected also resets vpuVersion to Unknown and clears timeInfo.
             if (newMode == InternalMode.DISCONNECT_MODE)

@@ -69,7 +69,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 
             //dtが終了時刻以降の場合
 
-            if ((int)vpuVersion <= 3 && !FECtrlCommonData.isCallerBWCUSB() && dt > currentInfo.EndTime) //BWCUSB用搬出ツールの場合を除外する
+            if (vpuVersion <= VpuType.Ver20 && !FECtrlCommonData.isCallerBWCUSB() && dt > currentInfo.EndTime) //BWCUSB用搬出ツールの場合を除外する
             {
                 dt = currentInfo.EndTime;
             }
@@ -78,7 +78,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             // Units at version 3 or below use Jump with the converted time string, except when the
             // caller is the BWC USB export tool, which takes the PlaySyncJump path like newer
             // units.
-            if ((int)vpuVersion <= 3 && !FECtrlCommonData.isCallerBWCUSB()) //BWCUSB用搬出ツールの場合を除外する
+            if (vpuVersion <= VpuType.Ver20 && !FECtrlCommonData.isCallerBWCUSB()) //BWCUSB用搬出ツールの場合を除外する
             {
                 string strDt = FEBaseUtil.CnvFromDateTime(dt);
                 //ICVActiveX VPUモード
@@ -184,7 +184,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         {
             // Older units, except under the BWC USB export tool, return NotSupportMethod before
             // the mode and file checks run.
-            if ((int)vpuVersion <= 3 && !FECtrlCommonData.isCallerBWCUSB()) //BWCUSB用搬出ツールの場合を除外する
+            if (vpuVersion <= VpuType.Ver20 && !FECtrlCommonData.isCallerBWCUSB()) //BWCUSB用搬出ツールの場合を除外する
             {
                 return ResultCode.NotSupportMethod;
             }
@@ -241,7 +241,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         /// <remarks>メインサブモニタ搬出方式の場合のみ対応</remarks>
         public ResultCode ChangeArchiveOneCamera(VideoWindowType type, int channelNumber)
         {
-            if ((int)vpuVersion <= 3 && !FECtrlCommonData.isCallerBWCUSB()) //BWCUSB用搬出ツールの場合を除外する
+            if (vpuVersion <= VpuType.Ver20 && !FECtrlCommonData.isCallerBWCUSB()) //BWCUSB用搬出ツールの場合を除外する
             {
                 return ResultCode.NotSupportMethod;
             }
@@ -310,7 +310,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         /// <remarks>メインサブモニタ搬出方式の場合のみ対応</remarks>
         public virtual ResultCode ChangeArchiveCameraToDouble()
         {
-            if ((int)vpuVersion <= 3 && !FECtrlCommonData.isCallerBWCUSB()) //BWCUSB用搬出ツールの場合を除外する
+            if (vpuVersion <= VpuType.Ver20 && !FECtrlCommonData.isCallerBWCUSB()) //BWCUSB用搬出ツールの場合を除外する
             {
                 return ResultCode.NotSupportMethod;
             }

@@ -259,7 +259,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 
             MetaInfo metaInfo = new MetaInfo();
             // タイムゾーン情報
-            metaInfo.Mask = 8L;
+            metaInfo.Mask = MetaInfo.TIME_ZONE;
             rc = GetMetaInfo(this.playingFilePath, ref metaInfo);
             // Mask 8 requests time zone information only. An empty time zone ends the method here.
             // If rc is still Success, the caller gets Success with a null list, which
@@ -371,12 +371,12 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                         // AREA is read only on VPU3_FPGA50 or later. On those versions a missing
                         // AREA node throws, which ends the whole list through the catch at line
                         // 404.
-                        string area = (int)this.vpuVersion >= (int)VpuType.Ver30 ?
+                        string area = this.vpuVersion >= VpuType.Ver30 ?
                             node.SelectSingleNode("AREA").InnerText : string.Empty;
 
                         // 1.08_側・1.06非対応側の切り分け.
                         string bid = string.Empty;
-                        double num = 0;
+                        double bidMilliseconds = 0;
                         if (bCheckVPU_Version)
                         {
                             try
@@ -386,14 +386,14 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                                     bid = node.SelectSingleNode("BID").InnerText;
                                     if (!string.IsNullOrEmpty(bid))
                                     {
-                                        num = double.Parse(bid);
+                                        bidMilliseconds = double.Parse(bid);
                                     }
 
                                     // BID is read as a millisecond offset and added to the first
                                     // timestamp. A missing BID adds nothing, and an empty BID adds
                                     // 0 ms. A BID that fails to parse is logged, and the entry is
                                     // kept without the offset.
-                                    dateTime = dateTime.AddMilliseconds(num);
+                                    dateTime = dateTime.AddMilliseconds(bidMilliseconds);
                                 }
                             }
                             catch (Exception ex)

@@ -250,7 +250,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK {
                 if (this.initEventFlag == true)
                 {
                     MetaInfo meta = new MetaInfo();
-                    meta.Mask = 1L;
+                    meta.Mask = MetaInfo.VIDEO_SETTING;
                     ResultCode res = GetMetaInfo(url, ref meta, streamFiles != null ? streamFiles.AnotherBookmarkFile : null);
                     if (res != Lorvolin.PRIVATRA.ICV.FESDK.ResultCode.Success)
                     {
@@ -338,7 +338,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK {
                 {
                     // 音声リストの追加
                     MetaInfo metaInfo = new MetaInfo();
-                    metaInfo.Mask = 262147L;
+                    metaInfo.Mask = MetaInfo.VIDEO_SETTING | MetaInfo.AUDIO_SETTING | MetaInfo.VIDEO_CHANNEL;
 
                     ResultCode res = GetMetaInfo(url, ref metaInfo, streamFiles != null ? streamFiles.AnotherBookmarkFile : null); //Server時のときの為
                     if (res != Lorvolin.PRIVATRA.ICV.FESDK.ResultCode.Success)
@@ -725,9 +725,9 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK {
                         }
                     }
 
-                    MetaInfo metaInfo2 = new MetaInfo();
-                    metaInfo2.Mask = 3072L;
-                    res = GetMetaInfo(url, ref metaInfo2);
+                    MetaInfo recordTimeInfo = new MetaInfo();
+                    recordTimeInfo.Mask = MetaInfo.RECORD_START_TIME | MetaInfo.RECORD_END_TIME;
+                    res = GetMetaInfo(url, ref recordTimeInfo);
                     if (res != Lorvolin.PRIVATRA.ICV.FESDK.ResultCode.Success)
                     {
                         ICVApplication.AppLogger.Error("GetMetaInfo = {0}", new object[] { res });
@@ -744,9 +744,9 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK {
                     {
                         // If only the start time is zero, the recorded values are used as they
                         // are.
-                        if (metaInfo2.RecordStartTime.Ticks == 0)
+                        if (recordTimeInfo.RecordStartTime.Ticks == 0)
                         {
-                            if (metaInfo2.RecordEndTime.Ticks == 0)
+                            if (recordTimeInfo.RecordEndTime.Ticks == 0)
                             {
                                 this.inCarVideoX.Play(activeActXKey(), 0);
                                 this.inCarVideoX.Pause(activeActXKey(), 0);
@@ -773,8 +773,8 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK {
                                                                                   DateTimeFormatInfo.InvariantInfo,
                                                                                   DateTimeStyles.AdjustToUniversal);
                                         SetMetaInfo_OnePlayTime(url, theStartTime, theEndTime);
-                                        metaInfo2.RecordStartTime = theStartTime;
-                                        metaInfo2.RecordEndTime = theEndTime;
+                                        recordTimeInfo.RecordStartTime = theStartTime;
+                                        recordTimeInfo.RecordEndTime = theEndTime;
                                         break;
                                     }
                                     Thread.Sleep(500);
@@ -788,8 +788,8 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK {
                         }
                     }
 
-                    startTime = VpuControlCommon.toStringVpuStartEndTime(metaInfo2.RecordStartTime);
-                    endTime = VpuControlCommon.toStringVpuStartEndTime(metaInfo2.RecordEndTime);
+                    startTime = VpuControlCommon.toStringVpuStartEndTime(recordTimeInfo.RecordStartTime);
+                    endTime = VpuControlCommon.toStringVpuStartEndTime(recordTimeInfo.RecordEndTime);
 
                     // specifiedTime stays null on a first open and then becomes the range start. A
                     // camera switch keeps the earlier position even if it was logged as empty.

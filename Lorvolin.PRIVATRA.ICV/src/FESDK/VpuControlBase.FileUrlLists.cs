@@ -38,7 +38,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             }
 
             metaInfo = new MetaInfo();
-            metaInfo.Mask = 0x00000001;
+            metaInfo.Mask = MetaInfo.VIDEO_SETTING;
             ResultCode result = GetMetaInfo(null, ref metaInfo);
             if (result != ResultCode.Success)
             {
@@ -69,7 +69,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         protected bool IsOnlySubStream(string url)
         {
             MetaInfo metaInfo = new MetaInfo();
-            metaInfo.Mask = 0x00000001;
+            metaInfo.Mask = MetaInfo.VIDEO_SETTING;
             ResultCode result = GetMetaInfo(url, ref metaInfo);
             if (result != ResultCode.Success)
             {

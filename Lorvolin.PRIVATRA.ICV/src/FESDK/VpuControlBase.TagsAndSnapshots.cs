@@ -281,7 +281,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 
             MetaInfo meta = new MetaInfo();//ref arg
             // Only the time zone field is asked for here. An empty time zone stops the listing.
-            meta.Mask = 8L;
+            meta.Mask = MetaInfo.TIME_ZONE;
             result = GetMetaInfo(playingFilePath, ref meta);
             if (result != ResultCode.Success || string.IsNullOrEmpty(meta.TimeZone))
             {
@@ -443,7 +443,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             msec = 33;
 
             MetaInfo meta = new MetaInfo();
-            meta.Mask = 4096L;
+            meta.Mask = MetaInfo.INTERMITTENT_RECORD;
             ResultCode result = GetMetaInfo(null, ref meta);
             if (result != ResultCode.Success)
             {
@@ -457,7 +457,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             // through the video setting of stream 0, so each needs a different query mask.
             if (vpuVersion <= VpuType.Ver25)
             {
-                meta.Mask = 8192L;
+                meta.Mask = MetaInfo.RECORD_RATE;
                 result = GetMetaInfo(null, ref meta);
                 if (result != ResultCode.Success)
                 {
@@ -468,7 +468,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             }
             else
             {
-                meta.Mask = 262145L;
+                meta.Mask = MetaInfo.VIDEO_SETTING | MetaInfo.VIDEO_CHANNEL;
                 result = GetMetaInfo(null, ref meta);
                 if (result != ResultCode.Success)
                 {
@@ -532,7 +532,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             if (Islocaltime)
             {
                 MetaInfo meta = new MetaInfo();//ref arg
-                meta.Mask = 8L;
+                meta.Mask = MetaInfo.TIME_ZONE;
                 ResultCode result = GetMetaInfo(null, ref meta);
                 if (result != ResultCode.Success || string.IsNullOrEmpty(meta.TimeZone))
                 {

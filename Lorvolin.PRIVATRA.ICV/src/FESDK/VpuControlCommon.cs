@@ -237,7 +237,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 }
             }
 
-            if ((int)actXApi.CreateInstance(actXKey, VpuType.Ver20, ScreenType.FE) == 0)
+            if (actXApi.CreateInstance(actXKey, VpuType.Ver20, ScreenType.FE) == ResultCode.Success)
             {
                 string result = actXApi.GetXMLElement(actXKey, avFile, "MetaVersion");
                 if (string.IsNullOrEmpty(result) == false)
