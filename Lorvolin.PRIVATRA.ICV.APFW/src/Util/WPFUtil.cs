@@ -319,7 +319,7 @@ namespace Lorvolin.PRIVATRA.ICV.APFW.Util
         public static bool IsExistWindow(Window win)
         {
             List<Window> resultList = ListupWindow(win, false);
-            return (resultList != null && resultList.Count > 0) ? true : false;
+            return (resultList != null && resultList.Count > 0);
         }
         /// <summary>
         /// 指定したWindowKeyの画面が展開されているか確認する
@@ -329,7 +329,7 @@ namespace Lorvolin.PRIVATRA.ICV.APFW.Util
         public static bool IsExistWindow(string windowKey)
         {
             List<WindowViewBase> resultList = ListupWindowViewBase(windowKey, true);
-            return (resultList != null && resultList.Count > 0) ? true : false;
+            return (resultList != null && resultList.Count > 0);
         }
         /// <summary>
         /// 指定したWindowKeyまたはView名の画面が展開されているか確認する<br />
@@ -346,7 +346,7 @@ namespace Lorvolin.PRIVATRA.ICV.APFW.Util
 
             // View名で指定された場合はクラス名で検索を行う
             List<Window> resultList = ListupWindow(queryKey, true);
-            return (resultList != null && resultList.Count > 0) ? true : false;
+            return (resultList != null && resultList.Count > 0);
         }
         #endregion
     }

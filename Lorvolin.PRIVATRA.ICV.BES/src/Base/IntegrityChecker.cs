@@ -1041,7 +1041,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             {
                 string evID = getEventID();
                 char secondLastDigit = evID[evID.Length - 2];
-                return secondLastDigit.ToString().Equals("B", StringComparison.OrdinalIgnoreCase) ? true : false;
+                return secondLastDigit.ToString().Equals("B", StringComparison.OrdinalIgnoreCase);
             }
             catch
             {
@@ -2652,7 +2652,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                 try
                 {
                     string name = System.IO.Path.GetFileNameWithoutExtension(stream).ToLower();
-                    local = (6 < name.Length && 'l' == name[6]) ? true : false;
+                    local = (6 < name.Length && 'l' == name[6]);
                     upper = System.IO.Path.GetExtension(stream).StartsWith(".a") ? false : true;
                     this.avfile = stream;
                     this.metafile = null;
@@ -2886,7 +2886,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
 
                 // ファイルチェック
                 BesErrorID err;
-                err = checkFiles((AddtoLibCheck.FLAG_CHECKFILE == (AddtoLibCheck.FLAG_CHECKFILE & check)) ? true : false);
+                err = checkFiles((AddtoLibCheck.FLAG_CHECKFILE == (AddtoLibCheck.FLAG_CHECKFILE & check)));
                 if (!BesErrorUtl.IsSuccess(err))
                     return err;
 
@@ -2914,7 +2914,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
 
                 // ファイルチェック
                 BesErrorID err;
-                err = checkFiles((AddtoLibCheck.FLAG_CHECKFILE == (AddtoLibCheck.FLAG_CHECKFILE & check)) ? true : false);
+                err = checkFiles((AddtoLibCheck.FLAG_CHECKFILE == (AddtoLibCheck.FLAG_CHECKFILE & check)));
                 if (!BesErrorUtl.IsSuccess(err))
                     return err;
 
@@ -3534,7 +3534,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                     throw new Exception("IntegrityCheckError:File size error.");
                 }
                 int codePos = (int)codeOffset;
-                _beforeV20 = (1 == buf[codePos] && (0 == buf[codePos + 1] || 1 == buf[codePos + 1])) ? true : false;
+                _beforeV20 = (1 == buf[codePos] && (0 == buf[codePos + 1] || 1 == buf[codePos + 1]));
 
                 int size = BitConverter.ToInt32(buf, 36) + 24;
 

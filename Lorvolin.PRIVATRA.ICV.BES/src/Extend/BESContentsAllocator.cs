@@ -1371,7 +1371,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 						// A bookmark is rebuilt from the database only when moving from an archive
 						// source to a library target, and never for MP4 contents. In that case the
 						// original bookmark goes to a temp folder instead of the target.
-						bool copyBookmark = (Base.DriveAttribute.Archive == src.attr && Base.DriveAttribute.Library == dstDrive.attr && Base.ContentsKind.MP4Contents != detail.entity.kind) ? true : false;
+						bool copyBookmark = (Base.DriveAttribute.Archive == src.attr && Base.DriveAttribute.Library == dstDrive.attr && Base.ContentsKind.MP4Contents != detail.entity.kind);
 
 						// The temp folder is always removed in the finally block below, whether
 						// the copy succeeds or fails.

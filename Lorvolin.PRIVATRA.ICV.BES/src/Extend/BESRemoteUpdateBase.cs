@@ -2007,7 +2007,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend {
             public bool IsWaitMode() {
                 try {
                     lock (this.lockObj) {
-                        return (UpStatus.Waiting == this.status ? true : false);
+                        return (UpStatus.Waiting == this.status);
                     }
                 }
                 catch (Exception ex) {
@@ -2025,7 +2025,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend {
             public bool IsFinish() {
                 try {
                     lock (this.lockObj) {
-                        return (UpStatus.Finishing == this.status ? true : false);
+                        return (UpStatus.Finishing == this.status);
                     }
                 }
                 catch (Exception ex) {

@@ -436,7 +436,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE
             if (setInfo != null)
             {
                 // Upload mode 0 means automatic upload on; any other value turns it off.
-                bool isAutoUp = ((int)setInfo.UploadMode == 0) ? true : false;
+                bool isAutoUp = ((int)setInfo.UploadMode == 0);
 
                 this.ctrlApiBase.VpuControl_BECommIF_AutoUpload(isAutoUp, null, null);
             }

@@ -297,7 +297,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE
                             HttpsPortMegaBigBEModeMfrIPAddress = HttpsPortMegaBigBEModePortStr;
                         }
 
-                        ctrlApiBase.VpuControl_BECommIF_AutoUpload(ador.UploadMode == UploadType.Auto ? true : false, HttpsPortMegaBigBEModePortStr, HttpsPortMegaBigBEModeMfrIPAddress);
+                        ctrlApiBase.VpuControl_BECommIF_AutoUpload(ador.UploadMode == UploadType.Auto, HttpsPortMegaBigBEModePortStr, HttpsPortMegaBigBEModeMfrIPAddress);
                     }
 
                     //ログファイル出力
@@ -435,8 +435,8 @@ namespace Lorvolin.PRIVATRA.ICV.FE
                 //v15
                 if (adminSetInfo != null && configApplication != null)
                 {
-                    configApplication.UseAutoUpdate = adminSetInfo.UploadMode == UploadType.Auto ? true : false;
-                    configApplication.ExportOperation = adminSetInfo.ExportOperation == SwitchValue.Use ? true : false;
+                    configApplication.UseAutoUpdate = adminSetInfo.UploadMode == UploadType.Auto;
+                    configApplication.ExportOperation = adminSetInfo.ExportOperation == SwitchValue.Use;
                 }
             }
         }
@@ -540,7 +540,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE
             {
                 if (FEUICommonData.dataContainer.VpuVersion <= VpuType.Ver19 && value != null && configApplication != null)
                 {
-                    configApplication.GuestLogin = value.GuestLogin == SwitchValue.Use ? true : false;
+                    configApplication.GuestLogin = value.GuestLogin == SwitchValue.Use;
                     return;
                 }
                 pcSetInfo = FEUICommonData.dataContainer.SetSettings(value, pcSetInfo);

@@ -135,7 +135,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE
                 {
                     // The ExportOperation change reaches the application settings only if they are
                     // already cached. Otherwise it is kept only in the admin settings.
-                    this._configApplication.ExportOperation = (value.ExportOperation == SwitchValue.Enable) ? true : false;
+                    this._configApplication.ExportOperation = (value.ExportOperation == SwitchValue.Enable);
                 }
                 // The "as" cast turns any object that is not the Ver25 type into null before it is
                 // handed to SetSettings.
@@ -397,7 +397,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE
                 {
                     // The GuestLogin change reaches the application settings only if they are
                     // already cached.
-                    this._configApplication.GuestLogin = (value.GuestLogin == SwitchValue.Enable) ? true : false;
+                    this._configApplication.GuestLogin = (value.GuestLogin == SwitchValue.Enable);
                 }
                 _pcSetInfo = FEUICommonData.dataContainer.SetSettings<PCSetInfoVer25>(value as PCSetInfoVer25, _pcSetInfo);
             }

@@ -1362,7 +1362,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             RecordInfo rinfo = objlist.FirstOrDefault(item => item is RecordInfo) as RecordInfo;
 
             if (asi != null)
-                ca.UseAutoUpdate = asi.UploadMode == UploadType.Auto ? true : false;
+                ca.UseAutoUpdate = asi.UploadMode == UploadType.Auto;
             if (rinfo != null)
                 ca.ForceClassify = rinfo.ForceClassify;
 
@@ -2614,7 +2614,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 
         public static bool cfnRequiredValueForDB(string required)
         {
-            return string.IsNullOrEmpty(required) ? false : (required == "y" ? true : false);
+            return string.IsNullOrEmpty(required) ? false : (required == "y");
         }
 
         /// <summary>

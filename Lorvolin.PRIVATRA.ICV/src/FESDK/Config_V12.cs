@@ -613,7 +613,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 
 			info = new GPIInfo(count);
 
-			info.Enable = (param[1] == "ON") ? true : false;
+			info.Enable = (param[1] == "ON");
 
 			for (int i = 0; i < count; i++)
 			{
@@ -687,7 +687,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 log.OutputErrLogging(param.Length.ToString());
                 return ResultCode.FatalError;
             }
-            info.ShowTime = ("ON" == param[1]) ? true : false;
+            info.ShowTime = ("ON" == param[1]);
 
             DateTimeStyle dateStyle = DateTimeStyle.ISO;
             if (!Utility.VPUStringToEnum<DateTimeStyle>(param[2], ref dateStyle))
@@ -697,7 +697,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             }
             info.DateStyle = dateStyle;
 
-            info.ShowGPI = ("ON" == param[3]) ? true : false;
+            info.ShowGPI = ("ON" == param[3]);
             OSDDisplayPosition position = OSDDisplayPosition._2LinesL_Upper;
             if (!Utility.VPUStringToEnum<OSDDisplayPosition>(param[4], ref position))
             {

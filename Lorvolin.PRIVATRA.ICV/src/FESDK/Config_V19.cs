@@ -492,13 +492,13 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 
                 // Set enable flag
                 elements = val[1].Split(',');
-                info.IsProgramedRecord = elements[1] == "ON" ? true : false;
+                info.IsProgramedRecord = elements[1] == "ON";
 
                 // Set day info
                 for (int index = 0; index < 8; index++)
                 {
                     elements = val[index + 2].Split(',');
-                    bool enabled = elements[1] == "ON" ? true : false;
+                    bool enabled = elements[1] == "ON";
                     DateTime startDateTime = DateTime.Parse(elements[2]);
                     DateTime stopDateTime = DateTime.Parse(elements[3]);
 
@@ -683,7 +683,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 
             // Convert parameter
             info = new GPIInfo(max);
-            info.Enable = (elements[1] == "ON") ? true : false;
+            info.Enable = (elements[1] == "ON");
 
             for (int i = 0; i < max; i++)
             {
@@ -796,9 +796,9 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 log.OutputErrLogging(elements.Length.ToString());
                 return ResultCode.FatalError;
             }
-            info.ShowMainOSD = (elements[1] == "ON") ? true : false;
-            info.ShowTime = (elements[2] == "ON") ? true : false;
-            info.ShowGPI = (elements[3] == "ON") ? true : false;
+            info.ShowMainOSD = (elements[1] == "ON");
+            info.ShowTime = (elements[2] == "ON");
+            info.ShowGPI = (elements[3] == "ON");
             DateTimeStyle style = DateTimeStyle.ISO;
             if (!Utility.VPUStringToEnum<DateTimeStyle>(elements[4], ref style))
             {
@@ -824,7 +824,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 return ret;
             }
 
-            info.ShowVehicleID = (SwitchValue.On == sw) ? true : false;
+            info.ShowVehicleID = (SwitchValue.On == sw);
 
             return ret;
         }

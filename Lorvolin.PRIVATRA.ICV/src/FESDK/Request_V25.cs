@@ -1824,22 +1824,22 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 
             // Field 1 is not read, and the two wired camera flags come from fields 2 and 3. The
             // reply length is never checked, so a short reply throws.
-            isConnectBwc1 = ("ON".Equals(res[2]) == true) ? true : false;
-            isConnectBwc2 = ("ON".Equals(res[3]) == true) ? true : false;
+            isConnectBwc1 = ("ON".Equals(res[2]) == true);
+            isConnectBwc2 = ("ON".Equals(res[3]) == true);
             // The ten BLE camera flags in fields 4 to 13 are read only for that unit type.
             // Otherwise they stay false.
             if (vpuControl.IsVpu4000())
             {
-                isConnectBLEBwc1 = ("ON".Equals(res[4]) == true) ? true : false;
-                isConnectBLEBwc2 = ("ON".Equals(res[5]) == true) ? true : false;
-                isConnectBLEBwc3 = ("ON".Equals(res[6]) == true) ? true : false;
-                isConnectBLEBwc4 = ("ON".Equals(res[7]) == true) ? true : false;
-                isConnectBLEBwc5 = ("ON".Equals(res[8]) == true) ? true : false;
-                isConnectBLEBwc6 = ("ON".Equals(res[9]) == true) ? true : false;
-                isConnectBLEBwc7 = ("ON".Equals(res[10]) == true) ? true : false;
-                isConnectBLEBwc8 = ("ON".Equals(res[11]) == true) ? true : false;
-                isConnectBLEBwc9 = ("ON".Equals(res[12]) == true) ? true : false;
-                isConnectBLEBwc10 = ("ON".Equals(res[13]) == true) ? true : false;
+                isConnectBLEBwc1 = ("ON".Equals(res[4]) == true);
+                isConnectBLEBwc2 = ("ON".Equals(res[5]) == true);
+                isConnectBLEBwc3 = ("ON".Equals(res[6]) == true);
+                isConnectBLEBwc4 = ("ON".Equals(res[7]) == true);
+                isConnectBLEBwc5 = ("ON".Equals(res[8]) == true);
+                isConnectBLEBwc6 = ("ON".Equals(res[9]) == true);
+                isConnectBLEBwc7 = ("ON".Equals(res[10]) == true);
+                isConnectBLEBwc8 = ("ON".Equals(res[11]) == true);
+                isConnectBLEBwc9 = ("ON".Equals(res[12]) == true);
+                isConnectBLEBwc10 = ("ON".Equals(res[13]) == true);
             }
 
             return ResultCode.Success;

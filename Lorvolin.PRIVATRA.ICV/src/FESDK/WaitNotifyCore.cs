@@ -128,7 +128,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         /// </summary>
         public ResultCode WaitNotify(out string[] notifyParam, Int32 timeout, params string[] waitingNotify)
         {
-            return WaitNotify(out notifyParam, timeout, client == ClientType.Frontend ? true : false, waitingNotify);
+            return WaitNotify(out notifyParam, timeout, client == ClientType.Frontend, waitingNotify);
         }
 
         private ResultCode WaitNotify(out string[] notifyParam, Int32 timeout, bool checkAlive, params string[] waitingNotify)

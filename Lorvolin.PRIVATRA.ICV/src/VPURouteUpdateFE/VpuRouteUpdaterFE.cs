@@ -181,7 +181,7 @@ namespace Lorvolin.PRIVATRA.ICV.VPURouteUpdateFE
         private bool Lock()
         {
             ResultCode result = this.vpuControl.GetFileOperationInterface().FECPFirmLock("FE");
-            bool ret = (result == ResultCode.NORMAL) ? true : false;
+            bool ret = (result == ResultCode.NORMAL);
             if (ret)
             {
                 ICVApplication.AppLogger.Info("Success FECPFirmLock");

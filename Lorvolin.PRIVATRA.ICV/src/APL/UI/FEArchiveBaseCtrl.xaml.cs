@@ -444,7 +444,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI
         mainWindow.Height = orgWindow.Height;
 
         //既にPlayFullScreenCtrlはNullCheched済みだが、代入先側のオブジェクトが変更されている可能性がなくはないので、ここは残しておく
-        this.IsDateTimeLabelVisible = (this.PlayFullScreenCtrl.dateTimeLabel.Visibility == Visibility.Visible) ? true : false;
+        this.IsDateTimeLabelVisible = (this.PlayFullScreenCtrl.dateTimeLabel.Visibility == Visibility.Visible);
 
         // ハンドラの削除はPlayFullScreenCtrlをとじてからのほうがよいかもしれないが、remove後のイベントを確認する必要があるため、ここでremoveしておく
         this.RemoveEventHandler();

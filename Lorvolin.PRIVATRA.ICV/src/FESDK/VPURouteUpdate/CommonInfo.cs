@@ -645,7 +645,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK.VPURouteUpdate
             string url = vpuControl.GetFECPUploadUrl();
             url = url + "/" + Path.GetFileName(path);
 
-            bool result = vpuControl.GetConfigInterface().SendFileToVpu(path, url) == ResultCode.Success ? true : false;
+            bool result = vpuControl.GetConfigInterface().SendFileToVpu(path, url) == ResultCode.Success;
             onUpload(url, result);
             return result;
         }
@@ -660,7 +660,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK.VPURouteUpdate
             // Deletes go through the upload area path, while downloads use "firm-download/".
             url = "firm-upload/" + url;
 
-            bool result = vpuControl.GetFileOperationInterface().FsDelete(url) == ResultCode.Success ? true : false;
+            bool result = vpuControl.GetFileOperationInterface().FsDelete(url) == ResultCode.Success;
             onDelete(url, result);
             return result;
         }

@@ -203,8 +203,8 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
 			CloseCommand = new DelegateCommand<object>((obj) => close(obj), (obj) => true);
 			ChangedClassifyTagCommand = new DelegateCommand<object>((obj) => changedClassifyTag(obj), (obj) => true);
             VpuVersion = FEUICommonData.dataContainer.VpuVersion;
-            IsVer20 = (VpuVersion == VpuType.Ver20) ? true : false;
-            IsVer25 = (VpuVersion == VpuType.Ver25) ? true : false;
+            IsVer20 = (VpuVersion == VpuType.Ver20);
+            IsVer25 = (VpuVersion == VpuType.Ver25);
             ctrlApiBase = ICVApplication.GetApi<IICVFEBaseControllerAPI>("ControllerProcess");
 			InitializeResource();
 			LoadImage();

@@ -1278,11 +1278,11 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
                 // the not-recording state always clear them.
                 if (FEUICommonData.dataContainer.IsRecording)
                 {
-                    IsRecordingCamera1 = recordingStatus[0] == SwitchValue.On ? true : false;
-                    IsRecordingCamera2 = recordingStatus[1] == SwitchValue.On ? true : false;
-                    IsRecordingCamera3 = recordingStatus[2] == SwitchValue.On ? true : false;
-                    IsRecordingCamera4 = recordingStatus[3] == SwitchValue.On ? true : false;
-                    IsRecordingCamera5 = recordingStatus[4] == SwitchValue.On ? true : false;
+                    IsRecordingCamera1 = recordingStatus[0] == SwitchValue.On;
+                    IsRecordingCamera2 = recordingStatus[1] == SwitchValue.On;
+                    IsRecordingCamera3 = recordingStatus[2] == SwitchValue.On;
+                    IsRecordingCamera4 = recordingStatus[3] == SwitchValue.On;
+                    IsRecordingCamera5 = recordingStatus[4] == SwitchValue.On;
                 }
                 else
                 {

@@ -1114,7 +1114,7 @@ namespace Lorvolin.PRIVATRA.ICV.COMMON
             }
 
             // An existing but empty element returns true with an empty string.
-            return version != null ? true : false;
+            return version != null;
         }
 
         /// <summary>
@@ -1141,7 +1141,7 @@ namespace Lorvolin.PRIVATRA.ICV.COMMON
                 version = null;
             }
 
-            return version != null ? true : false;
+            return version != null;
         }
 
         /// <summary>
