@@ -602,12 +602,12 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 string uniqID;
                 if (null == meta)
                 {
-                    IBesActiveX teltaActiveX = ICVActiveX.GetActiveX();
-                    if (null == teltaActiveX)
+                    IBesActiveX activeX = ICVActiveX.GetActiveX();
+                    if (null == activeX)
                     {
                         throw new Exception("Cannot get IBesActiveX IF.");
                     }
-                    if (false == teltaActiveX.GetUniqID(stream, out uniqID))
+                    if (false == activeX.GetUniqID(stream, out uniqID))
                     {
                         throw new Exception("Cannot get unique id.");
                     }
@@ -1336,7 +1336,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
         /// </summary>
         protected int checkMetaList(List<string> saveData, List<string> ngData, List<string> metaData, List<long> metaDataSize)
         {
-            int iRet = (int)1;
+            int iRet = 1;
             List<string> tmpMetaList = new List<string>();
             try
             {

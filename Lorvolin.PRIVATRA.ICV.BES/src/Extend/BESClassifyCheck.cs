@@ -652,8 +652,8 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 {
                     List<string> targetFilePath = new List<string>();
                     targetFilePath.Add(fname);
-                    var nosEntityAddFileErr = DBContentsManager.AddFile(info.systemId, info.ContentsId, info.Path, 0, (string[])null, targetFilePath.ToArray(),
-                                                                (string)null, ContentsFileStatus.Complete, AddtoLibSource.DirectoryDirect, false);
+                    var nosEntityAddFileErr = DBContentsManager.AddFile(info.systemId, info.ContentsId, info.Path, 0, null, targetFilePath.ToArray(),
+                                                                null, ContentsFileStatus.Complete, AddtoLibSource.DirectoryDirect, false);
                 }
             }
             //---mam_bookmark.smtの書き込み終了---//

@@ -1325,11 +1325,11 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 						// the allowed total. Example: done 2, registered files 25 with
 						// FilesInEvent 10 gives 3 events, plus 1 unregistered event is 4; with
 						// UpdateOfEvent 4 that is 2 + 4*4 = 18, so DeleteCount 30 leaves 12.
-						int num = param.DeleteCount - (damvolinfo.erase_num_done + (damvolinfo.erase_regist_files / param.FilesInEvent + ((damvolinfo.erase_regist_files % param.FilesInEvent) > 0 ? 1 : 0) + damvolinfo.erase_unregist_events) * param.UpdateOfEvent);
+						int remainingDeleteCount = param.DeleteCount - (damvolinfo.erase_num_done + (damvolinfo.erase_regist_files / param.FilesInEvent + ((damvolinfo.erase_regist_files % param.FilesInEvent) > 0 ? 1 : 0) + damvolinfo.erase_unregist_events) * param.UpdateOfEvent);
 
 						// At least one more event's worth must remain, otherwise the volume is
 						// treated as full and nothing is copied.
-						if (num < param.UpdateOfEvent)
+						if (remainingDeleteCount < param.UpdateOfEvent)
 						{
 							return ErrorID.BesErrorID.ErrorFileLibraryFull;
 						}

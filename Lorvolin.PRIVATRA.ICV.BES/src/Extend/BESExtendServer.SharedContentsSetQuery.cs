@@ -57,14 +57,14 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 e.ErrorErrID = DBErrorID.ErrorInServer;
                 // Each handler in this file builds its reply with the same first argument and the
                 // procedure ID cast to int. That lets the caller match the reply to the request.
-                retPack = new SendDataPack(1,(int)pID,e);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA,(int)pID,e);
                 return;
             }
-            PasswordHistorySetting sing;
+            PasswordHistorySetting passwordSetting;
 
             // errInfo is set up at the top, but the out argument here replaces it. On failure, the
             // error ID and text written to the log are the ones the settings manager returned.
-            if( !BesErrorUtl.IsSuccess(sSetting.GetPasswordSetting(param, out sing, out  errInfo)) )
+            if( !BesErrorUtl.IsSuccess(sSetting.GetPasswordSetting(param, out passwordSetting, out  errInfo)) )
             {
                 e.Error = errInfo;
                 e.IsSuccess = false;
@@ -77,11 +77,11 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 e.IsSuccess = true;
                 // The password-history setting goes to the caller only when the lookup succeeds.
                 // On failure UserData stays unset.
-                e.UserData = sing;
+                e.UserData = passwordSetting;
 
                 BesOutputLog.OutputBECEventLog(BesOutputLog.StringFormat("<RES>BESExtendServerClass.ForBEC.CanGetSSDPassword"), true);
             }
-            retPack = new SendDataPack(1, (int)pID, e);
+            retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, e);
         }
 
         /// <summary>
@@ -96,7 +96,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 e.IsSuccess = false;
                 e.ErrorErrID = DBErrorID.ErrorInServer;
-                retPack = new SendDataPack(1, (int)pID, e);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, e);
                 return;
             }
             UploadVideoInboxNGSettingInfo info;
@@ -111,7 +111,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 e.IsSuccess = true;
                 e.UserData = info;
             }
-            retPack = new SendDataPack(1, (int)pID, e);
+            retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, e);
         }
 
         /// <summary>
@@ -127,7 +127,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 e.IsSuccess = false;
                 e.ErrorErrID = DBErrorID.ErrorInServer;
-                retPack = new SendDataPack(1, (int)pID, e);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, e);
                 return;
             }
             BESDateTimeNowInfo info;
@@ -142,7 +142,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 e.IsSuccess = true;
                 e.UserData = info;
             }
-            retPack = new SendDataPack(1, (int)pID, e);
+            retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, e);
         }
         /// <summary>
         /// param is taken by ref but never reassigned here. The caller's object is passed to the
@@ -159,7 +159,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 e.IsSuccess = false;
                 e.ErrorErrID = DBErrorID.ErrorInServer;
-                retPack = new SendDataPack(1,(int)pID,e);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA,(int)pID,e);
                 return;
             }
             // A null setting is rejected as InvalidParam before the manager is called, so no
@@ -168,7 +168,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 e.IsSuccess = false;
                 e.ErrorErrID = DBErrorID.InvalidParam;
-                retPack = new SendDataPack(1,(int)pID,e);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA,(int)pID,e);
                 return;
             }
             if( !BesErrorUtl.IsSuccess(sSetting.SetNWAuthFileRemoteUpdateSetting(param, out errInfo)) )
@@ -186,7 +186,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 
                 BesOutputLog.OutputBECEventLog(BesOutputLog.StringFormat("<RES>BESExtendServerClass.ForBEC.CanChangeNWAuthFileRemoteUpdateSetting"), true);
             }
-            retPack = new SendDataPack(1, (int)pID, e);
+            retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, e);
         }
 
         /// <summary>
@@ -202,7 +202,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 e.IsSuccess = false;
                 e.ErrorErrID = DBErrorID.ErrorInServer;
-                retPack = new SendDataPack(1,(int)pID,e);
+                retPack = new SendDataPack(SendDataPack.NORMAL_DATA,(int)pID,e);
                 return;
             }
             NWAuthFileRemoteUpdateSettingInfo param;
@@ -224,7 +224,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 e.UserData = param;
                 e.IsSuccess = true;
             }
-            retPack = new SendDataPack(1, (int)pID, e);
+            retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, e);
         }
 
         private class DummyPackectThreadInfo

@@ -2951,10 +2951,10 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend {
                     }
                 }
 
-                bool flag = false;
+                bool replied = false;
                 // BESScanUDP送信リトライ処理
                 for (int i = 0; i < this.sendNum; i++) {
-                    if (flag) {
+                    if (replied) {
                         break;
                     }
                     try {
@@ -3019,12 +3019,12 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend {
                                     // starts with "ip=" (compared case-insensitively). The first
                                     // token goes to checkRcvData. Other datagrams are skipped and
                                     // the wait continues.
-                                    string[] text = Encoding.GetEncoding("shift_jis").GetString(buff).Split(' ');
+                                    string[] tokens = Encoding.GetEncoding("shift_jis").GetString(buff).Split(' ');
 
-                                    if (2 <= text.Length) {
-                                        if (0 == String.Compare("ip=", 0, text[1], 0, "ip=".Length, true)) {
-                                            checkRcvData(text[0], ipaddress, ref ret, ref vpuVersion);
-                                            flag = true;
+                                    if (2 <= tokens.Length) {
+                                        if (0 == String.Compare("ip=", 0, tokens[1], 0, "ip=".Length, true)) {
+                                            checkRcvData(tokens[0], ipaddress, ref ret, ref vpuVersion);
+                                            replied = true;
                                             break;
                                         }
                                     }

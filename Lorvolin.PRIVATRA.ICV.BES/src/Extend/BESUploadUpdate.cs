@@ -722,7 +722,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 throw new Exception("Err Offset");
             }
 
-            SendDataPack dtp = new SendDataPack(1, 1, file, 0, offset);
+            SendDataPack dtp = new SendDataPack(SendDataPack.NORMAL_DATA, 1, file, 0, offset);
 
             // The send runs in the background. Its failure is reported through
             // SendFileResultHandler instead of an exception here.
@@ -740,7 +740,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 throw new Exception("No Connection");
             }
 
-            SendDataPack dtp = new SendDataPack(1, (int)id, obj);
+            SendDataPack dtp = new SendDataPack(SendDataPack.NORMAL_DATA, (int)id, obj);
 
             if (!NTErrorUtl.IsSuccess(
                 this.com.SendData(ref dtp, bg, (bg ? new SendResultHandler(this.SendFileResultHandler) : null))))

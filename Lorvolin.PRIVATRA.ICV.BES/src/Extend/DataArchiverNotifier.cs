@@ -172,7 +172,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 // All queued items are dequeued at once; items that are not
                 // MagazineLoadRequestItem are dropped here without being sent.
                 MagazineLoadRequestSender.SendMail(
-                    base.DeQueueAll().FindAll(item => item is MagazineLoadRequestItem).Cast<MagazineLoadRequestItem>().ToList(), (UserDetailInfo)null);
+                    base.DeQueueAll().FindAll(item => item is MagazineLoadRequestItem).Cast<MagazineLoadRequestItem>().ToList(), null);
             }
             catch (Exception ex)
             {

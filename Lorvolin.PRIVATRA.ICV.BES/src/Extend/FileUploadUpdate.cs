@@ -468,7 +468,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend {
             }
 
             string[] files = System.IO.Directory.GetFiles(System.IO.Path.GetDirectoryName(src));
-            int num = 0;
+            int suffix = 0;
             string org = dst;
 
             while(true) {
@@ -486,8 +486,8 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend {
 
                 dst = org;
                 int index = dst.LastIndexOf('.');
-                dst = dst.Insert((index >= 0) ? index : dst.Length - 1, num.ToString());
-                ++num;
+                dst = dst.Insert((index >= 0) ? index : dst.Length - 1, suffix.ToString());
+                ++suffix;
             }
 
             File.Move(src, dst);
@@ -528,7 +528,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend {
                 throw new System.Exception("Err Offset");
             }
 
-            SendDataPack spack = new SendDataPack(1, (int)UploadUpdateID.ContentsList, file, 0/*obj*/, offset);
+            SendDataPack spack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)UploadUpdateID.ContentsList, file, 0/*obj*/, offset);
             this.com.SendData(ref spack, true, null);
        }
 
@@ -538,7 +538,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend {
                 throw new System.Exception("No Connection");
             }
 
-            SendDataPack spack = new SendDataPack(1, (int)id, obj);
+            SendDataPack spack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)id, obj);
             if(!NTErrorUtl.IsSuccess(this.com.SendData(ref spack, bg, null))) {
                 throw new System.Exception("Send data Error");
             }

@@ -652,9 +652,9 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 {
                     if (contentsLockID != 0)
                     {
-                        ContentsUnlock arg1 = new ContentsUnlock();
-                        arg1.lockID = contentsLockID;
-                        contents.UnlockContents(arg1, out err);
+                        ContentsUnlock unlock = new ContentsUnlock();
+                        unlock.lockID = contentsLockID;
+                        contents.UnlockContents(unlock, out err);
                     }
                     if (contents != null)
                     {
@@ -680,7 +680,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 BesErrorID errID = BesErrorID.ErrorSuccess;
 
                 IContentsManager contents = new ContentsManager(true);
-                long LockID2 = 0;
+                long contentsLockID = 0;
                 try
                 {
                     {
@@ -688,7 +688,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                         // The MP4 link lock is also taken so that linked entries do not change
                         // while the files and the entry are being deleted.
                         contentsLock.NewLock.mp4linkLock = true;
-                        errID = contents.LockContents(contentsLock, out LockID2, out err);
+                        errID = contents.LockContents(contentsLock, out contentsLockID, out err);
                         if (!BesErrorUtl.IsSuccess(errID))
                         {
                             BesOutputLog.OutputBECEventLog(BesOutputLog.StringList(BesOutputLog.StringFormat("<RES>BESExtendServerClass.ForBEC.LockedContents", entityID, Process.GetCurrentProcess().Id, err.errID)
@@ -715,10 +715,10 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 }
                 finally
                 {
-                    if (LockID2 != 0)
+                    if (contentsLockID != 0)
                     {
                         ContentsUnlock unlock = new ContentsUnlock();
-                        unlock.lockID = LockID2;
+                        unlock.lockID = contentsLockID;
                         contents.UnlockContents(unlock, out err);
                     }
                     if (contents != null)

@@ -175,25 +175,25 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
         /// </summary>
         internal int CompareSequenceIdInGap(RTPPacket a, RTPPacket b)
         {
-            int aDifferecnce = a.SequenceNumber;
+            int aDifference = a.SequenceNumber;
             int bDifference = b.SequenceNumber;
 
             //両方とも送信したシーケンスより大きい＝まだ送信していないシーケンス
-            if (this.lastSendSequenceNumber < aDifferecnce && this.lastSendSequenceNumber < bDifference)
+            if (this.lastSendSequenceNumber < aDifference && this.lastSendSequenceNumber < bDifference)
             {
-                return aDifferecnce - bDifference;
+                return aDifference - bDifference;
             }
         
             //送信したシーケンス以下の方を後ろにする
-            if (this.lastSendSequenceNumber < aDifferecnce && this.lastSendSequenceNumber >= bDifference)
+            if (this.lastSendSequenceNumber < aDifference && this.lastSendSequenceNumber >= bDifference)
             {
                 return -1;
             }
-            if (this.lastSendSequenceNumber >= aDifferecnce && this.lastSendSequenceNumber < bDifference)
+            if (this.lastSendSequenceNumber >= aDifference && this.lastSendSequenceNumber < bDifference)
             {
                 return 1;
             }
-            return aDifferecnce - bDifference;
+            return aDifference - bDifference;
         }
 
 

@@ -201,7 +201,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     }
 
                     //ダウンロードOKのレスポンス
-                    sendData = new SendDataPack(1, 1, new RemoteUpdatePack(args));
+                    sendData = new SendDataPack(SendDataPack.NORMAL_DATA, 1, new RemoteUpdatePack(args));
                     if (tcpCom != null)
                     {
                         tcpCom.SendData(ref sendData, false, null);
@@ -216,7 +216,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                         handler(sender, ref args);
                     }
                     //ダウンロードOKのレスポンス
-                    sendData = new SendDataPack(1, 1, new RemoteUpdatePack(args));
+                    sendData = new SendDataPack(SendDataPack.NORMAL_DATA, 1, new RemoteUpdatePack(args));
                     if (tcpCom != null)
                     {
                         tcpCom.SendData(ref sendData, false, null);
@@ -239,7 +239,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     }
 
                     //ダウンロードOKのレスポンス
-                    sendData = new SendDataPack(1, 1, new RemoteUpdatePack(args));
+                    sendData = new SendDataPack(SendDataPack.NORMAL_DATA, 1, new RemoteUpdatePack(args));
                     if (tcpCom != null)
                     {
                         tcpCom.SendData(ref sendData, false, null);

@@ -142,7 +142,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     throw new Exception();
                 }
 
-                if (!NTErrorUtl.IsSuccess(tcpComOperator.StartListener(new ListenerEventHandler(this.UpdateListenerHandlerOperator), (object)this)))
+                if (!NTErrorUtl.IsSuccess(tcpComOperator.StartListener(new ListenerEventHandler(this.UpdateListenerHandlerOperator), this)))
                 {
                     throw new Exception();
                 }
@@ -153,7 +153,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 {
                     throw new Exception();
                 }
-                if (!NTErrorUtl.IsSuccess(tcpComAdmin.StartListener(new ListenerEventHandler(this.UpdateListenerHandlerAdmin), (object)this)))
+                if (!NTErrorUtl.IsSuccess(tcpComAdmin.StartListener(new ListenerEventHandler(this.UpdateListenerHandlerAdmin), this)))
                 {
                     throw new Exception();
                 }
@@ -265,7 +265,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 
                 //send
                 //ver check OK
-                SendDataPack sendData = new SendDataPack(1, 1, new RemoteUpdatePack());
+                SendDataPack sendData = new SendDataPack(SendDataPack.NORMAL_DATA, 1, new RemoteUpdatePack());
                 e.Com.SendData(ref sendData, false, null);
             }
             catch
@@ -295,7 +295,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 
                 //send
                 //ver check OK
-                SendDataPack sendData = new SendDataPack(1, 1, new RemoteUpdatePack());
+                SendDataPack sendData = new SendDataPack(SendDataPack.NORMAL_DATA, 1, new RemoteUpdatePack());
                 e.Com.SendData(ref sendData, false, null);
             }
             catch
@@ -376,7 +376,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                             ((UpClientInfo)comList[com]).upversion = args.Version;
                         }
 
-                        sendData = new SendDataPack(1, 1, new RemoteUpdatePack(ULErrorID.VersionUpSuccess, args.Version), ((RemoteUpdateArgsForServer)args).DownloadFileName, 0, 0);
+                        sendData = new SendDataPack(SendDataPack.NORMAL_DATA, 1, new RemoteUpdatePack(ULErrorID.VersionUpSuccess, args.Version), ((RemoteUpdateArgsForServer)args).DownloadFileName, 0, 0);
                     }
                     else
                     {
@@ -386,7 +386,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                             ((UpClientInfo)comList[com]).upversion = null;
                         }
 
-                        sendData = new SendDataPack(1, 1, new RemoteUpdatePack(ULErrorID.VersionLateAlready));
+                        sendData = new SendDataPack(SendDataPack.NORMAL_DATA, 1, new RemoteUpdatePack(ULErrorID.VersionLateAlready));
                     }
                 }
                 else if (data.Result == ULErrorID.ANRStoreExeError)
@@ -397,23 +397,23 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     {
                         handler(this, ref args);
                     }
-                    sendData = new SendDataPack(1, 1, new RemoteUpdatePack(ULErrorID.ANRStoreExeError));
+                    sendData = new SendDataPack(SendDataPack.NORMAL_DATA, 1, new RemoteUpdatePack(ULErrorID.ANRStoreExeError));
                 }
                 else //update end notice
                 {
-                    HardwareInfo? hardwareHev;
-                    string upvertHev;
+                    HardwareInfo? clientHdInfo;
+                    string clientUpVersion;
 
                     lock (comList)
                     {
-                        hardwareHev = ((UpClientInfo)comList[com]).hdInfo;
-                        upvertHev = ((UpClientInfo)comList[com]).upversion;
+                        clientHdInfo = ((UpClientInfo)comList[com]).hdInfo;
+                        clientUpVersion = ((UpClientInfo)comList[com]).upversion;
                     }
 
-                    if (upvertHev != null)
+                    if (clientUpVersion != null)
                     {
                         //update end notice
-                        RemoteUpdateArgs args = new RemoteUpdateArgsForServer(hardwareHev.Value, upvertHev, data.Result);
+                        RemoteUpdateArgs args = new RemoteUpdateArgsForServer(clientHdInfo.Value, clientUpVersion, data.Result);
 
                         if (handler != null)
                         {
@@ -454,7 +454,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                         try
                         {
                             //notice error occur
-                            sendData = new SendDataPack(1, 1, new RemoteUpdatePack(ULErrorID.NetworkError));
+                            sendData = new SendDataPack(SendDataPack.NORMAL_DATA, 1, new RemoteUpdatePack(ULErrorID.NetworkError));
                             com.SendData(ref sendData, false, null);
                         }
                         catch

@@ -317,7 +317,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 // Cleared so that a reply left over from an earlier request cannot be taken as
                 // this one's.
                 this.result = null;
-                pack = new SendDataPack((uint)1, (int)StreamingCmndType.Open, openInfo);
+                pack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)StreamingCmndType.Open, openInfo);
                 ret = SendData(ref pack, out openCom);
                 if (!ret.IsSuccess())
                 {
@@ -495,7 +495,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 
                 // Close goes out on a new connection to the streaming server, not through the
                 // command queue, which the forced path has already stopped.
-                pack = new SendDataPack((uint)1, (int)StreamingCmndType.Close, new CloseStreaming(closeParam));
+                pack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)StreamingCmndType.Close, new CloseStreaming(closeParam));
                 result = null;
                 ret = SendData(ref pack, out closeCom);
                 if (!ret.IsSuccess())
@@ -2411,7 +2411,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 keepAliveParam.vpu = openInfo.Value.config.vpu;
 
                 SendDataPack pack = null;
-                pack = new SendDataPack((uint)1, (int)StreamingCmndType.KeepAlive, new StreamingKeepAlive(keepAliveParam));
+                pack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)StreamingCmndType.KeepAlive, new StreamingKeepAlive(keepAliveParam));
                 if (SendData(ref pack).IsSuccess())
                 {
                     this.lastKeepAliveTime = DateTime.Now;
@@ -3343,7 +3343,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 }
                 // The pack carries the target host; the receiving side defines the meaning of ID
                 // 1.
-                pack = new SendDataPack((uint)1, 1, openInfo.Value.config.host, null, 0, 0L);
+                pack = new SendDataPack(SendDataPack.NORMAL_DATA, 1, openInfo.Value.config.host, null, 0, 0L);
                 if (!(com.SendData(ref pack, false, null)).IsSuccess())
                 {
                     throw new Exception("Error send data.");
@@ -3575,7 +3575,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             }
             private static void OutputExtend(string param)
             {
-                OutputExtend((uint)0, param, (string)string.Empty);
+                OutputExtend(0, param, string.Empty);
             }
             private static void OutputLog(string param)
             {
@@ -4122,7 +4122,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 try
                 {
                     resetEv = new ManualResetEvent(false);
-                    pack = new SendDataPack((uint)1, (int)type, cmd);
+                    pack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)type, cmd);
                     // A failed send is only logged. The loop below then waits out its time and
                     // reports ErrorStreamingTimeOut.
                     ret = SendData(ref pack, out com);

@@ -678,9 +678,8 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             // rewrites all of them, including any entries that were there before.
             for (int l = 0; l < obj.camUpdaterRslt.Count; l++)
             {
-                CameraFirmwareResult ptr = new CameraFirmwareResult();
-                ptr = obj.camUpdaterRslt[l];
-                ((UploadUpdateArgsOfCameraFirmwareForServer)args).camUpdaterRslt.Add(ptr);
+                CameraFirmwareResult firmwareResult = obj.camUpdaterRslt[l];
+                ((UploadUpdateArgsOfCameraFirmwareForServer)args).camUpdaterRslt.Add(firmwareResult);
             }
 
             for (int l = 0; l < ((UploadUpdateArgsOfCameraFirmwareForServer)args).camUpdaterRslt.Count; l++)
@@ -1241,7 +1240,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     } else {
                     	// The checker is passed so the handler can verify the hashes. It may be
                     	// null when hashing was off or never started.
-                    	if (!((UploadUpdateArgsOfContentsListForServer)args).InitForFinishingListofContentsFile(GetHardwareInfo(), userID, entityID, savepath, fileList, uniqueID, dummyUniqueID, sizeList, src, onlyUpload, dividedFlag, (object)this.integrigyChecker)) {
+                    	if (!((UploadUpdateArgsOfContentsListForServer)args).InitForFinishingListofContentsFile(GetHardwareInfo(), userID, entityID, savepath, fileList, uniqueID, dummyUniqueID, sizeList, src, onlyUpload, dividedFlag, this.integrigyChecker)) {
                     		throw new Exception("");
                     	}
                     	((UploadUpdateArgsOfContentsListForServer)args).RetryCtrl = RetryCtrl;

@@ -683,7 +683,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 			try
 			{
 				//リモートアップのバージョンチェック
-				UploadUpdateArgsOfVPUConfigForServer arg = new UploadUpdateArgsOfVPUConfigForServer(this._registerHardwareInfo, (string)null, 32);
+				UploadUpdateArgsOfVPUConfigForServer arg = new UploadUpdateArgsOfVPUConfigForServer(this._registerHardwareInfo, null, 32);
 				if (isVersionUpdate(arg, out @file, out version))
 				{
 					// Exceptions from updateSettingFileMain end up in this catch, because that
@@ -2016,14 +2016,14 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 					{
 						try
 						{
-							string[] wk1 = ff.Split('/');
+							string[] segments = ff.Split('/');
 							// Keeps a path only when its third '/'-separated segment has '#' as
 							// its second-to-last character. For "a/b/EV#1" the segment "EV#1"
 							// gives index 2 and check "#". A path with fewer than three segments,
 							// or a segment shorter than two characters, throws and ends the whole
 							// unknown-file collection with format not allowed.
-							int index = wk1[2].Length - 2;
-							string check = wk1[2].Substring(index, 1);
+							int index = segments[2].Length - 2;
+							string check = segments[2].Substring(index, 1);
 
 							//#のみ有効
 							switch (check)
@@ -2544,7 +2544,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 							sdf.Flag = 0;
 						}
 					}
-					if (sdf.Flag != (int)backFlg) { atUpdateF = true; }
+					if (sdf.Flag != backFlg) { atUpdateF = true; }
 				}
 				if (this._formatStatus.LastFormatVersion != null)
 				{
