@@ -251,7 +251,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             // Recording blocks upload unless GetVpuUR is true and GetUploadDuringRec is nonzero.
             // For example, UR true with 0 blocks; UR true with 1 allows; UR false always blocks.
             if ((this.vpuControl.GetVpuUR() == false) ||
-                ((this.vpuControl.GetVpuUR() == true) && (this.vpuControl.GetUploadDuringRec() == 0)))
+                ((this.vpuControl.GetVpuUR() == true) && (this.vpuControl.GetUploadDuringRec() == SwitchValueDefaultOff.Off)))
             {
                 if (this.vpuControl.IsRecording())
                 {
@@ -562,7 +562,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             // Same recording rule as live to upload: recording is allowed only when UR is true and
             // GetUploadDuringRec is nonzero.
             if ((this.vpuControl.GetVpuUR() == false) ||
-                ((this.vpuControl.GetVpuUR() == true) && (this.vpuControl.GetUploadDuringRec() == 0)))
+                ((this.vpuControl.GetVpuUR() == true) && (this.vpuControl.GetUploadDuringRec() == SwitchValueDefaultOff.Off)))
             {
                 if (this.vpuControl.IsRecording())
                 {
@@ -838,7 +838,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             // GetUploadDuringRec is nonzero. The inner UR false test can never be true here.
             if (this.vpuControl.GetVpuUR())
             {
-                if ((this.vpuControl.GetVpuUR() == false) || (this.vpuControl.GetUploadDuringRec() != 0))
+                if ((this.vpuControl.GetVpuUR() == false) || (this.vpuControl.GetUploadDuringRec() != SwitchValueDefaultOff.Off))
                 {
                     if (this.vpuControl.IsRecording())
                     {
@@ -882,7 +882,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             // GetUploadDuringRec nonzero.
             if (this.vpuControl.GetVpuUR())
             {
-                if ((this.vpuControl.GetVpuUR() == false) || (this.vpuControl.GetUploadDuringRec() != 0))
+                if ((this.vpuControl.GetVpuUR() == false) || (this.vpuControl.GetUploadDuringRec() != SwitchValueDefaultOff.Off))
                 {
                     if (this.vpuControl.IsRecording())
                     {
@@ -919,7 +919,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             // Same recording condition as upload to export.
             if (this.vpuControl.GetVpuUR())
             {
-                if ((this.vpuControl.GetVpuUR() == false) || (this.vpuControl.GetUploadDuringRec() != 0))
+                if ((this.vpuControl.GetVpuUR() == false) || (this.vpuControl.GetUploadDuringRec() != SwitchValueDefaultOff.Off))
                 {
                     if (this.vpuControl.IsRecording())
                     {

@@ -103,8 +103,8 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 
                 string[] element;
                 element = val[1].Split(',');
-                int num = int.Parse(element[1]);
-                for (int count = 0; count < num; count++)
+                int adminCount = int.Parse(element[1]);
+                for (int count = 0; count < adminCount; count++)
                 {
                     OfficerNameInfo item = new OfficerNameInfo();
                     element = val[count + 2].Split(',');

@@ -380,7 +380,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                     {
                         // The listener's return value, if not null, must be a boxed long and is
                         // used as the resume offset.
-                        object obj = this.Notify(ResultCode.StartFileTransfer);
+                        object resumeOffset = this.Notify(ResultCode.StartFileTransfer);
 
                         string fw_filepath = destPath[currentImportFileIndex];
 
@@ -393,7 +393,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                         }
                         catch (System.UnauthorizedAccessException ex)
                         {
-                            this.Notify(ResultCode.NoAccessAuthorityOutputFolder, sourceUrl[currentImportFileIndex], (long)(fileSize[currentImportFileIndex]));
+                            this.Notify(ResultCode.NoAccessAuthorityOutputFolder, sourceUrl[currentImportFileIndex], fileSize[currentImportFileIndex]);
                             log.OutputErrLogging(ex.Message + "[" + inputPath + "]");
                             downloadResult = ResultCode.NoAccessAuthorityOutputFolder;
                             // break ends the whole file list; remaining files are not attempted.
@@ -401,7 +401,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                         }
                         catch (System.Exception ex)
                         {
-                            this.Notify(ResultCode.NotFoundOutputFolder, sourceUrl[currentImportFileIndex], (long)(fileSize[currentImportFileIndex]));
+                            this.Notify(ResultCode.NotFoundOutputFolder, sourceUrl[currentImportFileIndex], fileSize[currentImportFileIndex]);
                             log.OutputErrLogging(ex.Message + "[" + inputPath + "]");
                             downloadResult = ResultCode.NotFoundOutputFolder;
                             break;
@@ -412,7 +412,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                             long id = 0;
                             if (inCarVideoX.FsWriteOpen(actXKey, fw_filepath, out id) != 0)
                             {
-                                this.Notify(ResultCode.NotFileOpenOrCreate, sourceUrl[currentImportFileIndex], (long)(fileSize[currentImportFileIndex]));
+                                this.Notify(ResultCode.NotFileOpenOrCreate, sourceUrl[currentImportFileIndex], fileSize[currentImportFileIndex]);
                                 downloadResult = ResultCode.NotFileOpenOrCreate;
                                 break;
                             }
@@ -420,7 +420,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                         }
                         catch (Exception ex)
                         {
-                            this.Notify(ResultCode.NotFileOpenOrCreate, sourceUrl[currentImportFileIndex], (long)(fileSize[currentImportFileIndex]));
+                            this.Notify(ResultCode.NotFileOpenOrCreate, sourceUrl[currentImportFileIndex], fileSize[currentImportFileIndex]);
                             log.OutputErrLogging(ex.Message + "[" + inputPath + "]");
                             downloadResult = ResultCode.NotFileOpenOrCreate;
                             break;
@@ -438,7 +438,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                             {
                             }
 
-                            this.Notify(ResultCode.FileNotFoundInImporting, sourceUrl[currentImportFileIndex], (long)(fileSize[currentImportFileIndex]));
+                            this.Notify(ResultCode.FileNotFoundInImporting, sourceUrl[currentImportFileIndex], fileSize[currentImportFileIndex]);
                             log.OutputErrLogging("Error FsOpen[" + inputPath + "]");
                             downloadResult = ResultCode.FailedFileTransfer;
                             break;
@@ -451,7 +451,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                             if (size < 0)
                             {
                                 inCarVideoX.FsWriteClose(actXKey, fw_filepath);
-                                this.Notify(ResultCode.ConnectionErrorInImporting, sourceUrl[currentImportFileIndex], (long)(fileSize[currentImportFileIndex]));
+                                this.Notify(ResultCode.ConnectionErrorInImporting, sourceUrl[currentImportFileIndex], fileSize[currentImportFileIndex]);
                                 log.OutputErrLogging("Error FsGetSizeD[" + inputPath + "]");
                                 downloadResult = ResultCode.FailedFileTransfer;
                                 // return skips the remaining files, but the finally blocks still
@@ -481,9 +481,9 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                         }
                         else
                         {
-                            if (obj != null)
+                            if (resumeOffset != null)
                             {
-                                offset = (long)obj;
+                                offset = (long)resumeOffset;
                             }
                         }
 
@@ -492,7 +492,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                             if (inCarVideoX.FsSeekD(actXKey, fid, offset, 0) != true)
                             {
                                 inCarVideoX.FsWriteClose(actXKey, fw_filepath);
-                                this.Notify(ResultCode.ConnectionErrorInImporting, sourceUrl[currentImportFileIndex], (long)(fileSize[currentImportFileIndex]));
+                                this.Notify(ResultCode.ConnectionErrorInImporting, sourceUrl[currentImportFileIndex], fileSize[currentImportFileIndex]);
                                 log.OutputErrLogging("Error FsSeekD[" + inputPath + "]");
                                 downloadResult = ResultCode.FailedFileTransfer;
                                 return;
@@ -500,10 +500,10 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                             // The destination is repositioned only when it already holds data; an
                             // offset that came from the listener for an empty file seeks the
                             // source alone.
-                            if ((0 < outStream.Length) && ((long)offset != outStream.Seek(offset, SeekOrigin.Begin)))
+                            if ((0 < outStream.Length) && (offset != outStream.Seek(offset, SeekOrigin.Begin)))
                             {
                                 inCarVideoX.FsWriteClose(actXKey, fw_filepath);
-                                this.Notify(ResultCode.FailedFileTransfer, sourceUrl[currentImportFileIndex], (long)(fileSize[currentImportFileIndex]));
+                                this.Notify(ResultCode.FailedFileTransfer, sourceUrl[currentImportFileIndex], fileSize[currentImportFileIndex]);
                                 log.OutputErrLogging("Error Seek[" + inputPath + "]");
                                 downloadResult = ResultCode.FailedFileTransfer;
                                 return;
@@ -539,7 +539,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                             if (dataRC == ResultCode.ConnectionErrorInImporting)
                             {
                                 inCarVideoX.FsWriteClose(actXKey, fw_filepath);
-                                this.Notify(ResultCode.ConnectionErrorInImporting, sourceUrl[currentImportFileIndex], (long)(fileSize[currentImportFileIndex]));
+                                this.Notify(ResultCode.ConnectionErrorInImporting, sourceUrl[currentImportFileIndex], fileSize[currentImportFileIndex]);
                                 log.OutputErrLogging("Error FsRead[" + inputPath + "]");
                                 downloadResult = ResultCode.FailedFileTransfer;
                                 return ;
@@ -547,7 +547,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                             else if (dataRC == ResultCode.FileWriteErrorInImporting)
                             {
                                 inCarVideoX.FsWriteClose(actXKey, fw_filepath);
-                                this.Notify(ResultCode.FileWriteErrorInImporting, sourceUrl[currentImportFileIndex], (long)(fileSize[currentImportFileIndex]));
+                                this.Notify(ResultCode.FileWriteErrorInImporting, sourceUrl[currentImportFileIndex], fileSize[currentImportFileIndex]);
                                 downloadResult = ResultCode.FailedFileTransfer;
                                 return;
                             }
@@ -585,7 +585,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                     }
                     catch (Exception ex)
                     {
-                        this.Notify(ResultCode.FailedFileTransfer, sourceUrl[currentImportFileIndex], (long)(fileSize[currentImportFileIndex]));
+                        this.Notify(ResultCode.FailedFileTransfer, sourceUrl[currentImportFileIndex], fileSize[currentImportFileIndex]);
                         log.OutputErrLogging(ex.Message + "[" + inputPath+ "]");
                         downloadResult = ResultCode.FailedFileTransfer;
                         return ;

@@ -983,7 +983,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 StreamingResultFE.Parameter rslt;
 
                 // 【警告暫定対策】VSStartRec BEに対するエラー戻りで、5.0では警告画面が出てしまうので応答を戻す
-                if ((int)beCom.VPUControl.GetVpuVersion() >= (int)VpuType.VPU5
+                if (beCom.VPUControl.GetVpuVersion() >= VpuType.VPU5
                     && obj.command != null
                     && obj.command.StartsWith("PIRequest VSStartRec BE"))
                 {
@@ -1396,7 +1396,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                         }
                     }
                 }
-                else if ((int)beCom.VPUControl.GetVpuVersion() >= (int)VpuType.VPU5
+                else if (beCom.VPUControl.GetVpuVersion() >= VpuType.VPU5
                     && "VSStartLiveBE" == cmds[1])
                 {
                     // 【警告暫定対策】V50に対するコマンド置き換え

@@ -88,8 +88,8 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                     if (errorInfo[i].IsShow == true)
                     {
                         // Comparision of needed to be shown error and displaying error. 
-                        if ((int)errorInfo[i].ErrLevel > (int)errInfo.ErrLevel ||
-                           (errorInfo[i].ErrLevel == errInfo.ErrLevel && (int)errorInfo[i].ErrSubLevel > (int)errInfo.ErrSubLevel))
+                        if (errorInfo[i].ErrLevel > errInfo.ErrLevel ||
+                           (errorInfo[i].ErrLevel == errInfo.ErrLevel && errorInfo[i].ErrSubLevel > errInfo.ErrSubLevel))
                         {
                             // Hide current dialog.
                             if (vpuControl != null)
@@ -198,8 +198,8 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 
             for (int i = 1; i < errorInfo.Count; i++)
             {
-                if ((int)errorInfo[i].ErrLevel < (int)nextErr.ErrLevel ||
-                   (errorInfo[i].ErrLevel == nextErr.ErrLevel && (int)errorInfo[i].ErrSubLevel < (int)nextErr.ErrSubLevel))
+                if (errorInfo[i].ErrLevel < nextErr.ErrLevel ||
+                   (errorInfo[i].ErrLevel == nextErr.ErrLevel && errorInfo[i].ErrSubLevel < nextErr.ErrSubLevel))
                 {
                     nextErr = errorInfo[i];
                 }
@@ -362,7 +362,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                     this.EndTimer();
 
                 // One-shot timer: fires once after 5000 ms, with no period.
-                timer = (object)new Timer(callback, serialNo, 5000, Timeout.Infinite);
+                timer = new Timer(callback, serialNo, 5000, Timeout.Infinite);
             }
 
             public void EndTimer()

@@ -70,7 +70,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 info.ipaddress = ipaddr.ToString();
 
                 // The packet is built once and reused for every send in every polling round.
-                SendDataPack reqPack = new SendDataPack(1, 1, info);
+                SendDataPack reqPack = new SendDataPack(SendDataPack.NORMAL_DATA, 1, info);
 
                 while (IsActive)
                 {
@@ -311,17 +311,17 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             // ipList during a scan without changing this loop's list.
             List<Utility.IPAddressRange> ipListTmp = new List<Utility.IPAddressRange>();
             ipListTmp.AddRange(ipList);
-            for (int num = 0; num < ipListTmp.Count; num++)
+            for (int rangeIndex = 0; rangeIndex < ipListTmp.Count; rangeIndex++)
             {
                 if (IsActive == false)
                     break;
 
                 string ipMessage;
-                string ip1_s = ipListTmp[num].Start;
-                string ip2_s = ipListTmp[num].End;
+                string ip1_s = ipListTmp[rangeIndex].Start;
+                string ip2_s = ipListTmp[rangeIndex].End;
                 if (Utility.CheckIPAddress(ref ip1_s, ref ip2_s, out ipMessage))
                 {
-                    string ipAddr = ipListTmp[num].Start;
+                    string ipAddr = ipListTmp[rangeIndex].Start;
                     while (IsActive)
                     {
                         // Every 250 sends, pause for besSearchIdlePeriod ms. For example, a
@@ -342,7 +342,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 
                         // Stop at the range end address, or when the next address cannot be
                         // produced.
-                        if (ipAddr == ipListTmp[num].End ||
+                        if (ipAddr == ipListTmp[rangeIndex].End ||
                             Utility.NextIPAddress(ref ipAddr, "0.0.0.0") == false)
                             break;
                     }

@@ -391,7 +391,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 			// The expected field count depends on version: 7 fields up to and including Ver13, 8
 			// fields after it. A count mismatch is FatalError even when the status would be 300.
 			// The version order in VpuType decides which branch a new version takes.
-			if((int)this.vpuVersion<=(int)VpuType.Ver13)
+			if(this.vpuVersion<=VpuType.Ver13)
 			{
 				if(response.Length != 7)
 				{
@@ -548,7 +548,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 			// Ver13 and earlier take no arguments. Later versions add "BE" or "PC" and one or two
 			// camera names; any array of two or more sends only the first two names. An empty or
 			// null cameraName fails before sending.
-			if( (int)this.vpuVersion <= (int)VpuType.Ver13)
+			if( this.vpuVersion <= VpuType.Ver13)
 			{
 				response = this.vpuNet.SendRequest( new string[] { "PIRequest", "VSStartRec" } );
 			}
@@ -578,7 +578,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 			else if(response[0]=="404") {ICVApplication.AppLogger.Error(ResultCode.InvalidArgument.ToString());return ResultCode.InvalidArgument;}
 			else if(response[0]=="407") {ICVApplication.AppLogger.Error(ResultCode.EncorderStop.ToString());return ResultCode.EncorderStop;}
 			else if(response[0]=="408") {ICVApplication.AppLogger.Error(ResultCode.IllegalSystemTime.ToString());return ResultCode.IllegalSystemTime;}
-			else if( ((int)this.vpuVersion >= (int)VpuType.VSys5) && response[0]!="200" ) {ICVApplication.AppLogger.Error(response[0]);return ResultCode.FailedStartRec;}
+			else if( (this.vpuVersion >= VpuType.VSys5) && response[0]!="200" ) {ICVApplication.AppLogger.Error(response[0]);return ResultCode.FailedStartRec;}
 			else if( this.vpuVersion == VpuType.Ver12 && response[0]!="300" ) {ICVApplication.AppLogger.Error(response[0]);return ResultCode.FailedStartRec;}
 
 			return ResultCode.Success;
@@ -591,7 +591,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 			string[] response = null;
 			// Up to and including Ver20 the stop command has no argument; later versions need the
 			// STOP argument.
-			if( (int)this.vpuVersion <= (int)VpuType.Ver20)
+			if( this.vpuVersion <= VpuType.Ver20)
 			{
 				response = this.vpuNet.SendRequest( new string[] { "PIRequest", "VSStopRec"} );
 			}
@@ -1232,7 +1232,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 			string[] response = null;
 			// Ver13 and earlier send two auto-zoom parameters; later versions send three. The
 			// request array must hold at least that many elements.
-			if ( (int)this.vpuVersion <= (int)VpuType.Ver13)
+			if ( this.vpuVersion <= VpuType.Ver13)
 			{
 				//リクエストの送信
 				response = vpuNet.SendRequest( new string[]{ "PIRequest", "CCAutoZoom", request[0], request[1] } );
@@ -1594,7 +1594,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
 								// below VSys3 uses the VSys3 variant and everything newer uses
 								// VSys5. A new VpuType inserted into the enum lands on one side of
 								// this boundary by its numeric value alone.
-								Encryptions.BlowfishEncryption.VPUVER ver = (int)this.vpuVersion <= (int)VpuType.VSys3 ?
+								Encryptions.BlowfishEncryption.VPUVER ver = this.vpuVersion <= VpuType.VSys3 ?
 									Encryptions.BlowfishEncryption.VPUVER.VSys3 : Encryptions.BlowfishEncryption.VPUVER.VSys5;
 								response[1] = Encryptions.BlowfishEncryption.DecodeBlowFish(ver, response[2]);
 								// A null or empty decrypt result is treated as failure and

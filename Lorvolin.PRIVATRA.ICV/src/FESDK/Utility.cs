@@ -333,7 +333,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                 byte[] mask = { 0, 0, 0, 0 };
 
                 int i;
-                byte check = (int)128;
+                byte check = 128;
                 for (i = 0; i < 4; i++)
                 {
                     for (check = 128; check != 0; check >>= 1)
@@ -409,10 +409,10 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                     }
                 }
 
-                int master = (int)(F_OCT1 << 24 | F_OCT2 << 16 | F_OCT3 << 8 | F_OCT4);
-                int newip = (int)(src[0] << 24 | src[1] << 16 | src[2] << 8 | src[3]);
+                int master = (F_OCT1 << 24 | F_OCT2 << 16 | F_OCT3 << 8 | F_OCT4);
+                int newip = (src[0] << 24 | src[1] << 16 | src[2] << 8 | src[3]);
 
-                int mask = (int)(T_OCT1 << 24 | T_OCT2 << 16 | T_OCT3 << 8 | T_OCT4);
+                int mask = (T_OCT1 << 24 | T_OCT2 << 16 | T_OCT3 << 8 | T_OCT4);
 
                 if ((master & mask) != (newip & mask) || (newip & ~mask) == ~mask)
                 {

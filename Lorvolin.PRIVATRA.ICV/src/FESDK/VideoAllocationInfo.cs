@@ -203,7 +203,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         {
             // Only stream 0 (main) and stream 1 (sub) exist. Any other number, or a quality
             // outside the four listed values, is rejected without storing anything.
-            if (streamNo != 0 && streamNo != 1)
+            if (streamNo != Stream.MainStream && streamNo != Stream.SubStream)
                 return false;
             if (quality != RecordQualityValue.VGA_2Mbps && quality != RecordQualityValue.D1_STD 
                 && quality != RecordQualityValue.VGA_1Mbps && quality != RecordQualityValue.CIF)
@@ -218,7 +218,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         /// <returns>画質種別</returns>
         public RecordQualityValue GetQuality(int streamNo)
         {
-            if (streamNo != 0 && streamNo != 1)
+            if (streamNo != Stream.MainStream && streamNo != Stream.SubStream)
                 return RecordQualityValue.Unknown;
             return quality[streamNo];
         }

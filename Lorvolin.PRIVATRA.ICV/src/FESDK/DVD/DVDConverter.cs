@@ -46,16 +46,16 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK.DVD
                 ManagerDVDProgressArgs pa = new ManagerDVDProgressArgs();
                 pa.Type = ManagerProgressArgs.ProgressType.Working;
 
-                string temp2 = message.ToLower();
-                if (temp2.Length > 4 && temp2.IndexOf(".wmv") > 0)
+                string lowerMessage = message.ToLower();
+                if (lowerMessage.Length > 4 && lowerMessage.IndexOf(".wmv") > 0)
                 {
                     message = "";
                 }
-                if (temp2.Length > 4 && temp2.IndexOf(".m2v") > 0)
+                if (lowerMessage.Length > 4 && lowerMessage.IndexOf(".m2v") > 0)
                 {
                     message = "";
                 }
-                if (temp2.Length > 4 && temp2.IndexOf(".ac3") > 0)
+                if (lowerMessage.Length > 4 && lowerMessage.IndexOf(".ac3") > 0)
                 {
                     message = "";
                 }
@@ -146,9 +146,9 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK.DVD
             public void DispDVDMultiBurnProgressStatus(int statusValue)
             {
                 Dictionary<Int32,Int32>  indexToStatus = new Dictionary<int,int>() ;
-                foreach( Int32 temp1    in  indexList )
+                foreach( Int32 listIndex    in  indexList )
                 {
-                    indexToStatus.Add( temp1 , statusValue );
+                    indexToStatus.Add( listIndex , statusValue );
                 }
 
                 ManagerDVDProgressArgs pa = new ManagerDVDProgressArgs();
