@@ -1254,9 +1254,9 @@ internal partial class Module1
     internal unsafe static void InitStringFromBuffer(av* c) {
         *(int*)c = 3;
         // The embedded string must already hold its text, because the header is computed from it.
-        av* s = (av*)((byte*)c + 12);
-        *(uint*)((byte*)c + 4) = (uint)GetStringLength((std.ad*)s) + 1;
-        *(uint*)((byte*)c + 8) = (uint)GetStringBuffer((std.ad*)s);
+        av* embeddedString = (av*)((byte*)c + 12);
+        *(uint*)((byte*)c + 4) = (uint)GetStringLength((std.ad*)embeddedString) + 1;
+        *(uint*)((byte*)c + 8) = (uint)GetStringBuffer((std.ad*)embeddedString);
     }
 
     /// <summary>
@@ -1309,13 +1309,13 @@ internal partial class Module1
     /// reallocated, which would leave the old address at offset 8 stale.
     /// </summary>
     internal unsafe static av* AssignString(av* c, av* @string) {
-        av* ptr = (av*)((byte*)c + 12);
+        av* embeddedString = (av*)((byte*)c + 12);
         // Both blocks must carry the same 12-byte header, since the source's string is also read
         // at offset 12.
-        ConcatStrings((std.ad*)ptr, (std.ad*)((byte*)@string + 12));
+        ConcatStrings((std.ad*)embeddedString, (std.ad*)((byte*)@string + 12));
         *(int*)c = 3;
-        *(uint*)((byte*)c + 4) = (uint)GetStringLength((std.ad*)ptr) + 1;
-        *(uint*)((byte*)c + 8) = (uint)GetStringBuffer((std.ad*)ptr);
+        *(uint*)((byte*)c + 4) = (uint)GetStringLength((std.ad*)embeddedString) + 1;
+        *(uint*)((byte*)c + 8) = (uint)GetStringBuffer((std.ad*)embeddedString);
         // Returns the destination so that calls can be chained.
         return c;
     }
@@ -1467,13 +1467,13 @@ internal partial class Module1
             // nk runs only for the caller whose decrement took kc to exactly zero. For example,
             // with kc at 2 one caller leaves it at 1 and skips nk, and the final caller takes it
             // to 0 and runs nk.
-            bool flag = Interlocked.Decrement(ref kc) == 0;
+            bool isLastReference = Interlocked.Decrement(ref kc) == 0;
             // The app-domain exit callback runs on every path that passes the guard, whether or
             // not this was the last reference.
             _app_exit_callback();
             // nk runs after the exit callback, never before, so per-domain cleanup has finished
             // before the last-reference step.
-            if (flag) {
+            if (isLastReference) {
                 nk();
             }
         }
@@ -1483,9 +1483,9 @@ internal partial class Module1
     [System.Runtime.ConstrainedExecution.ReliabilityContract(System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, System.Runtime.ConstrainedExecution.Cer.Success)]
     internal unsafe static void ReleaseOnFailure(b.LanguageSupport* c, Exception innerException) {
         try {
-            bool flag = Interlocked.Decrement(ref kc) == 0;
+            bool isLastReference = Interlocked.Decrement(ref kc) == 0;
             RunAppExitCallback();
-            if (flag) {
+            if (isLastReference) {
                 nk();
             }
         } catch (Exception ex) {
@@ -1504,7 +1504,7 @@ internal partial class Module1
     internal unsafe static void StartLanguageModule(b.LanguageSupport* c) {
         // Records whether kc was actually incremented, so the failure paths below undo only an
         // increment that really happened.
-        bool flag = false;
+        bool isIncremented = false;
         RuntimeHelpers.PrepareConstrainedRegions();
         try {
             // The failure message is stored before any load work starts, so the catch blocks can
@@ -1512,12 +1512,12 @@ internal partial class Module1
             SetHandleMessage((dt*)c, "The C++ module failed to load.\n");
             RuntimeHelpers.PrepareConstrainedRegions();
             // The empty try with the work in finally makes the increment and the flag update a
-            // single step: a thread abort cannot land between them, so flag is true exactly when
+            // single step: a thread abort cannot land between them, so isIncremented is true exactly when
             // kc was raised.
             try {
             } finally {
                 Interlocked.Increment(ref kc);
-                flag = true;
+                isIncremented = true;
             }
             // nh runs only after the reference count is raised. If it throws, the catch blocks
             // below balance the count through ReleaseOnFailure.
@@ -1525,14 +1525,14 @@ internal partial class Module1
         } catch (Exception ex) {
             // Releases only when the increment above completed. Otherwise a failure before it
             // would drop kc below its true value.
-            if (flag) {
+            if (isIncremented) {
                 ReleaseOnFailure(c, ex);
             }
             // The error is reported after the release, carrying the message set at the start and
             // the caught exception.
             ReportErrorWithException(GetHandleMessage((dt*)c), ex);
         } catch {
-            if (flag) {
+            if (isIncremented) {
                 ReleaseOnFailure(c, null);
             }
             ReportErrorWithException(GetHandleMessage((dt*)c), null);
@@ -1624,10 +1624,10 @@ internal partial class Module1
         if (EnsureAtExitReady() == flag) {
             // 128 bytes hold 32 function-pointer slots of 4 bytes each (32 × 4 = 128), which is
             // why the capacity below is 32.
-            IntPtr intPtr = Marshal.AllocHGlobal(128);
+            IntPtr exitListBlock = Marshal.AllocHGlobal(128);
             // The begin pointer is stored encoded with _encode_pointer, so any reader must decode
             // it before dereferencing.
-            kr = (delegate*<void>*)_encode_pointer(intPtr.ToPointer());
+            kr = (delegate*<void>*)_encode_pointer(exitListBlock.ToPointer());
             // Begin and end start equal, which marks the list as empty; end moves forward as
             // entries are added.
             ks = kr;
@@ -1646,8 +1646,8 @@ internal partial class Module1
     internal unsafe static int _initatexit_app_domain() {
         bool flag = true;
         if (EnsureAtExitReady() == flag) {
-            IntPtr intPtr = Marshal.AllocHGlobal(128);
-            __onexitbegin_app_domain = (delegate*<void>*)_encode_pointer(intPtr.ToPointer());
+            IntPtr exitListBlock = Marshal.AllocHGlobal(128);
+            __onexitbegin_app_domain = (delegate*<void>*)_encode_pointer(exitListBlock.ToPointer());
             __onexitend_app_domain = __onexitbegin_app_domain;
             // Capacity of 32 slots, matching the 128-byte block at 4 bytes per slot.
             __exit_list_size_app_domain = 32u;
@@ -1669,9 +1669,9 @@ internal partial class Module1
     internal unsafe static ValueType GetExitListValue(b.ExitList* c) {
         // A zero slot means no handle was stored, and the method returns null. Any other value is
         // turned back into a GCHandle and returned boxed as a ValueType.
-        uint num = (uint)(*(int*)c);
-        if (num != 0) {
-            IntPtr value = new IntPtr(num);
+        uint handleValue = (uint)(*(int*)c);
+        if (handleValue != 0) {
+            IntPtr value = new IntPtr(handleValue);
             return (ValueType)GCHandle.FromIntPtr(value);
         }
         return null;

@@ -721,8 +721,8 @@ public class ButtonImpl : Button, IDisposable
 		{
 			// Reads a null-terminated 8-bit string that starts 36 bytes into the native button
 			// structure.
-			string ptr = new string(( ((sbyte*) m_Button) + 36 ));
-			return ptr;
+			string name = new string(( ((sbyte*) m_Button) + 36 ));
+			return name;
 		}
 	}
 

@@ -39,14 +39,14 @@ namespace AuthorScript.SD
 		{
 			// Allocates a 16-byte native block with a unit tag int at offset 0 and the value at
 			// offset 8. Tag 0 marks frames, and the frame count is stored as a long.
-			AS_Frames* frames2 = (AS_Frames*) Module1.@new(16u);
+			AS_Frames* nativeFrames = (AS_Frames*) Module1.@new(16u);
 			// If the allocation returns null, no fields are written and m_Time is left null.
-			if (frames2 != null)
+			if (nativeFrames != null)
 			{
-				*(int*)frames2 = 0;
-				*(long*)((byte*)frames2 + 8) = (long) frames;
+				*(int*)nativeFrames = 0;
+				*(long*)((byte*)nativeFrames + 8) = (long) frames;
 			}
-			m_Time = (AS_Time*) frames2;
+			m_Time = (AS_Time*) nativeFrames;
 		}
 
 		/// <summary> 
@@ -56,13 +56,13 @@ namespace AuthorScript.SD
 		{
 			// Uses the same 16-byte layout as the frames constructor. Tag 1 marks seconds, and the
 			// value is stored as a double at offset 8.
-			AS_Seconds* seconds2 = (AS_Seconds*) Module1.@new(16u);
-			if (seconds2 != null)
+			AS_Seconds* nativeSeconds = (AS_Seconds*) Module1.@new(16u);
+			if (nativeSeconds != null)
 			{
-				*(int*)seconds2 = 1;
-				*(double*)((byte*)seconds2 + 8) = seconds;
+				*(int*)nativeSeconds = 1;
+				*(double*)((byte*)nativeSeconds + 8) = seconds;
 			}
-			m_Time = (AS_Time*) seconds2;
+			m_Time = (AS_Time*) nativeSeconds;
 		}
 		
 		/// <summary>

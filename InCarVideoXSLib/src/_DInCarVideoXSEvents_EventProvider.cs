@@ -53,7 +53,7 @@ namespace InCarVideoXSLib
             // FindConnectionPoint reports a failure HRESULT as an exception. m_ConnectionPoint
             // then stays null, so the next add tries Init again.
             this.m_ConnectionPointContainer.FindConnectionPoint(ref g, out pCP);
-            this.m_ConnectionPoint = ((System.Runtime.InteropServices.ComTypes.IConnectionPoint)(pCP));
+            this.m_ConnectionPoint = pCP;
             // A fresh list on every Init, because the last remove discards the old one.
             this.m_aEventSinkHelpers = new System.Collections.ArrayList();
         }

@@ -272,14 +272,14 @@ namespace Lorvolin.PRIVATRA.ICV.InCarVideoXWrapper
                 }
 
                 // reallocate params
-                object[] addype = new object[val.Length + 1];
+                object[] valuesWithType = new object[val.Length + 1];
                 // The values move up one place so that type is printed first; for example, ("",
                 // "T", 1, 2) logs "T 1 2 ".
-                Array.Copy(val, 0, addype, 1, val.Length);
-                addype[0] = type;
+                Array.Copy(val, 0, valuesWithType, 1, val.Length);
+                valuesWithType[0] = type;
 
                 // call
-                this.Log(addype);
+                this.Log(valuesWithType);
 
                 return;
             }

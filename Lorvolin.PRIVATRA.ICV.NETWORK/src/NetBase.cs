@@ -137,10 +137,10 @@ namespace Lorvolin.PRIVATRA.ICV.NETWORK
 					try
 					{
 						fs = File.Open(TempFile, FileMode.Open);
-						int flag = (0 == fs.Length) ? 1 : 0;
+						int isEmpty = (0 == fs.Length) ? 1 : 0;
 						fs.Close();
 						fs.Dispose();
-						if(0 != flag)
+						if(0 != isEmpty)
 						{
 							File.Delete(TempPath);
 						}

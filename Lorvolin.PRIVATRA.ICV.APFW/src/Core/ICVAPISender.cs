@@ -188,7 +188,7 @@ namespace Lorvolin.PRIVATRA.ICV.APFW.Core
 
             var inputMsg = DataContractUtil.toJSON<ICVAPIMessage>(msgData);
             // The returned stream is handed to the caller as it is and is not closed here.
-            return (Stream)process.SendReqBinary(inputMsg, interfaceName, msgData.apiName, seqNo);
+            return process.SendReqBinary(inputMsg, interfaceName, msgData.apiName, seqNo);
         }
 
         /// <summary>

@@ -557,7 +557,7 @@ namespace Lorvolin.PRIVATRA.ICV.APFW.Core
                 // received.
                 args.CallerServiceAddress = procList[uniqueID].GetProcessServiceAddress();
                 args.RequestType = ICVDataType.SubProcessExited;
-                args.RequestData = (Object)exitCode;
+                args.RequestData = exitCode;
 
                 procList[uniqueID].CallOnServiceCall(args);
 

@@ -237,10 +237,10 @@ namespace Lorvolin.PRIVATRA.ICV.APFW.Resource
                     // The stored text has to be three decimal numbers split by single spaces, such
                     // as "255 128 0"; a double space gives an empty part and Convert.ToByte
                     // throws.
-                    string[] colories = resString.Split(' ');
-                    byte r = Convert.ToByte(colories[0]);
-                    byte g = Convert.ToByte(colories[1]);
-                    byte b = Convert.ToByte(colories[2]);
+                    string[] rgb = resString.Split(' ');
+                    byte r = Convert.ToByte(rgb[0]);
+                    byte g = Convert.ToByte(rgb[1]);
+                    byte b = Convert.ToByte(rgb[2]);
                     resValue = Color.FromRgb(r, g, b);
                 }
             }

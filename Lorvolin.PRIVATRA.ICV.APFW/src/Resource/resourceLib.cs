@@ -217,10 +217,10 @@ namespace Lorvolin.PRIVATRA.ICV.APFW.Resource
                 {
                     // The expected format is "R G B" with single spaces and each number from 0 to
                     // 255; anything else throws out of this method.
-                    string[] colories = resString.Split(' ');
-                    byte r = Convert.ToByte(colories[0]);
-                    byte g = Convert.ToByte(colories[1]);
-                    byte b = Convert.ToByte(colories[2]);
+                    string[] rgb = resString.Split(' ');
+                    byte r = Convert.ToByte(rgb[0]);
+                    byte g = Convert.ToByte(rgb[1]);
+                    byte b = Convert.ToByte(rgb[2]);
                     resValue = Color.FromRgb(r, g, b);
                 }
             }

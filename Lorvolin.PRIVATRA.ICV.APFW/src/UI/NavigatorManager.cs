@@ -68,7 +68,7 @@ namespace Lorvolin.PRIVATRA.ICV.APFW.UI
         /// </summary>
         private static Dictionary<object, Dictionary<object, List<ChildDisplayInfo>>> LoadChildLibrary(Assembly assembly)
         {
-            Dictionary<object, Dictionary<object, List<ChildDisplayInfo>>> dici = new Dictionary<object, Dictionary<object, List<ChildDisplayInfo>>>();
+            Dictionary<object, Dictionary<object, List<ChildDisplayInfo>>> dicChild = new Dictionary<object, Dictionary<object, List<ChildDisplayInfo>>>();
 
             Type[] types = assembly.GetExportedTypes();
 
@@ -84,12 +84,12 @@ namespace Lorvolin.PRIVATRA.ICV.APFW.UI
                         object displayKey = attribute.PositionKey;
                         object controlKey = attribute.DisplayKey;
 
-                        if (!dici.ContainsKey(viewKey))
+                        if (!dicChild.ContainsKey(viewKey))
                         {
-                            dici[viewKey] = new Dictionary<object, List<ChildDisplayInfo>>();
+                            dicChild[viewKey] = new Dictionary<object, List<ChildDisplayInfo>>();
                         }
 
-                        Dictionary<object, List<ChildDisplayInfo>> dictionary = dici[viewKey];
+                        Dictionary<object, List<ChildDisplayInfo>> dictionary = dicChild[viewKey];
 
                         if (!dictionary.ContainsKey(displayKey))
                         {
@@ -101,7 +101,7 @@ namespace Lorvolin.PRIVATRA.ICV.APFW.UI
                 }
             }
 
-            return dici;
+            return dicChild;
         }
 
         /// <summary>
@@ -110,7 +110,7 @@ namespace Lorvolin.PRIVATRA.ICV.APFW.UI
         /// </summary>
         private static Dictionary<object, Type> LoadParentLibrary(Assembly assembly)
         {
-            Dictionary<object, Type> dicp = new Dictionary<object, Type>();
+            Dictionary<object, Type> dicParent = new Dictionary<object, Type>();
 
             Type[] types = assembly.GetExportedTypes();
 
@@ -124,15 +124,15 @@ namespace Lorvolin.PRIVATRA.ICV.APFW.UI
                     {
                         object viewKey = attribute.WindowKey;
 
-                        if (!dicp.ContainsKey(viewKey))
+                        if (!dicParent.ContainsKey(viewKey))
                         {
-                            dicp[viewKey] = type;
+                            dicParent[viewKey] = type;
                         }
                     }
                 }
             }
 
-            return dicp;
+            return dicParent;
         }
 
         private static void CreateNavigators(Dictionary<object, Type> parentDict, Dictionary<object, Dictionary<object, List<ChildDisplayInfo>>> childDict)

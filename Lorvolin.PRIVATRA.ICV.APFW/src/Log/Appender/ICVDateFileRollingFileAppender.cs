@@ -48,11 +48,11 @@ namespace Lorvolin.PRIVATRA.ICV.APFW.Log.Appender
 
             set
             {
-                int num = 0;
+                int totalFiles = 0;
                 // A non-numeric or negative value keeps the previous setting instead of failing
                 // configuration.
-                if (!int.TryParse(value, out num) || num < 0) { num = OutputDirTotalFilesValue; }
-                OutputDirTotalFilesValue = num;
+                if (!int.TryParse(value, out totalFiles) || totalFiles < 0) { totalFiles = OutputDirTotalFilesValue; }
+                OutputDirTotalFilesValue = totalFiles;
             }
         }
 

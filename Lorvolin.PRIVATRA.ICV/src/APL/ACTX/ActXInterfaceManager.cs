@@ -289,9 +289,9 @@ namespace Lorvolin.PRIVATRA.ICV.APL.ACTX
                         // Scrolling view modes make the window 14 pixels taller and put the scroll
                         // bar in that strip; for example 640x480 becomes 640x494 with the bar at y
                         // 480.
-                        form.Bounds = new System.Drawing.Rectangle(x, y, width, height + 14);
+                        form.Bounds = new System.Drawing.Rectangle(x, y, width, height + VideoScrollBar.SCROLLBAR_HEIGHT);
                         ((AltF4StoppedForm)form).hScrollBar.Location = new Point(0, height);
-                        ((AltF4StoppedForm)form).hScrollBar.Size = new Size(width, 14);
+                        ((AltF4StoppedForm)form).hScrollBar.Size = new Size(width, VideoScrollBar.SCROLLBAR_HEIGHT);
                     }
                 }
             }

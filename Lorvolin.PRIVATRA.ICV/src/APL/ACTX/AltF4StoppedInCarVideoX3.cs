@@ -20,7 +20,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.ACTX
             if (m.Msg == 260 && m.WParam.ToInt32() == 115)   //Check system key down (260) and F4 key (115) 
             {
                 IICVActXAPLReceiverAPI ICVWnd = ICVApplication.GetApi<IICVActXAPLReceiverAPI>(ICVApplication.GetParentProcessNTF());
-                ICVWnd.Form_AltF4KeyPressed(1);
+                ICVWnd.Form_AltF4KeyPressed((int)AltF4StoppedForm.WindowType.Main);
                 // Zero result marks the key as handled.
                 m.Result = IntPtr.Zero;
             }
