@@ -182,14 +182,14 @@ namespace Lorvolin.PRIVATRA.ICV.BEC
 
             // Null is the fallback here so an absent quality setting can be told apart from a
             // configured one; WriteConfig skips null and empty values.
-            this.VPUMk2Bitrate = base.ReadConfig(SECTION_STREAMING, SETTING_VPUMk2_BITRATE, (string)null);
-            this.VPUMk2Resolution = base.ReadConfig(SECTION_STREAMING, SETTING_VPUMk2_RESOLUTION, (string)null);
-            this.VPUMk2Framerate = base.ReadConfig(SECTION_STREAMING, SETTING_VPUMk2_FRAMERATE, (string)null);
-            this.VPUMk3Bitrate = base.ReadConfig(SECTION_STREAMING, SETTING_VPUMk3_BITRATE, (string)null);
-            this.VPUMk3Resolution = base.ReadConfig(SECTION_STREAMING, SETTING_VPUMk3_RESOLUTION, (string)null);
-            this.VPUMk3Framerate = base.ReadConfig(SECTION_STREAMING, SETTING_VPUMk3_FRAMERATE, (string)null);
-            this.VPUMk2WindowSize = base.ReadConfig(SECTION_STREAMING, SETTING_VPUMk2_WindowSize, (string)null);
-            this.VPUMk3WindowSize = base.ReadConfig(SECTION_STREAMING, SETTING_VPUMk3_WindowSize, (string)null);
+            this.VPUMk2Bitrate = base.ReadConfig(SECTION_STREAMING, SETTING_VPUMk2_BITRATE, null);
+            this.VPUMk2Resolution = base.ReadConfig(SECTION_STREAMING, SETTING_VPUMk2_RESOLUTION, null);
+            this.VPUMk2Framerate = base.ReadConfig(SECTION_STREAMING, SETTING_VPUMk2_FRAMERATE, null);
+            this.VPUMk3Bitrate = base.ReadConfig(SECTION_STREAMING, SETTING_VPUMk3_BITRATE, null);
+            this.VPUMk3Resolution = base.ReadConfig(SECTION_STREAMING, SETTING_VPUMk3_RESOLUTION, null);
+            this.VPUMk3Framerate = base.ReadConfig(SECTION_STREAMING, SETTING_VPUMk3_FRAMERATE, null);
+            this.VPUMk2WindowSize = base.ReadConfig(SECTION_STREAMING, SETTING_VPUMk2_WindowSize, null);
+            this.VPUMk3WindowSize = base.ReadConfig(SECTION_STREAMING, SETTING_VPUMk3_WindowSize, null);
 
             // A new OSD object is built on each read, so references to the old object held
             // elsewhere no longer see updates.
@@ -232,7 +232,7 @@ namespace Lorvolin.PRIVATRA.ICV.BEC
         {
             // A missing key yields null, so an OSD field left absent in the file stays "not set"
             // rather than being read as off.
-            string data = base.ReadConfig(SECTION_STREAMING, key, (string)null);
+            string data = base.ReadConfig(SECTION_STREAMING, key, null);
             if (string.IsNullOrEmpty(data))
             {
                 return null;

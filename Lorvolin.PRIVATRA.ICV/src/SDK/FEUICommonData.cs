@@ -457,19 +457,19 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
             // assigned.
             if (dataContainer.VpuVersion >= VpuType.VPU4_0)
             {
-                SystemInfo systemInfo = new SystemInfo();
+                SystemInfo systemInfo;
                 ResultCode ret = ctrlApiBase.VpuControl_ConfigIF_GetSystemInfo(out systemInfo);
                 if (ResultCode.Success == ret)
                 {
                     // Only the SystemInfoVer25 shape carries these fields; other result types
                     // leave the cache untouched.
-                    SystemInfoVer25 systemInfoVer2 = systemInfo as SystemInfoVer25;
-                    if (null != systemInfoVer2)
+                    SystemInfoVer25 systemInfoVer25 = systemInfo as SystemInfoVer25;
+                    if (null != systemInfoVer25)
                     {
                         // The front camera is taken as the first entry of CameraHardwareInfo. An
                         // empty array would throw here.
-                        FrontCameraModelName = systemInfoVer2.CameraHardwareInfo[0].cameraModel;
-                        RecorderSerialNumber = systemInfoVer2.RecorderSerialNumber;
+                        FrontCameraModelName = systemInfoVer25.CameraHardwareInfo[0].cameraModel;
+                        RecorderSerialNumber = systemInfoVer25.RecorderSerialNumber;
                     }
                 }
             }

@@ -68,7 +68,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         #region IICVBECStreamingUIAPI メンバ
 
         [System.Reflection.Obfuscation(Exclude = false, Feature = "-rename")]
-        [ICVAPI((int)StreamingUIMessageType.GetVPUComplete, MsgSyncType.Async)]
+        [ICVAPI(StreamingUIMessageType.GetVPUComplete, MsgSyncType.Async)]
         public void GetVPUComplete(List<VPUListInfo> vpulist, ShowErrorInfo resinfo)
         {
             // Every method logs an empty trace line before sending. The entry is still written by
@@ -96,7 +96,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [System.Reflection.Obfuscation(Exclude = false, Feature = "-rename")]
-        [ICVAPI((int)StreamingUIMessageType.StrmCmdOpen, MsgSyncType.Async)]
+        [ICVAPI(StreamingUIMessageType.StrmCmdOpen, MsgSyncType.Async)]
         public void StrmCmdOpen(int sysID, int machineID, string streamKey, ResultCode resCode, BesErrorID besErrID, bool connect)
         {
             ICVApplication.AppLogger.Trace("");
@@ -114,7 +114,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [System.Reflection.Obfuscation(Exclude = false, Feature = "-rename")]
-        [ICVAPI((int)StreamingUIMessageType.StrmCmdError, MsgSyncType.Async)]
+        [ICVAPI(StreamingUIMessageType.StrmCmdError, MsgSyncType.Async)]
         public void StrmCmdError(string streamKey, BesErrorID besErrID, StreamingCmndType type)
         {
             ICVApplication.AppLogger.Trace("");
@@ -130,7 +130,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [System.Reflection.Obfuscation(Exclude = false, Feature = "-rename")]
-        [ICVAPI((int)StreamingUIMessageType.StrmCmdClose, MsgSyncType.Async)]
+        [ICVAPI(StreamingUIMessageType.StrmCmdClose, MsgSyncType.Async)]
         public void StrmCmdClose(string streamKey, BesErrorID besErrID)
         {
             ICVApplication.AppLogger.Trace("");
@@ -144,7 +144,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [System.Reflection.Obfuscation(Exclude = false, Feature = "-rename")]
-        [ICVAPI((int)StreamingUIMessageType.ChgTargetLocale, MsgSyncType.Async)]
+        [ICVAPI(StreamingUIMessageType.ChgTargetLocale, MsgSyncType.Async)]
         public void ChgTargetLocale(string streamKey, string shortAreaName, string longAreaName, string timeDifference)
         {
             ICVApplication.AppLogger.Trace("");
@@ -158,7 +158,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [System.Reflection.Obfuscation(Exclude = false, Feature = "-rename")]
-        [ICVAPI((int)StreamingUIMessageType.ChgRecordingChannel, MsgSyncType.Async)]
+        [ICVAPI(StreamingUIMessageType.ChgRecordingChannel, MsgSyncType.Async)]
         public void ChgRecordingChannel(string streamKey, bool[] camStatuslist, bool[] audioStatuslist, bool[] camAudioStatuslist)
         {
             ICVApplication.AppLogger.Trace("");
@@ -174,7 +174,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [System.Reflection.Obfuscation(Exclude = false, Feature = "-rename")]
-        [ICVAPI((int)StreamingUIMessageType.ChgOperationUser, MsgSyncType.Async)]
+        [ICVAPI(StreamingUIMessageType.ChgOperationUser, MsgSyncType.Async)]
         public void ChgOperationUser(string streamKey, string ipaddress, int userID, string userNo)
         {
             ICVApplication.AppLogger.Trace("");
@@ -190,7 +190,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [System.Reflection.Obfuscation(Exclude = false, Feature = "-rename")]
-        [ICVAPI((int)StreamingUIMessageType.ChgTargetStatus, MsgSyncType.Async)]
+        [ICVAPI(StreamingUIMessageType.ChgTargetStatus, MsgSyncType.Async)]
         public void ChgTargetStatus(string streamKey, StrmTargetStatus recState)
         {
             ICVApplication.AppLogger.Trace("");
@@ -204,7 +204,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [System.Reflection.Obfuscation(Exclude = false, Feature = "-rename")]
-        [ICVAPI((int)StreamingUIMessageType.ChgCameraMode, MsgSyncType.Async)]
+        [ICVAPI(StreamingUIMessageType.ChgCameraMode, MsgSyncType.Async)]
         public void ChgCameraMode(string streamKey, int mode)
         {
             ICVApplication.AppLogger.Trace("");
@@ -219,7 +219,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [System.Reflection.Obfuscation(Exclude = false, Feature = "-rename")]
-        [ICVAPI((int)StreamingUIMessageType.ChgStreamingConfig, MsgSyncType.Async)]
+        [ICVAPI(StreamingUIMessageType.ChgStreamingConfig, MsgSyncType.Async)]
         public void ChgStreamingConfig(string streamKey, bool camOnlyWhileRec, bool audioOnlyWhileRec, bool remoteRecording)
         {
             ICVApplication.AppLogger.Trace("");
@@ -233,7 +233,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [System.Reflection.Obfuscation(Exclude = false, Feature = "-rename")]
-        [ICVAPI((int)StreamingUIMessageType.ChgAudioMute, MsgSyncType.Async)]
+        [ICVAPI(StreamingUIMessageType.ChgAudioMute, MsgSyncType.Async)]
         public void ChgAudioMute(string streamKey, bool[] audioMutelist, bool[] camAudioMutelist)
         {
             ICVApplication.AppLogger.Trace("");
@@ -248,7 +248,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [System.Reflection.Obfuscation(Exclude = false, Feature = "-rename")]
-        [ICVAPI((int)StreamingUIMessageType.ChgCamConnectState, MsgSyncType.Async)]
+        [ICVAPI(StreamingUIMessageType.ChgCamConnectState, MsgSyncType.Async)]
         public void ChgCamConnectState(string streamKey, bool[] connectStatelist, string[] cameraModelList)
         {
             ICVApplication.AppLogger.Trace("");
@@ -264,7 +264,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [System.Reflection.Obfuscation(Exclude = false, Feature = "-rename")]
-        [ICVAPI((int)StreamingUIMessageType.FailedStartRec, MsgSyncType.Async)]
+        [ICVAPI(StreamingUIMessageType.FailedStartRec, MsgSyncType.Async)]
         public void FailedStartRec(string streamKey)
         {
             ICVApplication.AppLogger.Trace("");
@@ -280,7 +280,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [System.Reflection.Obfuscation(Exclude = false, Feature = "-rename")]
-        [ICVAPI((int)StreamingUIMessageType.ChgCameraSelect, MsgSyncType.Async)]
+        [ICVAPI(StreamingUIMessageType.ChgCameraSelect, MsgSyncType.Async)]
         public void ChgCameraSelect(string streamKey, StrmVideoChannel videoCh, bool enable)
         {
             ICVApplication.AppLogger.Trace("");
@@ -294,7 +294,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [System.Reflection.Obfuscation(Exclude = false, Feature = "-rename")]
-        [ICVAPI((int)StreamingUIMessageType.GetStreamWindowInfo, MsgSyncType.Async)]
+        [ICVAPI(StreamingUIMessageType.GetStreamWindowInfo, MsgSyncType.Async)]
         public void GetStreamWindowInfo(string streamKey)
         {
             ICVApplication.AppLogger.Trace("");
@@ -310,7 +310,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [System.Reflection.Obfuscation(Exclude = false, Feature = "-rename")]
-        [ICVAPI((int)StreamingUIMessageType.ChgIR, MsgSyncType.Async)]
+        [ICVAPI(StreamingUIMessageType.ChgIR, MsgSyncType.Async)]
         public void ChgIR(string streamKey, StrmIROption option)
         {
             ICVApplication.AppLogger.Trace("");
@@ -324,7 +324,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [System.Reflection.Obfuscation(Exclude = false, Feature = "-rename")]
-        [ICVAPI((int)StreamingUIMessageType.ChgBacklight, MsgSyncType.Async)]
+        [ICVAPI(StreamingUIMessageType.ChgBacklight, MsgSyncType.Async)]
         public void ChgBacklight(string streamKey, bool sw)
         {
             ICVApplication.AppLogger.Trace("");
@@ -338,7 +338,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [System.Reflection.Obfuscation(Exclude = false, Feature = "-rename")]
-        [ICVAPI((int)StreamingUIMessageType.ChgAutoExposure, MsgSyncType.Async)]
+        [ICVAPI(StreamingUIMessageType.ChgAutoExposure, MsgSyncType.Async)]
         public void ChgAutoExposure(string streamKey, StrmAEShift shift)
         {
             ICVApplication.AppLogger.Trace("");
@@ -352,7 +352,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [System.Reflection.Obfuscation(Exclude = false, Feature = "-rename")]
-        [ICVAPI((int)StreamingUIMessageType.ChgEnableAudioChannel, MsgSyncType.Async)]
+        [ICVAPI(StreamingUIMessageType.ChgEnableAudioChannel, MsgSyncType.Async)]
         public void ChgEnableAudioChannel(string streamKey, StrmAudioChannel[] chlist)
         {
             ICVApplication.AppLogger.Trace("");
@@ -366,7 +366,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [System.Reflection.Obfuscation(Exclude = false, Feature = "-rename")]
-        [ICVAPI((int)StreamingUIMessageType.ChgAudioSelect, MsgSyncType.Async)]
+        [ICVAPI(StreamingUIMessageType.ChgAudioSelect, MsgSyncType.Async)]
         public void ChgAudioSelect(string streamKey, StrmAudioChannel audioCh, string command, bool own)
         {
             ICVApplication.AppLogger.Trace("");
@@ -381,7 +381,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [System.Reflection.Obfuscation(Exclude = false, Feature = "-rename")]
-        [ICVAPI((int)StreamingUIMessageType.ChgImageEnhance, MsgSyncType.Async)]
+        [ICVAPI(StreamingUIMessageType.ChgImageEnhance, MsgSyncType.Async)]
         public void ChgImageEnhance(string streamKey, StrmIEShift shift, StrmStreamingID id)
         {
             ICVApplication.AppLogger.Trace("");
@@ -395,7 +395,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [System.Reflection.Obfuscation(Exclude = false, Feature = "-rename")]
-        [ICVAPI((int)StreamingUIMessageType.ChgBitrate, MsgSyncType.Async)]
+        [ICVAPI(StreamingUIMessageType.ChgBitrate, MsgSyncType.Async)]
         public void ChgBitrate(string streamKey, StrmBitrate bitrate)
         {
             ICVApplication.AppLogger.Trace("");
@@ -409,7 +409,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [System.Reflection.Obfuscation(Exclude = false, Feature = "-rename")]
-        [ICVAPI((int)StreamingUIMessageType.ChgResolution, MsgSyncType.Async)]
+        [ICVAPI(StreamingUIMessageType.ChgResolution, MsgSyncType.Async)]
         public void ChgResolution(string streamKey, StrmResolution rslt)
         {
             ICVApplication.AppLogger.Trace("");
@@ -423,7 +423,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [System.Reflection.Obfuscation(Exclude = false, Feature = "-rename")]
-        [ICVAPI((int)StreamingUIMessageType.ChgFrameRate, MsgSyncType.Async)]
+        [ICVAPI(StreamingUIMessageType.ChgFrameRate, MsgSyncType.Async)]
         public void ChgFrameRate(string streamKey, StrmFramerate frate)
         {
             ICVApplication.AppLogger.Trace("");
@@ -437,7 +437,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [System.Reflection.Obfuscation(Exclude = false, Feature = "-rename")]
-        [ICVAPI((int)StreamingUIMessageType.ChgPlayingTime, MsgSyncType.Async)]
+        [ICVAPI(StreamingUIMessageType.ChgPlayingTime, MsgSyncType.Async)]
         public void ChgPlayingTime(string streamKey, string datetime, bool utc)
         {
             ICVApplication.AppLogger.Trace("");
@@ -453,7 +453,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [System.Reflection.Obfuscation(Exclude = false, Feature = "-rename")]
-        [ICVAPI((int)StreamingUIMessageType.ChgGPIConfig, MsgSyncType.Async)]
+        [ICVAPI(StreamingUIMessageType.ChgGPIConfig, MsgSyncType.Async)]
         public void ChgGPIConfig(string streamKey, string[] namelist, bool enable, ActionType[] type)
         {
             ICVApplication.AppLogger.Trace("");
@@ -469,7 +469,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [System.Reflection.Obfuscation(Exclude = false, Feature = "-rename")]
-        [ICVAPI((int)StreamingUIMessageType.ChgOfficerInfo, MsgSyncType.Async)]
+        [ICVAPI(StreamingUIMessageType.ChgOfficerInfo, MsgSyncType.Async)]
         public void ChgOfficerInfo(string streamKey, StrmOfficerInfo[] officerlist, string[] fieldNamelist, string[] fieldValuelist)
         {
             ICVApplication.AppLogger.Trace("");
@@ -485,7 +485,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [System.Reflection.Obfuscation(Exclude = false, Feature = "-rename")]
-        [ICVAPI((int)StreamingUIMessageType.ChgSpeedUnit, MsgSyncType.Async)]
+        [ICVAPI(StreamingUIMessageType.ChgSpeedUnit, MsgSyncType.Async)]
         public void ChgSpeedUnit(string streamKey, StrmSpdUnit unit)
         {
             ICVApplication.AppLogger.Trace("");
@@ -499,7 +499,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [System.Reflection.Obfuscation(Exclude = false, Feature = "-rename")]
-        [ICVAPI((int)StreamingUIMessageType.ChgGPI, MsgSyncType.Async)]
+        [ICVAPI(StreamingUIMessageType.ChgGPI, MsgSyncType.Async)]
         public void ChgGPI(string streamKey, bool[] portStatlist)
         {
             ICVApplication.AppLogger.Trace("");
@@ -513,7 +513,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [System.Reflection.Obfuscation(Exclude = false, Feature = "-rename")]
-        [ICVAPI((int)StreamingUIMessageType.ChgRadarGun, MsgSyncType.Async)]
+        [ICVAPI(StreamingUIMessageType.ChgRadarGun, MsgSyncType.Async)]
         public void ChgRadarGun(string streamKey, string own, string target)
         {
             ICVApplication.AppLogger.Trace("");
@@ -528,7 +528,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [System.Reflection.Obfuscation(Exclude = false, Feature = "-rename")]
-        [ICVAPI((int)StreamingUIMessageType.ChgGPSConfig, MsgSyncType.Async)]
+        [ICVAPI(StreamingUIMessageType.ChgGPSConfig, MsgSyncType.Async)]
         public void ChgGPSConfig(string streamKey, bool enable)
         {
             ICVApplication.AppLogger.Trace("");
@@ -542,7 +542,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [System.Reflection.Obfuscation(Exclude = false, Feature = "-rename")]
-        [ICVAPI((int)StreamingUIMessageType.ChgRadarGunConfig, MsgSyncType.Async)]
+        [ICVAPI(StreamingUIMessageType.ChgRadarGunConfig, MsgSyncType.Async)]
         public void ChgRadarGunConfig(string streamKey, bool enable)
         {
             ICVApplication.AppLogger.Trace("");
@@ -556,7 +556,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [System.Reflection.Obfuscation(Exclude = false, Feature = "-rename")]
-        [ICVAPI((int)StreamingUIMessageType.ChgGPS, MsgSyncType.Async)]
+        [ICVAPI(StreamingUIMessageType.ChgGPS, MsgSyncType.Async)]
         public void ChgGPS(string streamKey, string gpsLAT, string gpsLNG, string gpsSpd)
         {
             ICVApplication.AppLogger.Trace("");
@@ -572,7 +572,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [System.Reflection.Obfuscation(Exclude = false, Feature = "-rename")]
-        [ICVAPI((int)StreamingUIMessageType.ErrorMessage, MsgSyncType.Async)]
+        [ICVAPI(StreamingUIMessageType.ErrorMessage, MsgSyncType.Async)]
         public void ErrorMessage(string streamKey, ShowErrorInfo resinfo)
         {
             ICVApplication.AppLogger.Trace("");
@@ -586,7 +586,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [System.Reflection.Obfuscation(Exclude = false, Feature = "-rename")]
-        [ICVAPI((int)StreamingUIMessageType.ChgEnableChannel, MsgSyncType.Async)]
+        [ICVAPI(StreamingUIMessageType.ChgEnableChannel, MsgSyncType.Async)]
         public void ChgEnableChannel(string streamKey, StrmVideoChannel[] chlist, StrmVideoChannel enable)
         {
             ICVApplication.AppLogger.Trace("");
@@ -602,7 +602,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [System.Reflection.Obfuscation(Exclude = false, Feature = "-rename")]
-        [ICVAPI((int)StreamingUIMessageType.AXErrorMessage, MsgSyncType.Async)]
+        [ICVAPI(StreamingUIMessageType.AXErrorMessage, MsgSyncType.Async)]
         public void AXErrorMessage(string streamKey, int errorCode, string msg)
         {
             ICVApplication.AppLogger.Trace("");
@@ -617,7 +617,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [System.Reflection.Obfuscation(Exclude = false, Feature = "-rename")]
-        [ICVAPI((int)StreamingUIMessageType.AudioAfterRefresh, MsgSyncType.Async)]
+        [ICVAPI(StreamingUIMessageType.AudioAfterRefresh, MsgSyncType.Async)]
         public void AudioAfterRefresh(string streamKey)
         {
             ICVApplication.AppLogger.Trace("");
@@ -631,7 +631,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [System.Reflection.Obfuscation(Exclude = false, Feature = "-rename")]
-        [ICVAPI((int)StreamingUIMessageType.StrmForceClose, MsgSyncType.Async)]
+        [ICVAPI(StreamingUIMessageType.StrmForceClose, MsgSyncType.Async)]
         public void StrmForceClose(string streamKey)
         {
             ICVApplication.AppLogger.Trace("");

@@ -127,10 +127,10 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
             ICVAPIResponse response = this.SMsg (message);
             // CreateResponseOutParam maps the returned data back onto this method's parameters;
             // index 0 is mainHandle and 1 is subHandle, in signature order.
-            object[] parameters2 = base.CreateResponseOutParam (response.ApiOutData, methodInfo);
+            object[] outValues = base.CreateResponseOutParam (response.ApiOutData, methodInfo);
             // The cast unboxes the value and throws if it is not an int.
-            mainHandle = (int) parameters2[0];
-            subHandle = (int) parameters2[1];
+            mainHandle = (int) outValues[0];
+            subHandle = (int) outValues[1];
         }
         [Obfuscation(Exclude = false, Feature = "-rename")]
         [ICVAPIAttribute(11, MsgSyncType.SYNC)]

@@ -93,7 +93,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [Obfuscation( Exclude = false, Feature = "-rename" )]
-        [ICVAPIAttribute( (int)API.API_GetSearchName, MsgSyncType.MST_NOWAIT )]
+        [ICVAPIAttribute( API.API_GetSearchName, MsgSyncType.MST_NOWAIT )]
         public void GetSearchName(
         )
         {
@@ -113,7 +113,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [Obfuscation( Exclude = false, Feature = "-rename" )]
-        [ICVAPIAttribute( (int)API.API_GetSearchDetailInfo, MsgSyncType.MST_WAIT )]
+        [ICVAPIAttribute( API.API_GetSearchDetailInfo, MsgSyncType.MST_WAIT )]
         public SearchDetailInfo GetSearchDetailInfo(
             String shortcutname
         )
@@ -132,7 +132,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [Obfuscation( Exclude = false, Feature = "-rename" )]
-        [ICVAPIAttribute( (int)API.API_Search, MsgSyncType.MST_NOWAIT )]
+        [ICVAPIAttribute( API.API_Search, MsgSyncType.MST_NOWAIT )]
         public void Search(
             String shortcutname
         )
@@ -148,7 +148,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [Obfuscation( Exclude = false, Feature = "-rename" )]
-        [ICVAPIAttribute( (int)API.API_SimpleSearch, MsgSyncType.MST_NOWAIT )]
+        [ICVAPIAttribute( API.API_SimpleSearch, MsgSyncType.MST_NOWAIT )]
         public void SimpleSearch(
             SimpleCondition condinfo
         )
@@ -164,7 +164,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [Obfuscation( Exclude = false, Feature = "-rename" )]
-        [ICVAPIAttribute( (int)API.API_GetThumbnail, MsgSyncType.MST_NOWAIT )]
+        [ICVAPIAttribute( API.API_GetThumbnail, MsgSyncType.MST_NOWAIT )]
         public void GetThumbnail(
         )
         {
@@ -178,7 +178,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [Obfuscation( Exclude = false, Feature = "-rename" )]
-        [ICVAPIAttribute( (int)API.API_GetDataArchiverInformation, MsgSyncType.MST_NOWAIT )]
+        [ICVAPIAttribute( API.API_GetDataArchiverInformation, MsgSyncType.MST_NOWAIT )]
         public void GetDataArchiverInformation(
         )
         {
@@ -192,7 +192,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [Obfuscation( Exclude = false, Feature = "-rename" )]
-        [ICVAPIAttribute( (int)API.API_GetDriveList, MsgSyncType.MST_WAIT )]
+        [ICVAPIAttribute( API.API_GetDriveList, MsgSyncType.MST_WAIT )]
         public SelectDriveList GetDriveList(
             Int16 getAttribute
         )
@@ -209,7 +209,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [Obfuscation( Exclude = false, Feature = "-rename" )]
-        [ICVAPIAttribute( (int)API.API_GetContentsDetInfo, MsgSyncType.MST_WAIT )]
+        [ICVAPIAttribute( API.API_GetContentsDetInfo, MsgSyncType.MST_WAIT )]
         public ContentsDetInfo GetContentsDetInfo(
             Int32 entityID,
             UInt32 load
@@ -229,7 +229,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [Obfuscation( Exclude = false, Feature = "-rename" )]
-        [ICVAPIAttribute( (int)API.API_GetCntrlDisplayInfo, MsgSyncType.MST_WAIT )]
+        [ICVAPIAttribute( API.API_GetCntrlDisplayInfo, MsgSyncType.MST_WAIT )]
         public CntrlDisplayInfo GetCntrlDisplayInfo(
             List<String> contentsidList
         )
@@ -248,7 +248,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         /// discards it.
         /// </summary>
         [Obfuscation( Exclude = false, Feature = "-rename" )]
-        [ICVAPIAttribute( (int)API.API_HistoryClear, MsgSyncType.MST_WAIT )]
+        [ICVAPIAttribute( API.API_HistoryClear, MsgSyncType.MST_WAIT )]
         public void HistoryClear(
             String Tag
         )
@@ -264,7 +264,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [Obfuscation( Exclude = false, Feature = "-rename" )]
-        [ICVAPIAttribute( (int)API.API_RuleAdd, MsgSyncType.MST_WAIT )]
+        [ICVAPIAttribute( API.API_RuleAdd, MsgSyncType.MST_WAIT )]
         public ShowErrorInfo RuleAdd(
             AddDetailCondition addCond
         )
@@ -279,7 +279,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [Obfuscation( Exclude = false, Feature = "-rename" )]
-        [ICVAPIAttribute( (int)API.API_RuleAllDelete, MsgSyncType.MST_WAIT )]
+        [ICVAPIAttribute( API.API_RuleAllDelete, MsgSyncType.MST_WAIT )]
         public ShowErrorInfo RuleAllDelete(
         )
         {
@@ -292,7 +292,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [Obfuscation( Exclude = false, Feature = "-rename" )]
-        [ICVAPIAttribute( (int)API.API_RuleDelete, MsgSyncType.MST_WAIT )]
+        [ICVAPIAttribute( API.API_RuleDelete, MsgSyncType.MST_WAIT )]
         public ShowErrorInfo RuleDelete(
             List<Int32> selectedIdxList
         )
@@ -307,7 +307,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [Obfuscation( Exclude = false, Feature = "-rename" )]
-        [ICVAPIAttribute( (int)API.API_ShortcutChange, MsgSyncType.MST_WAIT )]
+        [ICVAPIAttribute( API.API_ShortcutChange, MsgSyncType.MST_WAIT )]
         public Boolean ShortcutChange(
             String shortcutname
         )
@@ -328,7 +328,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         /// decides which operation the receiver carries out.
         /// </summary>
         [Obfuscation( Exclude = false, Feature = "-rename" )]
-        [ICVAPIAttribute( (int)API.API_ShortcutUpdate, MsgSyncType.MST_NOWAIT )]
+        [ICVAPIAttribute( API.API_ShortcutUpdate, MsgSyncType.MST_NOWAIT )]
         public void ShortcutUpdate(
             String shortcutname,
             SearchDetailInfo.ContentsStatus contStatus
@@ -346,7 +346,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [Obfuscation( Exclude = false, Feature = "-rename" )]
-        [ICVAPIAttribute( (int)API.API_ShortcutNew, MsgSyncType.MST_NOWAIT )]
+        [ICVAPIAttribute( API.API_ShortcutNew, MsgSyncType.MST_NOWAIT )]
         public void ShortcutNew(
             String shortcutname,
             SearchDetailInfo.ContentsStatus contStatus
@@ -364,7 +364,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [Obfuscation( Exclude = false, Feature = "-rename" )]
-        [ICVAPIAttribute( (int)API.API_ShortcutDelete, MsgSyncType.MST_WAIT )]
+        [ICVAPIAttribute( API.API_ShortcutDelete, MsgSyncType.MST_WAIT )]
         public ShowErrorInfo ShortcutDelete(
             String shortcutname
         )
@@ -379,7 +379,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [Obfuscation( Exclude = false, Feature = "-rename" )]
-        [ICVAPIAttribute( (int)API.API_Property, MsgSyncType.MST_WAIT )]
+        [ICVAPIAttribute( API.API_Property, MsgSyncType.MST_WAIT )]
         public ShowErrorInfo Property(
             List<String> contentsidList,
             out List<String> filenameList,
@@ -419,7 +419,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [Obfuscation( Exclude = false, Feature = "-rename" )]
-        [ICVAPIAttribute( (int)API.API_PropertyFile, MsgSyncType.MST_WAIT )]
+        [ICVAPIAttribute( API.API_PropertyFile, MsgSyncType.MST_WAIT )]
         public ShowErrorInfo PropertyFile(
             String contentsID,
             out PropertyInfo pinfo
@@ -442,7 +442,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [Obfuscation( Exclude = false, Feature = "-rename" )]
-        [ICVAPIAttribute( (int)API.API_GetLoginHistoryInfo, MsgSyncType.MST_WAIT )]
+        [ICVAPIAttribute( API.API_GetLoginHistoryInfo, MsgSyncType.MST_WAIT )]
         public ShowErrorInfo GetLoginHistoryInfo(
             String contentsID,
             out List<PropertyAdv.LoginInfo> infolist
@@ -467,7 +467,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [Obfuscation( Exclude = false, Feature = "-rename" )]
-        [ICVAPIAttribute( (int)API.API_AdvApply, MsgSyncType.MST_WAIT )]
+        [ICVAPIAttribute( API.API_AdvApply, MsgSyncType.MST_WAIT )]
         public ShowErrorInfo AdvApply(
             String contentsID,
             PropertyAdv pAdv
@@ -484,7 +484,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [Obfuscation( Exclude = false, Feature = "-rename" )]
-        [ICVAPIAttribute( (int)API.API_CaseFileEditCheck, MsgSyncType.MST_WAIT )]
+        [ICVAPIAttribute( API.API_CaseFileEditCheck, MsgSyncType.MST_WAIT )]
         public ShowErrorInfo CaseFileEditCheck(
             String contentsID
         )
@@ -499,7 +499,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [Obfuscation( Exclude = false, Feature = "-rename" )]
-        [ICVAPIAttribute( (int)API.API_CaseFileAdd, MsgSyncType.MST_WAIT )]
+        [ICVAPIAttribute( API.API_CaseFileAdd, MsgSyncType.MST_WAIT )]
         public ShowErrorInfo CaseFileAdd(
             String contentsID,
             String InCFN
@@ -516,7 +516,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [Obfuscation( Exclude = false, Feature = "-rename" )]
-        [ICVAPIAttribute( (int)API.API_CaseFileDelete, MsgSyncType.MST_WAIT )]
+        [ICVAPIAttribute( API.API_CaseFileDelete, MsgSyncType.MST_WAIT )]
         public ShowErrorInfo CaseFileDelete(
             String contentsID,
             List<String> selCFNList
@@ -533,7 +533,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [Obfuscation( Exclude = false, Feature = "-rename" )]
-        [ICVAPIAttribute( (int)API.API_GetUserPermissionInfo, MsgSyncType.MST_WAIT )]
+        [ICVAPIAttribute( API.API_GetUserPermissionInfo, MsgSyncType.MST_WAIT )]
         public ShowErrorInfo GetUserPermissionInfo(
             String contentsID,
             Int32 userID,
@@ -560,7 +560,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [Obfuscation( Exclude = false, Feature = "-rename" )]
-        [ICVAPIAttribute( (int)API.API_PlayVideo, MsgSyncType.MST_NOWAIT )]
+        [ICVAPIAttribute( API.API_PlayVideo, MsgSyncType.MST_NOWAIT )]
         public void PlayVideo(
             List<String> contentsIDList,
             String controlkey
@@ -580,7 +580,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [Obfuscation( Exclude = false, Feature = "-rename" )]
-        [ICVAPIAttribute( (int)API.API_PlayVideoCancel, MsgSyncType.MST_NOWAIT )]
+        [ICVAPIAttribute( API.API_PlayVideoCancel, MsgSyncType.MST_NOWAIT )]
         public void PlayVideoCancel(
         )
         {
@@ -594,7 +594,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [Obfuscation( Exclude = false, Feature = "-rename" )]
-        [ICVAPIAttribute( (int)API.API_DeleteVideo, MsgSyncType.MST_NOWAIT )]
+        [ICVAPIAttribute( API.API_DeleteVideo, MsgSyncType.MST_NOWAIT )]
         public void DeleteVideo(
             List<String> contentsidList
         )
@@ -610,7 +610,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [Obfuscation( Exclude = false, Feature = "-rename" )]
-        [ICVAPIAttribute( (int)API.API_DeleteVideoCancel, MsgSyncType.MST_NOWAIT )]
+        [ICVAPIAttribute( API.API_DeleteVideoCancel, MsgSyncType.MST_NOWAIT )]
         public void DeleteVideoCancel(
         )
         {
@@ -624,7 +624,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [Obfuscation( Exclude = false, Feature = "-rename" )]
-        [ICVAPIAttribute( (int)API.API_Verify, MsgSyncType.MST_NOWAIT )]
+        [ICVAPIAttribute( API.API_Verify, MsgSyncType.MST_NOWAIT )]
         public void Verify(
             List<String> contentsidList
         )
@@ -640,7 +640,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [Obfuscation( Exclude = false, Feature = "-rename" )]
-        [ICVAPIAttribute( (int)API.API_VerifyStart, MsgSyncType.MST_NOWAIT )]
+        [ICVAPIAttribute( API.API_VerifyStart, MsgSyncType.MST_NOWAIT )]
         public void VerifyStart(
         )
         {
@@ -654,7 +654,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [Obfuscation( Exclude = false, Feature = "-rename" )]
-        [ICVAPIAttribute( (int)API.API_VerifyCancel, MsgSyncType.MST_NOWAIT )]
+        [ICVAPIAttribute( API.API_VerifyCancel, MsgSyncType.MST_NOWAIT )]
         public void VerifyCancel(
         )
         {
@@ -668,7 +668,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [Obfuscation( Exclude = false, Feature = "-rename" )]
-        [ICVAPIAttribute( (int)API.API_Archive, MsgSyncType.MST_NOWAIT )]
+        [ICVAPIAttribute( API.API_Archive, MsgSyncType.MST_NOWAIT )]
         public void Archive(
             List<String> contentsidList,
             Int32 driveID
@@ -686,7 +686,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [Obfuscation( Exclude = false, Feature = "-rename" )]
-        [ICVAPIAttribute( (int)API.API_ArchiveCancel, MsgSyncType.MST_NOWAIT )]
+        [ICVAPIAttribute( API.API_ArchiveCancel, MsgSyncType.MST_NOWAIT )]
         public void ArchiveCancel(
         )
         {
@@ -700,7 +700,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [Obfuscation( Exclude = false, Feature = "-rename" )]
-        [ICVAPIAttribute( (int)API.API_SendMagazineMail, MsgSyncType.MST_NOWAIT )]
+        [ICVAPIAttribute( API.API_SendMagazineMail, MsgSyncType.MST_NOWAIT )]
         public void SendMagazineMail(
             List<DAMailInfo> contentsList
         )
@@ -716,7 +716,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [Obfuscation( Exclude = false, Feature = "-rename" )]
-        [ICVAPIAttribute( (int)API.API_MainStart, MsgSyncType.MST_NOWAIT )]
+        [ICVAPIAttribute( API.API_MainStart, MsgSyncType.MST_NOWAIT )]
         public void MainStart(
         )
         {
@@ -730,7 +730,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [Obfuscation( Exclude = false, Feature = "-rename" )]
-        [ICVAPIAttribute( (int)API.API_GetUserIDList, MsgSyncType.MST_WAIT )]
+        [ICVAPIAttribute( API.API_GetUserIDList, MsgSyncType.MST_WAIT )]
         public ShowErrorInfo GetUserIDList(
             out List<PropertyRules.UserInfo> idList
         )
@@ -752,7 +752,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [Obfuscation( Exclude = false, Feature = "-rename" )]
-        [ICVAPIAttribute( (int)API.API_ExportExecute, MsgSyncType.MST_NOWAIT )]
+        [ICVAPIAttribute( API.API_ExportExecute, MsgSyncType.MST_NOWAIT )]
         public void ExportExecute(
             List<String> contentsidList
         )
@@ -768,7 +768,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [Obfuscation( Exclude = false, Feature = "-rename" )]
-        [ICVAPIAttribute( (int)API.API_GetLastSearchItemList, MsgSyncType.MST_WAIT )]
+        [ICVAPIAttribute( API.API_GetLastSearchItemList, MsgSyncType.MST_WAIT )]
         public void GetLastSearchItemList(
             SearchDetailInfo.RuleID id,
             out List<String> items
@@ -792,7 +792,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [Obfuscation( Exclude = false, Feature = "-rename" )]
-        [ICVAPIAttribute( (int)API.API_DVDBurnExecute, MsgSyncType.MST_NOWAIT )]
+        [ICVAPIAttribute( API.API_DVDBurnExecute, MsgSyncType.MST_NOWAIT )]
         public void DVDBurnExecute(
             List<String> contentsidList
         )
@@ -808,7 +808,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [Obfuscation( Exclude = false, Feature = "-rename" )]
-        [ICVAPIAttribute( (int)API.API_WMVExecute, MsgSyncType.MST_NOWAIT )]
+        [ICVAPIAttribute( API.API_WMVExecute, MsgSyncType.MST_NOWAIT )]
         public void WMVExecute(
             List<String> contentsidList
         )
@@ -824,7 +824,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [Obfuscation( Exclude = false, Feature = "-rename" )]
-        [ICVAPIAttribute( (int)API.API_MP4Execute, MsgSyncType.MST_NOWAIT )]
+        [ICVAPIAttribute( API.API_MP4Execute, MsgSyncType.MST_NOWAIT )]
         public void MP4Execute(
             List<String> contentsidList
         )
@@ -840,7 +840,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [Obfuscation( Exclude = false, Feature = "-rename" )]
-        [ICVAPIAttribute( (int)API.API_SearchDetail, MsgSyncType.MST_NOWAIT )]
+        [ICVAPIAttribute( API.API_SearchDetail, MsgSyncType.MST_NOWAIT )]
         public void SearchDetail(
             SearchDetailInfo.ContentsStatus contStatus
         )
@@ -856,7 +856,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [Obfuscation( Exclude = false, Feature = "-rename" )]
-        [ICVAPIAttribute( (int)API.API_ThumbnailCancel, MsgSyncType.MST_NOWAIT )]
+        [ICVAPIAttribute( API.API_ThumbnailCancel, MsgSyncType.MST_NOWAIT )]
         public void ThumbnailCancel(
         )
         {
@@ -870,7 +870,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [Obfuscation( Exclude = false, Feature = "-rename" )]
-        [ICVAPIAttribute( (int)API.API_MainClosed, MsgSyncType.MST_NOWAIT )]
+        [ICVAPIAttribute( API.API_MainClosed, MsgSyncType.MST_NOWAIT )]
         public void MainClosed(
         )
         {
@@ -884,7 +884,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [Obfuscation( Exclude = false, Feature = "-rename" )]
-        [ICVAPIAttribute( (int)API.API_GetHistoryList, MsgSyncType.MST_WAIT )]
+        [ICVAPIAttribute( API.API_GetHistoryList, MsgSyncType.MST_WAIT )]
         public void GetHistoryList(
             String tag,
             out List<String> historyList
@@ -906,7 +906,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [Obfuscation( Exclude = false, Feature = "-rename" )]
-        [ICVAPIAttribute( (int)API.API_ScreenChange, MsgSyncType.MST_WAIT )]
+        [ICVAPIAttribute( API.API_ScreenChange, MsgSyncType.MST_WAIT )]
         public ShowErrorInfo ScreenChange(
         )
         {
@@ -923,7 +923,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         /// three names must stay in sync.
         /// </summary>
         [Obfuscation( Exclude = false, Feature = "-rename" )]
-        [ICVAPIAttribute( (int)API.API_SeachClear, MsgSyncType.MST_WAIT )]
+        [ICVAPIAttribute( API.API_SeachClear, MsgSyncType.MST_WAIT )]
         public void SeachClear(
         )
         {
@@ -938,7 +938,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [Obfuscation( Exclude = false, Feature = "-rename" )]
-        [ICVAPIAttribute( (int)API.API_AVViewerExit, MsgSyncType.MST_NOWAIT )]
+        [ICVAPIAttribute( API.API_AVViewerExit, MsgSyncType.MST_NOWAIT )]
         public void AVViewerExit(
             Int32 exitcode
         )
@@ -954,7 +954,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [Obfuscation( Exclude = false, Feature = "-rename" )]
-        [ICVAPIAttribute( (int)API.API_CaseFileAddEx, MsgSyncType.MST_WAIT )]
+        [ICVAPIAttribute( API.API_CaseFileAddEx, MsgSyncType.MST_WAIT )]
         public ShowErrorInfo CaseFileAddEx(
             String contentsID,
             String InCFN,
@@ -979,7 +979,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [Obfuscation( Exclude = false, Feature = "-rename" )]
-        [ICVAPIAttribute( (int)API.API_CaseFileDeleteEx, MsgSyncType.MST_WAIT )]
+        [ICVAPIAttribute( API.API_CaseFileDeleteEx, MsgSyncType.MST_WAIT )]
         public ShowErrorInfo CaseFileDeleteEx(
             String contentsID,
             List<String> selCFNList,
@@ -1004,7 +1004,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [Obfuscation( Exclude = false, Feature = "-rename" )]
-        [ICVAPIAttribute( (int)API.API_ClassifyEditCheck, MsgSyncType.MST_WAIT )]
+        [ICVAPIAttribute( API.API_ClassifyEditCheck, MsgSyncType.MST_WAIT )]
         public ShowErrorInfo ClassifyEditCheck(
             String contentsID
         )
@@ -1023,7 +1023,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         /// controller acknowledges.
         /// </summary>
         [Obfuscation( Exclude = false, Feature = "-rename" )]
-        [ICVAPIAttribute( (int)API.API_ChangeThumbnailOffset, MsgSyncType.MST_WAIT )]
+        [ICVAPIAttribute( API.API_ChangeThumbnailOffset, MsgSyncType.MST_WAIT )]
         public void ChangeThumbnailOffset(
             Int32 index
         )
@@ -1039,7 +1039,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [Obfuscation( Exclude = false, Feature = "-rename" )]
-        [ICVAPIAttribute( (int)API.API_Sort, MsgSyncType.MST_WAIT )]
+        [ICVAPIAttribute( API.API_Sort, MsgSyncType.MST_WAIT )]
         public void Sort(
             Int32 sortOrder,
             String column
@@ -1057,7 +1057,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [Obfuscation( Exclude = false, Feature = "-rename" )]
-        [ICVAPIAttribute( (int)API.API_RedactPublishExecute, MsgSyncType.MST_NOWAIT )]
+        [ICVAPIAttribute( API.API_RedactPublishExecute, MsgSyncType.MST_NOWAIT )]
         public void RedactPublishExecute(
             List<String> contentsidList,
             String recver
@@ -1075,7 +1075,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [Obfuscation( Exclude = false, Feature = "-rename" )]
-        [ICVAPIAttribute( (int)API.API_JudgeDAContents, MsgSyncType.MST_WAIT )]
+        [ICVAPIAttribute( API.API_JudgeDAContents, MsgSyncType.MST_WAIT )]
         public Boolean JudgeDAContents(
             String contentsID,
             out JudgeDAContentsResult resInfo
@@ -1099,7 +1099,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
         }
 
         [Obfuscation( Exclude = false, Feature = "-rename" )]
-        [ICVAPIAttribute( (int)API.API_GetCFNRule, MsgSyncType.MST_WAIT )]
+        [ICVAPIAttribute( API.API_GetCFNRule, MsgSyncType.MST_WAIT )]
         public ShowErrorInfo GetCFNRule(
             out FEBase.CFNRule cfnrule
         )

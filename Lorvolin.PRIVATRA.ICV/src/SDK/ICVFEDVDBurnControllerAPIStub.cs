@@ -144,7 +144,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
             // Casting with (FEB.ResultCode) unboxes the value. It throws InvalidCastException
             // unless toObject returns a boxed ResultCode, or a boxed integer of the enum's
             // underlying type.
-            return (FEB.ResultCode)DataContractUtil.toObject(response.ApiReturn, ((System.Reflection.MethodInfo)method.Method).ReturnType);
+            return (FEB.ResultCode)DataContractUtil.toObject(response.ApiReturn, method.Method.ReturnType);
         }
         #endregion
 
@@ -171,7 +171,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
             var message = this.CreateMessageData(param, method.Method);
             // (long) is an unboxing cast. It succeeds only if toObject returns a boxed long for
             // the declared return type, and a boxed int would throw.
-            return (long)DataContractUtil.toObject(this.SMsg(message).ApiReturn, ((System.Reflection.MethodInfo)method.Method).ReturnType);
+            return (long)DataContractUtil.toObject(this.SMsg(message).ApiReturn, method.Method.ReturnType);
         }
         #endregion
 
@@ -190,7 +190,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
             var message = this.CreateMessageData(param, method.Method);
             // A boxed null from the reply would make this unboxing cast throw
             // NullReferenceException, because long cannot hold null.
-            return (long)DataContractUtil.toObject(this.SMsg(message).ApiReturn, ((System.Reflection.MethodInfo)method.Method).ReturnType);
+            return (long)DataContractUtil.toObject(this.SMsg(message).ApiReturn, method.Method.ReturnType);
         }
         #endregion
 
@@ -209,7 +209,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
             var message = this.CreateMessageData(param, method.Method);
             // Reference-type result, so a null ApiReturn payload passes through as null instead of
             // throwing.
-            return (string)DataContractUtil.toObject(this.SMsg(message).ApiReturn, ((System.Reflection.MethodInfo)method.Method).ReturnType);
+            return (string)DataContractUtil.toObject(this.SMsg(message).ApiReturn, method.Method.ReturnType);
         }
         #endregion
 
@@ -228,7 +228,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
             var message = this.CreateMessageData(param, method.Method);
             // The byte array is returned as deserialized, and callers receive whatever length the
             // reply carried, including null.
-            return (byte[])DataContractUtil.toObject(this.SMsg(message).ApiReturn, ((System.Reflection.MethodInfo)method.Method).ReturnType);
+            return (byte[])DataContractUtil.toObject(this.SMsg(message).ApiReturn, method.Method.ReturnType);
         }
         #endregion
 
@@ -245,7 +245,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
             VpuControl_DVDOpeIF_StopOSDDelegate method = new VpuControl_DVDOpeIF_StopOSDDelegate(VpuControl_DVDOpeIF_StopOSD);
             object[] param = new object[] { };
             var message = this.CreateMessageData(param, method.Method);
-            return (FEB.ResultCode)DataContractUtil.toObject(this.SMsg(message).ApiReturn, ((System.Reflection.MethodInfo)method.Method).ReturnType);
+            return (FEB.ResultCode)DataContractUtil.toObject(this.SMsg(message).ApiReturn, method.Method.ReturnType);
         }
         #endregion
 
@@ -267,7 +267,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
             // side.
             object[] param = new object[] { info, width, height };
             var message = this.CreateMessageData(param, method.Method);
-            return (FEB.ResultCode)DataContractUtil.toObject(this.SMsg(message).ApiReturn, ((System.Reflection.MethodInfo)method.Method).ReturnType);
+            return (FEB.ResultCode)DataContractUtil.toObject(this.SMsg(message).ApiReturn, method.Method.ReturnType);
         }
         #endregion
 
@@ -288,7 +288,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
             // process, if anywhere.
             object[] param = new object[] { select, updateView };
             var message = this.CreateMessageData(param, method.Method);
-            return (FEB.ResultCode)DataContractUtil.toObject(this.SMsg(message).ApiReturn, ((System.Reflection.MethodInfo)method.Method).ReturnType);
+            return (FEB.ResultCode)DataContractUtil.toObject(this.SMsg(message).ApiReturn, method.Method.ReturnType);
         }
         #endregion
 
@@ -307,7 +307,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
             VpuControl_DVDOpeIF_SetOsdPositionDelegate method = new VpuControl_DVDOpeIF_SetOsdPositionDelegate(VpuControl_DVDOpeIF_SetOsdPosition);
             object[] param = new object[] { pos, updateView };
             var message = this.CreateMessageData(param, method.Method);
-            return (FEB.ResultCode)DataContractUtil.toObject(this.SMsg(message).ApiReturn, ((System.Reflection.MethodInfo)method.Method).ReturnType);
+            return (FEB.ResultCode)DataContractUtil.toObject(this.SMsg(message).ApiReturn, method.Method.ReturnType);
         }
         #endregion
 
@@ -327,7 +327,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
             // list after this call do not reach the other process.
             object[] param = new object[] { osddatalist };
             var message = this.CreateMessageData(param, method.Method);
-            return (FEB.ResultCode)DataContractUtil.toObject(this.SMsg(message).ApiReturn, ((System.Reflection.MethodInfo)method.Method).ReturnType);
+            return (FEB.ResultCode)DataContractUtil.toObject(this.SMsg(message).ApiReturn, method.Method.ReturnType);
         }
         #endregion
 
@@ -346,7 +346,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
             // settings taken at this moment.
             object[] param = new object[] { settingDVD };
             var message = this.CreateMessageData(param, method.Method);
-            return ((FEB.ResultCode)DataContractUtil.toObject(this.SMsg(message).ApiReturn, ((System.Reflection.MethodInfo)method.Method).ReturnType));
+            return ((FEB.ResultCode)DataContractUtil.toObject(this.SMsg(message).ApiReturn, method.Method.ReturnType));
         }
         #endregion
 
@@ -383,7 +383,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
             object[] param = new object[] { forceStop };
             var message = this.CreateMessageData(param, method.Method);
             // The call waits synchronously for the reply, whether forceStop is true or false.
-            return ((FEB.ResultCode)DataContractUtil.toObject(this.SMsg(message).ApiReturn, ((System.Reflection.MethodInfo)method.Method).ReturnType));
+            return ((FEB.ResultCode)DataContractUtil.toObject(this.SMsg(message).ApiReturn, method.Method.ReturnType));
         }
         #endregion
 
@@ -466,7 +466,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
             // _out[0] is the single out parameter. A null in the reply yields a null temporary,
             // not the empty placeholder.
             temporary = (string)_out[0];
-            return (FEB.ResultCode)DataContractUtil.toObject(response.ApiReturn, ((System.Reflection.MethodInfo)method.Method).ReturnType);
+            return (FEB.ResultCode)DataContractUtil.toObject(response.ApiReturn, method.Method.ReturnType);
         }
         #endregion
 
@@ -486,7 +486,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
             // process.
             object[] param = new object[] { info };
             var message = this.CreateMessageData(param, method.Method);
-            return (string)DataContractUtil.toObject(this.SMsg(message).ApiReturn, ((System.Reflection.MethodInfo)method.Method).ReturnType);
+            return (string)DataContractUtil.toObject(this.SMsg(message).ApiReturn, method.Method.ReturnType);
         }
         #endregion
 
@@ -534,7 +534,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
             // The cast expects the reply to deserialize to exactly List<DVDBurnDeviceInformation>.
             // A null reply yields a null list.
             infoList = (List<Lorvolin.PRIVATRA.ICV.BES.Base.DVDBurnDeviceInformation>)_out[0];
-            return (FEB.ResultCode)DataContractUtil.toObject(response.ApiReturn, ((System.Reflection.MethodInfo)method.Method).ReturnType);
+            return (FEB.ResultCode)DataContractUtil.toObject(response.ApiReturn, method.Method.ReturnType);
         }
         #endregion
 
@@ -554,7 +554,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
             var message = this.CreateMessageData(param, method.Method);
             // (bool) unboxes the reply, so a missing or non-bool ApiReturn throws instead of
             // returning false.
-            return (bool)DataContractUtil.toObject(this.SMsg(message).ApiReturn, ((System.Reflection.MethodInfo)method.Method).ReturnType);
+            return (bool)DataContractUtil.toObject(this.SMsg(message).ApiReturn, method.Method.ReturnType);
         }
         #endregion
 
@@ -589,7 +589,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
             object[] param = new object[] { };
             var message = this.CreateMessageData(param, method.Method);
             // The progress value is returned as received. Its range is not checked here.
-            return (int)DataContractUtil.toObject(this.SMsg(message).ApiReturn, ((System.Reflection.MethodInfo)method.Method).ReturnType);
+            return (int)DataContractUtil.toObject(this.SMsg(message).ApiReturn, method.Method.ReturnType);
         }
         #endregion
 
@@ -607,7 +607,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
             object[] param = new object[] { };
             var message = this.CreateMessageData(param, method.Method);
             // Unboxing cast to int. It throws if the reply is null or a different numeric type.
-            return (int)DataContractUtil.toObject(this.SMsg(message).ApiReturn, ((System.Reflection.MethodInfo)method.Method).ReturnType);
+            return (int)DataContractUtil.toObject(this.SMsg(message).ApiReturn, method.Method.ReturnType);
         }
         #endregion
 
@@ -627,7 +627,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
             // new deserialized object, not a reference into streamFiles.
             object[] param = new object[] { streamFiles };
             var message = this.CreateMessageData(param, method.Method);
-            return (EventData)DataContractUtil.toObject(this.SMsg(message).ApiReturn, ((System.Reflection.MethodInfo)method.Method).ReturnType);
+            return (EventData)DataContractUtil.toObject(this.SMsg(message).ApiReturn, method.Method.ReturnType);
         }
         #endregion
 
@@ -647,7 +647,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
             var message = this.CreateMessageData(param, method.Method);
             // Unboxing cast. It throws rather than returning false if the reply does not hold a
             // boxed bool.
-            return (bool)DataContractUtil.toObject(this.SMsg(message).ApiReturn, ((System.Reflection.MethodInfo)method.Method).ReturnType);
+            return (bool)DataContractUtil.toObject(this.SMsg(message).ApiReturn, method.Method.ReturnType);
         }
         #endregion
     }

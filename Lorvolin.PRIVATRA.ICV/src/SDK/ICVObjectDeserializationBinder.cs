@@ -74,8 +74,8 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
                         if (endPos1 >= 0 && endPos2 >= 0)
                         {
                             string elemTypeNm = typeName.Substring(startPos1 + 1, endPos1 - (startPos1 + 1));
-                            System.Type t1 = dictNamespaceChange.ContainsKey(elemTypeNm) ? dictNamespaceChange[elemTypeNm] : System.Type.GetType(elemTypeNm);
-                            string newType = string.Format("{0}, {1}", t1.FullName, t1.Assembly.FullName);
+                            System.Type elemType = dictNamespaceChange.ContainsKey(elemTypeNm) ? dictNamespaceChange[elemTypeNm] : System.Type.GetType(elemTypeNm);
+                            string newType = string.Format("{0}, {1}", elemType.FullName, elemType.Assembly.FullName);
                             string newTypeName = typeName.Substring(0, (startPos1 + 1)) + newType
                                                 + typeName.Substring(endPos2);
                             return System.Type.GetType(string.Format("{0}, {1}", newTypeName, assemblyName));

@@ -122,7 +122,7 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
             {
                 return window.IsVisible;
             }
-            return (bool)window.Dispatcher.Invoke(new Func<bool>(() => window.IsVisible));
+            return window.Dispatcher.Invoke(new Func<bool>(() => window.IsVisible));
         }
     }
 }

@@ -400,18 +400,18 @@ namespace Lorvolin.PRIVATRA.ICV.SDK
             // ここで持っているリストを戻す
             resInfo.bwcBitrateMain = this.bwcBitrateMain;
             resInfo.bwcBitrate2nd = this.bwcBitrate2nd;
-            resInfo.contentsDataListMK3 = getContentsDataForListResult(ConvKind.VPUmk3) as List<ContentsDetailInfoW>;
-            resInfo.contentsDataListMK2 = getContentsDataForListResult(ConvKind.VPUav) as List<ContentsDetailInfoW>;
-            resInfo.contentsDataListBWC = getContentsDataForListResult(ConvKind.BWC) as List<ContentsDetailInfoW>;
-            resInfo.contentsDataListMK4 = getContentsDataForListResult(ConvKind.VPUmk4) as List<ContentsDetailInfoW>;
+            resInfo.contentsDataListMK3 = getContentsDataForListResult(ConvKind.VPUmk3);
+            resInfo.contentsDataListMK2 = getContentsDataForListResult(ConvKind.VPUav);
+            resInfo.contentsDataListBWC = getContentsDataForListResult(ConvKind.BWC);
+            resInfo.contentsDataListMK4 = getContentsDataForListResult(ConvKind.VPUmk4);
         }
 
         public void ToListResultInfo(ExportWMVListResultInfo resInfo)
         {
             // ここで持っているリストを戻す
-            resInfo.contentsDataListMK3 = getContentsDataForListResult(ConvKind.VPUmk3) as List<ContentsDetailInfoW>;
-            resInfo.contentsDataListMK2 = getContentsDataForListResult(ConvKind.VPUav) as List<ContentsDetailInfoW>;
-            resInfo.contentsDataListBWC = getContentsDataForListResult(ConvKind.BWC) as List<ContentsDetailInfoW>;
+            resInfo.contentsDataListMK3 = getContentsDataForListResult(ConvKind.VPUmk3);
+            resInfo.contentsDataListMK2 = getContentsDataForListResult(ConvKind.VPUav);
+            resInfo.contentsDataListBWC = getContentsDataForListResult(ConvKind.BWC);
         }
 
         /// <summary>

@@ -194,14 +194,14 @@ namespace Lorvolin.PRIVATRA.ICV.BEC.Operator
 
             foreach (ContentsGetParamResult.ContentsGetParamInfo check in result.info)
             {
-                ContentsGetParam.ParamKind kindt = check.kind;
+                ContentsGetParam.ParamKind kind = check.kind;
                 // Throws KeyNotFoundException if the result holds a kind that has never been
                 // loaded, or if nothing has been loaded at all. SearchDateIsUpdate catches this
                 // and returns false.
-                ContentsGetParamResult.ContentsGetParamInfo baseRecord = dicCtrl.Dic[kindt];
+                ContentsGetParamResult.ContentsGetParamInfo baseRecord = dicCtrl.Dic[kind];
                 if (IsNew(check, baseRecord))
                 {
-                    dicCtrl.Change(kindt);
+                    dicCtrl.Change(kind);
                     anyNew = true;
                 }
             }
@@ -348,12 +348,12 @@ namespace Lorvolin.PRIVATRA.ICV.BEC.Operator
             public void SetKinds(List<ContentsGetParam.ParamKind> kinds)
             {
                 this.Nothing();
-                ContentsGetParam.ParamKind num = ContentsGetParam.ParamKind.None;
+                ContentsGetParam.ParamKind mask = ContentsGetParam.ParamKind.None;
                 foreach (ContentsGetParam.ParamKind kind in kinds)
                 {
-                    num |= kind;
+                    mask |= kind;
                 }
-                this.kind = num;
+                this.kind = mask;
             }
 
             public void Nothing()
