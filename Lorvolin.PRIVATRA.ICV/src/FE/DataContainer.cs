@@ -436,7 +436,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE
             if (setInfo != null)
             {
                 // Upload mode 0 means automatic upload on; any other value turns it off.
-                bool isAutoUp = ((int)setInfo.UploadMode == 0);
+                bool isAutoUp = (setInfo.UploadMode == UploadType.Auto);
 
                 this.ctrlApiBase.VpuControl_BECommIF_AutoUpload(isAutoUp, null, null);
             }
@@ -2542,19 +2542,19 @@ namespace Lorvolin.PRIVATRA.ICV.FE
                     {
                         Lorvolin.PRIVATRA.ICV.FESDK.GPIInfoVer25 oneGpiInfo = (Lorvolin.PRIVATRA.ICV.FESDK.GPIInfoVer25)this._vpuDataContainer.GPISettings;
 
-                        Lorvolin.PRIVATRA.ICV.FESDK.GPIInfoVer25.GPIVer25 tirgerTSItem = oneGpiInfo.Information.FirstOrDefault(item => Lorvolin.PRIVATRA.ICV.FESDK.ActionType.TGTREC == item.ActionInfo.Action);
-                        Lorvolin.PRIVATRA.ICV.FESDK.GPIInfoVer25.GPIVer25 tirgerOSItem = oneGpiInfo.Information.FirstOrDefault(item => Lorvolin.PRIVATRA.ICV.FESDK.ActionType.OWNREC == item.ActionInfo.Action);
+                        Lorvolin.PRIVATRA.ICV.FESDK.GPIInfoVer25.GPIVer25 triggerTSItem = oneGpiInfo.Information.FirstOrDefault(item => Lorvolin.PRIVATRA.ICV.FESDK.ActionType.TGTREC == item.ActionInfo.Action);
+                        Lorvolin.PRIVATRA.ICV.FESDK.GPIInfoVer25.GPIVer25 triggerOSItem = oneGpiInfo.Information.FirstOrDefault(item => Lorvolin.PRIVATRA.ICV.FESDK.ActionType.OWNREC == item.ActionInfo.Action);
 
-                        if (tirgerTSItem != null)
+                        if (triggerTSItem != null)
                         {
-                            tirgerTSItem.DetectionSpeed = value[0];
+                            triggerTSItem.DetectionSpeed = value[0];
                         }
-                        if (tirgerOSItem != null)
+                        if (triggerOSItem != null)
                         {
-                            tirgerOSItem.DetectionSpeed = value[1];
+                            triggerOSItem.DetectionSpeed = value[1];
                         }
 
-                        if (tirgerTSItem != null || tirgerOSItem != null)
+                        if (triggerTSItem != null || triggerOSItem != null)
                         {
                             this._vpuDataContainer.GPISettings = oneGpiInfo;
                         }
@@ -2677,10 +2677,10 @@ namespace Lorvolin.PRIVATRA.ICV.FE
 
                 //ログ出力
                 MethodInfo logMethod = typeof(Lorvolin.PRIVATRA.ICV.FESDK.ICVLoggingForFE).GetMethod("Output" + opkName + "Log");
-                object[] parames = new object[] { oldSettings, newSettings };
+                object[] logArgs = new object[] { oldSettings, newSettings };
                 if (logMethod != null)
                 {
-                    logMethod.Invoke(FECommon.GetLogging(), parames);
+                    logMethod.Invoke(FECommon.GetLogging(), logArgs);
                 }
             }
             // A null value does nothing and returns null, so the cache is cleared with no call to

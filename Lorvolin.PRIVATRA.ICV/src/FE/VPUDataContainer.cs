@@ -277,27 +277,27 @@ namespace Lorvolin.PRIVATRA.ICV.FE
                         }
                     }
 
-                    AdminSetInfo ador = null;
-                    if ((ador = AdminSetSettings) != null)
+                    AdminSetInfo adminSettings = null;
+                    if ((adminSettings = AdminSetSettings) != null)
                     {
-                        var HttpsPortMegaBigBEModePortStr = "";
+                        var ipAddress = "";
                         if (!string.IsNullOrEmpty(ApplicationSettings.ServerIPAddress))
                         {
-                            HttpsPortMegaBigBEModePortStr = ApplicationSettings.ServerIPAddress;
+                            ipAddress = ApplicationSettings.ServerIPAddress;
                         }
 
-                        var HttpsPortMegaBigBEModeMfrIPAddress = "";
+                        var ipAddressTo = "";
 
                         if (!string.IsNullOrEmpty(ApplicationSettings.ServerIPAddressTo))
                         {
-                            HttpsPortMegaBigBEModeMfrIPAddress = ApplicationSettings.ServerIPAddressTo;
+                            ipAddressTo = ApplicationSettings.ServerIPAddressTo;
                         }
                         else
                         {
-                            HttpsPortMegaBigBEModeMfrIPAddress = HttpsPortMegaBigBEModePortStr;
+                            ipAddressTo = ipAddress;
                         }
 
-                        ctrlApiBase.VpuControl_BECommIF_AutoUpload(ador.UploadMode == UploadType.Auto, HttpsPortMegaBigBEModePortStr, HttpsPortMegaBigBEModeMfrIPAddress);
+                        ctrlApiBase.VpuControl_BECommIF_AutoUpload(adminSettings.UploadMode == UploadType.Auto, ipAddress, ipAddressTo);
                     }
 
                     //ログファイル出力

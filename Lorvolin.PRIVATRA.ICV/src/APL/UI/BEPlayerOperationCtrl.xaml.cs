@@ -279,7 +279,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI
 
                 case FE.BroadcastEventType.MetaInfoChanged3:
                     FESDK.MetaInfo mi = new FESDK.MetaInfo();
-                    mi.Mask = 4104L;
+                    mi.Mask = FESDK.MetaInfo.TIME_ZONE | FESDK.MetaInfo.INTERMITTENT_RECORD;
                     // Mask selects which MetaInfo fields are filled. Only IntermittentRecord and
                     // TimeZone are read from the result.
                     SDK.FEUICommonData.viewFunctions.GetMetaInfo(ref mi);
@@ -671,7 +671,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI
                 case SDK.FEDef.PlayStateType.SlowRewind:
                     // With TYPE4 or later, SPEED4 uses 2500 ms and any other speed uses 4500 ms,
                     // whatever the recording type.
-                    if ((int)SDK.FEUICommonData.dataContainer.VpuVersion >= (int)FESDK.VpuType.Ver30)
+                    if (SDK.FEUICommonData.dataContainer.VpuVersion >= FESDK.VpuType.Ver30)
                     {
                         interval = SDK.FEUICommonData.dataContainer.PlaySpeed == SDK.FEDef.PlaySpeedType.four ?
                                     this.playingSlowTimerInterval2 : this.playingSlowTimerInterval4;

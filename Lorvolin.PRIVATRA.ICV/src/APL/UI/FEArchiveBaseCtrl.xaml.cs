@@ -385,7 +385,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI
 
       // 0x00000002 picks the monitor nearest the main window. Moving the window to that monitor's
       // top-left corner makes the later maximize happen on the same monitor.
-      var active_monitor = WindowsAPI.MonitorFromWindow(new WindowInteropHelper(Application.Current.MainWindow).Handle, 0x00000002/*MONITOR_DEFAULTTONEAREST*/);
+      var active_monitor = WindowsAPI.MonitorFromWindow(new WindowInteropHelper(Application.Current.MainWindow).Handle, (uint)WindowsAPI.MonitorFlag.MONITOR_DEFAULTTONEAREST);
       var monitor_info = new WindowsAPI.MonitorInfo();
       WindowsAPI.GetMonitorInfo(active_monitor, monitor_info);
       Application.Current.MainWindow.Left = monitor_info.MonitorRectangle.Left;
@@ -625,7 +625,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI
     #region ImplementedMethod
     public object FEArchiveOperationCtrlDataContext()
     {
-      return (object)this.FEArchiveOperationCtrl.DataContext;
+      return this.FEArchiveOperationCtrl.DataContext;
     }
     #endregion
 

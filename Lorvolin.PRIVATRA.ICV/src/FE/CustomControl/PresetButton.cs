@@ -304,12 +304,12 @@ namespace Lorvolin.PRIVATRA.ICV.FE.CustomControl
             else if (RecordingModeType.MainNoneSubQuad == preset.RecordMode)
             {
                 icon1 = null;
-                icon2 = getPresetIconName(subStremCh, (VideoSplitType)preset.SubVideoSplit);
+                icon2 = getPresetIconName(subStremCh, preset.SubVideoSplit);
             }
             else if (RecordingModeType.MainFullSubQuad == preset.RecordMode)
             {
-                icon1 = getPresetIconName(mainStremCh, (VideoSplitType)preset.MainVideoSplit);
-                icon2 = getPresetIconName(subStremCh, (VideoSplitType)preset.SubVideoSplit);
+                icon1 = getPresetIconName(mainStremCh, preset.MainVideoSplit);
+                icon2 = getPresetIconName(subStremCh, preset.SubVideoSplit);
             }
 
         }

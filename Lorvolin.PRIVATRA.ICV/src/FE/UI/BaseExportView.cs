@@ -84,10 +84,10 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
         {
             // Shows a modal wait message for the whole listing. It is closed only after the list
             // is built and the pause below has passed.
-            string catp = ICVResource.GetString("Msg.Information");
-            string cmsg = ICVResource.GetString("Msg.Wait");
+            string caption = ICVResource.GetString("Msg.Information");
+            string message = ICVResource.GetString("Msg.Wait");
 
-            ErrorDialog wnd = new ErrorDialog(catp, cmsg, ErrorDialog.Buttons.None, MessageBoxImage.Information);
+            ErrorDialog wnd = new ErrorDialog(caption, message, ErrorDialog.Buttons.None, MessageBoxImage.Information);
             FEUICommonData.ShowModalDialog(wnd, ModalDialogCloseFlag.Always);
 
             this.exportFile = this.GetFileList(cache);
@@ -96,7 +96,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
 
             // The sleep blocks the calling thread so the wait dialog stays up for at least 1 s on
             // older recorder types and 0.5 s otherwise, even when listing is fast.
-            if ((int)this.dataContainer.VpuVersion < 3)
+            if (this.dataContainer.VpuVersion < VpuType.Ver20)
             {
                 Thread.Sleep(1000);
             }
@@ -522,7 +522,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
                 if (this.noDeleteEventList.ContainsKey(eventId))
                 {
                     //イベント削除防止
-                    string errMsg = Error.CodeToMessage(100082, new object[] { this.noDeleteEventList[eventId] });
+                    string errMsg = Error.CodeToMessage((int)Error.ErrorCode.FaildToDeleteTheData, new object[] { this.noDeleteEventList[eventId] });
                     this.SetListErrMsgTextBox(errMsg);
                     ICVApplication.AppLogger.Debug(errMsg);
 

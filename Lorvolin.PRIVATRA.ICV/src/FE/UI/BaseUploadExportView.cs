@@ -699,9 +699,9 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
             }
 
             string bkmkOrAv = null;
-            // On VPU version 4 and later, the bookmark file identifies the recording. Earlier
+            // On VPU type Ver30 and later, the bookmark file identifies the recording. Earlier
             // versions use the first AV file instead.
-            if (4 <= (int)dataContainer.VpuVersion)
+            if (VpuType.Ver30 <= dataContainer.VpuVersion)
             {
                 bkmkOrAv = file.BookmarkFile;
             }
@@ -725,7 +725,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
         protected bool IsShowToolTip()
         {
             //Ver.3,4,5で表示する。
-            if (3 > (int)dataContainer.VpuVersion)
+            if (VpuType.Ver20 > dataContainer.VpuVersion)
             {
                 return false;
             }

@@ -337,8 +337,8 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
                     }
 
                     //備考が変わってなかったら無視するための判定
-                    Bookmark eachdata = (Bookmark)(viewModel.classifyList.Values[classifyListBox.SelectedIndex]);
-                    if(inputField.Text == eachdata.Note)
+                    Bookmark selectedBookmark = (Bookmark)(viewModel.classifyList.Values[classifyListBox.SelectedIndex]);
+                    if(inputField.Text == selectedBookmark.Note)
                     {
                         // An unchanged note, including the re-entrant pass after filtering, must
                         // not mark the bookmark as edited.

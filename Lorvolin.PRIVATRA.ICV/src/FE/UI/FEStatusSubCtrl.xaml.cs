@@ -77,24 +77,24 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
                     {
                         SetColor((DependencyObject)child);
 
-                        TextBlock tbock = child as TextBlock;
-                        if (tbock != null)
+                        TextBlock textBlock = child as TextBlock;
+                        if (textBlock != null)
                         {
-                            if (tbock.Name == "remainLabel" ||
-                                tbock.Name == "remainTimeLabel" ||
-                                tbock.Name == "bgPeriodTimeLabel")
+                            if (textBlock.Name == "remainLabel" ||
+                                textBlock.Name == "remainTimeLabel" ||
+                                textBlock.Name == "bgPeriodTimeLabel")
                             {
                                 continue;
                             }
                             else
                             {
-                                if (tbock.Name == "capacityLabel1" ||
-                                    tbock.Name == "capacityLabel2" ||
-                                    tbock.Name == "capacityUnitLabel1" ||
-                                    tbock.Name == "capacityUnitLabel2" ||
-                                    tbock.Name == "statusLabel")
+                                if (textBlock.Name == "capacityLabel1" ||
+                                    textBlock.Name == "capacityLabel2" ||
+                                    textBlock.Name == "capacityUnitLabel1" ||
+                                    textBlock.Name == "capacityUnitLabel2" ||
+                                    textBlock.Name == "statusLabel")
                                 {
-                                    tbock.Foreground = new SolidColorBrush(ICVResource.GetColor("StatusSubView.TotalCapacityText"));
+                                    textBlock.Foreground = new SolidColorBrush(ICVResource.GetColor("StatusSubView.TotalCapacityText"));
                                 }
                             }
                         }

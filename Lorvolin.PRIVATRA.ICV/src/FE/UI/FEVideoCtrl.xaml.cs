@@ -733,9 +733,9 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
         {
             FEVideoCtrlViewModel vm = (FEVideoCtrlViewModel)DataContext;
 
-            // Clicks are forwarded only when the VPU version is 4 or higher and the control is
+            // Clicks are forwarded only when the VPU type is Ver30 or higher and the control is
             // enabled. Broadcast zoom requests are filtered the same way.
-            if ((int)FEUICommonData.dataContainer.VpuVersion >= 4 && this.IsEnabled)
+            if (FEUICommonData.dataContainer.VpuVersion >= VpuType.Ver30 && this.IsEnabled)
             {
                 vm.MainVideo_Click();
             }
@@ -748,7 +748,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
         {
             FEVideoCtrlViewModel vm = (FEVideoCtrlViewModel)DataContext;
 
-            if ((int)FEUICommonData.dataContainer.VpuVersion >= 4 && this.IsEnabled)
+            if (FEUICommonData.dataContainer.VpuVersion >= VpuType.Ver30 && this.IsEnabled)
             {
                 vm.MainVideo_DoubleClick();
             }
@@ -761,7 +761,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
         {
             FEVideoCtrlViewModel vm = (FEVideoCtrlViewModel)DataContext;
 
-            if ((int)FEUICommonData.dataContainer.VpuVersion >= 4 && this.IsEnabled)
+            if (FEUICommonData.dataContainer.VpuVersion >= VpuType.Ver30 && this.IsEnabled)
             {
                 vm.SubVideo_Click();
             }
@@ -774,7 +774,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI
         {
             FEVideoCtrlViewModel vm = (FEVideoCtrlViewModel)DataContext;
 
-            if ((int)FEUICommonData.dataContainer.VpuVersion >= 4 && this.IsEnabled)
+            if (FEUICommonData.dataContainer.VpuVersion >= VpuType.Ver30 && this.IsEnabled)
             {
                 vm.SubVideo_DoubleClick();
             }

@@ -806,11 +806,11 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
         private void requestHelpShow(object parameter)
         {
 
-            HelpManager hidentHelp = new HelpManager();
-            hidentHelp.LoadSettingXML("hmh_p.xml", ICVApplication.AppCtx.AppCultureInfo.Name);
+            HelpManager helpManager = new HelpManager();
+            helpManager.LoadSettingXML("hmh_p.xml", ICVApplication.AppCtx.AppCultureInfo.Name);
 
             // A false result from Show is reported as a missing-viewer error.
-            if (!hidentHelp.Show("AVViewer"))
+            if (!helpManager.Show("AVViewer"))
             {
                 BECErrorUI.ShowError("ErrMsg.Help.NoAcrobat");
             }

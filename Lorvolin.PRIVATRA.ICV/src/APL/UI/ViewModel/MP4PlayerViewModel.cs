@@ -246,7 +246,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
                 case BroadcastEventType.VideoWindow_DoubleClicked:
                     {
                         //ビデオ画面が再生中であれば
-                        if ((int)param[0] == 3)
+                        if ((int)param[0] == (int)APL.ACTX.AltF4StoppedForm.WindowType.MP4)
                         {
                             NavigatorManager.WindowNotify("MP4PlayerView", MP4PlayerView.MP4PlayerViewMsgID_ChangeNormalScreen);
                         }
@@ -255,7 +255,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
                 case BroadcastEventType.VideoWindow_AltF4KeyPressed:
                     {
                         //ビデオ画面が再生中であれば
-                        if ((int)param[0] == 3)
+                        if ((int)param[0] == (int)APL.ACTX.AltF4StoppedForm.WindowType.MP4)
                         {
                             NavigatorManager.WindowNotify("MP4PlayerView", MP4PlayerView.MP4PlayerViewMsgID_ALTF4KeyPressed);
                         }

@@ -557,38 +557,38 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
             if (dataContainer == null)
                 return;
 
-            bool tbool = true;
+            bool isEnabled = true;
 
             // The note is editable only when a bookmark is selected and playback is paused.
             if (SelectedIndex == -1)
-                tbool = false;
+                isEnabled = false;
 
             if (dataContainer.PlayState != FEDef.PlayStateType.Pause)
-                tbool = false;
+                isEnabled = false;
             
-            IsReadOnlyBookmarkNote = tbool ? false : true;
+            IsReadOnlyBookmarkNote = isEnabled ? false : true;
             IsTabStopBookmarkNote = IsReadOnlyBookmarkNote ? false : true;
             #endregion
 
             #region Apply Button
-            tbool = true;
+            isEnabled = true;
 
             // Apply needs a selection, an unsaved change and paused playback.
             if (SelectedIndex < 0)
-                tbool = false;
+                isEnabled = false;
             else if(isChangeInputField==false)
-                tbool = false;
+                isEnabled = false;
             else if (dataContainer.PlayState != FEDef.PlayStateType.Pause)
-                tbool = false;
-            IsEnabeldApplyButton = tbool;
+                isEnabled = false;
+            IsEnabeldApplyButton = isEnabled;
             #endregion
 
             #region Cancel Button
-            tbool = true;
+            isEnabled = true;
             // Cancel depends only on an unsaved change, not on selection or play state.
             if (isChangeInputField == false)
-                tbool = false;
-            IsEnabeldCancelButton = tbool;
+                isEnabled = false;
+            IsEnabeldCancelButton = isEnabled;
 
             #endregion
 
@@ -597,14 +597,14 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
             // IsEnabeldDeleteButton keeps its last value.
             if (FEUICommonData.isAVViewer == true)
             {
-                tbool = true;
+                isEnabled = true;
 
                 if (SelectedIndex < 0)
-                    tbool = false;
+                    isEnabled = false;
                 else if (dataContainer.PlayState != FEDef.PlayStateType.Pause)
-                    tbool = false;
+                    isEnabled = false;
 
-                IsEnabeldDeleteButton = tbool;
+                IsEnabeldDeleteButton = isEnabled;
 
                 RaisePropertyChanged("IsEnabeldDeleteButton");
             }
@@ -938,7 +938,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
 
             MetaInfo metaInfo = new MetaInfo();
             //Get the TimeZone from metaData.
-            metaInfo.Mask = 8;
+            metaInfo.Mask = MetaInfo.TIME_ZONE;
             if (FEUICommonData.viewFunctions.GetMetaInfo(ref metaInfo) == ResultCode.Success)
             {
                 timeZone = metaInfo.TimeZone;
@@ -1048,9 +1048,9 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
                 if (enableCallPause)
                 {
                     DateTime btime;
-                    // The 70 ms offset applies only when VpuVersion is 4 or higher or the caller
+                    // The 70 ms offset applies only when VpuVersion is Ver30 or higher or the caller
                     // is BWC USB; otherwise playback seeks to the exact timestamp.
-                    if ((int)dataContainer.VpuVersion >= 4 ||
+                    if (dataContainer.VpuVersion >= VpuType.Ver30 ||
                         FEUICommonData.isCallerBWCUSB)//BWCUSB
                     {
                         btime = bookmarkList.Values[index].TimeStamp;

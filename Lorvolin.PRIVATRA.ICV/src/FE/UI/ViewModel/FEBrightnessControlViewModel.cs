@@ -276,21 +276,21 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
 
         private void EnableButton()
         {
-            bool flag = true;
+            bool isEnabled = true;
             // Disables the button that would push the level past its limit, so 9 greys out Up and
             // 1 greys out Down.
             if (this.brightnessLevel == 9)
             {
-                flag = false;
+                isEnabled = false;
             }
-            this.IsEnableBrightnessUpButton = flag;
+            this.IsEnableBrightnessUpButton = isEnabled;
 
-            flag = true;
+            isEnabled = true;
             if (this.brightnessLevel == 1)
             {
-                flag = false;
+                isEnabled = false;
             }
-            this.IsEnableBrightnessDownButton = flag;
+            this.IsEnableBrightnessDownButton = isEnabled;
 
             RaisePropertyChanged("IsEnableBrightnessUpButton");
             RaisePropertyChanged("IsEnableBrightnessDownButton");

@@ -475,10 +475,10 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
                 FEUICommonData.viewFunctions.GetCameraLED(out LedOn);
                 this.CameraLED = LedOn;
             }
-            int evAlue;
-            FEUICommonData.viewFunctions.GetAutoExposure(out evAlue);
+            int exposureValue;
+            FEUICommonData.viewFunctions.GetAutoExposure(out exposureValue);
             // Going through the property also refreshes the label and button states.
-            this.AutoExposure = evAlue;
+            this.AutoExposure = exposureValue;
         }
 
         /// <summary>

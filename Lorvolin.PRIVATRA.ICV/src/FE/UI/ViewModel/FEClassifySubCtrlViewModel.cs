@@ -150,7 +150,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
                 return;
             }
             MetaInfo metaInfo = new MetaInfo();
-            metaInfo.Mask = 8;
+            metaInfo.Mask = MetaInfo.TIME_ZONE;
             if (FEUICommonData.viewFunctions.GetMetaInfo(ref metaInfo) == ResultCode.Success)
             {
                 this.timeZone = metaInfo.TimeZone;
@@ -180,10 +180,10 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
                         this.CaseFileNumbers.Add(number);
                     }
                 }
-                string number1;
-                if (FEUICommonData.viewFunctions.GetCaseFileNumber(out number1) == ResultCode.Success && number1 != null)
+                string currentNumber;
+                if (FEUICommonData.viewFunctions.GetCaseFileNumber(out currentNumber) == ResultCode.Success && currentNumber != null)
                 {
-                    this.caseFileNumber = number1.Trim();
+                    this.caseFileNumber = currentNumber.Trim();
                 }
             }
             this.CaseFileNumberText = this.caseFileNumber;

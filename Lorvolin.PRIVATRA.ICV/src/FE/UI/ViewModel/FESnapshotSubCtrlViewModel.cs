@@ -280,106 +280,106 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
                 return;
             }
             // SnapshotList Enabled
-            bool flag = true;
+            bool isEnabled = true;
             // Outside Archive mode the list is disabled, and later the note is read-only and
             // Apply, Cancel and the panel are hidden or disabled.
             if (dataContainer.GetSDKMode() != DisplayMode.ARCHIVE)
             {
-                flag = false;
+                isEnabled = false;
             }
-            IsEnablesSnapshotListBox = flag;
+            IsEnablesSnapshotListBox = isEnabled;
 
             // SnapshotNote ReadOnly
-            flag = true;
+            isEnabled = true;
             // The note is editable only with a selection, while paused, in Archive mode.
             if (this.SelectedIndex == -1)
             {
-                flag = false;
+                isEnabled = false;
             }
             else if (dataContainer.PlayState != PlayStateType.Pause)
             {
-                flag = false;
+                isEnabled = false;
             }
             else if (dataContainer.GetSDKMode() != DisplayMode.ARCHIVE)
             {
-                flag = false;
+                isEnabled = false;
             }
-            IsReadOnlySnapshotNote = !flag;
+            IsReadOnlySnapshotNote = !isEnabled;
 
             // SnapshotNote TabStop
             IsTabStopSnapshotNote = !IsReadOnlySnapshotNote;
 
             // Email Button Enable
-            flag = true;
+            isEnabled = true;
             // Email is always enabled outside Archive mode. In Archive mode it needs a selection
             // and paused playback.
             if (dataContainer.GetSDKMode() == DisplayMode.ARCHIVE && this.SelectedIndex < 0)
             {
-                flag = false;
+                isEnabled = false;
             }
             if (dataContainer.GetSDKMode() == DisplayMode.ARCHIVE && dataContainer.PlayState != PlayStateType.Pause)
             {
-                flag = false;
+                isEnabled = false;
             }
-            IsEnabeldEmailButton = flag;
+            IsEnabeldEmailButton = isEnabled;
 
             // Apply Button Enable
-            flag = true;
+            isEnabled = true;
             // Apply needs Archive mode, a selection, an unsaved change and paused playback. Cancel
             // needs only Archive mode and an unsaved change.
             if (dataContainer.GetSDKMode() != DisplayMode.ARCHIVE)
             {
-                flag = false;
+                isEnabled = false;
             }
             else if (this.SelectedIndex < 0)
             {
-                flag = false;
+                isEnabled = false;
             }
             else if (!this.isChangeInputField)
             {
-                flag = false;
+                isEnabled = false;
             }
             else if (dataContainer.PlayState != PlayStateType.Pause)
             {
-                flag = false;
+                isEnabled = false;
             }
-            IsEnabeldApplyButton = flag;
+            IsEnabeldApplyButton = isEnabled;
 
             // Cancel Button Enable
-            flag = true;
+            isEnabled = true;
             if (dataContainer.GetSDKMode() != DisplayMode.ARCHIVE)
             {
-                flag = false;
+                isEnabled = false;
             }
             else if (!this.isChangeInputField)
             {
-                flag = false;
+                isEnabled = false;
             }
-            IsEnabeldCancelButton = flag;
+            IsEnabeldCancelButton = isEnabled;
 
             // Delete Button Enable
             if (FEUICommonData.isAVViewer)
             {
-                flag = true;
+                isEnabled = true;
                 if (SelectedIndex < 0)
                 {
-                    flag = false;
+                    isEnabled = false;
                 }
                 else if (dataContainer.PlayState != PlayStateType.Pause)
                 {
-                    flag = false;
+                    isEnabled = false;
                 }
-                IsEnabeldDeleteButton = flag;
+                IsEnabeldDeleteButton = isEnabled;
                 RaisePropertyChanged("IsEnabeldDeleteButton");
             }
 
             // ライブ画面表示設定
-            flag = true;
+            isEnabled = true;
             if (dataContainer.GetSDKMode() != DisplayMode.ARCHIVE)
             {
-                flag = false;
+                isEnabled = false;
             }
-            VisivleAtLive = flag ? Visibility.Visible : Visibility.Hidden;
+            VisivleAtLive = isEnabled ? Visibility.Visible : Visibility.Hidden;
 
             RaisePropertyChanged("IsEnablesSnapshotListBox");
             RaisePropertyChanged("IsReadOnlySnapshotNote");
@@ -688,7 +688,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
             MetaInfo metaInfo = new MetaInfo();
             if (dataContainer.VpuVersion <= VpuType.L02)
             {
-                metaInfo.Mask = 8192L;
+                metaInfo.Mask = MetaInfo.RECORD_RATE;
                 if (FEUICommonData.viewFunctions.GetMetaInfo(ref metaInfo) == ResultCode.Success)
                 {
                     // On failure recRate keeps its previous value. The same holds for timeZone
@@ -698,7 +698,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
             }
             else
             {
-                metaInfo.Mask = 262145L;
+                metaInfo.Mask = MetaInfo.VIDEO_SETTING | MetaInfo.VIDEO_CHANNEL;
                 if (FEUICommonData.viewFunctions.GetMetaInfo(ref metaInfo) == ResultCode.Success)
                 {
                     recRate = metaInfo.VideoSetting.GetQuality( 0 );
@@ -716,7 +716,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
                 return;
             }
             MetaInfo metaInfo = new MetaInfo();
-            metaInfo.Mask = 8L;
+            metaInfo.Mask = MetaInfo.TIME_ZONE;
             if (FEUICommonData.viewFunctions.GetMetaInfo(ref metaInfo) == ResultCode.Success)
             {
                 timeZone = metaInfo.TimeZone;
@@ -733,7 +733,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
                 return;
             }
             MetaInfo metaInfo = new MetaInfo();
-            metaInfo.Mask = 4096L;
+            metaInfo.Mask = MetaInfo.INTERMITTENT_RECORD;
             if (FEUICommonData.viewFunctions.GetMetaInfo(ref metaInfo) == ResultCode.Success)
             {
                 intermittent = metaInfo.IntermittentRecord;
@@ -976,11 +976,11 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
                 // number. Sub-second ticks are ignored because the format stops at seconds.
                 for (var index = 0; index < this.snapshotList.Count; index++)
                 {
-                    DateTime styart= this.snapshotList.Values[index].TimeStamp;
-                    var st = styart.ToString("MM-dd-yyyy HH:mm:ss");
+                    DateTime snapshotTime= this.snapshotList.Values[index].TimeStamp;
+                    var snapshotText = snapshotTime.ToString("MM-dd-yyyy HH:mm:ss");
                     DateTime searchTime = searchSnap.TimeStamp;
-                    var se = searchTime.ToString("MM-dd-yyyy HH:mm:ss");
-                    if ((st == se) && (this.snapshotList.Values[index].Frame== searchSnap.Frame))
+                    var searchText = searchTime.ToString("MM-dd-yyyy HH:mm:ss");
+                    if ((snapshotText == searchText) && (this.snapshotList.Values[index].Frame== searchSnap.Frame))
                     {
                         return index;
                     }
@@ -1304,11 +1304,11 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
 
                     // Dayをとる
                     var datePattern = System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.ShortDatePattern;
-                    var tiemPattern = System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.LongTimePattern;
+                    var timePattern = System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.LongTimePattern;
                     // Quoted literal text in the long time pattern is blanked out, so an 's'
                     // inside a literal is not taken for the seconds specifier; only the search for
                     // 's' uses this blanked copy.
-                    StringBuilder sb = new StringBuilder(tiemPattern.Replace(@"\'", "   ")); ;
+                    StringBuilder sb = new StringBuilder(timePattern.Replace(@"\'", "   ")); ;
                     bool textFlag = false;
                     for (int i = 0; i < sb.Length; i++)
                     {
@@ -1334,7 +1334,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
                     {
                         // The insert goes into the unmodified pattern, so quoted literals and any
                         // text after the seconds stay as the culture defines them.
-                        sb = new StringBuilder(tiemPattern);
+                        sb = new StringBuilder(timePattern);
 
                         // If the index falls at or past the end of the original pattern, ".fff" is
                         // appended instead of inserted.
@@ -1347,8 +1347,8 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
                             sb.Insert(sindex + 1, ".fff");
                         }
 
-                        string changedTiemPattern = sb.ToString();
-                        this.text = string.Format("{0} {1}", dt.ToString(datePattern), dt.ToString(changedTiemPattern));
+                        string changedTimePattern = sb.ToString();
+                        this.text = string.Format("{0} {1}", dt.ToString(datePattern), dt.ToString(changedTimePattern));
                     }
                     else
                     {

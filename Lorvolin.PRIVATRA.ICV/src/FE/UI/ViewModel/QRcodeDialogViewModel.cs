@@ -607,7 +607,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
         {
             string tarName = filename + ".tar.gz";
             using (System.IO.Stream outStream = new GZipOutputStream(File.Create(tarName)))
-            using (TarArchive yotuden_tarArchive = TarArchive.CreateOutputTarArchive(outStream, TarBuffer.DefaultBlockFactor))
+            using (TarArchive tarArchive = TarArchive.CreateOutputTarArchive(outStream, TarBuffer.DefaultBlockFactor))
             {
                 TarEntry tarEntry = TarEntry.CreateEntryFromFile(filename);
                 // The entry name is cut to the bare file name, so the archive does not record the
@@ -615,7 +615,7 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
                 tarEntry.Name = Path.GetFileName(filename);
                 // The false argument means the entry is written without recursing into a
                 // directory.
-                yotuden_tarArchive.WriteEntry(tarEntry, false);
+                tarArchive.WriteEntry(tarEntry, false);
             }
 
             return tarName;
