@@ -16,11 +16,11 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
 		/// </summary>
 		protected static XmlElement createRootArgs(ref XmlDocument document)
 		{
-			XmlElement xmlElement = document.CreateElement("Root");
-			document.AppendChild(xmlElement);
-			XmlElement xmlElement2 = document.CreateElement("Args");
-			xmlElement.AppendChild(xmlElement2);
-			return xmlElement2;
+			XmlElement rootElement = document.CreateElement("Root");
+			document.AppendChild(rootElement);
+			XmlElement argsElement = document.CreateElement("Args");
+			rootElement.AppendChild(argsElement);
+			return argsElement;
 		}
 		#endregion
 		#region publicメソッド
@@ -34,115 +34,115 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
 			try
 			{
 				var xmlDocument = new XmlDocument();
-				var xmlElement = createRootArgs(ref xmlDocument);
+				var argsElement = createRootArgs(ref xmlDocument);
 				// Each optional field is written only when it has a value, so a missing element
 				// means the camera did not report that field, not zero.
 				if (hd.Charge.HasValue)
 				{
-					var xmlElement2 = xmlDocument.CreateElement("Charge");
-					xmlElement2.InnerText = hd.Charge.ToString();
-					xmlElement.AppendChild(xmlElement2);
+					var fieldElement = xmlDocument.CreateElement("Charge");
+					fieldElement.InnerText = hd.Charge.ToString();
+					argsElement.AppendChild(fieldElement);
 				}
 				if (hd.FreeSpace.HasValue)
 				{
-					var xmlElement3 = xmlDocument.CreateElement("FreeSpace");
-					xmlElement3.InnerText = hd.FreeSpace.ToString();
-					xmlElement.AppendChild(xmlElement3);
+					var fieldElement = xmlDocument.CreateElement("FreeSpace");
+					fieldElement.InnerText = hd.FreeSpace.ToString();
+					argsElement.AppendChild(fieldElement);
 				}
 				if (hd.Remain.HasValue)
 				{
-					var xmlElement3 = xmlDocument.CreateElement("Remain");
-					xmlElement3.InnerText = hd.Remain.ToString();
-					xmlElement.AppendChild(xmlElement3);
+					var fieldElement = xmlDocument.CreateElement("Remain");
+					fieldElement.InnerText = hd.Remain.ToString();
+					argsElement.AppendChild(fieldElement);
 				}
 				if (hd.TimeAdjustment != null)
 				{
-					var xmlElement3 = xmlDocument.CreateElement("TimeAdjustment");
-					xmlElement3.InnerText = hd.TimeAdjustment;
-					xmlElement.AppendChild(xmlElement3);
+					var fieldElement = xmlDocument.CreateElement("TimeAdjustment");
+					fieldElement.InnerText = hd.TimeAdjustment;
+					argsElement.AppendChild(fieldElement);
 				}
 				if (hd.TotalCapacity.HasValue)
 				{
-					var xmlElement3 = xmlDocument.CreateElement("TotalCapacity");
-					xmlElement3.InnerText = hd.TotalCapacity.ToString();
-					xmlElement.AppendChild(xmlElement3);
+					var fieldElement = xmlDocument.CreateElement("TotalCapacity");
+					fieldElement.InnerText = hd.TotalCapacity.ToString();
+					argsElement.AppendChild(fieldElement);
 				}
 				// UploadingStatus is the only field always written, whatever the other values are.
-				var xmlElement3a = xmlDocument.CreateElement("UploadingStatus");
-				xmlElement3a.InnerText = hd.UploadingStatus.ToString();
-				xmlElement.AppendChild(xmlElement3a);
+				var statusElement = xmlDocument.CreateElement("UploadingStatus");
+				statusElement.InnerText = hd.UploadingStatus.ToString();
+				argsElement.AppendChild(statusElement);
 				// ExistSDFormatInfo is always written, "0" or "1", so a reader can tell that no SD
 				// format data exists without looking for the SdFormat elements.
 				if (hd.SdFormat == null)
 				{
-					var xmlElement3b = xmlDocument.CreateElement("ExistSDFormatInfo");
-					xmlElement3b.InnerText = "0";
-					xmlElement.AppendChild(xmlElement3b);
+					var existElement = xmlDocument.CreateElement("ExistSDFormatInfo");
+					existElement.InnerText = "0";
+					argsElement.AppendChild(existElement);
 				}
 				else
 				{
-					var xmlElement3b = xmlDocument.CreateElement("ExistSDFormatInfo");
-					xmlElement3b.InnerText = "1";
-					xmlElement.AppendChild(xmlElement3b);
+					var existElement = xmlDocument.CreateElement("ExistSDFormatInfo");
+					existElement.InnerText = "1";
+					argsElement.AppendChild(existElement);
 					// The SdFormat fields go straight under Args beside the other fields, not into
 					// a nested element.
 					if (hd.SdFormat.Flag.HasValue)
 					{
-						var xmlElement3 = xmlDocument.CreateElement("SdFormatflag");
-						xmlElement3.InnerText = hd.SdFormat.Flag.ToString();
-						xmlElement.AppendChild(xmlElement3);
+						var fieldElement = xmlDocument.CreateElement("SdFormatflag");
+						fieldElement.InnerText = hd.SdFormat.Flag.ToString();
+						argsElement.AppendChild(fieldElement);
 					}
 					if (hd.SdFormat.Result != null)
 					{
-						var xmlElement3 = xmlDocument.CreateElement("SdFormatResult");
-						xmlElement3.InnerText = hd.SdFormat.Result;
-						xmlElement.AppendChild(xmlElement3);
+						var fieldElement = xmlDocument.CreateElement("SdFormatResult");
+						fieldElement.InnerText = hd.SdFormat.Result;
+						argsElement.AppendChild(fieldElement);
 					}
 					if (hd.SdFormat.Count.HasValue)
 					{
-						var xmlElement3 = xmlDocument.CreateElement("SdFormatCount");
-						xmlElement3.InnerText = hd.SdFormat.Count.ToString();
-						xmlElement.AppendChild(xmlElement3);
+						var fieldElement = xmlDocument.CreateElement("SdFormatCount");
+						fieldElement.InnerText = hd.SdFormat.Count.ToString();
+						argsElement.AppendChild(fieldElement);
 					}
 					// The dates use DateTime.ToString with the current culture, so the text format
 					// depends on the machine's regional settings.
 					if (hd.SdFormat.DateBES.HasValue)
 					{
-						var xmlElement3 = xmlDocument.CreateElement("SdFormatDateBES");
-						xmlElement3.InnerText = hd.SdFormat.DateBES.ToString();
-						xmlElement.AppendChild(xmlElement3);
+						var fieldElement = xmlDocument.CreateElement("SdFormatDateBES");
+						fieldElement.InnerText = hd.SdFormat.DateBES.ToString();
+						argsElement.AppendChild(fieldElement);
 					}
 					if (hd.SdFormat.DateBWC.HasValue)
 					{
-						var xmlElement3 = xmlDocument.CreateElement("SdFormatDateBWC");
-						xmlElement3.InnerText = hd.SdFormat.DateBWC.ToString();
-						xmlElement.AppendChild(xmlElement3);
+						var fieldElement = xmlDocument.CreateElement("SdFormatDateBWC");
+						fieldElement.InnerText = hd.SdFormat.DateBWC.ToString();
+						argsElement.AppendChild(fieldElement);
 					}
 					if (hd.SdFormat.Ver != null)
 					{
-						var xmlElement3 = xmlDocument.CreateElement("SdFormatVer");
-						xmlElement3.InnerText = hd.SdFormat.Ver;
-						xmlElement.AppendChild(xmlElement3);
+						var fieldElement = xmlDocument.CreateElement("SdFormatVer");
+						fieldElement.InnerText = hd.SdFormat.Ver;
+						argsElement.AppendChild(fieldElement);
 					}
 				}
 				// The SSD states are written as the numeric value of the enum, not its name.
 				if (hd.SSDApplyStatus.HasValue)
 				{
-					var xmlElement3c = xmlDocument.CreateElement("SSDApplyStatus");
-					xmlElement3c.InnerText = ((int)hd.SSDApplyStatus.Value).ToString();
-					xmlElement.AppendChild(xmlElement3c);
+					var fieldElement = xmlDocument.CreateElement("SSDApplyStatus");
+					fieldElement.InnerText = ((int)hd.SSDApplyStatus.Value).ToString();
+					argsElement.AppendChild(fieldElement);
 				}
 				if (hd.SSDStatus1.HasValue)
 				{
-					var xmlElement3d = xmlDocument.CreateElement("SSDStatus1");
-					xmlElement3d.InnerText = ((int)hd.SSDStatus1.Value).ToString();
-					xmlElement.AppendChild(xmlElement3d);
+					var fieldElement = xmlDocument.CreateElement("SSDStatus1");
+					fieldElement.InnerText = ((int)hd.SSDStatus1.Value).ToString();
+					argsElement.AppendChild(fieldElement);
 				}
 				if (hd.SSDStatus2.HasValue)
 				{
-					var xmlElement3e = xmlDocument.CreateElement("SSDStatus2");
-					xmlElement3e.InnerText = ((int)hd.SSDStatus2.Value).ToString();
-					xmlElement.AppendChild(xmlElement3e);
+					var fieldElement = xmlDocument.CreateElement("SSDStatus2");
+					fieldElement.InnerText = ((int)hd.SSDStatus2.Value).ToString();
+					argsElement.AppendChild(fieldElement);
 				}
 				// Returns the markup without an XML declaration, for example
 				// <Root><Args><UploadingStatus>...</UploadingStatus>...</Args></Root>.

@@ -737,33 +737,33 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
 
             StreamCollection streams = project.ImportMedia(movieInfo.srcPath).Streams;
 
-            foreach (AuthorScript.SD.Stream ilist in streams)
+            foreach (AuthorScript.SD.Stream stream in streams)
             {
-                if (ilist.StreamType == AuthorScript.SD.Stream.Type.AudioOnly)
+                if (stream.StreamType == AuthorScript.SD.Stream.Type.AudioOnly)
                 {
                     //音声無しでAddVideoMenuItemを呼び出した場合、Handler内でErrorが発生してしまう。このProjectでは使用しないが念のため。
                     if ((movieInfo.selAudio & SelectAudio.ChannelNULL) != SelectAudio.ChannelNULL)
                     {
                         AuthorScript.SD.Track track;
                         track = movie.CreateTrack(AuthorScript.SD.Track.Type.Audio);
-                        Segment segment = ilist.GetStreamSegment(new Seconds(0), ilist.Duration);
+                        Segment segment = stream.GetStreamSegment(new Seconds(0), stream.Duration);
 
                         track.AppendSegment(segment);
                     }
                 }
-                else if (ilist.StreamType == AuthorScript.SD.Stream.Type.VideoOnly)
+                else if (stream.StreamType == AuthorScript.SD.Stream.Type.VideoOnly)
                 {
-                    Segment segment = ilist.GetStreamSegment(new Seconds(0), ilist.Duration);
+                    Segment segment = stream.GetStreamSegment(new Seconds(0), stream.Duration);
                     if (isAspect16x9)
                     {
                         // This bitrate must stay equal to the one used in
                         // _startConvertFromAvToDVD, or the disc split will not match the built
                         // image.
-                        ilist.Video.VideoBitrate = 6000000;//BE_Comm.h
+                        stream.Video.VideoBitrate = 6000000;//BE_Comm.h
                     }
                     else
                     {
-                        ilist.Video.VideoBitrate = 4200000;//BE_Comm.h
+                        stream.Video.VideoBitrate = 4200000;//BE_Comm.h
                     }
 
                     movie.VideoTrack.AppendSegment(segment);
@@ -912,29 +912,29 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
 
                         StreamCollection streams = project.ImportMedia(move.srcPath).Streams;
 
-                        foreach (AuthorScript.SD.Stream ilist in streams)
+                        foreach (AuthorScript.SD.Stream stream in streams)
                         {
-                            if (ilist.StreamType == AuthorScript.SD.Stream.Type.VideoOnly)
+                            if (stream.StreamType == AuthorScript.SD.Stream.Type.VideoOnly)
                             {
-                                Segment segment = ilist.GetStreamSegment(new Seconds(0), ilist.Duration);
+                                Segment segment = stream.GetStreamSegment(new Seconds(0), stream.Duration);
                                 if (info.isAspect16x9)
                                 {
-                                    ilist.Video.VideoBitrate = 6000000;//BE_Comm.h
+                                    stream.Video.VideoBitrate = 6000000;//BE_Comm.h
                                 }
                                 else
                                 {
-                                    ilist.Video.VideoBitrate = 4200000;//BE_Comm.h
+                                    stream.Video.VideoBitrate = 4200000;//BE_Comm.h
                                 }
 
                                 movie.VideoTrack.AppendSegment(segment);
                             }
-                            else if (ilist.StreamType == AuthorScript.SD.Stream.Type.AudioOnly)
+                            else if (stream.StreamType == AuthorScript.SD.Stream.Type.AudioOnly)
                             {
                                 if ((move.selAudio & SelectAudio.ChannelNULL) != SelectAudio.ChannelNULL)
                                 {
                                     AuthorScript.SD.Track track;
                                     track = movie.CreateTrack(AuthorScript.SD.Track.Type.Audio);
-                                    Segment segment = ilist.GetStreamSegment(new Seconds(0), ilist.Duration);
+                                    Segment segment = stream.GetStreamSegment(new Seconds(0), stream.Duration);
 
                                     track.AppendSegment(segment);
                                 }
@@ -961,8 +961,8 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
 
                 // The image and folder are named from the local time to the second, which keeps
                 // names unique between successive discs.
-                DateTime dt1 = DateTime.Now; // 現在の日付と時刻 ※ローカル時刻を取得する
-                string isoName = dt1.ToString("yyyyMMddHHmmss"); // 日付＋時刻
+                DateTime now = DateTime.Now; // 現在の日付と時刻 ※ローカル時刻を取得する
+                string isoName = now.ToString("yyyyMMddHHmmss"); // 日付＋時刻
 
                 if (String.IsNullOrEmpty(isoName))
                     isoName = @"ICVDVD";
@@ -1102,12 +1102,12 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                         {
                             // The four sense bytes are stored in the order cmd, key, code, qual,
                             // and callers read them through deviceError.
-                            byte[] den = new byte[4];
-                            den[0] = errInfo.cmd;
-                            den[1] = errInfo.key;
-                            den[2] = errInfo.code;
-                            den[3] = errInfo.qual;
-                            deviceError = den;
+                            byte[] senseBytes = new byte[4];
+                            senseBytes[0] = errInfo.cmd;
+                            senseBytes[1] = errInfo.key;
+                            senseBytes[2] = errInfo.code;
+                            senseBytes[3] = errInfo.qual;
+                            deviceError = senseBytes;
 
                             BECDVDOutputLog.OutputError(string.Format("Sense Error E: cmd = 0x{0:x2}, key = 0x{1:x2}, code = 0x{2:x2}, qual = 0x{3:x2}, senseRC = {4}", errInfo.cmd, errInfo.key, errInfo.code, errInfo.qual, senseRC));
                         }
@@ -1142,12 +1142,12 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                     int senseRC = DeviceAD.GetErrorSense(0, out errInfo);
                     if (errInfo.valid != 0)
                     {
-                        byte[] den = new byte[4];
-                        den[0] = errInfo.cmd;
-                        den[1] = errInfo.key;
-                        den[2] = errInfo.code;
-                        den[3] = errInfo.qual;
-                        deviceError = den;
+                        byte[] senseBytes = new byte[4];
+                        senseBytes[0] = errInfo.cmd;
+                        senseBytes[1] = errInfo.key;
+                        senseBytes[2] = errInfo.code;
+                        senseBytes[3] = errInfo.qual;
+                        deviceError = senseBytes;
 
                         BECDVDOutputLog.OutputError(string.Format("Sense Error: cmd = 0x{0:x2}, key = 0x{1:x2}, code = 0x{2:x2}, qual = 0x{3:x2}, senseRC = {4}", errInfo.cmd, errInfo.key, errInfo.code, errInfo.qual, senseRC));
                     }
@@ -1429,7 +1429,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                 args.Step = step;
                 args.Count = (count == 0) ? 9 : count + 3;
                 args.Progress = (int)(progress * 100);
-                args.ProgressMode = (int)0;
+                args.ProgressMode = 0;
                 progressHandler(this, args);
                 if (args.Type != ManagerProgressArgs.ProgressType.Working)
                 {

@@ -77,7 +77,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             BesErrorID berr = BesErrorID.ErrorSuccess;
 
             //パラメータ
-            ProcInfo procInfo = new ProcInfo((int)0);
+            ProcInfo procInfo = new ProcInfo(0);
 
 
             // ProcInit, the SQL call and the result check are all inside this try, so any
@@ -169,7 +169,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             BesErrorID berr = BesErrorID.ErrorSuccess;
 
             //パラメータ
-            ProcInfo procInfo = new ProcInfo((int)0);
+            ProcInfo procInfo = new ProcInfo(0);
 
             try
             {

@@ -628,7 +628,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
         protected void GetUpdateTimeQuery(ref GetQueryArgs e)
         {
             QueryParameter q = new QueryParameter();
-            List<QueryParameter> array = new List<QueryParameter>();
+            List<QueryParameter> queryList = new List<QueryParameter>();
 
             List<SQLParameter> paramList = null;
             SQLParameter prm = new SQLParameter();
@@ -649,8 +649,8 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             paramList.Add(prm);
 
             q.Parameter = paramList;
-            array.Add(q);
-            e.Query = array;
+            queryList.Add(q);
+            e.Query = queryList;
         }
 
         /// <summary>
@@ -660,7 +660,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
         protected void GroupSearchQuery(ref GetQueryArgs e)
         {
             QueryParameter q = new QueryParameter();
-            List<QueryParameter> array = new List<QueryParameter>();
+            List<QueryParameter> queryList = new List<QueryParameter>();
             List<SQLParameter> paramList = null;
             GroupSearchParam grp = (GroupSearchParam)e.Info;
             SQLParameter prm = new SQLParameter();
@@ -719,8 +719,8 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             paramList.Add(prm);
 
             q.Parameter = paramList;
-            array.Add(q);
-            e.Query = array;
+            queryList.Add(q);
+            e.Query = queryList;
         }
 
         /// <summary>
@@ -730,7 +730,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
         protected void GroupDelQuery(ref GetQueryArgs e)
         {
             QueryParameter q = new QueryParameter();
-            List<QueryParameter> array = new List<QueryParameter>();
+            List<QueryParameter> queryList = new List<QueryParameter>();
             List<SQLParameter> paramList = null;
             GroupDel grp = (GroupDel)e.Info;
             SQLParameter prm = new SQLParameter();
@@ -761,8 +761,8 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             paramList.Add(prm);
 
             q.Parameter = paramList;
-            array.Add(q);
-            e.Query = array;
+            queryList.Add(q);
+            e.Query = queryList;
         }
 
         /// <summary>
@@ -772,7 +772,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
         protected void GroupAddQuery(ref GetQueryArgs e)
         {
             QueryParameter q = new QueryParameter();
-            List<QueryParameter> array = new List<QueryParameter>();
+            List<QueryParameter> queryList = new List<QueryParameter>();
             List<SQLParameter> paramList = null;
             GroupSet grp = (GroupSet)e.Info;
             SQLParameter prm = new SQLParameter();
@@ -875,8 +875,8 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             paramList.Add(prm);
 
             q.Parameter = paramList;
-            array.Add(q);
-            e.Query = array;
+            queryList.Add(q);
+            e.Query = queryList;
         }
 
         /// <summary>
@@ -886,7 +886,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
         protected void SetUserBelongToGroupQuery(ref GetQueryArgs e)
         {
             QueryParameter q = new QueryParameter();
-            List<QueryParameter> array = new List<QueryParameter>();
+            List<QueryParameter> queryList = new List<QueryParameter>();
 
             List<SQLParameter> paramList = null;
             GroupBelongUserSet info = (GroupBelongUserSet)e.Info;
@@ -932,8 +932,8 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             paramList.Add(prm);
 
             q.Parameter = paramList;
-            array.Add(q);
-            e.Query = array;
+            queryList.Add(q);
+            e.Query = queryList;
         }
 
         /// <summary>
@@ -943,7 +943,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
         protected void ChangeGroupInfoQuery(ref GetQueryArgs e)
         {
             QueryParameter q = new QueryParameter();
-            List<QueryParameter> array = new List<QueryParameter>();
+            List<QueryParameter> queryList = new List<QueryParameter>();
 
             List<SQLParameter> paramList = null;
             GroupChangeInfo info = (GroupChangeInfo)e.Info;
@@ -1034,8 +1034,8 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             paramList.Add(prm);
 
             q.Parameter = paramList;
-            array.Add(q);
-            e.Query = array;
+            queryList.Add(q);
+            e.Query = queryList;
         }
 
         /// <summary>
@@ -1045,7 +1045,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
         protected void GroupGetDetailQuery(ref GetQueryArgs e)
         {
             QueryParameter q = new QueryParameter();
-            List<QueryParameter> array = new List<QueryParameter>();
+            List<QueryParameter> queryList = new List<QueryParameter>();
 
             List<SQLParameter> paramList = null;
             GroupGetInformation grp = (GroupGetInformation)e.Info;
@@ -1079,8 +1079,8 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             paramList.Add(prm);
 
             q.Parameter = paramList;
-            array.Add(q);
-            e.Query = array;
+            queryList.Add(q);
+            e.Query = queryList;
         }
 
         /// <summary>
@@ -1090,7 +1090,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
         protected void GroupSearchMemberQuery(ref GetQueryArgs e)
         {
             QueryParameter q = new QueryParameter();
-            List<QueryParameter> array = new List<QueryParameter>();
+            List<QueryParameter> queryList = new List<QueryParameter>();
 
             List<SQLParameter> paramList = null;
             GroupGetInformation info = (GroupGetInformation)e.Info;
@@ -1116,8 +1116,8 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             paramList.Add(prm);
 
             q.Parameter = paramList;
-            array.Add(q);
-            e.Query = array;
+            queryList.Add(q);
+            e.Query = queryList;
         }
 
         /// <summary>

@@ -8,16 +8,16 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
         /// <summary>
         /// VPU
         /// </summary>
-        VPU = (short)1,
+        VPU = 1,
 
         /// <summary>
         /// FE
         /// </summary>
-        FE = (short)2,
+        FE = 2,
 
         /// <summary>
         /// BWC2
         /// </summary>
-        BWC2 = (short)3
+        BWC2 = 3
     }
 }

@@ -1935,7 +1935,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                     // スレッドが完了していない場合は、Sync
                     if (!_retrySync)
                         // HashCreatorからのリクエスト時はSync回避
-                        err = ((uint)_errorId != 0) ? (BesErrorID)_errorId : BesErrorID.ErrorContentsCreateHashCode;
+                        err = (_errorId != BesErrorID.ErrorSuccess) ? _errorId : BesErrorID.ErrorContentsCreateHashCode;
                     else
                         return NonAVHashCreator.CreateHashCodeNonAV(nonAV, out filesize, out key, out err);
                     return false;
@@ -2484,7 +2484,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                     // スレッドが完了していない場合は、Sync
                     if (!_retrySync)
                         // HashCreatorからのリクエスト時はSync回避
-                        err = ((uint)_errorId != 0) ? (BesErrorID)_errorId : BesErrorID.ErrorContentsCreateHashCode;
+                        err = (_errorId != BesErrorID.ErrorSuccess) ? _errorId : BesErrorID.ErrorContentsCreateHashCode;
                     else
                         return AV3HashCreator.CreateHashCodeAV3(_hashInfoList[position]._cKind, av3, out filesize, out hash, out key, out err);
                     return false;

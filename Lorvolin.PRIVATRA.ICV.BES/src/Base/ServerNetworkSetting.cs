@@ -133,7 +133,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
 		public int DBAccessTimeout
 		{
 			// An unset value reads as 120000 ms.
-			get { return _dbAccessTimeout ?? (int)120000; }
+			get { return _dbAccessTimeout ?? 120000; }
 			// Values outside 120000 to 3600000 ms are reset to 120000, so 60000 is stored as
 			// 120000 and 600000 is kept. The field stays nullable for serialization, but the
 			// setter never leaves it null.

@@ -22,42 +22,42 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Communication
             object result = null;
             try
             {
-                // The cast to the enum never fails, so every id is matched by its raw integer
-                // value below.
+                // The cast to the enum never fails, so an id with no member below still reaches
+                // the final else.
                 ExtendCommandType type = (ExtendCommandType)param.Id;
-                if (0x1000 == ((int)type))
+                if (ExtendCommandType.StartAutoUpload == type)
                 {
                     result = _client.ExtendCommand(param).VpuControlResult;
                     return result;
                 }
-                if (0x1001 == ((int)type))
+                if (ExtendCommandType.EndAutoUpload == type)
                 {
                     result = _client.ExtendCommand(param).VpuControlResult;
                 }
                 else
                 {
-                    if (0x1002 == ((int)type))
+                    if (ExtendCommandType.CompleteManualUpload == type)
                     {
                         result = _client.ExtendCommand(param).VpuControlResult;
                         return result;
                     }
-                    if (0x1003 == ((int)type))
+                    if (ExtendCommandType.StartUploadReqAccOff == type)
                     {
                         // This call returns no value, so result stays null for ids 0x1003 and
                         // 0x1004.
                         _client.PowerOffChageStateActionEvent(param);
                     }
-                    else if (0x1004 == ((int)type))
+                    else if (ExtendCommandType.EndUploadReqAccOff == type)
                     {
                         _client.PowerOffChageStateActionEvent(param);
                     }
-                    else if (0x1005 == ((int)type))
+                    else if (ExtendCommandType.UpdateConfigFile == type)
                     {
                         result = _client.ExtendCommand(param).VpuControlResult;
                     }
                     else
                     {
-                        if (0x2005 == ((int)type))
+                        if (ExtendCommandType.GetOfficerInfo == type)
                         {
                             GetOfficerInfoResponse response = _client.GetOfficeInfo(param);
                             // The result code comes first and the info second; callers rely on
@@ -65,15 +65,15 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Communication
                             result = new object[] { response.VpuControlResult, response.Info };
                             return result;
                         }
-                        if (0x3001 == ((int)type))
+                        if (ExtendCommandType.StopImportingJoin == type)
                         {
                             result = _client.ExtendCommand(param).VpuControlResult;
                         }
-                        else if (0x5002 == ((int)type))
+                        else if (ExtendCommandType.StartRemoteUpdate == type)
                         {
                             result = _client.ExtendCommand(param).VpuControlResult;
                         }
-                        else if (0x5003 == ((int)type))
+                        else if (ExtendCommandType.FinishRemoteUpdate == type)
                         {
                             result = _client.ExtendCommand(param).VpuControlResult;
                         }

@@ -17,7 +17,7 @@ namespace Lorvolin.PRIVATRA.ICV.COMMON
                 return "";
             }
             string tempKey = key;
-            char temf;
+            char swap;
 
             char[] srcChar = src.ToCharArray();
             char[] keyChar = null;
@@ -31,9 +31,9 @@ namespace Lorvolin.PRIVATRA.ICV.COMMON
 
             for (int i = 0; i < srcChar.Length / 2; i++)
             {
-                temf = srcChar[i];
+                swap = srcChar[i];
                 srcChar[i] = srcChar[srcChar.Length - i - 1];
-                srcChar[srcChar.Length - i - 1] = temf;
+                srcChar[srcChar.Length - i - 1] = swap;
             }
 
             for (int i = 0; i < srcChar.Length; i++)
@@ -65,7 +65,7 @@ namespace Lorvolin.PRIVATRA.ICV.COMMON
             }
             string tempKey = key;
             char[] destChar;
-            char temf;
+            char swap;
             char[] keyChar = null;
 
 
@@ -100,9 +100,9 @@ namespace Lorvolin.PRIVATRA.ICV.COMMON
             }
             for (int i = 0; i < destChar.Length / 2; i++)
             {
-                temf = destChar[i];
+                swap = destChar[i];
                 destChar[i] = destChar[destChar.Length - i - 1];
-                destChar[destChar.Length - i - 1] = temf;
+                destChar[destChar.Length - i - 1] = swap;
 
             }
             foreach (char i in destChar)

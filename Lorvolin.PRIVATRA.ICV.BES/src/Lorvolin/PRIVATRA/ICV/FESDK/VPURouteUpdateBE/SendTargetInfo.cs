@@ -454,8 +454,8 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK.VPURouteUpdateBE
                 // appears at most once in the result.
                 foreach (global::BESDK.Utility.TargetInfo.BESElement.TargetElement te1 in result)
                 {
-                    if((install.softwareID == SoftwareID.FE && te1.Type==1) ||
-                        (install.softwareID == SoftwareID.CP && te1.Type==2))
+                    if((install.softwareID == SoftwareID.FE && te1.Type==(int)global::BESDK.Utility.DataType.FE) ||
+                        (install.softwareID == SoftwareID.CP && te1.Type==(int)global::BESDK.Utility.DataType.CP))
                     {
                         te = te1;
                     }
@@ -467,11 +467,11 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK.VPURouteUpdateBE
                     te = new global::BESDK.Utility.TargetInfo.BESElement.TargetElement();
                     if (install.softwareID == SoftwareID.FE)
                     {
-                        te.Type = 1;
+                        te.Type = (int)global::BESDK.Utility.DataType.FE;
                     }
                     else if (install.softwareID == SoftwareID.CP)
                     {
-                        te.Type = 2;
+                        te.Type = (int)global::BESDK.Utility.DataType.CP;
                     }
 
                     result.Add(te);
