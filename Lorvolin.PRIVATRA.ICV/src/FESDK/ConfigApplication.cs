@@ -90,7 +90,7 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         /// <summary>
         /// コンストラクタ。デフォルトパスワード密パスワード。
         /// </summary>
-        public ConfigApplication() : this("admin")
+        public ConfigApplication() : this(System.Configuration.ConfigurationManager.AppSettings["DefaultAdminPassword"] ?? "admin")
         {
 
         }

@@ -4686,6 +4686,8 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                     if (genuineMsiCRC32 != uint.Parse(HashValue[targetindex], System.Globalization.NumberStyles.HexNumber))
                     {
                         int fsResult = 204;
+                        // The damaged package is deleted, so no new installer was obtained.
+                        ret = ResultCode.Success;
                         System.IO.File.Delete(LocalMsiFilePath);
                         inCarVideoX.FsDelete(actXKey, FoundMsiFilePath, out fsResult);
                         inCarVideoX.FsDelete(actXKey, OpenFilePath, out fsResult);

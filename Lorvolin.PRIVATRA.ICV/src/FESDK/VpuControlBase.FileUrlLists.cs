@@ -768,8 +768,8 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                         stNet.lpLocalName = "";
                         stNet.lpRemoteName = path;
                         stNet.lpProvider = "";
-                        string strPass = "pass";
-                        string strUser = "root";
+                        string strPass = System.Configuration.ConfigurationManager.AppSettings["VpuShareV12Password"] ?? "pass";
+                        string strUser = System.Configuration.ConfigurationManager.AppSettings["VpuShareV12User"] ?? "root";
                         int iRet = WindowsAPI.WNetAddConnection2(ref stNet, strPass, strUser, 0);
 
                         // WNetAddConnection2が失敗した場合

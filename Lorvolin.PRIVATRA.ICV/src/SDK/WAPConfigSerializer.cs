@@ -69,6 +69,8 @@ namespace Lorvolin.PRIVATRA.ICV.SDK {
         FileSecurity fileSecurity = new FileSecurity();
         FileSystemAccessRule fileSystemAccessRule = new FileSystemAccessRule( WindowsIdentity.GetCurrent().User, FileSystemRights.FullControl, AccessControlType.Allow );
         fileSecurity.AddAccessRule( fileSystemAccessRule );
+        // A new FileSecurity starts with Everyone full control (its null DACL); only the current user's grant is kept.
+        fileSecurity.RemoveAccessRuleAll( new FileSystemAccessRule( new SecurityIdentifier( WellKnownSidType.WorldSid, null ), FileSystemRights.FullControl, AccessControlType.Allow ) );
         
         stream = File.Create( name, 10240, FileOptions.Asynchronous, fileSecurity );
 
@@ -156,6 +158,8 @@ namespace Lorvolin.PRIVATRA.ICV.SDK {
         FileSecurity fileSecurity = new FileSecurity();
         FileSystemAccessRule fileSystemAccessRule = new FileSystemAccessRule( WindowsIdentity.GetCurrent().User, FileSystemRights.FullControl, AccessControlType.Allow );
         fileSecurity.AddAccessRule( fileSystemAccessRule );
+        // A new FileSecurity starts with Everyone full control (its null DACL); only the current user's grant is kept.
+        fileSecurity.RemoveAccessRuleAll( new FileSystemAccessRule( new SecurityIdentifier( WellKnownSidType.WorldSid, null ), FileSystemRights.FullControl, AccessControlType.Allow ) );
         stream = File.Create( outputFilePath, 10240, FileOptions.Asynchronous, fileSecurity );
         var serializer = new XmlSerializer( obj.GetType() );
         serializer.Serialize( stream, obj );
