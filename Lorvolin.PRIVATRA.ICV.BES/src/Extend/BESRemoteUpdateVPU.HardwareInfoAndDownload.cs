@@ -386,14 +386,14 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 
             public BesErrorID StartDownloadingFromVPU(string[] filelist, string localpath, bool boPreRead)
             {
+                // エラー回避（start_downloadが連続発行された場合を想定）
+                if (param != null)
+                {
+                    return BesErrorID.ErrorGenericBusy;
+                }
+
                 try
                 {
-                    // エラー回避（start_downloadが連続発行された場合を想定）
-                    if (param != null)
-                    {
-                        return BesErrorID.ErrorGenericBusy;
-                    }
-
                     param = new ImportParam(filelist, localpath, boPreRead);
                     downloadNotify.Set();
 
@@ -423,14 +423,14 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 
             public BesErrorID StopDownloadingFromVPU()
             {
+                // エラー回避（stop_downloadが連続発行された場合を想定）
+                if (param != null)
+                {
+                    return BesErrorID.ErrorGenericBusy;
+                }
+
                 try
                 {
-                    // エラー回避（stop_downloadが連続発行された場合を想定）
-                    if (param != null)
-                    {
-                        return BesErrorID.ErrorGenericBusy;
-                    }
-
                     // The parameterless ImportParam has start set to false and no file list, which
                     // is how the download thread is told to stop rather than begin an import.
                     param = new ImportParam();

@@ -295,16 +295,16 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 
                             tryCount = 0;
 
+                            // From here the recorder has accepted UpdateStart, so the finally
+                            // block must send UpdateFinish, even if a later step throws.
+                            stopVPU = true;
+
                             // Camera hardware info is read only on recorder version 5.4.0 or
-                            // later, and before the recorder is put into update mode.
+                            // later.
                             if (UtilFunc.checkVPUVersion(feobj.HardwareInformation.recorderVersion, 5, 4, 0) && false == UpdateCameraHardwareInfo(feobj))
                             {
                                 throw new Exception("Update camera firmware error");
                             }
-
-                            // From here the recorder has accepted UpdateStart, so the finally
-                            // block must send UpdateFinish, even if a later step throws.
-                            stopVPU = true;
 
                             if (updateFieldName(feobj) == false)
                             {

@@ -446,6 +446,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 return;
             }
 
+            ContentsManager cManager2 = null;
             try
             {
                 CaseFileDetailInfo getInfo;
@@ -457,7 +458,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     //保存期限を取得し、返却情報に格納
 
                     //1.ケースに関連づけられている証拠情報を取得
-                    ContentsManager cManager2 = new ContentsManager(true);
+                    cManager2 = new ContentsManager(true);
                     GetCaseFileLinkContentsParam pa = new GetCaseFileLinkContentsParam();
                     CaseFileLinkContents caseFileLinkContents;
                     pa.sysID = param.sysID;
@@ -573,6 +574,13 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 					}), false);
 
                 BesOutputLog.OutputError(ex.Message);
+            }
+            finally
+            {
+                if (cManager2 != null)
+                {
+                    cManager2.Dispose();
+                }
             }
 
             retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, e);
