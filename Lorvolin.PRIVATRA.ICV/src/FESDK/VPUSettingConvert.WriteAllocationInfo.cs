@@ -443,21 +443,20 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                     this._vpuSetting.StreamSettings.RecAudio.RecACam = new RecACamSetting();
 
                 // Camera audio recording entries take Ids 2 to 5, which leaves out the front
-                // camera, and they read AudioRec[0] to AudioRec[3].
+                // camera, and they read CameraRec[0] to CameraRec[3].
                 for (int i = 0; 4 > i; i++)
                 {
                     if (null == this._vpuSetting.StreamSettings.RecAudio.RecACam[i])
                         this._vpuSetting.StreamSettings.RecAudio.RecACam[i] = new RecACamSetting.RecACamValue();
                     this._vpuSetting.StreamSettings.RecAudio.RecACam[i].Id.Value = i + 2;
-                    this._vpuSetting.StreamSettings.RecAudio.RecACam[i].CaLast = convertOnOffLast(info.AudioRec[i]);
+                    this._vpuSetting.StreamSettings.RecAudio.RecACam[i].CaLast = convertOnOffLast(info.CameraRec[i]);
                 }
             }
 
 
             if (null == this._vpuSetting.StreamSettings.RecAudio.RecAAudio) this._vpuSetting.StreamSettings.RecAudio.RecAAudio = new RecAAudioSetting();
 
-            // Audio input recording reads AudioRec[0] to AudioRec[2], the same entries the camera
-            // loop above reads, so both share the first values of AudioRec.
+            // Audio input recording reads AudioRec[0] to AudioRec[2].
             for (int i = 0; 3 > i; i++)
             {
                 if (null == this._vpuSetting.StreamSettings.RecAudio.RecAAudio[i])

@@ -130,6 +130,28 @@ namespace ICV.Tests.FE
         }
 
         /// <summary>
+        /// At version level 2 and above the cameras' recording defaults are written from CameraRec and
+        /// read back apart from the audio inputs' AudioRec.
+        /// </summary>
+        [Fact]
+        public void CameraAndAudioRecordingDefaultsAreWrittenApart()
+        {
+            DataOperation.CmpV30Control((int)VpuVer30_Detail.CmpAll);
+            try
+            {
+                var written = new DefaultInfoVer25 { CameraRec = new[] { InitSwitchValue.Off, InitSwitchValue.Last, InitSwitchValue.Off, InitSwitchValue.Last, InitSwitchValue.On } };
+                var data = new VPUSettingData();
+                Assert.True(new VPUSettingConvert().ParseXML(ref data, new VPUSettingConvert().GetXML(new object[] { written })));
+                Assert.Equal(written.CameraRec.Take(4), data.DefaultInfo.CameraRec.Take(4));
+                Assert.Equal(written.AudioRec.Take(3), data.DefaultInfo.AudioRec.Take(3));
+            }
+            finally
+            {
+                DataOperation.CmpV30Control(0);
+            }
+        }
+
+        /// <summary>
         /// A section the file lacks is skipped and the data keeps its values; a camera without its
         /// audio element has no audio; with no access point section, port 3 becomes a DHCP server
         /// with range 1.

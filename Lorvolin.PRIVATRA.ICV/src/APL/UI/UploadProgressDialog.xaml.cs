@@ -129,7 +129,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI
         /// <summary>
         /// データコンテナ
         /// </summary>
-        private DataContainer dataContainer = null;
+        private IDataContainer dataContainer = null;
         #endregion
 
         #region メソッド
@@ -159,7 +159,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI
                             try
                             {
                                 // UDE取り込みでプログレスバーの長さがゼロの時、SDカードの場合そのままスキップが続くとプログレスバーに表示されるファイル数が増えなくなる
-                                var _ = this.dataContainer;
+                                this.dataContainer = FEUICommonData.dataContainer;
                                 CardInfoVer25 cinfo = this.dataContainer.CardSlotInfo as CardInfoVer25;
                                 if (cinfo != null)
                                 {
