@@ -3,6 +3,7 @@ using System.IO;
 using System.Collections.Generic;
 using System.Net;
 using System.Net.Sockets;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Threading;
 using System.Runtime.InteropServices;
@@ -1393,7 +1394,7 @@ namespace Lorvolin.PRIVATRA.ICV.NETWORK
 			internal static SendDataPack dataDeserialize( ref Stream recStream , bool encryptFlag )
 			{
 				SendDataPack sendPack = null;
-				var bin = new BinaryFormatter();
+				var bin = new BinaryFormatter { Binder = new PackBinder() };
 				recStream.Seek( 0, SeekOrigin.Begin );
 				if (encryptFlag)
 				{
@@ -1407,6 +1408,45 @@ namespace Lorvolin.PRIVATRA.ICV.NETWORK
 					sendPack = (SendDataPack)bin.Deserialize( recStream );
 				}
 				return sendPack;
+			}
+
+			/// <summary>
+			/// Binds only the types that packs carry: this project's own (no delegates), primitives, enums, strings,
+			/// dates, IP addresses, and arrays, nullables, lists and string-keyed dictionaries of these.
+			/// Any other type in received bytes throws SerializationException.
+			/// </summary>
+			internal sealed class PackBinder : SerializationBinder
+			{
+				private static readonly Assembly[] packAssemblies = { typeof(SendDataPack).Assembly, typeof(RemoteObjectWCam.WearableCameraInfo).Assembly };
+				private static readonly Type[] packTypes = { typeof(object), typeof(string), typeof(decimal), typeof(DateTime), typeof(TimeSpan), typeof(IPAddress), typeof(IPEndPoint),
+					typeof(Nullable<>), typeof(List<>), typeof(Dictionary<,>), typeof(KeyValuePair<,>), EqualityComparer<string>.Default.GetType() };
+
+				public override Type BindToType(string assemblyName, string typeName)
+				{
+					Type type = Type.GetType(typeName + ", " + assemblyName, false);
+					if (null == type || !IsPackType(type))
+					{
+						throw new SerializationException("Type not allowed in a pack: " + typeName);
+					}
+					return type;
+				}
+
+				private static bool IsPackType(Type type)
+				{
+					if (type.IsPrimitive || type.IsEnum || Array.IndexOf(packTypes, type) >= 0)
+					{
+						return true;
+					}
+					if (type.IsArray)
+					{
+						return IsPackType(type.GetElementType());
+					}
+					if (type.IsGenericType && !type.IsGenericTypeDefinition)
+					{
+						return IsPackType(type.GetGenericTypeDefinition()) && Array.TrueForAll(type.GetGenericArguments(), IsPackType);
+					}
+					return Array.IndexOf(packAssemblies, type.Assembly) >= 0 && !typeof(Delegate).IsAssignableFrom(type);
+				}
 			}
 
 			protected struct SendDataHeader
@@ -1709,7 +1749,7 @@ namespace Lorvolin.PRIVATRA.ICV.NETWORK
 						if (0 != this.size)
 						{
 							MemoryStream mem = new MemoryStream();
-							BinaryFormatter bin = new BinaryFormatter();
+							BinaryFormatter bin = new BinaryFormatter { Binder = new PackBinder() };
 							if (this.encryptFlag)
 							{
 								byte[] stream = new byte[this.size];

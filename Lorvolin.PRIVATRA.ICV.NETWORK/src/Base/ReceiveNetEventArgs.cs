@@ -128,9 +128,9 @@ namespace Lorvolin.PRIVATRA.ICV.NETWORK.Base
         /// <param name="data">送るデータ</param>
         public ReceiveNetEventArgs(SendDataPack data, string path, IPEndPoint remPoint)
         {
-            // Init sets dataPack to null, so this pack is thrown away and only the path is kept.
-            this.dataPack = data;
+            // Init runs first because it clears dataPack, so the pack is kept with the path.
             this.Init(ref path, ref remPoint);
+            this.dataPack = data;
         }
         /// <summary>
         /// 通常の構成(成功の結果を入れれる)

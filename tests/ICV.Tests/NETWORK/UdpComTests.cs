@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Net;
 using System.Threading;
 using Lorvolin.PRIVATRA.ICV.NETWORK.Base;
@@ -56,6 +57,15 @@ namespace ICV.Tests.NETWORK
             Assert.Equal(5, e.DataPack.PackID);
             Assert.Equal("scan request", e.DataPack.DataObject);
             Assert.True(e.DataPack.Encrypt);
+        }
+
+        [Fact]
+        public void DatagramHoldingATypeThatPacksDoNotCarryIsNotDelivered()
+        {
+            ReceiveNetEventArgs e = SendOne(null, new SendDataPack(SendDataPack.NORMAL_DATA, 6, new Hashtable { { "key", "value" } }));
+
+            Assert.False(e.Success);
+            Assert.Null(e.DataPack);
         }
     }
 }
