@@ -34,6 +34,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend {
         private string dwnFile = string.Empty;
         private int repeatNum = 1;
         private string sendfile = string.Empty;
+        private string[] offeredFiles = null;
         private object objLock = new object();
 
         public FileUploadUpdate() {
@@ -337,6 +338,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend {
                             if(obj.IsReqList()) {
                                 args = new UploadUpdateArgsOfLogListForClient();
                                 this.UpHandler(this, ref args);
+                                this.offeredFiles = ((UploadUpdateArgsOfLogListForClient)args).FileList;
                                 SendData(UploadUpdateID.LogList, new UploadPackOfLogList((UploadUpdateArgsOfLogListForClient)args), false);
 
                                 SetProgressInfo((UploadUpdateID)e.DataPack.PackID, ((UploadUpdateArgsOfLogListForClient)args).FileListNum);
@@ -385,6 +387,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend {
                                     this.UpHandler(this, ref args);
                                     this.SendHandler = ((UploadUpdateArgsOfContentsListForClient)args).SendHandler;
                                 }
+                                this.offeredFiles = ((UploadUpdateArgsOfContentsListForClient)args).FileList;
                                 SendData(UploadUpdateID.ContentsList, new UploadPackOfContentsList((UploadUpdateArgsOfContentsListForClient)args), false);
 
                                 --this.repeatNum;
@@ -410,6 +413,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend {
                             if(data.IsReqList()) {
                                 args = new UploadUpdateArgsOfTrashListForClient();
                                 this.UpHandler(this, ref args);
+                                this.offeredFiles = ((UploadUpdateArgsOfTrashListForClient)args).FileList;
                                 SendData(UploadUpdateID.TrashList, new UploadPackOfTrashList((UploadUpdateArgsOfTrashListForClient)args), false);
 
                                 SetProgressInfo((UploadUpdateID)e.DataPack.PackID, ((UploadUpdateArgsOfTrashListForClient)args).FileListNum);
@@ -495,6 +499,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend {
 
         protected void SendStreamFile(string file, long datasize, long offset) {
             if(string.IsNullOrEmpty(file)
+            || this.offeredFiles == null || Array.IndexOf(this.offeredFiles, file) < 0
             || !File.Exists(file)) {
                 throw new System.Exception("No file");
             }
@@ -515,6 +520,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend {
 
         protected void SendFile(string file, long offset) {
             if(string.IsNullOrEmpty(file)
+            || this.offeredFiles == null || Array.IndexOf(this.offeredFiles, file) < 0
             || !File.Exists(file)) {
                 throw new System.Exception("No file");
             }

@@ -148,10 +148,9 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
 
             public BesErrorID RegisterContents(int entityID)
             {
-                // Returns standby only while the queue list is null; the list is created at field
-                // initialisation and again in Start, so this guards calls that arrive before
-                // setup.
-                if (this.registCont == null)
+                // Returns standby while the dispatcher's event is missing: before Start and after
+                // Stop, whose next Start queues the UploadComp entries again.
+                if (this.registEvent == null)
                 {
                     return BesErrorID.ErrorGenericStandby;
                 }

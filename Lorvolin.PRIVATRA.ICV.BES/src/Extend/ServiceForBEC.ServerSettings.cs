@@ -37,55 +37,16 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 return;
             }
 
-            ServerNetworkSetting network = new ServerNetworkSetting();
-            DriveSearchResult search = new DriveSearchResult();
-            ScheduleSetting sche = new ScheduleSetting();
-            PasswordSetting pass = new PasswordSetting();
             result.IsSuccess = true;
-            // Each section is read only when the request contains that section. A null section
-            // leaves its default-constructed object in place.
-            if (param.drive != null)
+            // Every section the request carries is stored in one call; a missing section is left
+            // as it is.
+            if (!((ServerSetting)sSetting).SetAllSetting(ref param, out error).IsSuccess())
             {
-                DriveSearchParam pm = new DriveSearchParam();
-                // This search is always run with system ID 0, whatever drive data the request
-                // carries.
-                pm.sysID = (short)0;
-                if (!sSetting.SearchDrive(pm, out search, out error).IsSuccess() && result.IsSuccess)
-                {
-                    result.IsSuccess = false;
-                    result.Error = error;
-                }
+                result.IsSuccess = false;
+                result.Error = error;
             }
 
-            if (param.network != null)
-            {
-                if (!sSetting.GetServerNetworkSetting(out network, out error).IsSuccess() && result.IsSuccess)
-                {
-                    result.IsSuccess = false;
-                    result.Error = error;
-                }
-            }
-
-            if (param.schedule != null)
-            {
-                if (!sSetting.GetScheduleSetting(out sche, out error).IsSuccess() && result.IsSuccess)
-                {
-                    result.IsSuccess = false;
-                    result.Error = error;
-                }
-            }
-
-            if (param.passwd != null)
-            {
-                if (!sSetting.GetPasswordPolicy(out pass, out error).IsSuccess() && result.IsSuccess)
-                {
-                    result.IsSuccess = false;
-                    result.Error = error;
-                }
-            }
-
-            // Only the status object goes into the reply; the values read above are not attached
-            // as UserData.
+            // Only the status object goes into the reply.
             retPack = new SendDataPack(SendDataPack.NORMAL_DATA, (int)pID, result);
         }
 

@@ -243,18 +243,18 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
         private static BesErrorID MSAzGetMinMaxFile(WrapperParam wparam, string path, string extFilter, string account,
             string passwd, bool subFolder, bool allTrace, bool min, ref bool stop, ref FileInfo file)// BES v1.0あ3対応リリース2011/07/13 ADD)
         {
-            // Only CreationTime of the caller's file is carried in as the starting value; the
-            // result is written to a local copy and never goes back to file.
+            // Only CreationTime of the caller's file is carried in as the starting value; a file
+            // found past it goes back to file.
             MSAz_FileInfo msazfile = null;
             if (file != null)
             {
                 msazfile = new MSAz_FileInfo();
                 msazfile.CreationTime = file.CreationTime;
             }
-            return MSAzGetMinMaxFileSub(wparam, path, extFilter, account, passwd, subFolder, allTrace, min, ref stop, ref msazfile);
+            return MSAzGetMinMaxFileSub(wparam, path, extFilter, account, passwd, subFolder, allTrace, min, ref stop, ref msazfile, ref file);
         }
         private static BesErrorID MSAzGetMinMaxFileSub(WrapperParam wparam, string path, string extFilter, string account,
-            string passwd, bool subFolder, bool allTrace, bool min, ref bool stop, ref MSAz_FileInfo msazfile)// BES v1.0あ3対応リリース2011/07/13 ADD)
+            string passwd, bool subFolder, bool allTrace, bool min, ref bool stop, ref MSAz_FileInfo msazfile, ref FileInfo file)// BES v1.0あ3対応リリース2011/07/13 ADD)
         {
             try
             {
@@ -275,7 +275,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                                 // first match.
                                 if (allTrace || msazfile == null)
                                 {
-                                    ret = MSAzGetMinMaxFileSub(wparam, item, extFilter, account, passwd, subFolder, allTrace, min, ref stop, ref msazfile);
+                                    ret = MSAzGetMinMaxFileSub(wparam, item, extFilter, account, passwd, subFolder, allTrace, min, ref stop, ref msazfile, ref file);
                                     if (!BesErrorUtl.IsSuccess(ret))
                                     {
 						                Local.BesOutputLog.OutputError("GetMinMaxFile > " + item);
@@ -314,6 +314,10 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                             else if (msazfile == null)
                             {
                                 msazfile = msazFolder;
+                            }
+                            if (msazfile == msazFolder)
+                            {
+                                file = new FileInfo(item);
                             }
                             msazFolder = null;
                         }

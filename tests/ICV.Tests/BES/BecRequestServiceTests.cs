@@ -198,7 +198,7 @@ namespace ICV.Tests.BES
         }
 
         [Fact]
-        public void AllSettingsRequestReportsTheErrorOfASectionTheServerCannotRead()
+        public void AllSettingsRequestReportsTheErrorOfASectionTheServerCannotStore()
         {
             using (var bes = new RequestService())
             using (ISettingsManager manager = ClientSettingsManager(bes.Port, 10000))

@@ -126,6 +126,15 @@ namespace ICV.Tests.BES
             return (BesErrorID)target.GetType().GetMethod(method).Invoke(target, args);
         }
 
+        /// <summary>A contents handed to the library worker before its start waits for the start (which queues every UploadComp one).</summary>
+        [Fact]
+        public void AContentsRegisteredBeforeTheLibraryWorkerStartsIsAnsweredStandby()
+        {
+            Type t = typeof(CreateBaseInstance).Assembly.GetType("Lorvolin.PRIVATRA.ICV.BES.Extend.AddtoLibrary+AddtoLibraryObject", true);
+            object worker = Activator.CreateInstance(t, true);
+            Assert.Equal(BesErrorID.ErrorGenericStandby, (BesErrorID)t.GetMethod("RegisterContents").Invoke(worker, new object[] { 1 }));
+        }
+
         [Fact]
         public void AnEvidenceRuleAddedHasTheSchedulerMoveItsContentsToTheLibraryAndDeleteTheLogsPastTheirPeriod()
         {

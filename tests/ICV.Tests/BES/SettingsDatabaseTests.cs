@@ -63,6 +63,32 @@ namespace ICV.Tests.BES
         }
 
         [Fact]
+        public void AnAllSettingsRequestStoresTheScheduleItCarries()
+        {
+            using (var bes = new RequestService(RequestService.TestDatabase))
+            using (ISettingsManager settings = bes.Client(() => CreateBaseInstance.CreateSettingsManager(true)))
+            {
+                DBErrorInfo err;
+                ScheduleSetting before, after;
+                Assert.Equal(BesErrorID.ErrorSuccess, settings.GetScheduleSetting(out before, out err));
+                int workTime = (before.workTime ?? 0) + 1;
+                try
+                {
+                    // SetAllSetting is public on the manager, not on ISettingsManager
+                    var args = new object[] { new ServerSettingAll { schedule = new ScheduleSetting { workTime = workTime } }, null };
+                    Assert.Equal(BesErrorID.ErrorSuccess, settings.GetType().GetMethod("SetAllSetting").Invoke(settings, args));
+                    Assert.Equal(BesErrorID.ErrorSuccess, settings.GetScheduleSetting(out after, out err));
+                    Assert.Equal(workTime, after.workTime);
+                }
+                finally
+                {
+                    RequestService.Sql("UPDATE SystemSetting SET ValN = @p0 WHERE SystemID = @p1 AND IParamID = @p2",
+                        (object)before.workTime ?? DBNull.Value, BesEnviroment.SystemID, (int)ParamName.ScheduleWorkTimeName);
+                }
+            }
+        }
+
+        [Fact]
         public void ASearchWithoutItsParameterIsRefusedAndLeavesTheManagerFreeForTheNextRequest()
         {
             using (var bes = new RequestService(RequestService.TestDatabase))
