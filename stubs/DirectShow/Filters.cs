@@ -204,7 +204,7 @@ namespace DirectShow
             return table;
         }
 
-        public int SetOSD(RECT region, string tag, OSDCALLBACK cbfnc, IntPtr genval, IntPtr pregion)
+        public int SetOSD(ref RECT region, string tag, OSDCALLBACK cbfnc, IntPtr genval, IntPtr pregion)
         {
             if (string.IsNullOrEmpty(tag) || cbfnc == null) return HResult.E_INVALIDARG;
             lock (entries) entries[tag] = new Entry { Callback = cbfnc, Value = genval, Region = pregion };

@@ -14,7 +14,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
         /// The callback is marshalled as a native function pointer, so the delegate must stay
         /// referenced while native code can call it. Otherwise it may be collected.
         /// </summary>
-        int SetOSD([In] RECT region, [In, MarshalAs(UnmanagedType.LPStr)] string tag,
+        int SetOSD([In] ref RECT region, [In, MarshalAs(UnmanagedType.LPStr)] string tag,
             [In, MarshalAs(UnmanagedType.FunctionPtr)] OSDCALLBACK cbfnc, [In] IntPtr genval, [In] IntPtr pregion);
 
         int DelOSD([In, MarshalAs(UnmanagedType.LPStr)] string tag);

@@ -326,7 +326,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                 line++;
                 Marshal.StructureToPtr(region, osdTable[i].intptrRect, false);
                 SetOsdString(ref osdTable[i], i <= (int)OSDTag.Field5 && i < freeStrings.Length ? freeStrings[i] : string.Empty);
-                if (osd.SetOSD(region, osdTable[i].tagString, osdTable[i].cbfnc, osdTable[i].intptrString, osdTable[i].intptrRect) < 0)
+                if (osd.SetOSD(ref region, osdTable[i].tagString, osdTable[i].cbfnc, osdTable[i].intptrString, osdTable[i].intptrRect) < 0)
                 {
                     return false;
                 }
