@@ -35,6 +35,7 @@ namespace AuthorScript.SD
 			{
 				// Clean up unmanaged objects
 				Module1.delete((void*)m_Text);
+				m_Text = null;
 			}
 		}		
 		

@@ -38,6 +38,7 @@ namespace AuthorScript.SD
 			{
 				// Clean up unmanaged objects
 				Module1.delete((void*)m_Time);
+				m_Time = null;
 			}
 		}		
 		

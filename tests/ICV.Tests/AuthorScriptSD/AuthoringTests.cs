@@ -196,5 +196,18 @@ namespace ICV.Tests.AuthorScriptSD
                 AuthorScript.SD.AuthorScriptSD.Quit();
             }
         }
+
+        [Fact]
+        public void DisposingADiscNameTwiceFreesItsBlockOnce()
+        {
+            var name = new TextVR();
+            name.Dispose();
+            name.Dispose();
+            var first = new TextVR();
+            var second = new TextVR();
+            first.Latin = "FIRST";
+            second.Latin = "SECOND";
+            Assert.Equal("FIRST", first.Latin);
+        }
     }
 }
