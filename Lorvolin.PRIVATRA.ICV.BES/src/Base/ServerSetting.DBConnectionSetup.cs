@@ -302,6 +302,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             DBErrorInfo getError = new DBErrorInfo();
             bool isError = true;
             bool isSamePasswd = false;
+            bool isOldDropped = false;
             // The current system ID is kept so the SID setting can be restored if saving the
             // connection string fails.
             short useSystemID = BesEnviroment.SystemID;
@@ -468,18 +469,6 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                     return res;
                 }
 
-                // 以前のログインユーザー（自分のシステム ID に従ったログイン）が存在する場合は削除する
-                if ((isSamePasswd == true) && (string.IsNullOrEmpty(loginUser) == false))
-                {
-                    sql = string.Format("DROP LOGIN [{0}]", EscapeSqlName(loginUser));
-                    if (BesErrorUtl.IsSuccess(res = access.Query(false, true, ref sql, out result, ref err)) == false)
-                    {
-                        // 以前のログインを削除できない場合 - DB で何かを使用している
-                        err.errID = DBErrorID.SettingUsedDB;
-                        return res;
-                    }
-                }
-
                 // ローカルの更新モジュールを最新にする
                 if (ChangeLocalUpdateModule(setting.ConnectionString) == false)
                 {
@@ -494,6 +483,19 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
                     return BesErrorID.ErrorDBRead;
                 }
 
+                // 以前のログインユーザー（自分のシステム ID に従ったログイン）が存在する場合は削除する
+                // (after the module and schema updates, so that their failure leaves it in place)
+                if ((isSamePasswd == true) && (string.IsNullOrEmpty(loginUser) == false))
+                {
+                    sql = string.Format("DROP LOGIN [{0}]", EscapeSqlName(loginUser));
+                    if (BesErrorUtl.IsSuccess(res = access.Query(false, true, ref sql, out result, ref err)) == false)
+                    {
+                        // 以前のログインを削除できない場合 - DB で何かを使用している
+                        err.errID = DBErrorID.SettingUsedDB;
+                        return res;
+                    }
+                    isOldDropped = true;
+                }
 
                 // 保存用にエンコードする
                 setting.UserID = StringConvert.EncodingString(newUser, BesEnviroment.PassKey);
@@ -541,9 +543,10 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Base
             }
             finally
             {
-                // A login created in this call is dropped on any failure after creation; the
+                // A login created in this call is dropped on any failure after creation, unless
+                // the previous login is already dropped (it is then the system's only login); the
                 // result of the drop is not checked.
-                if ((isError == true) && (access != null) && (string.IsNullOrEmpty(newUser) == false))
+                if ((isError == true) && (isOldDropped == false) && (access != null) && (string.IsNullOrEmpty(newUser) == false))
                 {
                     // 失敗した場合は、作成したログインを削除する
                     List<SQLReadData> dropResult;

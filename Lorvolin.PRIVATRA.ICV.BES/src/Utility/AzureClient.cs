@@ -37,6 +37,9 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
 
         protected string baseUrl = null;
 
+        // x-ms-copy-status of the last copy the service accepted ("success" or "pending")
+        private string lastCopyStatus = null;
+
         #endregion
 
         #region Initialize Method
@@ -743,9 +746,9 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
         /// <returns></returns>
         public HTTP_STATUS_CODE MoveBlob(string azureFromPath, string azureToPath)
         {
-            // Copy then delete. The source is deleted only after the copy returns success, so a
-            // failed copy leaves the source untouched. If the delete fails, both blobs exist and
-            // the delete status is returned.
+            // Copy then delete. The source is deleted only after the copy returns success and
+            // the service has finished it, so a failed or still pending copy leaves the source
+            // untouched. If the delete fails, both blobs exist and the delete status is returned.
             HTTP_STATUS_CODE ret = HTTP_STATUS_CODE.HTTP_TIMEOUT;
 
             // Copy
@@ -753,6 +756,10 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
             if (ret != HTTP_STATUS_CODE.HTTP_SUCCESS)
             {
                 return ret;
+            }
+            if (string.Compare(lastCopyStatus, "pending", true) == 0)
+            {
+                return HTTP_STATUS_CODE.HTTP_OTHER_ERROR;
             }
 
             // Delete
@@ -808,8 +815,8 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                     req.Headers.Add("x-ms-version", "2014-02-14");
                     req.Headers.Add("x-ms-client-request-id", "ICV UEMS " + Guid.NewGuid());
                     // Copy source is an absolute URL in the same container. A copy within the same
-                    // account can complete asynchronously, and the copy status is not checked
-                    // here, so 202 from the service counts as success.
+                    // account can complete asynchronously; its copy status is only kept here (for
+                    // MoveBlob), so 202 from the service counts as success.
                     req.Headers.Add("x-ms-copy-source", string.Format("{0}/{1}/{2}", this.baseUrl, containerName, EscapeBlobPath(azureFilePathFrom)));
                     // A zero-length PUT body must sign "0" as its length, to match what is sent.
                     req.ContentLength = 0;
@@ -820,6 +827,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
 
                     // 送信
                     hwp = (HttpWebResponse)req.GetResponse();
+                    lastCopyStatus = hwp.Headers["x-ms-copy-status"];
 
                     ret = ConvertRetValueFromHttpStatusCode(hwp.StatusCode);
                 }

@@ -550,8 +550,8 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                         else if (subNode.Name == "CONTENTSID")
                         {
                             // int.Parse throws on empty or non-numeric text. The catch below then
-                            // only logs the error, and data keeps whatever was filled in before
-                            // the failure.
+                            // logs the error and returns ErrorFileRead; data keeps whatever was
+                            // filled in before the failure.
                             xmlMergedBookmark.entityID = int.Parse(subNode.InnerText);
                         }
                         else if (subNode.Name == "SEQ")
@@ -645,9 +645,10 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
             }
             catch (Exception ex)
             {
-                // Load, parse and save errors are logged against the path. Execution then falls
-                // through to the success return below.
+                // Load, parse and save errors are logged against the path and reported as a read
+                // error, so callers do not take the empty or partly filled data as the file's.
                 PermitChk.OutLog_AccessRules(xmlPath, ex);
+                return BesErrorID.ErrorFileRead;
             }
             return BesErrorID.ErrorSuccess;
         }

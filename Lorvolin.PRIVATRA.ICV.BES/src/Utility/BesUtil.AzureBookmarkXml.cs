@@ -24,7 +24,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
         /// uploads it back to the same blob path. Returns ErrorFileRead if the temp folder or the
         /// download fails and ErrorFileWrite if the upload fails. An exception while parsing or
         /// saving is logged in the catch block, which stops the parse at that point, and the method
-        /// then falls through to ErrorSuccess.
+        /// returns ErrorFileRead.
         /// </summary>
         private static BesErrorID MSAzParseXmlBookmark(
           WrapperParam wparam,
@@ -403,6 +403,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
             catch (Exception ex)
             {
                 PermitChk.OutLog_AccessRules(filename, ex);
+                return BesErrorID.ErrorFileRead;
             }
             finally
             {

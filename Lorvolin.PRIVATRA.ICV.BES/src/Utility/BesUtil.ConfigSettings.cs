@@ -228,12 +228,21 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                             child = new SrvDriveElement();
                             child.name		= d.Name;
                             child.fileAttr	= d.Attributes;
-                            DirectorySecurity sec = d.GetAccessControl();
-                            child.daclProtected = sec.AreAccessRulesProtected;
-                            child.saclProtected = sec.AreAuditRulesProtected;
+                            // A folder whose access control cannot be read is left out, as one that
+                            // cannot be searched is, and the search goes on with the next folder.
+                            try
+                            {
+                                DirectorySecurity sec = d.GetAccessControl();
+                                child.daclProtected = sec.AreAccessRulesProtected;
+                                child.saclProtected = sec.AreAuditRulesProtected;
 
-                            IsValid = true;
-                            if (!hierarchy.HasValue || hierarchy > 0)
+                                IsValid = true;
+                            }
+                            catch
+                            {
+                                IsValid = false;
+                            }
+                            if (IsValid && (!hierarchy.HasValue || hierarchy > 0))
                             {
                                 // 下位階層の情報を取得する
                                 child.child = new List<SrvDriveElement>();

@@ -536,6 +536,11 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Utility
                 else if (deleteEmptyFile)
                 {
                     DirFileUtil.DeleteFile(fullpathTempBmx);
+                    // The blob itself goes too, as the local writer deletes its file.
+                    if (MSAz_FileExists(wparam, xmlPath))
+                    {
+                        MSAz_FileDelete(wparam, xmlPath);
+                    }
                     return BesErrorID.ErrorSuccessNoNeed;
                 }
             }

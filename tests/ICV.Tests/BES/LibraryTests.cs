@@ -236,5 +236,26 @@ namespace ICV.Tests.BES
                 Call("Lorvolin.PRIVATRA.ICV.BES.Local.AddXMLDataToDB", "Stop");
             }
         }
+
+        /// <summary>
+        /// A bookmark file cut off in its middle (as a write that broke off leaves it) is answered by the bookmark
+        /// reader (BesUtil's, as the upload's last step and the verify use it) as a read error, not as a file without bookmarks.
+        /// </summary>
+        [Fact]
+        public void ABookmarkFileCutOffIsAnsweredAsAReadError()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "icvbook" + Guid.NewGuid().ToString("N") + "b.xml");
+            File.WriteAllText(path, "<?xml version=\"1.0\" encoding=\"utf-8\"?><GENERAL><BOOKMARK><TS>01-02-2024,10:00:00</TS><EVENTTYPE>Stop");
+            try
+            {
+                Type util = typeof(CreateBaseInstance).Assembly.GetType("Lorvolin.PRIVATRA.ICV.BES.Utility.BesUtil", true);
+                object[] args = { path, null, null, null };
+                Assert.Equal(BesErrorID.ErrorFileRead, (BesErrorID)util.GetMethod("ParseXmlBookmarkForVerifyCheck").Invoke(null, args));
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
     }
 }

@@ -1,5 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Threading;
 using Lorvolin.PRIVATRA.ICV.BES.Base;
 using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
@@ -184,6 +187,36 @@ namespace ICV.Tests.BES
                 }
                 Assert.Equal(new List<long> { kept }, search(start, end, OperationKind.Login_OK));
                 Assert.Equal(new List<long> { transition }, search(start, end, OperationKind.Login_Transition));
+            }
+        }
+
+        /// <summary>
+        /// The server's folder search (BesUtil.SearchServerFolderInfo) goes through every subfolder of its start:
+        /// each is listed, or put on the ignore list when it cannot be read (its access control, which Mono cannot read).
+        /// </summary>
+        [Fact]
+        public void TheFolderSearchListsOrIgnoresEverySubfolderOfItsStart()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "icvfolders" + run);
+            Directory.CreateDirectory(Path.Combine(dir, "a"));
+            Directory.CreateDirectory(Path.Combine(dir, "b"));
+            try
+            {
+                MethodInfo search = typeof(CreateBaseInstance).Assembly.GetType("Lorvolin.PRIVATRA.ICV.BES.Utility.BesUtil", true)
+                    .GetMethods(BindingFlags.NonPublic | BindingFlags.Static).Single(m => m.Name == "SearchServerFolderInfo" && m.GetParameters().Length == 8);
+                var ignored = new List<string>();
+                // kept logons (noPassClear), as the settings' folder browser asks: a cleared one needs Windows' mpr.dll
+                object[] args = { null, dir, ignored, 0, null, null, null, true };
+                search.Invoke(null, args);
+                var listed = ((List<SrvDriveElement>)args[0]).Select(e => e.name).ToList();
+                foreach (string name in new[] { "a", "b" })
+                {
+                    Assert.True(listed.Contains(name) || ignored.Contains(Path.Combine(dir, name)), name);
+                }
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
             }
         }
     }
