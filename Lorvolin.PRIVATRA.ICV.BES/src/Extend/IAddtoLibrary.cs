@@ -401,6 +401,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 err = new DBErrorInfo();
 
                 IContentsManager contents = new ContentsManager(true);
+                ISettingsManager settings = null;
                 try
                 {
                     List<LogicalAllocateDrive> tmpLogicalAllocateDriveList = null;
@@ -446,7 +447,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                         }
                     }
 
-                    ISettingsManager settings = CreateBaseInstance.CreateSettingsManager(true);
+                    settings = CreateBaseInstance.CreateSettingsManager(true);
                     DriveSearchParam driveparam = new DriveSearchParam();
                     driveparam.attribute = DriveAttribute.CacheDrive;
 
@@ -496,6 +497,11 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                     {
                         contents.Dispose();
                         contents = null;
+                    }
+                    if (settings != null)
+                    {
+                        settings.Dispose();
+                        settings = null;
                     }
                 }
                 return BesErrorID.ErrorSuccess;
@@ -739,10 +745,10 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 bool isInvalidDateTime = false;
                 invalidDrive = null;
+                IContentsManager contents = null;
                 try
                 {
-                    // This manager is never disposed here.
-                    IContentsManager contents = CreateBaseInstance.CreateContentsManager(true);
+                    contents = CreateBaseInstance.CreateContentsManager(true);
 
                     ContentsGetInfomation param = new ContentsGetInfomation();
                     param.entityID = entityID;
@@ -797,6 +803,14 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
                 }
                 catch
                 {
+                }
+                finally
+                {
+                    if (contents != null)
+                    {
+                        contents.Dispose();
+                        contents = null;
+                    }
                 }
                 return isInvalidDateTime;
             }

@@ -604,7 +604,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             {
                 // An unlimited drive, or one reached by closing a loop, replaces the sum built so
                 // far with RETENTION_MAX. No later drive is added to it, because the recursion
-                // below stops once LastCheck is true.
+                // below stops at an unlimited drive or once LastCheck is true.
                 totalRetention = RETENTION_MAX;
             }
             else
@@ -615,7 +615,7 @@ namespace Lorvolin.PRIVATRA.ICV.BES.Extend
             }
            
             // ループでなく、かつ削除されていない次ドライブがある場合、再帰呼出
-            if ((drive.nextDrive != null) && (drive.nextDrive.name != "(Deleted)") && (!LastCheck))
+            if ((drive.nextDrive != null) && (drive.nextDrive.name != "(Deleted)") && (!LastCheck) && (!drive.unlimited))
             {
                 // ループになるかどうかチェック
                 LastCheck = getTotalRetention_RoopCheck(IDs, drive.nextDriveID);

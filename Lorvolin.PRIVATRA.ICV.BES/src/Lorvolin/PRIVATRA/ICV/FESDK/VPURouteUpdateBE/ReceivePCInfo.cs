@@ -4,6 +4,7 @@ using System.Runtime.Serialization.Json;
 
 using Lorvolin.PRIVATRA.ICV.BES.Base;
 using Lorvolin.PRIVATRA.ICV.BES.Local;
+using Lorvolin.PRIVATRA.ICV.BES.ErrorID;
 using Lorvolin.PRIVATRA.ICV.NETWORK.Base;
 using BESDK.Utility;
 
@@ -160,8 +161,14 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK.VPURouteUpdateBE
             lock (lockObj)
             {
                 DBErrorInfo dbErrorInfo;
-                // The DB error info is not checked, so a database error still returns true.
-                CreateBaseInstance.CreateMachineSetting(true).UpdateMachineList(mcSetList, out dbErrorInfo);
+                // A database error returns false, so the sync reports the file as not handled.
+                using (IMachineManager machines = CreateBaseInstance.CreateMachineSetting(true))
+                {
+                    if (!BesErrorUtl.IsSuccess(machines.UpdateMachineList(mcSetList, out dbErrorInfo)))
+                    {
+                        return false;
+                    }
+                }
             }
 
             return true;
