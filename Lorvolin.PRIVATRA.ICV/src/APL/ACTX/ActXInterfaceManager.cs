@@ -433,10 +433,8 @@ namespace Lorvolin.PRIVATRA.ICV.APL.ACTX
                 if ((ax.Value.IsCreateInstance(VpuType.AVV) || ax.Value.IsCreateInstance(VpuType.BWC)) ||
                     (ax.Value.IsCreateInstance(VpuType.FE)))
                 {
+                    // On unlock every active control resumes playback, as WindowLock paused each.
                     ax.Value.WindowUnlock();
-                    // On unlock only the first active control resumes playback; the loop stops
-                    // after it.
-                    break;
                 }
             }
 

@@ -364,7 +364,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
             {
                 ListItem fileInfo = this.EventFileList[i];
 
-                string filepath = dataContainer.VpuVersion >= VpuType.Ver30
+                string filepath = dataContainer.VpuVersion >= VpuType.Ver30 || Lorvolin.PRIVATRA.ICV.SDK.FEUICommonData.isCallerBWCUSB
                     ? fileInfo.Tag
                     : fileInfo.Text;
 

@@ -30,6 +30,10 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
         // 表示関数：UIFWが設定する
         private IViewFunctions viewFunctions;
 
+        // The handler registered in the shared handler list: it reaches this instance only
+        // through a weak reference, so the list does not keep a discarded view model alive.
+        private readonly BroadcastEventDelegater broadcastRelay;
+
         // Sync.COMMON.0030 Start
         // Sync.COMMON.0046
         private bool playingTimeEdge = false;
@@ -164,9 +168,18 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
             this.EnableControl();
             this.SetButtonFace();
 
-            // The handler is removed only in the finalizer, and the shared handler list holds a
-            // reference to this instance.
-            FEUICommonData.BroadcastHandlerAdd(BroadcastEvent);
+            // The handler is removed in the finalizer, which can run once the viewer that held this
+            // instance is discarded, as the shared handler list holds only the weak relay.
+            WeakReference self = new WeakReference(this);
+            this.broadcastRelay = (sender, type, param) =>
+            {
+                MP4ArchiveOperationCtrlViewModel owner = self.Target as MP4ArchiveOperationCtrlViewModel;
+                if (owner != null)
+                {
+                    owner.BroadcastEvent(sender, type, param);
+                }
+            };
+            FEUICommonData.BroadcastHandlerAdd(this.broadcastRelay);
         }
 
         /// <summary>
@@ -174,7 +187,7 @@ namespace Lorvolin.PRIVATRA.ICV.APL.UI.ViewModel
         /// </summary>
         ~MP4ArchiveOperationCtrlViewModel()
         {
-            FEUICommonData.BroadcastHandlerRemove(BroadcastEvent);
+            FEUICommonData.BroadcastHandlerRemove(this.broadcastRelay);
         }
 
         /// <summary>

@@ -19,6 +19,13 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
         public DelegateCommand<object> ChangePresetlCommand { get; private set; }
 
         public Thickness Padding { get; set; }
+
+        /// <summary>
+        /// The handler registered in the broadcast list: it reaches this instance only through a
+        /// weak reference, so the list does not keep a discarded view model alive.
+        /// </summary>
+        private readonly BroadcastEventDelegater broadcastRelay;
+
         /// <summary>
         /// Marshals onto the UI thread like the camera operation view model; only VPUConnect is
         /// handled.
@@ -57,16 +64,25 @@ namespace Lorvolin.PRIVATRA.ICV.FE.UI.ViewModel
             {
                 SetPadding();
             }
-            Lorvolin.PRIVATRA.ICV.SDK.FEUICommonData.BroadcastHandlerAdd(BroadcastEvent);
+            WeakReference self = new WeakReference(this);
+            this.broadcastRelay = (sender, type, param) =>
+            {
+                FEPresetMenuViewModel owner = self.Target as FEPresetMenuViewModel;
+                if (owner != null)
+                {
+                    owner.BroadcastEvent(sender, type, param);
+                }
+            };
+            Lorvolin.PRIVATRA.ICV.SDK.FEUICommonData.BroadcastHandlerAdd(this.broadcastRelay);
         }
 
         /// <summary>
-        /// Unregistration happens only in the finalizer, which cannot run while the broadcast list
-        /// still references this handler.
+        /// Unregistration happens in the finalizer, which can run once the menu is discarded, as
+        /// the broadcast list holds only the weak relay.
         /// </summary>
         ~FEPresetMenuViewModel()
         {
-            Lorvolin.PRIVATRA.ICV.SDK.FEUICommonData.BroadcastHandlerRemove(BroadcastEvent);
+            Lorvolin.PRIVATRA.ICV.SDK.FEUICommonData.BroadcastHandlerRemove(this.broadcastRelay);
         }
 
         /// <summary>
