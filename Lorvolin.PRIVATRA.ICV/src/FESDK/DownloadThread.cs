@@ -528,9 +528,15 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                             // 1048575 bytes.
                             if (downloaded + requestSize >= DownloadedMaxSize)
                             {
-                                // Once downloaded reaches DownloadedMaxSize - 1 this gives zero,
-                                // and at or past the limit it goes negative, so files of 4 GiB or
-                                // more do not advance past that point.
+                                // Once downloaded reaches DownloadedMaxSize - 1 no byte is left to
+                                // ask for, so a file of 4 GiB or more ends there as failed.
+                                if (DownloadedMaxSize - 1 <= downloaded)
+                                {
+                                    inCarVideoX.FsWriteClose(actXKey, fw_filepath);
+                                    this.Notify(ResultCode.FailedFileTransfer, sourceUrl[currentImportFileIndex], fileSize[currentImportFileIndex]);
+                                    downloadResult = ResultCode.FailedFileTransfer;
+                                    return;
+                                }
                                 requestSize = (int)(DownloadedMaxSize - downloaded - 1);
                             }
 
@@ -563,12 +569,13 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
                                 totalFileLength = 0;
 
                             int currentTickCount = Environment.TickCount & int.MaxValue;
-                            if (currentTickCount - remainTimeTickCount > 500)
+                            if (currentTickCount - remainTimeTickCount > 500 && this.totalFileLength != totalFileLength)
                             {
                                 // Remaining time is the bytes left times elapsed ms over bytes
                                 // done, in seconds; e.g. 300 MB left after 100 MB in 20000 ms
-                                // gives 300*20000/100/1000 = 60. The divisor is zero if the total
-                                // has not gone down since the start.
+                                // gives 300*20000/100/1000 = 60. It is not worked out while the
+                                // total has not gone down since the start (a total of 0 given, or
+                                // no bytes yet), where the divisor would be zero.
                                 remainTransferTime = (int)(totalFileLength * (currentTickCount - tickCount) / (this.totalFileLength - totalFileLength) / 1000);
                                 remainTimeTickCount = currentTickCount;
                             }

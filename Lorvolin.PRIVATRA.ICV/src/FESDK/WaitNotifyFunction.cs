@@ -2174,8 +2174,10 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
             // calls Dispose before returning.
             WaitNotifyCore waitCore = new WaitNotifyCore(RecorderNet._vpuNet, client);
             waitCore.EnableReceiveNotify(true);
-            // Only the command word is sent in this request.
-            string[] response = RecorderNet._vpuNet.SendRequest("PIRequest", "VSDoP2Format");
+            // The slot and the format type follow the command word when a slot is given; with none
+            // (FormatMedia's "") only the command word is sent.
+            string[] response = string.IsNullOrEmpty(slot) ? RecorderNet._vpuNet.SendRequest("PIRequest", "VSDoP2Format")
+                : RecorderNet._vpuNet.SendRequest("PIRequest", "VSDoP2Format", slot, formatType);
             string[] notifyParam;
             ResultCode notifyRes;
 
@@ -2292,8 +2294,9 @@ namespace Lorvolin.PRIVATRA.ICV.FESDK
         {
             WaitNotifyCore waitCore = new WaitNotifyCore(RecorderNet._vpuNet, client);
             waitCore.EnableReceiveNotify(true);
-            // As in Request_VSDoP2Format, the request carries only the command word.
-            string[] response = RecorderNet._vpuNet.SendRequest("PIRequest", "VSDoFormat");
+            // As in Request_VSDoP2Format, the slot follows the command word when one is given.
+            string[] response = string.IsNullOrEmpty(slot) ? RecorderNet._vpuNet.SendRequest("PIRequest", "VSDoFormat")
+                : RecorderNet._vpuNet.SendRequest("PIRequest", "VSDoFormat", slot);
             string[] notifyParam;
             ResultCode notifyRes;
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using Lorvolin.PRIVATRA.ICV.FESDK;
 using Lorvolin.PRIVATRA.ICV.SDK;
 using Xunit;
@@ -95,6 +96,126 @@ namespace ICV.Tests.FESDK
             finally
             {
                 Directory.Delete(folder, true);
+            }
+        }
+
+        /// <summary>
+        /// An import whose total size is given as 0 (StartImporting) runs past the half second after which the remaining
+        /// time is worked out (a 64 MiB file, 16 chunks): the file is imported whole.
+        /// </summary>
+        [Fact]
+        public void ImportGivenNoTotalSizeIsImportedWhole()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "icv_recorder_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(folder, "slot0"));
+            using (var source = File.Create(Path.Combine(folder, "slot0", "v.av3")))
+            {
+                source.SetLength(64L << 20);
+            }
+            try
+            {
+                using (var apps = new FrontEndActiveX("VPU1.2", new Dictionary<string, string> { { "StandInRecorderFolder", folder } }))
+                {
+                    string copy = Path.Combine(folder, "copy", "v.av3");
+                    string result = apps.Create<Import>().Run(apps.Fe, "slot0/v.av3", copy, 0);
+                    Assert.True(result == string.Join(" ", ResultCode.Success, ResultCode.Success, ResultCode.StartFileListTransfer, ResultCode.StartFileTransfer,
+                        ResultCode.EndFileTransfer, ResultCode.CompleteFileTransfer) && new FileInfo(copy).Length == 64L << 20, result + apps.LogText());
+                }
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+
+        /// <summary>
+        /// A recorder file of 4 GiB or more, whose copy already holds all but its last mebibyte under 4 GiB (a resumed
+        /// import): the copy stops below 4 GiB, so the import ends as failed instead of asking for nothing forever.
+        /// </summary>
+        [Fact]
+        public void ImportOfAFileOf4GiBOrMoreEndsAsFailed()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "icv_recorder_" + Guid.NewGuid().ToString("N"));
+            string copy = Path.Combine(folder, "copy", "v.av3");
+            Directory.CreateDirectory(Path.Combine(folder, "slot0"));
+            Directory.CreateDirectory(Path.GetDirectoryName(copy));
+            using (var source = File.Create(Path.Combine(folder, "slot0", "v.av3")))
+            {
+                source.SetLength((4L << 30) + 16);
+            }
+            using (var partial = File.Create(copy))
+            {
+                partial.SetLength((4L << 30) - (1L << 20));
+            }
+            try
+            {
+                using (var apps = new FrontEndActiveX("VPU1.2", new Dictionary<string, string> { { "StandInRecorderFolder", folder } }))
+                {
+                    string result = apps.Create<Import>().Run(apps.Fe, "slot0/v.av3", copy, (4L << 30) + 16);
+                    Assert.True(result == string.Join(" ", ResultCode.Success, ResultCode.Success, ResultCode.StartFileListTransfer, ResultCode.StartFileTransfer,
+                        ResultCode.FailedFileTransfer, ResultCode.EndFileTransfer, ResultCode.CompleteFileTransfer), result + apps.LogText());
+                }
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+
+        /// <summary>The FE's import of one recorder file, in the FE's AppDomain.</summary>
+        public class Import : MarshalByRefObject
+        {
+            /// <summary>
+            /// The mode change, then the import (StartImporting) waited for up to 20 s until its completion notice: the
+            /// two results and the file notices.
+            /// </summary>
+            public string Run(FrontEndRunner fe, string url, string destination, long totalSize)
+            {
+                IVpuControl vpu = fe.CreateVpuControl();
+                var complete = new ManualResetEvent(false);
+                string notices = "";
+                vpu.RegisterCallback((code, param) =>
+                {
+                    if (code == NotifyCode.Importing)
+                    {
+                        notices += " " + param[0];
+                        if (ResultCode.CompleteFileTransfer.Equals(param[0])) complete.Set();
+                    }
+                    return null;
+                });
+                string result = vpu.ChangeMode(InternalMode.ARCHIVE_MODE).ToString();
+                object handle;
+                result += " " + vpu.GetFileOperationInterface().StartImporting(new[] { url }, new[] { destination }, out handle, totalSize);
+                complete.WaitOne(20000);
+                return result + notices;
+            }
+        }
+
+        /// <summary>
+        /// A format of a given slot with a given format type (VSDoP2Format, as the recorder control's request command
+        /// sends it) carries both to the recorder, which refuses it here (300).
+        /// </summary>
+        [Fact]
+        public void FormatRequestCarriesItsSlotAndFormatType()
+        {
+            using (var apps = new FrontEndActiveX("VPU1.2"))
+            {
+                string result = apps.Create<Format>().Run(apps.Fe, "SD1", "FULL");
+                string log = apps.LogText();
+                Assert.True(result == ResultCode.Success + " " + ResultCode.RecorderFormatFailed, result + log);
+                Assert.Contains("PIRequest VSDoP2Format SD1 FULL", log);
+            }
+        }
+
+        /// <summary>The FE's format request, in the FE's AppDomain.</summary>
+        public class Format : MarshalByRefObject
+        {
+            /// <summary>The mode change, then the format request of the slot with the format type: the two results.</summary>
+            public string Run(FrontEndRunner fe, string slot, string formatType)
+            {
+                IVpuControl vpu = fe.CreateVpuControl();
+                string result = vpu.ChangeMode(InternalMode.ARCHIVE_MODE).ToString();
+                return result + " " + ((VpuControlBase)vpu).RequestCommand.VSDoP2Format(slot, formatType);
             }
         }
 
