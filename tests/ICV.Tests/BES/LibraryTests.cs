@@ -157,13 +157,13 @@ namespace ICV.Tests.BES
                     drives.AddRule(contents);
 
                     Assert.NotNull(drives.WaitInLibrary(contents, entityID));
-                    Assert.False(File.Exists(Path.Combine(drives.Root, "inbox", "c1", "a.mp4")));
-                    // the logs are deleted after the reallocation of every contents, so after this one's move
+                    // the logs are deleted after the reallocation of every contents, so after this one's move and its source's removal
                     for (int i = 0; i < 100 && RequestService.Sql("SELECT LogNo AS v FROM OperationLog WHERE LogNo = @p0", oldLog) != null; i++)
                     {
                         Thread.Sleep(200);
                     }
                     Assert.Null(RequestService.Sql("SELECT LogNo AS v FROM OperationLog WHERE LogNo = @p0", oldLog));
+                    Assert.False(File.Exists(Path.Combine(drives.Root, "inbox", "c1", "a.mp4")));
                     Assert.NotNull(RequestService.Sql("SELECT LogNo AS v FROM OperationLog WHERE LogNo = @p0", newLog));
                     ContentsDetailInfo detail;
                     Assert.Equal(BesErrorID.ErrorSuccess, contents.GetContentsInformation(new ContentsGetInfomation { entityID = other, load = ContentsInfoLoad.Drive }, out detail, out err));

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using Lorvolin.PRIVATRA.ICV.FESDK;
 using Lorvolin.PRIVATRA.ICV.SDK;
 using Xunit;
@@ -117,8 +116,8 @@ namespace ICV.Tests.FESDK
                 using (var apps = new FrontEndActiveX("VPU1.2", new Dictionary<string, string> { { "StandInRecorderFolder", folder } }))
                 {
                     string copy = Path.Combine(folder, "copy", "v.av3");
-                    string result = apps.Create<Import>().Run(apps.Fe, "slot0/v.av3", copy, 0);
-                    Assert.True(result == string.Join(" ", ResultCode.Success, ResultCode.Success, ResultCode.StartFileListTransfer, ResultCode.StartFileTransfer,
+                    string result = apps.Fe.ImportReadMetaAndSelect(new[] { "slot0/v.av3" }, new[] { copy }, 0, "slot0/v.av3", new string[0])[1];
+                    Assert.True(result == string.Join(" ", ResultCode.Success, ResultCode.StartFileListTransfer, ResultCode.StartFileTransfer,
                         ResultCode.EndFileTransfer, ResultCode.CompleteFileTransfer) && new FileInfo(copy).Length == 64L << 20, result + apps.LogText());
                 }
             }
@@ -151,43 +150,14 @@ namespace ICV.Tests.FESDK
             {
                 using (var apps = new FrontEndActiveX("VPU1.2", new Dictionary<string, string> { { "StandInRecorderFolder", folder } }))
                 {
-                    string result = apps.Create<Import>().Run(apps.Fe, "slot0/v.av3", copy, (4L << 30) + 16);
-                    Assert.True(result == string.Join(" ", ResultCode.Success, ResultCode.Success, ResultCode.StartFileListTransfer, ResultCode.StartFileTransfer,
+                    string result = apps.Fe.ImportReadMetaAndSelect(new[] { "slot0/v.av3" }, new[] { copy }, (4L << 30) + 16, "slot0/v.av3", new string[0])[1];
+                    Assert.True(result == string.Join(" ", ResultCode.Success, ResultCode.StartFileListTransfer, ResultCode.StartFileTransfer,
                         ResultCode.FailedFileTransfer, ResultCode.EndFileTransfer, ResultCode.CompleteFileTransfer), result + apps.LogText());
                 }
             }
             finally
             {
                 Directory.Delete(folder, true);
-            }
-        }
-
-        /// <summary>The FE's import of one recorder file, in the FE's AppDomain.</summary>
-        public class Import : MarshalByRefObject
-        {
-            /// <summary>
-            /// The mode change, then the import (StartImporting) waited for up to 20 s until its completion notice: the
-            /// two results and the file notices.
-            /// </summary>
-            public string Run(FrontEndRunner fe, string url, string destination, long totalSize)
-            {
-                IVpuControl vpu = fe.CreateVpuControl();
-                var complete = new ManualResetEvent(false);
-                string notices = "";
-                vpu.RegisterCallback((code, param) =>
-                {
-                    if (code == NotifyCode.Importing)
-                    {
-                        notices += " " + param[0];
-                        if (ResultCode.CompleteFileTransfer.Equals(param[0])) complete.Set();
-                    }
-                    return null;
-                });
-                string result = vpu.ChangeMode(InternalMode.ARCHIVE_MODE).ToString();
-                object handle;
-                result += " " + vpu.GetFileOperationInterface().StartImporting(new[] { url }, new[] { destination }, out handle, totalSize);
-                complete.WaitOne(20000);
-                return result + notices;
             }
         }
 
