@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Net;
 using System.Net.Sockets;
@@ -9,13 +10,28 @@ namespace ICV.Tests.NETWORK
     /// <summary>Free loopback ports and test keys in the appSettings the Encryptions library reads.</summary>
     internal static class NetworkTestSupport
     {
+        private static readonly HashSet<int> handedOut = new HashSet<int>();
+
+        /// <summary>
+        /// A free loopback port, none handed out before in this run: once the probe is closed the kernel may pick the
+        /// same port again (Mono's listeners draw from a few thousand), before the first taker listens on it.
+        /// </summary>
         public static int FreeTcpPort()
         {
-            var l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            int port = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-            return port;
+            lock (handedOut)
+            {
+                while (true)
+                {
+                    var l = new TcpListener(IPAddress.Loopback, 0);
+                    l.Start();
+                    int port = ((IPEndPoint)l.LocalEndpoint).Port;
+                    l.Stop();
+                    if (handedOut.Add(port))
+                    {
+                        return port;
+                    }
+                }
+            }
         }
 
         public static int FreeUdpPort()
