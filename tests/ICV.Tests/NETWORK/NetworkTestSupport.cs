@@ -18,20 +18,16 @@ namespace ICV.Tests.NETWORK
         /// </summary>
         public static int FreeTcpPort()
         {
-            lock (handedOut)
+            int port;
+            do
             {
-                while (true)
-                {
-                    var l = new TcpListener(IPAddress.Loopback, 0);
-                    l.Start();
-                    int port = ((IPEndPoint)l.LocalEndpoint).Port;
-                    l.Stop();
-                    if (handedOut.Add(port))
-                    {
-                        return port;
-                    }
-                }
+                var l = new TcpListener(IPAddress.Loopback, 0);
+                l.Start();
+                port = ((IPEndPoint)l.LocalEndpoint).Port;
+                l.Stop();
             }
+            while (!handedOut.Add(port));
+            return port;
         }
 
         public static int FreeUdpPort()
